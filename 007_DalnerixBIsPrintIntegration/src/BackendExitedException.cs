@@ -1,0 +1,12 @@
+using System;
+
+namespace Dalnerix.BI.sPrint.Integration
+{
+    [Serializable]
+    public class BackendExitedException : Exception
+    {
+        public BackendExitedException()
+        {
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using Dalnerix.BI.sPrint.Integration.Models;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Dalnerix.BI.sPrint.Integration
+{
+    /// <summary>
+    /// Printer proxy. Only the two print methods go through the single retry when the backend
+    /// exits.
+    /// </summary>
+    public class SPrintDocumentPrinter : ProxyBase<ISPrintDocumentPrinter>, ISPrintDocumentPrinter
+    {
+        private readonly byte[] _encryptedReport;
+        private readonly string _reportId;
+        private readonly string _userId;
+
+        public SPrintDocumentPrinter(SPrintInstallation installation, ClientInfo clientInfo, string reportId, string userId, byte[] encryptedReport, ILogger logger = null, Options options = null, Dictionary<string, object> customData = null)
+            : base(installation, clientInfo, logger, options, customData)
+        {
+            _reportId = reportId;
+            _userId = userId;
+            _encryptedReport = encryptedReport;
+        }
+
+        public string GetSqlQuery()
+        {
+            return GetTarget().GetSqlQuery();
+        }
+
+        public IEnumerable<DocumentParameter> GetParameters()
+        {
+            return GetTarget().GetParameters();
+        }
+
+        public ICollection<DatabaseConnectionInfo> GetConnections()
+        {
+            return GetTarget().GetConnections();
+        }
+
+        /// <summary>
+        /// On a retry the whole print is re-issued, so a partially finished first attempt is not
+        /// resumed.
+        /// </summary>
+        public async Task<OperationResult> PrintToDevice(PrintingSettings printingSettings, PackageModification packageModification)
+        {
+            var result = await PerformMainActionWithRetry(target => target.PrintToDevice(printingSettings, packageModification));
+            return result;
+        }
+
+        public async Task<OperationResult> PrintToFile(PackageModification packageModification, string outFilePath)
+        {
+            var result = await PerformMainActionWithRetry(target => target.PrintToFile(packageModification, outFilePath));
+            return result;
+        }
+
+        protected override ISPrintDocumentPrinter GetTargetCore()
+        {
+            // The argument order must match the implementation constructor, following the
+            // SPrintInstallation prepended by TypeFactory.
+            return TypeFactory.Create<ISPrintDocumentPrinter>(Version, Installation, ClientInfo, _reportId, _userId, _encryptedReport, Logger, Options, CustomData);
+        }
+    }
+}

@@ -1,0 +1,290 @@
+namespace Optima.Common.Enums
+{
+	/// <summary>
+	/// Codes 0 to 8 name the operations a cash-register restriction can cover.
+	/// </summary>
+	public enum AkcjaZakazuDoKas
+	{
+		Lista = 0,
+		Dodawanie = 1,
+		Podglad = 2,
+		Zmiana = 3,
+		ZmianaC = 4,
+		Rozliczanie = 5,
+		Usuwanie = 6,
+		UsuwanieC = 7,
+		UjemneSaldo = 8
+	}
+
+	/// <summary>
+	/// Codes 1 to 4 name the object a cash-register restriction applies to.
+	/// </summary>
+	public enum ObiektZakazuDoKas
+	{
+		Rejestr = 1,
+		Raport = 2,
+		Zdarzenie = 3,
+		Zapis = 4
+	}
+
+	/// <summary>
+	/// Codes 1 to 3 are company documents, shared documents and the printout archive.
+	/// </summary>
+	public enum BibliotekaDokumentowTyp
+	{
+		DokumentFirmowy = 1,
+		DokumentWspolny = 2,
+		ArchiwumWydrukow = 3
+	}
+
+	/// <summary>
+	/// BnkXml and BnkWebserviceResposeFromFile share the value 5, so they compare equal and cannot
+	/// be told apart once stored.
+	/// </summary>
+	public enum BnkExchangeFormatType
+	{
+		None = 0,
+		DefinedFileStructure = 1,
+		CdcWebservice = 2,
+		CdcXml = 3,
+		BnkWebservice = 4,
+		BnkXml = 5,
+		BnkWebserviceResposeFromFile = 5
+	}
+
+	/// <summary>
+	/// None is -1 and Domestic 0; the Citi variants start at 10.
+	/// </summary>
+	public enum BnkFormatWym_XML_Rodzaj
+	{
+		None = -1,
+		Domestic = 0,
+		Foreign = 1,
+		SEPA = 2,
+		SEPA_BZWBK = 3,
+		CitiPolandDomestic = 10,
+		CitiPolandTax = 11,
+		CitiPolandInternational = 12,
+		CitiPolandSEPA = 13,
+		CitiImport = 14
+	}
+
+	/// <summary>
+	/// Zero means the ordering party bears the charges.
+	/// </summary>
+	public enum CDCOplatyPonosi
+	{
+		Zleceniodawca = 0,
+		Zleceniobiorca = 1,
+		ObajPoRowno = 2
+	}
+
+	/// <summary>
+	/// Brak is 0, meaning no person type set.
+	/// </summary>
+	public enum CDCSEPAOsobaTyp
+	{
+		Brak = 0,
+		Prawna = 1,
+		Fizyczna = 2
+	}
+
+	/// <summary>
+	/// Values are grouped: generic and single banks below 10, further banks from 51, Citi XML
+	/// variants from 101, and AIS and OCR from 201.
+	/// </summary>
+	public enum CDCWariant
+	{
+		None = -1,
+		Inny = 0,
+		RF = 1,
+		ING = 2,
+		PEKAO = 3,
+		BNP_Paribas = 4,
+		Alior = 5,
+		Millennium = 51,
+		mBank = 52,
+		CitiConnect = 53,
+		CitiConnectImportXml = 54,
+		Santander = 55,
+		PKOBP = 56,
+		XmlCitiPolandDomestic = 101,
+		XmlCitiPolandExpressElixir = 102,
+		XmlCitiPolandTax = 103,
+		XmlCitiPolandSplitPayment = 104,
+		XmlCitiPolandInternational = 105,
+		XmlCitiPolandSEPA = 106,
+		AIS = 201,
+		OCR = 202
+	}
+
+	/// <summary>
+	/// Zero selects the Windows certificate store.
+	/// </summary>
+	public enum CertificatesSource
+	{
+		WindowsStore = 0,
+		PKOBPCryptographicCard = 1
+	}
+
+	/// <summary>
+	/// Zero selects MS SQL Server, so a default value means MS SQL.
+	/// </summary>
+	public enum DbServerType
+	{
+		MsSql = 0,
+		PostgreSql = 1
+	}
+
+	/// <summary>
+	/// Codes 1 to 4 are the warehouse kinds.
+	/// </summary>
+	public enum MagazynTyp
+	{
+		Lokalny = 1,
+		Odlegly = 2,
+		Serwisowy = 3,
+		Mobilny = 4
+	}
+
+	/// <summary>
+	/// Block refuses a resend; the other option sends it as a new message.
+	/// </summary>
+	public enum PaymentResendOptions
+	{
+		Block = 1,
+		SendWithNewMessage = 2
+	}
+
+	/// <summary>
+	/// Codes 1 to 4 choose which date a transfer takes.
+	/// </summary>
+	public enum PaymentsTransferDateType
+	{
+		Today = 1,
+		DueDate = 2,
+		RealizationDate = 3,
+		Other = 4
+	}
+
+	/// <summary>
+	/// Zerowe is 0 though declared second; Dowolne (2) matches either balance.
+	/// </summary>
+	public enum SaldoPS
+	{
+		Niezerowe = 1,
+		Zerowe = 0,
+		Dowolne = 2
+	}
+
+	/// <summary>
+	/// Declared out of numeric order; the values, not the order, are what is stored.
+	/// </summary>
+	public enum SlownikKSIType
+	{
+		Bank = 2,
+		Kontrahent = 1,
+		Pracownik = 3,
+		Wspolnik = 4,
+		SrodekTrwaly = 6,
+		Towar = 7,
+		Urzad = 5
+	}
+
+	/// <summary>
+	/// Zero disables the duplicate check; 1 warns and 2 blocks.
+	/// </summary>
+	public enum SprawdzanieDuplikacjiKnt
+	{
+		Brak = 0,
+		Ostrzegaj = 1,
+		Blokuj = 2
+	}
+
+	/// <summary>
+	/// Same codes as SprawdzanieDuplikacjiKnt but kept as a separate type, so values need an
+	/// explicit cast between the two.
+	/// </summary>
+	public enum SprawdzanieDuplikacjiPrac
+	{
+		Brak = 0,
+		Ostrzegaj = 1,
+		Blokuj = 2
+	}
+
+	/// <summary>
+	/// Zero means the reason does not apply.
+	/// </summary>
+	public enum SrodekTrwalyJpkPrzyczynaWykreslenia
+	{
+		NieDotyczy = 0,
+		Inne = 1,
+		Darowizna = 2,
+		Kradziez = 3,
+		Przekwalifikowanie = 4,
+		Sprzedaz = 5,
+		Niedobor = 6,
+		Niepieniezny = 7
+	}
+
+	/// <summary>
+	/// Zero is Darowizna, so a default value reads as a donation, not as no value.
+	/// </summary>
+	public enum SrodekTrwalyJpkRodzajDokNabycia
+	{
+		Darowizna = 0,
+		FakturaVAT = 1,
+		Inne = 2,
+		UmowaSprzedazy = 3,
+		WkladNiepieniezny = 4,
+		Wytworzenie = 5
+	}
+
+	/// <summary>
+	/// States run from buffer (0) through to bank confirmation (3) in increasing order.
+	/// </summary>
+	public enum StanZdarzenia
+	{
+		Bufor = 0,
+		DoRealizacji = 1,
+		WyslaneDoBanku = 2,
+		PotwierdzonePrzezBank = 3
+	}
+
+	/// <summary>
+	/// None is -1; 0 is SSL.
+	/// </summary>
+	public enum TypOperacjiCertyfikatu
+	{
+		None = -1,
+		SSL = 0,
+		CitiClientSignAndDecrypt = 1,
+		CitiBankEncrypt = 2,
+		CitiBankVerifySignature = 3,
+		SantanderApplication = 4,
+		PKOBPLoginSign = 5
+	}
+
+	/// <summary>
+	/// Cancel is 0, so a default value cancels acceptance.
+	/// </summary>
+	public enum WhenToAcceptPayments
+	{
+		Cancel = 0,
+		BeforeSendingWhileSelectingCertificateForSignature = 1,
+		AfterSendingOnBankWebsite = 2
+	}
+
+	/// <summary>
+	/// Default is 0; the others select a specific XML payment kind.
+	/// </summary>
+	public enum XmlGeneralPaymentsType
+	{
+		Default = 0,
+		Domestic = 1,
+		Tax = 2,
+		SplitPayment = 3,
+		International = 4,
+		SEPA = 5
+	}
+}

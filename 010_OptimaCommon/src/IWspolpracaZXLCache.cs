@@ -1,0 +1,15 @@
+namespace Optima.Common
+{
+    /// <summary>
+    /// Wraca bieżący status.
+    /// </summary>
+    /// <status>Aktywny</status>
+    /// <version>1.2</version>
+    public interface IWspolpracaZXLCache
+    {
+        /// <summary>
+        /// Czyszczenie pamiętanej informacji.
+        /// </summary>
+        void Clear();
+    }//interface IWspolpracaZXLCache
+}//namespace Optima.Common

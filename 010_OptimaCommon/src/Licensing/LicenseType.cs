@@ -1,0 +1,12 @@
+namespace Optima.Common.Licensing
+{
+    /// <summary>
+    /// Full is 0, so an unset value grants full access.
+    /// </summary>
+    public enum LicenseType
+    {
+        Full    = 0,
+        ReadOnly = 1,
+        None    = 2
+    }
+}

@@ -1,0 +1,7 @@
+namespace Optima.Common.Proxy
+{
+	/// <summary>
+	/// Creates an object with no arguments.
+	/// </summary>
+	public delegate object InstantiateObjectHandler();
+}

@@ -1,0 +1,18 @@
+namespace Optima.Common.DataAccess.Common
+{
+    /// <summary>
+    /// Przeznaczenie podmiotu.
+    /// </summary>
+    public enum PodmiotDla
+    {
+        /// <summary>
+        /// eMail.
+        /// </summary>
+        eMail = 0,
+
+        /// <summary>
+        /// SMS.
+        /// </summary>
+        Sms = 1
+    }
+}

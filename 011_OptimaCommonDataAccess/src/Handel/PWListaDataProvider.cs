@@ -1,0 +1,145 @@
+namespace Optima.Common.DataAccess.Handel
+{
+	using System.Collections.Generic;
+
+	using Optima.Common.Helpers ;
+
+	/// <summary>
+	/// List provider for documents of type 303, with subject name, address and tax number columns.
+	/// </summary>
+	public class PWListaDataProvider : HaMagListaDataProvider
+	{
+		public PWListaDataProvider( IDataContext dataContext )
+			: base( dataContext )
+		{
+
+			KeyField = "TrN_TrNId" ;
+			
+			AddFields(
+				"TRN_Numerpelny",
+				"TRN_Dataope",
+				"TRN_DataWys",
+				"TrN_PodNazwa1",
+				"TrN_PodNazwa2",
+				"TrN_PodNazwa3",
+				"TrN_ISNID",
+				"TrN_Korekta",
+				"TRN_Podmiasto",
+				"TRN_Opis",
+				"TRN_Bufor",
+				"TRN_Vanid",
+				"TRN_Fiskalna",
+				"TrN_ZwrID",
+				"TrN_ZwroconoCalaIlosc",
+				"TRN_Rodzaj",
+				"TRN_Dekid",
+				"TRN_TS_Export",
+				"TRN_Razemnetto",
+				"TRN_Razembrutto",
+				"TrN_PodUlica",
+				"TrN_PodAdres2",
+				"TRN_Waluta",
+				"TRN_Razemvat",
+				"TRN_Razemnettowal",
+				"TRN_Razemvatwal", 
+				"TRN_Razembruttowal", 
+				"TrN_OFFExportMag", 
+				"TRN_Typdokumentu",
+				"TRN_Datadok",
+				"TRN_Numerstring",
+				"TRN_Numernr",
+				"TRN_Anulowany",
+				"TrN_StatusInt",
+				"TRN_Offprawodoanulowania",
+				"TRN_Podid",
+				"TRN_Podmiottyp",
+				"TRN_Katid",
+				"TRN_Magzrdid",
+				"KAT_Kodszczegol" ,
+				"MAG_Symbol",
+				"TrN_PreDekId",
+				"TrN_TS_Wydr",
+				"TrN_TS_EMail",
+				"TrN_TS_Zatw",			
+				"TrN_PodNipE",
+				"TrN_PodNipKraj" ) ;
+			
+            AddExpression("Pod.Pod_Kod", "Knt_PodKod");
+			// Joins up to three name parts with single spaces, adding a space only before a
+			// non-empty part.
+			AddExpression("Trn_PodNazwa1 + SPACE(SIGN(LEN(Trn_PodNazwa2))) + Trn_PodNazwa2 + SPACE(SIGN(LEN(Trn_PodNazwa3))) + Trn_PodNazwa3", "Trn_PodNazwa");
+			AddExpression("case when TrN_OpeWydrNazwisko = '' then TrN_OpeWydrKod else TrN_OpeWydrNazwisko end", "TrN_OpeWydrNazwisko"); 
+			AddExpression("case when TrN_OpeZatwNazwisko = '' then TrN_OpeZatwKod else TrN_OpeZatwNazwisko end", "TrN_OpeZatwNazwisko");
+			AddExpression("case when TrN_OpeEMailNazwisko = '' then TrN_OpeEMailKod else TrN_OpeEMailNazwisko end", "TrN_OpeEMailNazwisko");	
+			// The tax number is shown without hyphens.
+			AddExpression("REPLACE(TrN_PodNipE, '-', '')", "TrN_PodNip");
+		}
+
+		protected override string From 
+		{
+			get
+			{
+				// The subject join uses both id and type. All joins are outer, so documents with
+				// no subject, category or warehouse are kept.
+				return @"CDN.TraNag A
+                    LEFT OUTER JOIN CDN.Kategorie B ON B.KAT_Katid = A.TRN_Katid 
+                    LEFT OUTER JOIN CDN.Magazyny C ON C.MAG_Magid = A.TRN_Magzrdid
+                    LEFT OUTER JOIN CDN.PodmiotyView Pod ON Pod.Pod_PodId = A.TrN_PodId AND A.Trn_PodmiotTyp = Pod.Pod_PodmiotTyp" ;
+			}
+		}
+
+		/// <summary>
+		/// Totals leave out cancelled documents.
+		/// </summary>
+		readonly SummaryFilter summaryFilter = new SummaryFilter( "Trn_Anulowany = 0", new string[] { "Trn_Anulowany" } ) ;
+		protected override SummaryFilter SummaryFilter
+		{
+			get { return this.summaryFilter ; }
+		}
+
+		protected override string MandatoryFilter
+		{
+			get{ return "TrN_TypDokumentu = 303" ; }
+		}
+
+		readonly string[] DefaultSortingArray = new string[] {
+			"TrN_NumerString",
+			"TrN_NumerNr",
+			"TrN_Anulowany"
+		} ;
+
+		protected override string[] DefaultSorting
+		{
+			get { return this.DefaultSortingArray ; }
+		}
+
+		/// <summary>
+		/// These columns are fetched even when hidden in the view, so code that reads them from
+		/// list rows still finds them.
+		/// </summary>
+		protected override void UpdateRequiredFields( IList<string> fields )
+		{
+			base.UpdateRequiredFields( fields ) ;
+
+			fields.AddIfNotContains( "TrN_ZwrID" ) ;
+			fields.AddIfNotContains( "TrN_Rodzaj" ) ;
+			fields.AddIfNotContains( "TrN_Bufor" ) ;
+			fields.AddIfNotContains( "TrN_VaNId" ) ;
+			fields.AddIfNotContains( "TrN_DekId" ) ;
+			fields.AddIfNotContains( "TrN_TS_Export" ) ;
+			fields.AddIfNotContains( "TrN_RazemNetto" ) ;
+			fields.AddIfNotContains( "TrN_Anulowany" ) ;
+			fields.AddIfNotContains( "TrN_NumerNr" ) ;
+			fields.AddIfNotContains( "TrN_NumerString" ) ;
+			fields.AddIfNotContains( "TrN_StatusInt" ) ;
+			fields.AddIfNotContains( "TrN_ZwroconoCalaIlosc" ) ;
+			fields.AddIfNotContains( "TrN_DataWys" ) ;
+			fields.AddIfNotContains( "TrN_ISNID" ) ;
+			fields.AddIfNotContains( "TrN_OFFExportMag" ) ;
+			fields.AddIfNotContains( "TrN_Korekta" ) ;							
+			fields.AddIfNotContains( "TRN_Offprawodoanulowania" ) ;
+			fields.AddIfNotContains( "TrN_MagZrdId" ) ;
+			fields.AddIfNotContains( "TrN_PreDekId" ) ;
+		}
+	}
+}

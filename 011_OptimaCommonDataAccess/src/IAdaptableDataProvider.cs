@@ -1,0 +1,18 @@
+using ProcedureId = Optima.Common.DataAccess.ListDictionary.Procedures.ProcedureId;
+
+namespace Optima.Common.DataAccess
+{
+    /// <summary>
+    /// Lets a provider contribute its own FROM and WHERE text for a filter, and optionally name a
+    /// procedure or list.
+    /// </summary>
+    public interface IAdaptableDataProvider
+    {
+        bool UseConfigurationDatabase { get; }
+        ProcedureId? ProcedureId { get; }
+        int? ListId { get; }
+
+        string Where(string filterExpression);
+        string From(string filterExpression);
+    }
+}

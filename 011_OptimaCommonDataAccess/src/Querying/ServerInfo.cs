@@ -1,0 +1,78 @@
+using System;
+using System.ComponentModel;
+using Optima.Common.Enums;
+
+namespace Optima.Common.DataAccess.Querying
+{
+
+    [Localizable(false)]
+    public class ServerInfo
+    {
+        #region private fields
+        private readonly DbServerType _serverType;
+        private readonly string _edition;
+        private readonly string _version;
+        private readonly string _productLevel;
+        private readonly string _versionName;
+
+        #endregion private fields
+
+        public ServerInfo(
+            DbServerType serverType,
+            string versionName,
+            string productLevel,
+            string version,
+            string edition
+            )
+        {
+            _serverType = serverType;
+            _versionName = versionName;
+            _productLevel = productLevel;
+            _version = version;
+            _edition = edition;
+        }
+
+        #region public methods
+
+        public string Edition
+        {
+            get { return _edition; }
+        }
+
+        public string Version
+        {
+            get { return _version; }
+        }
+
+        public string ProductLevel
+        {
+            get { return _productLevel; }
+        }
+
+        public string VersionName
+        {
+            get { return _versionName; }
+        }
+
+        /// <summary>
+        /// Takes the text before the first "-" (or before "," for PostgreSQL) of the version
+        /// string. If that separator is missing, IndexOf returns -1 and Substring throws.
+        /// </summary>
+        public String SimpleVersionName
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(VersionName)) return String.Empty;
+                if (_serverType == DbServerType.PostgreSql)
+                    return VersionName.Substring(0, VersionName.IndexOf(",", StringComparison.InvariantCulture));
+                string result1 = VersionName.Substring(0, VersionName.IndexOf("-", StringComparison.InvariantCulture));
+                // Only the SQL Server 2005 name gets the product level appended in parentheses.
+                if (result1.Contains("Microsoft SQL Server 2005"))
+
+                    return result1 + "(" + ProductLevel + ")";//hardcoded
+                return result1;
+            }
+        }
+        #endregion public methods
+    }
+}

@@ -1,0 +1,17 @@
+using Npgsql;
+using System.ComponentModel;
+
+namespace Optima.Common.DataAccess.SqlClient.PgSql
+{
+    /// <summary>
+    /// Thin wrapper whose only addition is typed access to the inner Npgsql adapter.
+    /// </summary>
+    [ToolboxItem(false)]
+    public class OpPgSqlDataAdapter : OpDbDataAdapter
+    {
+        /// <summary>
+        /// Throws if the base adapter is not an NpgsqlDataAdapter.
+        /// </summary>
+        protected internal NpgsqlDataAdapter InnerDataAdapter => (NpgsqlDataAdapter)base.InnerDataAdapter;
+    }
+}

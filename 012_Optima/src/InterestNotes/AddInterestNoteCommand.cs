@@ -1,0 +1,44 @@
+using Dalnerix.Common.Core.Localization;
+using Dalnerix.Common.Data;
+using Dalnerix.Common.Data.Converters;
+using Common.Logic;
+using Common.Logic.Config;
+using Common.Logic.Functions;
+using Common.Logic.RaportySQL;
+using Common.Logic.WindowsFormsInterfaces;
+using Common.Server;
+using Optima.Common;
+using Optima.Common.Logic.AiAssistant;
+using SmartAssembly.Attributes;
+using CommandAttributes;
+using CustomerDocuments;
+using InterestNoteItems;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+
+namespace InterestNotes
+{
+    /// <summary>
+    /// komenda do tworzenia noty odsetkowej dla kontrahenta
+    /// </summary>
+    [AiAssistantCommand(AiAssistantCommandType.AddInterestNoteForCustomer)]
+    [DoNotPrune]
+    [DoNotPruneType]
+    class AddInterestNoteCommand : CustomerDocumentCommand<InterestNoteItem>
+    {
+        /// <summary>
+        /// Interest notes have their own collection, so no type code is set, unlike the cash/bank
+        /// document commands.
+        /// </summary>
+        protected override object CreateDocument(CDNBase.AdoSessionClass session, CDNHeal.Kontrahent kontrahent, CDNHeal.Waluta waluta)
+        {
+            var notaOdsetkowa = ((CDNBase.ICollection)session.CreateObject("CDN.NotyOdsetkowe", null)).AddNew(null) as OP_KASBOLib.NotaOdsetkowa;
+            notaOdsetkowa.Podmiot = (CDNHeal.IPodmiot)kontrahent;
+            notaOdsetkowa.Waluta = waluta;
+            return notaOdsetkowa;
+        }
+
+    }
+
+
+}

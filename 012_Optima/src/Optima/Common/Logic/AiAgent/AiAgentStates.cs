@@ -1,0 +1,67 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Optima.Common.Logic.AiAgent
+{
+  public enum AiAgentBannerState
+  {
+    Normal,
+    TokensExhausted,
+    PromotionEnded,
+    TermsNotAccepted,
+    Hidden,
+    AgentDisabled,
+  }
+
+  public enum AiAgentsAccessState
+  {
+    Available,
+    PromotionEnded,
+    TokensExhausted,
+  }
+
+  public enum AiAgentsTermsCheckPolicy
+  {
+    /// <summary>
+    /// Cached reuses a stored answer, Fresh always asks again and Remembered keeps an earlier
+    /// acceptance.
+    /// </summary>
+    Cached,
+    Fresh,
+    Remembered,
+  }
+
+  /// <summary>
+  /// Hidden comes first, so a default value keeps the client profile entry out of view.
+  /// </summary>
+  public enum ClientProfileGateState
+  {
+    Hidden,
+    TermsNotAccepted,
+    PromotionEnded,
+    TokensExhausted,
+    SwitchedOff,
+    Available,
+  }
+
+  public interface IAiHubConsentGate
+  {
+    Task<AiHubConsentState> GetConsentStateAsync(CancellationToken cancellationToken = default);
+  }
+
+  public enum KnownAiAgent
+  {
+    VatBooking,
+    HrTermination,
+    KsefAntiFraud,
+    KsefCategorizer,
+    KsefQualifier,
+    HrContractAlerts,
+    HrHealthAlerts,
+    HrTaxAlerts,
+    HrZusAlerts,
+    PaymentVoice,
+    PaymentSettlement,
+    ClientProfile,
+  }
+}

@@ -1,0 +1,6 @@
+namespace Optima.Common.Logic.Apfino
+{
+	public partial class ApfinoOptimaWrapper
+	{
+	}
+}

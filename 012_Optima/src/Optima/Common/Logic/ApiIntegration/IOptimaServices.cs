@@ -1,0 +1,32 @@
+using System;
+using Optima.Core.Abstractions;
+
+namespace Optima.Common.Logic.ApiIntegration
+{
+    /// <summary>
+    /// Dostęp do usług programu.
+    /// </summary>
+    public interface IOptimaServiceAccessor
+    {
+        /// <summary>
+        /// Konfiguracja programu.
+        /// </summary>
+        IOptimaConfiguration Configuration { get; }
+
+        /// <summary>
+        /// Zwraca usługę wskazanego typu.
+        /// </summary>
+        T GetService<T>();
+    }
+
+    /// <summary>
+    /// Usługi programu z możliwością tworzenia zakresu.
+    /// </summary>
+    public interface IOptimaServices : IOptimaServiceAccessor, IDisposable
+    {
+        /// <summary>
+        /// Tworzy nowy zakres usług.
+        /// </summary>
+        OptimaServiceScope CreateScope();
+    }
+}

@@ -1,0 +1,18 @@
+namespace Optima.Common.Logic.Attributes
+{
+    /// <summary>
+    /// Format atrybutu.
+    /// </summary>
+    public enum AttributeFormat
+    {
+        /// <summary>
+        /// Zero means no format; keep the numbers stable because they are stored as integers.
+        /// </summary>
+        None = 0,
+        Text = 1,
+        Number = 2,
+        List = 3,
+        Date = 4,
+        Binary = 5
+    }
+}

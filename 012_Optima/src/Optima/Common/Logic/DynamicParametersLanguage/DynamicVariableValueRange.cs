@@ -1,0 +1,31 @@
+namespace Optima.Common.Logic.DynamicParametersLanguage
+{
+    /// <summary>
+    /// Values form bands: globals below 100, locals 100 to 999, runtime from 1000; GlobalLogon is 3
+    /// and GlobalOther 99.
+    /// </summary>
+    public enum DynamicVariableValueRange
+    {
+        Global = 0,
+        GlobalApp = 1,
+        GlobalLogon = 0 + 2 + 1,
+        GlobalDB = 4,
+        GlobalFirmStempel = 5,
+        GlobalKsg = 6,
+        GlobalPla = 7,
+        GlobalOther = 90 + 9,
+        Local = 100,
+        /// <summary>
+        /// Each local and runtime member counts on from the previous one, so Local 100 gives 101,
+        /// 102 and 103.
+        /// </summary>
+        LocalPredefined = Local + 1,
+        LocalDedicatedRecBuf = LocalPredefined + 1,
+        LocalDedicated = LocalDedicatedRecBuf + 1,
+        LocalOther = 999,
+        Runtime = 1000,
+        RuntimeFilters = Runtime + 1,
+        RuntimeSortOrder = RuntimeFilters + 1,
+        RuntimeOther = 9999
+    }
+}

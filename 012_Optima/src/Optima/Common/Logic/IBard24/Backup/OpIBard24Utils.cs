@@ -1,0 +1,20 @@
+namespace Optima.Common.Logic.IBard24.Backup
+{
+    using RestApiClient;
+
+    public class OpIBard24Utils
+    {
+        public bool IsIBardInstalledLocally()
+        {
+            return Utils.CheckIfIBARDIsLocallyInstalled();
+        }
+
+        /// <summary>
+        /// Starts the local agent application.
+        /// </summary>
+        public void RunIBard()
+        {
+            Utils.RunApplication();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace Optima.Common.Logic.Log
+{
+    /// <summary>
+    /// None is 0x01, not 0, so it is a real bit. Default = 0x02|0x04|0x08 = 0x0E.
+    /// </summary>
+    [Flags]
+    public enum OpenProgressOptions
+    {
+        None = 0x01,
+        DialogMode = 0x02,
+        AllowUserStop = 0x04,
+        AutoShowOverview = 0x08,
+        /// <summary>
+        /// The value is 0x10|0x08 = 0x18. Setting it also sets AutoShowOverview, so flag tests for
+        /// AutoShowOverview are true.
+        /// </summary>
+        ForceShowOverwiew = 0x10 | AutoShowOverview,
+        Default = DialogMode | AllowUserStop | AutoShowOverview
+    }
+}

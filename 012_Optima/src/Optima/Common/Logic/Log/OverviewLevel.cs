@@ -1,0 +1,14 @@
+namespace Optima.Common.Logic.Log
+{
+    /// <summary>
+    /// The values 2 and 3 are disjoint filters, not steps of severity. Do not compare them as
+    /// thresholds.
+    /// </summary>
+    public enum OverviewLevel
+    {
+            All = 0,
+            OnlyWarningsAndErrors = 1,
+            OnlyWarnings = 2,
+            OnlyErrors = 3
+    }
+}

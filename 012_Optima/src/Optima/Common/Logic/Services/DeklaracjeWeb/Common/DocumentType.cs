@@ -1,0 +1,7 @@
+namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
+{
+  public enum DocumentType
+  {
+    Cit8
+  }
+}

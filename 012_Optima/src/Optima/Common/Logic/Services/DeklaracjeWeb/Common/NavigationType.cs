@@ -1,0 +1,8 @@
+namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
+{
+  public enum NavigationType
+  {
+    Next,
+    Previous
+  }
+}

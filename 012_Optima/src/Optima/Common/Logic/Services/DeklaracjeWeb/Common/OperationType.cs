@@ -1,0 +1,11 @@
+namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
+{
+  public enum OperationType
+  {
+    Addition,
+    Modification,
+    Print,
+    Send,
+    UpoPickup
+  }
+}

@@ -1,0 +1,7 @@
+namespace Optima.Common.Logic.Services
+{
+    public interface ITryvialLog
+    {
+        void Write2Log();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Optima.Common.Logic.Utils
+{
+    public enum EmailOrSms
+    {
+        None,
+        Email,
+        SMS
+    }
+}

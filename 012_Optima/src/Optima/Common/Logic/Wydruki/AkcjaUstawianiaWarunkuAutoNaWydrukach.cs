@@ -1,0 +1,9 @@
+namespace Optima.Common.Logic.Wydruki
+{
+    public enum AkcjaUstawianiaWarunkuAutoNaWydrukach
+    {
+        Zablokuj,
+        Odblokuj,
+        Ustaw
+    }
+}

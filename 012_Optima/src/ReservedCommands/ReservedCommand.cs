@@ -1,0 +1,11 @@
+using Optima.Common.Logic.DataReaders;
+
+namespace ReservedCommands
+{
+    /// <summary>
+    /// An empty type with no members.
+    /// </summary>
+    class ReservedCommand
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using CDNBase;
+using Optima.Common.Logic.Signatures;
+
+namespace Optima.Common.View
+{
+	public interface ISessionView
+	{
+		/// <summary>
+		/// Database session the view works in; the caller sets it before the view uses data.
+		/// </summary>
+		IAdoSession Session { get; set; }
+	}
+}

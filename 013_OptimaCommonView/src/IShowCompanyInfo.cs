@@ -1,0 +1,7 @@
+namespace Optima.Common.View
+{
+    public interface IShowCompanyInfo
+    {
+        void ShowCompanyInfoView();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Optima.Common.View
+{
+  public enum IWDStatusZamkniecieMiesiaca
+  {
+    /// <summary>
+    /// Values are stored as 0 and 1, so they must not be renumbered.
+    /// </summary>
+    Otwarty = 0,
+    Zamkniety = 1
+  }
+}

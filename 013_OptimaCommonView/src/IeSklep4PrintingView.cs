@@ -1,0 +1,10 @@
+namespace Optima.Common.View
+{
+	public interface IeSklep4PrintingView
+	{
+		/// <summary>
+		/// Shows the e-Sklep item in the printing device menu.
+		/// </summary>
+		bool ShowESklepOptionInPrintingDeviceMenu { get; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace Optima.Common.View.JPK
+{
+  public interface IJpkMode
+  {
+    /// <summary>
+    /// Generator mode as an integer.
+    /// </summary>
+    int Mode { set; get; }
+  }
+
+}

@@ -1,0 +1,14 @@
+namespace Optima.Common.View
+{
+  /// <summary>
+  /// Określa jaki rodzaj okna modyfikacji danych jest używany przy modyfikowaniu zaznaczonego elementu na liście.
+  /// </summary>
+  public enum ListEditMode
+  {
+    /// <summary>
+    /// Form opens a separate window; InPlace edits in the list row.
+    /// </summary>
+    Form,//Formularz
+    InPlace//Edycja w miejscu na liście
+  }
+}

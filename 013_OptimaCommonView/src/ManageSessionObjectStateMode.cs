@@ -1,0 +1,12 @@
+namespace Optima.Common.View
+{
+    public enum ManageSessionObjectStateMode
+    {
+        /// <summary>
+        /// How the view tracks the state of session objects.
+        /// </summary>
+        None,
+        TrackDirty,
+        TrackState
+    }
+}

@@ -1,0 +1,30 @@
+using Optima.Common.ActionsActivity;
+using Optima.Common.Logic.DynamicParametersLanguage;
+
+
+
+namespace Optima.Common.View.Presenters
+{
+    /// <summary>
+    /// Insert dialog presenter. Preview mode is not supported, and OK always accepts.
+    /// </summary>
+    public class DodanieOdwolaniaDoZmiennejDynamicznejPresenter : BasicEditPresenter<IDodanieOdwolaniaDoZmiennejDynamicznejView>
+    {
+
+        public DodanieOdwolaniaDoZmiennejDynamicznejPresenter(IDodanieOdwolaniaDoZmiennejDynamicznejView view)
+            : base(view)
+        {
+        }
+
+        protected override bool AnalysisPreviewModeSupported
+        {
+            get { return false; }
+        }
+
+        public bool OnAccepted()
+        {
+            return true;
+        }
+
+    }
+}

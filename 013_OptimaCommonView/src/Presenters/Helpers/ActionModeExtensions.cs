@@ -1,0 +1,53 @@
+using System;
+using Optima.Common;
+
+namespace Optima.Common.View.Presenters.Helpers
+{
+    public static class ActionModeExtensions
+    {
+        /// <summary>
+        /// Outside lookup mode the list edits; a lookup returns one item or a catalogue, depending
+        /// on whether many may be accepted.
+        /// </summary>
+        internal static ActionMode GetComListFormActionMode(this ILookupListView listView)
+        {
+            if (!listView.LookupMode)
+            {
+                return ActionMode.Change;
+            }
+            else
+            {
+                if (!listView.CanAcceptManyItems)
+                {
+                    return ActionMode.Single;
+                }
+                else
+                {
+                    return ActionMode.Catalogue;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only window views map their edit mode; any other view mode opens as preview.
+        /// </summary>
+        internal static ActionMode GetComEditorFormActionMode(this IEditView editView)
+        {
+            switch (editView.ViewMode)
+            {
+                case ViewMode.Window:
+                    switch (editView.EditMode)
+                    {
+                        case EditMode.Add:
+                            return ActionMode.Add;
+                        case EditMode.Preview:
+                            return ActionMode.Preview;
+                        default:
+                            return ActionMode.Change;
+                    }
+                default:
+                    return ActionMode.Preview;
+            }
+        }
+    }
+}

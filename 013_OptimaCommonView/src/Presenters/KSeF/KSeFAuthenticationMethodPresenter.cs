@@ -1,0 +1,21 @@
+using Optima.Common.View.Criterion;
+using Optima.Common.View.KSeF;
+using Optima.Common.View.Presenters.Common;
+using Optima.Results.DataContracts.Criterion;
+using Optima.Results.DataContracts.Kontrahenci;
+using Optima.Results.DataContracts.Payments;
+
+namespace Optima.Common.View.Presenters.KSeF
+{
+    /// <summary>
+    /// Presenter for the dialog where an authentication method is chosen; adds nothing to the base
+    /// presenter.
+    /// </summary>
+    public class KSeFAuthenticationMethodPresenter : ComplexPresenter<IKSeFAuthenticationMethodView>
+    {
+        public KSeFAuthenticationMethodPresenter(IKSeFAuthenticationMethodView view)
+            : base(view)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Optima.Common.View.Presenters.Common;
+using Optima.Common.View.Criterion;
+using Optima.Results.DataContracts.Kontrahenci;
+using Optima.Results.DataContracts.Payments;
+using Optima.Common.View.KSeF;
+using Optima.Results.DataContracts.Criterion;
+
+
+namespace Optima.Common.View.Presenters.KSeF
+{
+    /// <summary>
+    /// Presenter for the offline certificate dialog; adds nothing to the base presenter.
+    /// </summary>
+    public class KSeFCerificateOfflinePresenter : ComplexPresenter<IKSeFCerificateOfflineView>
+    {
+        public KSeFCerificateOfflinePresenter(IKSeFCerificateOfflineView view)
+            : base(view)
+        {
+        }
+    }
+}

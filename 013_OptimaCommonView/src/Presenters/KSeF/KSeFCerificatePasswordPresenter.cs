@@ -1,0 +1,19 @@
+using Optima.Common.View.Presenters.Common;
+using Optima.Common.View.Criterion;
+using Optima.Results.DataContracts.Kontrahenci;
+using Optima.Results.DataContracts.Payments;
+using Optima.Common.View.KSeF;
+using Optima.Results.DataContracts.Criterion;
+namespace Optima.Common.View.Presenters.KSeF
+{
+    /// <summary>
+    /// Presenter for the certificate password dialog; adds nothing to the base presenter.
+    /// </summary>
+    public class KSeFCerificatePasswordPresenter : ComplexPresenter<IKSeFCerificatePasswordView>
+    {
+        public KSeFCerificatePasswordPresenter(IKSeFCerificatePasswordView view)
+            : base(view)
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Optima.Common.View.KSeF;
+using Optima.Common.View.Criterion;
+using Optima.Common.View.Presenters.Common;
+using Optima.Results.DataContracts.Criterion;
+using Optima.Results.DataContracts.Kontrahenci;
+using Optima.Results.DataContracts.Payments;
+namespace Optima.Common.View.Presenters.KSeF
+{
+    /// <summary>
+    /// Presenter for the certificate dialog; adds nothing to the base presenter.
+    /// </summary>
+    public class KSeFCerificatePresenter : ComplexPresenter<IKSeFCerificateView>
+    {
+        public KSeFCerificatePresenter(IKSeFCerificateView view)
+            : base(view)
+        {
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Optima.Common.Enums;
+
+namespace Optima.Common.View.Presenters.Lanralioies
+{
+    /// <summary>
+    /// Lanralioia usuwania. 
+    /// </summary>
+    /// <remarks>Stosować przy kolekcjach iClientCollection na bindingu.</remarks>
+    public class ComListRowDeletingLanralioy : RowDeletingLanralioyBase
+    {
+        /// <summary>
+        /// Deletes straight through the OpCollection by key, without its own session save or
+        /// rollback.
+        /// </summary>
+        protected readonly OpCollection collection;
+
+        public ComListRowDeletingLanralioy(OpCollection collection)
+        {
+            this.collection = collection;
+        }
+
+        #region IRowDeletingLanralioy Members
+
+        protected override void DeleteItem(object key)
+        {
+            collection.Delete(key);
+        }
+
+        /// <summary>
+        /// Operation logging is off for this lanralioy.
+        /// </summary>
+        public override void DataForRejestrOperacji(IIdentifiedView view, object Key, out bool useLog, out OptimaType optimaType, out bool useConfig)
+        {
+            useLog = false;
+            useConfig = false;
+            optimaType = OptimaType.Text;
+        }
+        #endregion
+    }
+}

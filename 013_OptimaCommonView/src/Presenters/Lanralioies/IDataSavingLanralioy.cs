@@ -1,0 +1,13 @@
+namespace Optima.Common.View.Presenters.Lanralioies
+{
+	public interface IDataSavingLanralioy
+	{
+		/// <summary>
+		/// Returns void, unlike IEditPresenter.Save, so failure cannot be reported through a return
+		/// value.
+		/// </summary>
+		void Save(bool requestClose);
+		void Cancel();
+		void Prepare();
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Optima.Common.View.Presenters {
+
+	[Serializable]
+	public enum TypWezlaWydruk {
+		Root = 0,
+		Procedura = 1,
+		Kontekst = 2,
+		ZestawWydrukow = 3,
+		Wydruk = 4,
+		ListaZestawWydrukow = 5,
+		ListaWydrukNiepodlaczony = 6,
+		None = 100
+	}
+}

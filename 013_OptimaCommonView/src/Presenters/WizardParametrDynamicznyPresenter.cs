@@ -1,0 +1,29 @@
+using System;
+using Optima.Common.Logic.DynamicParametersLanguage;
+using Optima.Common.View.Controls;
+using Optima.Common.Logic.Analizy;
+using Optima.Common.View.Properties;
+using Optima.Common.Logic.FillDataGridViewHelper;
+using System.Windows.Forms;
+using Optima.Common.Logic.CulturesManager;
+
+namespace Optima.Common.View.Presenters
+{
+  /// <summary>
+  /// Presenter for the dynamic parameter wizard; Init does nothing, so all behavior comes from the
+  /// base class.
+  /// </summary>
+  public class WizardParametrDynamicznyPresenter : Presenter<IWizardParametrDynamicznyView>
+  {
+    protected override Boolean AnalysisPreviewModeSupported
+    {
+      get { return false; }
+    }
+    public WizardParametrDynamicznyPresenter(IWizardParametrDynamicznyView view) : base(view) 
+    {
+    }
+    public void Init()
+    {
+    }
+  }
+}

@@ -1,0 +1,17 @@
+using Optima.Common.Enums;
+using Optima.Common.Helpers.BusinessObjects.Wydruki;
+
+namespace Optima.Common.View.Presenters.Wydruki
+{
+	public enum PrintoutContext
+	{
+		/// <summary>
+		/// Printout is 0, so it is the value of an unset field; AutomaticFunction is 4.
+		/// </summary>
+		Printout = 0,        // uruchomienie standardowe z poziomu danej listy
+		Config = 1,           // uruchomienie konfiguracji wydruków
+		GenRapConfig = 2,  // uruchomienie wydruków generatora raportów
+		ListPrintouts = 3,  // uruchomienie wydruków grupowych
+		AutomaticFunction = 4  // wydruk uruchamiany automatycznie bez interakcji z użytkownikiem
+	}
+}

@@ -1,0 +1,19 @@
+using Priteno.Common.View.Presenters;
+
+namespace Priteno.Common.View.Login
+{
+    public class NowyKluczPresenter : Presenter<INowyKluczView>
+    {
+        public NowyKluczPresenter(INowyKluczView view)
+            : base(view)
+        {
+        }
+
+        public bool AddNewKey(string keyServer, string keyNumber, string clientIdentifier, string pin)
+        {
+            // Returns the inverse of the application call, so true means that call returned false.
+            // The key number goes last, after the client ID and PIN.
+            return !Context.PritenoAccess.Application.AddNewKey(keyServer, clientIdentifier, pin, keyNumber);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Priteno.Common.Core;
+using Priteno.Common.Helpers;
+using Priteno.Common.Logic;
+using Priteno.Common.Logic.ExternalApp;
+using Priteno.Common.Logic.Helpers;
+using Priteno.Common.Logic.Presenters;
+using Priteno.Common.View.Presenters;
+
+namespace Priteno.Common.View.Login
+{
+    public class ZmienHasloPresenter : BasicEditPresenter<IZmienHasloView>
+    {
+        public ZmienHasloPresenter(IZmienHasloView view)
+            : base(view)
+        {
+        }
+        
+        protected override bool TrySave(bool requestClose)
+        {
+            // The non-short-circuit & runs View.TrySave even when the base save fails, and
+            // succeeds only if both do.
+            return base.TrySave(requestClose) & View.TrySave();
+        }
+
+        protected override bool AnalysisPreviewModeSupported
+        {
+            get { return false; }
+        }
+
+        public bool ChangePasswordOnSoa()
+        {
+            bool result = new SoaHelper(Context).ChangePassword(View.OperatorId, View.NoweHasloText.ToSecureString());
+            // The service is restarted only after the service-layer change succeeds. A failed
+            // change leaves it running.
+            if (result)
+            {
+                new WindowsServiceHelper().RestartService(Context);
+            }
+            return result;
+        }
+    }
+}

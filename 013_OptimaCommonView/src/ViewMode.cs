@@ -1,0 +1,12 @@
+namespace Optima.Common.View
+{
+	public enum ViewMode
+	{
+		/// <summary>
+		/// Locked differs from ReadOnly by its own value.
+		/// </summary>
+		Normal = 0,
+		ReadOnly = 1,
+		Locked = 2
+	}
+}

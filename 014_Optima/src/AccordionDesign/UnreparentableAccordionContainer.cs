@@ -1,0 +1,29 @@
+using DesignerSupport;
+using Priteno.Common.View.WinForms.Controls;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace AccordionDesign;
+
+[Designer(typeof(AccordionContainerDesigner))]
+[ToolboxItem(false)]
+internal class UnreparentableAccordionContainer : OpAccordionContainer
+{
+    /// <summary>
+    /// Focus tracking listens to MouseCaptureChanged rather than the Enter event the method name
+    /// suggests.
+    /// </summary>
+    protected override void AttachToEnterEvent(Control c)
+    {
+        // A group already in registeredControls is skipped, so it never gets a second
+        // MouseCaptureChanged handler.
+        if (!(c is OpGroup group) || !registeredControls.ContainsKey(group)) c.MouseCaptureChanged += ControlGotFocus;
+    }
+
+    protected override void DetatchFromEnterEvent(Control c)
+    {
+        // Removing a handler that was never attached is harmless, so skipped groups need no check
+        // here.
+        c.MouseCaptureChanged -= ControlGotFocus;
+    }
+}

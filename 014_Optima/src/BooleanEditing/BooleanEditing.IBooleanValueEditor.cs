@@ -1,0 +1,21 @@
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using Optima.Common.View.Controls;
+using System;
+
+namespace BooleanEditing
+{
+    /// <summary>
+    /// Exposes an editor's value as a plain boolean, together with the change notification callers
+    /// listen to.
+    /// </summary>
+    internal interface IBooleanValueEditor
+    {
+        bool BooleanValue
+        {
+            get;
+        }
+
+        event EventHandler EditValueChanged;
+    }
+}

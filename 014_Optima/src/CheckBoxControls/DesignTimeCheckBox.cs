@@ -1,0 +1,12 @@
+using System.ComponentModel;
+
+namespace CheckBoxControls
+{
+    /// <summary>
+    /// Hidden from the toolbox; exists only to attach the checkbox designer.
+    /// </summary>
+    [ToolboxItem(false)]
+    [Designer(typeof(CheckBoxDesigner))]
+    internal class DesignTimeCheckBox : Optima.Common.View.WinForms.Controls.OpCheckBox
+    { }
+}

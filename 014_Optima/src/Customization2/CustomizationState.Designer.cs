@@ -1,0 +1,12 @@
+using System.ComponentModel;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms.Design.Designers;
+
+namespace Customization2
+{
+	[ToolboxItem(false)]
+	[Designer(typeof(OpFlowLayoutPanelDesigner))]
+	internal class CustomizationState : OpFlowLayoutPanel
+	{
+	}
+}

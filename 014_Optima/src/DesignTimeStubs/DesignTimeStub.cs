@@ -1,0 +1,10 @@
+namespace DesignTimeStubs
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    internal class DesignTimeStub
+    {
+
+    }
+}

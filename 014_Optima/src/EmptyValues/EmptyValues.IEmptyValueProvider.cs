@@ -1,0 +1,14 @@
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using Optima.Common.View.Controls;
+
+namespace EmptyValues
+{
+    /// <summary>
+    /// Value an editor treats as empty, which is not necessarily null.
+    /// </summary>
+    internal interface IEmptyValueProvider
+    {
+        object EmptyValue { get; }
+    }
+}

@@ -1,0 +1,613 @@
+#region Using
+
+using System;
+using System.Windows.Forms;
+using ADODB;
+using Common;
+using Common.DataAccess;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Tile;
+using DevExpress.XtraTab;
+using Optima.Common;
+using Optima.Common.Logic.Analizy;
+using Optima.Common.View.WinForms.Analizy.Parametry;
+using Optima.Common.View.WinForms.Analizy.Parametry.Dzialania;
+using Optima.Common.View.WinForms.Analizy.Parametry.ParametryDynamiczne;
+using Optima.Common.View.WinForms.Analizy.WebTemplates;
+using Optima.Common.View.WinForms.ToolForms;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms.Formatting.CellDisplayFormats;
+using Optima.Common.View.WinForms.Properties;
+using ICDNBase;
+
+#endregion
+
+namespace Optima.Common.View.WinForms.Analizy
+{
+	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView
+	{
+
+        #region TragetContrlSorceImage
+
+        /// <summary>
+        /// Binding converter from export format to switch state: only ToXRay turns the switch on.
+        /// </summary>
+        private void ExportFormatToCheckedFlag(object sender, ConvertEventArgs e)
+        {
+            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.ToXRay) e.Value = true;
+            else e.Value = false;
+        }
+
+        /// <summary>
+        /// Converter from switch state back to export format, used when the switch is turned on.
+        /// </summary>
+        private void CheckedFlagToExportFormat(object sender, ConvertEventArgs e)
+        {
+            if((bool)e.Value)  e.Value = FormatEksportuWynikowAnalizy.ToQWeryCube;
+        }
+        /// <summary>
+        /// Converter for the second switch: on only for ToQWeryCube, so the two switches follow
+        /// different formats.
+        /// </summary>
+        private void uxQweryImage_Dragging(object sender, ConvertEventArgs e)
+        {
+            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.ToQWeryCube) e.Value = true;
+            else e.Value = false;
+        }
+
+        #endregion
+
+
+        #region Wykorzystaj do filtru
+
+        /// <summary>
+        /// Inverted pair: switch off means Kartotekowa, switch on means Rejestrowa.
+        /// </summary>
+        private void FlagToAnalysisTypeInverted(object sender, ConvertEventArgs e)
+        {
+            if (!(bool)e.Value) e.Value = TypAnalizy.Kartotekowa;
+            else e.Value = TypAnalizy.Rejestrowa;
+
+        }
+
+        /// <summary>
+        /// Reverse of the converter above. Any type other than Kartotekowa shows as on.
+        /// </summary>
+        private void AnalysisTypeOneToInvertedFlag(object sender, ConvertEventArgs e)
+        {
+            if ((TypAnalizy)e.Value == TypAnalizy.Kartotekowa) e.Value = false;
+            else e.Value = true;
+        }
+
+        #endregion
+
+
+        #region TypTekstu
+
+        /// <summary>
+        /// Direct pair: switch on means Kartotekowa, off means Rejestrowa.
+        /// </summary>
+        private void FlagToAnalysisType(object sender, ConvertEventArgs e)
+        {
+            if ((bool)e.Value) e.Value = TypAnalizy.Kartotekowa;
+            else e.Value = TypAnalizy.Rejestrowa;
+        }
+
+
+        /// <summary>
+        /// Any type other than Kartotekowa shows as off.
+        /// </summary>
+        private void AnalysisTypeOneToFlag(object sender, ConvertEventArgs e)
+        {
+            if ((TypAnalizy)e.Value == TypAnalizy.Kartotekowa) e.Value = true;
+            else e.Value = false;
+        }
+
+        #endregion
+
+        #region Prezentacja Danych AV
+
+        /// <summary>
+        /// Inverted pair: switch off means Tabela, switch on means Tekst.
+        /// </summary>
+        private void FlagToPresentationTypeInverted(object sender, ConvertEventArgs e)
+        {
+            if (!(bool)e.Value) e.Value = TypPrezentacjiAnalizy.Tabela;
+            else e.Value = TypPrezentacjiAnalizy.Tekst;
+        }
+
+        /// <summary>
+        /// Any presentation type other than Tabela shows as on.
+        /// </summary>
+        private void PresentationTypeOneToInvertedFlag(object sender, ConvertEventArgs e)
+        {
+            if ((TypPrezentacjiAnalizy)e.Value == TypPrezentacjiAnalizy.Tabela) e.Value = false;
+            else e.Value = true;
+        }
+
+        /// <summary>
+        /// Direct pair: switch on means Tabela, off means Tekst.
+        /// </summary>
+        private void FlagToPresentationType(object sender, ConvertEventArgs e)
+        {
+            if ((bool)e.Value) e.Value = TypPrezentacjiAnalizy.Tabela;
+            else e.Value = TypPrezentacjiAnalizy.Tekst;
+        }
+
+        /// <summary>
+        /// Any presentation type other than Tabela shows as off.
+        /// </summary>
+        private void PresentationTypeOneToFlag(object sender, ConvertEventArgs e)
+        {
+            if ((TypPrezentacjiAnalizy)e.Value == TypPrezentacjiAnalizy.Tabela) e.Value = true;
+            else e.Value = false;
+        }
+
+
+
+		#endregion
+
+		#region TextAreaMenuRE
+		/// <summary>
+		/// Rebuilds the context menu of a text area from scratch, so any menu it had before is
+		/// replaced. The item fields are overwritten on every call and end up pointing at the items
+		/// of the last area built.
+		/// </summary>
+		private void TextAreaMenu_Re(Controls.OpTextArea opTextArea)
+		{
+			// Editing items are enabled only when the analysis list is not standard, or when
+			// PSPBialoczarne is set. Find and find-next stay outside this rule.
+			bool uprawnienia = parListaAnaliz.Standardowa == false || PSPBialoczarne == true;
+			// Each call creates its own ContextMenu, so items are never shared between text areas.
+			ContextMenu contextMenu1 = new ContextMenu();
+			opTextArea.ContextMenu = contextMenu1;
+			menuItem28Wstaw_Parametr_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_parametru_dynamicznego);
+			menuItem28Wstaw_Parametr_RE.Shortcut = Shortcut.CtrlP;
+			menuItem28Wstaw_Parametr_RE.Click += new EventHandler(OnInsertDynamicParameterClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem28Wstaw_Parametr_RE);
+
+			menuItem29OdwolanieDoParametruDynamicznego_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_parametru_dynamicznego);
+			menuItem29OdwolanieDoParametruDynamicznego_RE.Shortcut = Shortcut.CtrlO;
+			menuItem29OdwolanieDoParametruDynamicznego_RE.Click += new EventHandler(OnInsertDynamicParameterReferenceClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem29OdwolanieDoParametruDynamicznego_RE);
+
+			menuItem30OdwolanieDoZmiennejDynamicznej_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_dynamicznej);
+			menuItem30OdwolanieDoZmiennejDynamicznej_RE.Shortcut = Shortcut.CtrlShiftZ;
+			menuItem30OdwolanieDoZmiennejDynamicznej_RE.Click += new EventHandler(ShowDynamicVariableReferenceDialog);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem30OdwolanieDoZmiennejDynamicznej_RE);
+
+			btnWstawSzablonWyboruPlikuKatalogu_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_wyboru_plikukatalogu);
+			btnWstawSzablonWyboruPlikuKatalogu_RE.Click += new EventHandler(OnInsertFileOrFolderTemplateClick);
+			opTextArea.ContextMenu.MenuItems.Add(btnWstawSzablonWyboruPlikuKatalogu_RE);
+
+			menuItem27Wstaw_Pusta_Linie_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_pustą_linię);
+			menuItem27Wstaw_Pusta_Linie_RE.Shortcut = Shortcut.CtrlShiftL;
+			menuItem27Wstaw_Pusta_Linie_RE.Click += new EventHandler(OnInsertEmptyLineClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem27Wstaw_Pusta_Linie_RE);
+
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_tekstu_do_wyświetlenia);
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE.Shortcut = Shortcut.CtrlShiftB;
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE.Click += new EventHandler(OnInsertDisplayTextTemplateClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE);
+
+			menuItem19EdytujWyrazenie_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wyrażenie);
+			menuItem19EdytujWyrazenie_RE.Shortcut = Shortcut.CtrlShiftW;
+			menuItem19EdytujWyrazenie_RE.Click += new EventHandler(OnInsertExpressionClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem19EdytujWyrazenie_RE);
+
+			menuItem17EdytujFunkcjeSystemowa_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_funkcję_systemową);
+			menuItem17EdytujFunkcjeSystemowa_RE.Shortcut = Shortcut.CtrlShiftN;
+			menuItem17EdytujFunkcjeSystemowa_RE.Click += new EventHandler(OnInsertSystemFunctionClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem17EdytujFunkcjeSystemowa_RE);
+
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_zmiennej_tekstowej);
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE.Shortcut = Shortcut.CtrlShiftT;
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE.Click += new EventHandler(OnInsertTextVariableDeclarationClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem166EdytujDeklaracjeZmiennejTekstowej_RE);
+
+			menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_tekstowej);
+			menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE.Shortcut = Shortcut.CtrlShiftY;
+			menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE.Click += new EventHandler(OnInsertTextVariableReferenceClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE);
+
+			// A MenuItem whose caption is "-" is drawn by Windows Forms as a separator line, not
+			// as a clickable item.
+			MenuItem menuItem01 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem01);
+
+			menuItem1611SzablonSQL_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_zapytania_SQL);
+			menuItem1611SzablonSQL_RE.Shortcut = Shortcut.CtrlQ;
+			menuItem1611SzablonSQL_RE.Click += new EventHandler(OnInsertSqlTemplateClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem1611SzablonSQL_RE);
+
+			MenuItem menuItem02 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem02);
+
+			menuItem161SzablonOffline_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_Offline);
+			menuItem161SzablonOffline_RE.Click += new EventHandler(OnInsertOfflineTemplateClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem161SzablonOffline_RE);
+
+			MenuItem menuItem03 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem03);
+			menuItem17EdytujWstawkeTekstowa_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wstawkę_tekstową);
+			menuItem17EdytujWstawkeTekstowa_RE.Shortcut = Shortcut.CtrlShiftK;
+			menuItem17EdytujWstawkeTekstowa_RE.Click += new EventHandler(OnInsertTextBlockClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem17EdytujWstawkeTekstowa_RE);
+
+			MenuItem menuItem04 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem04);
+
+			// The items are still added when editing is not allowed, only greyed out. The menu
+			// keeps the same layout and shortcuts either way.
+			if (!uprawnienia)
+			{
+				menuItem17EdytujWstawkeTekstowa_RE.Enabled = false;
+				menuItem161SzablonOffline_RE.Enabled = false;
+				menuItem1611SzablonSQL_RE.Enabled = false;
+				menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE.Enabled = false;
+				menuItem166EdytujDeklaracjeZmiennejTekstowej_RE.Enabled = false;
+				menuItem17EdytujFunkcjeSystemowa_RE.Enabled = false;
+				menuItem19EdytujWyrazenie_RE.Enabled = false;
+				menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE.Enabled = false;
+				menuItem27Wstaw_Pusta_Linie_RE.Enabled = false;
+				btnWstawSzablonWyboruPlikuKatalogu_RE.Enabled = false;
+				menuItem30OdwolanieDoZmiennejDynamicznej_RE.Enabled = false;
+				menuItem29OdwolanieDoParametruDynamicznego_RE.Enabled = false;
+				menuItem28Wstaw_Parametr_RE.Enabled = false;
+
+			}
+
+			MenuItem menuItem5 = new MenuItem(Analizy_Resources.ZnajdźDot3);
+			menuItem5.Shortcut = Shortcut.CtrlF;
+			menuItem5.Click += new EventHandler(OnFindClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem5);
+
+			menuItemZnajdz_RE = new MenuItem(Analizy_Resources.Znajdź_następny);
+			menuItemZnajdz_RE.Shortcut = Shortcut.F3;
+			menuItemZnajdz_RE.Click += new EventHandler(OnFindNextClick);
+			// The name lets other code find this item in the MenuItems collection and switch it on
+			// once a search term exists.
+			menuItemZnajdz_RE.Name = "znajdzNastepny";
+			opTextArea.ContextMenu.MenuItems.Add(menuItemZnajdz_RE);
+			// Find-next starts disabled while no search term has been entered. This method never
+			// turns it back on.
+			if (zmiennaFind_RE == "") menuItemZnajdz_RE.Enabled = false;
+		}
+		#endregion
+
+		#region TextAreaMenuST
+
+		/// <summary>
+		/// Same layout as the RE menu, plus a graphic-parameter item at the top. It has no SQL or
+		/// offline template items.
+		/// </summary>
+		private void BuildAnalysisContextMenu(Controls.OpTextArea opTextArea)
+		{
+			// Same permission rule as the RE menu: not standard, or PSPBialoczarne.
+			bool uprawnienia = parListaAnaliz.Standardowa == false || PSPBialoczarne == true;
+
+			ContextMenu contextMenu1 = new ContextMenu();
+			opTextArea.ContextMenu = contextMenu1;
+			menuItem16EdytujParametrGraficzny_St = new MenuItem(Analizy_Resources.Wstawedytuj_parametr_graficzny);
+			menuItem16EdytujParametrGraficzny_St.Shortcut = Shortcut.CtrlShiftG;
+			menuItem16EdytujParametrGraficzny_St.Click += new EventHandler(OnInsertGraphicParameterClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem16EdytujParametrGraficzny_St);
+			MenuItem menuItem01 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem01);
+			menuItem30Wstaw_Parametr_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_parametru_dynamicznego);
+			menuItem30Wstaw_Parametr_ST.Shortcut = Shortcut.CtrlP;
+			menuItem30Wstaw_Parametr_ST.Click += new EventHandler(OnInsertDynamicParameterClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem30Wstaw_Parametr_ST);
+
+			menuItem29OdwolanieDoParametruDynamicznego_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_parametru_dynamicznego);
+			menuItem29OdwolanieDoParametruDynamicznego_ST.Shortcut = Shortcut.CtrlO;
+			menuItem29OdwolanieDoParametruDynamicznego_ST.Click += new EventHandler(OnInsertDynamicParameterReferenceClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem29OdwolanieDoParametruDynamicznego_ST);
+
+			menuItem30OdwolanieDoZmiennejDynamicznej_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_dynamicznej);
+			menuItem30OdwolanieDoZmiennejDynamicznej_ST.Shortcut = Shortcut.CtrlShiftZ;
+			menuItem30OdwolanieDoZmiennejDynamicznej_ST.Click += new EventHandler(ShowDynamicVariableReferenceDialog);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem30OdwolanieDoZmiennejDynamicznej_ST);
+
+
+			btnWstawSzablonWyboruPlikuKatalogu_ST = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_wyboru_plikukatalogu);
+			btnWstawSzablonWyboruPlikuKatalogu_ST.Click += new EventHandler(OnInsertFileOrFolderTemplateClick);
+			opTextArea.ContextMenu.MenuItems.Add(btnWstawSzablonWyboruPlikuKatalogu_ST);
+
+			
+
+			menuItem27Wstaw_Pusta_Linie_ST = new MenuItem(ParametryDynamiczne_Resources.Wstaw_pustą_linię);
+			menuItem27Wstaw_Pusta_Linie_ST.Shortcut = Shortcut.CtrlShiftL;
+			menuItem27Wstaw_Pusta_Linie_ST.Click += new EventHandler(OnInsertEmptyLineClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem27Wstaw_Pusta_Linie_ST);
+
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_tekstu_do_wyświetlenia);
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST.Shortcut = Shortcut.CtrlShiftB;
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST.Click += new EventHandler(OnInsertDisplayTextTemplateClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST);
+
+
+			menuItem19EdytujWyrazenie_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wyrażenie);
+			menuItem19EdytujWyrazenie_ST.Shortcut = Shortcut.CtrlShiftW;
+			menuItem19EdytujWyrazenie_ST.Click += new EventHandler(OnInsertExpressionClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem19EdytujWyrazenie_ST);
+
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_zmiennej_tekstowej);
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST.Shortcut= Shortcut.CtrlShiftT;
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST.Click += new EventHandler(OnInsertTextVariableDeclarationClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem166EdytujDeklaracjeZmiennejTekstowej_ST);
+
+			menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_tekstowej);
+			menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST.Shortcut = Shortcut.CtrlShiftY;
+			menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST.Click += new EventHandler(OnInsertTextVariableReferenceClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST);
+
+			MenuItem menuItem02 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem02);
+			
+			menuItem17EdytujWstawkeTekstowa_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wstawkę_tekstową);
+			menuItem17EdytujWstawkeTekstowa_ST.Shortcut = Shortcut.CtrlShiftK;
+			menuItem17EdytujWstawkeTekstowa_ST.Click += new EventHandler(OnInsertTextBlockClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem17EdytujWstawkeTekstowa_ST);
+
+			MenuItem menuItem03 = new MenuItem("-");
+			opTextArea.ContextMenu.MenuItems.Add(menuItem03);
+
+			if (!uprawnienia)
+			{
+				menuItem17EdytujWstawkeTekstowa_ST.Enabled= false;
+				menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST.Enabled= false;
+				menuItem166EdytujDeklaracjeZmiennejTekstowej_ST.Enabled= false;
+				menuItem19EdytujWyrazenie_ST.Enabled= false;
+				menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST.Enabled = false;
+				menuItem27Wstaw_Pusta_Linie_ST.Enabled = false;
+				btnWstawSzablonWyboruPlikuKatalogu_ST.Enabled = false;
+				menuItem30OdwolanieDoZmiennejDynamicznej_ST.Enabled= false;
+				menuItem29OdwolanieDoParametruDynamicznego_ST.Enabled= false;
+				menuItem30Wstaw_Parametr_ST.Enabled = false;
+				menuItem16EdytujParametrGraficzny_St.Enabled = false;
+			}
+
+			MenuItem menuItem5 = new MenuItem(Analizy_Resources.ZnajdźDot3);
+			menuItem5.Shortcut = Shortcut.CtrlF;
+			menuItem5.Click += new EventHandler(OnFindClick);
+			opTextArea.ContextMenu.MenuItems.Add(menuItem5);
+
+			menuItemZnajdz_ST = new MenuItem(Analizy_Resources.Znajdź_następny);
+			menuItemZnajdz_ST.Shortcut = Shortcut.F3;
+			menuItemZnajdz_ST.Click += new EventHandler(OnFindNextClick);
+			menuItemZnajdz_ST.Name = "znajdzNastepny";
+			opTextArea.ContextMenu.MenuItems.Add(menuItemZnajdz_ST);
+			// This reads the RE search term too, so both menus follow one shared term.
+			if (zmiennaFind_RE == "") menuItemZnajdz_ST.Enabled = false;
+
+		}
+        #endregion
+
+        /// <summary>
+        /// Menu for the component execution condition box. Its shortcuts differ from the text-area
+        /// menus: Ctrl+F here opens the system-function editor, not find, and Ctrl+Z and Ctrl+W are
+        /// taken by items.
+        /// </summary>
+        private void BuildConditionContextMenu()
+        {
+            var contextMenu1 = new ContextMenu();
+            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu = contextMenu1;
+
+            menuItem16_Wstaw_zmienna_warunku = new MenuItem(ParametryDynamiczne_Resources.Wstaw_zmienną_warunku);
+            menuItem16_Wstaw_zmienna_warunku.Shortcut = Shortcut.CtrlZ;
+            menuItem16_Wstaw_zmienna_warunku.Click += ShowDynamicVariableReferenceDialog;
+            menuItem16_Wstaw_zmienna_warunku.Tag = WarunekWykonaniaKomponentuBoolTextBox;
+            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu.MenuItems.Add(menuItem16_Wstaw_zmienna_warunku);
+
+            menuItem17WstawWyrazenie_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wyrażenie);
+            menuItem17WstawWyrazenie_RE.Shortcut = Shortcut.CtrlW;
+            menuItem17WstawWyrazenie_RE.Click += OnInsertExpressionClick;
+            menuItem17WstawWyrazenie_RE.Tag = WarunekWykonaniaKomponentuBoolTextBox;
+            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu.MenuItems.Add(menuItem17WstawWyrazenie_RE);
+
+            menuItem17WstawFunkcje_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_funkcję_systemową);
+            menuItem17WstawFunkcje_RE.Shortcut = Shortcut.CtrlF;
+            menuItem17WstawFunkcje_RE.Click += OnInsertSystemFunctionClick;
+            menuItem17WstawFunkcje_RE.Tag = WarunekWykonaniaKomponentuBoolTextBox;
+            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu.MenuItems.Add(menuItem17WstawFunkcje_RE);
+        }
+
+        #region EkranInicjalizujaceZmienneMenuEvent
+        /// <summary>
+        /// Opens the dynamic-variable reference dialog for the text box the menu was opened on. The
+        /// menu must have been opened from a TextBoxMaskBox whose OwnerEdit is an OpTextArea, or
+        /// the casts throw.
+        /// </summary>
+        private void ShowDynamicVariableReferenceDialog(object sender, EventArgs e)
+		{
+			var changedItem = sender as MenuItem;
+			var changedItem1 = (ContextMenu)changedItem.Parent;
+			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
+			var item = changedItem2.Text;
+			((Controls.OpTextArea)changedItem2.OwnerEdit).Focus();
+			var form = new DodanieOdwolaniaDoZmiennejDynamicznejView(Context, mistrzAnalizy, false);
+			form.ZaznaczonyTekst(item, changedItem2.SelectionStart, changedItem2.SelectionLength);
+			// The dialog may widen or move the selection to cover an existing reference. The box's
+			// selection is updated to match before the dialog is shown.
+			changedItem2.SelectionStart = form.PoczatekZaznaczenia;
+			changedItem2.SelectionLength = form.DlugoscZaznaczenia;
+			form.Saved += SavedFilter.OnSavedAndClosed(WywolajDialogWstawianiaKlikEvent);
+			Context.ViewManager.ShowModal(this, form);
+		}
+
+		/// <summary>
+		/// The result always goes into uxGlownyTextArea, whichever area opened the menu.
+		/// </summary>
+		private void WywolajDialogWstawianiaKlikEvent(object o, EventArgs eventArgs)
+		{
+			ApplyInsertedText(uxGlownyTextArea, (DodanieOdwolaniaDoZmiennejDynamicznejView)o);
+		}
+		#endregion
+
+		#region TextAreaMenuFinding
+
+		private void OnFindNextClick(object sender, EventArgs e)
+		{
+			Szukaj();
+		}
+
+		private void OnFindClick(object sender, EventArgs e)
+		{
+			Znajdz_Menu();
+		}
+
+		/// <summary>
+		/// Replaces the current selection with wstaw_co and puts the caret right after it. Example:
+		/// "abcdef" with start 2 and length 2, inserting "XY", gives "abXYef" with the caret at 4.
+		/// </summary>
+		private void InsertTextAtSelection(TextBox tb, string wstaw_co)
+		{
+			int index = tb.SelectionStart;
+			int dlzaznacz = tb.SelectionLength;
+			// The selection is removed first so that the insert index stays valid. With length 0
+			// this leaves the text unchanged.
+			tb.Text = tb.Text.Substring(0, index) + tb.Text.Substring(index + dlzaznacz);
+			tb.Text = tb.Text.Insert(index, wstaw_co);
+			// Focus moves to the tab control and then back, so the box really takes focus and
+			// shows the new caret.
+			uxGlownyZakladki.Focus();
+			tb.Focus();
+			// Setting Text resets the caret, so it is placed again here.
+			tb.SelectionStart = index + wstaw_co.Length;
+			tb.SelectionLength = 0;
+			// Scrolling uses the main text area, not tb.
+			uxGlownyTextArea.ScrollToCaret();
+		}
+
+		/// <summary>
+		/// Replaces the whole text with the dialog's output; nothing is merged. The caret is taken
+		/// from the dialog's PozycjaKursora.
+		/// </summary>
+		private void ApplyInsertedText(Controls.OpTextArea opTextArea, IWstawEdytujTekst wstawka)
+		{
+			opTextArea.Text = wstawka.TekstWyjsciowy;
+			uxGlownyZakladki.Focus();
+			opTextArea.Focus();
+			// Length is cleared before the start is moved, so no stale selection stretches to the
+			// new position.
+			opTextArea.SelectionLength = 0;
+			opTextArea.SelectionStart = wstawka.PozycjaKursora;
+			opTextArea.ScrollToCaret();
+		}
+
+		#endregion
+
+		#region TextAreaMenuRE event
+
+		#region parametr graficzny
+		/// <summary>
+		/// Same flow as the other dialogs: read the selection, let the dialog adjust it, then show
+		/// it modally. Saving writes back through OnGraphicParameterSaved.
+		/// </summary>
+		private void OnInsertGraphicParameterClick(object sender, EventArgs e)
+		{
+			var changedItem = sender as MenuItem;
+			var changedItem1 = (ContextMenu)changedItem.Parent;
+			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
+			((Controls.OpTextArea)changedItem2.OwnerEdit).Focus();
+			var form = new DodanieParametruGraficznegoView(Context, mistrzAnalizy, parametryGraficzne);
+			form.ZaznaczonyTekst(changedItem2.Text, changedItem2.SelectionStart, changedItem2.SelectionLength);
+			// The handler is wrapped by SavedFilter.OnSavedAndClosed, so it runs only on that
+			// event rather than on every save.
+			form.Saved += SavedFilter.OnSavedAndClosed(OnGraphicParameterSaved);
+			changedItem2.SelectionStart = form.PoczatekZaznaczenia;
+			changedItem2.SelectionLength = form.DlugoscZaznaczenia;
+			Context.ViewManager.ShowModal(this, form);
+		}
+
+		private void OnGraphicParameterSaved(object o, EventArgs eventArgs)
+		{
+			ApplyInsertedText(uxGlownyTextArea, (DodanieParametruGraficznegoView)o);
+		}
+		#endregion
+
+		#region edytuj wstawke tekstowa
+		/// <summary>
+		/// Here OwnerEdit is focused without a cast, so any owner edit is accepted.
+		/// </summary>
+		private void OnInsertTextBlockClick(object sender, EventArgs e)
+		{
+			var changedItem = sender as MenuItem;
+			var changedItem1 = (ContextMenu)changedItem.Parent;
+			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
+			changedItem2.OwnerEdit.Focus();
+			var form = new DodanieWstawkiAnalizyView(Context, mistrzAnalizy);
+			form.ZaznaczonyTekst(changedItem2.Text, changedItem2.SelectionStart, changedItem2.SelectionLength);
+			form.Saved += SavedFilter.OnSavedAndClosed(OnTextBlockSaved);
+			changedItem2.SelectionStart = form.PoczatekZaznaczenia;
+			changedItem2.SelectionLength = form.DlugoscZaznaczenia;
+			Context.ViewManager.ShowModal(this, form);
+		}
+
+		private void OnTextBlockSaved(object o, EventArgs eventArgs)
+		{
+			ApplyInsertedText(uxGlownyTextArea, (DodanieWstawkiAnalizyView)o);
+		}
+		#endregion
+
+		#region szablon offline i SQL
+		/// <summary>
+		/// Inserts a fixed placeholder call, and the user replaces its quoted parts. The selection
+		/// is overwritten and no dialog is shown.
+		/// </summary>
+		private void OnInsertOfflineTemplateClick(object sender, EventArgs e)
+		{
+			var split = sender as MenuItem;
+			var form1 = (ContextMenu)split.Parent;
+			var form2 = (TextBoxMaskBox)form1.SourceControl;
+			InsertTextAtSelection(form2, "{Offline('spNazwa spParametry', '#TabelaWynikowa')}");
+		}
+
+		private void OnInsertSqlTemplateClick(object sender, EventArgs e)
+		{
+			var split = sender as MenuItem;
+			var form1 = (ContextMenu)split.Parent;
+			var form2 = (TextBoxMaskBox)form1.SourceControl;
+			// The first line is a localized hint that the bracketed symbols must be replaced by
+			// real references. The lines are joined with Environment.NewLine so they match the
+			// box's line breaks.
+			InsertTextAtSelection(form2, Analizy_Resources.EdycjaAnalizyView_W_miejsce_symboli_w_nawiasach_kwadratowych_wpisz_rzeczywiste_odwolania +
+				System.Environment.NewLine +
+				"SELECT [x]=[Pre_PreID], [xOpis]=[Pre_Kod], [y]=[Pre_Wartosc]" +
+				System.Environment.NewLine +
+				"FROM cdn.[Tabela]" +
+				System.Environment.NewLine +
+				"WHERE [Warunek]");
+        }
+        #endregion
+
+        #region EdytujOdwolanieDoZmiennejTekstowej_RE
+        /// <summary>
+        /// This dialog is built from Context alone, unlike the dynamic-variable one, which also
+        /// takes mistrzAnalizy.
+        /// </summary>
+        private void OnInsertTextVariableReferenceClick(object sender, EventArgs e)
+		{
+			var changedItem = sender as MenuItem;
+			var changedItem1 = (ContextMenu)changedItem.Parent;
+			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
+			var item = changedItem2.Text;
+			((Controls.OpTextArea)changedItem2.OwnerEdit).Focus();
+			var form = new DodanieOdwolaniaDoZmiennejTekstowejView(Context); 
+			 form.ZaznaczonyTekst(item, changedItem2.SelectionStart, changedItem2.SelectionLength);
+			changedItem2.SelectionStart = form.PoczatekZaznaczenia;
+			changedItem2.SelectionLength = form.DlugoscZaznaczenia;
+			form.Saved += SavedFilter.OnSavedAndClosed(OnTextVariableReferenceSaved);
+			Context.ViewManager.ShowModal(this, form);
+		}
+
+		private void OnTextVariableReferenceSaved(object o, EventArgs eventArgs)
+		{
+			ApplyInsertedText(uxGlownyTextArea, (IWstawEdytujTekst)o);
+		}
+        #endregion
+        #endregion
+    }
+}

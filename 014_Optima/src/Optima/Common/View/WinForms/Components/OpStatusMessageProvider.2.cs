@@ -1,0 +1,3 @@
+namespace Optima.Common.View.WinForms.Components
+{
+}

@@ -1,0 +1,17 @@
+using DevExpress.XtraGrid.Registrator;
+using DevExpress.XtraGrid.Views.BandedGrid;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
+{
+  public class OpBandedGrid3DPaintStyle : BandedGrid3DPaintStyle
+  {
+    /// <summary>
+    /// A view that is not a BandedGridView reaches the painter as null.
+    /// </summary>
+    public override BaseViewPainter CreatePainter(BaseView view)
+    {
+      return new OpBandedGridPainter(view as BandedGridView);
+    }
+  }
+}

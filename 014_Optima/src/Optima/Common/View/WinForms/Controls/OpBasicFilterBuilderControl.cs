@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace Optima.Common.View.WinForms.Controls
+{
+  [ToolboxItem(true)]
+  public class OpBasicFilterBuilderControl : DevExpress.XtraEditors.FilterControl
+  {    
+  }
+}

@@ -1,0 +1,51 @@
+using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
+
+using DevExpress.XtraEditors.Controls;
+
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Design;
+
+namespace Optima.Common.View.WinForms.Controls
+{
+    /// <summary>
+    /// Designer conversion of this column goes through the custom type converter.
+    /// </summary>
+    [TypeConverter(typeof(OpDropDownGridColumnInfoTypeConverter))]    
+    public class OpMultiColumnDropDownColumnInfo : LookUpColumnInfo
+    {
+        public OpMultiColumnDropDownColumnInfo()
+        {
+        }
+        public OpMultiColumnDropDownColumnInfo([Localizable(false)] string fieldName, int width, string caption) : base ( fieldName, width, caption)
+        {
+        }
+
+        /// <summary>
+        /// Hidden from the property grid, IntelliSense and code serialization; the column's field
+        /// name reaches resource files only through this encoded copy, and reading it back decodes
+        /// into FieldName.
+        /// </summary>
+        [Browsable(false)]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]        
+        public string FieldNameEncoded
+        {
+            get => ResxHelper.EncodeNonLocalizableResource(FieldName);
+            set => FieldName = ResxHelper.DecodeNonLocalizableResource(value);
+        }
+
+        /// <summary>
+        /// Same round trip for FormatString, so a stored format is decoded before the base column
+        /// uses it.
+        /// </summary>
+        [Browsable(false)]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string FormatStringEncoded
+        {
+            get => ResxHelper.EncodeNonLocalizableResource(FormatString);
+            set => FormatString = ResxHelper.DecodeNonLocalizableResource(value);
+        }
+    }
+}

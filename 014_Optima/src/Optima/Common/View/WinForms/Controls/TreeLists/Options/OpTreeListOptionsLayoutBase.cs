@@ -1,0 +1,14 @@
+using DevExpress.XtraTreeList;
+
+namespace Optima.Common.View.WinForms.Controls.TreeLists.Options
+{
+    /// <summary>
+    /// Keeps the base defaults; gives every tree list one place to change them.
+    /// </summary>
+    public class OpTreeListOptionsLayoutBase : DevExpress.XtraTreeList.OptionsLayoutTreeList
+    {
+        public OpTreeListOptionsLayoutBase()
+        {
+        }
+    }
+}

@@ -1,0 +1,81 @@
+#region Using
+
+using System;
+using CDNBase;
+using Optima.Common.Logic;
+using Optima.Common.OptimaObjectService;
+using Optima.Common.View.Presenters;
+using Optima.Common.View.Presenters.ListEventArgs;
+using Optima.Common.View.WinForms.Controls;
+#endregion
+
+namespace Optima.Common.View.WinForms.Lanralioies
+{
+    /// <summary>
+    /// Binds the generic base to the COM list types. The same added, edited, deleted, adding and
+    /// editing argument types fill both groups of type parameters.
+    /// </summary>
+    public class ComListViewItemManipulationLanralioy : ComListViewItemManipulationLanralioyBase<
+                                                                IComListView,
+                                                                IComListPresenter,
+                                                                ComListItemAddedEventArgs,
+                                                                ComListItemEditedEventArgs,
+                                                                ComListItemsDeletedEventArgs,
+                                                                ComListItemAddingEventArgs,
+                                                                ComListItemEditingEventArgs,
+                                                                ComListItemAddedEventArgs,
+                                                                ComListItemEditedEventArgs,
+                                                                ComListItemsDeletedEventArgs,
+                                                                ComListItemAddingEventArgs,
+                                                                ComListItemEditingEventArgs>
+    {
+        #region Constructor
+
+        public ComListViewItemManipulationLanralioy(OpForm parent,
+                                                   ViewContext context,
+                                                   IComListPresenter presenter,
+                                                   GetEditViewDelegate editViewDelegate,
+                                                   ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+                                                   GetAddModeDelegate addModeDelegate,
+                                                   GetEditModeDelegate editModeDelegate)
+            : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate)
+        { }
+
+        /// <summary>
+        /// Same as the other constructor, except the parent form is obtained through a delegate
+        /// instead of a fixed reference.
+        /// </summary>
+        public ComListViewItemManipulationLanralioy(Func<OpForm> parentDelegate,
+                                                   ViewContext context,
+                                                   IComListPresenter presenter,
+                                                   GetEditViewDelegate editViewDelegate,
+                                                   ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+                                                   GetAddModeDelegate addModeDelegate,
+                                                   GetEditModeDelegate editModeDelegate)
+            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate)
+        { }
+
+        #endregion
+
+        /// <summary>
+        /// The parameter argument is not used here; null is passed in the arguments object. The add
+        /// mode is read from CurrentAddMode when the arguments are built.
+        /// </summary>
+        protected override ComListItemAddingEventArgs CreateItemAddingEventArgs(AddCause cause, object item, OpEditForm form,
+                                                                                object parameter, bool addingSerial)
+        {
+            return new ComListItemAddingEventArgs(form, cause, CurrentAddMode, item, EditInPlaceHelper, null, addingSerial);
+        }
+
+
+        /// <summary>
+        /// The edit mode is read from CurrentEditMode when the arguments are built, not derived
+        /// from the cause.
+        /// </summary>
+        protected override ComListItemEditingEventArgs CreateItemEditingEventArgs(EditCause cause, object item, OpEditForm form)
+        {
+            return new ComListItemEditingEventArgs(form, cause, CurrentEditMode, item, EditInPlaceHelper);
+        }
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+
+namespace Priteno.Common.View.WinForms.Controls
+{
+    public class DefaultValueRegistrationInfo : DefaultRegistrationInfo<Control, object>
+    {
+        static DefaultValueRegistrationInfo()
+        {
+            // Plain controls and editors register null; OpLookupInPlaceEdit registers 0.
+            Register(typeof(Control), null);
+            Register(typeof(BaseEdit), null);
+
+            Register(typeof(OpLookupInPlaceEdit), 0);
+        }
+    }
+}

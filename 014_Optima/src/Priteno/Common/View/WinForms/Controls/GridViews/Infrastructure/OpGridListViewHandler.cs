@@ -1,0 +1,17 @@
+using Priteno.Common.View.WinForms.Controls.GridViews.Views;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
+    /// <summary>
+    /// Provides the base implementation for controllers for displaying and 
+    /// modifying data object lists.
+    /// </summary>
+    public class OpGridListViewHandler : OpGridBaseViewHandler {
+        /// <summary>
+        /// The handler is bound to a list view; all behaviour comes from the base handler.
+        /// </summary>
+        public OpGridListViewHandler(OpGridListView view)
+            : base(view) {
+        }
+    }
+}

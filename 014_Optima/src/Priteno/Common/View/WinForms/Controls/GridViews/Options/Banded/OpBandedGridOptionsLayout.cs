@@ -1,0 +1,14 @@
+using DevExpress.Utils;
+
+namespace Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded
+{
+    /// <summary>
+    /// Banded layout options built on the shared layout base, with no banded-specific settings.
+    /// </summary>
+    public class OpBandedGridOptionsLayout : OpGridOptionsLayoutBase
+    {
+        public OpBandedGridOptionsLayout()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
+
+/// <summary>
+/// Every column this collection creates for the grid is an OpGridColumn.
+/// </summary>
+public class OpGridColumnCollection(DevExpress.XtraGrid.Views.Base.ColumnView view) 
+    : DevExpress.XtraGrid.Columns.GridColumnCollection(view)
+{
+    protected override DevExpress.XtraGrid.Columns.GridColumn CreateColumn()
+    {
+        return new OpGridColumn();
+    }
+}

@@ -1,0 +1,22 @@
+using DevExpress.XtraNavBar;
+using DevExpress.XtraNavBar.Base;
+using Priteno.Common.View.WinForms.Localization;
+
+namespace Priteno.Common.View.WinForms.Controls.Infrastructure
+{
+    public class OpNavBarLinkedItemCollection : OpNavBarItemCollection
+    {
+        public OpNavBarLinkedItemCollection(NavBarControl navBar) : base(navBar)
+        {
+        }
+
+        /// <summary>
+        /// Items created through this collection are OpNavBarLinkedItem instances, so they carry
+        /// LinkedBarItemId.
+        /// </summary>
+        protected override ICollectionItem CreateItem()
+        {
+            return new OpNavBarLinkedItem();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using DevExpress.XtraEditors.Customization;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Handler;
+
+namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
+{
+	/// <summary>
+	/// Tree list customization form that plugs in its own column list box.
+	/// </summary>
+	public class OpTreeListCustomizationForm : TreeListCustomizationForm
+	{
+		public OpTreeListCustomizationForm(OpTreeListBase treeList, TreeListHandler handler)
+			: base(treeList, handler)
+		{
+		}
+
+		/// <summary>
+		/// Supplies the list box whose empty-list hint comes from the grid localizer.
+		/// </summary>
+		protected override CustomizationListBoxBase CreateCustomizationListBox()
+		{
+			return new OpTreeListCustomizationListBox(this);
+		}
+	}
+} 

@@ -1,0 +1,23 @@
+using DevExpress.XtraGrid.Localization;
+using DevExpress.XtraTreeList;
+
+namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
+{
+	public class OpTreeListCustomizationListBox : TreeListCustomizationListBox
+	{
+		public OpTreeListCustomizationListBox(OpTreeListCustomizationForm form)
+			: base(form)
+		{
+		}
+
+
+		/// <summary>
+		/// Reuses the grid's localized column hint, so tree lists and grids show the same text.
+		/// </summary>
+		protected override string GetHintCaptionForEmptyList()
+		{
+			return GridLocalizer.Active.GetLocalizedString(GridStringId.CustomizationFormColumnHint);
+		}
+
+	}
+} 

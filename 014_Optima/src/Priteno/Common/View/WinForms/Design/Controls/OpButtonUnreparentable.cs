@@ -1,0 +1,15 @@
+using Priteno.Common.View.WinForms.Common;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms.Design.Designers;
+using System.ComponentModel;
+
+namespace Priteno.Common.View.WinForms.Design.Controls;
+
+/// <summary>
+/// Adds no scaling override, so it always scales through OpButton regardless of its parent.
+/// </summary>
+[Designer(typeof(UnreparentableParentControlDesigner))]
+[ToolboxItem(false)]
+public class OpButtonUnreparentable : OpButton
+{
+}

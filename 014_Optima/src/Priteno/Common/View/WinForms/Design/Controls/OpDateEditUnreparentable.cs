@@ -1,0 +1,21 @@
+using Priteno.Common.View.WinForms.Common;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms.Design.Designers;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Priteno.Common.View.WinForms.Design.Controls;
+
+[Designer(typeof(UnreparentableParentControlDesigner))]
+[ToolboxItem(false)]
+public class OpDateEditUnreparentable : OpDateEdit
+{
+    /// <summary>
+    /// Base scaling is skipped unless the parent is a form or config user control, so elsewhere the
+    /// size stays fixed.
+    /// </summary>
+    protected override void ScaleControl(System.Drawing.SizeF factor, BoundsSpecified specified)
+    {
+        if (this.HasFormOrConfigUserControlParent()) base.ScaleControl(factor, specified);
+    }
+}

@@ -1,0 +1,21 @@
+using Priteno.Common.View.WinForms.Common;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms.Design.Designers;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Priteno.Common.View.WinForms.Design.Controls;
+
+[Designer(typeof(UnreparentableParentControlDesigner))]
+[ToolboxItem(false)]
+public class OpLabelUnreparentable : OpLabel
+{
+    /// <summary>
+    /// Scaling is skipped unless hosted on a form or config user control, so under other parents
+    /// the label keeps its designed bounds.
+    /// </summary>
+    protected override void ScaleControl(System.Drawing.SizeF factor, BoundsSpecified specified)
+    {
+        if (this.HasFormOrConfigUserControlParent()) base.ScaleControl(factor, specified);
+    }
+}

@@ -1,0 +1,37 @@
+using Priteno.Common.View.Presenters;
+using Priteno.Common.Logic;
+using Priteno.Common.Logic.Provider;
+using Priteno.Common.Logic.Helpers;
+using System.Windows.Forms;
+using Priteno.Common.Logic.Log;
+using Priteno.Common.Logic.BusinessObjects;
+using Priteno.Common.Logic.Query;
+using Priteno.Common.View.WinForms.View;
+using Priteno.Common.View.WinForms.Helpers;
+using Priteno.Common.Logic.ObjectInfo;
+
+namespace Priteno.Common.View.WinForms.Lanralioies
+{
+    /// <summary>
+    /// Binds the shared manipulation base to multi-list views and presenters. It adds no behaviour
+    /// of its own, so all add, edit and delete rules come from the base class.
+    /// </summary>
+    public class MultiListViewItemManipulationLanralioy : ProviderListBaseViewItemManipulationLanralioy<IMultiListView, IMultiListPresenter>
+    {
+
+        /// <summary>
+        /// Every argument is passed to the base unchanged. The parent form is fixed here, unlike
+        /// the provider-list variant, which can also take a delegate.
+        /// </summary>
+        public MultiListViewItemManipulationLanralioy(OpForm parent,
+            ViewContext context,
+            IMultiListPresenter presenter,
+            GetEditViewDelegate editViewDelegate,
+            ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+            GetAddModeDelegate addModeDelegate,
+            GetEditModeDelegate editModeDelegate) : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy,
+            addModeDelegate, editModeDelegate)
+        {
+        }
+    }
+}

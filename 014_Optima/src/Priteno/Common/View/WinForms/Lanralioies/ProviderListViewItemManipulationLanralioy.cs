@@ -1,0 +1,53 @@
+using System;
+using Priteno.Common.View.Presenters;
+using Priteno.Common.Logic;
+using Priteno.Common.Logic.Provider;
+using Priteno.Common.Logic.Helpers;
+using System.Windows.Forms;
+using Priteno.Common.Logic.Log;
+using Priteno.Common.Logic.BusinessObjects;
+using Priteno.Common.Logic.Query;
+using Priteno.Common.View.WinForms.View;
+using Priteno.Common.View.WinForms.Helpers;
+using Priteno.Common.Logic.ObjectInfo;
+
+namespace Priteno.Common.View.WinForms.Lanralioies
+{
+    /// <summary>
+    /// Binds the shared manipulation base to single provider-list views and presenters. It adds
+    /// nothing beyond choosing those types and exposing two ways to supply the parent form.
+    /// </summary>
+    public class ProviderListViewItemManipulationLanralioy : ProviderListBaseViewItemManipulationLanralioy<IProviderListView, IProviderListPresenter>
+    {
+
+        /// <summary>
+        /// Use this overload when the parent form already exists at construction. The instance is
+        /// passed to the base as given.
+        /// </summary>
+        public ProviderListViewItemManipulationLanralioy(OpForm parent,
+            ViewContext context,
+            IProviderListPresenter presenter,
+            GetEditViewDelegate editViewDelegate,
+            ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+            GetAddModeDelegate addModeDelegate,
+            GetEditModeDelegate editModeDelegate) : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy,
+            addModeDelegate, editModeDelegate)
+        {
+        }
+
+        /// <summary>
+        /// Use this overload when the parent form is not known yet. The delegate is handed to the
+        /// base rather than being invoked here.
+        /// </summary>
+        public ProviderListViewItemManipulationLanralioy(Func<OpForm> parentDelegate,
+            ViewContext context,
+            IProviderListPresenter presenter,
+            GetEditViewDelegate editViewDelegate,
+            ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+            GetAddModeDelegate addModeDelegate,
+            GetEditModeDelegate editModeDelegate) : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceLanralioy,
+            addModeDelegate, editModeDelegate)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using Priteno.Common.Logic.DynamicParametersLanguage.AsValue;
+
+
+namespace Priteno.Common.View.WinForms
+{
+    /// <summary>
+    /// Handler called with the lookup list an item is chosen from; it returns a bool.
+    /// </summary>
+    public delegate bool ActionSelectItemDelecate(Logic.DynamicParametersLanguage.CallLookupList cll);
+}

@@ -1,0 +1,45 @@
+using System.ComponentModel;
+using DevExpress.Utils.Serializing;
+using DevExpress.XtraScheduler;
+using Priteno.Common.Helpers;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms.Controls.Infrastructure;
+
+namespace Priteno.Common.View.WinForms.Scheduler.Options
+{
+  public class OpSchedulerOptionsView : DevExpress.XtraScheduler.SchedulerOptionsView
+  {
+    public OpSchedulerOptionsView()
+    {
+      // The handlers are detached before navigationButtonOptions is swapped by reflection and then
+      // attached to the new instance. Reversing this order would leave the handlers on the
+      // discarded object.
+      UnsubscribeNavigationButtonOptionsEvents();
+      UnsubscribeResourceHeaderOptionsEvents();
+      ReflectionHelper.SetField(typeof(SchedulerOptionsViewBase), this, "navigationButtonOptions", CreateSchedulerNavigationButtonOptions());
+      SubscribeNavigationButtonOptionsEvents();
+      SubscribeResourceHeaderOptionsEvents();
+    }
+
+    [XtraSerializableProperty(XtraSerializationVisibility.Content, XtraSerializationFlags.DefaultValue)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+    [NotifyParentProperty(true)]
+    public new SchedulerResourceHeaderOptions ResourceHeaders
+    {
+      // Every call returns a fresh OpSchedulerResourceHeaderOptions rather than a stored instance.
+      get { return CreateSchedulerResourceHeaderOptions(); }
+    }
+
+    protected virtual SchedulerResourceHeaderOptions CreateSchedulerResourceHeaderOptions()
+    {
+      return new OpSchedulerResourceHeaderOptions();
+    }
+
+    protected virtual SchedulerNavigationButtonOptions CreateSchedulerNavigationButtonOptions()
+    {
+      return new OpSchedulerNavigationButtonOptions();
+    }
+
+    
+  }
+}

@@ -1,0 +1,51 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Resources;
+using System.ComponentModel;
+
+namespace Priteno.Common.View.WinForms.ViewResources {
+    [DebuggerNonUserCode()]
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
+    internal class OpAnalysesBIResources {
+		
+		private static global::System.Resources.ResourceManager resourceMan;
+		
+		private static global::System.Globalization.CultureInfo resourceCulture;
+		
+		internal OpAnalysesBIResources() {
+		}
+
+        [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+		internal static global::System.Resources.ResourceManager ResourceManager {
+			get {
+				if ((object.ReferenceEquals(resourceMan, null))) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Priteno.Common.View.WinForms.ViewResources.OpAnalysesBIResources", typeof(OpAnalysesBIResources).Assembly);
+                    resourceMan = temp;
+				}
+				return resourceMan;
+			}
+		}
+
+        [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+		internal static global::System.Globalization.CultureInfo Culture {
+			get {
+				return resourceCulture;
+			}
+			set {
+				resourceCulture = value;
+			}
+		}
+		
+		internal static string NoContextParameters {
+			get {
+				return ResourceManager.GetString("NoContextParameters", resourceCulture);
+			}
+		}
+		
+		internal static string OperatorAccessDenied {
+			get {
+				return ResourceManager.GetString("OperatorAccessDenied", resourceCulture);
+			}
+		}
+	}
+}

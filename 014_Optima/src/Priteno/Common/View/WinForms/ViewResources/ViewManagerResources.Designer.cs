@@ -1,0 +1,45 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Resources;
+using System.ComponentModel;
+
+namespace Priteno.Common.View.WinForms.ViewResources {
+    [DebuggerNonUserCode()]
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
+    internal class ViewManagerResources {
+		
+		private static global::System.Resources.ResourceManager resourceMan;
+		
+		private static global::System.Globalization.CultureInfo resourceCulture;
+		
+		internal ViewManagerResources() {
+		}
+
+        [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+		internal static global::System.Resources.ResourceManager ResourceManager {
+			get {
+				if ((object.ReferenceEquals(resourceMan, null))) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Priteno.Common.View.WinForms.ViewResources.ViewManagerResources", typeof(ViewManagerResources).Assembly);
+                    resourceMan = temp;
+				}
+				return resourceMan;
+			}
+		}
+
+        [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+		internal static global::System.Globalization.CultureInfo Culture {
+			get {
+				return resourceCulture;
+			}
+			set {
+				resourceCulture = value;
+			}
+		}
+		
+		internal static string OpenExportedFileQuestion {
+			get {
+				return ResourceManager.GetString("OpenExportedFileQuestion", resourceCulture);
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using DevExpress.XtraBars;
+
+namespace RibbonSupport
+{
+   internal class BarItemPlaceholder
+   {
+      public BarItemPlaceholder(BarItem item)
+      {
+      }
+   }
+}

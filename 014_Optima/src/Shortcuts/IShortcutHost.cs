@@ -1,0 +1,9 @@
+namespace Shortcuts;
+
+/// <summary>
+/// Whether the shortcut fires even when the control is hidden.
+/// </summary>
+internal interface IShortcutHost
+{
+	bool FireShortcutWhenInvisible { get; }
+}

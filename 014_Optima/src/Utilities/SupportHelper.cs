@@ -1,0 +1,10 @@
+namespace Utilities
+{
+    /// <summary>
+    /// Holds no members, only a default constructor.
+    /// </summary>
+    class SupportHelper
+    {
+        public SupportHelper() : base() { }
+    }
+}

@@ -1,0 +1,40 @@
+using Optima.Common.ListDefinitions.Handel;
+
+namespace Optima.Common.ListDefinitions.Handel
+{
+    /// <summary>
+    /// Trade document list for type 321, joined to category, source warehouse and counterparty.
+    /// </summary>
+    public class FWZListDefinition : ListDefinitionBase
+    {
+        private const string KeyField = "TrN_TrNID";
+        private const string From =
+            @"CDN.TraNag A 
+		 LEFT OUTER JOIN CDN.Kategorie B ON B.Kat_KatID = A.TrN_KatID 
+		 LEFT OUTER JOIN CDN.Magazyny C ON C.Mag_MagId = A.TrN_MagZrdId 
+		 LEFT OUTER JOIN CDN.PodmiotyView Pod ON Pod.Pod_PodId = A.TrN_PodId AND A.Trn_PodmiotTyp=Pod.Pod_PodmiotTyp ";
+
+        public override string GetKeyField()
+        {
+            return KeyField;
+        }
+
+        public override string GetFrom()
+        {
+            return From;
+        }
+
+        /// <summary>
+        /// Filter selects document type 321 from TraNag.
+        /// </summary>
+        public override string GetMandatoryFilter()
+        {
+            return "TrN_TypDokumentu = 321";
+        }
+
+        protected override ProcedureId GetProcedureIdCore()
+        {
+            return ProcedureId.FWZLista;
+        }
+    }
+}

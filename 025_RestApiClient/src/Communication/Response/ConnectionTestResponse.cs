@@ -1,0 +1,7 @@
+namespace RestApiClient.Communication.Response
+{
+    public class ConnectionTestResponse
+    {
+        public bool IsAlive { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RestApiClient.Communication.Response
+{
+    public class DatabaseBackupId
+    {
+        public long BackupId { get; set; }
+    }
+}

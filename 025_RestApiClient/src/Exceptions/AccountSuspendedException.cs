@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class AccountSuspendedException : Exception
+    {
+        public AccountSuspendedException(string message) : base(message)
+        {
+        }
+    }
+}

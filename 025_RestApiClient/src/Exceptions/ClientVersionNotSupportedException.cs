@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class ClientVersionNotSupportedException : Exception
+    {
+        public ClientVersionNotSupportedException(string message) : base(message)
+        {
+        }
+    }
+}

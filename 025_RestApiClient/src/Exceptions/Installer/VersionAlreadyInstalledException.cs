@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions.Installer
+{
+    public class VersionAlreadyInstalledException : Exception
+    {
+        public VersionAlreadyInstalledException() : base()
+        {
+        }
+    }
+}

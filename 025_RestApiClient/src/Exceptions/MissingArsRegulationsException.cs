@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class MissingArsRegulationsException : Exception
+    {
+        public MissingArsRegulationsException(string message) : base(message)
+        {
+        }
+    }
+}

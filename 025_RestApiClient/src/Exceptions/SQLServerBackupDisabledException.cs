@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class SQLServerBackupDisabledException : Exception
+    {
+        public SQLServerBackupDisabledException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class SelectedAccountBlockedException : Exception
+    {
+        public SelectedAccountBlockedException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class SessionLimitExceededException : Exception
+    {
+        public SessionLimitExceededException(string message) : base(message)
+        {
+        }
+    }
+}

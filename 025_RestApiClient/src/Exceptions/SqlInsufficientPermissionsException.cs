@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class SqlInsufficientPermissionsException : Exception
+    {
+        public SqlInsufficientPermissionsException(string message) : base(message)
+        {
+        }
+    }
+}

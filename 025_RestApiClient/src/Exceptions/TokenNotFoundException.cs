@@ -1,0 +1,11 @@
+using System;
+
+namespace RestApiClient.Exceptions
+{
+    public class TokenNotFoundException : Exception
+    {
+        public TokenNotFoundException(string message) : base(message)
+        {
+        }
+    }
+}
