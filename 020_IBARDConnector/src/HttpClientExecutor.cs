@@ -7,7 +7,7 @@ using System.Text;
 using Dalnerix.SSO.Client.Communication.Responses.SSO;
 using IBARDConnector.Authentication;
 using IBARDConnector.Exceptions;
-using IBARDService;
+using static IBARDConnector.IBARDService;
 using Newtonsoft.Json;
 
 namespace IBARDConnector

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using IBARDConnector.Authentication;
-using IBARDService;
+using static IBARDConnector.IBARDService;
 using Dalnerix.SSO.Client.Communication.Responses.SSO;
 
 namespace IBARDConnector

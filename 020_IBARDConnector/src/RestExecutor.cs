@@ -5,7 +5,7 @@ using Dalnerix.SSO.Client.Communication.Responses.SSO;
 using IBARDConnector.Authentication;
 using IBARDConnector.Exceptions;
 using IBARDConnector.Structures;
-using IBARDService;
+using static IBARDConnector.IBARDService;
 using RestSharp;
 
 namespace IBARDConnector

@@ -191,6 +191,10 @@ namespace Optima.PrintProxy.Contracts
         CrystalReport,
         RichText,
         EditableRichText,
+        PdfDefaultValues,
+        PdfArchive,
+        Txt,
+        Xml,
     }
 
     public enum CrystalPrinterDuplex { Default, Simplex, Vertical, Horizontal }

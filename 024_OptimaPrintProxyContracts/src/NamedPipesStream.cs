@@ -100,7 +100,9 @@ namespace Optima.PrintProxy.Contracts
                     || type == typeof(DateTimeOffset)
                     || type == typeof(TimeSpan)
                     || type == typeof(Guid)
-                    || type == typeof(DBNull))
+                    || type == typeof(DBNull)
+                    // the comparer of a case-insensitive dictionary, as the ERP builds its value maps
+                    || (typeof(StringComparer).IsAssignableFrom(type) && type.Assembly == typeof(object).Assembly))
                     return true;
 
                 if (type.IsGenericType)

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Text;
-using RestApiClient.Annotations;
+using JetBrains.Annotations;
 using RestApiClient.Exceptions.Installer;
 
 namespace RestApiClient
@@ -25,7 +25,7 @@ namespace RestApiClient
         {
             const string localParamsArguments = "-I -A -S -F \"CYMEVEL_USERS=.*\" -F \"CYMEVEL_ADMIN=.*\"";
             RunInstallCommand(pathToInstaller, localParamsArguments);
-            return Utils.ConstructApiAddress("127.0.0.1");
+            return AgentSettings.LocalApiAddress;
         }
 
         /// <summary>

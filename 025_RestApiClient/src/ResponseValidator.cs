@@ -3,7 +3,7 @@ using System.Linq;
 using System.Net;
 using Common.Logging;
 using Newtonsoft.Json;
-using RestApiClient.Annotations;
+using JetBrains.Annotations;
 using RestApiClient.Communication.Response;
 using RestApiClient.Exceptions;
 using RestSharp;

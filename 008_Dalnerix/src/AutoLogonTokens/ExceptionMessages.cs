@@ -12,6 +12,11 @@ namespace AutoLogonTokens
     {
         #region Public Methods and Operators
 
+        // Texts of the same hidden string table as StringDecoder.
+        public static String SSO_AcquiredAuthTokenSingleUseIsIncorrect => throw StringDecoder.Hidden(nameof(SSO_AcquiredAuthTokenSingleUseIsIncorrect));
+        public static String SSO_AcquiredSSOSessionIsIncorrect => throw StringDecoder.Hidden(nameof(SSO_AcquiredSSOSessionIsIncorrect));
+        public static String SSO_AcquiredSSOSessionUserInfoIsIncorrect => throw StringDecoder.Hidden(nameof(SSO_AcquiredSSOSessionUserInfoIsIncorrect));
+
         /// <summary>
         /// Joins the messages of an exception and its inner exceptions.
         /// </summary>

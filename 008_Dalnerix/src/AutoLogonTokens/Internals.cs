@@ -10,7 +10,6 @@ using System.Web;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using RestSharp;
-using RestSharp.Contrib;
 using RestSharp.Deserializers;
 
 namespace AutoLogonTokens {

@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using System.Web;
 using System.Xml;
 using App.Strings;
-using Dalnerix.SSO.Client.Communication.DataObjects;
 using Common.Logging;
 using Common.Logging.Configuration;
 

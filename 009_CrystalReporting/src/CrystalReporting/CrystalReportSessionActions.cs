@@ -146,7 +146,7 @@ namespace CrystalReporting
                     Name = p.ParameterFieldName,
                     ReportName = p.ReportName,
                     Prompt = p.Prompt,
-                    ValueType = p.ValueType,
+                    ValueType = (CrystalFieldValueType)p.ValueType,
                     IsDefaultValueSet = p.IsDefaultValueSet,
                     DefaultValue = p.IsDefaultValueSet ? p.DefaultValue : null,
                 });
@@ -162,7 +162,7 @@ namespace CrystalReporting
                 result.Add(new FormulaFieldDef
                 {
                     Name = ff.FormulaFieldName,
-                    ValueType = ff.ValueType,
+                    ValueType = (CrystalFieldValueType)ff.ValueType,
                 });
             }
             return result.ToArray();
@@ -266,16 +266,16 @@ namespace CrystalReporting
 
                 // Kind is a flag set; each bit adds one part of the response, and parts not
                 // requested stay unset.
-                if ((req.Kind & CrystalIntrospectKind.Parameters) != 0)
+                if ((req.Kind & CrystalIntrospectKind.ParameterDefinitions) != 0)
                     resp.Parameters = IntrospectParameters();
-                if ((req.Kind & CrystalIntrospectKind.FormulaFields) != 0)
+                if ((req.Kind & CrystalIntrospectKind.FormulaFieldNames) != 0)
                     resp.FormulaFields = IntrospectFormulaFields();
                 if ((req.Kind & CrystalIntrospectKind.PaperOrientation) != 0)
                     resp.PaperOrientationIsLandscape =
                         (_report.PaperOrientation == CRPaperOrientation.crLandscape);
-                if ((req.Kind & CrystalIntrospectKind.Sql) != 0)
+                if ((req.Kind & CrystalIntrospectKind.SqlQueryString) != 0)
                     resp.SqlQueryString = GetSqlQueryString();
-                if ((req.Kind & CrystalIntrospectKind.DatabaseFields) != 0)
+                if ((req.Kind & CrystalIntrospectKind.DatabaseFieldNames) != 0)
                     resp.DatabaseFieldNames = IntrospectDatabaseFields();
 
                 resp.Success = true;
@@ -287,6 +287,30 @@ namespace CrystalReporting
                 resp.Success = false;
                 resp.Error = ex.Message;
                 return resp;
+            }
+        }
+
+        /// <summary>
+        /// Only main-report parameters present in the dictionary are set, looked up by the upper-cased
+        /// name as the caller keys them; subreport parameters (with a ReportName) are left alone.
+        /// </summary>
+        private void ApplyParameters(System.Collections.Generic.Dictionary<string, ParameterValue> values)
+        {
+            if (values == null || values.Count == 0) return;
+            foreach (ParameterFieldDefinition p in _report.ParameterFields)
+            {
+                ParameterValue v;
+                if (!string.IsNullOrEmpty(p.ReportName)
+                    || !values.TryGetValue((p.ParameterFieldName ?? string.Empty).ToUpperInvariant(), out v) || v == null)
+                    continue;
+                p.ClearCurrentValueAndRange();
+                switch (v.Kind)
+                {
+                    case ParameterValue.ValueKind.String:   p.AddCurrentValue(v.StringValue ?? string.Empty); break;
+                    case ParameterValue.ValueKind.Boolean:  p.AddCurrentValue(v.BooleanValue); break;
+                    case ParameterValue.ValueKind.Number:   p.AddCurrentValue(v.NumberValue); break;
+                    case ParameterValue.ValueKind.DateTime: p.AddCurrentValue(v.DateTimeValue); break;
+                }
             }
         }
 
@@ -348,8 +372,8 @@ namespace CrystalReporting
             if (d.TopMarginTwips.HasValue)    _report.TopMargin = d.TopMarginTwips.Value;
             if (d.RightMarginTwips.HasValue)  _report.RightMargin = d.RightMarginTwips.Value;
             if (d.BottomMarginTwips.HasValue) _report.BottomMargin = d.BottomMarginTwips.Value;
-            if (d.Duplex.HasValue)            _report.PrinterDuplex = d.Duplex.Value;
-            if (d.PaperSource.HasValue)       _report.PaperSource = d.PaperSource.Value;
+            if (d.Duplex.HasValue)            _report.PrinterDuplex = (CRPrinterDuplexType)d.Duplex.Value;
+            if (d.PaperSource.HasValue)       _report.PaperSource = (CRPaperSource)d.PaperSource.Value;
         }
 
         private void DoPrint(CrystalPrintSettings p)
@@ -401,11 +425,11 @@ namespace CrystalReporting
                 case CrystalExportFormat.Pdf:
                 case CrystalExportFormat.PdfDefaultValues:
                     return CRExportFormatType.crEFTPortableDocFormat;
-                case CrystalExportFormat.Rtf:
+                case CrystalExportFormat.RichText:
                     return (CRExportFormatType)32;
-                case CrystalExportFormat.Xls:
+                case CrystalExportFormat.Excel:
                     return CRExportFormatType.crEFTExcel97;
-                case CrystalExportFormat.XlsData:
+                case CrystalExportFormat.ExcelDataOnly:
                     return (CRExportFormatType)38;
                 case CrystalExportFormat.Html:
                     return (CRExportFormatType)14;

@@ -191,7 +191,7 @@ namespace GenRapPrintProxy
 
                 switch (req.Action)
                 {
-                    case GenRapActionKind.PrintOut:
+                    case GenRapActionKind.Print:
                         ApplyPrintSettings(req.Print);
                         _impl.PrintOut();
                         // LastError is checked after each call. Its text becomes the exception
@@ -200,7 +200,7 @@ namespace GenRapPrintProxy
                         Log.InfoFormat("[{0}] GenRap PrintOut OK", _sessionTag);
                         break;
 
-                    case GenRapActionKind.ExportToPdf:
+                    case GenRapActionKind.ExportPdf:
                         if (string.IsNullOrEmpty(req.ExportFilePath))
                         {
                             throw new ArgumentException("ExportFilePath is empty.", "req");

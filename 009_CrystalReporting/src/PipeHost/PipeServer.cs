@@ -88,8 +88,9 @@ namespace PipeHost
         public void RunAcceptLoop()
         {
             log.InfoFormat("accept loop start on pipe {0}", pipeName);
-            // Built once and reused for every pipe instance the loop creates.
-            PipeSecurity acl = BuildPipeAcl();
+            // Built once and reused for every pipe instance the loop creates. Off Windows (Mono) a pipe
+            // is a Unix socket that takes no ACL; the socket file's mode limits who may connect.
+            PipeSecurity acl = Environment.OSVersion.Platform == PlatformID.Win32NT ? BuildPipeAcl() : null;
             try
             {
                 int seq = 0;

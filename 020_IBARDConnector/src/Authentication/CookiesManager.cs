@@ -1,6 +1,6 @@
 using System.Net;
 using Dalnerix.SSO.Client.Communication.Responses.SSO;
-using Dalnerix.SSO.Client.Requests.SSO;
+using Dalnerix.SSO.Client.Communication.Requests.SSO;
 
 namespace IBARDConnector.Authentication
 {

@@ -4,14 +4,12 @@ using System.Net.Http.Headers;
 using Dalnerix.SSO.Client;
 using Dalnerix.SSO.Client.Communication.Responses.SSO;
 using Dalnerix.SSO.Client.Exceptions;
-using Dalnerix.SSO.Client.Parameters;
-using Dalnerix.SSO.Client.Requests.SSO;
-using Dalnerix.SSO.Client.Utils;
+using Dalnerix.SSO.Client.Communication.Requests.SSO;
 using IBARDConnector.Structures;
 using Newtonsoft.Json;
 using RestSharp;
 using IBARDConnector.Exceptions;
-using Dalnerix.SSO.Client.Exceptions.ServiceProvider;
+using Dalnerix.SSO.Client.Exceptions.SSO;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 

@@ -1,3 +1,4 @@
+using Flurl;
 using Flurl.Http;
 using OAuthProvider.Data;
 using System;

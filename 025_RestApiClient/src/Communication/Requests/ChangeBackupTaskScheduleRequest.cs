@@ -1,4 +1,4 @@
-using RestApiClient.Annotations;
+using JetBrains.Annotations;
 
 namespace RestApiClient.Communication.Requests
 {

@@ -126,7 +126,7 @@ namespace Dalnerix.SSO.Client
                 Logger.InfoFormat(StringDecoder.GetString126(), MaskedTicket, rid, avatar != null ? avatar.Length.ToString() : null);
                 // Null and empty arrays are both rejected before a request is built.
                 if (avatar == null || avatar.Length == 0)
-                    throw new ArgumentException(Messages.GetTextF, StringDecoder.GetString127());
+                    throw new ArgumentException(Messages.GetTextF(), StringDecoder.GetString127());
 
                 var request = _ridRequestPerformer.CreateUploadRequest(sessionParameters.Tgt, rid, avatar);
                 // Uploads and deletes go through the profile client, not the id client.
@@ -194,8 +194,8 @@ namespace Dalnerix.SSO.Client
             Logger.InfoFormat(StringDecoder.GetString68(), csmUrl, profileUrl);
             // Request ids use the CSM base URL and all other calls use the profile URL. Both
             // clients share the same error handler type.
-            _ridSetPerformer = new RestApiClient<a.CsmErrorHandler>(csmUrl);
-            _ridGetPerformer = new RestApiClient<a.CsmErrorHandler>(profileUrl);
+            _ridSetPerformer = new RestApiClient<ErrorHandlers.CsmErrorHandler>(csmUrl);
+            _ridGetPerformer = new RestApiClient<ErrorHandlers.CsmErrorHandler>(profileUrl);
         }
         #endregion
 

@@ -10,6 +10,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security;
 using System.Text;
 using App.Strings;
+using ErrorHandlers;
 using AutoLogonTokens;
 using Dalnerix.SSO.Client.Communication;
 using Dalnerix.SSO.Client.Communication.Converters;
@@ -19,10 +20,8 @@ using Dalnerix.SSO.Client.Communication.Responses;
 using Dalnerix.SSO.Client.Communication.Responses.SSO;
 using Dalnerix.SSO.Client.Exceptions;
 using Dalnerix.SSO.Client.Exceptions.SSO;
-using Dalnerix.SSO.Client.Util;
 using Newtonsoft.Json;
 using RestSharp;
-using a;
 
 namespace Dalnerix.SSO.Client
 {
@@ -63,10 +62,10 @@ namespace Dalnerix.SSO.Client
             {
                 _environment = new EnvironmentEndpoints(isProductionEnvironment, ssoAddres, ssoAppsaddres);
                 _log.InfoFormat(Texts.SSO_ClientInitialization, Assembly.GetExecutingAssembly().GetName().Version);
-                _log.InfoFormat(Texts.SSO_UsedSSOLoadBalancer, _environment.CsmBaseUrl());
+                _log.InfoFormat(Texts.SSO_UsedSSOLoadBalancer, _environment.CsmBaseUrl);
 
-                _ssoServiceClient = new RestApiClient<SsoErrorHandler>(_environment.ProfileEndpointUrl());
-                _ssoLockServiceClient = new RestApiClient<SsoErrorHandler>(_environment.CsmBaseUrl());
+                _ssoServiceClient = new RestApiClient<SsoErrorHandler>(_environment.ProfileEndpointUrl);
+                _ssoLockServiceClient = new RestApiClient<SsoErrorHandler>(_environment.CsmBaseUrl);
                 _requestFactory = new AltAuthRequestFactory();
 
                 // This check runs after the endpoints and REST clients have already been replaced,
@@ -222,7 +221,7 @@ namespace Dalnerix.SSO.Client
             _initializationGuard();
 
             var res = ServiceInvoker.SendAndValidate(new ServiceRequest(ToggleState.Disabled,
-                new Uri(_environment.CsmBaseUrl(), ResourcesPath.Authenticate),
+                new Uri(_environment.CsmBaseUrl, ResourcesPath.Authenticate),
                 new[]
                 {
                     new RequestSegment(StringDecoder.GetString77(), initValue, false, null),
@@ -232,12 +231,12 @@ namespace Dalnerix.SSO.Client
                     new RequestSegment(StringDecoder.GetString81(), StringDecoder.GetString82(), false, null)
                 }), null);
 
-            var credentials = res.Header(StringDecoder.GetString83());
-            // Presence is tested on Content() but the value is read through Header(), so the
+            var credentials = res[StringDecoder.GetString83()];
+            // Presence is tested on Content and the value is read through the indexer, so the
             // password becomes empty only when the content lacks that key.
-            var passwordString = res.Content().ContainsKey(ParameterNames.Password)
-                                     ? res.Header(ParameterNames.Password) : string.Empty;
-            var serverInitialValue = res.Header(ParameterNames.ServerIV);
+            var passwordString = res.Content.ContainsKey(ParameterNames.Password)
+                                     ? res[ParameterNames.Password] : string.Empty;
+            var serverInitialValue = res[ParameterNames.ServerIV];
 
             // The constructor takes (tgt, serviceTicket, userHash), so the second header value
             // becomes ServiceTicket and the server IV becomes UserHash; callers read them under
@@ -477,7 +476,7 @@ namespace Dalnerix.SSO.Client
                     _log.InfoFormat(Texts.SSO_KillSession, "***");
                     _initializationGuard();
                     ServiceInvoker.SendAndValidate(new ServiceRequest(ToggleState.Disabled,
-                        new Uri(_environment.CsmBaseUrl(), ResourcesPath.KillSessionResouce),
+                        new Uri(_environment.CsmBaseUrl, ResourcesPath.KillSessionResouce),
                         new[]
                         {
                             new RequestSegment(StringDecoder.GetString83(), sessionParameters.Tgt, false, null)
@@ -536,7 +535,7 @@ namespace Dalnerix.SSO.Client
                     using (var store = new CertificateStore(_certificates))
                     {
                         var response = ServiceInvoker.SendAndValidate(new ServiceRequest(ToggleState.Disabled,
-                            new Uri(_environment.ProfileBaseUrl(), StringDecoder.GetString136()),
+                            new Uri(_environment.ProfileBaseUrl, StringDecoder.GetString136()),
                             new[]
                             {
                                 new RequestSegment(StringDecoder.GetString77(), initValue, false, null),
@@ -544,7 +543,7 @@ namespace Dalnerix.SSO.Client
                                 new RequestSegment(ResponseParameterNames.RetrieveTokenResource, redirectUrl, true, null)
                             }), store.GetCertificates());
 
-                        return response.Header(ResponseParameterNames.RetrieveTokenResource);
+                        return response[ResponseParameterNames.RetrieveTokenResource];
                     }
                 }
                 );
@@ -556,7 +555,7 @@ namespace Dalnerix.SSO.Client
                 () =>
                 {
                     var response = ServiceInvoker.SendAndValidate(new ServiceRequest(ToggleState.Disabled,
-                        new Uri(_environment.ProfileEndpointUrl(), StringDecoder.GetString138()),
+                        new Uri(_environment.ProfileEndpointUrl, StringDecoder.GetString138()),
                         new[]
                         {
                             new RequestSegment(StringDecoder.GetString83(), sessionParameters.Tgt, false, null),
@@ -564,7 +563,7 @@ namespace Dalnerix.SSO.Client
                         }), null);
                     // The fork token is packed with empty credentials and salt, so it cannot later
                     // pass AuthenticateLocally with a real password.
-                    var authResponse = response.Header(ParameterNames.Password);
+                    var authResponse = response[ParameterNames.Password];
 
                     var res = _cryptoHelper.Pack(authResponse, string.Empty, string.Empty);
                     return res.PackedValue;
@@ -582,7 +581,7 @@ namespace Dalnerix.SSO.Client
                         // Uses Send instead of SendAndValidate, so the response is not checked,
                         // and the returned parameters assume the attach succeeded.
                         ServiceInvoker.Send(new ServiceRequest(ToggleState.Disabled,
-                            new Uri(_environment.CsmEndpointUrl(), ResourcesPath.AttachRID),
+                            new Uri(_environment.CsmEndpointUrl, ResourcesPath.AttachRID),
                             "Body",
                             new[]
                             {
@@ -661,7 +660,7 @@ namespace Dalnerix.SSO.Client
             using (var store = new CertificateStore(_certificates))
             {
                 var response = ServiceInvoker.SendAndValidate(new ServiceRequest(ToggleState.Disabled,
-                    new Uri(_environment.ProfileBaseUrl(), StringDecoder.GetString92()),
+                    new Uri(_environment.ProfileBaseUrl, StringDecoder.GetString92()),
                     new[]
                     {
                         new RequestSegment(StringDecoder.GetString93(), _lang, false, null)
@@ -669,11 +668,11 @@ namespace Dalnerix.SSO.Client
 
                 // Failing to find the key is reported as an unexpected server error, not as an
                 // authentication failure.
-                if (response.Content().ContainsKey(StringDecoder.GetString77()))
+                if (response.Content.ContainsKey(StringDecoder.GetString77()))
                 {
                     _log.InfoFormat(StringDecoder.GetString94());
-                    _log.DebugFormat(StringDecoder.GetString95(), response.Content()[StringDecoder.GetString77()]);
-                    return response.Content()[StringDecoder.GetString77()];
+                    _log.DebugFormat(StringDecoder.GetString95(), response.Content[StringDecoder.GetString77()]);
+                    return response.Content[StringDecoder.GetString77()];
                 }
 
                 throw new SSOUnexpectedErrorException(StringDecoder.GetString96());

@@ -23,7 +23,7 @@ namespace Dalnerix.SSO.Client.Communication.Responses.SSO
         public IList<AddresingService> Gateway { get; set; }
 
         [JsonProperty("ws")]
-        public IList<AddresingService> WebServices { get; set; }
+        public IList<AddresingService> Ws { get; set; }
 
         [JsonProperty("sws")]
         public IList<AddresingService> SecureWebServices { get; set; }

@@ -1,0 +1,2 @@
+IF OBJECT_ID(N'CDN.WELBELIO_AddOrUpdateArticleStock', N'P') IS NOT NULL
+ DROP PROCEDURE CDN.WELBELIO_AddOrUpdateArticleStock;
