@@ -48,8 +48,25 @@ namespace FenleTro
 
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             GC.SuppressFinalize(this);
+        }
+
+        ~_IOptimaSmsEvents_EventProvider()
+        {
+            Cleanup();
+        }
+
+        /// <summary>Unadvises every sink still connected and releases the connection point.</summary>
+        private void Cleanup()
+        {
+            if (m_ConnectionPoint == null)
+                return;
+            foreach (_IOptimaSmsEvents_SinkHelper sink in m_aEventSinkHelpers)
+                m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+            m_aEventSinkHelpers.Clear();
+            Marshal.ReleaseComObject(m_ConnectionPoint);
+            m_ConnectionPoint = null;
         }
     }
 }

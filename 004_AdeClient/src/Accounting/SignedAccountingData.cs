@@ -97,7 +97,7 @@ namespace Accounting
             signedXml.LoadXml((XmlElement)signatures[0]);
 
             string keyData = signedXml.Signature.KeyInfo.GetXml().InnerText;
-            X509Certificate2 cert = new X509Certificate2(System.Text.Encoding.ASCII.GetBytes(keyData));
+            X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(keyData));
             bool signatureValid = signedXml.CheckSignature(cert, true);
 
             List<string> trustedThumbprints = new List<string>();

@@ -140,6 +140,10 @@ namespace AdeClient
         RsState.Store(m_objRecordset);
         return RsState;
       }
+      set
+      {
+        ((RecordsetStateClass)value).Restore(m_objRecordset);
+      }
     }
 
     public object Bookmark

@@ -23,6 +23,22 @@ namespace Diagnostics2
     }
 
     /// <summary>
+    /// Config's log lines; like trace messages, they are not written anywhere.
+    /// </summary>
+    public static void Write(string sMessage)
+    {
+      Trace(sMessage);
+    }
+
+    /// <summary>
+    /// Certificate's comparison trace, under the name the obfuscated build gives it; not written anywhere.
+    /// </summary>
+    public static void NssKevkSls(string sMessage)
+    {
+      Trace(sMessage);
+    }
+
+    /// <summary>
     /// Saves the info about the logging.
     /// </summary>
     public static void Info(string sMessage)

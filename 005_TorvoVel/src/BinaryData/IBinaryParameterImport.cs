@@ -1,4 +1,3 @@
-using TorvoVel.Data;
 using System.Collections.Generic;
 
 namespace TorvoVel.BinaryData;

@@ -9,7 +9,7 @@ namespace MailClient
     /// </summary>
     public class MailBase : IDisposable
     {
-        protected object mailLogger;
+        protected Logger mailLogger;
         protected int additionalLogSize=0;
 
         protected MailBase()
@@ -222,12 +222,5 @@ namespace MailClient
             {
             }
         }
-    }
-
-    public enum LogFileEntryType
-    {
-        Info,
-        Warning,
-        Error
     }
 }

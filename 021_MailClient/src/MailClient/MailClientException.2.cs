@@ -52,5 +52,10 @@ namespace MailClient
         /// MailReceiver failed.
         /// </summary>
         MailReceiverFailed = 3,
+
+        /// <summary>
+        /// A received message could not be parsed; it is handed on as a plain-text error message.
+        /// </summary>
+        MailParseExc = 4,
     }
 }

@@ -97,3 +97,53 @@ namespace MailClient
         int HeaderOnly { get; set; }
     }
 }
+
+namespace MailClient
+{
+    /// <summary>
+    /// A received message as the receivers hand it to the host (built by MailReceiverBase from the parsed mail).
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ComDefaultInterface(typeof(IMailMessage))]
+    public class MailMessage : IMailMessage
+    {
+        public string From { get; set; }
+        public string To { get; set; }
+        public string Cc { get; set; }
+        public string Bcc { get; set; }
+        public string Body { get; set; }
+        public string Topic { get; set; }
+        public DateTime Received { get; set; }
+        public DateTime Sent { get; set; }
+        public string DispositionNotification { get; set; }
+        public Priority MsgPriority { get; set; }
+        public IMailAttachment[] Attachments { get; set; }
+        public string ServerMsgID { get; set; }
+        public BodyType ContentType { get; set; }
+        public int Size { get; set; }
+        public string ReplyTo { get; set; }
+        public string FromEMail { get; set; }
+        public int ID { get; set; }
+        public string UIDL { get; set; }
+        public int DigitalSignType { get; set; }
+        public string DigitalSignSignature { get; set; }
+        public string ImapIdentity { get; set; }
+        public int IsDraft { get; set; }
+        public int HeaderOnly { get; set; }
+
+        /// <summary>The body as plain text: an HTML body without its markup (line breaks kept, entities decoded).</summary>
+        public string BodyWithoutHTML
+        {
+            get
+            {
+                if (Body == null || ContentType != BodyType.HTML)
+                    return Body;
+                string text = System.Text.RegularExpressions.Regex.Replace(Body, @"<(script|style)\b.*?</\1\s*>", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+                text = System.Text.RegularExpressions.Regex.Replace(text, @"<br\s*/?>|</p\s*>|</div\s*>|</tr\s*>", "\r\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                text = System.Text.RegularExpressions.Regex.Replace(text, @"<[^>]*>", "");
+                return System.Net.WebUtility.HtmlDecode(text).Trim();
+            }
+        }
+    }
+}

@@ -5,7 +5,7 @@ using System.Text;
 using System.Net.Sockets;
 using System.Security.Authentication;
 using LumiSoft.Net.Mail;
-using LumiSoft.Net.Pop3.Client;
+using LumiSoft.Net.POP3.Client;
 using LumiSoft.Net;
 using ADODB;
 using System.Net.Security;
@@ -334,7 +334,7 @@ namespace MailClient
 				}
 				catch { }
 				msgEx.Topic = "--Błąd wyświetlania wiadomości " + subject + "--";
-				mailClientException.Error = (int)MailClientessageExceptionEnum.MailParseExc;
+				mailClientException.Error = (int)MailClientExceptionType.MailParseExc;
 				mailClientException.ErrorText = message;
 				return msgEx;
 			}

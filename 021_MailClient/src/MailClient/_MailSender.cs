@@ -19,7 +19,7 @@ namespace MailClient
         public byte[] AcceptedCertificate { get { return acceptedCertificate; }set { acceptedCertificate = value; } }
 
         SmtpClient smtp;
-        MailMessage mail;
+        System.Net.Mail.MailMessage mail;
         AlternateView htmlView;
 
         public void TestConnection()
@@ -29,7 +29,7 @@ namespace MailClient
  
         public _MailSender()
         {
-            mail = new MailMessage();
+            mail = new System.Net.Mail.MailMessage();
 
             // The callback is process-wide and is installed only when no other callback is set, so
             // the first installer wins. Every SmtpClient in the process is then validated by the

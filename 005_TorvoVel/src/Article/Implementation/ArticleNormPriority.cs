@@ -1,4 +1,3 @@
-using TorvoVel.Localization.Implementation;
 
 namespace TorvoVel.Article.Implementation
 {

@@ -152,7 +152,7 @@ namespace TorvoVel.Attribute.Extensions
             AttributeClassTypes attributeClassTypes = AttributeClassTypes.Unset;
             if ((nullable2.GetValueOrDefault() == attributeClassTypes ? (nullable2.HasValue ? 1 : 0) : 0) != 0)
             {
-                throw new Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", (object)attributeType));
+                throw new System.Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", (object)attributeType));
             }
             nullable2 = nullable1;
             attributeClassTypes = AttributeClassTypes.list;
@@ -163,7 +163,7 @@ namespace TorvoVel.Attribute.Extensions
                 throw new NullReferenceException(nameof(validValues));
             }
             // This exception is built up front and thrown by every branch whose parse fails.
-            Exception exception = new Exception(string.Format("Nieprawidłowa wartość ('{0}') dla atrybutu klasy ('{1}').", (object)value, (object)nullable1));
+            System.Exception exception = new System.Exception(string.Format("Nieprawidłowa wartość ('{0}') dla atrybutu klasy ('{1}').", (object)value, (object)nullable1));
             switch (nullable1.Value)
             {
                 case AttributeClassTypes.boolean:
@@ -234,7 +234,7 @@ namespace TorvoVel.Attribute.Extensions
                     attribute.SetValue((object)result3);
                     return;
                 default:
-                    throw new Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", (object)attributeType));
+                    throw new System.Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", (object)attributeType));
             }
         }
 

@@ -1,4 +1,3 @@
-using TorvoVel.Data;
 using System;
 
 namespace TorvoVel.Document.Order;

@@ -15,7 +15,7 @@ namespace TorvoVel.Enums.Extensions
 
             foreach (var field in fields)
             {
-                var attribute = Attribute.GetCustomAttribute(field, typeof(StringValueAttribute)) as StringValueAttribute;
+                var attribute = System.Attribute.GetCustomAttribute(field, typeof(StringValueAttribute)) as StringValueAttribute;
 
                 if (attribute != null && attribute.StringValue == colorStringValue)
                 {

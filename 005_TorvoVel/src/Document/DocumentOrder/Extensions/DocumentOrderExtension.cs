@@ -12,7 +12,7 @@ namespace TorvoVel.Document.DocumentOrder.Extensions
         /// Messages pile up across calls, but DescriptionStackTrace holds only the last exception's
         /// full text, because each call overwrites it.
         /// </summary>
-        public static void AddDescriptionError(this IDocumentOrder documentOrder, Exception ex)
+        public static void AddDescriptionError(this IDocumentOrder documentOrder, System.Exception ex)
         {
             // Created on first use, so callers need not set up the list.
             if (documentOrder.DescriptionErrorList == null)

@@ -1,7 +1,5 @@
 using TorvoVel.Article;
 using TorvoVel.Attribute;
-using TorvoVel.Exceptions;
-using TorvoVel.Relations;
 using TorvoVel.Vats;
 using System;
 using System.Collections.Generic;

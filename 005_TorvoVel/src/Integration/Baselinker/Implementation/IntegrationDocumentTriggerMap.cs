@@ -1,7 +1,5 @@
 using TorvoVel.Enums.Extensions;
-using TorvoVel.Integration.Baselinker.OrderStatus;
 using TorvoVel.Integration.Documents;
-using TorvoVel.Integration.Documents.Document;
 using TorvoVel.Main;
 using TorvoVel.Main.Implementation;
 

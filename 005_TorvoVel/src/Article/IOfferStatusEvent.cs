@@ -1,0 +1,6 @@
+namespace TorvoVel.Article
+{
+    public interface IOfferStatusEvent
+    {
+    }
+}

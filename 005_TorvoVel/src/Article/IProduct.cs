@@ -1,0 +1,7 @@
+namespace TorvoVel.Article
+{
+    public interface IProduct
+    {
+        int IntegrationTypeId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Attribute
+{
+    public interface IAttributeClassValue
+    {
+    }
+}

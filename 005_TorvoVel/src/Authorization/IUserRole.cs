@@ -1,0 +1,6 @@
+namespace TorvoVel.Authorization
+{
+    public interface IUserRole
+    {
+    }
+}

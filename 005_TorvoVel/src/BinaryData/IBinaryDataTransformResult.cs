@@ -1,0 +1,6 @@
+namespace TorvoVel.BinaryData
+{
+    public interface IBinaryDataTransformResult
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace TorvoVel.CashBankRegister
+{
+    public interface ICashReportItem
+    {
+        int CurrencyRateDenominator { get; set; }
+        int CurrencyRateNumerator { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Configuration
+{
+    public interface IConfigurationDefinition
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Connector
+{
+    public interface ISources
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Country
+{
+    public interface ICountry
+    {
+    }
+}

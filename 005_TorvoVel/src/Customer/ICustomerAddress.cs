@@ -1,0 +1,8 @@
+using TorvoVel.Address;
+
+namespace TorvoVel.Customer
+{
+    public interface ICustomerAddress : IAddress
+    {
+    }
+}

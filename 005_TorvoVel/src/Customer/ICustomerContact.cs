@@ -1,0 +1,6 @@
+namespace TorvoVel.Customer
+{
+    public interface ICustomerContact
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Document.DocumentOrder
+{
+    public interface IDocumentCorrection
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TorvoVel.Document.DocumentStorage
+{
+    public interface IDocumentStorage : IDocumentStorageHeader
+    {
+        List<IDocumentStorageItem> DocumentItems { get; set; }
+    }
+}

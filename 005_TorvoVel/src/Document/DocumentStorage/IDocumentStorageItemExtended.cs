@@ -1,0 +1,8 @@
+using TorvoVel.Article;
+
+namespace TorvoVel.Document.DocumentStorage
+{
+    public interface IDocumentStorageItemExtended : IDocumentStorageItem, IDocumentStorageHeader, IArticleIdentification
+    {
+    }
+}

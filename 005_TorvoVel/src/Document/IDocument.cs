@@ -1,0 +1,6 @@
+namespace TorvoVel.Document
+{
+    public interface IDocument
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Document.Order
+{
+    public interface IGetDocumentOrderListResponse
+    {
+    }
+}

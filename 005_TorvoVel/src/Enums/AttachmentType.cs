@@ -1,0 +1,9 @@
+using System;
+
+namespace TorvoVel.Enums
+{
+    [Flags]
+    public enum AttachmentType
+    {
+    }
+}

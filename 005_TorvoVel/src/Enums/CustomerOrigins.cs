@@ -1,0 +1,9 @@
+namespace TorvoVel.Enums
+{
+    public enum CustomerOrigins
+    {
+        PL,
+        UE,
+        NonUE
+    }
+}

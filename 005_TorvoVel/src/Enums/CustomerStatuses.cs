@@ -1,0 +1,9 @@
+namespace TorvoVel.Enums
+{
+    public enum CustomerStatuses
+    {
+        UnsetOrDefault,
+        OdbiorcaFinalny,
+        PodmiotGospodarczy
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Enums
+{
+    public enum CustomerTypes
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace TorvoVel.Enums
+{
+    public enum DocumentStorageItemRealizationStates
+    {
+        DocumentStorageItemUnrealized,
+        DocumentStorageItemPartlyCollected,
+        DocumentStorageItemCollected,
+        DocumentStorageItemPartlyRealized,
+        DocumentStorageItemRealized
+    }
+}

@@ -1,0 +1,10 @@
+namespace TorvoVel.Enums
+{
+    public enum DocumentStorageOperationTypes
+    {
+        Unset,
+        Inbound,
+        Outbound,
+        Relocation
+    }
+}

@@ -1,0 +1,7 @@
+namespace TorvoVel.Enums
+{
+    public enum DocumentStorageRealizationTypes
+    {
+        Unset
+    }
+}

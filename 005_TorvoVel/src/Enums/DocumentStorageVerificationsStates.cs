@@ -1,0 +1,11 @@
+namespace TorvoVel.Enums
+{
+    public enum DocumentStorageVerificationsStates
+    {
+        Unverified,
+        ForVerification,
+        VerificationInProgress,
+        VerificationIncorret,
+        VerificationOK
+    }
+}

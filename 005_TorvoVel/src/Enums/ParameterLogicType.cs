@@ -1,0 +1,10 @@
+namespace TorvoVel.Enums
+{
+    public enum ParameterLogicType
+    {
+        In = 1,
+        NotIn,
+        BitwiseEqual,
+        BitwiseNot
+    }
+}

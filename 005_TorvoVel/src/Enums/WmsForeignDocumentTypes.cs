@@ -1,0 +1,9 @@
+namespace TorvoVel.Enums
+{
+    public enum WmsForeignDocumentTypes
+    {
+        PW = 1,
+        RW,
+        INC
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Filtr
+{
+    public interface IFilter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Groups
+{
+    public interface IGetGroupResponse
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Infrastructure.DataFilter
+{
+    public interface IPagedResult<T>
+    {
+    }
+}

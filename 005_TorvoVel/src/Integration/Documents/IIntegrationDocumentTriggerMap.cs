@@ -1,0 +1,6 @@
+namespace TorvoVel.Integration.Documents
+{
+    public interface IIntegrationDocumentTriggerMap
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Integration.ShopErp
+{
+    public interface IShopErpIntegrationSiteJournalOrders
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Main
+{
+    public interface ISaveResult
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TorvoVel.Main.Implementation
+{
+    [System.Serializable]
+    public class SaveResult : ISaveResult
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Report
+{
+    public interface IParameterDefinition
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TorvoVel.SalesParameter
+{
+    public interface ISaleParameterDefinitionOption
+    {
+        string ForeignId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.SalesParameter
+{
+    public interface ISalesParameter
+    {
+    }
+}

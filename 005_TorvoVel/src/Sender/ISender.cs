@@ -1,0 +1,6 @@
+namespace TorvoVel.Sender
+{
+    public interface ISender
+    {
+    }
+}

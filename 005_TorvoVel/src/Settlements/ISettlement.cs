@@ -1,0 +1,6 @@
+namespace TorvoVel.Settlements
+{
+    public interface ISettlement
+    {
+    }
+}

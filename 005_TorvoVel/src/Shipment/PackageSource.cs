@@ -1,0 +1,9 @@
+namespace TorvoVel.Shipment
+{
+    public enum PackageSource
+    {
+        Panel,
+        WorkflowProcess,
+        WorkflowProcessPanelEdit
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Skin
+{
+    public interface ISkin
+    {
+    }
+}

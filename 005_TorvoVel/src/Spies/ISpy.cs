@@ -1,0 +1,6 @@
+namespace TorvoVel.Spies
+{
+    public interface ISpy
+    {
+    }
+}

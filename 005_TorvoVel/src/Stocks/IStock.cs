@@ -1,0 +1,7 @@
+namespace TorvoVel.Stocks
+{
+    public interface IStock
+    {
+        decimal Quantity { get; set; }
+    }
+}

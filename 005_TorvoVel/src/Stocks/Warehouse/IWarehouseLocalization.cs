@@ -1,0 +1,6 @@
+namespace TorvoVel.Stocks.Warehouse
+{
+    public interface IWarehouseLocalization
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Stocktaking
+{
+    public interface IStocktakingReading
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Udi
+{
+    public interface IUdiDefinition
+    {
+    }
+}

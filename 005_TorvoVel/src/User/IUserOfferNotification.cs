@@ -1,0 +1,6 @@
+namespace TorvoVel.User
+{
+    public interface IUserOfferNotification
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Vats
+{
+    public interface IVatRate
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TorvoVel.Workflow.Process
+{
+    public interface IProcessError
+    {
+    }
+}

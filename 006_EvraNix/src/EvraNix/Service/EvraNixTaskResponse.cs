@@ -1,0 +1,7 @@
+namespace EvraNix.Service
+{
+    public sealed class EvraNixTaskResponse
+    {
+        public string ResponseErrorMessage { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// The program's own COM library IOP_KASBOLib written from its .NET callers.
+namespace IOP_KASBOLib
+{
+    /// <summary>
+    /// The callers import this library's namespace (using IOP_KASBOLib;) but name none of its types, so it
+    /// holds only this anchor that makes the namespace exist.
+    /// </summary>
+    internal static class NamespaceAnchor
+    {
+    }
+}

@@ -1,0 +1,44 @@
+// Stands in for DevExpress.XtraTreeList.Menu: the tree's context menus (DXPopupMenu shown over the tree).
+using DevExpress.Utils.Menu;
+
+namespace DevExpress.XtraTreeList.Menu
+{
+    public enum TreeListMenuType { User, Column, Summary, RowSummary, Node, AutoFilter }
+
+    public class TreeListMenu : DXPopupMenu
+    {
+        public TreeListMenu(TreeList treeList) { TreeList = treeList; }
+        public TreeList TreeList { get; }
+        public virtual TreeListMenuType MenuType => TreeListMenuType.User;
+        /// <summary>Fills the menu for the object under the mouse.</summary>
+        public virtual void Init(TreeListHitInfo hitInfo) { HitInfo = hitInfo; Items.Clear(); CreateItems(); }
+        public void Init(TreeListHitTest hitTest) => Init(new TreeListHitInfo { HitInfoType = hitTest?.HitInfoType ?? HitInfoType.None, Node = hitTest?.Node, Column = hitTest?.Column, MousePoint = hitTest?.MousePoint ?? System.Drawing.Point.Empty });
+        public void Init(DevExpress.XtraTreeList.Nodes.TreeListNode node) => Init(new TreeListHitInfo { HitInfoType = HitInfoType.Cell, Node = node });
+        /// <summary>The node the menu was opened on.</summary>
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node => HitInfo?.Node;
+        public TreeListHitInfo HitInfo { get; private set; }
+        protected virtual void CreateItems() { }
+        public void Show(System.Drawing.Point pt) => ShowPopup(TreeList, pt);
+    }
+
+    public class TreeListNodeMenu : TreeListMenu
+    {
+        public TreeListNodeMenu(TreeList treeList) : base(treeList) { }
+        public override TreeListMenuType MenuType => TreeListMenuType.Node;
+    }
+
+    public class TreeListColumnMenu : TreeListMenu
+    {
+        public TreeListColumnMenu(TreeList treeList) : base(treeList) { }
+        /// <summary>The column the menu was opened on.</summary>
+        public DevExpress.XtraTreeList.Columns.TreeListColumn Column => HitInfo?.Column;
+        protected virtual void OnMenuItemClick(object sender, System.EventArgs e) { }
+        public override TreeListMenuType MenuType => TreeListMenuType.Column;
+    }
+
+    public class TreeListFooterMenu : TreeListMenu
+    {
+        public TreeListFooterMenu(TreeList treeList) : base(treeList) { }
+        public override TreeListMenuType MenuType => TreeListMenuType.Summary;
+    }
+}
