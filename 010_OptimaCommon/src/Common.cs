@@ -488,6 +488,10 @@ namespace Optima.Common
         static readonly GenericUriParserOptions _options = GenericUriParserOptions.GenericAuthority | GenericUriParserOptions.AllowEmptyAuthority | GenericUriParserOptions.NoUserInfo | GenericUriParserOptions.NoPort | GenericUriParserOptions.NoQuery | GenericUriParserOptions.NoFragment;
         static readonly System.Text.RegularExpressions.Regex _regex = new System.Text.RegularExpressions.Regex(@"^(?<SCHEME>callto):\/{0,2}(?<HOST>[^+?]+|\+?[\d\- ]+)\/?$");
 
+        public CalltoStyleUriParser() : base(_options)
+        {
+        }
+
 
         /// <summary>
         /// Validates against the raw string, not the default parser's split, so a link whose host

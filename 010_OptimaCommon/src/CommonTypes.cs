@@ -89,6 +89,8 @@ namespace Optima.Common
         ttLoadDLL,
         ttLostRef,
         ttTermThread,
-        ttMemoryStatus
+        ttMemoryStatus,
+        /// <summary>Default of a trace that carries only a description.</summary>
+        Associated2Bitmaps = ttInfo
     }
 }

@@ -78,7 +78,7 @@ namespace Optima.Common
         public object ActiveiKsiegowosc24HelperBZdLista;
         public object ActiveiKsiegowosc24HelperVaNLista;
         public object ActiveiKsiegowosc24HelperBROpeSer;
-        public iKsiegowosc24Service.iKsiegowosc24Service iKsiegowosc24Service;
+        public global::iKsiegowosc24Service.iKsiegowosc24Service iKsiegowosc24Service;
 
         #region TodayChanged
         /// <summary>
@@ -205,7 +205,7 @@ namespace Optima.Common
                     // event would never fire.
                     bool todayChanged = value != System.DateTime.FromOADate(_optimaAccess.Application.AppToday);
                     _optimaAccess.Application.AppToday = value.ToOADate();
-                    (_currentDateIsSystemDate ? (System.DateTime?)null : value).TodayDate();
+                    DateTimeExtensions.SetTodayIfliteringDate(_currentDateIsSystemDate ? (System.DateTime?)null : value);
                     if (todayChanged)
                         RaiseTodayChanged();
                 }

@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using Optima.Base.Abstractions.License;
 using Optima.Common.ApiIntegration;
 using Optima.Common.ComEvents;
-using Optima.Common.Credentials;
 using Optima.Common.Enums;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;

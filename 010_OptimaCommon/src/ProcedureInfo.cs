@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Xml.Serialization;
+using License = Optima.Common.Licensing.License;
 
 namespace Optima.Common
 {

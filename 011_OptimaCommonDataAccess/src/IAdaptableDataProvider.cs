@@ -1,4 +1,4 @@
-using ProcedureId = Optima.Common.DataAccess.ListDictionary.Procedures.ProcedureId;
+using ProcedureId = Optima.Common.ProcedureId;
 
 namespace Optima.Common.DataAccess
 {

@@ -2621,7 +2621,7 @@ namespace Optima.Common.DataAccess
         /// (BeginSchemaUpdate, EndSchemaUpdate optimization).
         /// </summary>
         /// <param name="requireReloadAll">Whether data requires reloading.</param>
-        public void EndSchemaUpdate(bool requireReloadAll)
+        public void EndSchemaUpdate(bool requireReloadAll = false)
         {
             if (schemaUpdating > 0)
             {

@@ -383,7 +383,7 @@ END";
                 else
                     summarySymbol = summarySymbol.StartsWith("MIN") ? "MIN" : "MAX";
 
-                var requiredDataType = columnInfo.IsDateAttribute ? SqlAttribute.Date : SqlAttribute.DecimalWithNoStringSeparators;
+                var requiredDataType = columnInfo.IsDateAttribute ? SqlAttribute.DateWithNoStringSeparators : SqlAttribute.DecimalWithNoStringSeparators;
                 attributeValue = CreateAttributeExpressionFieldConsideringEmptyValues(attributeId, requiredDataType);
                 whereExpression = CreateConditionFromFilter(columnInfo, attributeValue);
                 // Values are cast to DECIMAL(16, 4) so SUM/MIN/MAX work numerically on the stored
@@ -417,7 +417,7 @@ WHERE   {CreateAttributeExpressionWhere(attributeId)} {whereExpression} {additio
         {
             var hasDigits = columnInfo.IsDecimalAttribute;
             var requiredSqlDataType = columnInfo.IsDateAttribute
-                ? SqlAttribute.Date :
+                ? SqlAttribute.DateWithNoStringSeparators :
                 hasDigits
                     ? SqlAttribute.DecimalWithNoStringSeparators
                     : SqlAttribute.StringWithNoSeparators;

@@ -43,7 +43,7 @@ namespace Optima.Common.DataAccess
             return CreateSummary("MIN", fieldName, AggregationForSummaryExpression.Min);
         }
 
-        sealed internal override string CreateFromTestExpression(IEnumerable<string> fieldNames, string filterExpression, bool groupSummary, IList<SummaryExpression> summaryExpressions, out bool innerQueryUsed)
+        sealed internal override string GetFullFromForSummariesCore(IEnumerable<string> fieldNames, string filterExpression, bool groupSummary, IList<SummaryExpression> summaryExpressions, out bool innerQueryUsed)
         {
             var fieldExpressionList = new List<string>();
             var calcFilter = AppendMandatoryAndDynamicFilters(filterExpression);

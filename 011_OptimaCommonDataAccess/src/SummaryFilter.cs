@@ -9,7 +9,7 @@ namespace Optima.Common.DataAccess
         private readonly string filterExpression;
         private readonly string[] usedFields;
 
-        public SummaryFilter(string filterExpression, string[] usedFields)
+        public SummaryFilter(string filterExpression, params string[] usedFields)
         {
             this.filterExpression = filterExpression;
             this.usedFields = usedFields;

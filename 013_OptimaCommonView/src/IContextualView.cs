@@ -1,4 +1,3 @@
-using Optima.Common.ModuleContext;
 
 namespace Optima.Common.View
 {

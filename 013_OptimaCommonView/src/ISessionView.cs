@@ -1,5 +1,4 @@
 using CDNBase;
-using Optima.Common.Logic.Signatures;
 
 namespace Optima.Common.View
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
+using Optima.Common.Logic.Wydruki;
 using Optima.PrintProxy.Contracts;
 using Xunit;
 
@@ -87,25 +88,20 @@ public class PrintProxyTests
     }
 
     [Fact]
-    public void CrystalExportWritesTheRequestedFile()
+    public void CrystalExportThroughTheErpsHostWritesTheRequestedFile()
     {
         string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
-        WithProxy((session, pipe) =>
+        // the ERP's own side: PrintProxyHost starts the proxy beside it and PrintProxySession talks to it
+        using (PrintProxySession session = PrintProxyHost.BeginSession())
         {
-            session.SendData(new CrystalInitRequest
+            CrystalInitResponse init = session.Init(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, new CrystalCredentials
             {
-                Engine = PrintEngine.Crystal,
-                RptBytes = new byte[] { 0xD0, 0xCF, 0x11, 0xE0 },
-                Credentials = new CrystalCredentials
-                {
-                    Server = "localhost", Database = "CDN_Firma", User = "sa",
-                    EncryptedPassword = CredentialProtector.Protect("secret")
-                }
+                Server = "localhost", Database = "CDN_Firma", User = "sa",
+                EncryptedPassword = CredentialProtector.Protect("secret")
             });
-            CrystalInitResponse init = Assert.IsType<CrystalInitResponse>(session.ReadData());
             Assert.True(init.Success, init.Error);
 
-            session.SendData(new CrystalExecuteRequest
+            CrystalExecuteResponse export = session.Execute(new CrystalExecuteRequest
             {
                 Action = CrystalActionKind.Export,
                 Export = new CrystalExportSettings { Format = CrystalExportFormat.Pdf, DiskFileName = target },
@@ -115,10 +111,9 @@ public class PrintProxyTests
                 },
                 FormulaValues = new Dictionary<string, FormulaValue>(StringComparer.OrdinalIgnoreCase)
             });
-            CrystalExecuteResponse export = Assert.IsType<CrystalExecuteResponse>(session.ReadData());
             Assert.True(export.Success, export.Error);
             Assert.Equal(target, export.OutputFilePath);
-        });
+        }
         Assert.True(new FileInfo(target).Length > 0);
         File.Delete(target);
     }

@@ -121,6 +121,7 @@ namespace MailClient.Tests
             IMailAttachment received = message.Attachments.Single();
             Assert.Equal(Path.GetFileName(attachment), received.AttachmentFileName);
             string saveDir = Path.Combine(m_Servers.TempDir, "pop-save");
+            Directory.CreateDirectory(saveDir);
             received.Save(saveDir);
             Assert.Equal("dane POP3", File.ReadAllText(saveDir + "\\" + received.AttachmentFileName));
         }

@@ -54,7 +54,8 @@ namespace MailClient.Tests
             // dovecot goes into the background holding the output it was given: start it with none redirected.
             using (Process start = Process.Start(new ProcessStartInfo("dovecot", "-c " + m_Config) { UseShellExecute = false }))
                 start.WaitForExit();
-            for (int i = 0; i < 50 && !Listening(ImapPort); i++)
+            // under a loaded machine (the whole solution's tests at once) dovecot may take a while to listen
+            for (int i = 0; i < 300 && !(Listening(ImapPort) && Listening(Pop3Port)); i++)
                 Thread.Sleep(100);
         }
 

@@ -133,7 +133,10 @@ namespace Optima.Common.Enums
 	public enum DbServerType
 	{
 		MsSql = 0,
-		PostgreSql = 1
+		PostgreSql = 1,
+		// In-process only (SqlUtils' server info); never stored.
+		mysql = 2,
+		mssql2005 = MsSql
 	}
 
 	/// <summary>

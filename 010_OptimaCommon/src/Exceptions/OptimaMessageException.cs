@@ -59,6 +59,29 @@ namespace Optima.Common.Exceptions
 
         #endregion
 
+        #region Constructors
+
+        /// <summary>
+        /// The message text comes from the GetMessageText subscribers for the id and parameters.
+        /// </summary>
+        public OptimaMessageException(OptimaMessageId messageId, params MessageParameter[] parameters)
+            : base(OnGetMessageText(messageId, parameters))
+        {
+            this.messageId_ = messageId;
+            this.parameters_ = new MessageParameterDictionary();
+            this.AddParameters(parameters);
+        }
+
+        public OptimaMessageException(OptimaMessageId messageId, Exception innerException, params MessageParameter[] parameters)
+            : base(OnGetMessageText(messageId, parameters), innerException)
+        {
+            this.messageId_ = messageId;
+            this.parameters_ = new MessageParameterDictionary();
+            this.AddParameters(parameters);
+        }
+
+        #endregion
+
         #region Properties
 
         public MessageParameterDictionary Parameters

@@ -123,7 +123,7 @@ namespace Optima.Common.Helpers
         }
 
         [Localizable(false)]
-        public static string ToSql(this DateTime dateTime, DbServerType serverType)
+        public static string ToSql(this DateTime dateTime, DbServerType serverType = DbServerType.MsSql)
         {
             if (serverType == DbServerType.PostgreSql)
             {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Optima.Base.Extensions;
 using Optima.Common.Proxy;
-using Optima.Base.Extensions.Collections;
 
 namespace Optima.Common.Helpers
 {

@@ -67,6 +67,53 @@ namespace Optima.Common.Helpers {
             return match.Success;
         }
 
+        /// <summary>
+        /// Rewrites the T-SQL CONVERT(type, expression) calls of a list filter into the DataView form
+        /// Convert(expression, 'System.Type'), so the same filter can be applied to rows held in memory.
+        /// </summary>
+        public static string ReplaceDataType(string filterExpression) {
+            if (String.IsNullOrEmpty(filterExpression))
+                return filterExpression;
+            Match match = ConvertCall.Match(filterExpression);
+            if (!match.Success)
+                return filterExpression;
+            int start = match.Index + match.Length, depth = 1, i = start;
+            bool quoted = false;
+            for (; i < filterExpression.Length && depth > 0; i++) {
+                char c = filterExpression[i];
+                if (c == '\'') quoted = !quoted;
+                else if (!quoted && c == '(') depth++;
+                else if (!quoted && c == ')') depth--;
+            }
+            if (depth > 0)
+                return filterExpression;
+            string inner = ReplaceDataType(filterExpression.Substring(start, i - 1 - start));
+            string typeName = ClrTypeName(match.Groups["type"].Value);
+            string converted = typeName == null
+                ? filterExpression.Substring(match.Index, match.Length) + inner + ")"
+                : "Convert(" + inner + ", '" + typeName + "')";
+            return filterExpression.Substring(0, match.Index) + converted + ReplaceDataType(filterExpression.Substring(i));
+        }
+
+        private static readonly Regex ConvertCall = new Regex(@"\bCONVERT\s*\(\s*(?<type>[A-Za-z]+)\s*(\(\s*[\d\s,]*\s*\)|\(\s*MAX\s*\))?\s*,\s*", RegexOptions.IgnoreCase);
+
+        private static string ClrTypeName(string sqlType) {
+            switch (sqlType.ToUpperInvariant()) {
+                case "INT": return "System.Int32";
+                case "SMALLINT": return "System.Int16";
+                case "TINYINT": return "System.Byte";
+                case "BIGINT": return "System.Int64";
+                case "BIT": return "System.Boolean";
+                case "DECIMAL": case "NUMERIC": case "MONEY": case "SMALLMONEY": return "System.Decimal";
+                case "FLOAT": return "System.Double";
+                case "REAL": return "System.Single";
+                case "DATETIME": case "SMALLDATETIME": case "DATE": case "DATETIME2": return "System.DateTime";
+                case "VARCHAR": case "NVARCHAR": case "CHAR": case "NCHAR": case "TEXT": case "NTEXT": return "System.String";
+                case "UNIQUEIDENTIFIER": return "System.Guid";
+                default: return null;
+            }
+        }
+
         public static string ByteArrayToHexString(byte[] array) {
             StringBuilder b = new StringBuilder();
             foreach (byte item in array) {

@@ -1,5 +1,4 @@
 using System.Threading;
-using ICDNBase;
 using System;
 
 namespace Optima.Common.Helpers

@@ -9,6 +9,10 @@ namespace Optima.Common.Licensing
 		Ok = 0,
 		Error = 1,
 		Demo = 2,
-		Promotion = 3
+		Promotion = 3,
+		/// <summary>A normal key (neither demo nor promotion).</summary>
+		Normal = Ok,
+		/// <summary>The key is below the minimum the program needs: no licence, read only.</summary>
+		LessThanMinimum = 4
 	}
 }

@@ -3,13 +3,15 @@ using System;
 namespace Optima.Common.Licensing
 {
     /// <summary>
-    /// Bits 0 to 11 are never used, so values start at 1 &lt;&lt; 12. Several flags can be combined
+    /// Bits 0 to 10 are never used; bit 11 marks SuppressAdmin, and the licences start at 1 &lt;&lt; 12. Several flags can be combined
     /// with |.
     /// </summary>
     [Flags]
     public enum License
     {
         None = 0,
+        /// <summary>Access that holds only through this flag is view-only (LicenseManager).</summary>
+        SuppressAdmin = 1 << 11,
         Admin = 1 << 12,
         HandelPlus = 1 << 13,
         KasaBankPlus = 1 << 14,

@@ -30,7 +30,7 @@ namespace Optima.Common.Licensing
 
         public LicenseCollection() { }
 
-        public LicenseCollection(License[] licenses)
+        public LicenseCollection(params License[] licenses)
         {
             this.AddRange(licenses);
         }

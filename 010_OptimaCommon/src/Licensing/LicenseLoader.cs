@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Optima.Base.VersionChecking.HASP;
 using Optima.Core.Abstractions;
 using Optima.Common.Helpers;
 

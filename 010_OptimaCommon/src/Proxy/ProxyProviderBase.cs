@@ -11,7 +11,7 @@ namespace Optima.Common.Proxy
     /// </summary>
     public abstract class ProxyProviderBase : IDisposable
     {
-        private readonly ProxyAssembly _proxyAssembly;
+        private readonly ProxyTypeEmitter _proxyAssembly;
 
         private readonly Dictionary<Type, Type> _proxyTypesCache;
 
@@ -19,7 +19,7 @@ namespace Optima.Common.Proxy
         {
             _proxyTypesCache = new Dictionary<Type, Type>();
 
-            _proxyAssembly = new ProxyAssembly(applicationInfo);
+            _proxyAssembly = new ProxyTypeEmitter(applicationInfo);
         }
 
         public object NewProxy(object o)
@@ -43,7 +43,7 @@ namespace Optima.Common.Proxy
                 // generated once.
                 if (!_proxyTypesCache.TryGetValue(objectType, out proxyType))
                 {
-                    proxyType = _proxyAssembly.GenerateProxyType(objectType);
+                    proxyType = _proxyAssembly.CreateProxyType(objectType);
                     _proxyTypesCache.Add(objectType, proxyType);
                 }
 

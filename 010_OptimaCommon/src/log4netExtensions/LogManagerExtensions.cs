@@ -4,7 +4,7 @@ using Optima.Common.Helpers;
 using log4net;
 using log4net.Appender;
 using log4net.Repository.Hierarchy;
-using UriStarter = Optima.Common.Helpers.UriStarter;
+using UriStarter = Optima.Common.UriStarter;
 
 namespace Optima.Common.log4netExtensions
 {
@@ -39,7 +39,7 @@ namespace Optima.Common.log4netExtensions
             {
                 // Opens the folder through its path URI. Nothing happens when no directory was
                 // found.
-                new UriStarter(new MockThreadInvoker()).Start(Helpers.UriStarter.GetPathUri(path));
+                new UriStarter(new MockThreadInvoker()).Start(UriStarter.GetPathUri(path));
             }
         }
 
@@ -51,7 +51,7 @@ namespace Optima.Common.log4netExtensions
             var fileAppender = GetFileAppenders().FirstOrDefault();
             if (fileAppender != null)
             {
-                new UriStarter(new MockThreadInvoker()).Start(Helpers.UriStarter.GetPathUri(fileAppender.File));
+                new UriStarter(new MockThreadInvoker()).Start(UriStarter.GetPathUri(fileAppender.File));
             }
         }
 

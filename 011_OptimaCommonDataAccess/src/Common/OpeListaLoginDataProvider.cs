@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Common

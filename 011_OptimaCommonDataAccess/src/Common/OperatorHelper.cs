@@ -171,12 +171,12 @@ namespace Optima.Common.DataAccess.Common
         {
             // mode is a bitmask; a row matches only when it has all of mode's bits set.
             string sql = string.Format($@"SELECT PZa_ProcID FROM CDN.ProZakazy WHERE PZa_MaskaFormy & {mode} = {mode} AND PZa_OpeID = {userId}");
-            DataTable dt = m_dataContext.SqlUtils.GetSqlDataTable(sql);
+            DataTable dt = m_dataContext.SqlUtils.GetSqlDataTable(sql, true);
 
             List<int> output = new List<int>();
 
             output.AddRange(dt.Rows.Cast<DataRow>().Select(
-                row => row.GetIntOrDefault()));
+                row => row.GetIntOrDefault(0)));
 
             return output;
         }

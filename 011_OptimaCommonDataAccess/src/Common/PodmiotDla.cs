@@ -9,6 +9,7 @@ namespace Optima.Common.DataAccess.Common
         /// eMail.
         /// </summary>
         eMail = 0,
+        EMail = eMail,
 
         /// <summary>
         /// SMS.

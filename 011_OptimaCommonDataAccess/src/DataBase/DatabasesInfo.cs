@@ -25,8 +25,8 @@ namespace Optima.Common.DataAccess.DataBase
 
         public DatabaseInfo GetDatabaseInfo(bool config)
         {
-            // true selects the Config database and false the Normal one.
-            return this[config ? DatabaseType.Config : DatabaseType.Normal];
+            // true selects the Config database and false the Company one.
+            return this[config ? DatabaseType.Config : DatabaseType.Company];
         }
     }
 }

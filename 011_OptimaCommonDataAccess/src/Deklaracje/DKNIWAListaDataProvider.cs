@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Optima.Common.Helpers;
-using Optima.Resources;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

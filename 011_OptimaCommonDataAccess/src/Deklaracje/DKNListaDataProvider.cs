@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Optima.Common.Helpers;
  
-using Optima.Resources;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using Optima.Common.Helpers;
  
-using Optima.Resources;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using Optima.Common.Helpers;
  
-using Optima.Resources;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

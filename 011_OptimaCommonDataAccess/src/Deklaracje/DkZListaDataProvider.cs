@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Optima.Common.Helpers;
-using Optima.Resources;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

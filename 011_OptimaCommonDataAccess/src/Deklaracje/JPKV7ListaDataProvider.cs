@@ -1,6 +1,4 @@
 using Optima.Common.Helpers;
-using Optima.DataAccess;
-using Optima.DataAccess.DataProviders;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

@@ -1,4 +1,3 @@
-using Optima.DataAccess;
 
 namespace Optima.Common.DataAccess.Deklaracje
 {

@@ -1,5 +1,4 @@
 using Optima.Common.Helpers;
-using Optima.DataAccess;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Optima.DataAccess;
 using System;
 
 namespace Optima.Common.DataAccess.Deklaracje

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Optima.Common.Helpers;
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 
 namespace Optima.Common.DataAccess.FenvoVex
 {

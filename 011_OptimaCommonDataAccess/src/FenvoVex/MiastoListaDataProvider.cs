@@ -1,4 +1,4 @@
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 
 namespace Optima.Common.DataAccess.FenvoVex
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -318,11 +319,11 @@ namespace Optima.Common.DataAccess.FenvoVex
                 // the two flags below.
                 if (args.Row["PRE_Oddelegowany"] != DBNull.Value && (Convert.ToInt16(args.Row["PRE_Oddelegowany"]) > 0))
                 {
-                    args.Row["sOddelegowany"] = Common.DataAccess.Properties.Resources.YesNoString_Yes;
+                    args.Row["sOddelegowany"] = Optima.Common.DataAccess.Properties.Resources.YesNoString_Yes;
                 }
                 else
                 {
-                    args.Row["sOddelegowany"] = Common.DataAccess.Properties.Resources.YesNoString_No;
+                    args.Row["sOddelegowany"] = Optima.Common.DataAccess.Properties.Resources.YesNoString_No;
                 }
             }
 
@@ -330,11 +331,11 @@ namespace Optima.Common.DataAccess.FenvoVex
             {
                 if (args.Row["PRE_Tymczasowy"] != DBNull.Value && (Convert.ToInt16(args.Row["PRE_Tymczasowy"]) > 0))
                 {
-                    args.Row["sTymczasowy"] = Common.DataAccess.Properties.Resources.YesNoString_Yes;
+                    args.Row["sTymczasowy"] = Optima.Common.DataAccess.Properties.Resources.YesNoString_Yes;
                 }
                 else
                 {
-                    args.Row["sTymczasowy"] = Common.DataAccess.Properties.Resources.YesNoString_No;
+                    args.Row["sTymczasowy"] = Optima.Common.DataAccess.Properties.Resources.YesNoString_No;
                 }
             }
 
@@ -342,11 +343,11 @@ namespace Optima.Common.DataAccess.FenvoVex
             {
                 if (args.Row["PRE_PRMPracaRodzic"] != DBNull.Value && (Convert.ToInt16(args.Row["PRE_PRMPracaRodzic"]) > 0))
                 {
-                    args.Row["sPracaRodzic"] = Common.DataAccess.Properties.Resources.YesNoString_Yes;
+                    args.Row["sPracaRodzic"] = Optima.Common.DataAccess.Properties.Resources.YesNoString_Yes;
                 }
                 else
                 {
-                    args.Row["sPracaRodzic"] = Common.DataAccess.Properties.Resources.YesNoString_No;
+                    args.Row["sPracaRodzic"] = Optima.Common.DataAccess.Properties.Resources.YesNoString_No;
                 }
             }
 

@@ -1,4 +1,3 @@
-using Optima.Base.Abstractions.Forms;
 using Optima.Common.Helpers;
 using System.Collections.Generic;
 

@@ -1,4 +1,5 @@
 using System;
+using Optima.Common.Helpers;
 
 using Optima.Common.DataAccess.Querying;
 

@@ -1,6 +1,5 @@
 using System;
 using ApfinoService.Model;
-using Optima.Common.DataAccess.Models;
 
 namespace Optima.Common.DataAccess.Handel {
   public class ApfinoFilters {

@@ -3,7 +3,6 @@ using Optima.Common.DataAccess.Properties;
 
 using System.Collections.Generic;
 
-using Optima.Common.Entities;
 
 namespace Optima.Common.DataAccess.Handel
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Optima.Common.Helpers;
 
-using Optima.Common.Log;
 
 namespace Optima.Common.DataAccess.Handel
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Optima.Common.Helpers;
-using Optima.Common.DataAccess.Helpers;
-using Optima.Common.DataAccess.Reports;
 
 namespace Optima.Common.DataAccess.Handel
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Optima.Common.DataAccess.Helpers;
-using Optima.Common.DataAccess.Reports;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;
-using Optima.Common.LicensingKeys;
 
 namespace Optima.Common.DataAccess.Handel
 {

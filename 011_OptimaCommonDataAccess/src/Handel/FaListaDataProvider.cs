@@ -5,7 +5,6 @@ using Optima.Common.Helpers;
 
 using Optima.Common.DataAccess.Properties;
 using Optima.Common.Licensing;
-using Optima.Common.Log;
 
 namespace Optima.Common.DataAccess.Handel
 {

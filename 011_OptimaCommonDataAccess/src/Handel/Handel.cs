@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Optima.Common.Data;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Handel

@@ -1,4 +1,3 @@
-using Optima.Common.DataAccess.Reading.Filters;
 using Optima.Common.Helpers;
 using System.Collections.Generic;
 

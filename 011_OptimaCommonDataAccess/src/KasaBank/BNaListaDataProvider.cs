@@ -4,7 +4,7 @@ namespace Optima.Common.DataAccess.KasaBank
     using Optima.Common.Enums;
     using Optima.Common.Helpers;
     using Optima.Common.DataAccess.Helper;
-    using Optima.Common.DataAccess.Helper.AllItem;
+    using static Optima.Common.DataAccess.Helper.AllItem;
 
     /// <summary>
     /// Lists banks and adds an "all" row whose value is taken from the bank acronym.

@@ -3,7 +3,6 @@ namespace Optima.Common.DataAccess.KasaBank
     using System.Collections.Generic;
 	using Optima.Common.Enums;
 	using Optima.Common.Helpers;
-	using Optima.Common.Extensions;
 
     /// <summary>
     /// Lists bank operations with due dates, settlement state, amounts split by direction and

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Npgsql;
-using Optima.Base.Abstractions;
-using Optima.Common.AppContexts;
-using Optima.Common.DatabasesObjects;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.KasaBank

@@ -1,5 +1,6 @@
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.Enums;
+using Optima.Common.Helpers;
 using System.Data;
 
 namespace Optima.Common.DataAccess.KasaBank

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Optima.Base.Abstractions;
 
 namespace Optima.Common.DataAccess.KasaBank
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Optima.Base.Abstractions;
-using Optima.Common.AppContexts;
-using Optima.Common.DatabasesObjects;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;
 

@@ -1,4 +1,3 @@
-using Optima.Common.Data;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.Enums;
 using Optima.Common.Helpers;

@@ -1,4 +1,3 @@
-using Optima.Common.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 using System.Data;
 
 namespace Optima.Common.DataAccess.KasaBank

@@ -32,7 +32,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 			AddExpression("CONVERT(DECIMAL(15,2), AuP_Stawka*AuP_Dlugosc)", "nLstWartosc");
 			// The yes and no texts come from resources, so the column shows text in the user's
 			// language rather than the flag.
-			AddExpression("CASE AuP_Potwierdzil WHEN 1 THEN '" + Resources.YesNoString_Yes + "' ELSE '" + Resources.YesNoString_No + "' END" , "Potwierdzil");
+			AddExpression("CASE AuP_Potwierdzil WHEN 1 THEN '" + Properties.Resources.YesNoString_Yes + "' ELSE '" + Properties.Resources.YesNoString_No + "' END" , "Potwierdzil");
 		}
 
 		protected override string From

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Querying;
-using Optima.Base.Abstractions;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Ksiegowosc

@@ -57,11 +57,11 @@ namespace Optima.Common.DataAccess.Ksiegowosc
         AddExpression("rtrim(DeN_Dziennik+'/' + convert(char(7), DeN_DataDok, 111) + '/' + convert(char, DeN_NrDziennika))", "NrDzennikaCzastkowego");
       }
       AddExpression("rtrim(Pod_Nazwa1 +' '+ Pod_Nazwa2 +' '+ Pod_Nazwa3)", "Pod_Nazwa");
-      AddExpression("case when DeN_Bufor = 1 then '" + Resources.Bufor + "' else '" + Resources.Polecenie + "' end", "Konto");
+      AddExpression("case when DeN_Bufor = 1 then '" + Properties.Resources.Bufor + "' else '" + Properties.Resources.Polecenie + "' end", "Konto");
       // Both expressions count the same elements; the two names are kept side by side.
       AddExpression("(select count(DeE_DeEId) from cdn.DekretyElem where DeE_DeNId = DeN_DeNId)", "ElemCount");
       AddExpression("(select count(DeE_DeEId) from cdn.DekretyElem where DeE_DeNId = DeN_DeNId)", "ElementyCount");
-      AddExpression("case when DeN_TS_Export is not null then '" + Resources.YesNoString_Yes + "' else '" + Resources.YesNoString_No + "' end", "Wyeksportowano");
+      AddExpression("case when DeN_TS_Export is not null then '" + Properties.Resources.YesNoString_Yes + "' else '" + Properties.Resources.YesNoString_No + "' end", "Wyeksportowano");
     }
 
     protected override string From

@@ -21,11 +21,11 @@ namespace Optima.Common.DataAccess.Ksiegowosc
       AddExpression("rtrim(Pod_Nazwa1 +' '+ Pod_Nazwa2 +' '+ Pod_Nazwa3)", "Pod_Nazwa");
       // Status codes 0 to 3 map to localized labels; any other value shows the fixed text
       // "Undefined".
-      AddExpression("case DLN_Status when 1 then '" + Resources.Bufor + "' when 2 then '" + Resources.ZaakceptowanePolecenieWyjazdu + "'" +
-                    " when 3 then '" + Resources.ZaakceptowaneWydatki + "' when 0 then '" + Resources.Zatwierdzona + "' else 'Undefined' end", "DLN_StatusText");
-      AddExpression("case DLN_WymagaPrzeliczenia when 1 then '" + Resources.WymagaPrzeliczenia + "' else '' end", "DLN_WymagaPrzeliczeniaText");
+      AddExpression("case DLN_Status when 1 then '" + Properties.Resources.Bufor + "' when 2 then '" + Properties.Resources.ZaakceptowanePolecenieWyjazdu + "'" +
+                    " when 3 then '" + Properties.Resources.ZaakceptowaneWydatki + "' when 0 then '" + Properties.Resources.Zatwierdzona + "' else 'Undefined' end", "DLN_StatusText");
+      AddExpression("case DLN_WymagaPrzeliczenia when 1 then '" + Properties.Resources.WymagaPrzeliczenia + "' else '' end", "DLN_WymagaPrzeliczeniaText");
       // NULL counts as domestic, like 0.
-      AddExpression("case IsNUll(DLN_Zagraniczna, 0) when 1 then '" + Resources.Zagraniczna + "' else '" + Resources.Krajowa + "' end", "DLN_RodzajText");
+      AddExpression("case IsNUll(DLN_Zagraniczna, 0) when 1 then '" + Properties.Resources.Zagraniczna + "' else '" + Properties.Resources.Krajowa + "' end", "DLN_RodzajText");
     }
 
     protected override string From

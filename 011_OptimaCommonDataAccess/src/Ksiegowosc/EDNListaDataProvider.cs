@@ -50,11 +50,11 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 			AddExpression("CASE WHEN EDN_TS_Export IS NULL THEN '' ELSE 'E' END", "EDN_Status");
 			AddExpression("CDN.Waluta(EDN_Waluta)", "EDN_WalutaEx");
 			// Shows the localized "yes" only when a pre-booking link exists.
-			AddExpression("CASE WHEN EDN_PreDekId IS NULL THEN '' ELSE '" + Resources.YesNoString_Yes + "' END", "EDN_PRED");
+			AddExpression("CASE WHEN EDN_PreDekId IS NULL THEN '' ELSE '" + Properties.Resources.YesNoString_Yes + "' END", "EDN_PRED");
 			AddExpression("CDN.Platnik(EDN_EDNID, 12)", "PlatnikAlias");
 			AddExpression("CDN.NazwaFirmy(EDN_Nazwa1, EDN_Nazwa2, EDN_Nazwa3)", "KontrahentNazwa");
             // ISNULL makes a NULL flag count as no.
-            AddExpression("case when isNull(EDN_PitKasowy,0) <> 0 then '" + Resources.YesNoString_Yes + "' else '' end" , "PitKasowy");
+            AddExpression("case when isNull(EDN_PitKasowy,0) <> 0 then '" + Properties.Resources.YesNoString_Yes + "' else '' end" , "PitKasowy");
 		}
 
 		protected override string From

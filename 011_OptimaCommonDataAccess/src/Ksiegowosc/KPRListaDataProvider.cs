@@ -2,7 +2,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 {
 	#region using areas
 	using System.Text;
-	using Optima.Base.Interfaces;
+	using Optima.Common.Helpers;
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 	using Optima.Common.DataAccess.Properties;

@@ -3,7 +3,6 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 	#region using areas
 	using System;
 	using Optima.Common.Helpers;
-	using Optima.Base.Interfaces;
 	using System.Collections.Generic;
 	using System.Data;
 	using System.Linq;
@@ -58,8 +57,8 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 			this.AddExpression("case when Acc_NieAktywne <> 0 then 'N' else '' end", "STATUS");
 			// The yes word is taken from resources at construction time and embedded in the SQL as
 			// a literal.
-			this.AddExpression($"case when IsNull(Acc_KorektaKosztow, 0) <> 0 then '{Resources.YesNoString_Yes}' else '' End", "KorektaKosztowAsString");
-			this.AddExpression($"case when IsNull(Acc_BezRozliczenia, 0) <> 0 then '{Resources.YesNoString_Yes}' else '' End", "BezRozliczeniaAsString");
+			this.AddExpression($"case when IsNull(Acc_KorektaKosztow, 0) <> 0 then '{Properties.Resources.YesNoString_Yes}' else '' End", "KorektaKosztowAsString");
+			this.AddExpression($"case when IsNull(Acc_BezRozliczenia, 0) <> 0 then '{Properties.Resources.YesNoString_Yes}' else '' End", "BezRozliczeniaAsString");
 
 			this.DeclareCustomFields("sTypKontaTxt");
 			this.EnableRowProcessing = true;

@@ -26,8 +26,8 @@ namespace Optima.Common.DataAccess.Ksiegowosc
             // only in letter case.
             AddFields("PWN_Numer", "PWN_Datadok", "PWN_Kategoria", "PWN_Dekid", "PWN_Nextdekid", "PWN_Bufor", "PWN_DekId", "PWN_NextDekId", "PWN_Dziennik", "PWN_Nextdziennik");
             // A null or zero PWN_DekID gives the localized "No"; any other value gives "Yes".
-            AddExpression("case IsNull(PWN_DekID, 0) when 0 then '" + Resources.YesNoString_No + "' else '" + Resources.YesNoString_Yes + "' end", "NaKoncuOkresu");
-            AddExpression("case IsNull(PWN_NextDekID, 0) when 0 then '" + Resources.YesNoString_No + "' else '" + Resources.YesNoString_Yes + "' end", "NaPoczatkuOkresu");
+            AddExpression("case IsNull(PWN_DekID, 0) when 0 then '" + Properties.Resources.YesNoString_No + "' else '" + Properties.Resources.YesNoString_Yes + "' end", "NaKoncuOkresu");
+            AddExpression("case IsNull(PWN_NextDekID, 0) when 0 then '" + Properties.Resources.YesNoString_No + "' else '" + Properties.Resources.YesNoString_Yes + "' end", "NaPoczatkuOkresu");
         }
 
         protected override string From => "CDN.PrzeszacWalutNag A";

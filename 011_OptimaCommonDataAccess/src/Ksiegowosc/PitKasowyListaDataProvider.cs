@@ -2,7 +2,6 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 {
 	#region using areas
 	
-	using Optima.Base.Interfaces;
 	using Optima.Common.Helpers;
 	using System.Collections.Generic;
 

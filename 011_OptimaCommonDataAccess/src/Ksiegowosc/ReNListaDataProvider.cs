@@ -19,10 +19,10 @@ namespace Optima.Common.DataAccess.Ksiegowosc
                 AddExpression("ReN_Wartosc", "WartoscTabela");
             else
                 AddExpression("case ReN_Korekta when 0 then ReN_Wartosc else ReN_WartoscKorekta end", "WartoscTabela");
-            AddExpression("case when ReN_KPRId IS NULL then '" + Resources.YesNoString_No + "' else '" + Resources.YesNoString_Yes + "' end", "ZaksiegowanoBO");
+            AddExpression("case when ReN_KPRId IS NULL then '" + Properties.Resources.YesNoString_No + "' else '" + Properties.Resources.YesNoString_Yes + "' end", "ZaksiegowanoBO");
             // The closing entry counts as posted only when a KPR row points back to the opening
             // one through KPR_OrgId and is not struck out.
-            AddExpression("case when C.KPR_KPRID IS NULL OR C.KPR_Skreslony = 1 then '" + Resources.YesNoString_No + "' else '" + Resources.YesNoString_Yes + "' end", "ZaksiegowanoKO");
+            AddExpression("case when C.KPR_KPRID IS NULL OR C.KPR_Skreslony = 1 then '" + Properties.Resources.YesNoString_No + "' else '" + Properties.Resources.YesNoString_Yes + "' end", "ZaksiegowanoKO");
         }
 
         /// <summary>

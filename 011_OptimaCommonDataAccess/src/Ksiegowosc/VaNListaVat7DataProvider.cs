@@ -4,9 +4,7 @@ using System.Data;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.DataAccess.Helper;
-using Optima.Common.Base.Modularity;
 using Optima.Common.DataAccess.Ksiegowosc.Resources;
-using Optima.Common.Base;
 using Optima.Common.DataAccess.Querying;
 
 namespace Optima.Common.DataAccess.Ksiegowosc

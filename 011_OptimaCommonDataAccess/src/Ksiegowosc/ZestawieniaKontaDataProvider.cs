@@ -3,7 +3,6 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 	#region using areas
 	using System;
 	using Optima.Common.Helpers;
-	using Optima.Base.Interfaces;
 	using System.Security;
 	using System.Collections.Generic;
 	using System.Data;

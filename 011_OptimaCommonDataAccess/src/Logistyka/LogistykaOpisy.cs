@@ -56,8 +56,8 @@ namespace Optima.Common.DataAccess.Logistyka
         internal static string SqlPriorytet(string columnName)
         {
             // A priority value outside the four listed gives NULL.
-            return string.Format("CASE {0} WHEN {1} THEN '{2}' WHEN {3} THEN '{4}' WHEN {5} THEN '{6}' WHEN {7} THEN '{8}' END", columnName, (int)PriorytetCrm.Najwyzszy, SerwisResources.PriorytetNajwyzszy, (int)PriorytetCrm.Wysoki,
-                SerwisResources.PriorytetWysoki, (int)PriorytetCrm.Niski, SerwisResources.PriorytetNiski, (int)PriorytetCrm.Najnizszy, SerwisResources.PriorytetNajnizszy);
+            return string.Format("CASE {0} WHEN {1} THEN '{2}' WHEN {3} THEN '{4}' WHEN {5} THEN '{6}' WHEN {7} THEN '{8}' END", columnName, (int)CrmPriorytet.Priorytet.Najwyzszy, SerwisResources.PriorytetNajwyzszy, (int)CrmPriorytet.Priorytet.Wysoki,
+                SerwisResources.PriorytetWysoki, (int)CrmPriorytet.Priorytet.Niski, SerwisResources.PriorytetNiski, (int)CrmPriorytet.Priorytet.Najnizszy, SerwisResources.PriorytetNajnizszy);
         } 
 
         [System.ComponentModel.Localizable(false)]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Optima.Common.DataAccess.Resources;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Logistyka

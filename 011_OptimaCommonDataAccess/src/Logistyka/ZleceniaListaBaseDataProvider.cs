@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Optima.Common.DataAccess.Common;
-using Optima.Common.DataAccess.Helpers;
-using Optima.Common.DataAccess.ListDisplay;
 using Optima.Common.DataAccess.Logistyka.Common;
 using Optima.Common.DataAccess.Logistyka.Resources;
 using Optima.Common.Helpers;
@@ -81,9 +79,9 @@ namespace Optima.Common.DataAccess.Logistyka
             AddExpression(OdbiorcaUlica, "OdbiorcaUlica");            
             // Priority and status are turned into text in SQL, so sorting and filtering work on
             // the shown text.
-            AddExpression(LogistykaOpisy.OpisDlaPriorytet("SrZ_Priorytet"), "Priorytet");
+            AddExpression(LogistykaOpisy.SqlPriorytet("SrZ_Priorytet"), "Priorytet");
             AddExpression(OpisStanu, "Realizacja");
-            AddExpression(operatorHelper.SqlCaseForOpeId("SrZ_ProwadzacyId", OperatorHelper.ItemsToShow.All), "Prowadzacy");
+            AddExpression(operatorHelper.SqlCaseForOpeId("SrZ_ProwadzacyId", ItemsToShow.All), "Prowadzacy");
 
 		    // Turns on per-row processing after all fields and expressions are registered.
 		    EnableRowProcessing = true;	
@@ -112,11 +110,11 @@ namespace Optima.Common.DataAccess.Logistyka
                 // A status outside the three known values gives NULL; resource texts are inserted
                 // unescaped, so an apostrophe in a translation would break the SQL.
                 return string.Format("CASE SrZ_Stan WHEN {0} THEN '{1}' WHEN {2} THEN '{3}' WHEN {4} THEN '{5}' END",
-                            (int) StanZlecenia.Przyjete,
+                            (int)ZlecenieStanRealizacji.Stan.Przyjete,
                             SerwisResources.StanPrzyjete,
-                            (int)StanZlecenia.WRealizacji,
+                            (int)ZlecenieStanRealizacji.Stan.WRealizacji,
                             SerwisResources.StanWrealizacji,
-                            (int)StanZlecenia.Zrealizowane,
+                            (int)ZlecenieStanRealizacji.Stan.Zrealizowane,
                             SerwisResources.StanZrealizowane
                     );                         
             }

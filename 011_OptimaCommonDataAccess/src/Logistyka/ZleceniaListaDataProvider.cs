@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Text;
-using Optima.Common.DataAccess.Helpers;
-using Optima.Common.DataAccess.ListDisplay;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Logistyka

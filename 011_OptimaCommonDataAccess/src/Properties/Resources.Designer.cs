@@ -633,6 +633,12 @@ namespace Optima.Common.DataAccess.Properties
             }
         }
         
+        public static string Polecenie {
+            get {
+                return ResourceManager.GetString("Polecenie", resourceCulture);
+            }
+        }
+
         public static string ZaakceptowanePolecenieWyjazdu {
             get {
                 return ResourceManager.GetString("ZaakceptowanePolecenieWyjazdu", resourceCulture);

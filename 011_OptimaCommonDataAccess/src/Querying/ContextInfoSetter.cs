@@ -5,7 +5,7 @@ namespace Optima.Common.DataAccess.Querying
 {
     public static class ContextInfoSetter
     {
-        public static string GetQueryText(int log, string opeName)
+        public static string GetQueryText(int log, string opeName = null)
         {
             var user = string.IsNullOrEmpty(opeName) ? "0" : opeName;
             // CONTEXT_INFO layout: 4 bytes of log, 4 bytes of name length, the name as nvarchar (2

@@ -20,7 +20,7 @@ namespace Optima.Common.DataAccess.Querying
         /// The percent flag reads top as a percentage of rows; withTies keeps rows that tie on the
         /// last place.
         /// </summary>
-        IQueryBuilder Top(double top, bool percent, bool withTies);
+        IQueryBuilder Top(double top, bool percent = false, bool withTies = false);
         IQueryBuilder AndAggregateExpression(string functionExpression);
         IQueryBuilder From(string fromClause);
         IQueryBuilder Where(string filter);

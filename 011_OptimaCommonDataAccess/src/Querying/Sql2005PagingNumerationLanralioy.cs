@@ -6,7 +6,7 @@ namespace Optima.Common.DataAccess.Querying
     [Localizable(false)]
     public class Sql2005PagingNumerationLanralioy : IPagingNumerationLanralioy
     {
-        private DataAccess.Querying.Sql2005PagingLanralioy _sql2005QueryGenerator;
+        private NullSqlStringParameterValueProvider _sql2005QueryGenerator;
 
         #region IPagingNumerationLanralioy Members
 
@@ -27,7 +27,7 @@ namespace Optima.Common.DataAccess.Querying
             StringBuilder sb = new StringBuilder();
             sb.Append("SELECT " + fields);
             // The function string goes into the outer SELECT, right after the field list.
-            sb.Append(_sql2005QueryGenerator.GetFunctionString(functionExpression));
+            sb.Append(_sql2005QueryGenerator.GetComma(functionExpression));
             sb.Append(" FROM (SELECT ");
             // The supplement is joined to the field list with no separator, so it must carry its
             // own trailing space.
@@ -38,7 +38,7 @@ namespace Optima.Common.DataAccess.Querying
             sb.Append(sorting);
             sb.Append(") AS RowNumber FROM ");
             sb.Append(fromClause);
-            sb.Append(_sql2005QueryGenerator.GetQueryFilters("WHERE", filter));
+            sb.Append(_sql2005QueryGenerator.GetWhere("WHERE", filter));
             // RowNumber starts at 1 but startRowIndex is zero-based, hence "<" below and "<="
             // above. Example: startRowIndex 20 and rowCount 10 give rows 21 to 30.
             sb.Append(") AS RankedRows WHERE ");
@@ -70,7 +70,7 @@ namespace Optima.Common.DataAccess.Querying
             sb.Append(sorting);
             sb.Append(") AS RowNumber FROM ");
             sb.Append(fromClause);            
-            sb.Append(_sql2005QueryGenerator.GetQueryFilters("WHERE", filter));            
+            sb.Append(_sql2005QueryGenerator.GetWhere("WHERE", filter));            
             sb.Append(") AS RankedRows WHERE ");
             // The key filter is applied outside the numbering, so RowNumber counts across the
             // whole filtered set. The result is the matched record's 1-based position.
@@ -82,7 +82,7 @@ namespace Optima.Common.DataAccess.Querying
 
         public Sql2005PagingNumerationLanralioy()
         {
-            _sql2005QueryGenerator = new DataAccess.Querying.Sql2005PagingLanralioy();
+            _sql2005QueryGenerator = new NullSqlStringParameterValueProvider();
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Optima.Common.DataAccess.Attributes;
-using Optima.Common.DataAccess.Interface;
 
 namespace Optima.Common.DataAccess.Slowniki
 {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Optima.Common.DataAccess.Attributes;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.DataAccess.Helper;
 using Optima.Common.DataAccess.Slowniki.Resources;
-using Optima.Common.DataAccess.Interface;
 
 namespace Optima.Common.DataAccess.Slowniki
 {

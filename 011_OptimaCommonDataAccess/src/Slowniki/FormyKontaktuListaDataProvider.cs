@@ -1,8 +1,6 @@
-using Optima.Common.DataAccess.Attributes;
 using Optima.Common.DataAccess.Helper;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.DataAccess.Slowniki.Resources;
-using Optima.Common.DataAccess.Interface;
 
 namespace Optima.Common.DataAccess.Slowniki
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
-using Optima.Base.Abstractions.Common;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.DataAccess.Logistyka;
 using Optima.Common.DataAccess.Properties;

@@ -27,8 +27,8 @@ namespace Optima.Common.DataAccess.Slowniki
 
 			// Labels come from resources and are spliced into the SQL as literals, so a quote in a
 			// translated label would break the query.
-			AddExpression("CASE WHEN ISNULL(KCN_Masa, 0) = 0 THEN '" + Resources.YesNoString_No + "' ELSE '" + Resources.YesNoString_Yes + "' END", "KCN_Masa");
-			AddExpression("CASE WHEN ISNULL(KCN_Sent, 0) = 0 THEN '" + Resources.YesNoString_No + "' ELSE '" + Resources.YesNoString_Yes + "' END", "KCN_CzySent");
+			AddExpression("CASE WHEN ISNULL(KCN_Masa, 0) = 0 THEN '" + Properties.Resources.YesNoString_No + "' ELSE '" + Properties.Resources.YesNoString_Yes + "' END", "KCN_Masa");
+			AddExpression("CASE WHEN ISNULL(KCN_Sent, 0) = 0 THEN '" + Properties.Resources.YesNoString_No + "' ELSE '" + Properties.Resources.YesNoString_Yes + "' END", "KCN_CzySent");
 			
 			tylkoZeSlownika = tylkoSent;
 		}

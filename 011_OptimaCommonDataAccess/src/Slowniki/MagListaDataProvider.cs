@@ -7,7 +7,7 @@ namespace Optima.Common.DataAccess.Slowniki
    using System.Linq;
 
    using Optima.Common.DataAccess.Common;
-   using Optima.Common.DataAccess.Helper.AllItem;
+   using static Optima.Common.DataAccess.Helper.AllItem;
    using Optima.Common.Helpers;
    using Optima.Common.Properties;
 

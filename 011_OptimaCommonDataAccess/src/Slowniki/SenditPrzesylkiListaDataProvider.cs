@@ -4,7 +4,6 @@ namespace Optima.Common.DataAccess.Slowniki
    using System.Threading;
 
    using Optima.Common.DataAccess.Common;
-   using Optima.Common.DataAccess.Extensions;
    using Optima.Common.DataAccess.Properties;
    using Optima.Common.Helpers;
 
@@ -54,7 +53,7 @@ namespace Optima.Common.DataAccess.Slowniki
             AddExpression("isnull(E.ZJE_Komunikat, SZL_Status)", "Status");
             // The status texts come from localized resources and are written into the SQL as
             // literals, so they must not contain a single quote.
-            AddExpression(string.Format("CASE WHEN SZL_Bufor = 1 THEN '{0}' ELSE CASE WHEN SZL_Bufor = -1 THEN '{1}' ELSE '{2}' END END", Resources.SenditPrzesylki_Niewyslane, Resources.SenditPrzesylki_Anulowane, Resources.SenditPrzesylki_Wyslane), "SZL_StatusNasz");
+            AddExpression(string.Format("CASE WHEN SZL_Bufor = 1 THEN '{0}' ELSE CASE WHEN SZL_Bufor = -1 THEN '{1}' ELSE '{2}' END END", Properties.Resources.SenditPrzesylki_Niewyslane, Properties.Resources.SenditPrzesylki_Anulowane, Properties.Resources.SenditPrzesylki_Wyslane), "SZL_StatusNasz");
          }
 
          if (typKuriera == 4)
@@ -84,7 +83,7 @@ WHEN 1 THEN '{0}'
 WHEN 2 THEN '{1}'
 WHEN 3 THEN '{2}'
 ELSE '' 
-END", Resources.SenditPrzesylki_InpostNadaniePaczkomat, Resources.SenditPrzesylki_InpostNadanieZlecenieOdbioru, Resources.SenditPrzesylki_InpostNadaniePOP), "SposobNadaniaInpost");
+END", Properties.Resources.SenditPrzesylki_InpostNadaniePaczkomat, Properties.Resources.SenditPrzesylki_InpostNadanieZlecenieOdbioru, Properties.Resources.SenditPrzesylki_InpostNadaniePOP), "SposobNadaniaInpost");
             AddExpression(@"CASE SZL_TypPaczkiDPD
 WHEN 0 THEN 'Paczkomaty' 
 WHEN 1 THEN 'Kurier'

@@ -8,7 +8,6 @@ namespace Optima.Common.DataAccess.Slowniki
    using System.Data.Common;
 
    using Optima.Common.DataAccess.Common;
-   using Optima.Common.DataAccess.Extensions;
    using Optima.Common.DataAccess.Helper;
    using Optima.Common.DataAccess.Querying;
    using Optima.Common.Helpers;

@@ -1,4 +1,3 @@
-using Optima.Common.DataAccess.DataProviders;
 using Optima.Common.DataAccess.Slowniki.Entities;
 using Optima.Common.Helpers;
 using System;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Optima.Common.DataAccess.DataProviders;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Slowniki

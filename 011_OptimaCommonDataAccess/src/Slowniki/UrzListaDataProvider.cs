@@ -1,5 +1,4 @@
-using Optima.Common.DataAccess.DataProviders;
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 using Optima.Common.Helpers;
 
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Optima.Common.DataAccess.DataProviders;
 using Optima.Common.Helpers;
 using System.Collections.Generic;
 namespace Optima.Common.DataAccess.Slowniki

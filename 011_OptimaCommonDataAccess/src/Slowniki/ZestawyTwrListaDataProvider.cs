@@ -21,7 +21,7 @@ namespace Optima.Common.DataAccess.Slowniki
             this.AddExpression(" CONVERT(VARCHAR(5),ZTw_GodzinaDo,108)", "GodzinaDo");
             // The detail list gets the same precision text, so bundle and component amounts are
             // formatted alike.
-            this.AddDetailProviders(new List<IDetailListDataProvider> { new ZestawyTwrListaDetailDataProvider(dataContext, precision) });
+            this.AddDetailProviders(new List<IDetailListDataProvider> { new ZestawyTwrListaDetailDataProvider(dataContext, precision) }.ToArray());
         }
 
 

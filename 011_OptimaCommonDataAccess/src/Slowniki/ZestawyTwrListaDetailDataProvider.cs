@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Optima.Common.DataAccess.Helper;
-using Optima.Common.DataAccess.Infrastructure;
 
 using Optima.Common.DataAccess;
 namespace Optima.Common.DataAccess.Slowniki

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Optima.Common.DataAccess.Attributes;
 using Optima.Common.DataAccess.Helper;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.DataAccess.Slowniki.Resources;
-using Optima.Common.DataAccess.Interface;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Slowniki

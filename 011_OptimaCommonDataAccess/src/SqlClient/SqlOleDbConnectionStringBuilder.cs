@@ -13,6 +13,10 @@ namespace Optima.Common.DataAccess.SqlClient
         /// Hides the base property with the OLE DB type so the keyword accessors below can index it
         /// directly; the cast assumes the base always holds an OleDbConnectionStringBuilder.
         /// </summary>
+        public SqlOleDbConnectionStringBuilder() : base(new OleDbConnectionStringBuilder())
+        {
+        }
+
         protected internal OleDbConnectionStringBuilder InnerConnectionStringBuilder => (OleDbConnectionStringBuilder)base.InnerConnectionStringBuilder;
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Common.DataAccess.Utils;
 
 namespace Optima.Common.DataAccess.SrodkiTrwale
 {

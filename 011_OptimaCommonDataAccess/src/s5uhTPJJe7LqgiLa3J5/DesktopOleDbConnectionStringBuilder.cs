@@ -15,6 +15,10 @@ namespace s5uhTPJJe7LqgiLa3J5
         /// <summary>
         /// Throws InvalidCastException if the inner builder is not an OleDbConnectionStringBuilder.
         /// </summary>
+        public DesktopOleDbConnectionStringBuilder() : base(new OleDbConnectionStringBuilder())
+        {
+        }
+
         protected internal OleDbConnectionStringBuilder GetInnerBuilder()
             =>
                 (OleDbConnectionStringBuilder)InnerConnectionStringBuilder;

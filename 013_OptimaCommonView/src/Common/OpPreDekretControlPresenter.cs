@@ -3,7 +3,6 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.DataAccess.ReadRecord;
 using Optima.Common.View.Presenters;
 using CDNKH;
-using CDNLib.Data.Tools;
 using System.ComponentModel;
 using CDNHeal;
 using Optima.Common.Logic.Resources;

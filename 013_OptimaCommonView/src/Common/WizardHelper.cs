@@ -9,7 +9,6 @@ using Optima.Common.Template;
 using Optima.Common.View.Properties;
 using Optima.Common;
 using Optima.Common.Logic.Log;
-using CDNKonfig;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.View.Common

@@ -10,7 +10,6 @@ using Optima.Common.Logic.CulturesManager;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.ExceptionAndLogging;
 using Optima.Common.Logic.FillDataGridViewHelper;
-using Optima.Common.View.Controls;
 using Optima.Common.View.Properties;
 
 namespace Optima.Common.View.Presenters

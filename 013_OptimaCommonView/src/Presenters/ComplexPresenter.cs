@@ -18,7 +18,6 @@ using Optima.Common.View.DynamicParametersLanguage.DynamicVariableSources;
 using Optima.Common.View.Logistyka;
 using Optima.Common.View.Presenters.Logistyka;
 using Optima.Common.Logic.Messages;
-using Optima.Common.View.Messages;
 
 namespace Optima.Common.View.Presenters
 {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using Optima.Common.Enums;
 using Optima.Common.View;
-using Optima.Common.View.Controls;
 using Optima.Common.View.Definicje;
 using Optima.Common.View.Enums;
 using Optima.Common.View.Properties;

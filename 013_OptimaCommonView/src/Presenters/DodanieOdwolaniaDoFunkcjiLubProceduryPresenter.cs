@@ -1,4 +1,3 @@
-using Optima.Common.ActionsActivity;
 using Optima.Common.Logic.DynamicParametersLanguage;
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 
-using Optima.Common.ActionsActivity;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.Logic.Analizy;

@@ -10,7 +10,6 @@ using Optima.Common.Exceptions;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.Properties;
-using Optima.Common.View.Views;
 
 namespace Optima.Common.View.Presenters
 {

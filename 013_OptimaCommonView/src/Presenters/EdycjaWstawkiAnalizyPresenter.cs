@@ -1,7 +1,6 @@
 using Optima.Common.DataAccess.Common;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.Properties;
-using Optima.Common.View.Views;
 using Optima.Base.Abstractions.License;
 
 namespace Optima.Common.View.Presenters

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.View.Views;
 
 namespace Optima.Common.View.Presenters
 {

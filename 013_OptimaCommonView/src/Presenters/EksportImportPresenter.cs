@@ -1,7 +1,6 @@
 using System;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.View.Views;
 
 namespace Optima.Common.View.Presenters
 {

@@ -1,6 +1,5 @@
 using Optima.Common.Enums;
 using Optima.Common.Logic;
-using Optima.Common.Logic.Settings;
 using Optima.Common.View.Presenters.ListEventArgs;
 
 namespace Optima.Common.View.Presenters {

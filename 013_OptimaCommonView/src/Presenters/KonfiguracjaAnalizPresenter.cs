@@ -11,7 +11,6 @@ using Optima.Common.Logic.ProcedureParameters;
 using Optima.Common.Logic.ProcedureParameters.Base;
 using Optima.Common.View.Enums;
 using Optima.Common.View.Properties;
-using Optima.Common.View.Views;
 using Optima.Common.Licensing;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.ORMMapping;

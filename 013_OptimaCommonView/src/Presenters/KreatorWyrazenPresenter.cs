@@ -1,4 +1,3 @@
-using Optima.Common.View.Views;
 
 namespace Optima.Common.View.Presenters
 {

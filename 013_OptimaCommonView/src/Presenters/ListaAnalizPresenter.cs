@@ -12,7 +12,6 @@ using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.Presenters.Lanralioies;
 using Optima.Common.View.Properties;
-using Optima.Common.View.Views;
 
 namespace Optima.Common.View.Presenters
 {

@@ -11,7 +11,6 @@ namespace Optima.Common.View.Presenters
     using Optima.Common.Logic;
     using Optima.Common.View.Filters;
     using Optima.Common.View.Helpers;
-    using Optima.Common.View.Presenters.EventArgs;
     using Optima.Common.View.Presenters.Lanralioies;
     using Optima.Core.Abstractions.Script;
     using Optima.Core.Abstractions.WinForms.Forms;

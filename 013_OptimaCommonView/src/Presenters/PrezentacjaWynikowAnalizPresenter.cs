@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Optima.Common.View.Views;
 using Optima.Common.View.Presenters.Wydruki;
 using Optima.Common.View.UserControls;
 using Optima.Common.Logic.Analizy;

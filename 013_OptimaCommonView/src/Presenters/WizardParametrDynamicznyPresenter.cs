@@ -1,6 +1,5 @@
 using System;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.View.Controls;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.Properties;
 using Optima.Common.Logic.FillDataGridViewHelper;

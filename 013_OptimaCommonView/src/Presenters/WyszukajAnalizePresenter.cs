@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Optima.Common.View.Controls;
 using Optima.Common.View.Properties;
 using Optima.Common.Logic.Analizy;
 using System.Data;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.View.Controls;
 using Optima.Common.Logic.Analizy;
 
 namespace Optima.Common.View.Presenters

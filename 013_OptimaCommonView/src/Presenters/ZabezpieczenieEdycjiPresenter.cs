@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Optima.Common.View.Controls;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Analizy;
 

@@ -1,5 +1,4 @@
 using System;
-using Optima.Common.View.Controls;
 
 namespace Optima.Common.View.Presenters
 {

@@ -10,7 +10,7 @@ namespace Optima.Common.View.Wydruki {
 	/// Apart from CallManager, SelectedPrintoutType and ConcernsEmployeeView, every property is
 	/// settable. The three MailSerialSending members come as a set.
 	/// </summary>
-	public interface IPrintingView : IPrintView {
+	public interface IPrintingView : IPrintView, IAnalysesAndPrintingViewBase {
 		ICallManager CallManager { get; }
 		event EventHandler<ShowSmsTemplatesEventArgs> ShowSmsTemplates;
 		event EventHandler AfterSmsTemplatesConfig;

@@ -3,7 +3,6 @@ using Optima.Common.View.ePracownikService;
 using System.ServiceModel;
 using Optima.Common.Logic;
 using Microsoft.Win32;
-using CDNui.CaptionProvider;
 using KSeFConnector2.Domain.Structures.Main;
 using Optima.Common.ViewsModels.Common;
 using Optima.Common.DataAccess;

@@ -1,6 +1,5 @@
 namespace Optima.Common.View.iKsiegowosc24
 {
-    using Log4NetWrapper;
     using Optima.Common.Logic.iKsiegowosc24.Authorization;
 
     /// <summary>

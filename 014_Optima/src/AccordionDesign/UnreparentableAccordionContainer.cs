@@ -3,6 +3,8 @@ using Priteno.Common.View.WinForms.Controls;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using OpAccordionContainer = Optima.Common.View.WinForms.Controls.OpAccordionContainer;
+using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
 namespace AccordionDesign;
 
 [Designer(typeof(AccordionContainerDesigner))]

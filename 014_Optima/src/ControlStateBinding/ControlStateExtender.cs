@@ -8,6 +8,9 @@ using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using V6efuHnVEyol8rOT3EZ2;
 
+using ControlOrderComparer = ControlSorting.ControlOrderComparer;
+using OpTabPage = Optima.Common.View.WinForms.Controls.OpTabPage;
+using StateOnChecked = Optima.Common.View.WinForms.Controls.Infrastructure.StateOnChecked;
 namespace ControlStateBinding
 {
     /// <summary>

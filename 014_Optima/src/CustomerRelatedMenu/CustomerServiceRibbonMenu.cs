@@ -9,6 +9,9 @@ using Priteno.Common.View.WinForms.Controls.Ribbon;
 using Priteno.Common.View.WinForms.Properties;
 using System;
 
+using OpPopupMenu = Optima.Common.View.WinForms.Components.OpPopupMenu;
+using OpRibbon = Optima.Common.View.WinForms.Controls.OpRibbon;
+using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace CustomerRelatedMenu
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Optima.Common.View.WinForms.Design.Helpers;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace DateRangeDesigners
 {
     [Localizable(false)]

@@ -7,6 +7,7 @@ using Optima.Common.DataAccess;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
 namespace DetailViewCache
 {
   /// <summary>

@@ -7,6 +7,7 @@ using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace DropDownButtonAccessibility
 {
     /// <summary>

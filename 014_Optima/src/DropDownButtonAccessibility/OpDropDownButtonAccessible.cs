@@ -8,6 +8,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace DropDownButtonAccessibility
 {
     /// <summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms.Design;
 using DesignerActions;
 using Optima.Common.View.WinForms.Controls;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace DropDownButtonDesigners
 {
     /// <summary>

@@ -31,6 +31,15 @@ using Priteno.Common.View.WinForms.Settings.SettingItems;
 using Priteno.Common.View.WinForms.ViewResources;
 using ServerMode;
 
+using GridViewPrintHandler = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.GridViewPrintHandler;
+using IGridColumn = Optima.Common.View.WinForms.Controls.IGridColumn;
+using ILazyApplyCustomiaztionColumnSettings = Optima.Common.View.WinForms.Settings.Customization.ILazyApplyCustomiaztionColumnSettings;
+using OpGridBase = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBase;
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
+using OpOptionsColumn = Optima.Common.View.WinForms.Controls.GridViews.Options.Column.OpOptionsColumn;
+using OpTimeSpanEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTimeSpanEditRepositoryItem;
+using SettingListColumnName = Optima.Common.View.WinForms.Settings.SettingItems.SettingListColumnName;
+using ViewExportType = Optima.Common.View.WinForms.Components.ViewExportType;
 namespace GridViewBehaviors {
 	internal partial class GridViewController {
 		private readonly GridView gridView;

@@ -4,6 +4,8 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace GroupDesign;
 
 /// <summary>

@@ -8,6 +8,7 @@ using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design;
 
+using OpImageRemoteResourceEditorUI = Optima.Common.View.WinForms.Design.UI.OpImageRemoteResourceEditorUI;
 namespace ImageListDesigners
 {
     [Localizable(false)]

@@ -1,6 +1,9 @@
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Controls;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 namespace ListCauseMapping
 {
     /// <summary>

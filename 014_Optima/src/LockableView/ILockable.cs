@@ -1,6 +1,7 @@
 using System;
 
-namespace LockableView
+// The controls name this interface Contracts2.ILockable (recovered under the folder name LockableView).
+namespace Contracts2
 {
   /// <summary>
   /// Представляет элемент, который может быть заблокирован.

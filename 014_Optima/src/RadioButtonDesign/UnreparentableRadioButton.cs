@@ -4,6 +4,8 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using OpRadioButton = Optima.Common.View.WinForms.Controls.OpRadioButton;
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace RadioButtonDesign;
 
 /// <summary>

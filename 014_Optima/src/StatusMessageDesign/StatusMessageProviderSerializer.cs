@@ -13,6 +13,7 @@ using FlattenedSkins.Serialization;
 using jkCw1GnDTgWs1RYfEZm0;
 using Optima.Common.View.WinForms.Components;
 
+using IInnerControlHost = InnerControls.IInnerControlHost;
 namespace StatusMessageDesign {
     /// <summary>
     /// Design-time CodeDom serializer that writes one SetStatusMessage call per control carrying a

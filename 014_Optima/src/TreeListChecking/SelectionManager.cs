@@ -14,6 +14,9 @@ using Priteno.Common.View.WinForms.Controls.TreeLists;
 using Priteno.Common.View.WinForms.Controls.TreeLists.Operations;
 using DevExpress.XtraTreeList.Data;
 
+using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
+using TreeListNodeCheckMode = Optima.Common.View.WinForms.Controls.TreeLists.TreeListNodeCheckMode;
+using TreeListRestoreSelectionOperation = Optima.Common.View.WinForms.Controls.TreeLists.Operations.TreeListRestoreSelectionOperation;
 namespace TreeListChecking
 {
     /// <summary>

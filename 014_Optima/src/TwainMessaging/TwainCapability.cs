@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using Priteno.Common.View.WinForms.TWAIN;
 using TwainDefinitions;
 
+using TwainMessage = TwainInterop.TwainMessage;
 namespace TwainMessaging
 {
     /// <summary>

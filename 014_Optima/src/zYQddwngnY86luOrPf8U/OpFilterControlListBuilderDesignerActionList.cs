@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using Optima.Common.View.WinForms.Design.Designers.ActionLists;
 
+using OpLookupBaseDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpLookupBaseDesignerActionList;
 namespace zYQddwngnY86luOrPf8U
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Common;
 using Optima.Common.Helpers;
 using System;
 using System.ComponentModel;

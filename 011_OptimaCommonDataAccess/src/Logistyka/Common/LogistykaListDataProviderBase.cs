@@ -1,7 +1,6 @@
 using System;
 using Optima.Common.DataAccess.Helper;
 using Optima.Common.DataAccess.Querying;
-using Optima.Common.DataAccess.Querying.Filters;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.DataAccess.Logistyka.Common

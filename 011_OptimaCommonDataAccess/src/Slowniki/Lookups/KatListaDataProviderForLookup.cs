@@ -1,5 +1,5 @@
 using Optima.Common.DataAccess.Helper;
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 
 using Optima.Common.DataAccess;
 namespace Optima.Common.DataAccess.Slowniki.Lookups

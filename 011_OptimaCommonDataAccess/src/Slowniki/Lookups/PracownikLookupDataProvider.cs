@@ -1,6 +1,6 @@
 using System.Resources;
 using Optima.Common.DataAccess.Helper;
-using Optima.Common.DataAccess.Helper.AllItem;
+using static Optima.Common.DataAccess.Helper.AllItem;
 
 using Optima.Common.DataAccess;
 namespace Optima.Common.DataAccess.Slowniki.Lookups

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Security;
 using Optima.Common.DataAccess.Assemblies;
-using Optima.Common.DataAccess.DataAccess.SqlClient;
 using Optima.Common.DataAccess.DataBase;
 using Optima.Common.DataAccess.Properties;
 using Optima.Common.DataAccess.Querying;
@@ -25,7 +24,7 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
             ConfigConnectionInfo = configConnectionInfo;
             _sqlUtils = new SqlUtils(this, access);
             _dbAssembliesManager = new DbAssembliesManager(this);
-            _infoAssemblyLoader = new SqlInfoAssemblyLoader(this);
+            _infoAssemblyLoader = new Libs.InfoAssemblyLoader(this);
         }
 
         public DbServerType ServerType => DbServerType.MsSql;
@@ -252,8 +251,8 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
                                      {DatabaseType.Company, Resources.CompanyTables},
                                      {DatabaseType.Config, Resources.ConfigTables},
                                  };
-            var parser = new TablesSqlDatabasesParser(tablesSqls);
-            var databasesInfo = parser.Parse();
+            var parser = new Internal.Configuration.DatabasesInfoSerializer(tablesSqls);
+            var databasesInfo = parser.Deserialize();
             return databasesInfo;
         }
     }

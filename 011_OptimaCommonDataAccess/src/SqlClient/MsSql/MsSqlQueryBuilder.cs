@@ -22,7 +22,7 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
         private bool _topPercent;
         private bool _topWithTies;
         private string _functionExpression;
-        private SqlNullValueHandling _nullHandling;
+        private NullSqlStringParameterValueProvider _nullHandling;
         private bool _exists;
 
         public MsSqlQueryBuilder()
@@ -35,7 +35,7 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
             // Minus one means no TOP clause.
             _top = -1;
             _functionExpression = string.Empty;
-            _nullHandling = new SqlNullValueHandling();
+            _nullHandling = new NullSqlStringParameterValueProvider();
         }
 
         public IQueryBuilder Select(string fields)
@@ -189,7 +189,7 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
                 sb.AppendLine(") AS [KeyRowNumber] FROM ");
                 sb.Append("\t");
                 sb.Append(_fromClause);
-                sb.AppendLine(_nullHandling.WithPrefix("WHERE", _filterCondition));
+                sb.AppendLine(_nullHandling.GetWhere("WHERE", _filterCondition));
                 sb.Append(") AS [RowNumberTable] WHERE [RowNumberTable].[KeyRowNumber] BETWEEN ");
                 // ROW_NUMBER counts from 1, so the zero based start index is shifted by one.
                 sb.Append(_keyedIndex + 1);
@@ -203,7 +203,7 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
                 sb.Append(String.IsNullOrEmpty(_fields) ? "*" : _fields);
                 sb.Append(" FROM ");
                 sb.Append(_fromClause);
-                sb.Append(_nullHandling.WithPrefix("WHERE", _filterCondition));
+                sb.Append(_nullHandling.GetWhere("WHERE", _filterCondition));
                 sb.Append(") THEN 1 ELSE 0 END");
             }
             else
@@ -212,11 +212,11 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
                 sb.Append("SELECT ");
                 sb.Append(topClause);
                 sb.Append(_fields);
-                sb.Append(_nullHandling.WithLeadingComma(_functionExpression));
+                sb.Append(_nullHandling.GetComma(_functionExpression));
                 sb.Append(" FROM ").Append(_fromClause);
-                sb.Append(_nullHandling.WithPrefix("WHERE", _filterCondition));
-                sb.Append(_nullHandling.WithPrefix("GROUP BY", _grouping));
-                sb.Append(_nullHandling.WithPrefix("ORDER BY", _sorting));
+                sb.Append(_nullHandling.GetWhere("WHERE", _filterCondition));
+                sb.Append(_nullHandling.GetWhere("GROUP BY", _grouping));
+                sb.Append(_nullHandling.GetWhere("ORDER BY", _sorting));
             }
             
             sb.Append(closeParenthesis);

@@ -26,6 +26,10 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
         private static readonly ConcurrentDictionary<string, SqlCredential> CredentialCache =
             new ConcurrentDictionary<string, SqlCredential>();
         
+        public OpMsSqlConnection() : base(new SqlConnection())
+        {
+        }
+
         protected internal new SqlConnection InnerConnection => (SqlConnection)base.InnerConnection;
 
         #region Overrides of OpDbConnection

@@ -12,6 +12,10 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
     /// </remarks>
     public class OpMsSqlConnectionStringBuilder : OpDbConnectionStringBuilder
     {
+        public OpMsSqlConnectionStringBuilder() : base(new SqlConnectionStringBuilder())
+        {
+        }
+
         protected internal new SqlConnectionStringBuilder InnerConnectionStringBuilder => (SqlConnectionStringBuilder)base.InnerConnectionStringBuilder;
 
         #region Overrides of OpDbConnectionStringBuilder

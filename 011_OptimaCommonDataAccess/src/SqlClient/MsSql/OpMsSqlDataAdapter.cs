@@ -5,6 +5,10 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
     [System.ComponentModel.ToolboxItem(false)]
     public class OpMsSqlDataAdapter : OpDbDataAdapter
     {
+        public OpMsSqlDataAdapter() : base(new SqlDataAdapter())
+        {
+        }
+
         /// <summary>
         /// Exposes the wrapped SqlClient adapter under the SqlDataAdapter type.
         /// </summary>

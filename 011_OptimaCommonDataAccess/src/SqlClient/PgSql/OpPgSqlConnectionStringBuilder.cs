@@ -17,6 +17,32 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
         /// </summary>
         protected internal NpgsqlConnectionStringBuilder InnerConnectionStringBuilder => (NpgsqlConnectionStringBuilder)base.InnerConnectionStringBuilder;
 
+        public OpPgSqlConnectionStringBuilder() : base(new NpgsqlConnectionStringBuilder())
+        {
+        }
+
+        /// <summary>
+        /// The same server and database for ADO consumers, through the PostgreSQL ODBC driver.
+        /// </summary>
+        public override string AdoConnectionString
+        {
+            get
+            {
+                var builder = new ADO.ADODBConnectionStringBuilder();
+                builder.SetProvider(@"MSDASQL");
+                builder["Driver"] = "{PostgreSQL Unicode}";
+                builder["Server"] = DataSource;
+                builder["Port"] = InnerConnectionStringBuilder.Port;
+                builder["Database"] = InitialCatalog;
+                if (!IntegratedSecurity)
+                {
+                    builder["Uid"] = UserID;
+                    builder["Pwd"] = Password;
+                }
+                return builder.ConnectionString;
+            }
+        }
+
         public override string ApplicationName
         {
             get

@@ -9,6 +9,10 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
     [ToolboxItem(false)]
     public class OpPgSqlDataAdapter : OpDbDataAdapter
     {
+        public OpPgSqlDataAdapter() : base(new NpgsqlDataAdapter())
+        {
+        }
+
         /// <summary>
         /// Throws if the base adapter is not an NpgsqlDataAdapter.
         /// </summary>

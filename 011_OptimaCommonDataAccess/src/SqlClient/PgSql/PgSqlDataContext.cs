@@ -38,10 +38,10 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
             ConfigConnectionInfo = configConnectionInfo;
             _sqlUtils = new SqlUtils(this, access);
             _dbAssembliesManager = new DbAssembliesManager(this);
-            _infoAssemblyLoader = new PgSqlInfoAssemblyLoader(this);
+            _infoAssemblyLoader = new Libs.InfoAssemblyLoader(this);
         }
 
-        public DbServerType ServerType => DbServerType.PgSql;
+        public DbServerType ServerType => DbServerType.PostgreSql;
 
         /// <summary>
         /// Built lazily on first access and cached; later reads return the same instance.
@@ -317,7 +317,7 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
                           { DatabaseType.Config, Resources.ConfigTables }
                       };
             // The dictionary maps each database kind to its table list resource.
-            return new PgSqlDatabasesInfo(dic).Build();
+            return new Internal.Configuration.DatabasesInfoSerializer(dic).Deserialize();
         }
         static PgSqlDataContext()
         {

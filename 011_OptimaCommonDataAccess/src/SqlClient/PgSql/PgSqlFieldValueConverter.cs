@@ -17,7 +17,7 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
         {
             if (value is DateTime)
             {
-                return ((DateTime)value).ToSqlWithTime(DbServerType.PgSql);
+                return ((DateTime)value).ToSqlWithTime(DbServerType.PostgreSql);
             }
             if (value is decimal ||
                 value is double ||

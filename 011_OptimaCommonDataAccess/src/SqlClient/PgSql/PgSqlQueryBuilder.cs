@@ -27,6 +27,7 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
         private bool _percent;
         private bool _useAggregatingMode;
         private string _aggregateFunctionExpression;
+        private readonly Optima.Common.DataAccess.Querying.NullSqlStringParameterValueProvider _nullHandling = new Optima.Common.DataAccess.Querying.NullSqlStringParameterValueProvider();
 
         public Optima.Common.DataAccess.Querying.IQueryBuilder Select(string fields)
         {
@@ -163,7 +164,7 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
                 q.Append(", ROW_NUMBER() OVER(ORDER BY ");
                 q.Append(_sortingExpression).AppendLine(") AS KeyRowNumber FROM ");
                 q.Append("\t").Append(_fromExpression);
-                q.AppendLine(Optima.Common.DataAccess.Querying.StringHelper.AddEqIfNotEmpty("WHERE", _filterExpression));
+                q.AppendLine(_nullHandling.GetWhere("WHERE", _filterExpression));
                 q.Append(") AS RowNumberTable WHERE RowNumberTable.KeyRowNumber BETWEEN ");
                 // For startIndex 20 and count 10 this gives BETWEEN 21 AND 30.
                 q.Append(_startIndex + 1).Append(" AND "); q.AppendLine((_startIndex + _count).ToString());
@@ -175,18 +176,18 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
                 // here.
                 q.Append("SELECT CASE WHEN EXISTS (SELECT " + (string.IsNullOrEmpty(_fieldExpression) ? "*" : _fieldExpression));
                 q.Append(" FROM ").Append(_fromExpression);
-                q.Append(Optima.Common.DataAccess.Querying.StringHelper.AddEqIfNotEmpty("WHERE", _filterExpression));
+                q.Append(_nullHandling.GetWhere("WHERE", _filterExpression));
                 q.Append(") THEN 1 ELSE 0 END");
             }
             else
             {
                 q.Append("SELECT " + afterSelect);
                 q.Append(_fieldExpression);
-                q.Append(Optima.Common.DataAccess.Querying.StringHelper.AddAggregateExpressionIfNotEmpty(_aggregateFunctionExpression));
+                q.Append(_nullHandling.GetComma(_aggregateFunctionExpression));
                 q.Append(" FROM ").Append(_fromExpression);
-                q.Append(Optima.Common.DataAccess.Querying.StringHelper.AddEqIfNotEmpty("WHERE", _filterExpression));
-                q.Append(Optima.Common.DataAccess.Querying.StringHelper.AddEqIfNotEmpty("GROUP BY", _groupingExpression));
-                q.Append(Optima.Common.DataAccess.Querying.StringHelper.AddEqIfNotEmpty("ORDER BY", _sortingExpression));
+                q.Append(_nullHandling.GetWhere("WHERE", _filterExpression));
+                q.Append(_nullHandling.GetWhere("GROUP BY", _groupingExpression));
+                q.Append(_nullHandling.GetWhere("ORDER BY", _sortingExpression));
             }
             if (_percent)
             {

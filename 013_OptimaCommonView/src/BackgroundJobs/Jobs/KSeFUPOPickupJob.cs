@@ -1,4 +1,3 @@
-using CDNErpFramework.BazaKonfiguracyjna.Dictionaries;
 using log4net;
 using Optima.Common.DataAccess;
 using Optima.Common.Logic;

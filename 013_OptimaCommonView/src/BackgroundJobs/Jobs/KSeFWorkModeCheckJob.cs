@@ -1,7 +1,6 @@
 namespace Optima.Common.View.BackgroundJobs.Jobs
 {
     using System;
-    using Log4NetWrapper;
     using Optima.Common.Logic;
     using Optima.Common.Logic.BackgroundJobs;
 

@@ -1,5 +1,4 @@
 using Optima.Common.View.Presenters.Common;
-using Optima.Common.View.Criterion;
 using Optima.Results.DataContracts.Kontrahenci;
 using Optima.Results.DataContracts.Payments;
 using Optima.Common.View.KSeF;

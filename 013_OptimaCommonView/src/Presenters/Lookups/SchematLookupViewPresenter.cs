@@ -21,7 +21,6 @@ namespace Optima.Common.View.Presenters.Lookups
 	using Optima.Common.Messages;
 	using Optima.Common.View.Lookups;
 	using Optima.Common.View.Managers.Log;
-	using Optima.Common.View.Messages;
 	using Optima.Common.View.Properties;
 
 	using COMException = System.Runtime.InteropServices.COMException;

@@ -1,7 +1,6 @@
 using Optima.Common.Logic;
 using Optima.Common.Logic.Attributes;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.SQLWizards.Views;
 
 namespace Optima.Common.View.SQLWizards.Presenters
 {

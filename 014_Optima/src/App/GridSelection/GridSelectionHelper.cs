@@ -13,6 +13,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using UltM3DFiNRgmQgDl69tp;
+using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
+using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
+using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
 namespace App.GridSelection
 {
 

@@ -8,6 +8,8 @@ using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.TreeLists;
 
+using ISummaryCalculator = SummaryCalculation.ISummaryCalculator;
+using ITreeListColumnHandler = TreeListColumns.ITreeListColumnHandler;
 namespace App.TreeLists
 {
 	internal class ServerModeTreeListAdapter : SelectionModel.ITreeListAdapter, Optima.Common.View.WinForms.Controls.TreeLists.ITreeListDataAdapter, ITreeListColumnHandler, ISummaryCalculator

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Priteno.Common.Helpers;
-using Priteno.Common.DataAccess.Common;
-using Priteno.Common.DataAccess.Helper;
+using Optima.Common.Helpers;
+using Optima.Common.DataAccess.Common;
+using Optima.Common.DataAccess.Helper;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// Lists the printout archive together with the subject each printout concerns.

@@ -1,6 +1,6 @@
-using Priteno.Common.DataAccess.Common;
+using Optima.Common.DataAccess.Common;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// Recipient list for text messages. It differs from the base provider only by passing the Sms

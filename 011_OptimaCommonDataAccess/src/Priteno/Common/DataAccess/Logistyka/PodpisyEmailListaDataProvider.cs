@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	public class PodpisyEmailListaDataProvider : ListDataProviderBase
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// List of service device types, ordered by code.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// List of debt-collection schemes, ordered by code, including the default flag.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// List of secretariat stages, ordered by symbol, with the comment and default-duration

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// List of secretariat schemes. It sets no default sorting of its own.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// Tree of service log entries, where each entry points to its parent through the parent id.

@@ -1,4 +1,4 @@
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	public class SrsZleceniaConst
 	{

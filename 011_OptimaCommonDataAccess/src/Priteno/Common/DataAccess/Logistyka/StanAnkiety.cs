@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using Priteno.Common.DataAccess.Slowniki.Resources;
+using Optima.Common.DataAccess.Slowniki.Resources;
 using System.Text;
-using Priteno.Common.DataAccess.Properties;
-using Priteno.Common.Helpers;
+using Optima.Common.DataAccess.Properties;
+using Optima.Common.Helpers;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// Maps questionnaire state numbers to localized names.
@@ -43,10 +43,10 @@ namespace Priteno.Common.DataAccess.Logistyka
 			{
 				staty.Add(0, SlownikiResources.LookupItemTypeWszystkie);
 			}
-			staty.Add(1, Resources.StanAnkietyCRM_do_wypełnienia);
-			staty.Add(2, Resources.StanAnkietyCRM_wypełniona);
-			staty.Add(3, Resources.StanAnkietyCRM_zatwierdzona);
-			staty.Add(4, Resources.StanAnkietyCRM_odrzucona);
+			staty.Add(1, Properties.Resources.StanAnkietyCRM_do_wypełnienia);
+			staty.Add(2, Properties.Resources.StanAnkietyCRM_wypełniona);
+			staty.Add(3, Properties.Resources.StanAnkietyCRM_zatwierdzona);
+			staty.Add(4, Properties.Resources.StanAnkietyCRM_odrzucona);
 			return staty;
 		}
 	}

@@ -1,6 +1,6 @@
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// List of service devices, with attribute columns read from the goods attribute table.

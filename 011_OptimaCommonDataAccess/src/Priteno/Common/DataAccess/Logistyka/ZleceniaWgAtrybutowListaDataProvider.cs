@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using Priteno.Common.DataAccess.Helper;
-using Priteno.Common.DataAccess.Querying;
-using Priteno.Common.Helpers;
+using Optima.Common.DataAccess.Helper;
+using Optima.Common.DataAccess.Querying;
+using Optima.Common.Helpers;
 
-namespace Priteno.Common.DataAccess.Logistyka
+namespace Optima.Common.DataAccess.Logistyka
 {
 	/// <summary>
 	/// One row per order and attribute pair, so an order with several attributes appears several

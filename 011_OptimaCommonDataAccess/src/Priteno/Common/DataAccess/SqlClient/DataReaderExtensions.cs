@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Reads nullable columns, mapping DBNull to a type default so callers need no IsDBNull check.

@@ -1,8 +1,8 @@
 using System.Data.Common;
 using log4net;
-using Priteno.Common.log4netExtensions;
+using Optima.Common.log4netExtensions;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Logs only failures that carry the "UnableToOpenConnectionMessage" data key; the return value

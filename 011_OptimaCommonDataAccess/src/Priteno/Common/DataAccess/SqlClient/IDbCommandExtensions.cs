@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Builds a parameter from the command's own provider, so the parameter type always matches the

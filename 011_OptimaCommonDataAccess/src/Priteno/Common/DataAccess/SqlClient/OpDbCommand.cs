@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.Common;
 using log4net;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Wraps a provider DbCommand and forwards every member to it; execution calls are routed

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.Common;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Wraps a provider DbConnection so commands it creates are wrapped too and get the default

@@ -3,7 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Data.Common;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Exposes the inner builder through the dictionary and type-descriptor interfaces, while

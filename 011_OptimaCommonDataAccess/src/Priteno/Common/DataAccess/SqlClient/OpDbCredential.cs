@@ -1,6 +1,6 @@
 using System.Security;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Pairs a user name with a password held as a SecureString, so the password need not live in a

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Zapewnia możliwość implementacji wzorca Decorator na obiekcie DbDataAdapter.

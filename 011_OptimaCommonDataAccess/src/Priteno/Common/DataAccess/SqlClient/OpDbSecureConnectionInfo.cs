@@ -1,6 +1,6 @@
 using System.Security;
 
-namespace Priteno.Common.DataAccess.SqlClient
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Holds a connection string with an optional credential, keeping the password out of the

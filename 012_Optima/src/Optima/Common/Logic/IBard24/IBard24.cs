@@ -160,7 +160,7 @@ namespace Optima.Common.Logic.IBard24
                 }
 
                 logger.Debug("Creating iBardConnector object...");
-                iBardConnector = IBARDService.Create(IBARDService.IBARDEnvironment.Production);
+                iBardConnector = IBARDService.Create(IBARDService.IBARDEnvironment.Prod);
                 logger.Debug("Created.");
             }
 

@@ -30,6 +30,7 @@ using OP_KASBOLib;
 using OP_IMPEXPLib;
 
 using Optima.Common.Licensing;
+using ICollection = CDNBase.ICollection;
 
 namespace Optima.Common.Logic.Services
 {

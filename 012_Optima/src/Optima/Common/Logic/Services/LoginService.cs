@@ -7,7 +7,6 @@ using Optima.Common.DataAccess.SqlClient.PgSql;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;
 using Optima.Common.Messages;
-using Optima.Common.SimpleEncryption;
 using Optima.Common.Logic.ApiIntegration;
 using Optima.Common.Logic.Properties;
 using Optima.Common.Exceptions;
@@ -196,6 +195,17 @@ namespace Optima.Common.Logic.Services
         }
 
         public LoginService() : this(false, false)
+        {
+        }
+
+        /// <summary>
+        /// Starts with the default config connection and HASP server (those the Application object holds).
+        /// </summary>
+        public LoginService(bool notOptimaExeMode) : this(notOptimaExeMode, false)
+        {
+        }
+
+        public LoginService(bool notOptimaExeMode, bool br) : this(null, null, notOptimaExeMode, null, br)
         {
         }
 

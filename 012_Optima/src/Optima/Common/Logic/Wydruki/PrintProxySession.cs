@@ -49,7 +49,7 @@ return new PrintProxySession(pipe);
 public CrystalInitResponse Init(byte[] rptBytes, CrystalCredentials credentials)
 {
 session.SendData(new CrystalInitRequest {
-Engine = PrintEngine.CrystalReports,
+Engine = PrintEngine.Crystal,
 RptBytes = rptBytes,
 Credentials = credentials
 });

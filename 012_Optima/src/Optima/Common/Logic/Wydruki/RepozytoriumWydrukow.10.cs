@@ -7,7 +7,7 @@ namespace Optima.Common.Logic.Wydruki
     /// Implements IRepozytoriumWydrukow by delegating the restore of standard printouts to the
     /// configuration object of the current context.
     /// </summary>
-    public class RepozytoriumWydrukow : IRepozytoriumWydrukow
+    public partial class RepozytoriumWydrukow : IRepozytoriumWydrukow
     {
         /// <summary>
         /// Przywraca definicje wydrukow standardowych dla firmowej bazy danych.

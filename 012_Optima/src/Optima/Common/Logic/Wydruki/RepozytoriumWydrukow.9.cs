@@ -1,6 +1,6 @@
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Log;
-using OptimaContext = CDNBase.OptimaContext;
+using OptimaContext = Optima.Common.Logic.OptimaContext;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

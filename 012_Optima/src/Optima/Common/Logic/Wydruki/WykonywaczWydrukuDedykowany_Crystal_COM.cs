@@ -278,7 +278,7 @@ namespace Optima.Common.Logic.Wydruki
             return;
          }
          Optima.PrintProxy.Contracts.CrystalIntrospectResponse resp = m_ProxySession.Introspect(
-            Optima.PrintProxy.Contracts.CrystalIntrospectKind.ParameterDefs | Optima.PrintProxy.Contracts.CrystalIntrospectKind.FormulaFields
+            Optima.PrintProxy.Contracts.CrystalIntrospectKind.ParameterDefinitions | Optima.PrintProxy.Contracts.CrystalIntrospectKind.FormulaFieldNames
             | Optima.PrintProxy.Contracts.CrystalIntrospectKind.DatabaseFieldNames | Optima.PrintProxy.Contracts.CrystalIntrospectKind.PaperOrientation);
          if (false == resp.Success)
          {
@@ -2037,7 +2037,7 @@ namespace Optima.Common.Logic.Wydruki
          {
             case PaperSourceKind.AutomaticFeed:
                {
-                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.AutomaticFeed;
+                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.Auto;
                   break;
                }
 
@@ -2067,7 +2067,7 @@ namespace Optima.Common.Logic.Wydruki
 
             case PaperSourceKind.LargeFormat:
                {
-                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.LargeFormat;
+                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.LargeFmt;
                   break;
                }
 
@@ -2091,13 +2091,13 @@ namespace Optima.Common.Logic.Wydruki
 
             case PaperSourceKind.SmallFormat:
                {
-                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.SmallFormat;
+                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.SmallFmt;
                   break;
                }
 
             case PaperSourceKind.TractorFeed:
                {
-                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.TractorFeed;
+                  ds.PaperSource = Optima.PrintProxy.Contracts.CrystalPaperSource.Tractor;
                   break;
                }
 
@@ -2227,7 +2227,7 @@ namespace Optima.Common.Logic.Wydruki
             Action = Optima.PrintProxy.Contracts.CrystalActionKind.Export,
             Export = new Optima.PrintProxy.Contracts.CrystalExportSettings()
             {
-               Format = Optima.PrintProxy.Contracts.CrystalExportFormat.PortableDocFormat,
+               Format = Optima.PrintProxy.Contracts.CrystalExportFormat.Pdf,
                DiskFileName = plikTmp,
             },
             Device = m_DeviceSettings,
@@ -2493,11 +2493,11 @@ namespace Optima.Common.Logic.Wydruki
                // Any format not listed here is exported as PDF. EksportujDoPliku only lets through
                // formats from ObslugiwaneFormatyEksportuPliku, and HTML is not among them, so its
                // case is never reached from there.
-               return Optima.PrintProxy.Contracts.CrystalExportFormat.PortableDocFormat;
+               return Optima.PrintProxy.Contracts.CrystalExportFormat.Pdf;
             case UrzadzenieWydrukuFormatEksportu.PortableDocFormatWithPassword:
-               return Optima.PrintProxy.Contracts.CrystalExportFormat.PortableDocFormatWithPassword;
+               return Optima.PrintProxy.Contracts.CrystalExportFormat.PdfWithPassword;
             case UrzadzenieWydrukuFormatEksportu.HTML:
-               return Optima.PrintProxy.Contracts.CrystalExportFormat.HTML;
+               return Optima.PrintProxy.Contracts.CrystalExportFormat.Html;
             case UrzadzenieWydrukuFormatEksportu.Excel:
                return Optima.PrintProxy.Contracts.CrystalExportFormat.Excel;
             case UrzadzenieWydrukuFormatEksportu.ExcelDataOnly:
@@ -2511,7 +2511,7 @@ namespace Optima.Common.Logic.Wydruki
             case UrzadzenieWydrukuFormatEksportu.EditableRichText:
                return Optima.PrintProxy.Contracts.CrystalExportFormat.EditableRichText;
             default:
-               return Optima.PrintProxy.Contracts.CrystalExportFormat.PortableDocFormat;
+               return Optima.PrintProxy.Contracts.CrystalExportFormat.Pdf;
          }
       }
    }

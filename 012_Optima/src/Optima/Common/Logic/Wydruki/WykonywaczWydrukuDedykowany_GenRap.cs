@@ -878,7 +878,7 @@ namespace Optima.Common.Logic.Wydruki
             // wlasciwosci wydruku oraz skalarne wartosci parametrow
             var response = m_ProxySession.GenRapExecute(new GenRapExecuteRequest
             {
-                Action = GenRapActionKind.Export,
+                Action = GenRapActionKind.ExportPdf,
                 ExportFilePath = plik,
                 Print = m_GenRapPrintSettings,
                 ParameterValues = m_ParameterValues,

@@ -32,6 +32,9 @@ using Optima.Common.View.WinForms.Settings.Additional.ADNS;
 using Optima.Common.View.WinForms.Settings.View;
 using log4net;
 
+using AdditionalSettingsRepositoryFake = Optima.Common.View.WinForms.ViewResources.AdditionalSettingsRepositoryFake;
+using MessageShower = Priteno.Common.View.WinForms.Messages.MessageShower;
+using RootViewFinalizeObserver = Priteno.Common.View.WinForms.RootViewFinalizeObserver;
 namespace Optima.Common.View.WinForms
 {
 	[SuppressMessage("Microsoft.Maintainability", 

@@ -20,7 +20,6 @@ using Optima.Common.Logic.Extensions;
 using Optima.Common.View.WinForms.Forms;
 using Optima.Common.View.WinForms.DevExpress;
 using FireBirdCDM.Implementation;
-using ICDNHeal;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.View.WinForms.DevExpress.Controls.RepositoryItems;
 using IFenleTro;

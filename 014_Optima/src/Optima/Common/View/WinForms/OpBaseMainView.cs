@@ -38,6 +38,8 @@ using DevExpress.XtraBars;
 using CDNKONFIGLib;
 using Microsoft.Win32;
 
+using OpRibbonEditItem = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonEditItem;
+using OpRibbonStaticItem = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonStaticItem;
 namespace Optima.Common.View.WinForms
 {
 	/// <inheritdoc/>

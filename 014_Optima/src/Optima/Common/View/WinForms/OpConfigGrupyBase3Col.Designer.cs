@@ -4,6 +4,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Sublists;
 
+using OpConditionValidationRule = Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule;
 namespace Optima.Common.View.WinForms
 {
 	partial class OpConfigGrupyBase3Col

@@ -12,7 +12,6 @@ using System.Xml.Linq;
 using CDNBase;
 using CDNHeal;
 using CDNKH;
-using CDNKONFIG;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Ribbon;

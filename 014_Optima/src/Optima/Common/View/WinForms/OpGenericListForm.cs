@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 #endregion
 
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 namespace Optima.Common.View.WinForms
 {
     [Procedure(ProcedureId.Undefined)]

@@ -17,6 +17,10 @@ using Optima.Common.View.Presenters.ProceduralView;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
+using ProviderListViewItemManipulationLanralioy = Priteno.Common.View.WinForms.Lanralioies.ProviderListViewItemManipulationLanralioy;
 namespace Optima.Common.View.WinForms
 {
     /// <summary>

@@ -1,3 +1,10 @@
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
+using OpBaseListForm = Priteno.Common.View.WinForms.OpBaseListForm;
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
+using ProviderListViewItemManipulationLanralioy = Priteno.Common.View.WinForms.Lanralioies.ProviderListViewItemManipulationLanralioy;
+using UiNameProvider = ProcedureNames.UiNameProvider;
 namespace Optima.Common.View.WinForms {
 
     using Optima.Common.Helpers;

@@ -26,6 +26,8 @@ using Optima.ERP;
 using DevExpress.Utils.Extensions;
 
 // ReSharper disable once CheckNamespace
+using OpListViewExport = Priteno.Common.View.WinForms.Components.OpListViewExport;
+using RibbonItemAdditionalSettingsHelper = Priteno.Common.View.WinForms.Settings.Common.RibbonItemAdditionalSettingsHelper;
 namespace Optima.Common.View.WinForms
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+using IDesignSupport = DesignSupport.IDesignSupport;
 namespace Optima.Common.View.WinForms
 {
 	using System;

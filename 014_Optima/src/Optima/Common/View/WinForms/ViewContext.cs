@@ -14,8 +14,6 @@ using Optima.Common.Logic;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.View.WinForms.Common.MainViewHelpers;
 using Optima.Common.View.WinForms.Settings.Global;
-using Optima.Common.Logic.Messages.MessageParameter;
-using Optima.Common.Model;
 using system = System;
 using log4net;
 using Optima.Common.View.WinForms.Exceptions;

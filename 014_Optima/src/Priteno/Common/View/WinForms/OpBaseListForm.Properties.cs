@@ -4,6 +4,7 @@ using ContainerGroupDesign;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Properties;
 
+using OpDockManager = Optima.Common.View.WinForms.Components.OpDockManager;
 namespace Priteno.Common.View.WinForms
 {
     /// <summary>

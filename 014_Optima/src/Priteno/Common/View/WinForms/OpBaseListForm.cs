@@ -1,6 +1,8 @@
 using System;
 using Priteno.Common.View.WinForms.Components;
 
+using OpRibbonForm = Optima.Common.View.WinForms.OpRibbonForm;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms
 {
     /// <summary>

@@ -16,9 +16,9 @@ namespace Priteno.Common.View.WinForms
 		#region Fields
 
 		private System.ComponentModel.IContainer components = null;
-		private Priteno.Common.View.WinForms.Controls.OpPanel uxFooterPanel;
-		private Priteno.Common.View.WinForms.Controls.OpButton uxHelpButton;
-		private Priteno.Common.View.WinForms.Controls.OpButton uxAcceptButton;
+		private Optima.Common.View.WinForms.Controls.OpPanel uxFooterPanel;
+		private Optima.Common.View.WinForms.Controls.OpButton uxHelpButton;
+		private Optima.Common.View.WinForms.Controls.OpButton uxAcceptButton;
 
 		#endregion Fields
 
@@ -48,9 +48,9 @@ namespace Priteno.Common.View.WinForms
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpFormForParams));
-			this.uxFooterPanel = new Priteno.Common.View.WinForms.Controls.OpPanel();
-			this.uxHelpButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-			this.uxAcceptButton = new Priteno.Common.View.WinForms.Controls.OpButton();
+			this.uxFooterPanel = new Optima.Common.View.WinForms.Controls.OpPanel();
+			this.uxHelpButton = new Optima.Common.View.WinForms.Controls.OpButton();
+			this.uxAcceptButton = new Optima.Common.View.WinForms.Controls.OpButton();
 			((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();

@@ -6,6 +6,18 @@ using Priteno.Common.View.WinForms.Controls.Ribbon;
 using DevExpress.Utils;
 using System;
 
+using OpPanel = Optima.Common.View.WinForms.Controls.OpPanel;
+using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpDateEdit = Optima.Common.View.WinForms.Controls.OpDateEdit;
+using OpHeader = Optima.Common.View.WinForms.Controls.OpHeader;
+using OpImageListFromGlobalResource = Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource;
+using OpLabel = Optima.Common.View.WinForms.Controls.OpLabel;
+using OpMonthEdit = Optima.Common.View.WinForms.Controls.OpMonthEdit;
+using OpRibbonForm = Optima.Common.View.WinForms.OpRibbonForm;
+using OpRibbonPageGroup = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup;
+using OpValidationProvider = Optima.Common.View.WinForms.Components.OpValidationProvider;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms
 {
 	[View(ViewId.WymianaDanychIWDStatusMiesiaca)]

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Npgsql;
 
-namespace Priteno.Common.DataAccess.SqlClient.PgSql
+namespace Optima.Common.DataAccess.SqlClient.PgSql
 {
     /// <summary>
     /// Npgsql form of the command wrapper; logging and forwarding come from the base class.

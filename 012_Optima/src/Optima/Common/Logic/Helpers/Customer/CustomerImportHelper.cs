@@ -308,7 +308,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 				{
 					// A failed lookup is swallowed and the code is cached as null, so it is not
 					// queried again in this run.
-					result = _kontrahent.Session.CreateObjectRO("CDN.Banki", 1, "BNa_Numer = '" + nrbs.Replace("'", "''") + "'") as OP_KASBOLib.Bank;
+					result = _kontrahent.Session.CreateObjectRO("CDN.Banki", (CDNBase.eOpenMode)1, "BNa_Numer = '" + nrbs.Replace("'", "''") + "'") as OP_KASBOLib.Bank;
 				}
 				catch (Exception)
 				{

@@ -106,7 +106,7 @@ namespace Optima.Common.Logic.IBard24.Backup
                     throw new OpIBard24RemoteApiNotRespondingException(connectionData.ServerName);
                 }
 
-                if (!Utils.CheckIfIBARDIsLocallyInstalled())
+                if (!Utils.CheckIfCYMEVELIsLocallyInstalled())
                 {
                     throw new OpIBard24NotInstalledLocallyException();
                 }

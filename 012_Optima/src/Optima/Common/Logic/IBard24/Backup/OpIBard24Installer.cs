@@ -25,7 +25,7 @@ namespace Optima.Common.Logic.IBard24.Backup
         {
             try
             {
-                Installer.InstallIBARDLocally(installationExePath);
+                Installer.InstallCYMEVELLocally(installationExePath);
             }
             catch (Exception ex)
             {
@@ -41,7 +41,7 @@ namespace Optima.Common.Logic.IBard24.Backup
         {
             try
             {
-                Installer.InstallIBARDRemotly(installationExePath, serverName, login, password);
+                Installer.InstallCYMEVELRemotly(installationExePath, serverName, login, password);
             }
             catch (Exception ex)
             {

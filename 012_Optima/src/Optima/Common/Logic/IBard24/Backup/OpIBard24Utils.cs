@@ -6,7 +6,7 @@ namespace Optima.Common.Logic.IBard24.Backup
     {
         public bool IsIBardInstalledLocally()
         {
-            return Utils.CheckIfIBARDIsLocallyInstalled();
+            return Utils.CheckIfCYMEVELIsLocallyInstalled();
         }
 
         /// <summary>

@@ -33,6 +33,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.List;
 using Optima.Common.View.WinForms.Helpers;
 
+using PrezentacjaWynikowAnalizView = Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView;
 namespace Optima.Common.View.WinForms.Analizy
 {
 	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView, IEditView, IProceduralView, IView, System.IDisposable, Common.Logic.IChangeableSessionView, ISessionView, ISavableView, IExtendedInitialableView, IInitialableView, IComplexView, IAfterLoadView, IIdentifiedView, ISupportLogView, IContextualView, ICanTrackSession, IValidatingView, IEditByKeyView

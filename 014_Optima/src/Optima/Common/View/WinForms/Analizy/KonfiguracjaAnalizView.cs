@@ -28,6 +28,7 @@ using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms.Properties;
 using TypeOfValueEnum = Optima.Common.Logic.DynamicParametersLanguage.DynamicVariableValueRange;
 
+using PrezentacjaWynikowAnalizView = Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView;
 namespace Optima.Common.View.WinForms.Analizy
 {
     [Procedure(ProcedureId.DrzewoAnaliz)]

@@ -20,6 +20,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 
+using PrezentacjaWynikowAnalizView = Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView;
 namespace Optima.Common.View.WinForms.Analizy
 {
 	/// <summary>

@@ -23,6 +23,7 @@ using Optima.Common.Exceptions;
 using DevExpress.XtraTreeList.Handler;
 using Optima.Common.View.WinForms.Forms;
 
+using PrezentacjaWynikowAnalizView = Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView;
 namespace Optima.Common.View.WinForms.Analizy
 {
     [Optima.Common.Procedure(Optima.Common.ProcedureId.AnalizyPanelAnalizy)]

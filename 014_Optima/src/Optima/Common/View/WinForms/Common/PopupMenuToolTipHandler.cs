@@ -4,6 +4,7 @@ using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using System;
 
+using ToolTipControllerChangedEventArgs = Priteno.Common.View.WinForms.Controls.ToolTipControllerChangedEventArgs;
 namespace Optima.Common.View.WinForms.Common
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors.DXErrorProvider;
 
-using ICDNKH;
 
 using Optima.Common.Logic;
 

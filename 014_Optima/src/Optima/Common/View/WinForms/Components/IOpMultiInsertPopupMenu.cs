@@ -8,6 +8,7 @@ using Optima.Common.View.WinForms.Analizy;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Components
 {
   /// <summary>

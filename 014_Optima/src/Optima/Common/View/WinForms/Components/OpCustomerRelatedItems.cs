@@ -13,6 +13,7 @@ using Optima.Common.Helpers;
 using DocumentLibraryMenu;
 using CustomerRelatedMenu;
 
+using OpRibbonButtonLink = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonLink;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpImages = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImages;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

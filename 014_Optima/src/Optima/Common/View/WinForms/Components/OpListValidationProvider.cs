@@ -15,6 +15,7 @@ using Optima.Common.View.WinForms.Design.Designers;
 using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.ViewResources;
 
+using OpListValidationProviderDesigner = Priteno.Common.View.WinForms.Design.Designers.OpListValidationProviderDesigner;
 namespace Optima.Common.View.WinForms.Components {
     [ToolboxItem(true)]
     [Designer(typeof(OpListValidationProviderDesigner))]

@@ -6,6 +6,8 @@ using Optima.Common.View.WinForms.Lookups;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Settings.View;
 
+using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

@@ -17,6 +17,8 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
 using Optima.Common.Helpers;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
+using OpKeepMenuItemsAfterButton = Priteno.Common.View.WinForms.Components.OpKeepMenuItemsAfterButton;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

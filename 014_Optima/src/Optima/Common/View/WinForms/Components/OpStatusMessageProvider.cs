@@ -1,3 +1,4 @@
+using IInnerControlHost = InnerControls.IInnerControlHost;
 namespace Optima.Common.View.WinForms.Components
 {
 	using System;

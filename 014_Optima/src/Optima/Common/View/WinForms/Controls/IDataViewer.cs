@@ -1,3 +1,4 @@
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
   using System;

@@ -2,6 +2,9 @@ using Optima.Common.View.Common;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using System;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -11,6 +11,7 @@ using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Settings.View;
 
 
+using OpFlowLayoutPanel = Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -10,6 +10,9 @@ using Optima.Common;
 using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls {
     /// <summary>
     /// Button editor that adds several behaviours: a read-only change event, a lock mode,

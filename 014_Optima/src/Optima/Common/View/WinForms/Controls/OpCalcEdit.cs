@@ -11,6 +11,9 @@ using DevExpress.XtraEditors.Repository;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
 	/// <summary>

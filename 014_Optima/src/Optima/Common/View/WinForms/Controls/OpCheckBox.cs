@@ -15,6 +15,10 @@ using Contracts2;
 using ControlStateBinding;
 using OpCheckBoxDesign;
 
+using ICheckBoxView = CheckBoxes.ICheckBoxView;
+using ICustomizable = Customization.ICustomizable;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -13,6 +13,8 @@ using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.Settings.View;
 using Optima.Common.View.WinForms.Settings.View.Services;
 
+using IGlobalResourcePictureCheckedUnchecked = Priteno.Common.View.WinForms.Controls.IGlobalResourcePictureCheckedUnchecked;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]

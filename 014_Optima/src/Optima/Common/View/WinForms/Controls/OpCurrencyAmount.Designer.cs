@@ -1,5 +1,7 @@
 using Optima.Common.View.WinForms.Design.Controls;
 
+using OpLabelUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable;
+using OpSpinUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable;
 namespace Optima.Common.View.WinForms.Controls
 {
     partial class OpCurrencyAmount

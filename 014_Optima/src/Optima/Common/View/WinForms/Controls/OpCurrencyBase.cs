@@ -16,6 +16,14 @@ using Optima.Common.View.WinForms.Design.Controls;
 using Optima.Common.View.WinForms.Design.Designers;
 using OptimaRes = Optima.Common.View.WinForms.Properties.Resources;
 
+using OpCurrencyBaseDesigner = Priteno.Common.View.WinForms.Design.Designers.OpCurrencyBaseDesigner;
+using OpDateEditUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable;
+using OpDropDownCurrency = Priteno.Common.View.WinForms.Controls.OpDropDownCurrency;
+using OpDropDownCurrencyUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpDropDownCurrencyUnreparentable;
+using OpDropDownExchangeType = Priteno.Common.View.WinForms.Controls.OpDropDownExchangeType;
+using OpDropDownExchangeTypeUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpDropDownExchangeTypeUnreparentable;
+using OpLabelUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable;
+using OpSpinUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable;
 namespace Optima.Common.View.WinForms.Controls
 {
   /// <summary>

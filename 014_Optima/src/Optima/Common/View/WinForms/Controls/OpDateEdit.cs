@@ -1,3 +1,4 @@
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls
 {
     using System;

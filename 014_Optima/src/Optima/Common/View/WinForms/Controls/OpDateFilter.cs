@@ -17,6 +17,8 @@ using Optima.Common.View.WinForms.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
 
+using OpDateFilterDesigner = Priteno.Common.View.WinForms.Design.Designers.OpDateFilterDesigner;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
    /// <summary>

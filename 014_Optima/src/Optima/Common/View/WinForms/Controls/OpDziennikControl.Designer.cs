@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Design.Designers;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Controls
 {
 	#region OpDziennikControl desinger

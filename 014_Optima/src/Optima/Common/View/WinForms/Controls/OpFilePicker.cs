@@ -29,6 +29,10 @@ using Optima.Common.Logic.Helpers;
 using System.IO;
 using Optima.Common.Logic.Asp;
 
+using IInnerControlHost = InnerControls.IInnerControlHost;
+using OpFilePickerDesigner = Priteno.Common.View.WinForms.Design.Designers.OpFilePickerDesigner;
+using OpPopupButton = Priteno.Common.View.WinForms.Controls.OpPopupButton;
+using OpPopupContainer = Priteno.Common.View.WinForms.Controls.OpPopupContainer;
 namespace Optima.Common.View.WinForms.Controls
 {
   [Designer(typeof(OpFilePickerDesigner))]
@@ -817,12 +821,12 @@ namespace Optima.Common.View.WinForms.Controls
         // applies only when the application's UseDataFromTerminalClient is True. Both are
         // evaluated on every call, so changes apply at once.
         if(this.UseDataFromTerminalClientMode == UseDataFromTerminalClientEnum.OnlyCiv
-          && ((CDNBase.IApplication) Optima.Common.Logic.OptimaContext.Instance.LoginData.Login.Application).CIV != CDNBase.CivOrNaturaEnum.Natura)
+          && ((CDNBase.IApplication) Optima.Common.Logic.OptimaContext.Instance.LoginData.Login.Application).CIV != (int)CDNBase.CivOrNaturaEnum.Natura)
         {
           return true; 
         }
         if(this.UseDataFromTerminalClientMode == UseDataFromTerminalClientEnum.AlwaysOnTerminalClinet
-          && ((CDNBase.IApplication) Optima.Common.Logic.OptimaContext.Instance.LoginData.Login.Application).UseDataFromTerminalClient == CDNBase.LogicOneEnum.True)
+          && ((CDNBase.IApplication) Optima.Common.Logic.OptimaContext.Instance.LoginData.Login.Application).UseDataFromTerminalClient == (int)CDNBase.LogicOneEnum.True)
         {
           return true; 
         }

@@ -26,6 +26,12 @@ using Optima.Common.Logic.Filters;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using ResourcesCommon = Optima.Common.View.WinForms.Properties.Resources;
 
+using DefaultValueRegistrationInfo = Priteno.Common.View.WinForms.Controls.DefaultValueRegistrationInfo;
+using OpButtonUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpButtonUnreparentable;
+using OpCheckButtonUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpCheckButtonUnreparentable;
+using OpDropDownUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpDropDownUnreparentable;
+using OpLabelUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -14,6 +14,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 
+using OpGridColumnHeaderIcon = Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridColumnHeaderIcon;
 namespace Optima.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -21,6 +21,14 @@ using Optima.Common.View.WinForms.Settings.Customization;
 using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.View;
 
+using ICheckBoxView = CheckBoxes.ICheckBoxView;
+using OpFlatGroupObjectPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpFlatGroupObjectPainter;
+using OpFlowLayoutPanel = Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel;
+using OpGroupObjectPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpGroupObjectPainter;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using OpSkinGroupObjectPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpSkinGroupObjectPainter;
+using OpWindowsXPGroupObjectPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpWindowsXPGroupObjectPainter;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -10,6 +10,7 @@ using DevExpress.Accessibility;
 using DevExpress.Utils.Window;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]

@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls {
 	/// <summary>
 	/// Picture box whose image and background come either from local resources or from a named

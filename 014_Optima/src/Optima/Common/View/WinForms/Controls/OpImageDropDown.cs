@@ -14,6 +14,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]

@@ -6,6 +6,8 @@ using DevExpress.XtraEditors.ViewInfo;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using OpLabelDesign;
 
+using ICustomizable = Customization.ICustomizable;
+using OpLabelControlViewInfo = Priteno.Common.View.WinForms.Controls.Infrastructure.OpLabelControlViewInfo;
 namespace Optima.Common.View.WinForms.Controls {
 	[ToolboxItem(true)]
 	public class OpLabel : LabelControl, ICustomizable {

@@ -8,6 +8,8 @@ using DevExpress.XtraEditors;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls {
 	/// <summary>
 	/// List box used as a filter element. Its edit value is the selected value, and it can be

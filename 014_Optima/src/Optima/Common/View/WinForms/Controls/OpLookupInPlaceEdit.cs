@@ -8,6 +8,8 @@ using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Core;
 using Optima.Common.View.WinForms.Lookups;
 
+using LookupInPlaceValue = Priteno.Common.View.WinForms.Lookups.LookupInPlaceValue;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
 namespace Optima.Common.View.WinForms.Controls
 {
 	[ToolboxItem(true)]

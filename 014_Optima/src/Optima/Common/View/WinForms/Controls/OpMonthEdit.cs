@@ -13,6 +13,8 @@ using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.Settings.View;
 using ButtonPredefines = DevExpress.XtraEditors.Controls.ButtonPredefines;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxBitmap(typeof(DevExpress.XtraEditors.DateEdit), "Bitmaps256.DateEdit.bmp")]

@@ -11,6 +11,9 @@ using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Settings.View;
 using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls {
     /// <summary>
     /// Text editor with a recent-entries list, carrying the same members as OpButtonEdit. It adds a

@@ -6,6 +6,7 @@ using DevExpress.XtraEditors.Controls;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Design;
 
+using OpDropDownGridColumnInfoTypeConverter = Priteno.Common.View.WinForms.Design.OpDropDownGridColumnInfoTypeConverter;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -31,6 +31,9 @@ using RDPFileLib;
 using CDNBase;
 using Optima.Common.Logic.Asp;
 
+using IInnerControlHost = InnerControls.IInnerControlHost;
+using OpPopupButton = Priteno.Common.View.WinForms.Controls.OpPopupButton;
+using OpPopupContainer = Priteno.Common.View.WinForms.Controls.OpPopupContainer;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]
@@ -1656,7 +1659,7 @@ namespace Optima.Common.View.WinForms.Controls
                 {
                     // Exceptions from Validated handlers go to the application's thread-exception
                     // handler instead of escaping the edit-value event.
-                    Application.OnThreadException(ex);
+                    System.Windows.Forms.Application.OnThreadException(ex);
                 }
             }
 

@@ -6,6 +6,10 @@ using DevExpress.XtraNavBar.ViewInfo;
 using RYFtUcndHQ0YVYIDWqeR;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using IOverflowMenuPopupSource = OverflowMenus.IOverflowMenuPopupSource;
+using OpNavBarLinkedItemCollection = Priteno.Common.View.WinForms.Controls.Infrastructure.OpNavBarLinkedItemCollection;
+using OpSkinNavigationPaneViewInfoRegistrator = Priteno.Common.View.WinForms.Controls.Infrastructure.OpSkinNavigationPaneViewInfoRegistrator;
+using OpStandardSkinNavigationPaneViewInfoRegistrator = Priteno.Common.View.WinForms.Controls.Infrastructure.OpStandardSkinNavigationPaneViewInfoRegistrator;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

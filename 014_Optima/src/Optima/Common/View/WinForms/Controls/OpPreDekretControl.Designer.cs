@@ -1,3 +1,4 @@
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Controls
 {
     using System;

@@ -44,6 +44,8 @@ using Optima.Common.View.WinForms.Properties;
 
 using DevExpress.XtraEditors.Repository;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
+using OpWalutaColumn = Priteno.Common.View.WinForms.Controls.OpWalutaColumn;
 namespace Optima.Common.View.WinForms.Controls
 {
     partial class OpPreDekretControl

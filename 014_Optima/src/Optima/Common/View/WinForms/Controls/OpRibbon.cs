@@ -9,6 +9,7 @@ using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraBars.ViewInfo;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 
+using ToolTipControllerChangedEventArgs = Priteno.Common.View.WinForms.Controls.ToolTipControllerChangedEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

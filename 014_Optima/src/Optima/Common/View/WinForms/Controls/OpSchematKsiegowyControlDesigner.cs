@@ -3,6 +3,7 @@ using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Design.Designers;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -1,3 +1,6 @@
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
 	#region Using Directives

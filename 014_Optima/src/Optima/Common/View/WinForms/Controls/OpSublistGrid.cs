@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Common;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

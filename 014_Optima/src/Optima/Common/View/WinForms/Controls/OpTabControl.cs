@@ -20,6 +20,9 @@ using ComponentContracts;
 using Contracts2;
 using OpTabControlDesign;
 
+using ICustomizable = Customization.ICustomizable;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using OpTabControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpTabControlDesigner;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -24,6 +24,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ComponentContracts;
 using Optima.Common.View.WinForms.Settings.Customization;
+using ICustomizable = Customization.ICustomizable;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -14,6 +14,10 @@ using System.Drawing;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.ViewInfo;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using OpTextBoxMaskBox = Priteno.Common.View.WinForms.Controls.Infrastructure.OpTextBoxMaskBox;
+using PasteNativeWindow = Priteno.Common.View.WinForms.Controls.PasteNativeWindow;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]

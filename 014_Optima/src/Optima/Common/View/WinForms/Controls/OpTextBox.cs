@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Text.RegularExpressions;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

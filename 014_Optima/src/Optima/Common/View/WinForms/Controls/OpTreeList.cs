@@ -1,3 +1,5 @@
+using OpTreeListBaseHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListBaseHandler;
+using OpTreeListHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListHandler;
 namespace Optima.Common.View.WinForms.Controls
 {
     using Optima.Common.DataAccess;

@@ -12,6 +12,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
+using OpTreeListOptionsColumn = Priteno.Common.View.WinForms.Controls.TreeLists.Options.Column.OpTreeListOptionsColumn;
+using OpTreeListOptionsColumnFilter = Priteno.Common.View.WinForms.Controls.TreeLists.Options.Column.OpTreeListOptionsColumnFilter;
 namespace Optima.Common.View.WinForms.Controls
 {
     using Optima.Common.View.WinForms.Controls.Infrastructure;

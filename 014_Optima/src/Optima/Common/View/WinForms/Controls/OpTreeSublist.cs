@@ -15,6 +15,8 @@ using Optima.Common.View.WinForms.Controls.TreeLists;
 using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
 using Optima.Common.View.WinForms.Controls.TreeLists.Options.Sublist;
 
+using OpTreeListBaseHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListBaseHandler;
+using OpTreeSublistHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeSublistHandler;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -7,6 +7,7 @@ using System.Xml.Xsl;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 
+using OpHtmlContentControl = Priteno.Common.View.WinForms.Controls.OpHtmlContentControl;
 namespace Optima.Common.View.WinForms.Controls
 {
   [ToolboxItem(true)]

@@ -7,6 +7,7 @@ using DevExpress.XtraGrid;
 using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
 using Optima.Common.Helpers;
 
+using OpGridColumnHeaderIcon = Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridColumnHeaderIcon;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Optima.Common.View.WinForms.Settings;
 using Optima.Common.View.WinForms.Settings.Global;
 using VHJdDVaBIAEGeZ2OFR7e;
 
+using IResettable = Resetting.IResettable;
 namespace Optima.Common.View.WinForms.DataAccess
 {
     /// <summary>

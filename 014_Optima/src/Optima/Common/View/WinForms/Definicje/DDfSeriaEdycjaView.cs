@@ -10,6 +10,7 @@ using Optima.Common.View.WinForms.Components.Validation;
 using CDNHeal;
 using Optima.Common.View.WinForms.ViewResources;
 
+using OpUniqueFieldValidationRule = Optima.Common.View.WinForms.Components.Validation.Rule.OpUniqueFieldValidationRule;
 namespace Optima.Common.View.WinForms.Definicje
 {
     [View(ViewId.DDfSeriaEdycja), Procedure(ProcedureId.DDfSeriaEdycja)]

@@ -8,6 +8,7 @@ using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Filters.Controls;
 
 
+using OpFilterControlLabelInfo = Priteno.Common.View.WinForms.Filters.Controls.OpFilterControlLabelInfo;
 namespace Optima.Common.View.WinForms.Filters
 {
 	public class OpWinFilterTreeNodeModel : WinFilterTreeNodeModel

@@ -8,6 +8,7 @@ using log4net;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Services;
 
+using ISurvivingFormsTracker = SurvivingForms.ISurvivingFormsTracker;
 namespace Optima.Common.View.WinForms.GCHelpers
 {
 	/// <summary>

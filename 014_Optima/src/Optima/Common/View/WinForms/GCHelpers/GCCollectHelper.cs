@@ -7,6 +7,7 @@ using Optima.Common.Framework;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls;
 
+using ISurvivingFormsTracker = SurvivingForms.ISurvivingFormsTracker;
 namespace Optima.Common.View.WinForms.GCHelpers {
     /// <summary>
     /// Watches MDI child forms, forces a collection on every tenth closed form or when memory grew

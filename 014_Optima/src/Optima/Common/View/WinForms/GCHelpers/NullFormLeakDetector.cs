@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.GCHelpers;
 
+using ISurvivingFormsTracker = SurvivingForms.ISurvivingFormsTracker;
 namespace Optima.Common.View.WinForms.GCHelpers
 {
 	/// <summary>

@@ -9,6 +9,7 @@ using Optima.Common.DataAccess;
 using FilterState;
 using DataViewerCore;
 
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
 namespace Optima.Common.View.WinForms.GridSupport
 {
     /// <summary>

@@ -22,6 +22,7 @@ using System.Reflection;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
+using LookupInPlaceValueChangedEventArgs = Priteno.Common.View.WinForms.Lookups.LookupInPlaceValueChangedEventArgs;
 namespace Optima.Common.View.WinForms.GridSupport
 {
     /// <summary>

@@ -18,6 +18,7 @@ using Optima.Common.Logic;
 using Optima.Common.View.WinForms.Controls;
 using PartialSummaryViews;
 
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
 namespace Optima.Common.View.WinForms.GridSupport {
 
     /// <summary>

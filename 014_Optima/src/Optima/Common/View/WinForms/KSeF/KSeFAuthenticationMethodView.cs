@@ -10,6 +10,7 @@ using Optima.Common.View.Presenters.KSeF;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Controls;
 
+using OpFormForParams = Priteno.Common.View.WinForms.OpFormForParams;
 namespace Optima.Common.View.WinForms.KSeF
 {
     [View(ViewId.KSeFAuthenticationMethodView)]

@@ -15,6 +15,7 @@ using Optima.Common.View.WinForms.Controls;
 using System.Security;
 using System.IO;
 
+using OpFormForParams = Priteno.Common.View.WinForms.OpFormForParams;
 namespace Optima.Common.View.WinForms.KSeF
 {
     [View(ViewId.KSeFCerificateOfflineView)]

@@ -20,6 +20,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 #endregion
 
+using OpFormForParams = Priteno.Common.View.WinForms.OpFormForParams;
 namespace Optima.Common.View.WinForms.KSeF
 {
 	[View(ViewId.KSeFCertificate)]

@@ -41,6 +41,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using log4net;
 
+using ModuleStateEventArgs = Priteno.Common.View.WinForms.Components.ModuleStateEventArgs;
+using OpCheckBoxModuleExtensionProvider = Priteno.Common.View.WinForms.Components.OpCheckBoxModuleExtensionProvider;
+using OpFlowLayoutPanel = Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel;
 namespace Optima.Common.View.WinForms.Login {
     [Procedure(ProcedureId.ResumeLogin)]
     [View(ViewId.LoginView)]

@@ -13,6 +13,8 @@ using Optima.Common.View.Presenters.Lookups;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Common;
 
+using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
+using LookupGetListViewIdEventArgs = Priteno.Common.View.WinForms.Lookups.LookupGetListViewIdEventArgs;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>

@@ -9,6 +9,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.Presenters.Lookups;
 using Optima.Common.View.WinForms.Controls;
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>

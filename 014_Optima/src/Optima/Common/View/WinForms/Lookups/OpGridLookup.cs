@@ -18,6 +18,7 @@ using Events.FlagArgs;
 using Events.ValueArgs;
 using Events.TextArgs;
 
+using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>

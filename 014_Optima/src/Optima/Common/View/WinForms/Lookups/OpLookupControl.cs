@@ -24,6 +24,8 @@ using Optima.Common.View.WinForms.Controls.Inner;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Designers;
 
+using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.View.KasaBank;
 
+using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
 namespace Optima.Common.View.WinForms.Lookups;
 
 /// <summary>

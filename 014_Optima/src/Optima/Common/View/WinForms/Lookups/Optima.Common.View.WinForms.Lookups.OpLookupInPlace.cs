@@ -24,6 +24,10 @@ using System.Text;
 using DevExpress.Data.Filtering.Helpers;
 
 
+using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
+using LookupInPlaceCustomValidateValueEventArgs = Priteno.Common.View.WinForms.Lookups.LookupInPlaceCustomValidateValueEventArgs;
+using LookupInPlaceValue = Priteno.Common.View.WinForms.Lookups.LookupInPlaceValue;
+using LookupInPlaceValueChangedEventArgs = Priteno.Common.View.WinForms.Lookups.LookupInPlaceValueChangedEventArgs;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Optima.Common.Logic.Messages;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Log;
 
+using MessageShower = Priteno.Common.View.WinForms.Messages.MessageShower;
 namespace Optima.Common.View.WinForms.Messages
 {
 	/// <summary>

@@ -9,6 +9,8 @@ using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Properties;
 using DevExpress.XtraEditors;
 
+using MacrosListView = Optima.Common.View.WinForms.Wydruki.EMail.MacrosListView;
+using OpRichEditControl = Priteno.Common.View.WinForms.Controls.Infrastructure.OpRichEditControl;
 namespace Optima.Common.View.WinForms.SMS
 {
 	/// <summary>

@@ -8,6 +8,7 @@ using log4net;
 using Optima.Common.Helpers;
 using Optima.Common.IoC;
 using Optima.Common.Logic;
+using IResettable = Resetting.IResettable;
 namespace Optima.Common.View.WinForms.Settings
 {
     /// <summary>

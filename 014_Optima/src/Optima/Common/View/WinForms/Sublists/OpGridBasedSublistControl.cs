@@ -19,6 +19,7 @@ using Optima.Common.View.WinForms.Controls.Inner;
 using Optima.Common.View.WinForms.Design.Designers;
 using Optima.Common.View.WinForms.Settings.View;
 
+using OpGridBasedSublistDesigner = Priteno.Common.View.WinForms.Design.Designers.OpGridBasedSublistDesigner;
 namespace Optima.Common.View.WinForms.Sublists
 {
     [ToolboxItem(true), Designer(typeof(OpGridBasedSublistDesigner))]

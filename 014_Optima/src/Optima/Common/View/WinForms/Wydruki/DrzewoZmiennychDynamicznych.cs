@@ -13,6 +13,7 @@ using Optima.Common.View.WinForms.Properties;
 
 using DevExpress.Utils.Menu;
 
+using ParametrySzukaniaElementowView = Priteno.Common.View.WinForms.Wydruki.ParametrySzukaniaElementowView;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     /// <summary>

@@ -12,6 +12,7 @@ using Optima.Common.View.WinForms.Analizy;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Properties;
 
+using OpTextArea = Optima.Common.View.WinForms.Controls.OpTextArea;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     /// <summary>

@@ -19,6 +19,9 @@ using Optima.Common.View.WinForms.Controls;
 using OpGrid = Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.Wydruki;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     /// <summary>

@@ -1,3 +1,5 @@
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     using Optima.Common.View.WinForms.Infrastructure.Attributes;

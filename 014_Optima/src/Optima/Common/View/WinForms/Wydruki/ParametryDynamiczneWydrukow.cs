@@ -21,6 +21,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Properties;
 
+using PrezentacjaKontrolkiAnaliz = Priteno.Common.View.WinForms.Analizy.PrezentacjaKontrolkiAnaliz;
 namespace Optima.Common.View.WinForms.Wydruki
 {
 	/// <summary>

@@ -16,6 +16,7 @@ using Optima.Common.View.Wydruki;
 using Optima.Common.Logic.Wydruki;
 using DevExpress.XtraTreeList.Menu;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     public partial class WydrukiTreeList

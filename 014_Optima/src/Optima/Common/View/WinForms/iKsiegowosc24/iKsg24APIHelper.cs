@@ -1,5 +1,4 @@
 using CDNBase;
-using CDNKonfigLib.Logic;
 using iKsiegowosc24Service;
 using iKsiegowosc24Service.Enums;
 using iKsiegowosc24Service.Notifications.Model;

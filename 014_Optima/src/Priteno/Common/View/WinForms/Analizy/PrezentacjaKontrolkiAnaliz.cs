@@ -22,6 +22,20 @@ using Priteno.Common.ViewResources;
 using RDPFileLib;
 using Padding = DevExpress.XtraLayout.Utils.Padding;
 
+using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
+using OpRadioGroup = Optima.Common.View.WinForms.Controls.OpRadioGroup;
+using OpRadioGroupItem = Optima.Common.View.WinForms.Controls.OpRadioGroupItem;
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;
+using OpDateEdit = Optima.Common.View.WinForms.Controls.OpDateEdit;
+using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
+using OpMultiSourceFilePicker = Optima.Common.View.WinForms.Controls.OpMultiSourceFilePicker;
+using OpSpin = Optima.Common.View.WinForms.Controls.OpSpin;
+using OpStatusMessageProvider = Optima.Common.View.WinForms.Components.OpStatusMessageProvider;
+using OpTextArea = Optima.Common.View.WinForms.Controls.OpTextArea;
+using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
+using OpTimeEdit = Optima.Common.View.WinForms.Controls.OpTimeEdit;
+using ViewManager = Optima.Common.View.WinForms.ViewManager;
 namespace Priteno.Common.View.WinForms.Analizy
 {
     /// <summary>

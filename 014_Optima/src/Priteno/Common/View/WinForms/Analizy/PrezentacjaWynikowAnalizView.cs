@@ -44,6 +44,12 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
+using CallManager = Optima.Common.View.WinForms.CallManager;
+using EdycjaZapytaniaAnalizyTestView = Optima.Common.View.WinForms.Analizy.EdycjaZapytaniaAnalizyTestView;
+using IViewSettings = Optima.Common.View.WinForms.Settings.IViewSettings;
+using LayoutHelper = Optima.Common.View.WinForms.Settings.Common.LayoutHelper;
+using OpChartControl = Optima.Common.View.WinForms.Controls.OpChartControl;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Analizy
 {
     #region ViewAttribute
@@ -2626,24 +2632,24 @@ namespace Priteno.Common.View.WinForms.Analizy
             this.MainSplitter = new Priteno.Common.View.WinForms.Controls.OpSplitContainerControl();
             this.ResultTabs = new Priteno.Common.View.WinForms.Controls.OpTabControl();
             this.uxOp_Wykres = new Priteno.Common.View.WinForms.Controls.OpTabPage();
-            this.ChartLastButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.uxCancel2 = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.uxPrzyciskOdswiez2 = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.ChartNextButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.ChartFirstButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.ChartPreviousButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.uxPanelWykres = new Priteno.Common.View.WinForms.Controls.OpPanel();
-            this.uxResetWykres = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.uxPrzyciskUstawieniaGraficzneWykresu = new Priteno.Common.View.WinForms.Controls.OpButton();
+            this.ChartLastButton = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.uxCancel2 = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.uxPrzyciskOdswiez2 = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.ChartNextButton = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.ChartFirstButton = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.ChartPreviousButton = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.uxPanelWykres = new Optima.Common.View.WinForms.Controls.OpPanel();
+            this.uxResetWykres = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.uxPrzyciskUstawieniaGraficzneWykresu = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxOp_Tabela = new Priteno.Common.View.WinForms.Controls.OpTabPage();
-            this.TableLastButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.uxCancel = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.uxPrzyciskOdswiez = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.TableNextButton = new Priteno.Common.View.WinForms.Controls.OpButton();
+            this.TableLastButton = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.uxPrzyciskOdswiez = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.TableNextButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxTabelaWynikowOp_Control = new Priteno.Common.View.WinForms.Controls.OpListGrid();
             this.uxTabelaOpWynikow = new Priteno.Common.View.WinForms.Controls.GridViews.OpGridListView();
-            this.TableFirstButton = new Priteno.Common.View.WinForms.Controls.OpButton();
-            this.TablePreviousButton = new Priteno.Common.View.WinForms.Controls.OpButton();
+            this.TableFirstButton = new Optima.Common.View.WinForms.Controls.OpButton();
+            this.TablePreviousButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.opGroup1 = new Priteno.Common.View.WinForms.Controls.OpGroup();
             this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
             this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
@@ -3003,19 +3009,19 @@ namespace Priteno.Common.View.WinForms.Analizy
         }
 
         private Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup uxRibbonPageGroup;
-        private Priteno.Common.View.WinForms.Controls.OpButton uxCancel;
+        private Optima.Common.View.WinForms.Controls.OpButton uxCancel;
         private Priteno.Common.View.WinForms.Components.OpImageListFromGlobalResource opImageListFromGlobalResource1;
         internal Priteno.Common.View.WinForms.Controls.OpTabControl ResultTabs;
         private Priteno.Common.View.WinForms.Controls.OpTabPage uxOp_Wykres;
         private Priteno.Common.View.WinForms.Controls.OpTabPage uxOp_Tabela;
         private System.Windows.Forms.ContextMenuStrip uxMenuKontekstoweTabela;
         private System.Windows.Forms.ContextMenuStrip uxMenuKontekstoweWykres;
-        internal Priteno.Common.View.WinForms.Controls.OpButton TableFirstButton;
-        internal Priteno.Common.View.WinForms.Controls.OpButton TableNextButton;
-        internal Priteno.Common.View.WinForms.Controls.OpButton TablePreviousButton;
-        internal Priteno.Common.View.WinForms.Controls.OpButton TableLastButton;
-        private Priteno.Common.View.WinForms.Controls.OpButton uxPrzyciskUstawieniaGraficzneWykresu;
-        private Priteno.Common.View.WinForms.Controls.OpButton uxPrzyciskOdswiez;
+        internal Optima.Common.View.WinForms.Controls.OpButton TableFirstButton;
+        internal Optima.Common.View.WinForms.Controls.OpButton TableNextButton;
+        internal Optima.Common.View.WinForms.Controls.OpButton TablePreviousButton;
+        internal Optima.Common.View.WinForms.Controls.OpButton TableLastButton;
+        private Optima.Common.View.WinForms.Controls.OpButton uxPrzyciskUstawieniaGraficzneWykresu;
+        private Optima.Common.View.WinForms.Controls.OpButton uxPrzyciskOdswiez;
         internal Priteno.Common.View.WinForms.Controls.OpSplitContainerControl MainSplitter;
         private System.Windows.Forms.SaveFileDialog uxSaveExportDialog;
         private System.Windows.Forms.ToolTip Tooltip;
@@ -3025,15 +3031,15 @@ namespace Priteno.Common.View.WinForms.Analizy
         private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
         private System.Windows.Forms.SaveFileDialog uxSaveGridDialog;
         private Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButton uxWykresExport;
-        private Priteno.Common.View.WinForms.Controls.OpButton uxResetWykres;
+        private Optima.Common.View.WinForms.Controls.OpButton uxResetWykres;
         private Priteno.Common.View.WinForms.Controls.OpGroup opGroup1;
-        private Priteno.Common.View.WinForms.Controls.OpPanel uxPanelWykres;
-        internal Priteno.Common.View.WinForms.Controls.OpButton ChartLastButton;
-        private Priteno.Common.View.WinForms.Controls.OpButton uxCancel2;
-        private Priteno.Common.View.WinForms.Controls.OpButton uxPrzyciskOdswiez2;
-        internal Priteno.Common.View.WinForms.Controls.OpButton ChartNextButton;
-        internal Priteno.Common.View.WinForms.Controls.OpButton ChartFirstButton;
-        internal Priteno.Common.View.WinForms.Controls.OpButton ChartPreviousButton;
+        private Optima.Common.View.WinForms.Controls.OpPanel uxPanelWykres;
+        internal Optima.Common.View.WinForms.Controls.OpButton ChartLastButton;
+        private Optima.Common.View.WinForms.Controls.OpButton uxCancel2;
+        private Optima.Common.View.WinForms.Controls.OpButton uxPrzyciskOdswiez2;
+        internal Optima.Common.View.WinForms.Controls.OpButton ChartNextButton;
+        internal Optima.Common.View.WinForms.Controls.OpButton ChartFirstButton;
+        internal Optima.Common.View.WinForms.Controls.OpButton ChartPreviousButton;
 
         #endregion Designer
 

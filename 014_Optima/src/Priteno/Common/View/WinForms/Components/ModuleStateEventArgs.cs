@@ -1,6 +1,7 @@
 using System;
 using Priteno.Common.View.WinForms.Controls;
 
+using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;
 namespace Priteno.Common.View.WinForms.Components
 {
 	public class ModuleStateEventArgs : EventArgs

@@ -7,6 +7,7 @@ using Priteno.Common.View.WinForms.Controls;
 using Priteno.ERP;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;
 namespace Priteno.Common.View.WinForms.Components
 {
 	[ToolboxItem(false)]

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace Priteno.Common.View.WinForms.Components
 {
 	public class OpKeepMenuItemsAfterButton

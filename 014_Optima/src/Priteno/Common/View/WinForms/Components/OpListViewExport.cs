@@ -20,6 +20,18 @@ using log4net;
 using DevExpress.XtraBars;
 using RDPFileLib;
 
+using OpRibbonSubItem = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSubItem;
+using IBard24FileLookup = Optima.Common.View.WinForms.IBard24.IBard24FileLookup;
+using IBard24WinFormsSupport = Optima.Common.View.WinForms.IBard24.IBard24WinFormsSupport;
+using IExportableComponent = Optima.Common.View.WinForms.Components.IExportableComponent;
+using IExtendedExportableComponent = Optima.Common.View.WinForms.Components.IExtendedExportableComponent;
+using ListExportType = Optima.Common.View.WinForms.Components.ListExportType;
+using ListViewExportInfo = Optima.Common.View.WinForms.Components.ListViewExportInfo;
+using OpPopupMenu = Optima.Common.View.WinForms.Components.OpPopupMenu;
+using OpRibbon = Optima.Common.View.WinForms.Controls.OpRibbon;
+using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
+using OpRibbonForm = Optima.Common.View.WinForms.OpRibbonForm;
+using ViewExportType = Optima.Common.View.WinForms.Components.ViewExportType;
 namespace Priteno.Common.View.WinForms.Components
 {
 	/// <summary>

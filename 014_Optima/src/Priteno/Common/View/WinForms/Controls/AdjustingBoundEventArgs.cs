@@ -1,5 +1,6 @@
 using System.ComponentModel;
 
+using Bound = Optima.Common.View.WinForms.Controls.Bound;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

@@ -6,6 +6,8 @@ using DevExpress.Utils.Menu;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using ControlSorting;
 using Priteno.Common.Logic;
 
+using IMoveContainer = Optima.Common.View.WinForms.Controls.IMoveContainer;
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using IReadOnlySupportExtended = Optima.Common.View.WinForms.Controls.IReadOnlySupportExtended;
+using OpFilterPanel = Optima.Common.View.WinForms.Controls.OpFilterPanel;
 namespace Priteno.Common.View.WinForms.Controls
 {
   public static class ControlReadOnlyExtensions

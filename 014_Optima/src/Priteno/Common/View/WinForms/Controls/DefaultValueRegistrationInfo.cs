@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
+using OpLookupInPlaceEdit = Optima.Common.View.WinForms.Controls.OpLookupInPlaceEdit;
 namespace Priteno.Common.View.WinForms.Controls
 {
     public class DefaultValueRegistrationInfo : DefaultRegistrationInfo<Control, object>

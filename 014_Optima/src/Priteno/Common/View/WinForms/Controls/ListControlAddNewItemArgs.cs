@@ -1,5 +1,6 @@
 using System;
 
+using ListControlAddCause = Optima.Common.View.WinForms.Controls.ListControlAddCause;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 
+using ListControlAcceptCause = Optima.Common.View.WinForms.Controls.ListControlAcceptCause;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	/// <summary>

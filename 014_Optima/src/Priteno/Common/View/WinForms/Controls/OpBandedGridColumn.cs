@@ -18,6 +18,12 @@ using Priteno.Common.View.WinForms.Controls.GridViews.Options.Column;
 using ControlsConfig = Priteno.Common.View.WinForms.Controls.Config.ControlsConfig;
 using OpBandedGridView = Priteno.Common.View.WinForms.Controls.GridViews.OpBandedGridView;
 
+using IEditableDataViewer = Optima.Common.View.WinForms.Controls.IEditableDataViewer;
+using IGridColumn = Optima.Common.View.WinForms.Controls.IGridColumn;
+using IListColumn = Optima.Common.View.WinForms.Controls.IListColumn;
+using IUserColumn = Optima.Common.View.WinForms.Controls.IUserColumn;
+using OpOptionsColumn = Optima.Common.View.WinForms.Controls.GridViews.Options.Column.OpOptionsColumn;
+using OpOptionsColumnFilter = Optima.Common.View.WinForms.Controls.GridViews.Options.Column.OpOptionsColumnFilter;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

@@ -3,6 +3,9 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 
+using OpCurrencyAmount = Optima.Common.View.WinForms.Controls.OpCurrencyAmount;
+using OpLabel = Optima.Common.View.WinForms.Controls.OpLabel;
+using OpSpin = Optima.Common.View.WinForms.Controls.OpSpin;
 namespace Priteno.Common.View.WinForms.Controls
 {
     public class OpCurrencySettledAmount : OpCurrencyAmount

@@ -6,6 +6,14 @@ using System.Windows.Forms.VisualStyles;
 using Priteno.Common.View.WinForms.Controls.Inner;
 using Application=System.Windows.Forms.Application;
 
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using IContextable = Optima.Common.View.WinForms.IContextable;
+using OpInnerButton = Optima.Common.View.WinForms.Controls.Inner.OpInnerButton;
+using OpInnerFlowLayoutPanel = Optima.Common.View.WinForms.Controls.Inner.OpInnerFlowLayoutPanel;
+using OpInnerLabel = Optima.Common.View.WinForms.Controls.Inner.OpInnerLabel;
+using OpInnerTextBox = Optima.Common.View.WinForms.Controls.Inner.OpInnerTextBox;
+using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	[ToolboxItem(true)]

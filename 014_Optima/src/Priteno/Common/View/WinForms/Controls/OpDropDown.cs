@@ -12,7 +12,15 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Controls;
 using Priteno.Common.View.WinForms.Settings.View;
 
-namespace Priteno.Common.View.WinForms.Controls
+// Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
+using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;
+using IInformAboutSettingsRestoreResult = Optima.Common.View.WinForms.Settings.View.IInformAboutSettingsRestoreResult;
+using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;
+namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
     /// Drop Down Priteno

@@ -17,6 +17,13 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using Priteno.Common.View.WinForms.Design.Editors;
 using Priteno.Common.View.WinForms.Properties;
 
+using IDefaultActionPerformer = Optima.Common.View.WinForms.Controls.IDefaultActionPerformer;
+using IEnterSensitiveControl = Optima.Common.View.WinForms.Controls.IEnterSensitiveControl;
+using IGlobalResourceBackgroundImage = Optima.Common.View.WinForms.Controls.IGlobalResourceBackgroundImage;
+using IGlobalResourceImage = Optima.Common.View.WinForms.Controls.IGlobalResourceImage;
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using OpDropDownButtonViewInfo = Optima.Common.View.WinForms.Controls.Infrastructure.OpDropDownButtonViewInfo;
+using OpPopupMenu = Optima.Common.View.WinForms.Components.OpPopupMenu;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	[ToolboxItem(true)]

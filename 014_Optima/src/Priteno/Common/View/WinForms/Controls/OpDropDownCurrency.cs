@@ -18,6 +18,8 @@ using Priteno.Common.View.WinForms.ViewResources;
 using Priteno.Common.View.WinForms.Decoration;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
+using IFilterElementControlWithRegisterChangedsTurnedOffOption = Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControlWithRegisterChangedsTurnedOffOption;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -19,6 +19,7 @@ using Priteno.Common.View.WinForms.ViewResources;
 using CDNBase;
 using CDNHeal;
 
+using OpMultiColumnDropDown = Optima.Common.View.WinForms.Controls.OpMultiColumnDropDown;
 namespace Priteno.Common.View.WinForms.Controls {
 
 	/// <summary>

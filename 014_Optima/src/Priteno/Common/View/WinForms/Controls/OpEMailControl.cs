@@ -7,6 +7,11 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using Priteno.Common.View.WinForms.Design.Parsers;
 using Priteno.Common.Logic.Mail;
 
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.CustomizedParentControlDesigner;
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
+using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

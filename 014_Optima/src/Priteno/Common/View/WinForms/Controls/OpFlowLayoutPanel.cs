@@ -12,6 +12,12 @@ using Priteno.Common.View.WinForms.Design.Editors;
 using Priteno.Common.View.WinForms.Settings.Customization;
 using Priteno.Common.Helpers;
 
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using DrawingSuspender = Optima.Common.View.WinForms.Common.DrawingSuspender;
+using ICustomizationPreparable = Optima.Common.View.WinForms.Settings.Customization.ICustomizationPreparable;
+using IGlobalResourceBackgroundImage = Optima.Common.View.WinForms.Controls.IGlobalResourceBackgroundImage;
+using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
+using OpPanelForExpandedSizeDetection = Optima.Common.View.WinForms.Controls.Infrastructure.OpPanelForExpandedSizeDetection;
 namespace Priteno.Common.View.WinForms.Controls
 {
     public class OpFlowLayoutPanel : FlowLayoutPanel, IGlobalResourceBackgroundImage, ComponentContracts.ICustomizable, ICustomizationPreparable

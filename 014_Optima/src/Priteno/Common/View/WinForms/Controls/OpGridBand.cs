@@ -2,6 +2,8 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using Priteno.Common.View.WinForms.Controls.GridViews;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using OpBandedGridView = Optima.Common.View.WinForms.Controls.GridViews.OpBandedGridView;
+using OpGridBandCollection = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBandCollection;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -16,6 +16,7 @@ using System.Web;
 using System.Drawing;
 using Priteno.Common.Logic;
 
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -22,6 +22,14 @@ using System.Text.RegularExpressions;
 using DevExpress.XtraTab;
 using Priteno.Common.View.WinForms.Classes;
 
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using IEditValueControl = Optima.Common.View.WinForms.Controls.IEditValueControl;
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using InsertObjectFromURL = Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor.InsertObjectFromURL;
+using OpTabControl = Optima.Common.View.WinForms.Controls.OpTabControl;
+using OpTabPage = Optima.Common.View.WinForms.Controls.OpTabPage;
+using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
+using SyntaxHighlightModule = Optima.Common.View.WinForms.Controls.SyntaxHighlightModule;
 namespace Priteno.Common.View.WinForms.Controls {
     [ToolboxItem(true)]
     public class OpHtmlEditor : OpUserControl, IEditValueControl, IEditValueView, Priteno.Common.INamedValue, IReadOnlySupport {

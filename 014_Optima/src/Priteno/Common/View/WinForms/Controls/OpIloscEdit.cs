@@ -1,5 +1,6 @@
 using DevExpress.XtraEditors;
 
+using OpCenaEdit = Optima.Common.View.WinForms.Controls.OpCenaEdit;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	public class OpIloscEdit : OpCenaEdit

@@ -3,6 +3,8 @@ using System.ComponentModel;
 using DevExpress.XtraEditors.ViewInfo;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpImageAndTextButtonViewInfo = Optima.Common.View.WinForms.Controls.Infrastructure.OpImageAndTextButtonViewInfo;
 namespace Priteno.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]

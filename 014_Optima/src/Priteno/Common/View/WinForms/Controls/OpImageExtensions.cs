@@ -2,6 +2,7 @@ using System.Drawing;
 using System.IO;
 using Priteno.Common.Helpers;
 
+using OpImage = Optima.Common.View.WinForms.Controls.OpImage;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

@@ -1,6 +1,7 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Mask;
 
+using OpSpin = Optima.Common.View.WinForms.Controls.OpSpin;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	public class OpIntSpin : OpSpin

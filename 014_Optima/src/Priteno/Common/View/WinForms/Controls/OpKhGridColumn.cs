@@ -7,6 +7,7 @@ using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.Common;
 using Priteno.Common.Logic;
 
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

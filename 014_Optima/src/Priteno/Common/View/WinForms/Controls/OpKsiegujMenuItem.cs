@@ -2,6 +2,8 @@ using System.ComponentModel;
 using Priteno.Common.View.WinForms.Common;
 using DevExpress.Utils.Menu;
 
+using IListControl = Optima.Common.View.WinForms.Controls.IListControl;
+using OpKsiegujButton = Optima.Common.View.WinForms.Controls.OpKsiegujButton;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

@@ -13,7 +13,14 @@ using Priteno.Common.View.WinForms.Design.Controls;
 using System.Drawing.Design;
 using Priteno.Common.View.WinForms.Design.Editors;
 
-namespace Priteno.Common.View.WinForms.Controls
+// Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using ICustomizable = Customization.ICustomizable;
+using ICustomizationGuard = CustomizationGuards.ICustomizationGuard;
+using IShiftableOnDesignSurface = Optima.Common.View.WinForms.Settings.Customization.IShiftableOnDesignSurface;
+using OpPanelInDesign = Optima.Common.View.WinForms.Design.Controls.OpPanelInDesign;
+namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
     /// Panel whose background image can come from shared resources and whose size and position can

@@ -18,6 +18,12 @@ using Priteno.Common.View.WinForms.Design.Editors;
 using Priteno.Common.View.WinForms.Controls.Infrastructure.Accessibility;
 using Priteno.Common.View.WinForms.Controls.Extra;
 
+using IDefaultActionPerformer = Optima.Common.View.WinForms.Controls.IDefaultActionPerformer;
+using IEditValueControl = Optima.Common.View.WinForms.Controls.IEditValueControl;
+using IEnterSensitiveControl = Optima.Common.View.WinForms.Controls.IEnterSensitiveControl;
+using IErrorControl = Optima.Common.View.WinForms.Controls.IErrorControl;
+using IGlobalResourceBackgroundImage = Optima.Common.View.WinForms.Controls.IGlobalResourceBackgroundImage;
+using IReadOnlySupportExtended = Optima.Common.View.WinForms.Controls.IReadOnlySupportExtended;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

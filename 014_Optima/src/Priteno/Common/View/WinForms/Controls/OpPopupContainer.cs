@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 
+using IGlobalResourceBackgroundImage = Optima.Common.View.WinForms.Controls.IGlobalResourceBackgroundImage;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -5,7 +5,11 @@ using DevExpress.XtraEditors;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 
-namespace Priteno.Common.View.WinForms.Controls
+// Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using OpProgressBarRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpProgressBarRepositoryItem;
+namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
     /// Progress bar whose background image comes from local or shared resources, kept in the base

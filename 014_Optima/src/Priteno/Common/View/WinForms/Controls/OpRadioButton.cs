@@ -10,7 +10,12 @@ using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 using RadioButtons;
 
-namespace Priteno.Common.View.WinForms.Controls
+// Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using BindingEnforcer = Optima.Common.View.WinForms.Controls.Infrastructure.BindingEnforcer;
+using IFilterElementControl = Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControl;
+namespace Optima.Common.View.WinForms.Controls
 {
 	[ToolboxItem(true)]
 	public class OpRadioButton : CheckEdit, IDefaultActionPerformer, IGlobalResourceBackgroundImage, IReadOnlySupport, IEnterSensitiveControl, IFilterElementControl, IEditValueControl, IEditValueView, INamedValue, IErrorControl, Contracts2.ILockable, ComponentContracts.ICustomizable

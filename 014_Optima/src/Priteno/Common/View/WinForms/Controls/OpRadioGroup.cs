@@ -14,7 +14,17 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using Priteno.Common.View.WinForms.Design.Editors;
 using Priteno.Common.View.WinForms.Settings.View;
 
-namespace Priteno.Common.View.WinForms.Controls
+// Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using BindingEnforcer = Optima.Common.View.WinForms.Controls.Infrastructure.BindingEnforcer;
+using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
+using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;
+using IFilterElementControl = Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControl;
+using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;
+using OpRadioGroupViewInfo = Optima.Common.View.WinForms.Controls.Infrastructure.OpRadioGroupViewInfo;
+using StateOnChecked = Optima.Common.View.WinForms.Controls.Infrastructure.StateOnChecked;
+namespace Optima.Common.View.WinForms.Controls
 {
 	[Designer(typeof(OpRadioGroupDesigner))]
 	[ProvideProperty("StateOnChecked", typeof(Control))]

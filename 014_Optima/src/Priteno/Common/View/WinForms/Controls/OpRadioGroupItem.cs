@@ -25,7 +25,10 @@ using DevExpress.XtraEditors.Validation;
 using DevExpress.XtraEditors.ViewInfo;
 
 
-namespace Priteno.Common.View.WinForms.Controls
+// Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
     /// Keeps items out of the designer's component tray.

@@ -17,6 +17,19 @@ using Priteno.Common.View.WinForms.Design.Editors;
 using Priteno.Common.View.WinForms.Settings.View;
 using Priteno.Common.View.WinForms.ViewResources;
 
+using AdjustingDecimalBoundEventArgs = Optima.Common.View.WinForms.Controls.AdjustingDecimalBoundEventArgs;
+using Bound = Optima.Common.View.WinForms.Controls.Bound;
+using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
+using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;
+using IErrorControl = Optima.Common.View.WinForms.Controls.IErrorControl;
+using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using OpInnerFlowLayoutPanel = Optima.Common.View.WinForms.Controls.Inner.OpInnerFlowLayoutPanel;
+using OpInnerLabel = Optima.Common.View.WinForms.Controls.Inner.OpInnerLabel;
+using OpInnerSpin = Optima.Common.View.WinForms.Controls.Inner.OpInnerSpin;
+using OpRangeEditDesigner = Optima.Common.View.WinForms.Design.Designers.OpRangeEditDesigner;
+using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
+using RangeLabelAppereance = Optima.Common.View.WinForms.Controls.Infrastructure.RangeLabelAppereance;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>

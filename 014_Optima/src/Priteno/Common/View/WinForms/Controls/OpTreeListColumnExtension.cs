@@ -1,3 +1,4 @@
+using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
 namespace Priteno.Common.View.WinForms.Controls
 {
   public static class OpTreeListColumnExtension

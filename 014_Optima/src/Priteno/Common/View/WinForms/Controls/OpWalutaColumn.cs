@@ -1,5 +1,6 @@
 using Priteno.Common.View.Common;
 
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 namespace Priteno.Common.View.WinForms.Controls
 {
   public class OpWalutaColumn : OpGridColumn

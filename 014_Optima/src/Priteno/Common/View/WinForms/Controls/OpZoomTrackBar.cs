@@ -2,6 +2,9 @@ using System.ComponentModel;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Settings.View;
 
+using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
+using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;
+using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;
 namespace Priteno.Common.View.WinForms.Controls
 {
   [ToolboxItem(true)]

@@ -5,6 +5,7 @@ using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 using System.Reflection;
 
+using OpMultiColumnDropDownColumnInfo = Optima.Common.View.WinForms.Controls.OpMultiColumnDropDownColumnInfo;
 namespace Priteno.Common.View.WinForms.Design
 {
     /// <summary>

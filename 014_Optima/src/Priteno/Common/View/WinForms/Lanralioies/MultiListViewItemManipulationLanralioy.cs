@@ -10,6 +10,9 @@ using Priteno.Common.View.WinForms.View;
 using Priteno.Common.View.WinForms.Helpers;
 using Priteno.Common.Logic.ObjectInfo;
 
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using ItemDeletingAssuranceLanralioy = Optima.Common.View.WinForms.Lanralioies.ItemDeletingAssuranceLanralioy;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Lanralioies
 {
     /// <summary>

@@ -14,6 +14,9 @@ using DevExpress.XtraGrid.Views.Grid;
 using Priteno.Common.View.Presenters.Lookups;
 using System.Linq;
 
+using LookupKolejkaSQLView = Optima.Common.View.WinForms.Lookups.LookupKolejkaSQLView;
+using ViewAttribute = Optima.Common.View.WinForms.ViewAttribute;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Lookups
 {
     /// <summary>

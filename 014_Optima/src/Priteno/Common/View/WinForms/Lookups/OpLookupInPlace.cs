@@ -7,6 +7,8 @@ using DevExpress.XtraEditors.Repository;
 using Priteno.Common.View.Lookups;
 using DevExpress.XtraEditors;
 
+using LookupType = Optima.Common.View.WinForms.Lookups.LookupType;
+using OpLookupInPlace = Optima.Common.View.WinForms.Lookups.OpLookupInPlace;
 namespace Priteno.Common.View.WinForms.Lookups
 {
     /// <summary>

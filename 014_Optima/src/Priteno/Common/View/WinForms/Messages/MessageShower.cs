@@ -6,6 +6,7 @@ using Priteno.Common.Logic.Messages;
 using Priteno.Common.Messages;
 using ViewResult = Priteno.Common.Logic.Messages.ViewResult;
 
+using ViewManager = Optima.Common.View.WinForms.ViewManager;
 namespace Priteno.Common.View.WinForms.Messages
 {
     /// <summary>

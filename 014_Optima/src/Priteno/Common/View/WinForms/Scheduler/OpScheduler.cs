@@ -37,6 +37,22 @@ using Priteno.Common.View.WinForms.Settings.Common;
 using Priteno.Common.View.WinForms.Settings.View;
 using Priteno.Common.View.WinForms.ViewResources;
 
+using AllowCopyAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.AllowCopyAppointmentsDataEventArgs;
+using AllowPasteAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.AllowPasteAppointmentsDataEventArgs;
+using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
+using CopyAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.CopyAppointmentsDataEventArgs;
+using Directon = Optima.Common.View.WinForms.Scheduler.Directon;
+using DrawingSuspender = Optima.Common.View.WinForms.Common.DrawingSuspender;
+using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;
+using IDateControl = Optima.Common.View.WinForms.Controls.IDateControl;
+using IOpInnerSchedulerControlOwner = Optima.Common.View.WinForms.Scheduler.IOpInnerSchedulerControlOwner;
+using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using ISettingVersionDependent = Optima.Common.View.WinForms.Settings.View.ISettingVersionDependent;
+using LayoutHelper = Optima.Common.View.WinForms.Settings.Common.LayoutHelper;
+using OpInnerScheduler = Optima.Common.View.WinForms.Scheduler.OpInnerScheduler;
+using OpSchedulerViewRepository = Optima.Common.View.WinForms.Scheduler.Views.OpSchedulerViewRepository;
+using PasteAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.PasteAppointmentsDataEventArgs;
 namespace Priteno.Common.View.WinForms.Scheduler
 {
   /// <summary>

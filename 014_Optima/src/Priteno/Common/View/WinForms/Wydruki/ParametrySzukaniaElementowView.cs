@@ -1,3 +1,11 @@
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;
+using OpImageListFromGlobalResource = Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource;
+using OpLabel = Optima.Common.View.WinForms.Controls.OpLabel;
+using OpRibbonPageGroup = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup;
+using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Wydruki
 {
     using System;

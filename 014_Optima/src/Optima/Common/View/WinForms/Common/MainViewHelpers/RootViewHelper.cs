@@ -13,6 +13,8 @@ using Optima.Common.View.WinForms.WinApi;
 
 using DevExpress.XtraBars;
 
+using OpRibbonEditItem = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonEditItem;
+using OpRibbonStaticItem = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonStaticItem;
 namespace Optima.Common.View.WinForms.Common.MainViewHelpers
 {
     /// <summary>

@@ -9,6 +9,13 @@ using DevExpress.XtraGrid.Views.Grid;
 using Optima.Common.View.WinForms.Controls.GridViews.Options.AdvBanded;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpAdvBandedGridOptionsBehavior = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsBehavior;
+using OpAdvBandedGridOptionsClipboard = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsClipboard;
+using OpAdvBandedGridOptionsCustomization = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsCustomization;
+using OpAdvBandedGridOptionsDetail = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsDetail;
+using OpAdvBandedGridOptionsEditForm = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsEditForm;
+using OpAdvBandedGridOptionsFilter = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsFilter;
+using OpAdvBandedGridOptionsFind = Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded.OpAdvBandedGridOptionsFind;
 namespace Optima.Common.View.WinForms.Controls.GridViews;
 
 /// <summary>

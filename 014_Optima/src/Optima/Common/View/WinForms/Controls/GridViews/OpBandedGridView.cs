@@ -48,6 +48,21 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using OpBandedGridColumn = Priteno.Common.View.WinForms.Controls.OpBandedGridColumn;
+using OpBandedGridOptionsClipboard = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsClipboard;
+using OpBandedGridOptionsDetail = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsDetail;
+using OpBandedGridOptionsEditForm = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsEditForm;
+using OpBandedGridOptionsFilter = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsFilter;
+using OpBandedGridOptionsFind = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsFind;
+using OpBandedGridOptionsHint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsHint;
+using OpBandedGridOptionsImageLoad = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsImageLoad;
+using OpBandedGridOptionsLayout = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsLayout;
+using OpBandedGridOptionsNavigation = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsNavigation;
+using OpBandedGridOptionsPrint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsPrint;
+using OpBandedGridOptionsScrollAnnotations = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsScrollAnnotations;
+using OpBandedGridOptionsSelection = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsSelection;
+using OpBandedGridOptionsView = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsView;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
     /// <summary>

@@ -8,6 +8,13 @@ using DevExpress.XtraGrid.Views.Card;
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Card;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpCardOptionsBehavior = Priteno.Common.View.WinForms.Controls.GridViews.Options.Card.OpCardOptionsBehavior;
+using OpCardOptionsFilter = Priteno.Common.View.WinForms.Controls.GridViews.Options.Card.OpCardOptionsFilter;
+using OpCardOptionsFind = Priteno.Common.View.WinForms.Controls.GridViews.Options.Card.OpCardOptionsFind;
+using OpCardOptionsLayout = Priteno.Common.View.WinForms.Controls.GridViews.Options.Card.OpCardOptionsLayout;
+using OpCardOptionsPrint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Card.OpCardOptionsPrint;
+using OpCardOptionsSelection = Priteno.Common.View.WinForms.Controls.GridViews.Options.Card.OpCardOptionsSelection;
+using OpGridColumnCollection = Priteno.Common.View.WinForms.Controls.Infrastructure.OpGridColumnCollection;
 namespace Optima.Common.View.WinForms.Controls.GridViews;
 
 /// <summary>

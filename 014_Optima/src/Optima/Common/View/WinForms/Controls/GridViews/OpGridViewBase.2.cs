@@ -31,6 +31,8 @@ using GridViewBehaviors;
 using GridViewContracts;
 using Interaction;
 using PartialSummaryViews;
+using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
+using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
     /// <summary>

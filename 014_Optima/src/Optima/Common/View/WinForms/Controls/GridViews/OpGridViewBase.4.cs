@@ -26,6 +26,7 @@ using Optima.Common.View.WinForms.DataInfo;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
     public abstract partial class OpGridViewBase

@@ -38,6 +38,9 @@ using Optima.Common.View.WinForms.GridSupport;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using PartialSummaryViews;
 #pragma warning disable CS0618
+using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
+using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
+using UserColumnStyleProperties = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyleProperties;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
 	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable

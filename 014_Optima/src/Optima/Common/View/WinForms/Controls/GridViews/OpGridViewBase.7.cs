@@ -13,6 +13,8 @@ using GridViewContracts;
 using Interaction;
 using PartialSummaryViews;
 
+using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
+using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
 namespace Optima.Common.View.WinForms.Controls.GridViews {
 	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable {
 

@@ -21,6 +21,7 @@ using Optima.Common.View.WinForms.GridSupport;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.ViewResources;
 
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
 	/// <summary>

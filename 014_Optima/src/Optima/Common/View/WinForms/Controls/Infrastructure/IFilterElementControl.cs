@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using System;
 
+using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	public interface IFilterElementControl : IEditValueControl, IEditValueView, Optima.Common.INamedValue

@@ -2,6 +2,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
+using OpBandedGridColumn = Priteno.Common.View.WinForms.Controls.OpBandedGridColumn;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     public class OpBandedGridColumnCollection : DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumnCollection

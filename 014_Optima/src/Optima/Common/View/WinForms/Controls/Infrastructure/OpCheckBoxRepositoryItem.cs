@@ -12,6 +12,10 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.View.WinForms.Design.Editors;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using IGlobalResourcePictureCheckedUnchecked = Priteno.Common.View.WinForms.Controls.IGlobalResourcePictureCheckedUnchecked;
+using IGlobalResourcePictureCheckedUncheckedGrayed = Priteno.Common.View.WinForms.Controls.IGlobalResourcePictureCheckedUncheckedGrayed;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 	/// <summary>
 	/// Check editor item whose pictures can be named global resources. The name is stored and the

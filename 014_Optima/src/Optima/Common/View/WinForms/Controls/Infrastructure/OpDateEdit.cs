@@ -15,6 +15,7 @@ using DevExpress.XtraEditors.Mask;
 using DevExpress.Utils;
 using Optima.Common.View.WinForms.Utilities;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     [UserRepositoryItem("Register")]

@@ -6,6 +6,7 @@ using DevExpress.LookAndFeel;
 using System.Drawing;
 using Optima.Common.Helpers;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

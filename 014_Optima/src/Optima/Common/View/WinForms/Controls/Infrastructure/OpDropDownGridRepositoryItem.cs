@@ -27,6 +27,10 @@ using Events;
 using RowKeyEvents;
 using ServerMode;
 using GridViewContracts;
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
+using OpDropDownGridViewInfo = Priteno.Common.View.WinForms.Controls.Infrastructure.OpDropDownGridViewInfo;
+using OpGridLookupControl2 = BZKEYhFifgiTh4mvEsZp.OpGridLookupControl2;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <remarks>

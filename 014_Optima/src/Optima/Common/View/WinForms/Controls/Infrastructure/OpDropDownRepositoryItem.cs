@@ -16,6 +16,8 @@ using DevExpress.XtraEditors.Registrator;
 using Optima.Common.View.WinForms.Controls.Feat.Infrastructure.Controls.ClipButton;
 using Optima.Common.View.ViewResources;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using OpDropDownDataSource = Priteno.Common.View.WinForms.Controls.Infrastructure.OpDropDownDataSource;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

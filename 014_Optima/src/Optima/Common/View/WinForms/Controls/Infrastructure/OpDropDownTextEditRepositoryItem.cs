@@ -6,6 +6,7 @@ using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     [UserRepositoryItem("Register")]

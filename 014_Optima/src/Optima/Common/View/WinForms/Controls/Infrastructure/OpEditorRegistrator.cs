@@ -4,6 +4,8 @@ using DevExpress.XtraEditors.Registrator;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.Inner.Infrastructure;
 
+using OpPopupButtonRepositoryItem = Priteno.Common.View.WinForms.Controls.Infrastructure.OpPopupButtonRepositoryItem;
+using OpRadioButtonRepositoryItem = Priteno.Common.View.WinForms.Controls.Infrastructure.OpRadioButtonRepositoryItem;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

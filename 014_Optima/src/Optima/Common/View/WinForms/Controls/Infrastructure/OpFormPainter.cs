@@ -1,3 +1,4 @@
+using OpFormCustomCaptionButtonCollection = Priteno.Common.View.WinForms.Controls.Infrastructure.OpFormCustomCaptionButtonCollection;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     using System;

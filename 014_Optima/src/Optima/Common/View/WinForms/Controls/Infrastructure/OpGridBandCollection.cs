@@ -1,3 +1,4 @@
+using OpGridBand = Priteno.Common.View.WinForms.Controls.OpGridBand;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     using DevExpress.XtraGrid.Views.BandedGrid;

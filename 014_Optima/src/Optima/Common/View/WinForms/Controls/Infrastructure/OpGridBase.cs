@@ -64,6 +64,12 @@ using GridViewContracts;
 using Interaction;
 using ParentVisibility;
 
+using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	//---------------------------------------------------------------------

@@ -8,6 +8,7 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Drawing;
 
+using OpImageAndTextButton = Priteno.Common.View.WinForms.Controls.OpImageAndTextButton;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 { 
     /// <summary>

@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors.Drawing;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpImageAndTextButton = Priteno.Common.View.WinForms.Controls.OpImageAndTextButton;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     public class OpImageAndTextButtonViewInfo : OpButtonViewInfo

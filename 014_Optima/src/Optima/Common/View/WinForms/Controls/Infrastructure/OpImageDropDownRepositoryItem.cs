@@ -7,6 +7,8 @@ using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using OpImageDropDownPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageDropDownPainter;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     [UserRepositoryItem("Register")]

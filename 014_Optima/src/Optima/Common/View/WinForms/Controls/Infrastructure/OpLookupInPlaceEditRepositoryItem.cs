@@ -1,3 +1,5 @@
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using LookupInPlaceValue = Priteno.Common.View.WinForms.Lookups.LookupInPlaceValue;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     using System;

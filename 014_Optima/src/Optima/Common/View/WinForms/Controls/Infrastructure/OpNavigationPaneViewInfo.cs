@@ -9,6 +9,7 @@ using DevExpress.XtraNavBar;
 using DevExpress.XtraNavBar.ViewInfo;
 using NavigationContracts;
 
+using IOverflowMenuPopupSource = OverflowMenus.IOverflowMenuPopupSource;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     public class OpNavigationPaneViewInfo : NavigationPaneViewInfo, IOverflowMenuPopupSource

@@ -5,6 +5,7 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.Logic.Log;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	/// <summary>

@@ -4,6 +4,8 @@ using System;
 using System.ComponentModel;
 using Optima.Common.Helpers;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using OpTextAreaPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpTextAreaPainter;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	/// <summary>

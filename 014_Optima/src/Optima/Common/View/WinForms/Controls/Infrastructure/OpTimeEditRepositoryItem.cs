@@ -9,6 +9,7 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.Helpers;
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 	/// <summary>
 	/// Time editor item that keeps the time of day within MinValue..MaxValue and, when null input

@@ -23,6 +23,7 @@ using Optima.Common.Helpers;
 
 #endregion
 
+using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	/// <summary>

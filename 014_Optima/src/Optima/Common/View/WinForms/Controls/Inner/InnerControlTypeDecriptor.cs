@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Optima.Common.View.WinForms.Components;
 
+using IDesignSupport = DesignSupport.IDesignSupport;
 namespace Optima.Common.View.WinForms.Controls.Inner
 {
     /// <summary>

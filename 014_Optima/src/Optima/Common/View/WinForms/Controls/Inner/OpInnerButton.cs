@@ -7,6 +7,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
 
+using OpInnerButtonDesigner = Priteno.Common.View.WinForms.Design.Designers.OpInnerButtonDesigner;
 namespace Optima.Common.View.WinForms.Controls.Inner
 {
     /// <summary>

@@ -8,6 +8,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
 
+using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Controls.Inner
 {
     /// <summary>

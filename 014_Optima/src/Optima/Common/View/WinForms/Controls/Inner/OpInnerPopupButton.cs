@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Common;
 
+using OpPopupButton = Priteno.Common.View.WinForms.Controls.OpPopupButton;
 namespace Optima.Common.View.WinForms.Controls.Inner
 {
     /// <summary>

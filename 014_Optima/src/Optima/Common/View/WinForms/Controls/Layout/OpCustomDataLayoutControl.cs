@@ -1,3 +1,4 @@
+using OpCustomDataLayoutControlCustomizationForm = Priteno.Common.View.WinForms.Controls.Layout.OpCustomDataLayoutControlCustomizationForm;
 namespace Optima.Common.View.WinForms.Controls.Layout
 {
     public class OpCustomDataLayoutControl : OpLayoutControl

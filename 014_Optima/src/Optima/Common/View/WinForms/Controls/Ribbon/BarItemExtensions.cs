@@ -7,6 +7,7 @@ using RibbonLinks;
 using System.Linq;
 using System.Windows.Forms;
 
+using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
    public static class BarItemExtensions

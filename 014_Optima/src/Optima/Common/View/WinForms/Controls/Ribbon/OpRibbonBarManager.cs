@@ -9,6 +9,22 @@ using DevExpress.XtraBars.Styles;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 using Optima.Common.Helpers;
 
+using OpRibbonButtonGroup = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonGroup;
+using OpRibbonButtonGroupLink = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonGroupLink;
+using OpRibbonButtonGroupLinkViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonGroupLinkViewInfo;
+using OpRibbonButtonGroupViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonGroupViewInfo;
+using OpRibbonButtonLink = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonLink;
+using OpRibbonButtonLinkViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonLinkViewInfo;
+using OpRibbonButtonViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonViewInfo;
+using OpRibbonCheck = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonCheck;
+using OpRibbonEditItem = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonEditItem;
+using OpRibbonGalleryBarItemLink = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonGalleryBarItemLink;
+using OpRibbonGalleryBarItemLinkViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonGalleryBarItemLinkViewInfo;
+using OpRibbonGalleryBarItemViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonGalleryBarItemViewInfo;
+using OpRibbonLinkContainerItemLink = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonLinkContainerItemLink;
+using OpRibbonLinkContainerItemLinkViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonLinkContainerItemLinkViewInfo;
+using OpRibbonLinkContainerItemViewInfo = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonLinkContainerItemViewInfo;
+using OpRibbonStaticItem = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonStaticItem;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
     /// <summary>

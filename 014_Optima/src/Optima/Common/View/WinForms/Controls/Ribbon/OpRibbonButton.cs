@@ -1,3 +1,7 @@
+using IDropDownShortcutHost = DropDownShortcuts.IDropDownShortcutHost;
+using IShortcutHost = Shortcuts.IShortcutHost;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using OpRibbonButtonLink = Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButtonLink;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
     using System;

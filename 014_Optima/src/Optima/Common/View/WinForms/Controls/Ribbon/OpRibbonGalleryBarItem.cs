@@ -8,6 +8,7 @@ using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
     /// <summary>

@@ -9,6 +9,8 @@ using BarItemMenuAdapters;
 using RibbonLinks;
 using MenuAdapters;
 
+using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
     /// <summary>

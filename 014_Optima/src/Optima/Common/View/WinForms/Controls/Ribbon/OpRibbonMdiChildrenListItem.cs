@@ -10,6 +10,7 @@ using DevExpress.XtraBars;
 using DevExpress.Utils.Menu;
 using Form = System.Windows.Forms.Form;
 
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
     /// <summary>

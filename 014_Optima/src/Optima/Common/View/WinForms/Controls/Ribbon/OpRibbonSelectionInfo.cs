@@ -10,6 +10,8 @@ using DropDownHosts;
 using System.Linq;
 
 
+using IDropDownHost = DropDowns.IDropDownHost;
+using IShortcutHost = Shortcuts.IShortcutHost;
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
    // Manages the Ribbon selection and the handling of item shortcuts,

@@ -32,6 +32,7 @@ using Optima.Common.WS.Client.Helpers;
 using ParentVisibility;
 using TreeListKeyCollection;
 
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
 namespace Optima.Common.View.WinForms.Controls.TreeLists {
     public abstract partial class OpTreeListBase : TreeList, IPersistDefaultSettings, ISettingVersionDependent, IGlobalResourceBackgroundImage, ITreeListControl, IListControl, IReadOnlySupport, ILayoutResetableView, IInitialableView, IEnterSensitiveControl, IApplyGlobalSettings, IEditableDataViewer, ICustomizableListControl, Optima.Common.View.WinForms.Settings.Additional.IColumnChoice, IRefreshableDataControl, IManagedByRollableControl, IDataViewer, ISuspendUpdate, IEscapeSensitiveControl, ILockable, ICustomMenuItemsControl, IExtendedPrintableControl, DevExpress.XtraPrinting.IPrintable, DevExpress.XtraPrinting.IBasePrintable, IExtendedExportableComponent, IExportableComponent, ISearchSupportListControl, ICaptureKeyControl, IParentVisibilityListener, IChangeableDisplayMode, IMailSerialSendingView, ICustomizableUnboundListControl, IOriginalCollectionDataControl, ICustomizableUnboundListViewer, ITreeNodeDragDropControl {
         /// <summary>

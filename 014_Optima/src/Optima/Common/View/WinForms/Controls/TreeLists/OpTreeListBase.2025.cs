@@ -27,6 +27,13 @@ using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.View;
 
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
+using OpTreeListBaseHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListBaseHandler;
+using OpTreeListOptionsBehaviorBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsBehaviorBase;
+using OpTreeListOptionsMenuBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsMenuBase;
+using OpTreeListOptionsSelectionBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsSelectionBase;
+using OpTreeListPainter = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListPainter;
+using OpTreeListScrollInfo = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListScrollInfo;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     using TreeListChecking;

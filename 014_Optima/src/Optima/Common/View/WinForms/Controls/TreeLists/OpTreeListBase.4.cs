@@ -34,6 +34,9 @@ using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.View;
 
 
+using OpTreeListCustomizationForm = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListCustomizationForm;
+using OpTreeListPainterHelper = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListPainterHelper;
+using OpTreeListScrollInfo = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListScrollInfo;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     public abstract partial class OpTreeListBase : TreeList,

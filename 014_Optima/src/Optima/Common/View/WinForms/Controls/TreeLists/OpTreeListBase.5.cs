@@ -32,6 +32,11 @@ using Optima.Common.View.WinForms.Settings.View;
 using Optima.Common.View.WinForms.ViewResources;
 using ParentVisibility;
 
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 namespace Optima.Common.View.WinForms.Controls.TreeLists {
     /// <summary>
     /// Bazowa klasa dla TreeList z obs³ug¹ menu kontekstowego, dodawania i usuwania elementów.

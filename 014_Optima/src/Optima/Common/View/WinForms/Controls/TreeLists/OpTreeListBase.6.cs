@@ -37,6 +37,10 @@ using Optima.Common.View.WinForms.Settings.View;
 using Optima.Common.View.WinForms.ViewResources;
 using ParentVisibility;
 
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using OpTreeListBaseHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListBaseHandler;
+using UserColumnStyleProperties = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyleProperties;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     /// <summary>

@@ -42,6 +42,7 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
 
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     public abstract partial class OpTreeListBase : TreeList, IPersistDefaultSettings, ISettingVersionDependent, IGlobalResourceBackgroundImage, ITreeListControl, IListControl, IReadOnlySupport,

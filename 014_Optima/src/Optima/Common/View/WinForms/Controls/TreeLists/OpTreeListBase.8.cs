@@ -102,6 +102,7 @@ using Extensions2;
 using Contracts2;
 
 #pragma warning disable SDMSCA008
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
 	/// <summary>

@@ -19,6 +19,13 @@ using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.SettingItems;
 using Optima.Common.View.WinForms.Settings.View;
+using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
+using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
+using OpTreeListBaseHandler = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListBaseHandler;
+using OpTreeListScrollInfo = Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure.OpTreeListScrollInfo;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     /// <summary>
@@ -199,7 +206,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         private bool isKeyboardEnabled = true;
         private readonly CustomizableUnboundListDataHandler unboundDataHandler;
         private Type itemType;
-        private CALREBEXBase.ICollection dataCollection;
+        private CDNBase.ICollection dataCollection;
         private bool clientBoundModeEnabled;
         private bool isReloading;
         private bool isRefreshing;

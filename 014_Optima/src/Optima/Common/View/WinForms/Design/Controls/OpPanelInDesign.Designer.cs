@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Design.Designers;
 
+using OpPanelDesigner = Priteno.Common.View.WinForms.Design.Designers.OpPanelDesigner;
 namespace Optima.Common.View.WinForms.Design.Controls
 {
     [ToolboxItem(false)]

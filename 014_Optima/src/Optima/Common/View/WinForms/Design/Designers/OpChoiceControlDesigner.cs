@@ -2,6 +2,7 @@ using System.Collections;
 using System.ComponentModel.Design;
 using Optima.Common.View.WinForms.Lookups;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

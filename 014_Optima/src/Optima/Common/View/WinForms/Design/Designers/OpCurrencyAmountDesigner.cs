@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using Optima.Common.View.WinForms.Controls;
 
+using OpCurrencyAmountDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.OpCurrencyAmountDesignerActionList;
+using OpCurrencyBaseDesigner = Priteno.Common.View.WinForms.Design.Designers.OpCurrencyBaseDesigner;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
 	/// <summary>

@@ -1,6 +1,8 @@
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Inner;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
+using OpDekretPControl = Priteno.Common.View.WinForms.Controls.OpDekretPControl;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

@@ -6,6 +6,8 @@ using Optima.Common.View.WinForms.Design.Designers.ActionLists;
 using Optima.Common.View.WinForms.Design.Helpers;
 using Optima.Common.View.WinForms.Lookups;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
+using OpGridLookupDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

@@ -4,6 +4,7 @@ using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.Design.Behavior;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

@@ -7,6 +7,8 @@ using Optima.Common.View.WinForms.Design.Designers.ActionLists;
 using Optima.Common.View.WinForms.Design.Helpers;
 using Optima.Common.View.WinForms.Lookups;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
+using OpLookupDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpLookupDesignerActionList;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

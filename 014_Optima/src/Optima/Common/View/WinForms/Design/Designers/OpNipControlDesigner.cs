@@ -8,6 +8,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Design.Enums;
 using Optima.Common.View.WinForms.Design.Helpers;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
 	[Localizable(false)]

@@ -1,6 +1,8 @@
 using System.Collections;
 using Optima.Common.View.WinForms.Controls;
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
+using OpRangeEdit = Priteno.Common.View.WinForms.Controls.OpRangeEdit;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

@@ -17,6 +17,7 @@ using Optima.Common.View.WinForms.Controls;
 using PropertyHelpers;
 using Framework = System.Windows.Forms;   
 
+using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Design.Designers {
 	[Localizable(false),]
 	public class OpTreelistBasedSublistDesigner : OpBaseUserControlDesigner {

@@ -6,6 +6,7 @@ using DevExpress.Data.Filtering.Helpers;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 
+using OpFilterControlLabelInfo = Priteno.Common.View.WinForms.Filters.Controls.OpFilterControlLabelInfo;
 namespace Optima.Common.View.WinForms.Filters.Controls {
 	public class OpWinFilterTreeNodeModel : WinFilterTreeNodeModel {
 		private Dictionary<Node, FilterControlLabelInfo> labels;

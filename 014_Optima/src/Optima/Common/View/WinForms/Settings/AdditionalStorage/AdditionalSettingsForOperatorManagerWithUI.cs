@@ -2,6 +2,7 @@ using Optima.Common.Logic;
 using Optima.Common.View.WinForms.Common;
 using System.IO;
 
+using ICustomizableMainView = Optima.Common.View.WinForms.Settings.Customization.ICustomizableMainView;
 namespace Optima.Common.View.WinForms.Settings.AdditionalStorage
 {
     /// <summary>

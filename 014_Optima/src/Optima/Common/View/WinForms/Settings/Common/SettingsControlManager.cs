@@ -11,6 +11,7 @@ using Optima.Common.View.WinForms.Controls.Inner;
 using Optima.Common.View.WinForms.Settings.View;
 using Optima.Designer.Panels;
 
+using OpFlowLayoutPanel = Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel;
 namespace Optima.Common.View.WinForms.Settings.Common
 {
 	/// <summary>

@@ -37,6 +37,7 @@ using Optima.Common.View.WinForms.ViewResources;
 using ColumnVisibilitySync;
 using yGdqDiaP6vOrM3QBSdG8;
 
+using OpFlowLayoutPanel = Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel;
 namespace Optima.Common.View.WinForms.Settings.Customization
 {
 	[Procedure(ProcedureId.AdditionalSettDesignView), View(ViewId.AdditionalSettingsDesignView)]

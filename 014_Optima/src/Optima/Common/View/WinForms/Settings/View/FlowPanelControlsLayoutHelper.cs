@@ -7,6 +7,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Settings.Customization;
 using System.Linq;
 
+using OpFlowLayoutPanel = Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel;
 namespace Optima.Common.View.WinForms.Settings.View
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using System.Windows.Forms;
 
+using OpRichEditControl = Priteno.Common.View.WinForms.Controls.Infrastructure.OpRichEditControl;
 namespace Optima.Common.View.WinForms.Wydruki.EMail
 {
     /// <summary>

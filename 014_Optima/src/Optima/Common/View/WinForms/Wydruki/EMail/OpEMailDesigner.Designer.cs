@@ -8,6 +8,7 @@ using DevExpress.XtraRichEdit.Export.Html;
 using DevExpress.XtraRichEdit.UI;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpRichEditControl = Priteno.Common.View.WinForms.Controls.Infrastructure.OpRichEditControl;
 namespace Optima.Common.View.WinForms.Wydruki.EMail;
 
 [System.ComponentModel.ToolboxItem(true)]

@@ -56,12 +56,19 @@ using DevExpress.XtraGrid.Views.Grid.Handler;
 using Priteno.Common.Views.Helpers.ListColumns;
 using Priteno.Common.Resources.Localization;
 
-namespace Priteno.Common.View.WinForms.Controls.GridViews
+// Moved from Priteno.Common.View.WinForms.Controls.GridViews: its callers name it under Optima.Common.View.WinForms.Controls.GridViews.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using AttributeValueGridColumnHelper = Optima.Common.View.WinForms.Controls.Helpers.AttributeValueGridColumnHelper;
+using OpGridBase = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBase;
+using ViewTypeVisibilityItem = Optima.Common.View.WinForms.Settings.Additional.ViewTypeVisibilityItem;
+namespace Optima.Common.View.WinForms.Controls.GridViews
 {
   /// <summary>
   /// The OpGridSublistView view.
   /// </summary>
-  public class OpGridSublistView : OpGridViewBase, IEditInPlaceViewer, IColumnHider, IEditableDataViewer, IItemMenuProvider, IListItemManipulationDataViewer
+  public class OpGridSublistView : Priteno.Common.View.WinForms.Controls.GridViews.OpGridViewBase, IEditInPlaceViewer, IColumnHider, IEditableDataViewer, IItemMenuProvider, IListItemManipulationDataViewer
   {
 
     #region Fields

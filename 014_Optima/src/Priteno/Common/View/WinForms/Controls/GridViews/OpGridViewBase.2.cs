@@ -36,6 +36,30 @@ using Priteno.Common.View.WinForms.ViewResources;
 using Priteno.Common.View.WinForms.GridSupport;
 using Priteno.Common.View.WinForms.Settings.Customization.ListCustomization;
 
+using ClientModeGridDataAdapter = Optima.Common.View.WinForms.GridSupport.ClientModeGridDataAdapter;
+using IChangeableDisplayMode = Optima.Common.View.WinForms.Controls.IChangeableDisplayMode;
+using ICustomMenuItemsControl = Optima.Common.View.WinForms.Controls.ICustomMenuItemsControl;
+using ICustomizableUnboundListViewer = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.ICustomizableUnboundListViewer;
+using IDataViewer = Optima.Common.View.WinForms.Controls.IDataViewer;
+using IDetailViewer = Optima.Common.View.WinForms.Controls.IDetailViewer;
+using IEditableDataViewer = Optima.Common.View.WinForms.Controls.IEditableDataViewer;
+using IListDataViewer = Optima.Common.View.WinForms.Controls.IListDataViewer;
+using IListItemManipulationDataViewer = Optima.Common.View.WinForms.Controls.IListItemManipulationDataViewer;
+using IMasterViewer = Optima.Common.View.WinForms.Controls.IMasterViewer;
+using IMultiSelectionDataViewer = Optima.Common.View.WinForms.Controls.IMultiSelectionDataViewer;
+using ISelectionDataViewer = Optima.Common.View.WinForms.Controls.ISelectionDataViewer;
+using IServerModeListDataViewer = Optima.Common.View.WinForms.Controls.IServerModeListDataViewer;
+using ISuspendUpdate = Optima.Common.View.WinForms.Controls.ISuspendUpdate;
+using OpButtonEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpButtonEditRepositoryItem;
+using OpCheckBoxRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpCheckBoxRepositoryItem;
+using OpDateEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpDateEditRepositoryItem;
+using OpDropDownRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpDropDownRepositoryItem;
+using OpGridBaseViewPrintInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewPrintInfo;
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
+using OpGridFilterSummaryEventArgs = Optima.Common.View.WinForms.Controls.GridViews.OpGridFilterSummaryEventArgs;
+using OpScrollInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpScrollInfo;
+using OpTimeSpanEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTimeSpanEditRepositoryItem;
+using ServerModeGridDataAdapter = Optima.Common.View.WinForms.GridSupport.ServerModeGridDataAdapter;
 namespace Priteno.Common.View.WinForms.Controls.GridViews
 {
 	/// <summary>

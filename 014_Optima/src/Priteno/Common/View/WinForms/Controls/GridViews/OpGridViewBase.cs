@@ -59,6 +59,34 @@ using GridAutoScroll;
 using App.GridData;
 using MailLinks;
 
+using CustomCursorInGridCellEventArgs = Optima.Common.View.WinForms.Controls.GridViews.CustomCursorInGridCellEventArgs;
+using CustomizableUnboundListDataHandler = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.CustomizableUnboundListDataHandler;
+using DisplayMode = Optima.Common.View.WinForms.DisplayMode;
+using GridViewSelectionEventArgs = Optima.Common.View.WinForms.Controls.GridViews.GridViewSelectionEventArgs;
+using IChangeableDisplayMode = Optima.Common.View.WinForms.Controls.IChangeableDisplayMode;
+using ICustomMenuItemsControl = Optima.Common.View.WinForms.Controls.ICustomMenuItemsControl;
+using ICustomizableUnboundListViewer = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.ICustomizableUnboundListViewer;
+using IDataViewer = Optima.Common.View.WinForms.Controls.IDataViewer;
+using IDetailViewer = Optima.Common.View.WinForms.Controls.IDetailViewer;
+using IEditableDataViewer = Optima.Common.View.WinForms.Controls.IEditableDataViewer;
+using IExportableComponent = Optima.Common.View.WinForms.Components.IExportableComponent;
+using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
+using IListDataViewer = Optima.Common.View.WinForms.Controls.IListDataViewer;
+using IListItemManipulationDataViewer = Optima.Common.View.WinForms.Controls.IListItemManipulationDataViewer;
+using IMasterViewer = Optima.Common.View.WinForms.Controls.IMasterViewer;
+using IMultiSelectionDataViewer = Optima.Common.View.WinForms.Controls.IMultiSelectionDataViewer;
+using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
+using ISelectionDataViewer = Optima.Common.View.WinForms.Controls.ISelectionDataViewer;
+using IServerModeListDataViewer = Optima.Common.View.WinForms.Controls.IServerModeListDataViewer;
+using ISuspendUpdate = Optima.Common.View.WinForms.Controls.ISuspendUpdate;
+using ListRowStyleEventArgs = Optima.Common.View.WinForms.Controls.GridViews.ListRowStyleEventArgs;
+using MenuEventArgs = Optima.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs;
+using OpCheckBoxRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpCheckBoxRepositoryItem;
+using OpDropDownRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpDropDownRepositoryItem;
+using OpGridBase = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBase;
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
+using OpGridFilterSummaryEventArgs = Optima.Common.View.WinForms.Controls.GridViews.OpGridFilterSummaryEventArgs;
+using OpTextBoxRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTextBoxRepositoryItem;
 namespace Priteno.Common.View.WinForms.Controls.GridViews
 {
     public abstract partial class OpGridViewBase : GridView

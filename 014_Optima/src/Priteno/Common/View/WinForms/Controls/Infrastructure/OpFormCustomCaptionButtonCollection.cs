@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils.Drawing;
 
+using OpFormCustomCaptionButton = Optima.Common.View.WinForms.Controls.OpFormCustomCaptionButton;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

@@ -1,3 +1,6 @@
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using OpFormCaptionCustomButtonSkinPainter = Optima.Common.View.WinForms.Controls.OpFormCaptionCustomButtonSkinPainter;
+using OpFormCustomCaptionButton = Optima.Common.View.WinForms.Controls.OpFormCustomCaptionButton;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     using DevExpress.LookAndFeel;

@@ -1,3 +1,4 @@
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     using DevExpress.Skins;

@@ -1,6 +1,10 @@
 using System;
 using System.Drawing;
 
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using IGlobalResourceBackgroundImage = Optima.Common.View.WinForms.Controls.IGlobalResourceBackgroundImage;
+using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
+using IGlobalResourceImage = Optima.Common.View.WinForms.Controls.IGlobalResourceImage;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 /// <summary>

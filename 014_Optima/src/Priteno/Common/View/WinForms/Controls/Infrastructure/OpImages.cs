@@ -1,3 +1,4 @@
+using OpImageFromGlobalResource = Optima.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResource;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 public class OpImages : DevExpress.Utils.Images

@@ -1,3 +1,8 @@
+using IBestFittableGridColumn = Optima.Common.View.WinForms.Controls.Infrastructure.IBestFittableGridColumn;
+using IGridColumnRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.IGridColumnRepositoryItem;
+using OpButtonEditPainter = Optima.Common.View.WinForms.Controls.Infrastructure.OpButtonEditPainter;
+using OpMaskProperties = Optima.Common.View.WinForms.Controls.Infrastructure.OpMaskProperties;
+using OpPopupButtonViewInfo = Optima.Common.View.WinForms.Controls.Infrastructure.OpPopupButtonViewInfo;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 [DevExpress.XtraEditors.Registrator.UserRepositoryItem("Register")]

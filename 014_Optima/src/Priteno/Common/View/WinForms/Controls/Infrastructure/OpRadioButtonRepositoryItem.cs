@@ -1,3 +1,8 @@
+using OpRadioButton = Optima.Common.View.WinForms.Controls.OpRadioButton;
+using IBestFittableGridColumn = Optima.Common.View.WinForms.Controls.Infrastructure.IBestFittableGridColumn;
+using IGridColumnRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.IGridColumnRepositoryItem;
+using OpCheckBoxPainter = Optima.Common.View.WinForms.Controls.Infrastructure.OpCheckBoxPainter;
+using OpCheckBoxViewInfoBase = Optima.Common.View.WinForms.Controls.Infrastructure.OpCheckBoxViewInfoBase;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 [DevExpress.XtraEditors.Registrator.UserRepositoryItem("Register")]

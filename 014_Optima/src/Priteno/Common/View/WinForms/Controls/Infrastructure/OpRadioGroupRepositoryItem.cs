@@ -1,3 +1,9 @@
+using OpRadioGroup = Optima.Common.View.WinForms.Controls.OpRadioGroup;
+using OpRadioGroupItem = Optima.Common.View.WinForms.Controls.OpRadioGroupItem;
+using IBestFittableGridColumn = Optima.Common.View.WinForms.Controls.Infrastructure.IBestFittableGridColumn;
+using IGridColumnRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.IGridColumnRepositoryItem;
+using OpRadioGroupPainter = Optima.Common.View.WinForms.Controls.Infrastructure.OpRadioGroupPainter;
+using OpRadioGroupViewInfo = Optima.Common.View.WinForms.Controls.Infrastructure.OpRadioGroupViewInfo;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 /// <summary>

@@ -12,6 +12,7 @@ using DevExpress.XtraRichEdit.Import;
 using DevExpress.XtraRichEdit.Utils.Exceptions;
 
 
+using OpRichEditBorderShadingForm = Optima.Common.View.WinForms.Controls.Infrastructure.OpRichEditBorderShadingForm;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

@@ -13,6 +13,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
+using IOverflowMenuPopupSource = OverflowMenus.IOverflowMenuPopupSource;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     public class OpSkinNavigationPaneViewInfo : SkinNavigationPaneViewInfo, IOverflowMenuPopupSource

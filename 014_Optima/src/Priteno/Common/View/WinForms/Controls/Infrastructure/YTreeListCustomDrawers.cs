@@ -2,6 +2,7 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
 
+using IBaseEditPainter = Optima.Common.View.WinForms.Controls.Infrastructure.IBaseEditPainter;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

@@ -8,6 +8,9 @@ using Priteno.Common.DataAccess.Common;
 using Priteno.Common.Logic;
 using Priteno.Common.View.WinForms.Controls.GridViews;
 
+using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
+using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
+using OpListGrid = Optima.Common.View.WinForms.Controls.OpListGrid;
 namespace Priteno.Common.View.WinForms.Controls.Layout
 {
     /// <summary>

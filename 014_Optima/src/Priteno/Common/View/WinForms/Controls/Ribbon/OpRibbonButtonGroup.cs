@@ -10,6 +10,9 @@ using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 using RibbonLinks;
 
+using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
+using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
+using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	/// <summary>

@@ -2,6 +2,9 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.ViewInfo;
 using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 
+using IDropDownHost = DropDowns.IDropDownHost;
+using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
+using OpRibbonSplitButtonItemViewInfo = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSplitButtonItemViewInfo;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	public class OpRibbonButtonLink : BarButtonItemLink, IDropDownHost

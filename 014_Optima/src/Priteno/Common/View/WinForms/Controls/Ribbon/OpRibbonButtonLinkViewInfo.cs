@@ -1,6 +1,7 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.ViewInfo;
 
+using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	public class OpRibbonButtonLinkViewInfo : BarButtonLinkViewInfo

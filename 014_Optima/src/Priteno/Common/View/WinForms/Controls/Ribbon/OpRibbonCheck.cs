@@ -1,3 +1,6 @@
+using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
+using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
+using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	using System;

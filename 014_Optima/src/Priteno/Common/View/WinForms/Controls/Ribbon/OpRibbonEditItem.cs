@@ -1,3 +1,5 @@
+using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
+using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	using System;

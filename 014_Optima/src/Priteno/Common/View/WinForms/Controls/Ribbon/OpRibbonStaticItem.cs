@@ -8,6 +8,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 
+using OpRibbonSubItem = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSubItem;
+using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
+using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	/// <summary>

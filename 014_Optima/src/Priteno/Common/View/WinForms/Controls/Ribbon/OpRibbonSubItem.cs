@@ -11,7 +11,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 
-namespace Priteno.Common.View.WinForms.Controls.Ribbon
+// Moved from Priteno.Common.View.WinForms.Controls.Ribbon: its callers name it under Optima.Common.View.WinForms.Controls.Ribbon.
+using Priteno.Common.View.WinForms;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms.Controls.Ribbon;
+using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
+using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
+namespace Optima.Common.View.WinForms.Controls.Ribbon
 {
     /// <summary>
     /// Submenu ribbon item. It can take each of its four images (normal, disabled, large,

@@ -53,6 +53,37 @@ using Priteno.Common.View.WinForms.ViewResources;
 using ParentVisibility;
 using TreeListChecking;
 
+using DrawingSuspender = Optima.Common.View.WinForms.Common.DrawingSuspender;
+using IApplyGlobalSettings = Optima.Common.View.WinForms.Settings.Global.IApplyGlobalSettings;
+using ICaptureKeyControl = Optima.Common.View.WinForms.Controls.ICaptureKeyControl;
+using IChangeableDisplayMode = Optima.Common.View.WinForms.Controls.IChangeableDisplayMode;
+using IColumnChoice = Optima.Common.View.WinForms.Settings.Additional.IColumnChoice;
+using ICustomMenuItemsControl = Optima.Common.View.WinForms.Controls.ICustomMenuItemsControl;
+using ICustomizableListControl = Optima.Common.View.WinForms.Controls.ICustomizableListControl;
+using ICustomizableUnboundListControl = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.ICustomizableUnboundListControl;
+using ICustomizableUnboundListViewer = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.ICustomizableUnboundListViewer;
+using IDataViewer = Optima.Common.View.WinForms.Controls.IDataViewer;
+using IEditableDataViewer = Optima.Common.View.WinForms.Controls.IEditableDataViewer;
+using IEnterSensitiveControl = Optima.Common.View.WinForms.Controls.IEnterSensitiveControl;
+using IEscapeSensitiveControl = Optima.Common.View.WinForms.Controls.IEscapeSensitiveControl;
+using IExportableComponent = Optima.Common.View.WinForms.Components.IExportableComponent;
+using IExtendedExportableComponent = Optima.Common.View.WinForms.Components.IExtendedExportableComponent;
+using IExtendedPrintableControl = Optima.Common.View.WinForms.Controls.IExtendedPrintableControl;
+using IGlobalResourceBackgroundImage = Optima.Common.View.WinForms.Controls.IGlobalResourceBackgroundImage;
+using IListControl = Optima.Common.View.WinForms.Controls.IListControl;
+using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
+using IOriginalCollectionDataControl = Optima.Common.View.WinForms.Controls.IOriginalCollectionDataControl;
+using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;
+using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using IRefreshableDataControl = Optima.Common.View.WinForms.Controls.IRefreshableDataControl;
+using ISearchSupportListControl = Optima.Common.View.WinForms.ISearchSupportListControl;
+using ISettingVersionDependent = Optima.Common.View.WinForms.Settings.View.ISettingVersionDependent;
+using ISuspendUpdate = Optima.Common.View.WinForms.Controls.ISuspendUpdate;
+using ITreeListControl = Optima.Common.View.WinForms.Controls.ITreeListControl;
+using ITreeListData = Optima.Common.View.WinForms.Controls.TreeLists.Data.ITreeListData;
+using ITreeNodeDragDropControl = Optima.Common.View.WinForms.Controls.ITreeNodeDragDropControl;
+using ListControlMultiSelectionChangedEventArgs = Optima.Common.View.WinForms.Controls.ListControlMultiSelectionChangedEventArgs;
+using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists {
     public abstract partial class OpTreeListBase : TreeList,
         IPersistDefaultSettings, ISettingVersionDependent, IGlobalResourceBackgroundImage, ITreeListControl, IListControl, IReadOnlySupport, ILayoutResetableView, IInitialableView,

@@ -1,5 +1,7 @@
 using System;
 
+using ListRowStyle = Optima.Common.View.WinForms.Controls.ListRowStyle;
+using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists
 {
     /// <summary>

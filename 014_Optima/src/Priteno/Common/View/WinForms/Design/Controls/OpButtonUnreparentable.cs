@@ -3,6 +3,8 @@ using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace Priteno.Common.View.WinForms.Design.Controls;
 
 /// <summary>

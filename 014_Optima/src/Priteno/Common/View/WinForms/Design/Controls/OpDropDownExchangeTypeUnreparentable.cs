@@ -4,6 +4,7 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace Priteno.Common.View.WinForms.Design.Controls;
 
 [Designer(typeof(UnreparentableParentControlDesigner))]

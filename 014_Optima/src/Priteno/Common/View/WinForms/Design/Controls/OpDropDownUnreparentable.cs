@@ -2,6 +2,8 @@ using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 
+using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace Priteno.Common.View.WinForms.Design.Controls;
 
 /// <summary>

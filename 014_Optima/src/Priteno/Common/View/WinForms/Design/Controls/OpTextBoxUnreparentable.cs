@@ -4,6 +4,8 @@ using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace Priteno.Common.View.WinForms.Design.Controls;
 
 /// <summary>

@@ -4,6 +4,8 @@ using Priteno.Common.View.WinForms.Sublists;
 using Priteno.Common.View.WinForms;
 using PropertyHelpers;
 
+using OpGridBasedSublistControl = Optima.Common.View.WinForms.Sublists.OpGridBasedSublistControl;
+using SublistButtonPosition = Optima.Common.View.WinForms.Sublists.SublistButtonPosition;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	/// <summary>

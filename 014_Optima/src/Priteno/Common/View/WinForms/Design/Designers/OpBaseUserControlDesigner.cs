@@ -8,6 +8,9 @@ using System.Windows.Forms.Design;
 using DevExpress.XtraEditors.Repository;
 using FilteredProperties;
 
+using IControlDesigner = Optima.Common.View.WinForms.Design.Designers.IControlDesigner;
+using OpBaseUserControl = Optima.Common.View.WinForms.OpBaseUserControl;
+using OpConfigUserControl = Optima.Common.View.WinForms.OpConfigUserControl;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
     /// <summary>

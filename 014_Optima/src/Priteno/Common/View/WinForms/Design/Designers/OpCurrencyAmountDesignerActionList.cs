@@ -3,6 +3,7 @@ using System.ComponentModel.Design;
 using Priteno.Common.View.WinForms.Controls;
 using PropertyHelpers;
 
+using OpCurrencyAmount = Optima.Common.View.WinForms.Controls.OpCurrencyAmount;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	#region OpCurrencyAmountDesignerActionList

@@ -4,6 +4,8 @@ using System.ComponentModel.Design;
 using System.Collections;
 using Priteno.Common.View.WinForms.Controls;
 
+using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.CustomizedParentControlDesigner;
+using OpCurrencyBase = Optima.Common.View.WinForms.Controls.OpCurrencyBase;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	/// <summary>

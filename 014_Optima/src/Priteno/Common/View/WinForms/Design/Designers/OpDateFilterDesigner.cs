@@ -1,3 +1,4 @@
+using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.CustomizedParentControlDesigner;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
     /// <summary>

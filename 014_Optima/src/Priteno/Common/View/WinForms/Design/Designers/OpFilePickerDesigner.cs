@@ -6,6 +6,7 @@ using System.Windows.Forms.Design;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Helpers;
 
+using OpFilePicker = Optima.Common.View.WinForms.Controls.OpFilePicker;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
     /// <summary>

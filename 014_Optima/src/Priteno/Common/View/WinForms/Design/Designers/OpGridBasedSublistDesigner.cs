@@ -15,6 +15,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraEditors.Repository;
 
+using ICustomDescriptorSupport = Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport;
+using OpGridBasedSublistControl = Optima.Common.View.WinForms.Sublists.OpGridBasedSublistControl;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	/// <summary>

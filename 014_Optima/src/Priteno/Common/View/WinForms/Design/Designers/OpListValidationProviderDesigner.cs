@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Design.UI;
 
+using OpListValidationProvider = Optima.Common.View.WinForms.Components.OpListValidationProvider;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
     /// <summary>

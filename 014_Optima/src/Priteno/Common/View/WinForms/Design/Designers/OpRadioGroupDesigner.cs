@@ -7,6 +7,7 @@ using System.Windows.Forms.Design;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Helpers;
 
+using OpRadioGroup = Optima.Common.View.WinForms.Controls.OpRadioGroup;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	/// <summary>

@@ -10,6 +10,9 @@ using Priteno.Common.Helpers;
 using Priteno.Common.View.WinForms.Controls.Ribbon;
 using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 
+using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
+using IVisibleSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IVisibleSupport;
+using OpRibbon = Optima.Common.View.WinForms.Controls.OpRibbon;
 namespace Priteno.Common.View.WinForms.Settings.Common
 {
     /// <summary>

@@ -8,6 +8,15 @@ using Priteno.Common.View.WinForms.Resources;
 using Priteno.Common.View.WinForms.Settings.Common;
 using Priteno.Common.View.WinForms.ViewResources;
 
+using OpPanel = Optima.Common.View.WinForms.Controls.OpPanel;
+using OpForm = Optima.Common.View.WinForms.OpForm;
+using ICustomizableCommonView = Optima.Common.View.WinForms.Settings.Customization.ICustomizableCommonView;
+using IShiftableOnDesignSurface = Optima.Common.View.WinForms.Settings.Customization.IShiftableOnDesignSurface;
+using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
+using OpLabel = Optima.Common.View.WinForms.Controls.OpLabel;
+using OpRibbon = Optima.Common.View.WinForms.Controls.OpRibbon;
+using SettingsControlManager = Optima.Common.View.WinForms.Settings.Common.SettingsControlManager;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Settings.Customization
 {
 	public class PanelsShiftingDesignView : BaseDesignView

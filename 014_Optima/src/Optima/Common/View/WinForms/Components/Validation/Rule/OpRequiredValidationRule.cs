@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Optima.Common.View.WinForms.Components.Validation;
 using Optima.Common.View.WinForms.Controls;
 
+using DefaultValueRegistrationInfo = Priteno.Common.View.WinForms.Controls.DefaultValueRegistrationInfo;
 namespace Optima.Common.View.WinForms.Components.Validation.Rule
 {
     public class OpRequiredValidationRule : ConditionValidationRule

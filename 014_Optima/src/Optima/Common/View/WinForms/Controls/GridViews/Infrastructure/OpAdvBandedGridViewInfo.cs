@@ -3,6 +3,7 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
+using ICellAppearanceUpdater = CellAppearance.ICellAppearanceUpdater;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using ICellAppearanceUpdater = CellAppearance.ICellAppearanceUpdater;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

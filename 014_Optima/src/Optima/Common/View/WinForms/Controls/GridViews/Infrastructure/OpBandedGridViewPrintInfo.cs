@@ -6,6 +6,7 @@ using DevExpress.XtraGrid.Views.Printing;
 using GridViewPrinting;
 using oWmsyFFkivPGBODPp6AU;
 
+using IMergedCellsView = MergedCells.IMergedCellsView;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
   /// <summary>

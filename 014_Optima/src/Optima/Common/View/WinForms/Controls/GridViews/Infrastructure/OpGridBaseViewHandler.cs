@@ -1,6 +1,8 @@
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Common;
 
+using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
+using OpGridDragManager = Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridDragManager;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

@@ -7,6 +7,7 @@ using DevExpress.XtraGrid.Drawing;
 using GridViewPrinting;
 using oWmsyFFkivPGBODPp6AU;
 
+using IMergedCellsView = MergedCells.IMergedCellsView;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
   /// <summary>

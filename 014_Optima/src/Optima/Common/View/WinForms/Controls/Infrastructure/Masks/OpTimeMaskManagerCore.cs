@@ -1,3 +1,4 @@
+using ISpinnable = Spinning.ISpinnable;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
 {
     using System;

@@ -1,3 +1,4 @@
+using OpTextBoxPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpTextBoxPainter;
 namespace Optima.Common.View.WinForms.Controls.Inner.Infrastructure
 {
     using System;

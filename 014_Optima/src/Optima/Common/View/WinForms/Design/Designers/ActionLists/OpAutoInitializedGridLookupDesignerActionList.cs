@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
 
+using OpGridLookupDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList;
 namespace Optima.Common.View.WinForms.Design.Designers.ActionLists
 {
     /// <summary>

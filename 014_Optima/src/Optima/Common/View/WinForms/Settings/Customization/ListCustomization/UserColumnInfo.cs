@@ -4,6 +4,8 @@ using Optima.Common.Helpers;
 using Optima.Common.DataAccess;
 using System.Xml.Serialization;
 
+using UserColumnStyle = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyle;
+using UserColumnStyleCollection = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyleCollection;
 namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 {
     /// <summary>

@@ -14,6 +14,9 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using DevExpress.XtraBars.Ribbon;
 
+using UserColumnStyle = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyle;
+using UserColumnStyleCollection = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyleCollection;
+using UserColumnStyleConditionEditView = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyleConditionEditView;
 namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 {
     /// <summary>

@@ -16,6 +16,11 @@ using Priteno.Common.Helpers;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using GridViewFileCreatorHandlerBase = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.GridViewFileCreatorHandlerBase;
+using IGridColumn = Optima.Common.View.WinForms.Controls.IGridColumn;
+using OpLookupInPlaceEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpLookupInPlaceEditRepositoryItem;
+using OpTimeSpanEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTimeSpanEditRepositoryItem;
+using ViewExportType = Optima.Common.View.WinForms.Components.ViewExportType;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

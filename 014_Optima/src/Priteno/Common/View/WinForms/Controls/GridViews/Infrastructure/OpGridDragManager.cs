@@ -4,6 +4,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using OpGridBase = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBase;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

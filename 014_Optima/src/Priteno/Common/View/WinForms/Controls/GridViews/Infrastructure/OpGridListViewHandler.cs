@@ -1,6 +1,8 @@
 using Priteno.Common.View.WinForms.Controls.GridViews.Views;
 using DevExpress.XtraGrid.Views.Base;
 
+using OpGridBaseViewHandler = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewHandler;
+using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
     /// <summary>
     /// Provides the base implementation for controllers for displaying and 

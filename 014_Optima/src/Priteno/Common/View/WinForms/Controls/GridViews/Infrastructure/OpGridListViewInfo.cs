@@ -10,6 +10,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 
+using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
     /// <summary>
     /// Provides information about the data object list view and the 

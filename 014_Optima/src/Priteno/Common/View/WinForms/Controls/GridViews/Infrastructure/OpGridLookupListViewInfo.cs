@@ -9,6 +9,7 @@ using Priteno.Common.Logic.DataValid;
 using Priteno.Common.View.WinForms.Controls.GridViews.Views;
 using DevExpress.XtraGrid.Views.Base;
 
+using OpGridLookupListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridLookupListView;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
     /// <summary>
     /// Provides information about the data object list view and the view's context.

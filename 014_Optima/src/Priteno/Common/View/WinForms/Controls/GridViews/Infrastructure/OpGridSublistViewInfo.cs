@@ -9,6 +9,7 @@ using Priteno.Common.Core.Logic;
 using Priteno.Common.Logic.DataValid;
 using DevExpress.XtraGrid.Views.Base;
 
+using OpGridSublistView = Optima.Common.View.WinForms.Controls.GridViews.OpGridSublistView;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
     /// <summary>
     /// View info for a sublist view. It adds no members of its own to the base view info.

@@ -9,6 +9,11 @@ using Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure;
 using System.Drawing;
 using System.Windows.Forms;
 
+using ListControlAddSerialArgs = Optima.Common.View.WinForms.Controls.ListControlAddSerialArgs;
+using OpTreeList = Optima.Common.View.WinForms.Controls.OpTreeList;
+using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
+using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
+using OpTreeSublist = Optima.Common.View.WinForms.Controls.OpTreeSublist;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
 {
     /// <summary>

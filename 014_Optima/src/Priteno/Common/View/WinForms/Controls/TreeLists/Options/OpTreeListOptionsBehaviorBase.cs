@@ -3,6 +3,7 @@ using Priteno.Common.View.WinForms.ViewResources;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
+using TreeListNodeCheckMode = Optima.Common.View.WinForms.Controls.TreeLists.TreeListNodeCheckMode;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Options
 {
     /// <summary>

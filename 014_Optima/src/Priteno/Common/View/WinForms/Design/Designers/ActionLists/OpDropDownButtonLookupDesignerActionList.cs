@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Priteno.Common.View.WinForms.Lookups;
 using System.Windows.Forms;
 
+using OpDropDownButtonLookupControl = Optima.Common.View.WinForms.Lookups.OpDropDownButtonLookupControl;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {
 	public class OpDropDownButtonLookupDesignerActionList : OpGridLookupDesignerActionList

@@ -3,6 +3,8 @@ using Priteno.Common.View.WinForms.Lookups;
 using System.Windows.Forms;
 using LookupControlBinding;
 
+using LookupType = Optima.Common.View.WinForms.Lookups.LookupType;
+using OpGridLookupControl = Optima.Common.View.WinForms.Lookups.OpGridLookupControl;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {
 	public class OpGridLookupDesignerActionList : OpLookupDesignerActionList

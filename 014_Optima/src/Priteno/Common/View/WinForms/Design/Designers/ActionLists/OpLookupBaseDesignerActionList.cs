@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Priteno.Common.View.WinForms.Lookups;
 using PropertyHelpers;
 
+using OpLookupControl = Optima.Common.View.WinForms.Lookups.OpLookupControl;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using LookupControlBinding;
 using PropertyHelpers;
 
+using LookupType = Optima.Common.View.WinForms.Lookups.LookupType;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {
 	[Localizable(false)]

@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 
+using UserColumnFontStyles = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnFontStyles;
 namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
 {
     /// <summary>

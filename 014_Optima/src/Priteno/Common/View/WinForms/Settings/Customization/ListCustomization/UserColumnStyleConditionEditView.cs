@@ -9,6 +9,14 @@ using Priteno.Common.DataAccess.DataBase;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using OpBasicFilterBuilderControl = Optima.Common.View.WinForms.Controls.OpBasicFilterBuilderControl;
+using OpDateEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpDateEditRepositoryItem;
+using OpEditForm = Optima.Common.View.WinForms.OpEditForm;
+using OpLabel = Optima.Common.View.WinForms.Controls.OpLabel;
+using OpTabControl = Optima.Common.View.WinForms.Controls.OpTabControl;
+using OpTabPage = Optima.Common.View.WinForms.Controls.OpTabPage;
+using OpTextArea = Optima.Common.View.WinForms.Controls.OpTextArea;
+using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
 {
     /// <summary>

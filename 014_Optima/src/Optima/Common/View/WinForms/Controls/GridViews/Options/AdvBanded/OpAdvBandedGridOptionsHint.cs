@@ -1,5 +1,6 @@
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsHint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsHint;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

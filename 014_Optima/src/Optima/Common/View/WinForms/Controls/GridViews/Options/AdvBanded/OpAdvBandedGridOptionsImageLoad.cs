@@ -1,5 +1,6 @@
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsImageLoad = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsImageLoad;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

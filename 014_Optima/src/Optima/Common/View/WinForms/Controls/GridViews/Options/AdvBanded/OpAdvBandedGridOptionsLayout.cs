@@ -1,5 +1,6 @@
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsLayout = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsLayout;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsPrint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsPrint;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

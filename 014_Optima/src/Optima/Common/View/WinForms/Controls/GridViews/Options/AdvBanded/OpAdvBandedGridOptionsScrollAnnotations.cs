@@ -1,6 +1,7 @@
 using DevExpress.XtraGrid.Views.Grid;
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsScrollAnnotations = Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsScrollAnnotations;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

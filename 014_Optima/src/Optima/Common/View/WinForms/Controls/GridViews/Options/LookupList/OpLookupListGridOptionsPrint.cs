@@ -1,3 +1,4 @@
+using OpGridOptionsPrintBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsPrintBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for print options; keeps the base defaults.

@@ -1,3 +1,4 @@
+using OpGridOptionsClipboardBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsClipboardBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using OpGridOptionsPrintBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsPrintBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for print options; keeps the base defaults.

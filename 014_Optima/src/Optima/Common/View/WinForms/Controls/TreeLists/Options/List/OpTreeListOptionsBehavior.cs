@@ -1,5 +1,6 @@
 using System.ComponentModel;
 
+using OpTreeListOptionsBehaviorBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsBehaviorBase;
 namespace Optima.Common.View.WinForms.Controls.TreeLists.Options.List;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using OpTreeListOptionsSelectionBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsSelectionBase;
 namespace Optima.Common.View.WinForms.Controls.TreeLists.Options.List;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using OpTreeListOptionsBehaviorBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsBehaviorBase;
 namespace Optima.Common.View.WinForms.Controls.TreeLists.Options.Sublist
 {
     /// <summary>

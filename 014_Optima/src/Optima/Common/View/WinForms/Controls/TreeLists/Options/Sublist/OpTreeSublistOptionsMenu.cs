@@ -1,3 +1,4 @@
+using OpTreeListOptionsMenuBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsMenuBase;
 namespace Optima.Common.View.WinForms.Controls.TreeLists.Options.Sublist;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using DevExpress.XtraGrid.Views.BandedGrid;
 using Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsBehavior = Optima.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsBehavior;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using DevExpress.XtraGrid.Views.BandedGrid;
 using Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded;
 
+using OpBandedGridOptionsCustomization = Optima.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsCustomization;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Options.AdvBanded
 {
     /// <summary>

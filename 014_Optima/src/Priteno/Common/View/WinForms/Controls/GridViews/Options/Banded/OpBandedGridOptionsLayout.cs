@@ -1,5 +1,6 @@
 using DevExpress.Utils;
 
+using OpGridOptionsLayoutBase = Optima.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsLayoutBase;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded
 {
     /// <summary>

@@ -3,6 +3,7 @@ using Priteno.Common.Helpers;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
+using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Options.Column
 {
     /// <summary>

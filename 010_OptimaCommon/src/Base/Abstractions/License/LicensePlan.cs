@@ -1,0 +1,33 @@
+namespace Optima.Base.Abstractions.License
+{
+	/// <summary>
+	/// Licence plan of a login: perpetual (standard) licences bought per module, or a subscription. Several names of
+	/// one plan share its value, as the callers use them.
+	/// </summary>
+	public enum LicensePlan
+	{
+		/// <summary>No plan (a CIV session).</summary>
+		None = 0,
+
+		/// <summary>Perpetual licences: each module of the key is bought for good.</summary>
+		Standard = 1,
+		Perpetual = Standard,
+		Optima = Standard,
+		/// <summary>ModuleManager: the plan whose selection goes to the licence modules.</summary>
+		Variant_1 = Standard,
+
+		/// <summary>Subscription: modules come with the subscription of the key.</summary>
+		Subscription = 2,
+		/// <summary>ModuleManager: the plan whose selection goes to the operator modules.</summary>
+		Variant_2 = Subscription,
+
+		/// <summary>No key server could be asked (no company chosen, or the key server did not answer).</summary>
+		NoKeyLicensing = 3,
+
+		/// <summary>Base plan: keeps the full analysis menu.</summary>
+		Base = 4,
+
+		/// <summary>Ede plan: every database is listed.</summary>
+		Ede = 5
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace Optima.Common.Helpers
+{
+	/// <summary>
+	/// Text helpers the program's code calls as extensions of string.
+	/// </summary>
+	public static class StringExtensions
+	{
+		public static bool IsNullOrEmpty(this string text)
+		{
+			return string.IsNullOrEmpty(text);
+		}
+
+		/// <summary>Null, empty or only white space.</summary>
+		public static bool IsNullOrBlank(this string text)
+		{
+			return string.IsNullOrWhiteSpace(text);
+		}
+
+		/// <summary>
+		/// Substring that never throws: a start past the end gives "", a length past the end is cut to the end.
+		/// </summary>
+		public static string Sub(this string text, int startIndex, int length)
+		{
+			if (text == null)
+				return null;
+			if (startIndex < 0)
+				startIndex = 0;
+			if (startIndex >= text.Length || length <= 0)
+				return string.Empty;
+			return text.Substring(startIndex, Math.Min(length, text.Length - startIndex));
+		}
+
+		public static string Sub(this string text, int startIndex)
+		{
+			return text == null ? null : text.Sub(startIndex, text.Length);
+		}
+
+		/// <summary>
+		/// Replaces every occurrence of oldValue except the last one.
+		/// </summary>
+		public static string ReplaceAllButLast(this string text, string oldValue, string newValue)
+		{
+			if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(oldValue))
+				return text;
+			int last = text.LastIndexOf(oldValue, StringComparison.Ordinal);
+			if (last < 0)
+				return text;
+			return text.Substring(0, last).Replace(oldValue, newValue) + text.Substring(last);
+		}
+
+		public static string ReplaceComaWithDot(this string text)
+		{
+			return text?.Replace(",", ".");
+		}
+
+		/// <summary>
+		/// Decimal of the text in the current culture; a dot or a comma is taken as the decimal mark.
+		/// </summary>
+		public static decimal ToDec(this string text)
+		{
+			string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+			string normalized = text.Trim().Replace(" ", string.Empty).Replace(",", separator).Replace(".", separator);
+			return decimal.Parse(normalized, NumberStyles.Number, CultureInfo.CurrentCulture);
+		}
+
+		public static DateTime ToDateT(this string text)
+		{
+			return DateTime.Parse(text, CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>
+		/// Letters without their diacritics ("Łódź" gives "Lodz").
+		/// </summary>
+		public static string RemoveAccent(this string text)
+		{
+			if (string.IsNullOrEmpty(text))
+				return text;
+			string decomposed = text.Replace('ł', 'l').Replace('Ł', 'L').Normalize(NormalizationForm.FormD);
+			var result = new StringBuilder(decomposed.Length);
+			foreach (char c in decomposed.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark))
+				result.Append(c);
+			return result.ToString().Normalize(NormalizationForm.FormC);
+		}
+
+		public static bool EqualsIC(this string text, string other)
+		{
+			return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>
+		/// Both name the same path: full paths compared without case and without a trailing separator.
+		/// </summary>
+		public static bool PathEquals(this string path, string other)
+		{
+			if (path == null || other == null)
+				return path == other;
+			return string.Equals(NormalizePath(path), NormalizePath(other), StringComparison.OrdinalIgnoreCase);
+		}
+
+		public static string RemoveLastChar(this string text)
+		{
+			return string.IsNullOrEmpty(text) ? text : text.Substring(0, text.Length - 1);
+		}
+
+		private static string NormalizePath(string path)
+		{
+			return Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+		}
+
+		/// <summary>
+		/// Doubles each apostrophe, so the text can stand inside a quoted SQL literal.
+		/// </summary>
+		public static string DoubleApostrophe(this string text)
+		{
+			return text == null ? null : text.Replace("'", "''");
+		}
+
+		/// <summary>
+		/// The text as a quoted SQL literal ('...', apostrophes doubled); null gives NULL.
+		/// </summary>
+		public static string ToSql(this string text)
+		{
+			return text == null ? "NULL" : "'" + text.DoubleApostrophe() + "'";
+		}
+
+		/// <summary>
+		/// The text as a T-SQL N'...' literal; null gives NULL.
+		/// </summary>
+		public static string ToSqlNVarchar(this string text)
+		{
+			return text == null ? "NULL" : "N'" + text.DoubleApostrophe() + "'";
+		}
+
+		public static System.Security.SecureString ToSecureString(this string text)
+		{
+			var secure = new System.Security.SecureString();
+			if (text != null)
+			{
+				foreach (char c in text)
+					secure.AppendChar(c);
+			}
+			secure.MakeReadOnly();
+			return secure;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace SQlrTwJd6NdIcMYHiT
+{
+	/// <summary>
+	/// A signing parameter or input that cannot be used.
+	/// </summary>
+	internal class InvalidParameterException : ArgumentException
+	{
+		public InvalidParameterException(string message) : base(message)
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Optima.Common.View.Filters
+{
+    /// <summary>
+    /// Formater komórki filtra.
+    /// </summary>
+    public interface IFormaterKomorkiFiltraView : IView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Optima.Common.View
+{
+    /// <summary>
+    /// Panel analiz.
+    /// </summary>
+    public interface IPanelAnalizView : IAnalysesAndPrintingViewBase, IInitialableView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Optima.Common.View
+{
+    /// <summary>
+    /// Lista operacji rejestru wykonanych na dokumencie.
+    /// </summary>
+    public interface IRejestrOperacjiDokumentListaView : IProviderListView, ILookupListView, IProceduralView, IInitialableView
+    {
+    }
+}

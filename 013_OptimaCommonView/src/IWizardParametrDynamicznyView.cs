@@ -1,0 +1,9 @@
+namespace Optima.Common.View
+{
+    /// <summary>
+    /// Kreator parametru dynamicznego.
+    /// </summary>
+    public interface IWizardParametrDynamicznyView : IView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Optima.Common.View.SQLWizards
+{
+    /// <summary>
+    /// Modyfikacja loginu CDN_Gosc na serwerze SQL.
+    /// </summary>
+    public interface IModyfikacjaLoginuCdnGoscView : IView
+    {
+    }
+}

@@ -1,0 +1,317 @@
+// OpForm: the base form of the program's windows (OpRibbonForm, OpGenericListForm and the dialogs
+// derive from it). It was missing from the first commit; written from its callers and from its
+// sibling OpBaseUserControl: the view context, the cancellable close events of IView, AfterLoad,
+// status messages, Esc closing and the hooks the derived forms override.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Optima.Common;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using Optima.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Components;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms.Settings;
+
+namespace Optima.Common.View.WinForms {
+	public class OpForm : RibbonForm, IView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView {
+		private const int WM_SYSCOMMAND = 0x112;
+		private const int SC_MAXIMIZE = 0xF030;
+		private const int SC_RESTORE = 0xF120;
+
+		private static readonly object InitializedEventKey = new object();
+		private static readonly object ViewClosingEventKey = new object();
+		private static readonly object ViewClosedEventKey = new object();
+		private static readonly object AfterLoadEventKey = new object();
+		private static readonly object AfterResizeEndEventKey = new object();
+
+		private Optima.Common.ProcedureId? procedureId;
+
+		public OpForm() {
+			this.AutoPersistSettingsForChildren = true;
+			InitializeComponent();
+		}
+
+		/// <param name="context">Kontekst dla okna</param>
+		public OpForm(ViewContext context)
+			: this() {
+			this.Context = context;
+		}
+
+		#region Properties
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ViewContext Context { get; set; }
+
+		/// <summary>The view manager of the form's context; null while the form has no context.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ViewManager ViewManager {
+			get { return this.Context != null ? this.Context.ViewManager : null; }
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual Optima.Common.ProcedureId ProcedureId {
+			get {
+				// Read once from the form type's ProcedureAttribute (inherited ones included) and
+				// cached; a form without one maps to procedure 0, as in ViewTypeRegistry.
+				if (this.procedureId == null) {
+					var attribute = (ProcedureAttribute)System.Attribute.GetCustomAttribute(this.GetType(), typeof(ProcedureAttribute), true);
+					this.procedureId = attribute != null ? attribute.ProcedureId : (Optima.Common.ProcedureId)0;
+				}
+				return this.procedureId.Value;
+			}
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public EditMode ViewMode { get; set; }
+
+		[DefaultValue(true)]
+		public bool AutoPersistSettingsForChildren { get; set; }
+
+		/// <summary>Whether the form's own settings (layout, size) are saved and restored.</summary>
+		[DefaultValue(true)]
+		public bool AutoPersistSettings { get; set; } = true;
+
+		[DefaultValue(true)]
+		public bool EnableUserCustomizationByDefault { get; set; } = true;
+
+		[DefaultValue(0)]
+		public int HelpContextId { get; set; }
+
+		/// <summary>Cancelled when the form closes, so that its pending asynchronous work stops.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public CancellationTokenSource FormCancellationTokenSource { get; } = new CancellationTokenSource();
+
+		[Browsable(false)]
+		public bool AfterLoadFired { get; private set; }
+
+		[Browsable(false)]
+		public bool IsClosed { get; private set; }
+
+		[Browsable(false)]
+		public bool IsMaximizing { get; private set; }
+
+		[Browsable(false)]
+		public bool IsRestoring { get; private set; }
+
+		[Browsable(false)]
+		public OpStatusMessageProvider StatusMessageProvider {
+			get { return this.uxStatusMessageProvider; }
+		}
+
+		/// <summary>Whether Esc closes the form.</summary>
+		protected virtual bool CloseOnEscape {
+			get { return true; }
+		}
+
+		#endregion
+
+		#region Events
+
+		public event EventHandler Initialized {
+			add { this.Events.AddHandler(InitializedEventKey, value); }
+			remove { this.Events.RemoveHandler(InitializedEventKey, value); }
+		}
+
+		public event CancelEventHandler ViewClosing {
+			add { this.Events.AddHandler(ViewClosingEventKey, value); }
+			remove { this.Events.RemoveHandler(ViewClosingEventKey, value); }
+		}
+
+		public event EventHandler ViewClosed {
+			add { this.Events.AddHandler(ViewClosedEventKey, value); }
+			remove { this.Events.RemoveHandler(ViewClosedEventKey, value); }
+		}
+
+		public event EventHandler AfterLoad {
+			add { this.Events.AddHandler(AfterLoadEventKey, value); }
+			remove { this.Events.RemoveHandler(AfterLoadEventKey, value); }
+		}
+
+		public event EventHandler AfterResizeEnd {
+			add { this.Events.AddHandler(AfterResizeEndEventKey, value); }
+			remove { this.Events.RemoveHandler(AfterResizeEndEventKey, value); }
+		}
+
+		#endregion
+
+		#region Methods
+
+		public virtual void Initialize() {
+			((EventHandler)this.Events[InitializedEventKey])?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>Runs once, after the form was first shown.</summary>
+		protected internal virtual void OnAfterLoad() {
+			((EventHandler)this.Events[AfterLoadEventKey])?.Invoke(this, EventArgs.Empty);
+		}
+
+		protected virtual void RaiseViewClosed() {
+			((EventHandler)this.Events[ViewClosedEventKey])?.Invoke(this, EventArgs.Empty);
+		}
+
+		public virtual void LoadViewSettings(IViewSettings viewSettings) {
+		}
+
+		public virtual void SaveViewSettings(IViewSettings viewSettings) {
+		}
+
+		protected virtual bool ShouldProcessKey(Keys keyData) {
+			return true;
+		}
+
+		/// <summary>Runs at the start of Dispose(true), before the components are disposed.</summary>
+		protected virtual void OnBeforeDispose() {
+		}
+
+		protected virtual void ApplyResources(ComponentResourceManager resources) {
+			resources.ApplyResources(this, "$this");
+		}
+
+		public virtual bool CanAddToToolbar(BarItem item) {
+			return true;
+		}
+
+		protected virtual void OnApplyRibbonItemAvailabilitySettings(List<string> readOnlyItems) {
+		}
+
+		protected virtual void OnApplyRibbonItemVisibilitySettings(List<string> hiddenItems) {
+		}
+
+		protected virtual List<string> GetHiddenByCustomizationRibbonItems() {
+			return new List<string>();
+		}
+
+		protected virtual string GetImageCollectionString() {
+			return string.Empty;
+		}
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
+
+		protected override void OnShown(EventArgs e) {
+			base.OnShown(e);
+			if (!this.AfterLoadFired) {
+				this.AfterLoadFired = true;
+				OnAfterLoad();
+			}
+		}
+
+		protected override void OnFormClosing(FormClosingEventArgs e) {
+			base.OnFormClosing(e);
+			if (e.Cancel)
+				return;
+			var args = new CancelEventArgs(false);
+			((CancelEventHandler)this.Events[ViewClosingEventKey])?.Invoke(this, args);
+			e.Cancel = args.Cancel;
+			if (!e.Cancel)
+				this.FormCancellationTokenSource.Cancel();
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e) {
+			base.OnFormClosed(e);
+			this.IsClosed = true;
+			RaiseViewClosed();
+		}
+
+		protected override void OnResizeEnd(EventArgs e) {
+			base.OnResizeEnd(e);
+			((EventHandler)this.Events[AfterResizeEndEventKey])?.Invoke(this, EventArgs.Empty);
+		}
+
+		protected override bool ProcessDialogKey(Keys keyData) {
+			if (keyData == Keys.Escape && this.CloseOnEscape && ShouldProcessKey(keyData)) {
+				Close();
+				return true;
+			}
+			return base.ProcessDialogKey(keyData);
+		}
+
+		protected override void WndProc(ref Message m) {
+			if (m.Msg == WM_SYSCOMMAND) {
+				int command = m.WParam.ToInt32() & 0xFFF0;
+				this.IsMaximizing = command == SC_MAXIMIZE;
+				this.IsRestoring = command == SC_RESTORE;
+				try {
+					base.WndProc(ref m);
+				}
+				finally {
+					this.IsMaximizing = this.IsRestoring = false;
+				}
+				return;
+			}
+			base.WndProc(ref m);
+		}
+
+		public void Init(IWinFormsInitializer initializer) {
+			initializer.Init((IStatusMessageProviderView)this);
+		}
+
+		void IWinFormsInitializer.Init(IStatusMessageProviderView view) {
+			this.uxStatusMessageProvider.AddProvider(view.StatusMessageProvider);
+		}
+
+		void IWinFormsInitializer.Init(OpControlDisablingOptionsProvider disablingOptionsProvider) {
+		}
+
+		void IWinFormsInitializer.Init(OpFilterPanel filterPanel) {
+			((IWinFormsInitializer)this).Init((IStatusMessageProviderView)filterPanel);
+		}
+
+		#endregion
+
+		#region Component Designer generated code
+
+		private System.ComponentModel.IContainer components = null;
+		protected RibbonControl uxRibbon;
+		protected OpStatusMessageProvider uxStatusMessageProvider;
+		protected OpHotKeyProvider uxHotKeyProvider;
+
+		private void InitializeComponent() {
+			this.components = new System.ComponentModel.Container();
+			this.uxRibbon = new RibbonControl();
+			this.uxStatusMessageProvider = new OpStatusMessageProvider();
+			this.uxHotKeyProvider = new OpHotKeyProvider();
+			((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
+			this.SuspendLayout();
+			this.uxRibbon.Name = "uxRibbon";
+			this.Controls.Add(this.uxRibbon);
+			this.Ribbon = this.uxRibbon;
+			this.KeyPreview = true;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Name = "OpForm";
+			((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).EndInit();
+			this.ResumeLayout(false);
+		}
+
+		#endregion
+
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				OnBeforeDispose();
+				this.FormCancellationTokenSource.Dispose();
+				if (this.components != null)
+					this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region IView Members
+
+		event EventHandler IView.Load {
+			add { this.Load += value; }
+			remove { this.Load -= value; }
+		}
+
+		bool IView.Visible {
+			get { return Visible; }
+		}
+
+		#endregion
+	}
+}
