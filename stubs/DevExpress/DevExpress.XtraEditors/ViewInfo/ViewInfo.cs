@@ -62,7 +62,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         public bool AllowDrawContent { get; set; } = true;
         public bool FillBackground { get; set; } = true;
         public bool UseParentBackground { get; set; }
-        public bool FocusRectThin { get; set; }
+        public int FocusRectThin { get; set; }
         protected Rectangle fFocusRect;
         public Rectangle FocusRect { get => fFocusRect; set => fFocusRect = value; }
         public virtual bool IsSupportIncrementalSearch => false;
