@@ -63,7 +63,25 @@ namespace Optima.Common
         /// <summary>
         /// Wybór wielu rekordów z listy.
         /// </summary>
-        SelectMultiRecord = 103
+        SelectMultiRecord = 103,
+
+        // Names callers use for the modes above.
+        Insert = InsertRecord,
+        Add = InsertRecord,
+        Edit = ChangeRecord,
+        Change = ChangeRecord,
+        Modify = ChangeRecord,
+        Open = ChangeRecord,
+        Delete = DeleteRecord,
+        View = ViewRecord,
+        ReadOnly = ViewRecord,
+        Read = ViewRecord,
+        READ = ViewRecord,
+        Preview = ViewRecord,
+        InfoLog = ViewRecord,
+        Single = SelectRecord,
+        Catalogue = SelectMultiRecord,
+        Please = SpecialRequest
 
     } //enum ActionMode
 } //namespace Optima.Common

@@ -42,6 +42,8 @@ namespace Optima.Common
 
 		/// <summary>The program works in demo mode.</summary>
 		bool DemoMode { get; }
+		/// <summary>The session runs in CIV mode (OptimaAccess.CIV).</summary>
+		bool CIV { get; }
 
 		IOperator GetOperator(IAdoSession session);
 

@@ -26,6 +26,24 @@ namespace Optima.Common
         COMDesc = 17,
         Stawka = 18,
         s1 = 19,
-        s2 = 20
+        s2 = 20,
+        // Names the messages' texts and their callers use (keyed by name, see MessageParametersExtensions).
+        Body = 21,
+        ExceptionCode = 22,
+        ExpandChar = 23,
+        FailureDescription = 24,
+        FieldName = 25,
+        First = 26,
+        LicensesNames = 27,
+        NameOfObjectOrFunction = 28,
+        NazwaProcesu = 29,
+        OriginalMessage = 30,
+        Param0 = 31,
+        Param1 = 32,
+        Parameters = 33,
+        Path = 34,
+        ProcedureName = 35,
+        ViewName = 36,
+        WynikKodKomunikatu = 37
     }
 }

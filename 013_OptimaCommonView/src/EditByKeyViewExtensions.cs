@@ -18,7 +18,7 @@ namespace Optima.Common.View
       {
         // A session is created only when missing, so an existing session is reused across calls.
         if (collItemView.Session == null)
-          collItemView.Session = Common.Logic.OptimaContext.Instance.OptimaAccess.CreateSession();
+          collItemView.Session = Optima.Common.Logic.OptimaContext.Instance.OptimaAccess.CreateSession();
         var loader = new OptimaComLoader(collItemView.Session, collItemView.Collection, collectionId, collItemView.Item, keyField, view.ItemKey,
           collItemView.Clone && !collItemView.CloneHandled);
         collItemView.Item = loader.CurrentItem;

@@ -3,7 +3,7 @@ namespace Optima.Common.View
     /// <summary>
     /// Company list view.
     /// </summary>
-    public interface IBazListaView : IProviderListView, IInactiveItemsView, IFilterableView, IViewExtended
+    public interface IBazListaView : IProviderListView, ILookupListView, IInactiveItemsView, IFilterableView, IViewExtended
     {
         string SelectedCompanyName { get; set; }
 

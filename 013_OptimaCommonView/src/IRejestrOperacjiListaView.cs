@@ -2,7 +2,7 @@ using System;
 
 namespace Optima.Common.View
 {
-	public interface IRejestrOperacjiListaView : IMultiListView
+	public interface IRejestrOperacjiListaView : IMultiListView, ILookupListView
 	{
 		/// <summary>
 		/// Start of the date range; FiltrData tells whether the range is applied at all.

@@ -1,6 +1,5 @@
 using System.Data;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.Logic.DataRepositories.AnalizyRepository;
 
 
 namespace Optima.Common.View

@@ -1,5 +1,4 @@
 using System.Data;
-using Optima.Common.Logic.DataRepositories.WydrukiRepository;
 using Optima.Common.Logic.Wydruki;
 
 

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using Optima.Common.Logic;
-using Optima.Common.Pl.KSeF2.Status;
 
 namespace Optima.Common.View
 {

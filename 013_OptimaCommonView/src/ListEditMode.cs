@@ -9,6 +9,7 @@ namespace Optima.Common.View
     /// Form opens a separate window; InPlace edits in the list row.
     /// </summary>
     Form,//Formularz
-    InPlace//Edycja w miejscu na liście
+    InPlace,//Edycja w miejscu na liście
+    Normal = Form // the name the 014 list forms use
   }
 }

@@ -7,6 +7,9 @@ namespace Optima.Common.View
         /// </summary>
         Normal,
         Never,
-        OnClose
+        OnClose,
+        // the names the 014 forms use
+        DoNotSave = Never,
+        None = Never
     }
 }

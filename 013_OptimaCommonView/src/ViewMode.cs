@@ -7,6 +7,9 @@ namespace Optima.Common.View
 		/// </summary>
 		Normal = 0,
 		ReadOnly = 1,
-		Locked = 2
+		Locked = 2,
+		// the names the 014 forms use
+		ReadOnlyNoEdit = Locked,
+		CanEdit = Normal
 	}
 }

@@ -4,7 +4,6 @@ using System.Collections;
 using Priteno.Common.View.WinForms;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Designers;
-using Priteno.Common.View.WinForms.Design.Helpers;
 
 [System.ComponentModel.Localizable(false)]
 internal class DateRangeEditDesigner : OpBaseUserControlDesigner

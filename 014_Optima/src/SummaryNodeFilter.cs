@@ -18,6 +18,6 @@ internal class SummaryNodeFilter
 	/// </summary>
 	internal static bool IsNodeIncluded(TreeListSummaryMode mode, TreeListNode node)
 	{
-		return TreeListFilterHelper.IsNodeVisible(node) && ((mode == TreeListSummaryMode.All || (mode == TreeListSummaryMode.LeafOnly && !node.HasChildren)) || mode == TreeListSummaryMode.BranchOnly);
+		return TreeListFilterHelper.IsNodeVisible(node) && ((mode == TreeListSummaryMode.AllNodes || (mode == TreeListSummaryMode.LeafOnly && !node.HasChildren)) || mode == TreeListSummaryMode.BranchOnly);
 	}
 }

@@ -1,3 +1,3 @@
 using System.Runtime.CompilerServices;
 
-[assembly: InternalsVisibleTo("016_MilaTo.Tests")]
+[assembly: InternalsVisibleTo("Optima.Tests")]

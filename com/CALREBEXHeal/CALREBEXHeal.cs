@@ -1,11 +1,5 @@
-// The program's own COM library CALREBEXHeal written from its .NET callers.
-namespace CALREBEXHeal
-{
-    /// <summary>
-    /// Document definition. The callers hand it on where CDNHeal.IDefinicjaDokumentu is expected
-    /// (IDDfEdycjaView.DefinicjaDokumentu), so it is that interface under this library's name.
-    /// </summary>
-    public interface IDefinicjaDokumentu : CDNHeal.IDefinicjaDokumentu
-    {
-    }
-}
+// The program's own COM library CALREBEXHeal written from its .NET callers. Its document definition interface is the
+// one CDNHeal's definitions implement, so it stands in CDNHeal (namespace CALREBEXHeal) and is forwarded from here.
+using System.Runtime.CompilerServices;
+
+[assembly: TypeForwardedTo(typeof(CALREBEXHeal.IDefinicjaDokumentu))]

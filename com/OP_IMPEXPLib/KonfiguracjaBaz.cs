@@ -1,7 +1,6 @@
 // The program's own COM library OP_IMPEXPLib written from its .NET callers.
 using System;
 using System.Data.Common;
-using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 using CDNBase;
 using CDNHeal;
@@ -49,7 +48,8 @@ namespace OP_IMPEXPLib
                 {
                     command.Transaction = connection.Transaction;
                     DbParameter parameter = command.CreateParameter();
-                    bool named = connection.DbConnection is SqlConnection;
+                    // ODBC and OLE DB take '?' placeholders by position; the other providers take named parameters.
+                    bool named = !(connection.DbConnection is System.Data.Odbc.OdbcConnection || connection.DbConnection is System.Data.OleDb.OleDbConnection);
                     parameter.ParameterName = named ? "@baza" : "?";
                     parameter.Value = ID;
                     command.Parameters.Add(parameter);

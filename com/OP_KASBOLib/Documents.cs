@@ -281,14 +281,16 @@ namespace OP_KASBOLib
             get { throw Silnik.Brak("Rozliczenia zdarzenia"); }
         }
 
+        /// <summary>The operators' signatures under the transfer (cdn.BnkZdarzeniaPodpisy).</summary>
         public ICollection PodpisyPrzelewu
         {
-            get { throw Silnik.Brak("Podpisy przelewu"); }
+            get { return Szczegoly(new PodpisyPrzelewuKolekcja(), "BZdP_BZdID"); }
         }
 
+        /// <summary>The operators' authorisations of the transfer (cdn.BnkZdarzeniaAutoryzacje).</summary>
         public ICollection AutoryzacjePrzelewu
         {
-            get { throw Silnik.Brak("Autoryzacje przelewu"); }
+            get { return Szczegoly(new AutoryzacjePrzelewuKolekcja(), "BZdA_BZdID"); }
         }
 
         public string GenerujExpImpID()
@@ -567,19 +569,123 @@ namespace OP_KASBOLib
             get { return Kb.Rachunek(Session, Pole<int>("PcPN_BRaID")); }
         }
 
+        /// <summary>The transfers in the batch (cdn.PaczkiPrzelewowElem).</summary>
         public ICollection Elementy
         {
-            get { throw Silnik.Brak("Elementy paczki przelewów"); }
+            get { return Szczegoly(new PaczkaPrzelewowElementyKolekcja(), "PcPE_PcPNID"); }
         }
 
+        /// <summary>The operators' acceptances of the batch (cdn.PaczkiPrzelewowAkceptacje).</summary>
         public ICollection Akceptacje
         {
-            get { throw Silnik.Brak("Akceptacje paczki przelewów"); }
+            get { return Szczegoly(new PaczkaPrzelewowAkceptacjeKolekcja(), "PcPA_PcPNID"); }
         }
 
         public string GenerujNowyBnkIdentyfikator()
         {
             throw Silnik.Brak("Nadanie identyfikatora paczki w banku");
+        }
+    }
+
+    public class PodpisyPrzelewuKolekcja : KolekcjaBazy
+    {
+        public PodpisyPrzelewuKolekcja() : base("cdn.BnkZdarzeniaPodpisy", "BZdP_BZdPID")
+        {
+        }
+
+        protected override ObiektBazy NowyObiekt()
+        {
+            return new PodpisPrzelewuClass();
+        }
+    }
+
+    [ClassInterface(ClassInterfaceType.None)]
+    public class PodpisPrzelewuClass : ObiektBazy, IPodpisPrzelewu
+    {
+        /// <summary>The operator who signed (from the configuration database).</summary>
+        public IOperator Operator
+        {
+            get { return Obiekt("CDN.Operatorzy", "Ope_OpeID = " + Pole<int>("BZdP_OpeID")) as IOperator; }
+            set { Pole("BZdP_OpeID", value?.ID); }
+        }
+
+        public DateTime Data { get => Pole<DateTime>("BZdP_Data"); set => Pole("BZdP_Data", value); }
+        public string CertyfikatNazwa { get => Pole<string>("BZdP_CertyfikatNazwa"); set => Pole("BZdP_CertyfikatNazwa", value); }
+        public string Podpis { get => Pole<string>("BZdP_Podpis"); set => Pole("BZdP_Podpis", value); }
+    }
+
+    public class AutoryzacjePrzelewuKolekcja : KolekcjaBazy
+    {
+        public AutoryzacjePrzelewuKolekcja() : base("cdn.BnkZdarzeniaAutoryzacje", "BZdA_BZdAID")
+        {
+        }
+
+        protected override ObiektBazy NowyObiekt()
+        {
+            return new AutoryzacjaPrzelewuClass();
+        }
+    }
+
+    [ClassInterface(ClassInterfaceType.None)]
+    public class AutoryzacjaPrzelewuClass : ObiektBazy, IAutoryzacjaPrzelewu
+    {
+        /// <summary>The operator who authorised (from the configuration database).</summary>
+        public IOperator Operator
+        {
+            get { return Obiekt("CDN.Operatorzy", "Ope_OpeID = " + Pole<int>("BZdA_OpeID")) as IOperator; }
+            set { Pole("BZdA_OpeID", value?.ID); }
+        }
+
+        public DateTime Data { get => Pole<DateTime>("BZdA_Data"); set => Pole("BZdA_Data", value); }
+        public int TypAutoryzacji { get => Pole<int>("BZdA_TypAutoryzacji"); set => Pole("BZdA_TypAutoryzacji", value); }
+        public string LoginUzytkownika { get => Pole<string>("BZdA_LoginUzytkownika"); set => Pole("BZdA_LoginUzytkownika", value); }
+    }
+
+    public class PaczkaPrzelewowElementyKolekcja : KolekcjaBazy
+    {
+        public PaczkaPrzelewowElementyKolekcja() : base("cdn.PaczkiPrzelewowElem", "PcPE_PcPEID")
+        {
+        }
+
+        protected override ObiektBazy NowyObiekt()
+        {
+            return new PaczkaPrzelewowElementClass();
+        }
+    }
+
+    [ClassInterface(ClassInterfaceType.None)]
+    public class PaczkaPrzelewowElementClass : ObiektBazy, PaczkaPrzelewowElement
+    {
+        public int BZdID
+        {
+            get { return Pole<int>("PcPE_BZdID"); }
+        }
+
+        public IZdarzenieKB ZdarzenieKB
+        {
+            get { return Obiekt("CDN.ZdarzeniaKB", "BZd_BZdID = " + BZdID) as IZdarzenieKB; }
+        }
+    }
+
+    public class PaczkaPrzelewowAkceptacjeKolekcja : KolekcjaBazy
+    {
+        public PaczkaPrzelewowAkceptacjeKolekcja() : base("cdn.PaczkiPrzelewowAkceptacje", "PcPA_PcPAID")
+        {
+        }
+
+        protected override ObiektBazy NowyObiekt()
+        {
+            return new PaczkaPrzelewowAkceptacjaClass();
+        }
+    }
+
+    [ClassInterface(ClassInterfaceType.None)]
+    public class PaczkaPrzelewowAkceptacjaClass : ObiektBazy, IPaczkaPrzelewowAkceptacja
+    {
+        /// <summary>The operator who accepted the batch (from the configuration database).</summary>
+        public IOperator Operator
+        {
+            get { return Obiekt("CDN.Operatorzy", "Ope_OpeID = " + Pole<int>("PcPA_OpeID")) as IOperator; }
         }
     }
 

@@ -17,4 +17,11 @@ namespace OP_SEKLib
         ICollection Atrybuty { get; }
         void DodajPlik(string sciezka);
     }
+
+    /// <summary>The numbering of a document: the definition (its numbering scheme) and the series (register) it takes.</summary>
+    public interface INumerator
+    {
+        CDNHeal.IDefinicjaDokumentu DefinicjaDokumentu { get; set; }
+        string Rejestr { get; set; }
+    }
 }

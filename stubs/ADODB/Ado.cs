@@ -82,6 +82,8 @@ namespace ADODB
                 return new OdbcConnection(odbc.ConnectionString);
             }
             string upper = provider.ToUpperInvariant();
+            if (upper.StartsWith("NPGSQL") || upper.StartsWith("POSTGRESQL") || (provider.Length == 0 && source.ContainsKey("Host")))
+                return PostgreSql(source, user, password);
             if (provider.Length > 0 && !upper.StartsWith("SQLOLEDB") && !upper.StartsWith("SQLNCLI") && !upper.StartsWith("MSOLEDBSQL"))
                 return new OleDbConnection(connectionString);
 
@@ -105,6 +107,22 @@ namespace ADODB
             if (!string.IsNullOrEmpty(user)) sql.UserID = user;
             if (!string.IsNullOrEmpty(password)) sql.Password = password;
             return new SqlConnection(sql.ConnectionString);
+        }
+
+        /// <summary>
+        /// A PostgreSQL connection (Provider=Npgsql, or Npgsql's own keywords such as Host) through the Npgsql package the
+        /// program ships beside its data layer; it is looked up by name so that parts without PostgreSQL need no Npgsql.
+        /// </summary>
+        private static DbConnection PostgreSql(DbConnectionStringBuilder source, string user, string password)
+        {
+            System.Type type = System.Type.GetType("Npgsql.NpgsqlConnection, Npgsql", false);
+            if (type == null)
+                throw new AdoException("Provider cannot be found. It may not be properly installed (Npgsql).", unchecked((int)0x800A0E7A), null);
+            if (!string.IsNullOrEmpty(user)) source["Username"] = user;
+            if (!string.IsNullOrEmpty(password)) source["Password"] = password;
+            var connection = (DbConnection)Activator.CreateInstance(type);
+            connection.ConnectionString = source.ConnectionString;
+            return connection;
         }
 
         /// <summary>

@@ -20,6 +20,15 @@ namespace Optima.Common.Helpers
 		}
 
 		/// <summary>
+		/// Adds the item only when the condition holds.
+		/// </summary>
+		public static void AddIf<T>(this ICollection<T> collection, T item, bool condition)
+		{
+			if (condition)
+				collection.Add(item);
+		}
+
+		/// <summary>
 		/// Removes the item when the collection holds it; true when it was removed.
 		/// </summary>
 		public static bool RemoveIfContains<T>(this ICollection<T> collection, T item)

@@ -60,7 +60,7 @@ namespace Optima.Common.Helpers
 		/// <typeparam name="T"></typeparam>
 		/// <param name="collection">CDNCollection</param>
 		/// <returns>Tablica elementów z kolekcji: T[]</returns>
-		public static T[] CreateArray<T>(ICollection collection)
+		public static T[] CreateArray<T>(this ICollection collection)
 		{
 			// A null collection gives null, not an empty array.
 			if (collection == null)
@@ -216,7 +216,7 @@ namespace Optima.Common.Helpers
 		/// <param name="collection">CDNCollection</param>
 		/// <param name="filter">Filtr</param>
 		/// <returns>Tablica elementów z kolekcji: Array</returns>
-		public static T[] CreateArrayObj<T>(ICollection collection, string filter)
+		public static T[] CreateArrayObj<T>(this ICollection collection, string filter)
 		{
 			var bookmarks	= new List<object>();
 			var objects		= new List<T>();
@@ -305,7 +305,7 @@ namespace Optima.Common.Helpers
 		/// <typeparam name="T">Typ elementu listy</typeparam>
 		/// <param name="collection">Kolekcja na podstawie której wypełnimy listę.</param>
 		/// <returns>Lista obiektów wypełniona jako kopia przekazanej kolekcji.</returns>
-		public static IList<T> CreateList<T>(ICollection collection)
+		public static IList<T> CreateList<T>(this ICollection collection)
 		{
 			return CreateList<T>(collection, null);
 		}

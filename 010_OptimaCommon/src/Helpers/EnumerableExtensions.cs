@@ -5,6 +5,12 @@ namespace Optima.Common.Helpers
 {
     public static class EnumerableExtensions
     {
+        /// <summary>The items separated by commas (for an SQL IN list), e.g. 1,2,3; empty for no items.</summary>
+        public static string ToListWithComma<T>(this IEnumerable<T> @this)
+        {
+            return @this == null ? string.Empty : string.Join(",", @this);
+        }
+
         public static IEnumerable<IEnumerable<TElement>> Partition<TElement>(this IEnumerable<TElement> @this, int partitionSize)
         {
             if (@this == null)

@@ -11,6 +11,25 @@ namespace Optima.Common.Helpers
         None        = 0,
         General     = 1,
         Detail      = 2,
-        SuperDetail = 3
+        SuperDetail = 3,
+
+        // Names the printout and log code use, each at the level it belongs to.
+        AlwaysLog        = None,
+        Error            = General,
+        BriefMessageOnly = General,
+        AssertOnly       = General,
+        Message          = General,
+        Info             = General,
+        AppInfo          = General,
+        StartEnd         = General,
+        Debug            = Detail,
+        AppDebug         = Detail,
+        DebugInfo        = Detail,
+        DebugAddInfo     = Detail,
+        EnterLeaveMethod = Detail,
+        InnerException   = Detail,
+        Verbose          = SuperDetail,
+        SmallData        = SuperDetail,
+        AllMessages      = SuperDetail
     }
 }

@@ -137,6 +137,20 @@ namespace Optima.Common.Helpers
 			return text == null ? "NULL" : "N'" + text.DoubleApostrophe() + "'";
 		}
 
+		/// <summary>string.Format with the text as the format.</summary>
+		public static string FormatString(this string format, params object[] args)
+		{
+			return string.Format(format, args);
+		}
+
+		/// <summary>Puts one space in place of each line break (CR LF, CR or LF), so the text stays on one line.</summary>
+		public static string ReplaceNewLineBySpace(this string text)
+		{
+			if (text == null)
+				return null;
+			return text.Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' ');
+		}
+
 		public static System.Security.SecureString ToSecureString(this string text)
 		{
 			var secure = new System.Security.SecureString();

@@ -6,6 +6,13 @@ namespace Optima.Common.Licensing
     public enum NoLicenseAction
     {
         None = 0,
-        ThrowError = 1
+        ThrowError = 1,
+        /// <summary>The view is locked (read only) instead of refused.</summary>
+        Lock = 2,
+        // Names callers use for the actions above.
+        Nothing = None,
+        ReturnValueOnNoLicense = None,
+        ThrowException = ThrowError,
+        ThrowExceptionOnNoLicense = ThrowError
     }
 }

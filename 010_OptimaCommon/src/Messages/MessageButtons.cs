@@ -34,6 +34,7 @@ namespace Optima.Common.Messages
         /// <summary>
         /// None is its own bit, 256, and is not zero. Zero is Default.
         /// </summary>
-        None          = 256
+        None          = 256,
+        OK            = Ok
     }
 }

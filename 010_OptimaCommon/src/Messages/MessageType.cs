@@ -9,6 +9,7 @@ namespace Optima.Common.Messages
 		Info = 1,
 		Warning = 2,
 		Error = 3,
-		Question = 4
+		Question = 4,
+		Information = 5
 	}
 }

@@ -1,3 +1,3 @@
 using System.Runtime.CompilerServices;
 
-[assembly: InternalsVisibleTo("010_OptimaCommon.Tests")]
+[assembly: InternalsVisibleTo("Optima.Tests")]

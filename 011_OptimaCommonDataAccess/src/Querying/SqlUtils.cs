@@ -98,6 +98,12 @@ namespace Optima.Common.DataAccess.Querying
 			return GetSqlInt(query, configDb, new SqlParameter(paramName, SqlDbType.Int) { Value = paramValue });
 		}
 
+		/// <summary>The query runs against the company database.</summary>
+		public int GetSqlInt(string query)
+		{
+			return GetSqlInt(query, false);
+		}
+
 		public int GetSqlInt(string query, bool configDb, params SqlParameter[] parameters)
 		{
 			return GetSqlInt(query, configDb, 0, parameters);

@@ -23,8 +23,8 @@ namespace AbsenceLimitCommands
         /// The arrays are built fresh each time the properties are read. Eligibility requires
         /// FunHRHR permission and either of the two licences.
         /// </summary>
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.FunHRHR };
-        public override IReadOnlyCollection<License> Licenses => new[] { License.HRKSIEMKAM1, License.HRKSIEMKAM50 };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.FunHRHR };
+        public override IReadOnlyCollection<License> Licenses() => new[] { License.HRKSIEMKAM1, License.HRKSIEMKAM50 };
 
         /// <summary>
         /// A missing or null "rok" or "pracownik_akronim" fails the command before any database
@@ -34,13 +34,13 @@ namespace AbsenceLimitCommands
         {
             if (!HasParameter(parameters, @"rok"))
             {
-                operationResult.IsEnabled = false;
+                operationResult.IsEnabled(false);
                 return;
             }
 
             if (!HasParameter(parameters, @"pracownik_akronim"))
             {
-                operationResult.IsEnabled = false;
+                operationResult.IsEnabled(false);
                 return;
             }
 
@@ -54,7 +54,7 @@ namespace AbsenceLimitCommands
             using (var session = Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
 
-                operationResult.IsEnabled = approver.ApproveAbsenceLimit(session, akronim, rok);
+                operationResult.IsEnabled(approver.ApproveAbsenceLimit(session, akronim, rok));
 
                 // The acronym and year are stored after the service call so that either message
                 // can show them.

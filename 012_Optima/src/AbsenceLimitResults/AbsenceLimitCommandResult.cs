@@ -22,15 +22,15 @@ namespace AbsenceLimitResults
         /// Both messages share one argument order, acronym then year, so "(0)" is the employee and
         /// "(1)" is the year.
         /// </summary>
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get { return new object[] { this.GetEmployeeAcronym(), this.Rok }; }
+            return new object[] { this.GetEmployeeAcronym(), this.Rok };
         }
 
 
-        protected override object[] FailureArguments
+        protected override object[] FailureArguments()
         {
-            get { return new object[] { this.GetEmployeeAcronym(), this.Rok }; }
+            return new object[] { this.GetEmployeeAcronym(), this.Rok };
         }
     }
 }

@@ -18,8 +18,8 @@ namespace AddAccountingDecree
     [DoNotPruneType]
     internal class AddAccountingDecreeCommand : LicensedCommandBase<AddAccountingDecreeData2>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.FinansePasekDekretacjiNowyDokumentMagazynowy };
-        public override IReadOnlyCollection<License> Licenses => new[] { License.FinanceBasic, License.FinanceAdv };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.FinansePasekDekretacjiNowyDokumentMagazynowy };
+        public override IReadOnlyCollection<License> Licenses() => new[] { License.FinanceBasic, License.FinanceAdv };
 
         private static bool IsParam(IDictionary<string, object> parameters, string key)
         {
@@ -29,7 +29,7 @@ namespace AddAccountingDecree
         protected override void ExecuteCore(IDictionary<string, object> parameters, AddAccountingDecreeData2 response)
         {
             bool allParametersPresent = IsAllNeededParamtersPresent(parameters);
-            response.IsEnabled = allParametersPresent;
+            response.IsEnabled(allParametersPresent);
             if (!allParametersPresent)
             {
                 return;
@@ -84,7 +84,7 @@ namespace AddAccountingDecree
 
                 if (assignedAccountingRecordDefinitionId == 0)
                 {
-                    response.IsEnabled = false;
+                    response.IsEnabled(false);
                     return;
                 }
 
@@ -117,7 +117,7 @@ namespace AddAccountingDecree
                 response.SetCreditAccount(KontoMa);
                 response.SetAmount(Kwota);
 
-                response.IsEnabled = true;
+                response.IsEnabled(true);
             }
         }
     }
@@ -165,7 +165,7 @@ namespace AddAccountingDecreeData
 
         #region FormattedCommandResult override
 
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
         {
             DocumentNumber,
             GetDebitAccount(),

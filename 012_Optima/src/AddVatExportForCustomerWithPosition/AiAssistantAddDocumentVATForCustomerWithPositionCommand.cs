@@ -17,7 +17,7 @@ namespace AddVatExportForCustomerWithPosition
     [DoNotPruneType]
     internal class AddVatExportCommand : LicensedCommandBase<AddVatExportData>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.RejestrySprzedazyNowa };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.RejestrySprzedazyNowa };
 
         private static bool IsParam(IDictionary<string, object> parameters, string key)
         {
@@ -26,7 +26,7 @@ namespace AddVatExportForCustomerWithPosition
 
         protected override void ExecuteCore(IDictionary<string, object> parameters, AddVatExportData response)
         {
-            response.IsEnabled = false;
+            response.IsEnabled(false);
             if (!IsParam(parameters, "kontrahent_nazwa"))
                 return;
             string kontrhentNazwa = parameters["kontrahent_nazwa"].ToString();
@@ -77,7 +77,7 @@ namespace AddVatExportForCustomerWithPosition
                 positiion.Flaga = 2;
                 positiion.Netto = nettoDecimal;
                 sessionClass.Save();
-                response.IsEnabled = true;
+                response.IsEnabled(true);
                 response.kontrahent_nazwa = kontrhentNazwa;
                 response.numer_dokumentu = numerDokumentu;
                 response.kwota = netto;
@@ -119,7 +119,7 @@ namespace AddVatExportForCustomerWithPositionData
 
         #region FormattedCommandResult override
 
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
         {
             kontrahent_nazwa,
             numer_dokumentu,

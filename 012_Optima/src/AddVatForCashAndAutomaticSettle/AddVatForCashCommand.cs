@@ -16,7 +16,7 @@ namespace AddVatForCashAndAutomaticSettle
     [DoNotPruneType]
     internal class AddVatForCashCommand : LicensedCommandBase<ContractorDocumentArgs>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.RejestrySprzedazyNowaGotowka };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.RejestrySprzedazyNowaGotowka };
 
         private static bool IsParam(IDictionary<string, object> parameters, string key)
         {
@@ -25,7 +25,7 @@ namespace AddVatForCashAndAutomaticSettle
 
         protected override void ExecuteCore(IDictionary<string, object> parameters, ContractorDocumentArgs response)
         {
-            response.IsEnabled = false;
+            response.IsEnabled(false);
             if (!IsParam(parameters, "kontrahent_nazwa"))
                 return;
             string kontrhentNazwa = parameters["kontrahent_nazwa"].ToString();
@@ -76,7 +76,7 @@ namespace AddVatForCashAndAutomaticSettle
                 positiion.Flaga = 2;
                 positiion.Netto = nettoDecimal;
                 sessionClass.Save();
-                response.IsEnabled = true;
+                response.IsEnabled(true);
                 response.kontrahent_nazwa = kontrhentNazwa;
                 response.numer_dokumentu = numerDokumentu;
                 response.kwota = netto;

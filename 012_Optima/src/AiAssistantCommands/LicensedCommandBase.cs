@@ -21,9 +21,15 @@ namespace AiAssistantCommands
     {
         private static readonly ILog Logger = LogManager.GetLogger(typeof(LicensedCommandBase<>));
 
-        public abstract IReadOnlyCollection<ProcedureId> ProcedureIds { get; }
+        public abstract IReadOnlyCollection<ProcedureId> ProcedureIds();
 
-        public abstract IReadOnlyCollection<License> Licenses { get; }
+        /// <summary>
+        /// A command that names no licence gets none, so IsEligible refuses it.
+        /// </summary>
+        public virtual IReadOnlyCollection<License> Licenses()
+        {
+            return new License[0];
+        }
 
         protected abstract void ExecuteCore(IDictionary<string, object> parameters, TApprovalResult operationResult);
 
@@ -56,7 +62,7 @@ namespace AiAssistantCommands
             {
                 var errorDetails = GetErrorDetails(ex, parameters);
                 Logger.Error(errorDetails, ex);
-                operationResult.IsEnabled = false;
+                operationResult.IsEnabled(false);
             }
 
             return operationResult;
@@ -77,7 +83,7 @@ namespace AiAssistantCommands
 
             var checkLicense = new Func<License, bool>(license => licenseManager.HasLicense(license));
 
-            return ProcedureIds.All(checkPermission) && Licenses.Any(checkLicense);
+            return ProcedureIds().All(checkPermission) && Licenses().Any(checkLicense);
         }
 
         private string GetErrorDetails(Exception exception, IDictionary<string, object> parameters)

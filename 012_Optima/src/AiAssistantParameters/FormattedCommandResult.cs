@@ -12,10 +12,14 @@ namespace AiAssistantParameters
         private string success;
         private string failure;
 
-        public virtual bool IsEnabled
+        public virtual bool IsEnabled()
         {
-            get { return hasClosedSuccess; }
-            set { hasClosedSuccess = value; }
+            return hasClosedSuccess;
+        }
+
+        public virtual void IsEnabled(bool value)
+        {
+            hasClosedSuccess = value;
         }
 
         public string Label
@@ -30,25 +34,25 @@ namespace AiAssistantParameters
             set { failure = value; }
         }
 
-        protected virtual object[] SuccessArguments
+        protected virtual object[] SuccessArguments()
         {
-            get { return new object[] { }; }
+            return new object[] { };
         }
 
-        protected virtual object[] FailureArguments
+        protected virtual object[] FailureArguments()
         {
-            get { return new object[] { }; }
+            return new object[] { };
         }
 
         public virtual string Validate()
         {
-            if (IsEnabled)
+            if (IsEnabled())
             {
-                return FormatMessage(Label, SuccessArguments);
+                return FormatMessage(Label, SuccessArguments());
             }
             else
             {
-                return FormatMessage(Value, FailureArguments);
+                return FormatMessage(Value, FailureArguments());
             }
         }
 

@@ -18,14 +18,14 @@ namespace AssetDepreciationCommands
     [AiAssistantCommand(AiAssistantCommandType.AddAssetDepreciation)]
     internal class AddAssetDepreciationCommand : LicensedCommandBase<DepreciationArgs>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get { return new[] { (ProcedureId)20400 }; }
+            return new[] { (ProcedureId)20400 };
         }
 
-        public override IReadOnlyCollection<Licensing.License> Licenses
+        public override IReadOnlyCollection<Licensing.License> Licenses()
         {
-            get { return new[] { Licensing.License.MultimodulAsystent }; }
+            return new[] { Licensing.License.MultimodulAsystent };
         }
 
         private static bool HasValue(IDictionary<string, object> dict, string key)
@@ -37,7 +37,7 @@ namespace AssetDepreciationCommands
         {
             // The result starts disabled and stays so unless every check below passes and the
             // three fields are filled.
-            result.IsEnabled = false;
+            result.IsEnabled(false);
             if (!HasValue(parameters, "srodek_trwaly"))
                 return;
             var srt_sr_nr = parameters["srodek_trwaly"].ToString();

@@ -19,7 +19,7 @@ namespace AssetDepreciationParams
         /// The order inventory number, month, year is the order of arguments passed to the success
         /// format.
         /// </summary>
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
                 {
                     srodek_trwaly,
                     miesiac,

@@ -13,9 +13,9 @@ namespace CommandContracts
         /// Procedures and licenses are exposed together so callers can check entitlement before
         /// running.
         /// </summary>
-        IReadOnlyCollection<ProcedureId> ProcedureIds { get; }
+        IReadOnlyCollection<ProcedureId> ProcedureIds();
 
-        IReadOnlyCollection<License> Licenses { get; }
+        IReadOnlyCollection<License> Licenses();
 
         #endregion
 

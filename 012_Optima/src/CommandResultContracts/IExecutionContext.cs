@@ -7,7 +7,9 @@ namespace CommandResultContracts
     {
         #region Properties
 
-        bool IsEnabled { get; set; }
+        bool IsEnabled();
+
+        void IsEnabled(bool value);
 
         string Label { get; set; }
 

@@ -1,10 +1,3 @@
-using Dalnerix.Common.Data;
-using Dalnerix.Common.Data.Converters;
-using Common.Logic;
-using Common.Logic.Config;
-using Common.Logic.Functions;
-using Common.Logic.RaportySQL;
-using Common.Server;
 using Optima.Common;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;
@@ -32,22 +25,16 @@ namespace CompanyCashAccount
         /// <summary>
         /// The assistant offers this command only within the bank accounts procedure.
         /// </summary>
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                return new[] { ProcedureId.BankAccounts };
-            }
+            return new[] { ProcedureId.BankAccounts };
         }
 
-        public override IReadOnlyCollection<License> Licenses
+        public override IReadOnlyCollection<License> Licenses()
         {
-            get
-            {
-                return new License[]{
-                    License.CashBankPlus, License.CashBank
-                };
-            }
+            return new License[]{
+                License.CashBankPlus, License.CashBank
+            };
         }
         /// <summary>
         /// A key mapped to null counts as missing. Empty strings are rejected separately in
@@ -62,7 +49,7 @@ namespace CompanyCashAccount
         {
 
             // Any early return below leaves the result marked as failed.
-            result.IsEnabled = false;
+            result.IsEnabled(false);
 
             if (!HasValidIdentifier(payload, "symbol_rachunku"))
             {
@@ -104,7 +91,7 @@ namespace CompanyCashAccount
 
                     session.Save();
 
-                    result.IsEnabled = true;
+                    result.IsEnabled(true);
                     result.symbol_rachunku = rachunek.Symbol;
                     result.numer_rachunku = rachunek.RachunekNr;
                 }

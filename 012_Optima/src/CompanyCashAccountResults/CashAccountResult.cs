@@ -12,18 +12,15 @@ namespace CompanyCashAccountResults
         public string symbol_rachunku { get; set; }
         public string numer_rachunku { get; set; }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
+            // The order must match the placeholders in the success message: symbol first, then
+            // number.
+            return new object[]
             {
-                // The order must match the placeholders in the success message: symbol first, then
-                // number.
-                return new object[]
-                {
-                    symbol_rachunku,
-                    numer_rachunku
-                };
-            }
+                symbol_rachunku,
+                numer_rachunku
+            };
         }
     }
 }

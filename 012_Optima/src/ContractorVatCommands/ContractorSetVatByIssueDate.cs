@@ -18,12 +18,9 @@ namespace ContractorVatCommands
     /// </summary>
     internal class SetContractorVatHandler : LicensedCommandBase<ContractorVatResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                return new List<ProcedureId> { ProcedureId.Kontrahenci };
-            }
+            return new List<ProcedureId> { ProcedureId.Kontrahenci };
         }
 
         private static bool VerifyParameters(IDictionary<string, object> dict, string prmName)
@@ -40,7 +37,7 @@ namespace ContractorVatCommands
         {
             if (!VerifyParameters(inputParameters, "kontrahent_nazwa"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -64,7 +61,7 @@ namespace ContractorVatCommands
                 // Nazwa1 replaces the typed name, so the reply shows the contractor's stored first
                 // name line.
                 returnParameters.SetContractorName(kon.Nazwa1);
-                returnParameters.IsEnabled = true;
+                returnParameters.IsEnabled(true);
             }
         }
     }
@@ -86,12 +83,9 @@ namespace ContractorVatResults
             kontrahent_nazwa = value;
         }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                return new object[1] { GetContractorName() };
-            }
+            return new object[1] { GetContractorName() };
         }
     }
 }

@@ -14,18 +14,15 @@ namespace CustomerCurrencyItems
         /// </summary>
         public string kontrahent_nazwa { get; set; }
         public string waluta { get; set; }
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
+            // Currency comes before the customer name here, unlike the order of the
+            // properties.
+            return new object[]
             {
-                // Currency comes before the customer name here, unlike the order of the
-                // properties.
-                return new object[]
-                {
-                    waluta,
-                    kontrahent_nazwa
-                };
-            }
+                waluta,
+                kontrahent_nazwa
+            };
         }
     }
 }

@@ -1,12 +1,6 @@
-using Dalnerix.Common.Data;
-using Common.Logic;
-using Common.Logic.Handel.FunkcjeHandlowe;
-using Common.Server;
 using Optima.Common;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;
-using Optima.Common.LogicManagers;
-using Optima.Common.Logic.DataReaders.Common;
 using AiAssistantCommands;
 using CustomerCurrencyItems;
 using System;
@@ -24,24 +18,18 @@ namespace CustomerDocuments
     /// </summary>
     abstract class CustomerDocumentCommand<TPayload> : LicensedCommandBase<TPayload> where TPayload : CustomerCurrencyItemBase, new()
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                // The assistant offers these commands only within the cash/bank documents
-                // procedure.
-                return new[] { ProcedureId.CashBankDocuments };
-            }
+            // The assistant offers these commands only within the cash/bank documents
+            // procedure.
+            return new[] { ProcedureId.CashBankDocuments };
         }
 
-        public override IReadOnlyCollection<License> Licenses
+        public override IReadOnlyCollection<License> Licenses()
         {
-            get
-            {
-                return new License[]{
-                    License.CashBankPlus, License.CashBank
-                };
-            }
+            return new License[]{
+                License.CashBankPlus, License.CashBank
+            };
         }
 
         private static bool HasValidIdentifier(IDictionary<string, object> payload, string name)
@@ -53,7 +41,7 @@ namespace CustomerDocuments
         {
 
             // Stays false unless the document is saved, including when no single customer matches.
-            result.IsEnabled = false;
+            result.IsEnabled(false);
             string kontrahentNazwa;
             string waluta;
 
@@ -88,7 +76,7 @@ namespace CustomerDocuments
                     // Saves the document together with any generated elements in one call.
                     session.Save();
 
-                    result.IsEnabled = true;
+                    result.IsEnabled(true);
                     result.kontrahent_nazwa = kontrahentNazwa;
                     result.waluta = waluta;
                 }

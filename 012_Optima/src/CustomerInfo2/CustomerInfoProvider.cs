@@ -1,6 +1,5 @@
 using Optima.Common;
 using Optima.Common.Helpers;
-using Optima.Common.IntegratedUpdate;
 using Optima.Common.Logic.Services;
 using Optima.Common.Logic.Sms;
 

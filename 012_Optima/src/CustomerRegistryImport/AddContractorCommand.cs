@@ -24,12 +24,9 @@ private dynamic gusInfo;
 private CustomerGusImportHandler customerGusImportHandler;
 private CustomerVatStatusChecker customerVatStatusChecker;
 
-public override IReadOnlyCollection<ProcedureId> ProcedureIds
+public override IReadOnlyCollection<ProcedureId> ProcedureIds()
 {
-    get
-    {
-        return new[] { ProcedureId.ContractorsList };
-    }
+    return new[] { ProcedureId.ContractorsList };
 }
 
 private static bool CheckHasValue(IDictionary<string, object> parameters, string key)

@@ -13,9 +13,9 @@ namespace DocumentAcceptance
     [AiAssistantCommand(AiAssistantCommandType.AcceptDocument)]
     internal class AcceptDocumentCommand : LicensedCommandBase<AcceptDocumentResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get { return new[] { (ProcedureId)25004 }; }
+            return new[] { (ProcedureId)25004 };
         }
 
         private static bool HasValue(IDictionary<string, object> dict, string key)
@@ -31,7 +31,7 @@ namespace DocumentAcceptance
             if (!HasValue(parameters, "dokument_numer"))
             {
                 // Without a document number the command is disabled and no session is opened.
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             var numerDokumentu = parameters["dokument_numer"].ToString();
@@ -44,7 +44,7 @@ namespace DocumentAcceptance
                 if (dokument.Bufor < 0)
                 {
                     result.SetFullNumber(dokument.NumerPelny);
-                    result.IsEnabled = false;
+                    result.IsEnabled(false);
                     return;
                 }
                 dokument.Bufor = 0;
@@ -53,7 +53,7 @@ namespace DocumentAcceptance
                 dokument.Verify();
                 session.Save();
                 result.SetFullNumber(dokument.NumerPelny);
-                result.IsEnabled = true;
+                result.IsEnabled(true);
             }
         }
     }

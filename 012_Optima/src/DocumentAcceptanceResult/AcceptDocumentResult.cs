@@ -26,7 +26,7 @@ namespace DocumentAcceptanceResult
         /// The full number is the only success argument, so it is null if the setter was never
         /// called.
         /// </summary>
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
                 {
                     GetFullNumber()
                 };

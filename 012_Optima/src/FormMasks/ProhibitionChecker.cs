@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 
 using Optima.Common;
-using Optima.Common.Cache;
 using Optima.Common.DataAccess;
 using Optima.Common.Enums;
 using Optima.Common.Logic.Cache;
-using Optima.Common.Logic.LoginServices;
-using Optima.Common.Logic.Model.CDN.Operator.Repo;
-using Optima.Common.ProcedureApi;
 
 namespace FormMasks
 {

@@ -1,12 +1,3 @@
-using Dalnerix.Common.Core.Localization;
-using Dalnerix.Common.Data;
-using Dalnerix.Common.Data.Converters;
-using Common.Logic;
-using Common.Logic.Config;
-using Common.Logic.Functions;
-using Common.Logic.RaportySQL;
-using Common.Logic.WindowsFormsInterfaces;
-using Common.Server;
 using Optima.Common;
 using Optima.Common.Logic.AiAssistant;
 using SmartAssembly.Attributes;

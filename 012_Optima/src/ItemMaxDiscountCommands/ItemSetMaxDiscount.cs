@@ -20,12 +20,9 @@ namespace ItemMaxDiscountCommands
     /// </summary>
     internal class SetItemMaxDiscountHandler : LicensedCommandBase<ItemMaxDiscountResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                return new List<ProcedureId> { ProcedureId.Towary };
-            }
+            return new List<ProcedureId> { ProcedureId.Towary };
         }
 
         /// <summary>
@@ -45,13 +42,13 @@ namespace ItemMaxDiscountCommands
         {
             if (!VerifyParameters(inputParameters, "towar_nazwa"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
             if (!VerifyParameters(inputParameters, "rabat"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -69,7 +66,7 @@ namespace ItemMaxDiscountCommands
             // values are not checked here.
             if( rabat > 99.99m )
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -78,7 +75,7 @@ namespace ItemMaxDiscountCommands
 
             if( twrId == 0 ) 
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -96,7 +93,7 @@ namespace ItemMaxDiscountCommands
                 // The stored item name overwrites the typed one once the save succeeds.
                 returnParameters.SetItemName(towar.Nazwa);
                 returnParameters.SetDiscountPercent(rabat);
-                returnParameters.IsEnabled = true;
+                returnParameters.IsEnabled(true);
             }
         }
     }
@@ -131,14 +128,11 @@ namespace ItemMaxDiscountResults
             rabat = value;
         }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                // The arguments come in discount-then-name order, which is the reverse of the
-                // field order, and the success message template depends on this.
-                return new object[2] { GetDiscountPercent(), GetItemName() };
-            }
+            // The arguments come in discount-then-name order, which is the reverse of the
+            // field order, and the success message template depends on this.
+            return new object[2] { GetDiscountPercent(), GetItemName() };
         }
     }
 }

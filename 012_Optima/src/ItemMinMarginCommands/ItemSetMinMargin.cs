@@ -20,12 +20,9 @@ namespace ItemMinMarginCommands
     /// </summary>
     internal class SetItemMinMarginHandler : LicensedCommandBase<ItemMinMarginResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                return new List<ProcedureId> { ProcedureId.Towary };
-            }
+            return new List<ProcedureId> { ProcedureId.Towary };
         }
 
         private static bool VerifyParameters(IDictionary<string, object> dict, string prmName)
@@ -42,7 +39,7 @@ namespace ItemMinMarginCommands
         {
             if (!VerifyParameters(inputParameters, "towar_nazwa"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -50,7 +47,7 @@ namespace ItemMinMarginCommands
             // exactly.
             if (!VerifyParameters(inputParameters, "marża"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -66,7 +63,7 @@ namespace ItemMinMarginCommands
             // exceed 100 percent. Negative values pass.
             if( marza > 99999.99m )
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -75,7 +72,7 @@ namespace ItemMinMarginCommands
 
             if( twrId == 0 ) 
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -93,7 +90,7 @@ namespace ItemMinMarginCommands
 
                 returnParameters.SetItemName(towar.Nazwa);
                 returnParameters.SetMinMargin(marza);
-                returnParameters.IsEnabled = true;
+                returnParameters.IsEnabled(true);
             }
         }
     }
@@ -128,14 +125,11 @@ namespace ItemMinMarginResults
             marza = value;
         }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                // The arguments come in margin-then-name order, and the message template depends
-                // on this positional order.
-                return new object[2] { GetMinMargin(), GetItemName() };
-            }
+            // The arguments come in margin-then-name order, and the message template depends
+            // on this positional order.
+            return new object[2] { GetMinMargin(), GetItemName() };
         }
     }
 }

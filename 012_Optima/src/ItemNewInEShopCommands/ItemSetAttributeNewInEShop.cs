@@ -18,29 +18,23 @@ namespace ItemNewInEShopCommands
     /// </summary>
     internal class SetItemNewInEShopHandler : LicensedCommandBase<ItemNameResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                return new List<ProcedureId> { ProcedureId.Towary };
-            }
+            return new List<ProcedureId> { ProcedureId.Towary };
         }
 
         /// <summary>
         /// Both the e-shop and trade licences are listed, and the base class decides how they are
         /// combined.
         /// </summary>
-        public override IReadOnlyCollection<License> Licenses
+        public override IReadOnlyCollection<License> Licenses()
         {
-            get
+            List<License> licenses = new List<License>
             {
-                List<License> licenses = new List<License>
-                {
-                    License.ESklep,
-                    License.Handel
-                };
-                return licenses;
-            }
+                License.ESklep,
+                License.Handel
+            };
+            return licenses;
         }
 
         private static bool VerifyParameters(IDictionary<string, object> dict, string prmName)
@@ -57,7 +51,7 @@ namespace ItemNewInEShopCommands
             // command stops with IsEnabled false.
             if (!VerifyParameters(inputParameters, "towar_nazwa"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -69,7 +63,7 @@ namespace ItemNewInEShopCommands
             // enabled instead of opening a session.
             if( twrId == 0 ) 
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -92,7 +86,7 @@ namespace ItemNewInEShopCommands
                 // The result carries the name stored in the database rather than the name that was
                 // typed, so the reply shows the item's actual name.
                 returnParameters.SetResultName(towar.Nazwa);
-                returnParameters.IsEnabled = true;
+                returnParameters.IsEnabled(true);
             }
         }
     }
@@ -114,12 +108,9 @@ namespace ItemNameResults
             towar_nazwa = value;
         }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                return new object[1] { GetResultName() };
-            }
+            return new object[1] { GetResultName() };
         }
     }
 }

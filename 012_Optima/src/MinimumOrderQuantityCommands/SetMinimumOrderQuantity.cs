@@ -20,29 +20,23 @@ namespace MinimumOrderQuantityCommands
     /// </summary>
     internal class SetMinimumOrderQuantityHandler : LicensedCommandBase<MinimumOrderQuantityResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                return new List<ProcedureId> { ProcedureId.Towary };
-            }
+            return new List<ProcedureId> { ProcedureId.Towary };
         }
 
         /// <summary>
         /// The e-shop and trade licences are declared in the same way as for the e-shop novelty
         /// command.
         /// </summary>
-        public override IReadOnlyCollection<License> Licenses
+        public override IReadOnlyCollection<License> Licenses()
         {
-            get
+            List<License> licenses = new List<License>
             {
-                List<License> licenses = new List<License>
-                {
-                    License.ESklep,
-                    License.Handel
-                };
-                return licenses;
-            }
+                License.ESklep,
+                License.Handel
+            };
+            return licenses;
         }
 
         private static bool VerifyParameters(IDictionary<string, object> dict, string prmName)
@@ -59,13 +53,13 @@ namespace MinimumOrderQuantityCommands
         {
             if (!VerifyParameters(inputParameters, "towar_nazwa"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
             if (!VerifyParameters(inputParameters, "ilosc"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -83,7 +77,7 @@ namespace MinimumOrderQuantityCommands
 
             if( twrId == 0 ) 
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -103,7 +97,7 @@ namespace MinimumOrderQuantityCommands
 
                 returnParameters.SetItemName(towar.Nazwa);
                 returnParameters.SetQuantity(inputParameters["ilosc"].ToString());
-                returnParameters.IsEnabled = true;
+                returnParameters.IsEnabled(true);
             }
         }
     }
@@ -136,14 +130,11 @@ namespace MinimumOrderQuantityResults
             ilosc = value;
         }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                // The arguments come in quantity-then-name order, which the success message
-                // template depends on.
-                return new object[2] { GetQuantity(), GetItemName() };
-            }
+            // The arguments come in quantity-then-name order, which the success message
+            // template depends on.
+            return new object[2] { GetQuantity(), GetItemName() };
         }
     }
 }

@@ -6,7 +6,6 @@ using AiAssistantCommands;
 using CommandAttributes;
 using Sales.Integration;
 using CDNBase;
-using Optima.Common.Integration;
 using Optima.Common.Helpers;
 using CDNHeal;
 using OP_KASBOLib;

@@ -27,7 +27,7 @@ namespace PeriodAcceptanceParams
         /// <summary>
         /// Start then end of the period, in the order the success format expects.
         /// </summary>
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
                 {
                     OkresOd,
                     OkresDo

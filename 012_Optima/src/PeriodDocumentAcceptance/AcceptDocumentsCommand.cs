@@ -14,9 +14,9 @@ namespace PeriodDocumentAcceptance
     [AiAssistantCommand(AiAssistantCommandType.AcceptDocuments)]
     internal class AcceptDocumentsCommand : LicensedCommandBase<AcceptDocumentsArgs>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get { return new[] { (ProcedureId)25004 }; }
+            return new[] { (ProcedureId)25004 };
         }
 
         private static bool HasValue(IDictionary<string, object> dict, string key)
@@ -32,12 +32,12 @@ namespace PeriodDocumentAcceptance
         {
             if (!HasValue(parameters, "okres_od"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "okres_do"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             // The raw strings are stored before parsing, so the result shows them as given even if
@@ -76,7 +76,7 @@ namespace PeriodDocumentAcceptance
             }
             // Enabled only when at least one document was saved; an empty range or all skipped or
             // failed documents give false.
-            result.IsEnabled = someDocSaved;
+            result.IsEnabled(someDocSaved);
         }
     }
 }

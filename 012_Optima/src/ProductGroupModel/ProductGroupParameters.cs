@@ -33,12 +33,9 @@ namespace ProductGroupModel
         /// Arguments are passed in the order item name, then group, so any success message built
         /// from them must use that positional order.
         /// </summary>
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                return new object[2] { GetItemName(), Grupa };
-            }
+            return new object[2] { GetItemName(), Grupa };
         }
     }
 }

@@ -18,8 +18,8 @@ namespace RecalcAbsenceLimit
     [DoNotPruneType]
     internal class RecalcAbsenceLimitCommand : LicensedCommandBase<RecalcAbsenceLimitCommandParams>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.KadryPrzeliczenieLimituNieobecnosci };
-        public override IReadOnlyCollection<License> Licenses => new[] { License.Common, License.CommonHr };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.KadryPrzeliczenieLimituNieobecnosci };
+        public override IReadOnlyCollection<License> Licenses() => new[] { License.Common, License.CommonHr };
 
         private static bool IsParam(IDictionary<string, object> parameters, string key)
         {
@@ -30,13 +30,13 @@ namespace RecalcAbsenceLimit
         {
             if (!IsParam(parameters, "pracownik_akronim"))
             {
-                response.IsEnabled = false;
+                response.IsEnabled(false);
                 return;
             }
 
             if (!IsParam(parameters, "rok"))
             {
-                response.IsEnabled = false;
+                response.IsEnabled(false);
                 return;
             }
 
@@ -47,7 +47,7 @@ namespace RecalcAbsenceLimit
 
             using (var sessionClass = Context.OptimaAccess.CreateSession() as AdoSessionClass)
             {
-                response.IsEnabled = kadryProvider.RecalculateLeaveLimits(sessionClass, akronim, rok);
+                response.IsEnabled(kadryProvider.RecalculateLeaveLimits(sessionClass, akronim, rok));
                 response.SetEmployeeAcronym(akronim);
                 response.Rok = rok.ToString();
             }
@@ -76,13 +76,13 @@ namespace IH3WavXVRhwc47IsfyGy
 
         #region FormattedCommandResult override
 
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
         {
             GetEmployeeAcronym(),
             Rok
         };
 
-        protected override object[] FailureArguments => new object[]
+        protected override object[] FailureArguments() => new object[]
         {
             GetEmployeeAcronym(),
             Rok

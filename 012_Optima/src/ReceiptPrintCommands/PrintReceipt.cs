@@ -19,16 +19,13 @@ namespace ReceiptPrintCommands
     /// </summary>
     internal class PrintReceiptHandler : LicensedCommandBase<ReceiptPrintResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
+            return new List<ProcedureId>
             {
-                return new List<ProcedureId>
-                {
-                    ProcedureId.PosRegisterSale,
-                    ProcedureId.LogicFormless
-                };
-            }
+                ProcedureId.PosRegisterSale,
+                ProcedureId.LogicFormless
+            };
         }
 
         private static bool VerifyParameters(IDictionary<string, object> dict, string prmName)
@@ -40,7 +37,7 @@ namespace ReceiptPrintCommands
         {
             if (!VerifyParameters(inputParameters, "dokument_numer"))
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
             string dokumentNumer = inputParameters["dokument_numer"].ToString();
@@ -58,7 +55,7 @@ namespace ReceiptPrintCommands
 
             if (idPar == 0)
             {
-                returnParameters.IsEnabled = false;
+                returnParameters.IsEnabled(false);
                 return;
             }
 
@@ -76,14 +73,14 @@ namespace ReceiptPrintCommands
 
                 if (zeroValues == 1)
                 {
-                    returnParameters.IsEnabled = false;
+                    returnParameters.IsEnabled(false);
                     return;
                 }
                 // TrN_Fiskalna equal to 1 means the document is already fiscalised, and it is not
                 // printed a second time.
                 if (fiskalna == 1)
                 {
-                    returnParameters.IsEnabled = false;
+                    returnParameters.IsEnabled(false);
                     return;
                 }
 
@@ -94,7 +91,7 @@ namespace ReceiptPrintCommands
                 // The session is kept alive until fiscalisation returns, because the login handed
                 // to the fiscal object belongs to it.
                 GC.KeepAlive(session);
-                returnParameters.IsEnabled = true;
+                returnParameters.IsEnabled(true);
             }
         }
     }
@@ -116,12 +113,9 @@ namespace ReceiptPrintResults
             dokument_numer = value;
         }
 
-        protected override object[] SuccessArguments
+        protected override object[] SuccessArguments()
         {
-            get
-            {
-                return new object[1] { GetDocumentNumber() };
-            }
+            return new object[1] { GetDocumentNumber() };
         }
     }
 }

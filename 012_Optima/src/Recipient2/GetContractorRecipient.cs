@@ -7,7 +7,6 @@ using AiAssistantCommands;
 using CommandAttributes;
 using Sales.Integration;
 using CDNBase;
-using Optima.Common.Integration;
 using CDNHeal;
 
 namespace Recipient2

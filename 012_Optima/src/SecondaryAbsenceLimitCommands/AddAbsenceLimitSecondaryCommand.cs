@@ -23,8 +23,8 @@ namespace SecondaryAbsenceLimitCommands
         /// Same requirements as AddAbsenceLimitCommand, but registered for the AddAbsenceLimit
         /// command type.
         /// </summary>
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.FunHRHR };
-        public override IReadOnlyCollection<License> Licenses => new[] { License.HRKSIEMKAM1, License.HRKSIEMKAM50 };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.FunHRHR };
+        public override IReadOnlyCollection<License> Licenses() => new[] { License.HRKSIEMKAM1, License.HRKSIEMKAM50 };
 
         /// <summary>
         /// A missing or null "rok" or "pracownik_akronim" fails the command before any session is
@@ -34,13 +34,13 @@ namespace SecondaryAbsenceLimitCommands
         {
             if (!HasParameter(parameters, @"rok"))
             {
-                operationResult.IsEnabled = false;
+                operationResult.IsEnabled(false);
                 return;
             }
 
             if (!HasParameter(parameters, @"pracownik_akronim"))
             {
-                operationResult.IsEnabled = false;
+                operationResult.IsEnabled(false);
                 return;
             }
 
@@ -54,7 +54,7 @@ namespace SecondaryAbsenceLimitCommands
 
                 // This command uses SetLeaveLimit instead of ApproveAbsenceLimit. The acronym and
                 // year are then stored for the messages.
-                operationResult.IsEnabled = approver.SetLeaveLimit(session, akronim, rok);
+                operationResult.IsEnabled(approver.SetLeaveLimit(session, akronim, rok));
 
                 operationResult.SetEmployeeAcronym(akronim);
                 operationResult.Rok = rok;

@@ -18,14 +18,14 @@ namespace SetCalendarHolidays
     [DoNotPruneType]
     internal class SetCalendarHolidaysCommand : LicensedCommandBase<SetCalendarHolidaysData2>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[] { ProcedureId.KadryNieobecnosciSlownikiKalendarzeZmiany };
-        public override IReadOnlyCollection<License> Licenses => new[] { License.Common, License.CommonHr };
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[] { ProcedureId.KadryNieobecnosciSlownikiKalendarzeZmiany };
+        public override IReadOnlyCollection<License> Licenses() => new[] { License.Common, License.CommonHr };
 
         protected override void ExecuteCore(IDictionary<string, object> parameters, SetCalendarHolidaysData2 response)
         {
             if (!IsAllNeededParamtersPresent(parameters))
             {
-                response.IsEnabled = false;
+                response.IsEnabled(false);
                 return;
             }
 
@@ -34,7 +34,7 @@ namespace SetCalendarHolidays
             var payrollService = new PayrollEmployeeService(Context);
             using (var sessionClass = Context.OptimaAccess.CreateSession() as AdoSessionClass)
             {
-                response.IsEnabled = payrollService.ApplyHolidayCalendar(sessionClass, kalendarzNazwa, rok);
+                response.IsEnabled(payrollService.ApplyHolidayCalendar(sessionClass, kalendarzNazwa, rok));
                 response.SetCalendarName(kalendarzNazwa);
                 response.Rok = rok;
             }
@@ -70,13 +70,13 @@ namespace SetCalendarHolidaysData
 
         #region FormattedCommandResult override
 
-        protected override object[] SuccessArguments => new object[]
+        protected override object[] SuccessArguments() => new object[]
         {
             GetCalendarName(),
             Rok
         };
 
-        protected override object[] FailureArguments => new object[]
+        protected override object[] FailureArguments() => new object[]
         {
             GetCalendarName(),
             Rok

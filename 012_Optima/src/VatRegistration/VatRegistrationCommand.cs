@@ -1,12 +1,3 @@
-using Dalnerix.Common.Core.Localization;
-using Common.Core;
-using Dalnerix.Common.Data;
-using Dalnerix.Common.Data.Converters;
-using Common.Logic;
-using Common.Logic.Config;
-using Common.Logic.Functions;
-using Common.Logic.RaportySQL;
-using Common.Server;
 using Optima.Common;
 using Optima.Common.Licensing;
 using Optima.Common.Logic.AiAssistant;
@@ -29,24 +20,18 @@ namespace VatRegistration
     [DoNotPruneType]
     class VatRegistrationCommand : LicensedCommandBase<VatRegistrationResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds()
         {
-            get
-            {
-                // The assistant offers this command only within the VAT registers procedure.
-                return new[] { ProcedureId.VatRegisters };
-            }
+            // The assistant offers this command only within the VAT registers procedure.
+            return new[] { ProcedureId.VatRegisters };
         }
 
-        public override IReadOnlyCollection<License> Licenses
+        public override IReadOnlyCollection<License> Licenses()
         {
-            get
-            {
-                // Either of these licenses enables the command.
-                return new License[]{
-                    License.AccountingPackage, License.FinancialManagement
-                };
-            }
+            // Either of these licenses enables the command.
+            return new License[]{
+                License.AccountingPackage, License.FinancialManagement
+            };
         }
 
         /// <summary>
@@ -62,7 +47,7 @@ namespace VatRegistration
             // IsEnabled stays false when the input is rejected, so the result reports the failure
             // text.
             bool isValid = IsValid(payload);
-            result.IsEnabled = isValid;
+            result.IsEnabled(isValid);
             if (!isValid)
             {
                 return;
@@ -107,7 +92,7 @@ namespace VatRegistration
 
                 result.DocumentNumber = DocumentNumber;
                 result.SetSchemeName(NameSchema);
-                result.IsEnabled = true;
+                result.IsEnabled(true);
             }
         }
     }

@@ -25,7 +25,7 @@ namespace VatRegistrationResults
 
         public override string Validate()
         {
-            if (IsEnabled)
+            if (IsEnabled())
             {
                 // When IsEnabled is true the success message is used. Otherwise the failure
                 // message is used, with the same values.

@@ -14,6 +14,6 @@ namespace Workers
         /// The token defaults to an empty token, which can never be cancelled, so callers that pass
         /// nothing cannot stop the call.
         /// </summary>
-        Task<string> ExecuteAsync(System.Threading.CancellationToken cancellationToken = new System.Threading.CancellationToken());
+        Task<string> Authorize(System.Threading.CancellationToken cancellationToken = new System.Threading.CancellationToken());
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using Optima.ResourceService.OpConst;
 
 namespace Optima.Common.View.Common
 {

@@ -1,26 +1,17 @@
 using System;
-using Optima.Common.Connections;
 using OP_CSRSLib;
 using OP_SEKLib;
-using Optima.Common.Crypto;
-using Optima.Common.ExtensionMethods;
 using Optima.Common.Helpers;
 using Optima.Common.Licensing;
 using Optima.Common.Logic.Services;
-using Optima.Common.Printing;
 using Optima.Common.View;
 using Optima.Common.View.Enums;
 using Optima.Results;
 
 using CDNBase;
 using CDNDeklaracje;
-using Optima.Common.Core;
-using Optima.Common.CzynnosciRozne;
-using Optima.Common.CzynnosciRozne.Contracts;
-using Optima.Common.CzynnosciRozne.Model;
 using Optima.Common.Enums;
 using Optima.Common.Logic;
-using Optima.Common.PraceZlecenia.Contracts;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.ViewResources;
 using Common = Optima.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ADODB;
-using Optima.Common.ExtensionMethods;
 
 namespace Optima.Common.View.Common
 {

@@ -1,6 +1,5 @@
 using System;
 using Optima.Common.Logic;
-using Optima.Common.Logic.DataAccess.ReadRecord;
 using Optima.Common.View.Presenters;
 using CDNKH;
 using System.ComponentModel;

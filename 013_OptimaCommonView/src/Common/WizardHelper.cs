@@ -5,7 +5,6 @@ using Optima;
 using Optima.Common.Enums;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Messages;
-using Optima.Common.Template;
 using Optima.Common.View.Properties;
 using Optima.Common;
 using Optima.Common.Logic.Log;

@@ -20,29 +20,29 @@ namespace Optima.Common.View.ConfigTree {
 			this.nodesDict = new SortedDictionary<string, ConfigTreeNode>();
 		}
 
-		public void Register(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas) {
+		public void Register(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas) {
 			this.Register(path, viewId, name, description, schemas, null, null);
 		}
 
-		public void Register(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas, object parameter) {
+		public void Register(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas, object parameter) {
 			this.Register(path, viewId, name, description, schemas, null, parameter);
 		}
 
-		public void Register(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas, Func<bool> predicate, object parameter) {
+		public void Register(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas, Func<bool> predicate, object parameter) {
 			this.Register(path, viewId, name, description, schemas, predicate, parameter);
 		}
 
-		public void Register(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas, Func<bool> predicate) {
+		public void Register(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas, Func<bool> predicate) {
 			this.Register(path, viewId, name, description, schemas, predicate, null);
 		}
 
-		public void Register(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas, bool predicate) {
+		public void Register(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas, bool predicate) {
 			if (predicate) {
 				this.Register(path, viewId, name, description, schemas, null, null);
 			}
 		}
 
-		public void Register(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas, bool predicate, object parameter) {
+		public void Register(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas, bool predicate, object parameter) {
 			if (predicate) {
 				this.Register(path, viewId, name, description, schemas, null, parameter);
 			}
@@ -54,7 +54,7 @@ namespace Optima.Common.View.ConfigTree {
 		/// container, which is cast back on each add, so a plain node already stored at that path
 		/// makes the cast fail.
 		/// </summary>
-		void Register(string path, ViewId viewId, string name, string description, Common.ConfigurationSchema schemas, Func<bool> predicate, object parameter) {
+		void Register(string path, ViewId viewId, string name, string description, Optima.Common.ConfigurationSchema schemas, Func<bool> predicate, object parameter) {
 			if (predicate == null) {
 				this.nodesDict[path] = this.CreateNode(viewId, path, name, description, schemas, parameter);
 
@@ -124,7 +124,7 @@ namespace Optima.Common.View.ConfigTree {
 			return pathArray.Take(subpathArray.Length).SequenceEqual(subpathArray);
 		}
 
-		ConfigTreeNode CreateNode(ViewId viewId, string path, string name, string description, Common.ConfigurationSchema schemas, object parameter) {
+		ConfigTreeNode CreateNode(ViewId viewId, string path, string name, string description, Optima.Common.ConfigurationSchema schemas, object parameter) {
 			// ViewId.None makes a folder node with no view; any other id makes a leaf that opens
 			// that view.
 			if (viewId == ViewId.None) {

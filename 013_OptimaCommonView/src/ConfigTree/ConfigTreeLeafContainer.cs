@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-
-using Optima.Common.Logic.ConfigBase;
 using Optima.Common.Resources;
-using Optima.Common.Resources.ConfigTree;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.View.ConfigTree

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-
-using Optima.Common.Logic.ConfigBase;
-using Optima.Common.Dto.ConfigBase;
 using Optima.Common.Logic.Helpers;
 using Optima.Common.Resources;
 using Optima.Common.View.ConfigTree;
-using Optima.Common.Resources.ConfigTree;
 
 
 namespace Optima.Common.View.ConfigTree

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-
-using Optima.Common.Logic.ConfigBase;
 using Optima.Common.Resources;
-using Optima.Common.Resources.ConfigTree;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.View.ConfigTree

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.DynamicParametersLanguage.ValueEditParameters;
 
 namespace Optima.Common.View.DynamicParametersLanguage
 {

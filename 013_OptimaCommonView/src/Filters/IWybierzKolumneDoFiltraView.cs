@@ -5,7 +5,7 @@ namespace Optima.Common.View.Filters
     /// <summary>
     /// Interfejs okna, wyświetlającego listę kolumn umożliwiających definiowanie filtra w zależności od wybranej kolumny.
     /// </summary>
-    public interface IWybierzKolumneDoFiltraView : IMultiListView
+    public interface IWybierzKolumneDoFiltraView : IMultiListView, ILookupListView
     {
         /// <summary>
         /// Entities whose columns can be filtered; SelectedColumn picks one and SelectedItem is the

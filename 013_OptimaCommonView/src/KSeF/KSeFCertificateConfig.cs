@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Optima.Common.Logic.Certificates;
 using Optima.Common.Logic.KSeF;
 using Optima.Common.Logic.Messages;
-using Optima.Common.Logic.Security;
-using Optima.Common.View.Certificates;
 using Optima.Common.View.Common;
 using System.Linq;
 using CDNBase;

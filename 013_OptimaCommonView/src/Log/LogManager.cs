@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Resources;
 using System.Threading;
-using Common.View;
+using Optima.Common.View;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Log;

@@ -1,6 +1,6 @@
 using System;
 
-using Common.View;
+using Optima.Common.View;
 using Optima.Common.Logic.Log;
 using Optima.Common.View.Presenters;
 

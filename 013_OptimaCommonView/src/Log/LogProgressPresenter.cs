@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 
-using Common.View;
+using Optima.Common.View;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Log;
 using Optima.Common.View.Presenters;

@@ -8,6 +8,7 @@ namespace Optima.Common.View.MainViewInterfaces
 	using System.Linq;
 	using System.Text.RegularExpressions;
 	using Helpers;
+	using Optima.Common.Helpers;
 	using log4net;
 
 	/// <summary>
@@ -328,7 +329,7 @@ namespace Optima.Common.View.MainViewInterfaces
 				// The first value for a key wins; later duplicates are ignored.
 				if (!ContainsKey(key))
 				{
-					Add(key, parameters[valueIndex]);
+					Add(key, remover.Replace(parameters[valueIndex], "$1"));
 				}
 			}
 

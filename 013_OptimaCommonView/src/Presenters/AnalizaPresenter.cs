@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using Dalnerix.SSO.Client;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.Logic.CulturesManager;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.ExceptionAndLogging;
-using Optima.Common.Logic.FillDataGridViewHelper;
 using Optima.Common.View.Properties;
 
 namespace Optima.Common.View.Presenters

@@ -29,7 +29,7 @@ namespace Optima.Common.View.Presenters
             Backup,
             RestoreFirm
         }
-        public enum ConfigModeEnum { Undefined = -1, CreateDatabase, RestoreDatabase}
+        public enum ConfigModeEnum { Undefined = -1, CreateDatabase, RestoreDatabase, Base = CreateDatabase, Config = CreateDatabase, NewDatabase = CreateDatabase, File = RestoreDatabase, FileDatabase = RestoreDatabase }
         public ConfigModeEnum ConfigMode { get; set; }
         #endregion
         #region private
@@ -39,7 +39,7 @@ namespace Optima.Common.View.Presenters
         public bool FirmFile { get; set; }
         public bool ConfigFile { get; set; }        
         private WizzardModeEnum _WizzardMode = WizzardModeEnum.Undefined;
-        public enum BackupModeEnum { Undefined = -1, MainAndConfig = 0, OnlyMain, OnlyConfig }
+        public enum BackupModeEnum { Undefined = -1, MainAndConfig = 0, OnlyMain, OnlyConfig, All = MainAndConfig, FirmAndConfig = MainAndConfig, ServerFirm = MainAndConfig, Firm = OnlyMain, LocalFirm = OnlyMain, BackupModeOnlyMain = OnlyMain, BackupModeOnlyConfig = OnlyConfig }
         private BackupModeEnum _BackupMode;
         #endregion
         #region public

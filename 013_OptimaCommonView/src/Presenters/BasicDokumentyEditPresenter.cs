@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Text;
 using CDNBase;
 using Optima.Common.Helpers;
-using Optima.ResourceService.OpConst;
 using System.ComponentModel;
 
 namespace Optima.Common.View.Presenters

@@ -5,7 +5,6 @@ using Optima.Common.Helpers;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.TypedControls;
 
 namespace Optima.Common.View.Presenters
 {
@@ -13,7 +12,7 @@ namespace Optima.Common.View.Presenters
     /// Generic list presenter that runs add, edit and delete for a simple list view. It tracks at
     /// most one pending add and one pending edit session through the stored handler fields.
     /// </summary>
-    public class BasicListPresenter<T> : ComplexPresenter<T>, IListPresenter where T : ISimpleListView
+    public class BasicListPresenter<T> : ComplexPresenter<T>, IListPresenter where T : ISimpleListView, IProceduralView, IInitialableView
     {
         /// <summary>
         /// Supplies the key that identifies a row, used when the view reloads and needs to return

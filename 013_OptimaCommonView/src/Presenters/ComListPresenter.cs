@@ -5,16 +5,13 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using CDNBase;
+using App.ListBinding;
 using Common;
-using Optima.Common.Analyses;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.OperationStates;
 using Optima.Common.Proxy;
-using Optima.Common.Quokka;
-using Optima.Common.Quokka.Core;
 using Optima.Common.View.DynamicParametersLanguage;
 using Optima.Common.View.DynamicParametersLanguage.DynamicVariableSources;
 using Optima.Common.View.Presenters.Analizy;
@@ -22,15 +19,7 @@ using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.Presenters.Lanralioies;
 using Optima.Common.View.Presenters.Wydruki;
-using Optima.Common.View.Services;
-using Optima.Common.View.Utils;
-using Optima.Common.View.Utils.ViewState;
 using Optima.Common.log4netExtensions;
-using Optima.Common.Logic.Configuration;
-using Optima.Common.Logic.Configuration.Caching;
-using Optima.Common.Core.Logic.Caches.Page;
-using Optima.Common.Presenters.SharedView;
-using Optima.Common.Core.Logic.Caches;
 using System.ServiceModel;
 using Optima.Common.Exceptions;
 
@@ -44,7 +33,7 @@ namespace Optima.Common.View.Presenters
 		readonly ILookupListView lookupView;
 		readonly string keyField;
 		protected OpCollection collectionHelper;
-		MyDataSourceHelper dataSourceHelper;
+		ComListDataSourceBinder dataSourceHelper;
 		bool dataSourceHasValue;
 		readonly GetItemKeyDelegate getItemKeyDelegate;
 
@@ -314,9 +303,9 @@ namespace Optima.Common.View.Presenters
 		{
 			int index = -1;
 
-			if( MyDataSourceHelper.HasCollectionItemIndex( item.GetRealItem() ) )
+			if( ComListDataSourceBinder.IsDataRowObject( item.GetRealItem() ) )
 			{
-				index = MyDataSourceHelper.GetCollectionItemIndex( item.GetRealItem() );
+				index = ComListDataSourceBinder.GetRowCollectionIndex( item.GetRealItem() );
 			}
 			else if( collectionHelper != null )
 			{
@@ -330,7 +319,7 @@ namespace Optima.Common.View.Presenters
 		{
 			if( dataSourceHelper != null )
 			{
-				return dataSourceHelper.GetIndexOf( item );
+				return dataSourceHelper.GetItemIndex( item );
 			}
 			return -1;
 		}
@@ -746,7 +735,7 @@ namespace Optima.Common.View.Presenters
 
 			if( dataSourceHelper != null )
 			{
-				dataSourceHelper.OnItemAddingCancelled( e );
+				dataSourceHelper.OnItemAddingCompleted( e );
 			}
 		}
 
@@ -801,7 +790,7 @@ namespace Optima.Common.View.Presenters
 
 			if( dataSourceHelper != null )
 			{
-				dataSourceHelper.OnItemEditingCancelled( e );
+				dataSourceHelper.OnItemEditingChanged( e );
 			}
 			if( ItemEditingCancelled != null )
 			{
@@ -814,7 +803,7 @@ namespace Optima.Common.View.Presenters
 			Save( ComListSessionSaveMode.OnDeleted );
 			if( dataSourceHelper != null )
 			{
-				dataSourceHelper.OnItemsDeleted( this.KeepSelectionAfterDelete );
+				dataSourceHelper.ReloadData( this.KeepSelectionAfterDelete );
 			}
 			if( ItemsDeleted != null )
 			{
@@ -886,7 +875,7 @@ namespace Optima.Common.View.Presenters
 			}
 		}
 
-		internal MyDataSourceHelper DataSourceHelper
+		internal ComListDataSourceBinder DataSourceHelper
 		{
 			get
 			{
@@ -941,11 +930,11 @@ namespace Optima.Common.View.Presenters
 		{
 			if( dataSourceHelper == null )
 			{
-				dataSourceHelper = new MyDataSourceHelper( e.DataSource, this, View );
+				dataSourceHelper = new ComListDataSourceBinder( e.DataSource, this, View );
 			}
 			else
 			{
-				dataSourceHelper.OnDataSourceChanged( e.DataSource );
+				dataSourceHelper.SetDataSource( e.DataSource );
 			}
 		}
 

@@ -80,14 +80,14 @@ namespace Optima.Common.View.Presenters
                     ReflectionHelper.SetProperty(e.CollectionItem, View.OrderingProperty, DataSourceItemCount + 1);
         }
 
-        internal override ComListItemAddedEventArgs MakeListItemAdded(ComListItemAddingEventArgs e, SavedEventArgs ev)
+        internal override ComListItemAddedEventArgs CreateComListItemAddedEventArgs(ComListItemAddingEventArgs e, SavedEventArgs ev)
         {
             // Sublist presenters must receive sublist-specific arguments; any other type makes
             // this cast throw InvalidCastException.
             return new ComSublistItemAddedEventArgs((ComSublistItemAddingEventArgs)e, ev);
         }
 
-        internal override ComListItemEditedEventArgs MakeListItemEdited(ComListItemEditingEventArgs e, SavedEventArgs ev)
+        internal override ComListItemEditedEventArgs CreateComListItemEditedEventArgs(ComListItemEditingEventArgs e, SavedEventArgs ev)
         {
             return new ComSublistItemEditedEventArgs((ComSublistItemEditingEventArgs)e, ev);
         }

@@ -13,8 +13,6 @@ using CALREBEXBase;
 using CALREBEXHeal;
 using Optima.Common.Helpers;
 using Optima.Common.DataAccess.SqlClient;
-using Optima.Common.DataAccess.SqlClient.Extensions;
-using Optima.Common.DataAccess.SqlClient.Builders;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Messages;
 #endregion

@@ -51,7 +51,7 @@ namespace Optima.Common.View.Presenters
 				string serverName = config ? presenter.ConfigBaseServer : presenter.FirmBaseServer;
 
 				// otwiera po³¹czenie
-				string connectionString = presenter.OCVFlpcfDB(serverName, presenter.TrustedConnection(), presenter.ConnectionTimeout);
+				string connectionString = presenter.SQLBuilderConnectionString(serverName, presenter.TrustedConnection(), presenter.ConnectionTimeout);
 				ADODB.Connection connection = presenter.OpenADOConnection(connectionString, presenter.GetUserName(), presenter.GetPassword());
 
 				// Single quotes are doubled so that the path stays inside the SQL string literal.

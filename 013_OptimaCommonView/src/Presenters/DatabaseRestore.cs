@@ -250,7 +250,7 @@ namespace Optima.Common.View.Presenters
 				string query =
 					string.Format("USE {0}; INSERT cdn.BazZakazy SELECT Ope_OpeID, Baz_BazID FROM cdn.Operatorzy JOIN cdn.Bazy ON 1=1 WHERE Baz_BazID={1} AND Ope_OpeID<>{2}", database, presenter.Firma.ID, presenter.OperatorID);
 
-				string connectionString = presenter.OCVFlpcfDB(presenter.FirmBaseServer, presenter.TrustedConnection(), 0);
+				string connectionString = presenter.SQLBuilderConnectionString(presenter.FirmBaseServer, presenter.TrustedConnection(), 0);
 				ADODB.Connection connection = presenter.OpenADOConnection(connectionString, presenter.GetUserName(), presenter.GetPassword());
 				object records;
 				int options = 1;

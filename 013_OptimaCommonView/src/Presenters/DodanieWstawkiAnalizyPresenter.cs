@@ -4,7 +4,6 @@ using System.Data;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.Logic.DataProviders;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Resources;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlTypes;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Common;
-using Optima.Common.DataAccess.ORMMapping;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic.Analizy;

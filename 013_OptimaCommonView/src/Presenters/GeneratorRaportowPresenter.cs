@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.Obsluga;
-using Optima.Common.Logic.SQL;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.Logic.Obsluga.TlumaczenieWyrazen;
 
 namespace Optima.Common.View.Presenters
 {

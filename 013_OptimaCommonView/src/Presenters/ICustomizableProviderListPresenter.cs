@@ -1,5 +1,4 @@
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.Configuration;
 using Optima.Common.DataAccess;
 
 namespace Optima.Common.View.Presenters {

@@ -7,15 +7,10 @@ using Optima.Common.DataAccess.Common;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.ProcedureParameters;
-using Optima.Common.Logic.ProcedureParameters.Base;
 using Optima.Common.View.Enums;
 using Optima.Common.View.Properties;
 using Optima.Common.Licensing;
 using Optima.Common.DataAccess;
-using Optima.Common.DataAccess.ORMMapping;
-using Optima.Common.CrossResults;
-using Optima.Common.Results;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.Enums;
 

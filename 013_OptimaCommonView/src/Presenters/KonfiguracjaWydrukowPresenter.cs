@@ -8,9 +8,7 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.Wydruki;
 using Optima.Common.Logic.Log;
-using Optima.Common.Logic.UserRights;
 using Optima.Common.View.Properties;
-using Optima.Common.Logic.RenderingEngines;
 
 namespace Optima.Common.View.Presenters
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlTypes;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Common;
-using Optima.Common.DataAccess.ORMMapping;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.Enums;
 using Optima.Common.Exceptions;

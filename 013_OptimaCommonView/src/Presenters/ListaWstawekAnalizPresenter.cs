@@ -5,23 +5,13 @@ using Optima.Common.DataAccess.Querying;
 using Optima.Common.DataAccess;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.Enums;
-using Optima.Common.DynamicTypedEnums;
 using Optima.Common.View.Presenters.Lanralioies;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.Properties;
 using Optima.Common.View;
 using Optima.Common;
-
-using Optima.Common.Linq;
 using Optima.Common.Messages;
-using Optima.Common.DataBinding;
-using Optima.Common.DataBinding.Expressions;
-using Optima.Common.DataBinding.Collections.MultiColumn;
-using Optima.Common.DataBinding.SpecificMemberAccessors;
-using Optima.Common.View.Presenters.RowFilterLanralioy;
-using Optima.Common.Core.DI;
-using Optima.Common.View.Presenters.ControlStates;
 
 namespace Optima.Common.View.Presenters
 {

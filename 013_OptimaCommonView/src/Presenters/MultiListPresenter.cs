@@ -4,7 +4,6 @@ using System.Data;
 using Optima.Common.DataAccess;
 using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.Presenters.Messages;
 using Optima.Common.View.Presenters.Lanralioies;
 using Optima.Common.Logic.Filters;
 using Optima.Common.View.Filters;
@@ -673,7 +672,7 @@ namespace Optima.Common.View.Presenters
         {
             var result = base.CreateDynamicVariablesSources();
             result.Add(new MultiListPresenterBindingSource(_dataProviders, View));
-            var filterSource = new MultiListPresenterFilterSource(View.ActiveFilterHandlerView as Common.Logic.DynamicParametersLanguage.IDynamicVariableSourceFactory);
+            var filterSource = new MultiListPresenterFilterSource(View.ActiveFilterHandlerView as Optima.Common.Logic.DynamicParametersLanguage.IDynamicVariableSourceFactory);
             SetFilterDynamicVariablesSource(filterSource);
             result.Add(filterSource);
             return result;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Optima.Common.View.Validation;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.Helpers;
 

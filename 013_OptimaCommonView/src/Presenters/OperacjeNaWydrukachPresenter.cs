@@ -1,6 +1,4 @@
 using Optima.Common.Logic.Log;
-using Optima.Common.Logic.RenderingEngines;
-using Optima.Common.Logic.UserRights;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.View.Properties;
 

@@ -1,33 +1,17 @@
 using System.Collections.Generic;
 using Optima.Common.DataAccess;
-using Optima.Common.DataBinding.Collections;
-using Optima.Common.DataBinding.SpecificMemberAccessors;
-using Optima.Common.DynamicTypedEnums;
-using Optima.Common.View.Presenters.ActionStateResolvers;
-using Optima.Common.View.Presenters.ControlStates;
-using Optima.Common.View.Presenters.RowFilterLanralioy;
 using Optima.Common.View.Properties;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.DataBinding;
-using Optima.Common.View.UndoSystem;
-using Optima.Common.Logic.Exceptions;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.View.Presenters.Lanralioies;
-using Optima.Common.DRS;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.View.TreeViewExtenders;
-using Optima.Common.RegulaImportu;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.PivotGrid;
 using Optima.Common.Logic;
 using Optima.Common;
-using Optima.Common.Context;
 
 using Microsoft.Win32;
-using Optima.Common.Linq;
 using Optima.Common.Messages;
-using Optima.Common.Core.DI;
 
 namespace Optima.Common.View.Presenters
 {

@@ -1,14 +1,8 @@
 using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.DynamicParametersLanguage.Formulas;
-using Optima.Common.Logic.Exceptions;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.DRS;
-using Optima.Common.Linq;
-using Optima.Common.Context;
 using Optima.Common.Messages;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.Core.DI;
 
 namespace Optima.Common.View.Presenters
 {

@@ -1,5 +1,3 @@
-using Optima.Common.Core.DI;
-using Optima.Common.DRS;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.DynamicParametersLanguage;

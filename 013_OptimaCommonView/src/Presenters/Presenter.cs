@@ -12,8 +12,6 @@ namespace Optima.Common.View.Presenters
     using Optima.Common.View.Filters;
     using Optima.Common.View.Helpers;
     using Optima.Common.View.Presenters.Lanralioies;
-    using Optima.Core.Abstractions.Script;
-    using Optima.Core.Abstractions.WinForms.Forms;
 
     public abstract class Presenter<T> : IPresenter, IDataConsumer
         where T : IView

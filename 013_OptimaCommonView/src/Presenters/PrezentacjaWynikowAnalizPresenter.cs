@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Optima.Common.View.Presenters.Wydruki;
-using Optima.Common.View.UserControls;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Log;

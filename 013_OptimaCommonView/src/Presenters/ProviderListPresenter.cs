@@ -14,9 +14,6 @@ namespace Optima.Common.View.Presenters
     using Optima.Common.View.Presenters.Helpers;
     using Optima.Common.View.Presenters.ListEventArgs;
     using Optima.Common.View.Presenters.Lanralioies;
-    using Optima.Core.Abstractions.DynamicParameters;
-    using Optima.Core.Abstractions.Logic.Filters.EventArgs;
-    using Optima.Core.Abstractions.Logic.Filters.Interfaces;
 
     public abstract class ProviderListPresenter<T> :
         ProviderListPresenterBase<T>,
@@ -194,9 +191,9 @@ namespace Optima.Common.View.Presenters
             }
         }
 
-        internal override IRowDeletingLanralioy GetRowDeletingLanralioy()
+        internal override IRowDeletingLanralioy CurrentRowDeletingLanralioy
         {
-            return this.RowDeletingLanralioy;
+            get { return this.RowDeletingLanralioy; }
         }
 
         public override void Delete(object[] keys, bool log)

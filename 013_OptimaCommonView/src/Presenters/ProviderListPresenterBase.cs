@@ -19,7 +19,6 @@ using Optima.Common.Logic.Messages;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.Exceptions;
 using Optima.Common.View.DynamicParametersLanguage.DynamicVariableSources;
-using Optima.Common.LoginWindow;
 using LicenseManager = Optima.Common.Licensing.LicenseManager;
 using License = Optima.Common.Licensing.License;
 
@@ -47,7 +46,7 @@ namespace Optima.Common.View.Presenters
 		#region Abstrakcyjne
 
 		protected abstract string GetDeleteDescription(object key);
-		internal abstract IRowDeletingLanralioy RowDeletingLanralioy { get; }
+		internal abstract IRowDeletingLanralioy CurrentRowDeletingLanralioy { get; }
 		
 		/// <summary>
 		/// Pobiera źródło danych dla tego presentera.
@@ -174,7 +173,7 @@ namespace Optima.Common.View.Presenters
 			// The requested keys are kept so OnItemsDeleted can report which ones were not
 			// deleted; with no deleting lanralioy nothing is deleted and no event fires.
 			itemKeysToDelete = keys;
-			var deleteLanralioy = this.RowDeletingLanralioy;
+			var deleteLanralioy = this.CurrentRowDeletingLanralioy;
 			if (deleteLanralioy != null)
 			{
 				using (var deletingManager = CreateRowsDeletingManager(this.View, deleteLanralioy, log))

@@ -1,5 +1,4 @@
-using Common.Logic;
-using Common.Logic.Db;
+using Optima.Common.Logic;
 using System;
 using System.Threading.Tasks;
 

@@ -1,7 +1,8 @@
 namespace Optima.Common.View.Presenters
 {
 	/// <summary>
-	/// The 36 values run 0 to 35 in declaration order without gaps. An int cast yields these
+	/// The 36 pages run 0 to 35 in declaration order without gaps; the names after them are the same pages
+	/// as the 014 sheets name them, and three values AllBaseSheet adds no page for. An int cast yields these
 	/// numbers, so renumbering a member changes its value everywhere it is cast or compared.
 	/// </summary>
 	public enum WizardPagesEnum{
@@ -40,6 +41,58 @@ namespace Optima.Common.View.Presenters
 		pageSourceFileName = 32,
 		pageFirmDestinationFileName = 33,
 		pageConfigDestinationFileName = 34,
-		pageBackupSummary = 35
+		pageBackupSummary = 35,
+
+		// The same pages as the 014 sheets name them (AllBaseSheet maps each to its page control).
+		backupContent = pageBackupContent,
+		backupFirmStartPage = pageBackupFirmStartPage,
+		backupLocalOrIBard = pageBackupLocalOrIBard,
+		backupSummary = pageBackupSummary,
+		backupVerify = pageBackupVerify,
+		ConfigAdmin = pageConfigAdmin,
+		ConfigBase = pageConfigBase,
+		ConfigChoice = pageConfigChoice,
+		ConfigDemo = pageConfigDemo,
+		ConfigDestinationFileName = pageConfigDestinationFileName,
+		ConfigFile = pageConfigFile,
+		ConfigInfo = pageConfigInfo,
+		ConfigReplace = pageConfigReplace,
+		ConfigRestoreName = pageConfigRestoreName,
+		ConfigServer = pageConfigServer,
+		ConfigTest = pageConfigTest,
+		ConnectBase = pageConnectBase,
+		ConnectInfo = pageConnectInfo,
+		ConnectName = pageConnectName,
+		ConnectTest = pageConnectTest,
+		CreateInfo = pageCreateInfo,
+		DatabaseName = pageDatabaseName,
+		FirmDestinationFileName = pageFirmDestinationFileName,
+		NoErpBaseRestoreConfirmation = pageNoErpBaseRestoreConfirmation,
+		PageAutenticationMethod = pageServerAutenticationMethod,
+		PageBackupVerify = pageBackupVerify,
+		PageConfigAutentication = pageServerConfigAutenticationMethod,
+		PageConfigDestinationFileName = pageConfigDestinationFileName,
+		PageConfigServer = pageConfigServer,
+		PageConfirmation = pageRestoreConfirmation,
+		PageContentBackup = pageBackupContent,
+		PageDatabaseName = pageDatabaseName,
+		PageFinal = pageRestoreFirmStartPage,
+		PageFirmDestinationFileName = pageFirmDestinationFileName,
+		PageFirmParams = pageSummary,
+		PageLocalBackupOrIBard = pageBackupLocalOrIBard,
+		PageNoErpDatabase = pageNoErpBaseRestoreConfirmation,
+		PageSourceFileName = pageSourceFileName,
+		PageStartBackup = pageBackupFirmStartPage,
+		PageSummaryBackup = pageBackupSummary,
+		RestoreConfirmation = pageRestoreConfirmation,
+		RestoreFirmStartPage = pageRestoreFirmStartPage,
+		ServerAutenticationMethod = pageServerAutenticationMethod,
+		ServerConfigAutenticationMethod = pageServerConfigAutenticationMethod,
+		ServerConnection = pageServerConnection,
+		SourceFileName = pageSourceFileName,
+		Summary = pageSummary,
+		PageExterior = 36,
+		PageMoveProgressBarCapabilities = 37,
+		PageRestrictNextPrevButton = 38,
 	}
 }

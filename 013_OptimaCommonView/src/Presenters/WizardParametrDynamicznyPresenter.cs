@@ -2,9 +2,7 @@ using System;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.Properties;
-using Optima.Common.Logic.FillDataGridViewHelper;
 using System.Windows.Forms;
-using Optima.Common.Logic.CulturesManager;
 
 namespace Optima.Common.View.Presenters
 {

@@ -9,7 +9,6 @@ using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Sms;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.Logic.Attributes;
-using Optima.Common.Logic.Restriction;
 
 
 using OP_CCRMLib;

@@ -1,9 +1,7 @@
 using System;
-using Optima.Common.Comax;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.View.Presenters.Wydruki;
-using Optima.Common.PodmiotService.CustomContracts.PodmiotBaseContracts.DataMembers;
 
 namespace Optima.Common.View.Wydruki {
 	/// <summary>

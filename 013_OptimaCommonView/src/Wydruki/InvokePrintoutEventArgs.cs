@@ -10,14 +10,14 @@ namespace Optima.Common.View.Wydruki
     /// </summary>
     public class InvokePrintoutEventArgs : PrintoutsContextEventArgs
     {
-        private readonly Common.Logic.Wydruki.Wydruk printout;
+        private readonly Optima.Common.Logic.Wydruki.Wydruk printout;
         private readonly UrzadzenieWydruku device;
         private readonly PrintoutContext printoutContext;
         private readonly ProcedureId calledFromProcID;
 
         public InvokePrintoutEventArgs(
       IPrintingView view,
-      Common.Logic.Wydruki.Wydruk printOut,
+      Optima.Common.Logic.Wydruki.Wydruk printOut,
       UrzadzenieWydruku device,
       ProcedureId calledFromProcID,
       PrintoutContext printoutContext = PrintoutContext.Printout)
@@ -34,7 +34,7 @@ namespace Optima.Common.View.Wydruki
 
         public UrzadzenieWydruku Device => this.device;
 
-        public Common.Logic.Wydruki.Wydruk Printout => this.printout;
+        public Optima.Common.Logic.Wydruki.Wydruk Printout => this.printout;
 
         public PrintoutContext PrintoutContext => this.printoutContext;
 

@@ -11,7 +11,7 @@ namespace Optima.Common.View.Wydruki
     public class ShowPrintoutsEventArgs : EventArgs
     {
         private readonly ICollection<PodlaczenieZestawuWydrukow> printoutsCollectionLinks;
-        private Common.Logic.Wydruki.Wydruk defPrintout;
+        private Optima.Common.Logic.Wydruki.Wydruk defPrintout;
         private ZestawWydrukow defColl;
 
         public bool preview;
@@ -28,7 +28,7 @@ namespace Optima.Common.View.Wydruki
 
         public ICollection<PodlaczenieZestawuWydrukow> PrintoutsCollectionLinks => printoutsCollectionLinks;
 
-        public Common.Logic.Wydruki.Wydruk DefaultPrintout
+        public Optima.Common.Logic.Wydruki.Wydruk DefaultPrintout
         {
             get => this.defPrintout;
             set => this.defPrintout = value;

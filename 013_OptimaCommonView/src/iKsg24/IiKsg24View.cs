@@ -3,10 +3,7 @@ using Optima.Common.View.ePracownikService;
 using System.ServiceModel;
 using Optima.Common.Logic;
 using Microsoft.Win32;
-using KSeFConnector2.Domain.Structures.Main;
-using Optima.Common.ViewsModels.Common;
 using Optima.Common.DataAccess;
-using Optima.Common.RepositoriesHelper;
 
 namespace Optima.Common.View.iKsg24
 {

@@ -1,6 +1,5 @@
 namespace Optima.Common.View.iKsiegowosc24
 {
-    using Optima.Common.Logic.iKsiegowosc24.Authorization;
 
     /// <summary>
     /// Przechowuje bieżącą implementację i przekazuje do niej wywołania.

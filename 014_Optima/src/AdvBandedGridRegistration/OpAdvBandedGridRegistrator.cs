@@ -1,8 +1,5 @@
-using Common.DataAccess;
-using Common.Logic;
 using DevExpress.Utils.Frames;
 using DevExpress.XtraEditors;
-using Common.View.Forms;
 using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.Handler;

@@ -99,7 +99,7 @@ namespace ColumnVisibilitySync
                     if (_newColumnsVisibility.ContainsKey(operatorId))
                     {
                         visibility.Clear();
-                        visibility.AddRange(_newColumnsVisibility[operatorId]);
+                        foreach (var item in _newColumnsVisibility[operatorId]) visibility[item.Key] = item.Value;
                     }
                 }
             }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BooleanEditing;
 using Priteno.Common.View.WinForms;
-using Priteno.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using V6efuHnVEyol8rOT3EZ2;

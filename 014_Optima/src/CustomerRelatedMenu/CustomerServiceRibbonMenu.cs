@@ -1,7 +1,5 @@
 using DevExpress.XtraBars;
 using Priteno.Common.View;
-using Priteno.Common.View.Intent;
-using Priteno.Common.View.Util;
 using Priteno.Common.View.WinForms;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;

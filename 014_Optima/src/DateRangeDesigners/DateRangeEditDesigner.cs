@@ -2,7 +2,6 @@ using DevExpress.Utils.Menu;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Design.Designers;
-using Optima.Common.View.WinForms.Design.Helpers;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;

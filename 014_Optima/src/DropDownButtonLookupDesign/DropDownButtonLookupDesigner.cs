@@ -46,7 +46,7 @@ namespace DropDownButtonLookupDesign
             }
         }
 
-        protected override Optima.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList CreateDesignerActionList()
+        protected override global::Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList CreateDesignerActionList()
         {
             return new Optima.Common.View.WinForms.Design.Designers.ActionLists.OpDropDownButtonLookupDesignerActionList(_parent);
         }

@@ -66,7 +66,7 @@ namespace DropDownButtonLookupDesigners
         /// <summary>
         /// Metoda tworzy listę komend kontekstowego menu kontrolki.
         /// </summary>
-        protected override Optima.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList CreateDesignerActionList()
+        protected override global::Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList CreateDesignerActionList()
         {
             // Replaces the base grid lookup action list with one bound to this control, so the
             // smart-tag menu matches its type.

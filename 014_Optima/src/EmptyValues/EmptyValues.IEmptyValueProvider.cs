@@ -1,6 +1,5 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using Optima.Common.View.Controls;
 
 namespace EmptyValues
 {

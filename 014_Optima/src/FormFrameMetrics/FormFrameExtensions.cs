@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using DevExpress.Utils.Drawing;
-using Priteno.Common.Helpers;
 
 namespace FormFrameMetrics
 {

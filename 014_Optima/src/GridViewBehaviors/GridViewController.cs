@@ -18,16 +18,13 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using GridViewContracts;
-using Priteno.Common.Helpers;
 using Priteno.Common.View.WinForms;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.GridViews;
 using Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.GridViews.Options.Column;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Settings.Customization;
-using Priteno.Common.View.WinForms.Settings.SettingItems;
 using Priteno.Common.View.WinForms.ViewResources;
 using ServerMode;
 
@@ -47,7 +44,7 @@ namespace GridViewBehaviors {
 		private readonly ICheckboxGridView extendedGridView;
 		private readonly GridViewExportHandler exportHandler;
 		private readonly GridViewPrintHandler printHandler;
-		private readonly Priteno.Common.View.WinForms.Settings.Common.LayoutHelper layoutHelper = new Priteno.Common.View.WinForms.Settings.Common.LayoutHelper();
+		private readonly Optima.Common.View.WinForms.Settings.Common.LayoutHelper layoutHelper = new Optima.Common.View.WinForms.Settings.Common.LayoutHelper();
 		private bool layoutLoading;
 		private List<GridColumn> builtInColumns;
 		private List<GridColumn> visibleBuiltInColumns;

@@ -1,4 +1,3 @@
-using Priteno.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;

@@ -3,16 +3,12 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.FilterFormatEdit;
-using Optima.Common.View.WinForms.Controls.SizeGrip;
-using Optima.Common.View.WinForms.Extensions;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using PropertyHelpers;
-using Optima.Common.View.WinForms.Controls.FilterFormatEdit.FilterTemplates;
 using Operators = Optima.Common.View.WinForms.Controls.FilterFormatEdit.Operators;
 
 namespace OpGroupDesign {

@@ -1,7 +1,5 @@
 using System;
 
-using Priteno.Common.DataAccess;
-using Priteno.Common.View.Lookups;
 
 namespace ProviderLookup
 {

@@ -7,9 +7,6 @@ namespace ProviderLookups {
 	using Optima.Common;
 	using Optima.Common.DataAccess;
 	using Optima.Common.View;
-	using Optima.Common.View.Controls;
-	using Optima.Common.View.Docking;
-	using Optima.Common.View.Events;
 	using Optima.Common.View.Lookups;
 	using Optima.Common.View.WinForms;
 	using Optima.Common.View.WinForms.Lookups;

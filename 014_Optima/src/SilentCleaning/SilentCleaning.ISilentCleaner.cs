@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using Optima.Common.View.Controls;
 
 namespace SilentCleaning
 {

@@ -1,10 +1,8 @@
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
-using Optima.Common.Util;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.TreeLists;
 using Optima.Common.View.WinForms.Controls.TreeLists.Data;
-using Optima.View.Properties;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -699,7 +697,7 @@ namespace TreeListAdapters
         /// Only added field names trigger a reload, since the loaded rows lack the new columns;
         /// removals keep the current data.
         /// </summary>
-        private void visualOwner_FieldNamesChanged(object sender, Optima.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e)
+        private void visualOwner_FieldNamesChanged(object sender, global::Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e)
         {
             if (e.FieldNamesAdded)
             {

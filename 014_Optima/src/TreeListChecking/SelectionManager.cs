@@ -7,11 +7,8 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using Priteno.Common;
-using Priteno.Common.ExtensionMethods;
-using Priteno.Common.View.Common;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using Priteno.Common.View.WinForms.Controls.TreeLists;
-using Priteno.Common.View.WinForms.Controls.TreeLists.Operations;
 using DevExpress.XtraTreeList.Data;
 
 using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;

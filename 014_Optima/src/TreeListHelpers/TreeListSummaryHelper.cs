@@ -30,7 +30,7 @@ namespace TreeListHelpers
                     return !node.HasChildren;
                 case TreeListSummaryMode.BranchOnly:
                     return true;
-                case TreeListSummaryMode.All:
+                case TreeListSummaryMode.AllNodes:
                     return true;
                 default:
                     // An unrecognised mode counts no node.

@@ -20,7 +20,7 @@ namespace TreeListSummaryRules
 		{
 			// Only visible nodes count. All counts every node, LeafOnly counts nodes without
 			// children, BranchOnly counts any visible node.
-			return DevExpress.XtraTreeList.Internal.TreeListFilterHelper.IsNodeVisible(node) && (!(mode != TreeListSummaryMode.All && (mode != TreeListSummaryMode.LeafOnly || node.HasChildren)) || mode == TreeListSummaryMode.BranchOnly);
+			return DevExpress.XtraTreeList.Internal.TreeListFilterHelper.IsNodeVisible(node) && (!(mode != TreeListSummaryMode.AllNodes && (mode != TreeListSummaryMode.LeafOnly || node.HasChildren)) || mode == TreeListSummaryMode.BranchOnly);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Priteno.Common.View.WinForms.TWAIN;
 using TwainDefinitions;
 
 using TwainMessage = TwainInterop.TwainMessage;

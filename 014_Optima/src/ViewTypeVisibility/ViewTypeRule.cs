@@ -1,5 +1,4 @@
 using Optima.Common.View.WinForms.Settings.Additional;
-using Optima.Common.View.WinForms.Settings.Additional.Items;
 using System.Collections.Generic;
 
 namespace ViewTypeVisibility

@@ -1,4 +1,4 @@
 using System.Runtime.CompilerServices;
 
 // The tests drive the internal executors and uploaders against local stand-ins.
-[assembly: InternalsVisibleTo("020_IBARDConnector.Tests")]
+[assembly: InternalsVisibleTo("Optima.Tests")]

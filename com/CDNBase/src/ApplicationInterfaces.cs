@@ -35,6 +35,9 @@ namespace CDNBase
     public interface IConfiguration : IDatabase
     {
         string GUID { get; }
+
+        void Create();
+        void Restore(string FileName, int Replace);
     }
 
     /// <summary>A company database registered in the configuration database (CDN.Bazy).</summary>

@@ -131,6 +131,15 @@ namespace CDNBase
             }
         }
 
+        /// <summary>Deletes every row.</summary>
+        public void Clear()
+        {
+            ADODB.Recordset recordset = Recordset;
+            if (recordset.RecordCount > 0)
+                recordset.Delete(ADODB.AffectEnum.adAffectAll);
+            _items.Clear();
+        }
+
         /// <summary>Reads the rows again on next use (changes kept in memory are dropped).</summary>
         public void Resync(object vWhere = null)
         {

@@ -11,7 +11,7 @@ namespace CDNBase
     {
         private static readonly string[] ServerKeys = { "Data Source", "Server", "Address", "Host" };
         private static readonly string[] DatabaseKeys = { "Initial Catalog", "Database" };
-        private static readonly string[] UserKeys = { "User ID", "UID", "User" };
+        private static readonly string[] UserKeys = { "User ID", "UID", "User", "Username" };
         private static readonly string[] PasswordKeys = { "Password", "PWD" };
         private static readonly string[] TrustedKeys = { "Integrated Security", "Trusted_Connection" };
 
@@ -43,6 +43,12 @@ namespace CDNBase
             get { return _template.ContainsKey("Driver") || _template.ContainsKey("DSN"); }
         }
 
+        /// <summary>A connection string of Npgsql (Provider=Npgsql, or its Host keyword), which ADODB opens with Npgsql.</summary>
+        private bool Npgsql
+        {
+            get { return Find(new[] { "Provider" }).StartsWith("Npgsql", StringComparison.OrdinalIgnoreCase) || (!Odbc && _template.ContainsKey("Host")); }
+        }
+
         /// <summary>The connection string of this server and credentials, for another database of the same kind.</summary>
         internal string Template
         {
@@ -54,6 +60,19 @@ namespace CDNBase
             var builder = new DbConnectionStringBuilder { ConnectionString = _template.ConnectionString };
             foreach (string key in ServerKeys.Concat(DatabaseKeys).Concat(UserKeys).Concat(PasswordKeys).Concat(TrustedKeys))
                 builder.Remove(key);
+            if (Npgsql)
+            {
+                builder["Host"] = Server;
+                builder["Database"] = catalog;
+                if (Trusted_Connection != 0)
+                    builder["Integrated Security"] = "true";
+                else
+                {
+                    builder["Username"] = User;
+                    builder["Password"] = Password;
+                }
+                return builder.ConnectionString;
+            }
             builder[Odbc ? "Server" : "Data Source"] = Server;
             builder[Odbc ? "Database" : "Initial Catalog"] = catalog;
             if (Trusted_Connection != 0)
@@ -95,7 +114,7 @@ namespace CDNBase
         public int SQLType()
         {
             string kind = Find(new[] { "Provider" }) + Find(new[] { "Driver" });
-            return kind.IndexOf("postgres", StringComparison.OrdinalIgnoreCase) >= 0 ? 1 : 0;
+            return Npgsql || kind.IndexOf("postgres", StringComparison.OrdinalIgnoreCase) >= 0 ? 1 : 0;
         }
 
         /// <summary>No conversion of database versions runs here, so a database counts as of the program's version.</summary>
@@ -146,6 +165,19 @@ namespace CDNBase
             {
                 master.Close();
             }
+        }
+
+        /// <summary>Creates the database on its server.</summary>
+        public void Create()
+        {
+            OnMaster("DECLARE @sql nvarchar(max) = N'CREATE DATABASE ' + QUOTENAME(?); EXEC (@sql)", Database);
+        }
+
+        /// <summary>Restores the database from a backup file (Replace 1 overwrites one that exists).</summary>
+        public void Restore(string FileName, int Replace)
+        {
+            DestroyConnection();
+            OnMaster("RESTORE DATABASE ? FROM DISK = ?" + (Replace != 0 ? " WITH REPLACE" : string.Empty), Database, FileName);
         }
 
         public void Backup(string FileName, int Verify, string Description)
@@ -252,17 +284,6 @@ namespace CDNBase
                     "SELECT TOP 1 f.physical_device_name FROM msdb.dbo.backupset s JOIN msdb.dbo.backupmediafamily f ON f.media_set_id = s.media_set_id " +
                     "WHERE s.database_name = ? ORDER BY s.backup_finish_date DESC", Database)) ?? string.Empty;
             }
-        }
-
-        public void Create()
-        {
-            OnMaster("DECLARE @sql nvarchar(max) = N'CREATE DATABASE ' + QUOTENAME(?); EXEC (@sql)", Database);
-        }
-
-        public void Restore(string FileName, int Replace)
-        {
-            DestroyConnection();
-            OnMaster("RESTORE DATABASE ? FROM DISK = ?" + (Replace != 0 ? " WITH REPLACE" : string.Empty), Database, FileName);
         }
 
         /// <summary>Drops the database and takes it out of CDN.Bazy.</summary>

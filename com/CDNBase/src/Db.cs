@@ -2,7 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.SqlClient;
+using System.Data.Odbc;
+using System.Data.OleDb;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -19,13 +20,16 @@ namespace CDNBase
             return new COMException(message, hresult);
         }
 
-        /// <summary>A command on the connection (in its transaction); each '?' in the text takes the next value.</summary>
+        /// <summary>
+        /// A command on the connection (in its transaction); each '?' in the text takes the next value: as '?' itself for
+        /// ODBC and OLE DB, which take parameters by position, as a named @pN for the others (SqlClient, Npgsql, ...).
+        /// </summary>
         private static DbCommand Command(ADODB.Connection connection, string sql, object[] values)
         {
             DbCommand command = connection.DbConnection.CreateCommand();
             command.Transaction = connection.Transaction;
             command.CommandTimeout = connection.CommandTimeout;
-            bool named = connection.DbConnection is SqlConnection;
+            bool named = !(connection.DbConnection is OdbcConnection || connection.DbConnection is OleDbConnection);
             var text = new StringBuilder();
             int index = 0;
             foreach (char c in sql)

@@ -56,6 +56,9 @@ namespace CDNBase
 
         void Delete(object vWhere);
 
+        /// <summary>Deletes every item of the collection.</summary>
+        void Clear();
+
         void Resync(object vWhere = null);
     }
 
@@ -186,6 +189,12 @@ namespace CDNBase
         int Show(int Number, string Text);
 
         int ShowInCurrentViewContext(int Number, string Text);
+    }
+
+    /// <summary>Gives the program's text of an error message by its number (implemented by the program's message manager).</summary>
+    public interface IErrorMessageProvider
+    {
+        string GetMessage(int ID, string Description);
     }
 
     /// <summary>Sink the application calls when the login is ended from outside.</summary>

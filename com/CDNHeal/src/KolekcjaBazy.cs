@@ -227,6 +227,14 @@ namespace CDNHeal
                     recordset.Delete();
         }
 
+        /// <summary>Deletes every row of the collection (of its owner); the deletions are written when the session saves.</summary>
+        public void Clear()
+        {
+            ADODB.Recordset recordset = Recordset;
+            if (recordset.RecordCount > 0)
+                recordset.Delete(ADODB.AffectEnum.adAffectAll);
+        }
+
         /// <summary>Drops the rows read so far (and their unsaved changes); they are read again on next use.</summary>
         public void Resync(object vWhere = null)
         {

@@ -87,7 +87,7 @@ namespace CDNHeal
         string Nazwa { get; }
 
         /// <summary>The class of documents the definition numbers.</summary>
-        int Klasa { get; }
+        int Klasa { get; set; }
 
         int Nieaktywna { get; set; }
 
@@ -105,11 +105,11 @@ namespace CDNHeal
     }
 
     /// <summary>A document definition (CDN.DokDefinicje).</summary>
-    public class DefinicjaDokumentu : ObiektBazy, IDefinicjaDokumentu
+    public class DefinicjaDokumentu : ObiektBazy, CALREBEXHeal.IDefinicjaDokumentu
     {
         public string Symbol => Pole<string>("DDf_Symbol");
         public string Nazwa => Pole<string>("DDf_Nazwa");
-        public int Klasa => Pole<int>("DDf_Klasa");
+        public int Klasa { get => Pole<int>("DDf_Klasa"); set => Pole("DDf_Klasa", value); }
         public int Nieaktywna { get => Pole<int>("DDf_Nieaktywna"); set => Pole("DDf_Nieaktywna", value); }
         public string Numeracja { get => Pole<string>("DDf_Numeracja"); set => Pole("DDf_Numeracja", value); }
         public int SeriaOperatora { get => Pole<int>("DDf_SeriaOperatora"); set => Pole("DDf_SeriaOperatora", value); }
@@ -195,5 +195,17 @@ namespace CDNHeal
         int Predekretowany { get; set; }
         int PodlegaPredekretacji { get; }
         int Zatwierdzony { get; }
+    }
+}
+
+namespace CALREBEXHeal
+{
+    /// <summary>
+    /// Document definition as the CALREBEX library names it. The callers hand it on where CDNHeal.IDefinicjaDokumentu
+    /// is expected (IDDfEdycjaView.DefinicjaDokumentu) and cast CDN.DefinicjeDokumentow items to it: it is that
+    /// interface under this library's name, and the definitions implement both.
+    /// </summary>
+    public interface IDefinicjaDokumentu : CDNHeal.IDefinicjaDokumentu
+    {
     }
 }

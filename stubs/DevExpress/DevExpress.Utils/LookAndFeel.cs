@@ -25,7 +25,7 @@ namespace DevExpress.LookAndFeel
 
         public UserLookAndFeel(object owner) { this.owner = owner; }
 
-        public static UserLookAndFeel Default => defaultLookAndFeel ?? (defaultLookAndFeel = new UserLookAndFeel(null) { useDefault = false });
+        public static UserLookAndFeel Default => defaultLookAndFeel ?? (defaultLookAndFeel = new UserLookAndFeelDefault());
 
         public object OwnerControl => owner;
         public UserLookAndFeel ParentLookAndFeel { get; set; }

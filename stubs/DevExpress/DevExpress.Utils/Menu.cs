@@ -63,7 +63,7 @@ namespace DevExpress.Utils.Menu
         public event EventHandler Changed;
 
         protected virtual void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
-        public virtual void OnClick() => OnClickCore(EventArgs.Empty);
+        protected internal virtual void OnClick() => OnClickCore(EventArgs.Empty);
         protected virtual void OnClickCore(EventArgs e) => Click?.Invoke(this, e);
         public void GenerateClickEvent() => OnClick();
         public virtual void Dispose() { IsDisposed = true; }

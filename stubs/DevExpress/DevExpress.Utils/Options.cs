@@ -24,6 +24,8 @@ namespace DevExpress.Utils.Controls
         public BaseOptions(IPropertiesChangedListener listener) { }
 
         public event BaseOptionChangedEventHandler Changed;
+        /// <summary>The same notification for subclasses that forward it under their own event.</summary>
+        protected event BaseOptionChangedEventHandler ChangedCore { add => Changed += value; remove => Changed -= value; }
 
         protected bool IsLockUpdate => updateCount > 0;
 

@@ -29,7 +29,7 @@ namespace DevExpress.Utils
         public int LargeImageIndex { get; set; } = -1;
         public object Images { get; set; }
         public object LargeImages { get; set; }
-        public bool AllowGlyphSkinning { get; set; }
+        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public string ImageUri { get; set; }
         public virtual void Assign(ImageOptions source)
         {

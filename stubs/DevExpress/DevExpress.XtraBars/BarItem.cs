@@ -207,6 +207,7 @@ namespace DevExpress.XtraBars
         public virtual void Reset() { }
 
         /// <summary>Pushes the item's state to the ToolStrip items of all its links.</summary>
+        protected internal void OnItemChanged(bool onlyInvalidate) => OnItemChanged();
         protected internal virtual void OnItemChanged()
         {
             if (updateCount > 0) return;

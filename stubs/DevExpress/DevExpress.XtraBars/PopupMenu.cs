@@ -160,6 +160,17 @@ namespace DevExpress.XtraBars
         public PopupMenu() { }
         public PopupMenu(BarManager manager) : base(manager) { }
         public PopupMenu(IContainer container) : base(container) { }
+        /// <summary>The appearance of the menu's caption and items (kept; the context menu draws with the system font).</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public MenuAppearance MenuAppearance { get; } = new MenuAppearance();
+    }
+
+    public class MenuAppearance
+    {
+        public DevExpress.Utils.AppearanceObject MenuCaption { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject HeaderItemAppearance { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject SideStrip { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Menu { get; } = new DevExpress.Utils.AppearanceObject();
     }
 
     /// <summary>A popup that is open (a menu or drop-down).</summary>

@@ -37,7 +37,7 @@ namespace DevExpress.XtraCharts
         public Color TextColor { get; set; }
         public Font Font { get; set; }
         public DefaultBoolean Visibility { get; set; }
-        public bool EnableAntialiasing { get; set; } = true;
+        public DefaultBoolean EnableAntialiasing { get; set; } = DefaultBoolean.Default;
     }
     public class ChartTitle : TitleBase { public StringAlignment Alignment { get; set; } }
     public class ChartTitleCollection : List<ChartTitle> { }
@@ -77,7 +77,7 @@ namespace DevExpress.XtraCharts
         public LegendAlignmentVertical AlignmentVertical { get; set; }
         public Color TextColor { get; set; }
         public Font Font { get; set; }
-        public bool EnableAntialiasing { get; set; } = true;
+        public DefaultBoolean EnableAntialiasing { get; set; } = DefaultBoolean.Default;
         public double MaxHorizontalPercentage { get; set; } = 100;
     }
 
@@ -264,7 +264,7 @@ namespace DevExpress.XtraCharts
     }
 
     /// <summary>A chart: its series (own, or one per series member of its data source) drawn as bars.</summary>
-    public class ChartControl : Panel, ISupportInitialize
+    public class ChartControl : Panel, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
         private static readonly object customDrawSeriesPoint = new object(), customDrawAxisLabel = new object(), objectSelected = new object(), objectHotTracked = new object();
         private object dataSource;
@@ -286,7 +286,7 @@ namespace DevExpress.XtraCharts
         public Diagram Diagram { get; set; }
         public Legend Legend { get; } = new Legend();
         public ChartTitleCollection Titles { get; } = new ChartTitleCollection();
-        public bool CrosshairEnabled { get; set; }
+        public DefaultBoolean CrosshairEnabled { get; set; }
         public DefaultBoolean RuntimeHitTesting { get; set; }
         public object DataSource { get => dataSource; set { dataSource = value; Invalidate(); } }
 
@@ -409,11 +409,41 @@ namespace DevExpress.XtraCharts
             }
         }
         public void ExportToImage(string path, System.Drawing.Imaging.ImageFormat format) { using (var f = File.Create(path)) ExportToImage(f, format); }
+        /// <summary>Printed as a picture of the chart in the detail area.</summary>
+        void DevExpress.XtraPrinting.IBasePrintable.CreateArea(string areaName, DevExpress.XtraPrinting.IBrickGraphics graph)
+        {
+            if (areaName != "Detail" || !(graph is DevExpress.XtraPrinting.BrickGraphics g)) return;
+            var bmp = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
+            DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            float w = g.ClientPageSize.Width > 0 ? Math.Min(g.ClientPageSize.Width, bmp.Width) : bmp.Width;
+            g.DrawImage(bmp, new RectangleF(0, 0, w, bmp.Height * w / bmp.Width));
+        }
+        public void ExportToImage(Stream stream, DevExpress.Drawing.DXImageFormat format) => ExportToImage(stream, ToImageFormat(format));
+        public void ExportToImage(string path, DevExpress.Drawing.DXImageFormat format) => ExportToImage(path, ToImageFormat(format));
+        private static System.Drawing.Imaging.ImageFormat ToImageFormat(DevExpress.Drawing.DXImageFormat format)
+        {
+            switch (format)
+            {
+                case DevExpress.Drawing.DXImageFormat.Bmp: case DevExpress.Drawing.DXImageFormat.MemoryBmp: return System.Drawing.Imaging.ImageFormat.Bmp;
+                case DevExpress.Drawing.DXImageFormat.Emf: return System.Drawing.Imaging.ImageFormat.Emf;
+                case DevExpress.Drawing.DXImageFormat.Wmf: return System.Drawing.Imaging.ImageFormat.Wmf;
+                case DevExpress.Drawing.DXImageFormat.Gif: return System.Drawing.Imaging.ImageFormat.Gif;
+                case DevExpress.Drawing.DXImageFormat.Jpeg: return System.Drawing.Imaging.ImageFormat.Jpeg;
+                case DevExpress.Drawing.DXImageFormat.Tiff: return System.Drawing.Imaging.ImageFormat.Tiff;
+                case DevExpress.Drawing.DXImageFormat.Icon: return System.Drawing.Imaging.ImageFormat.Icon;
+                case DevExpress.Drawing.DXImageFormat.Exif: return System.Drawing.Imaging.ImageFormat.Exif;
+                default: return System.Drawing.Imaging.ImageFormat.Png;
+            }
+        }
         /// <summary>Writes the series' points as a table of arguments and values (tab separated).</summary>
         public void ExportToXls(string path) => File.WriteAllLines(path, ShownSeries().SelectMany(s => s.Points.Select(p => s.Name + "\t" + p.Argument + "\t" + string.Join("\t", p.Values))));
         public void ExportToXls(Stream stream) { var w = new StreamWriter(stream); foreach (var s in ShownSeries()) foreach (var p in s.Points) w.WriteLine(s.Name + "\t" + p.Argument + "\t" + string.Join("\t", p.Values)); w.Flush(); }
         public void ExportToMht(string path) => File.WriteAllText(path, "<html><body>" + string.Join("", ShownSeries().Select(s => "<h3>" + System.Net.WebUtility.HtmlEncode(s.Name) + "</h3><table>" + string.Join("", s.Points.Select(p => "<tr><td>" + System.Net.WebUtility.HtmlEncode(p.Argument) + "</td><td>" + string.Join("</td><td>", p.Values) + "</td></tr>")) + "</table>")) + "</body></html>");
         public void ExportToPdf(string path) { using (var f = File.Create(path)) ExportToImage(f, System.Drawing.Imaging.ImageFormat.Png); }
+        /// <summary>The same exports with export options (the options are not applied).</summary>
+        public void ExportToPdf(string path, object options) => ExportToPdf(path);
+        public void ExportToXls(string path, object options) => ExportToXls(path);
+        public void ExportToMht(string path, object options) => ExportToMht(path);
         public void ShowPrintPreview() { }
         public void Print() { }
         #endregion
@@ -433,6 +463,7 @@ namespace DevExpress.XtraCharts.Designer
         public ChartControl Chart { get; }
         public string Caption { get; set; }
         public DialogResult ShowDialog() => ShowDialog(false);
+        public DialogResult ShowDialog(DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel) => ShowDialog(false);
         public DialogResult ShowDialog(bool topMost)
         {
             using (var f = new Form { Text = Caption ?? "Chart Designer", TopMost = topMost, StartPosition = FormStartPosition.CenterParent, Size = new Size(400, 300) })

@@ -202,7 +202,9 @@ namespace DevExpress.XtraEditors
         protected override void OnKeyPress(KeyPressEventArgs e) { base.OnKeyPress(e); if (!e.Handled) Properties.RaiseKeyPress(e); }
         protected override void OnClick(EventArgs e) { base.OnClick(e); Properties.RaiseClick(e); }
         protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); Properties.RaiseDoubleClick(e); }
-        protected override void OnEnter(EventArgs e) { base.OnEnter(e); Properties.RaiseEnter(e); }
+        protected override void OnEnter(EventArgs e) { base.OnEnter(e); OnEditorEnter(e); Properties.RaiseEnter(e); }
+        /// <summary>The editor got the focus.</summary>
+        protected virtual void OnEditorEnter(EventArgs e) { }
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); Properties.RaiseLeave(e); }
         protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); Properties.RaiseMouseDown(e); }
         protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); Properties.RaiseMouseUp(e); }

@@ -127,7 +127,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowScrollBars { get; set; }
         public bool ShowZoomSubMenu { get; set; }
         public DefaultBoolean ShowCameraMenuItem { get; set; }
-        public int ZoomPercent { get; set; } = 100;
+        public double ZoomPercent { get; set; } = 100;
     }
     public enum PictureStoreMode { Default, Image, ByteArray }
 
@@ -405,8 +405,28 @@ namespace DevExpress.XtraEditors
             picture.MouseDown += (s, e) => OnMouseDown(e);
             picture.MouseUp += (s, e) => OnMouseUp(e);
             picture.MouseMove += (s, e) => OnMouseMove(e);
+            VScrollBar = new VScrollBar { Dock = DockStyle.Right, Visible = false };
+            VScrollBar.ValueChanged += (s, e) => { if (picture.Dock == DockStyle.None) picture.Top = -VScrollBar.Value; };
+            Controls.Add(VScrollBar);
             ApplySizeMode();
         }
+        /// <summary>The vertical scroll bar shown when an unscaled picture is taller than the editor.</summary>
+        protected internal VScrollBar VScrollBar { get; }
+        private void UpdateScrollBar()
+        {
+            var img = picture.Image;
+            bool scroll = img != null && picture.SizeMode != PictureBoxSizeMode.StretchImage && picture.SizeMode != PictureBoxSizeMode.Zoom && img.Height > ClientSize.Height;
+            VScrollBar.Visible = scroll;
+            if (scroll)
+            {
+                picture.Dock = DockStyle.None;
+                picture.SetBounds(0, -Math.Min(VScrollBar.Value, img.Height), Math.Max(0, ClientSize.Width - VScrollBar.Width), img.Height);
+                VScrollBar.Maximum = img.Height;
+                VScrollBar.LargeChange = Math.Max(1, ClientSize.Height);
+            }
+            else { VScrollBar.Value = 0; picture.Dock = DockStyle.Fill; }
+        }
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); UpdateScrollBar(); }
         public override string EditorTypeName => "PictureEdit";
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public new RepositoryItemPictureEdit Properties => base.Properties as RepositoryItemPictureEdit;
@@ -437,6 +457,7 @@ namespace DevExpress.XtraEditors
                     break;
                 default: picture.Image = null; break;
             }
+            UpdateScrollBar();
         }
 
         protected internal override void OnPropertiesChanged() { ApplySizeMode(); base.OnPropertiesChanged(); }

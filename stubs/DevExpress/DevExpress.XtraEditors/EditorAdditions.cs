@@ -34,7 +34,7 @@ namespace DevExpress.XtraEditors
         protected void RaiseEditValueChanged() => Properties.RaiseEditValueChanged(EventArgs.Empty);
     }
 
-    public partial class TextEdit
+    public partial class TextEdit : DevExpress.Utils.Menu.IDXMenuSupport
     {
         private DXPopupMenu menu;
 

@@ -113,13 +113,27 @@ namespace DevExpress.Utils
     /// <summary>The content panel of a flyout panel.</summary>
     public partial class FlyoutPanelControl : PanelControl
     {
-        public FlyoutPanel FlyoutPanel => Parent as FlyoutPanel;
+        /// <summary>The flyout panel that shows this content (setting it puts the control into that panel).</summary>
+        public FlyoutPanel FlyoutPanel
+        {
+            get => Parent as FlyoutPanel;
+            set { if (value != null && Parent != value) value.Controls.Add(this); }
+        }
     }
 
     /// <summary>A button of a button panel (flyout panels, peek forms).</summary>
     public partial class PeekFormButton : DevExpress.XtraEditors.ButtonPanel.IBaseButton, DevExpress.XtraEditors.ButtonPanel.IButtonProperties, IButtonImage
     {
         public PeekFormButton() { }
+        /// <summary>The form the designer writes: caption, image options, style and state of the button (the style is kept as given).</summary>
+        public PeekFormButton(string caption, bool isChecked, DevExpress.XtraEditors.ButtonsPanelControl.ButtonImageOptions imageOptions, object style, string toolTip, int groupIndex,
+            bool enabled, SuperToolTip superTip, bool visible, bool useCaption, bool useImage, object tag, int visibleIndex, bool isLeft)
+        {
+            Caption = caption; Checked = isChecked; Image = imageOptions?.Image; Style = style; ToolTip = toolTip; GroupIndex = groupIndex; Enabled = enabled;
+            SuperTip = superTip; Visible = visible; UseCaption = useCaption; Tag = tag; VisibleIndex = visibleIndex;
+        }
+        public object Style { get; set; }
+        public int VisibleIndex { get; set; } = -1;
         public PeekFormButton(string caption, Image image, int imageIndex, DevExpress.XtraEditors.ButtonPanel.ImageLocation imageLocation, object style, string toolTip,
             bool useCaption, int width, bool visible, SuperToolTip superTip, bool checkable, bool isChecked, bool enabled, Image glyph, object tag, int groupIndex, bool isLeft)
         {
@@ -182,6 +196,8 @@ namespace DevExpress.Utils
             Visible = false;
         }
 
+        /// <summary>The panel that holds the content (the FlyoutPanelControl inside, else the flyout panel itself).</summary>
+        protected Control GetContentPanel() => System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<FlyoutPanelControl>(Controls)) ?? (Control)this;
         public FlyoutPanelOptions Options { get; }
         public BeakPanelOptions OptionsBeakPanel { get; }
         public FlyoutPanelButtonOptions OptionsButtonPanel { get; }

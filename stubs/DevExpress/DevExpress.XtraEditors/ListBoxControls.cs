@@ -202,6 +202,7 @@ namespace DevExpress.XtraEditors
             {
                 if (e.Index < 0 || e.Index >= CheckedBox.Items.Count) return;
                 var item = CheckedBox.Items[e.Index] as CheckedListBoxItem;
+                if (item != null && !item.Enabled) { e.NewValue = e.CurrentValue; return; }
                 if (item != null) item.CheckState = e.NewValue;
                 OnChangeCheck(e.Index);
                 ItemCheck?.Invoke(this, new ItemCheckEventArgs(e.Index, e.NewValue));

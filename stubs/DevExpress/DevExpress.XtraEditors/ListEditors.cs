@@ -70,7 +70,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         private static readonly object addingMRUItem = new object(), removingMRUItem = new object();
         public override string EditorTypeName => "MRUEdit";
-        public int MaxItemCount { get; set; } = 10;
+        public virtual int MaxItemCount { get; set; } = 10;
         public bool AllowRemoveMRUItems { get; set; } = true;
         public event AddingMRUItemEventHandler AddingMRUItem { add => Events.AddHandler(addingMRUItem, value); remove => Events.RemoveHandler(addingMRUItem, value); }
         protected internal virtual void RaiseAddingMRUItem(AddingMRUItemEventArgs e) => (Events[addingMRUItem] as AddingMRUItemEventHandler)?.Invoke(EventSender, e);
@@ -528,7 +528,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemCheckedComboBoxEdit Properties => base.Properties as RepositoryItemCheckedComboBoxEdit;
         public event ItemCheckEventHandler ItemCheck { add => Properties.ItemCheck += value; remove => Properties.ItemCheck -= value; }
 
-        protected override PopupBaseForm CreatePopupForm() => new CheckedPopupForm(this);
+        protected override PopupBaseForm CreatePopupForm() => new CheckedPopupContainerForm(this);
 
         public void SetEditValue(object value) => EditValue = value;
         public void CheckAll() { foreach (CheckedListBoxItem i in Properties.Items) i.CheckState = CheckState.Checked; RefreshEditValue(); }
@@ -544,34 +544,6 @@ namespace DevExpress.XtraEditors
 
         protected override object ParseTextToValue(string text) => EditValue;
         protected override bool IsTextEditorReadOnly => true;
-
-        private sealed class CheckedPopupForm : CustomBlobPopupForm
-        {
-            private readonly CheckedListBox list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false };
-            private readonly CheckedComboBoxEdit edit;
-            public CheckedPopupForm(CheckedComboBoxEdit edit) : base(edit)
-            {
-                this.edit = edit;
-                Controls.Add(list);
-                list.BringToFront();
-                list.ItemCheck += (s, e) => edit.Properties.RaiseItemCheck(new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(e.Index, e.NewValue));
-            }
-            public override void ShowPopupForm()
-            {
-                list.Items.Clear();
-                foreach (CheckedListBoxItem i in edit.Properties.Items) list.Items.Add(i, i.CheckState);
-                Height = Math.Min(edit.Properties.DropDownRows, Math.Max(1, list.Items.Count)) * list.ItemHeight + BottomPanel.Height + 8;
-                base.ShowPopupForm();
-            }
-            public override object ResultValue
-            {
-                get
-                {
-                    for (int i = 0; i < list.Items.Count; i++) ((CheckedListBoxItem)list.Items[i]).CheckState = list.GetItemCheckState(i);
-                    return edit.Properties.GetCheckedItems();
-                }
-            }
-        }
     }
 }
 

@@ -33,11 +33,6 @@ namespace DevExpress.XtraEditors.Container
         }
     }
 
-    public partial class BaseContainerValidateEditorEventArgs : BaseValidateEditorEventArgs
-    {
-        public BaseContainerValidateEditorEventArgs(object value) : base(value) { }
-    }
-
     public partial class BaseValidateEditorEventArgs : CancelEventArgs
     {
         public BaseValidateEditorEventArgs(object value) { Value = value; }
@@ -105,5 +100,13 @@ namespace DevExpress.XtraSplashScreen
         public void SetWaitFormCaption(string caption) { if (waitForm != null) waitForm.Text = caption; }
         public void SetWaitFormDescription(string description) { if (waitForm?.Controls.Count > 0) waitForm.Controls[0].Text = description; }
         public void CloseWaitForm() => CloseForm();
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public partial class BaseContainerValidateEditorEventArgs : DevExpress.XtraEditors.Container.BaseValidateEditorEventArgs
+    {
+        public BaseContainerValidateEditorEventArgs(object value) : base(value) { }
     }
 }

@@ -270,7 +270,7 @@ namespace DevExpress.XtraEditors
         private object dropDownControl;
 
         public event EventHandler ArrowButtonClick;
-        public event EventHandler ShowDropDownControl;
+        public event ShowDropDownControlEventHandler ShowDropDownControl;
 
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
         public bool ActAsDropDown { get; set; }
@@ -286,7 +286,7 @@ namespace DevExpress.XtraEditors
 
         public void ShowDropDown()
         {
-            ShowDropDownControl?.Invoke(this, EventArgs.Empty);
+            ShowDropDownControl?.Invoke(this, new ShowDropDownControlEventArgs(dropDownControl));
             var p = new Point(0, Height);
             switch (dropDownControl)
             {
@@ -506,6 +506,17 @@ namespace DevExpress.XtraEditors
     }
     public delegate void GroupCaptionCustomDrawEventHandler(object sender, GroupCaptionCustomDrawEventArgs e);
 
+    public class FormIconOptions : ImageOptions
+    {
+        private readonly Form form;
+        public FormIconOptions(Form form)
+        {
+            this.form = form;
+            Changed += (s, e) => { if (Image is Bitmap b) try { form.Icon = System.Drawing.Icon.FromHandle(b.GetHicon()); } catch (Exception) { } };
+        }
+        [DefaultValue(true)] public bool ShowIcon { get => form.ShowIcon; set => form.ShowIcon = value; }
+    }
+
     /// <summary>A form with the DevExpress look-and-feel settings.</summary>
     public partial class XtraForm : Form, ISupportLookAndFeel
     {
@@ -518,9 +529,11 @@ namespace DevExpress.XtraEditors
         }
         public UserLookAndFeel LookAndFeel { get; }
         public AppearanceObject Appearance { get; }
-        public bool AllowFormGlass { get; set; }
+        public DefaultBoolean AllowFormGlass { get; set; }
         public DefaultBoolean FormBorderEffect { get; set; }
-        public ImageOptions IconOptions { get; } = new ImageOptions();
+        private FormIconOptions iconOptions;
+        /// <summary>The form's icon settings: the image becomes the window icon, ShowIcon shows or hides it.</summary>
+        public FormIconOptions IconOptions => iconOptions ?? (iconOptions = new FormIconOptions(this));
         public bool ShowMdiChildCaptionInParentTitle { get; set; }
         public string MdiChildCaptionFormatString { get; set; }
         public HorzAlignment TextAlign { get; set; }

@@ -163,7 +163,7 @@ namespace DevExpress.XtraEditors
         #region mask box hooks
         private void HookMaskBox()
         {
-            maskBox.TextChanged += (s, e) => OnMaskBoxTextChanged();
+            maskBox.TextChanged += (s, e) => OnMaskBox_ValueChanged(s, e);
             maskBox.KeyDown += (s, e) => OnKeyDown(e);
             maskBox.KeyUp += (s, e) => OnKeyUp(e);
             maskBox.KeyPress += (s, e) => OnKeyPress(e);

@@ -1,6 +1,8 @@
 // Stands in for the DevExpress value editors: DateEdit (calendar popup), TimeEdit/SpinEdit (spin buttons), CalcEdit, MemoEdit,
 // MemoExEdit, PopupContainerEdit, ColorEdit and HyperLinkEdit.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -214,7 +216,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowCustomColors { get; set; } = true;
         public ColorText ColorText { get; set; }
         public Color[] CustomColors { get; set; }
-        public virtual string GetColorDisplayText(Color color) => color.IsEmpty ? string.Empty : color.IsNamedColor ? color.Name : "#" + color.ToArgb().ToString("X8");
+        protected virtual string GetColorDisplayText(Color color) => color.IsEmpty ? string.Empty : color.IsNamedColor ? color.Name : "#" + color.ToArgb().ToString("X8");
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
             Color c = editValue is Color col ? col : editValue is int i ? Color.FromArgb(i) : Color.Empty;
@@ -538,12 +540,12 @@ namespace DevExpress.XtraEditors.Popup
     {
         public PopupDateEditForm(DateEdit ownerEdit) : base(ownerEdit)
         {
-            Calendar = new MonthCalendar { MaxSelectionCount = 1, ShowToday = true };
+            Calendar = new PopupCalendarControl { MaxSelectionCount = 1, ShowToday = true };
             Calendar.DateSelected += (s, e) => { picked = true; OwnerEdit.ClosePopup(); };
             Controls.Add(Calendar);
         }
         private bool picked;
-        public MonthCalendar Calendar { get; }
+        public PopupCalendarControl Calendar { get; }
         public new DateEdit OwnerEdit => (DateEdit)base.OwnerEdit;
         public override bool AllowAccept => picked;
         public override void ShowPopupForm()
@@ -553,6 +555,7 @@ namespace DevExpress.XtraEditors.Popup
             if (p.MinValue != DateTime.MinValue) Calendar.MinDate = p.MinValue;
             if (p.MaxValue != DateTime.MinValue) Calendar.MaxDate = p.MaxValue;
             var value = OwnerEdit.EditValue is DateTime d ? d : DateTime.Today;
+            Calendar.UpdateTodayDate();
             try { Calendar.SetDate(value); } catch (ArgumentException) { }
             Size = new Size(Calendar.Width + Padding.Horizontal, Calendar.Height + Padding.Vertical);
             Calendar.Location = new Point(Padding.Left, Padding.Top);
@@ -573,26 +576,66 @@ namespace DevExpress.XtraEditors.Popup
         }
     }
 
+    /// <summary>The month calendar of a date popup; "today" comes from GetTodayDate (TodayDate when set).</summary>
+    public class PopupCalendarControl : MonthCalendar
+    {
+        private DateTime todayDate = DateTime.MinValue;
+        /// <summary>The day shown as today (DateTime.MinValue: the system date).</summary>
+        public new DateTime TodayDate { get => todayDate; set { todayDate = value; UpdateTodayDate(); } }
+        protected virtual DateTime GetTodayDate() => todayDate == DateTime.MinValue ? DateTime.Today : todayDate;
+        /// <summary>Shows GetTodayDate as the calendar's today.</summary>
+        public void UpdateTodayDate()
+        {
+            try { base.TodayDate = GetTodayDate().Date; } catch (ArgumentException) { }
+        }
+        protected override void OnCreateControl() { base.OnCreateControl(); UpdateTodayDate(); }
+    }
+
     public partial class VistaPopupDateEditForm : PopupDateEditForm
     {
         public VistaPopupDateEditForm(DateEdit ownerEdit) : base(ownerEdit) { }
     }
 
-    /// <summary>The popup of a CalcEdit: a display and the digit/operator buttons.</summary>
+    /// <summary>The kinds of calculator keys.</summary>
+    public enum CalcButtonType
+    {
+        None, Digit0, Digit1, Digit2, Digit3, Digit4, Digit5, Digit6, Digit7, Digit8, Digit9, Decimal, Sign, Back,
+        Addition, Subtraction, Multiplication, Division, Equals, C, CE, OK
+    }
+
+    /// <summary>A calculator key (a Button that knows which key it is).</summary>
+    public class CalculatorButton : Button
+    {
+        public CalculatorButton(CalcButtonType buttonType, string text) { ButtonType = buttonType; Text = text; TabStop = false; Margin = new Padding(1); }
+        public CalcButtonType ButtonType { get; }
+    }
+
+    /// <summary>The popup of a CalcEdit: a display and the calculator keys (direct children of the form); a key pressed on the
+    /// keyboard is remembered in fKeyPushedButton and clicked when the key is released.</summary>
     public partial class PopupCalcEditForm : PopupBaseForm
     {
-        private readonly TextBox display = new TextBox { ReadOnly = true, TextAlign = HorizontalAlignment.Right, Dock = DockStyle.Top };
-        private readonly TableLayoutPanel keys = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 4, RowCount = 5 };
+        private static readonly (CalcButtonType type, string text)[] layout =
+        {
+            (CalcButtonType.Digit7, "7"), (CalcButtonType.Digit8, "8"), (CalcButtonType.Digit9, "9"), (CalcButtonType.Division, "/"),
+            (CalcButtonType.Digit4, "4"), (CalcButtonType.Digit5, "5"), (CalcButtonType.Digit6, "6"), (CalcButtonType.Multiplication, "*"),
+            (CalcButtonType.Digit1, "1"), (CalcButtonType.Digit2, "2"), (CalcButtonType.Digit3, "3"), (CalcButtonType.Subtraction, "-"),
+            (CalcButtonType.Digit0, "0"), (CalcButtonType.Decimal, "."), (CalcButtonType.Equals, "="), (CalcButtonType.Addition, "+"),
+            (CalcButtonType.C, "C"), (CalcButtonType.CE, "CE"), (CalcButtonType.Sign, "\u00b1"), (CalcButtonType.Back, "\u2190"),
+        };
+        private readonly TextBox display = new TextBox { ReadOnly = true, TextAlign = HorizontalAlignment.Right, TabStop = false };
+        private readonly List<CalculatorButton> buttons = new List<CalculatorButton>();
+        private bool buttonsCreated;
         private decimal accumulator, current;
-        private char pendingOp;
+        private CalcButtonType pendingOp;
         private bool newEntry = true;
+        /// <summary>The key pressed on the keyboard, clicked on key up.</summary>
+        protected CalcButtonType fKeyPushedButton;
 
         public PopupCalcEditForm(PopupBaseEdit ownerEdit) : base(ownerEdit)
         {
             Size = new Size(180, 190);
-            Controls.Add(keys);
             Controls.Add(display);
-            CreateCalcButtons();
+            Layout += (s, e) => ArrangeButtons();
         }
 
         public decimal Value => current;
@@ -601,22 +644,46 @@ namespace DevExpress.XtraEditors.Popup
         public new CalcEdit OwnerEdit => base.OwnerEdit as CalcEdit;
         public override object ResultValue => current;
 
-        /// <summary>Puts the digit and operator buttons on the form.</summary>
+        /// <summary>Puts the calculator keys on the form.</summary>
         protected virtual void CreateCalcButtons()
         {
-            keys.Controls.Clear();
-            foreach (var key in new[] { "7", "8", "9", "/", "4", "5", "6", "*", "1", "2", "3", "-", "0", ".", "=", "+", "C", "±", "←", "OK" })
+            foreach (var b in buttons) { Controls.Remove(b); b.Dispose(); }
+            buttons.Clear();
+            foreach (var (type, text) in layout)
             {
-                var b = new Button { Text = key, Dock = DockStyle.Fill, Margin = new Padding(1), TabStop = false };
-                b.Click += (s, e) => Press(((Button)s).Text);
-                keys.Controls.Add(b);
+                var b = new CalculatorButton(type, text);
+                b.Click += (s, e) => ProcessButtonClick((CalculatorButton)s);
+                buttons.Add(b);
+                Controls.Add(b);
             }
+            buttonsCreated = true;
+            ArrangeButtons();
+        }
+
+        private void ArrangeButtons()
+        {
+            display.SetBounds(Padding.Left + 2, Padding.Top + 2, ClientSize.Width - Padding.Horizontal - 4, display.Height);
+            int top = display.Bottom + 2, w = (ClientSize.Width - Padding.Horizontal - 4) / 4, h = Math.Max(20, (ClientSize.Height - top - Padding.Bottom - 2) / 5);
+            var calcButtons = Controls.OfType<CalculatorButton>().ToList();
+            for (int i = 0; i < calcButtons.Count; i++) calcButtons[i].SetBounds(Padding.Left + 2 + i % 4 * w, top + i / 4 * h, w, h);
+        }
+
+        protected static bool IsNumber(CalcButtonType type) => type >= CalcButtonType.Digit0 && type <= CalcButtonType.Digit9;
+
+        /// <summary>The key of a kind on the form (null when there is none).</summary>
+        protected CalculatorButton GetButton(CalcButtonType type) => Controls.OfType<CalculatorButton>().FirstOrDefault(b => b.ButtonType == type);
+
+        /// <summary>Does what the key does.</summary>
+        protected virtual void ProcessButtonClick(CalculatorButton button)
+        {
+            if (button != null) Press(button.ButtonType);
         }
 
         public override void ShowPopupForm()
         {
+            if (!buttonsCreated) CreateCalcButtons();
             current = base.OwnerEdit.EditValue == null || base.OwnerEdit.EditValue is DBNull ? 0m : Convert.ToDecimal(base.OwnerEdit.EditValue, CultureInfo.CurrentCulture);
-            accumulator = 0; pendingOp = '\0'; newEntry = true;
+            accumulator = 0; pendingOp = CalcButtonType.None; newEntry = true; fKeyPushedButton = CalcButtonType.None;
             SetDisplayText(current, false);
             base.ShowPopupForm();
         }
@@ -627,48 +694,74 @@ namespace DevExpress.XtraEditors.Popup
             display.Text = val.ToString(CultureInfo.CurrentCulture);
         }
 
-        private void Press(string key)
+        private void Press(CalcButtonType type)
         {
-            var sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-            switch (key)
+            switch (type)
             {
-                case "C": accumulator = 0; pendingOp = '\0'; newEntry = true; SetDisplayText(0, false); return;
-                case "±": SetDisplayText(-current, false); return;
-                case "←":
+                case CalcButtonType.C: accumulator = 0; pendingOp = CalcButtonType.None; newEntry = true; SetDisplayText(0, false); return;
+                case CalcButtonType.CE: newEntry = true; SetDisplayText(0, false); return;
+                case CalcButtonType.Sign: SetDisplayText(-current, false); return;
+                case CalcButtonType.Back:
                     var t = display.Text.Length > 1 ? display.Text.Substring(0, display.Text.Length - 1) : "0";
                     if (decimal.TryParse(t, NumberStyles.Number, CultureInfo.CurrentCulture, out var bs)) SetDisplayText(bs, false);
                     return;
-                case "OK": Compute(); base.OwnerEdit.ClosePopup(); return;
-                case "=": Compute(); pendingOp = '\0'; newEntry = true; return;
-                case "+": case "-": case "*": case "/":
-                    Compute(); pendingOp = key[0]; accumulator = current; newEntry = true; return;
+                case CalcButtonType.OK: Compute(); base.OwnerEdit.ClosePopup(); return;
+                case CalcButtonType.Equals: Compute(); newEntry = true; return;
+                case CalcButtonType.Addition: case CalcButtonType.Subtraction: case CalcButtonType.Multiplication: case CalcButtonType.Division:
+                    Compute(); pendingOp = type; accumulator = current; newEntry = true; return;
+                case CalcButtonType.None: return;
             }
             var text = newEntry ? string.Empty : display.Text;
             newEntry = false;
-            text += key == "." ? sep : key;
-            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out var v)) { display.Text = text; current = v; }
+            text += type == CalcButtonType.Decimal ? CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator : ((int)(type - CalcButtonType.Digit0)).ToString(CultureInfo.InvariantCulture);
+            if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out var v)) { display.Text = text; SetDisplayText(v, false); display.Text = text; }
         }
 
         private void Compute()
         {
             switch (pendingOp)
             {
-                case '+': SetDisplayText(accumulator + current, false); break;
-                case '-': SetDisplayText(accumulator - current, false); break;
-                case '*': SetDisplayText(accumulator * current, false); break;
-                case '/': if (current != 0) SetDisplayText(accumulator / current, false); break;
+                case CalcButtonType.Addition: SetDisplayText(accumulator + current, false); break;
+                case CalcButtonType.Subtraction: SetDisplayText(accumulator - current, false); break;
+                case CalcButtonType.Multiplication: SetDisplayText(accumulator * current, false); break;
+                case CalcButtonType.Division: if (current != 0) SetDisplayText(accumulator / current, false); break;
             }
-            pendingOp = '\0';
+            pendingOp = CalcButtonType.None;
+        }
+
+        private static CalcButtonType KeyCharToButton(char c)
+        {
+            if (char.IsDigit(c)) return CalcButtonType.Digit0 + (c - '0');
+            switch (c)
+            {
+                case '+': return CalcButtonType.Addition;
+                case '-': return CalcButtonType.Subtraction;
+                case '*': return CalcButtonType.Multiplication;
+                case '/': return CalcButtonType.Division;
+                case '=': return CalcButtonType.Equals;
+                case '.': case ',': return CalcButtonType.Decimal;
+                case '\b': return CalcButtonType.Back;
+                default: return CalcButtonType.None;
+            }
         }
 
         public override void ProcessKeyDown(KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter) { Compute(); }
+            else if (e.KeyCode == Keys.Delete) { fKeyPushedButton = CalcButtonType.CE; e.Handled = true; return; }
             base.ProcessKeyDown(e);
         }
         public override void ProcessKeyPress(KeyPressEventArgs e)
         {
-            if (char.IsDigit(e.KeyChar) || "+-*/=.".IndexOf(e.KeyChar) >= 0) { Press(e.KeyChar.ToString()); e.Handled = true; }
+            var type = KeyCharToButton(e.KeyChar);
+            if (type != CalcButtonType.None) { fKeyPushedButton = type; e.Handled = true; }
+        }
+        public override void ProcessKeyUp(KeyEventArgs e)
+        {
+            var pushed = fKeyPushedButton;
+            fKeyPushedButton = CalcButtonType.None;
+            if (pushed != CalcButtonType.None) ProcessButtonClick(GetButton(pushed));
+            base.ProcessKeyUp(e);
         }
         protected override void OnKeyPress(KeyPressEventArgs e) { ProcessKeyPress(e); base.OnKeyPress(e); }
     }

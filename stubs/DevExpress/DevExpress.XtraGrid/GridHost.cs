@@ -146,6 +146,13 @@ namespace DevExpress.XtraGrid
             else e.Value = view.GetRowCellDisplayText(e.RowIndex, col);
         }
 
+        /// <summary>A cell shows the error its view holds for it.</summary>
+        protected override void OnCellErrorTextNeeded(DataGridViewCellErrorTextNeededEventArgs e)
+        {
+            base.OnCellErrorTextNeeded(e);
+            if (View is GridView gv && e.RowIndex >= 0 && e.ColumnIndex >= 0 && Columns[e.ColumnIndex].Tag is GridColumn col) e.ErrorText = gv.GetCellErrorText(e.RowIndex, col);
+        }
+
         protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
         {
             base.OnCellValuePushed(e);

@@ -11,7 +11,7 @@ namespace DevExpress.XtraEditors.Repository
     public enum GridLookUpViewType { Default, GridView, BandedView, AdvBandedView, CardView, LayoutView }
 
     /// <summary>Settings of a lookup editor whose rows are shown by a view of its own grid (the view gets the data source).</summary>
-    public class RepositoryItemGridLookUpEditBase : RepositoryItemLookUpEditBase
+    public partial class RepositoryItemGridLookUpEditBase : RepositoryItemLookUpEditBase
     {
         private GridControl grid;
         private ColumnView view;
@@ -109,7 +109,7 @@ namespace DevExpress.XtraEditors
     using DevExpress.XtraEditors.Repository;
 
     /// <summary>A lookup editor whose drop-down lists the data source's rows.</summary>
-    public class GridLookUpEdit : LookUpEditBase
+    public partial class GridLookUpEdit : LookUpEditBase
     {
         static GridLookUpEdit() { RepositoryItemGridLookUpEdit.Register(); }
         public override string EditorTypeName => "GridLookUpEdit";

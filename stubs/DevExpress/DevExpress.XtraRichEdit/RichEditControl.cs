@@ -221,7 +221,7 @@ namespace DevExpress.XtraRichEdit
 
     /// <summary>A rich text editor: the document in a RichTextBox.</summary>
     [ToolboxItem(true)]
-    public class RichEditControl : RichTextBox, IRichEditControl, ITextHost, ISupportInitialize
+    public partial class RichEditControl : RichTextBox, IRichEditControl, ITextHost, ISupportInitialize
     {
         private static readonly object hyperlinkClick = new object(), borderShadingFormShowing = new object(), initializeDocument = new object(), contentChangedKey = new object();
         private readonly DocumentCore core;

@@ -15,18 +15,22 @@ namespace DevExpress.XtraTreeList
             Text = "Customization";
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             ShowInTaskbar = false;
+            ListBox = CreateCustomizationListBox();
+            Controls.Add(ListBox);
         }
+        /// <summary>The list of hidden columns the form shows.</summary>
+        public DevExpress.XtraEditors.Customization.CustomizationListBoxBase ListBox { get; }
+        protected virtual DevExpress.XtraEditors.Customization.CustomizationListBoxBase CreateCustomizationListBox() => new TreeListCustomizationListBox(this);
         public TreeList TreeList { get; }
         public TreeListHandler Handler { get; }
     }
 
     /// <summary>The hidden columns of a tree (a list box; shows a hint when empty).</summary>
-    public class TreeListCustomizationListBox : ListBox
+    public class TreeListCustomizationListBox : DevExpress.XtraEditors.Customization.CustomizationListBoxBase
     {
         public TreeListCustomizationListBox(TreeListCustomizationForm form)
         {
             Form = form;
-            Dock = DockStyle.Fill;
             foreach (TreeListColumn c in form.TreeList.Columns.Cast<TreeListColumn>().Where(c => !c.Visible && c.OptionsColumn.ShowInCustomizationForm)) Items.Add(c);
             if (Items.Count == 0) Items.Add(GetHintCaptionForEmptyList());
         }

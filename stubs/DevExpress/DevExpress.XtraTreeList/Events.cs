@@ -77,7 +77,7 @@ namespace DevExpress.XtraTreeList
 
     public class CompareNodeValuesEventArgs : EventArgs
     {
-        public CompareNodeValuesEventArgs(TreeListNode node1, TreeListNode node2, object nodeValue1, object nodeValue2, TreeListColumn column, ColumnSortOrder sortOrder)
+        public CompareNodeValuesEventArgs(TreeListNode node1, TreeListNode node2, object nodeValue1, object nodeValue2, TreeListColumn column, System.Windows.Forms.SortOrder sortOrder)
         {
             Node1 = node1; Node2 = node2; NodeValue1 = nodeValue1; NodeValue2 = nodeValue2; Column = column; SortOrder = sortOrder;
             Result = TreeList.CompareValues(nodeValue1, nodeValue2);
@@ -87,7 +87,7 @@ namespace DevExpress.XtraTreeList
         public object NodeValue1 { get; }
         public object NodeValue2 { get; }
         public TreeListColumn Column { get; }
-        public ColumnSortOrder SortOrder { get; }
+        public System.Windows.Forms.SortOrder SortOrder { get; }
         public int Result { get; set; }
     }
     public delegate void CompareNodeValuesEventHandler(object sender, CompareNodeValuesEventArgs e);

@@ -37,7 +37,7 @@ namespace DevExpress.XtraTreeList
                     c.Visible = (bool?)e.Attribute("Visible") ?? c.Visible;
                     var vi = (int?)e.Attribute("VisibleIndex") ?? -1;
                     if (c.Visible && vi >= 0) c.VisibleIndex = vi;
-                    c.SortOrder = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)e.Attribute("SortOrder") ?? "None");
+                    c.SortOrder = (System.Windows.Forms.SortOrder)Enum.Parse(typeof(System.Windows.Forms.SortOrder), (string)e.Attribute("SortOrder") ?? "None");
                     var si = (int?)e.Attribute("SortIndex") ?? -1;
                     if (si >= 0) c.SortIndex = si;
                 }

@@ -3,11 +3,15 @@ using System.ComponentModel;
 using DevExpress.Utils;
 using DevExpress.Utils.Controls;
 
+using DevExpress.XtraTreeList.Columns;
+
 namespace DevExpress.XtraTreeList
 {
 
     public class TreeListOptionsBehavior : BaseOptions
     {
+        public TreeListOptionsBehavior() { }
+        public TreeListOptionsBehavior(TreeList treeList) { }
         private bool editable = true, readOnly, allowExpandOnDblClick = true, autoPopulateColumns = true, expandNodesOnLoad, allowIncrementalSearch,
             expandNodesOnIncrementalSearch, autoNodeHeight = true, enableFiltering, allowRecursiveNodeChecking, immediateEditor = true;
         private void Set<T>(ref T field, T value, string name) { if (Equals(field, value)) return; var old = field; field = value; OnChanged(name, old, value); }
@@ -81,13 +85,6 @@ namespace DevExpress.XtraTreeList
         [DefaultValue(false)] public virtual bool CanCloneNodesOnDrop { get; set; }
     }
 
-    public class TreeListOptionsFind : BaseOptions
-    {
-        public TreeListOptionsFind() { }
-        public TreeListOptionsFind(TreeList treeList) { }
-        [DefaultValue(true)] public virtual bool AllowFindPanel { get; set; } = true;
-        [DefaultValue(false)] public virtual bool AlwaysVisible { get; set; }
-    }
 
     public class TreeListOptionsCustomization : BaseOptions
     {
@@ -145,4 +142,19 @@ namespace DevExpress.XtraTreeList
     public enum DragNodesMode { None, Single, Multiple }
     public enum DropNodesMode { Default, Standard, Advanced }
     public enum FilterMode { Default, Standard, Smart, Extended, ParentBranch, EntireBranch, Matches, DisplayText, Value }
+}
+
+namespace DevExpress.XtraTreeList.Columns
+{
+    public class TreeListOptionsFind : BaseOptions
+    {
+        public TreeListOptionsFind() { }
+        public TreeListOptionsFind(TreeList treeList) { }
+        [DefaultValue(true)] public virtual bool AllowFindPanel { get; set; } = true;
+        [DefaultValue(false)] public virtual bool AlwaysVisible { get; set; }
+        /// <summary>Typing in a column searches its nodes (TreeList.CanIncrementalSearch reads it).</summary>
+        [DefaultValue(false)] public virtual bool AllowIncrementalSearch { get; set; }
+        /// <summary>An incremental search expands the nodes it passes through.</summary>
+        [DefaultValue(false)] public virtual bool ExpandNodesOnIncrementalSearch { get; set; }
+    }
 }

@@ -61,11 +61,6 @@ namespace DevExpress.XtraTreeList
     }
 
     /// <summary>Columns in the order they are shown.</summary>
-    public class VisibleColumnsList : List<TreeListColumn>
-    {
-        public VisibleColumnsList() { }
-        public VisibleColumnsList(IEnumerable<TreeListColumn> columns) : base(columns) { }
-    }
 
     public class VirtualTreeGetChildNodesInfo : EventArgs
     {
@@ -152,5 +147,14 @@ namespace DevExpress.XtraTreeList
                 return !info.Cancel;
             }
         }
+    }
+}
+
+namespace DevExpress.XtraTreeList.ViewInfo
+{
+    public class VisibleColumnsList : List<TreeListColumn>
+    {
+        public VisibleColumnsList() { }
+        public VisibleColumnsList(IEnumerable<TreeListColumn> columns) : base(columns) { }
     }
 }

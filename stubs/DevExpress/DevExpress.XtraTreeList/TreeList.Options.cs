@@ -1,5 +1,6 @@
 // Stands in for the DevExpress.XtraTreeList.TreeList option properties (created by overridable Create* methods).
 using System.ComponentModel;
+using DevExpress.XtraTreeList.Columns;
 using DevExpress.Utils;
 using DevExpress.Utils.Controls;
 

@@ -128,7 +128,7 @@ namespace DevExpress.XtraTreeList
                 ClearNodesCore();
                 data = CreateData();
                 data.CreateAllNodes();
-                if (Columns.Cast<TreeListColumn>().Any(c => c.SortOrder != ColumnSortOrder.None)) Sort(nodes, false, true);
+                if (Columns.Cast<TreeListColumn>().Any(c => c.SortOrder != System.Windows.Forms.SortOrder.None)) Sort(nodes, false, true);
                 if (OptionsBehavior.ExpandNodesOnLoad) ExpandAll();
             }
             finally { EndUpdate(); }
@@ -168,8 +168,8 @@ namespace DevExpress.XtraTreeList
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)] public TreeListColumnCollection Columns => columns;
         [Browsable(false)] public List<TreeListColumn> VisibleColumns => columns.Cast<TreeListColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
         public TreeListColumn GetColumnByVisibleIndex(int visibleIndex) => visibleIndex >= 0 && visibleIndex < VisibleColumns.Count ? VisibleColumns[visibleIndex] : null;
-        [Browsable(false)] public int SortedColumnCount => columns.Cast<TreeListColumn>().Count(c => c.SortOrder != ColumnSortOrder.None);
-        public TreeListColumn GetSortColumn(int sortIndex) => columns.Cast<TreeListColumn>().Where(c => c.SortOrder != ColumnSortOrder.None).OrderBy(c => c.SortIndex).ElementAtOrDefault(sortIndex);
+        [Browsable(false)] public int SortedColumnCount => columns.Cast<TreeListColumn>().Count(c => c.SortOrder != System.Windows.Forms.SortOrder.None);
+        public TreeListColumn GetSortColumn(int sortIndex) => columns.Cast<TreeListColumn>().Where(c => c.SortOrder != System.Windows.Forms.SortOrder.None).OrderBy(c => c.SortIndex).ElementAtOrDefault(sortIndex);
         internal Type GetColumnFieldType(TreeListColumn column) => data?.GetFieldType(column.FieldName);
         internal void OnColumnAddedInternal(TreeListColumn column) { OnColumnAdded(column); LayoutChanged(); }
         internal void OnColumnRemovedInternal(TreeListColumn column) { if (column != null) { if (focusedColumn == column) focusedColumn = null; OnColumnRemoved(column); } LayoutChanged(); }
@@ -180,6 +180,7 @@ namespace DevExpress.XtraTreeList
         protected virtual void OnColumnChanged(TreeListColumn column, bool notifyOwner = true) { }
         private void OnColumnChanged(TreeListColumn column) => OnColumnChanged(column, true);
         public virtual void BestFitColumns() { foreach (var c in VisibleColumns) BestFitColumn(c); }
+        public void BestFitColumns(bool applyAutoWidth) => BestFitColumns();
         internal void BestFitColumn(TreeListColumn column)
         {
             int w = TextRenderer.MeasureText(column.GetCaption(), Font).Width;
@@ -303,7 +304,11 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FindNodeByID(int nodeID) => GetNodeList().FirstOrDefault(n => n.Id == nodeID);
         public virtual TreeListNode FindNodeByFieldValue(string fieldName, object cellValue) =>
             GetNodeList().FirstOrDefault(n => { var v = GetNodeValue(n, fieldName); return Equals(v, cellValue) || (v != null && cellValue != null && CompareValues(v, cellValue) == 0); });
-        public TreeListNode FindNodeByKeyID(object keyID) => FindNodeByFieldValue(keyFieldName, keyID);
+        public TreeListNode FindNodeByKeyID(object keyID) => FindNodeByKey(keyID);
+        /// <summary>The node's key: its KeyFieldName value.</summary>
+        protected internal virtual object GetNodeKey(TreeListNode node) => node == null ? null : GetNodeValue(node, keyFieldName);
+        /// <summary>The node whose key (KeyFieldName value) equals the given one.</summary>
+        protected internal virtual TreeListNode FindNodeByKey(object key) => FindNodeByFieldValue(keyFieldName, key);
         public TreeListNode FindNode(Predicate<TreeListNode> match) => GetNodeList().FirstOrDefault(n => match(n));
         public object GetDataRecordByNode(TreeListNode node) => node == null ? null : data.GetDataRow(node.Id);
         public TreeListNode GetNodeByVisibleIndex(int visibleIndex) { var v = host.VisibleNodes; return visibleIndex >= 0 && visibleIndex < v.Count ? v[visibleIndex] : null; }
@@ -366,7 +371,9 @@ namespace DevExpress.XtraTreeList
             }
             return data.GetValue(node.Id, column ?? columnID);
         }
-        internal void SetNodeValue(TreeListNode node, object columnID, object value)
+        internal void SetNodeValue(TreeListNode node, object columnID, object value) => SetNodeValueCore(node, columnID, value);
+        /// <summary>Stores a node's value in a column (CellValueChanging/Changed and NodeChanged around it).</summary>
+        protected internal virtual void SetNodeValueCore(TreeListNode node, object columnID, object value)
         {
             if (node == null || data == null) return;
             var column = ResolveColumn(columnID);
@@ -438,7 +445,8 @@ namespace DevExpress.XtraTreeList
         {
             if (node == focusedNode) return;
             bool canFocus = true;
-            if (!force) RaiseBeforeFocusNode(focusedNode, node, ref canFocus);
+            if (!force && focusedNode != null && IsFocusedNodeDataModified && !ValidateNodeCore(focusedNode)) canFocus = false;
+            if (canFocus && !force) RaiseBeforeFocusNode(focusedNode, node, ref canFocus);
             if (!canFocus) { host.SyncFocus(); return; }
             var old = focusedNode;
             focusedNode = node;
@@ -482,7 +490,7 @@ namespace DevExpress.XtraTreeList
         /// <summary>Sorts nodes by the sorted columns (CompareNodeValues may decide); returns whether anything was sorted.</summary>
         protected virtual bool Sort(TreeListNodes nodes, bool makeFocusedNodeVisible, bool recursive = false)
         {
-            var sorted = columns.Cast<TreeListColumn>().Where(c => c.SortOrder != ColumnSortOrder.None).OrderBy(c => c.SortIndex).ToList();
+            var sorted = columns.Cast<TreeListColumn>().Where(c => c.SortOrder != System.Windows.Forms.SortOrder.None).OrderBy(c => c.SortIndex).ToList();
             if (sorted.Count == 0 || nodes == null) return false;
             RaiseStartSorting();
             void SortCollection(TreeListNodes c)
@@ -500,7 +508,7 @@ namespace DevExpress.XtraTreeList
                             r = e.Result;
                         }
                         else r = col.SortMode == ColumnSortMode.DisplayText ? string.Compare(col.GetDisplayText(va), col.GetDisplayText(vb), StringComparison.CurrentCulture) : CompareValues(va, vb);
-                        if (r != 0) return col.SortOrder == ColumnSortOrder.Descending ? -r : r;
+                        if (r != 0) return col.SortOrder == System.Windows.Forms.SortOrder.Descending ? -r : r;
                     }
                     return 0;
                 });
@@ -514,7 +522,7 @@ namespace DevExpress.XtraTreeList
         }
         public void BeginSort() => sortLock++;
         public void EndSort() { if (sortLock > 0 && --sortLock == 0) Sort(nodes, true, true); }
-        public void ClearSorting() { BeginSort(); try { foreach (TreeListColumn c in columns) c.SortOrder = ColumnSortOrder.None; } finally { sortLock--; } host.Rebuild(); }
+        public void ClearSorting() { BeginSort(); try { foreach (TreeListColumn c in columns) c.SortOrder = System.Windows.Forms.SortOrder.None; } finally { sortLock--; } host.Rebuild(); }
 
         /// <summary>Hides the nodes FilterNode rejects.</summary>
         public virtual void FilterNodes(TreeListNodes nodes)
@@ -615,7 +623,7 @@ namespace DevExpress.XtraTreeList
         protected virtual DevExpress.XtraTreeList.TreeListCustomizationForm CreateCustomizationForm() => new DevExpress.XtraTreeList.TreeListCustomizationForm(this, Handler);
         /// <summary>The editor a cell is edited with.</summary>
         protected virtual RepositoryItem RequestCellEditor(DevExpress.XtraTreeList.ViewInfo.CellInfo cell) => cell?.Column?.ColumnEdit;
-        public virtual bool CanIncrementalSearch(TreeListColumn column) => column != null && OptionsBehavior.AllowIncrementalSearch && column.OptionsColumn.AllowIncrementalSearch;
+        public virtual bool CanIncrementalSearch(TreeListColumn column) => column != null && (OptionsBehavior.AllowIncrementalSearch || OptionsFind.AllowIncrementalSearch) && column.OptionsColumn.AllowIncrementalSearch;
         public virtual void EndCurrentEdit() { PostEditor(); (GetDataRecordByNode(focusedNode) as IEditableObject)?.EndEdit(); }
         public virtual void CancelCurrentEdit() { HideEditor(); (GetDataRecordByNode(focusedNode) as IEditableObject)?.CancelEdit(); }
         protected virtual void RaiseInvalidValueException(DevExpress.XtraEditors.Controls.InvalidValueExceptionEventArgs e) { }

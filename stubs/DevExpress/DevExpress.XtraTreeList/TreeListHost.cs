@@ -83,6 +83,23 @@ namespace DevExpress.XtraTreeList
                 syncing = false;
             }
             SyncFocus();
+            owner.OnHostLayoutUpdated();
+        }
+
+        private int lastTopIndex = -1;
+        /// <summary>A scroll (bar, wheel or keys) that moves the top node tells the tree.</summary>
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            const int WM_VSCROLL = 0x115, WM_MOUSEWHEEL = 0x20A, WM_KEYDOWN = 0x100;
+            if (m.Msg == WM_VSCROLL || m.Msg == WM_MOUSEWHEEL || m.Msg == WM_KEYDOWN) CheckTopIndex();
+        }
+        internal void CheckTopIndex()
+        {
+            int top = TopVisibleIndex;
+            if (top == lastTopIndex) return;
+            lastTopIndex = top;
+            owner.OnHostTopVisibleNodeIndexChanged();
         }
 
         private void Add(TreeNodeCollection target, TreeListNodes source)
@@ -168,6 +185,13 @@ namespace DevExpress.XtraTreeList
         public void BeginEditFocused() { if (LabelEdit && SelectedNode != null) SelectedNode.BeginEdit(); }
         public void EndEditFocused() { if (SelectedNode != null && SelectedNode.IsEditing) SelectedNode.EndEdit(false); }
         public void CancelEditFocused() { if (SelectedNode != null && SelectedNode.IsEditing) SelectedNode.EndEdit(true); }
+
+        /// <summary>A label edit posts its text as the node's value in the focused column (ValidatingEditor may refuse it).</summary>
+        protected override void OnAfterLabelEdit(NodeLabelEditEventArgs e)
+        {
+            base.OnAfterLabelEdit(e);
+            if (e.Label != null && !e.CancelEdit && !owner.PostEditedText(e.Node?.Tag as TreeListNode, e.Label)) e.CancelEdit = true;
+        }
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {

@@ -10,7 +10,6 @@ using Optima.Common.View.Alerts;
 using Optima.Common.View.Properties;
 
 using Optima.Common.Logic.KSeF;
-using Optima.Core.KSeF.Availability;
 
 namespace Optima.Common.View.BackgroundJobs.Jobs
 {

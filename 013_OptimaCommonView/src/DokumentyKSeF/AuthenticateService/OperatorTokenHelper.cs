@@ -1,5 +1,4 @@
 using Optima.Common.Logic;
-using Optima.Common.View.Consts;
 using System.Data.SqlClient;
 
 namespace Optima.Common.View.DokumentyKSeF.AuthenticateService

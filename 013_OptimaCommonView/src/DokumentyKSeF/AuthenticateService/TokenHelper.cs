@@ -1,7 +1,6 @@
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Log;
-using Optima.Common.View.Consts;
 using System;
 using System.Collections.Generic;
 

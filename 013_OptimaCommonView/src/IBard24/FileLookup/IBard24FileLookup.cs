@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Optima.Common.Logic.DataContext;
 using Optima.Common.Logic.IBard24;
 using Optima.Common.View.IBard24.Login;
 using Optima.Common.View.Presenters;

@@ -1,5 +1,4 @@
 using System;
-using Optima.Common.DataAccess.ObjectRepository.Interfaces;
 
 namespace Optima.Common.View.IBard24.Interfaces
 {

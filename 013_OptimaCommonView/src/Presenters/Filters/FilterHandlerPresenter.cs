@@ -11,11 +11,7 @@ using Optima.Common.DataAccess;
 using Optima.Common.Logic.Messages;
 using Optima.Common.SqlValidator;
 using Optima.Common.Messages;
-using Optima.Common.View.Events;
-using Optima.Common.MessageShower;
-using Optima.Common.Messages.EventArguments;
 using Optima.Common.DataAccess.Querying;
-using Optima.Common.View.Filters.DynamicParametersLanguage;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.Properties;
 

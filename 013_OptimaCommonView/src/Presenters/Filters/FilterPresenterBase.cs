@@ -2,7 +2,6 @@ using System;
 using Optima.Common.View.Filters;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.Filters;
-using Optima.Common.HelperControls;
 using Optima.Common.Logic.Filters;
 using Optima.Common.Logic;
 

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Optima.Common.Logic;
-using Optima.Common.Logic.Settings;
-using Optima.Common.Comax;
 
 namespace Optima.Common.View.Presenters.Filters
 {

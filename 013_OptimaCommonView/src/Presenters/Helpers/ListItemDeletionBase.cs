@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Optima.Common.Elegance;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Log;
 using Optima.Common.View;

@@ -1,4 +1,3 @@
-using Optima.Common.View.Presenters.Common;
 using Optima.Results.DataContracts.Kontrahenci;
 using Optima.Results.DataContracts.Payments;
 using Optima.Common.View.KSeF;

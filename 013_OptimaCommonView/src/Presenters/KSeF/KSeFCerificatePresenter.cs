@@ -1,5 +1,4 @@
 using Optima.Common.View.KSeF;
-using Optima.Common.View.Presenters.Common;
 using Optima.Results.DataContracts.Criterion;
 using Optima.Results.DataContracts.Kontrahenci;
 using Optima.Results.DataContracts.Payments;

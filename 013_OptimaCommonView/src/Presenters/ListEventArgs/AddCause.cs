@@ -14,6 +14,7 @@ namespace Optima.Common.View.Presenters.ListEventArgs
 		EnterKey = 5,
 		InsertShiftKey = 6,
 		AddSerial = 7,
-		ButtonWithShiftKey = 8
+		ButtonWithShiftKey = 8,
+		Unknown = Other // the name 014's CauseMapper uses
 	}
 }

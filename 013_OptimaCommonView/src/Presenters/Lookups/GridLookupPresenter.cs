@@ -1,4 +1,4 @@
-using Common.Logic;
+using Optima.Common.Logic;
 using System;
 using System.Data;
 using System.Text;
@@ -9,7 +9,6 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.Filters;
 using Optima.Common.View.Lookups;
 using System.Collections.Generic;
-using Optima.Common.Logic.Mappers;
 
 namespace Optima.Common.View.Presenters.Lookups
 {

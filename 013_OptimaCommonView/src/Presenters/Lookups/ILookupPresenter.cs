@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using Optima.Common.Logic;
-using Optima.Common.Logic.Settings;
 using Optima.Common.View.Presenters.ListEventArgs;
 
 namespace Optima.Common.View.Presenters.Lookups

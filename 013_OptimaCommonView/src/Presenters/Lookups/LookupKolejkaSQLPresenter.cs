@@ -2,7 +2,7 @@ using System;
 using Optima.Common.Logic;
 using Optima.Common.Helpers;
 using System.Data;
-using Common.Logic;
+using Optima.Common.Logic;
 using Optima.Common.View.Lookups;
 using System.IO;
 

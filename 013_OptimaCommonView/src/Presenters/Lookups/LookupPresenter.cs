@@ -2,12 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
-using Optima.Common.Logic.Dictionaries;
 using Optima.Common.Logic.Filters;
 using Optima.Common.Messages;
-using Optima.Common.View.CustomEvents.System;
 using Optima.Common.View.Lookups;
 using Optima.Common.View.Properties;
+using GetDescriptionDelegate = Optima.Common.View.Lookups.GetDescriptionDelegate;
 
 namespace Optima.Common.View.Presenters.Lookups {
     public class LookupPresenter : BaseLookupPresenter<ILookupView> {

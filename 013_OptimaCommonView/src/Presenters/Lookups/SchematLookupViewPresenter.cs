@@ -17,10 +17,8 @@ namespace Optima.Common.View.Presenters.Lookups
 	using Optima.Common.Exceptions;
 	using Optima.Common.Logic;
 	using Optima.Common.Logic.Log;
-	using Optima.Common.Logic.Utils.Linq;
 	using Optima.Common.Messages;
 	using Optima.Common.View.Lookups;
-	using Optima.Common.View.Managers.Log;
 	using Optima.Common.View.Properties;
 
 	using COMException = System.Runtime.InteropServices.COMException;

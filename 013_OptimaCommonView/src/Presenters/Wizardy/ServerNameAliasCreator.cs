@@ -1,5 +1,4 @@
 using ADODB;
-using Optima.Common.Logic.ExceptionHandling.UserExceptions;
 using System;
 using System.Linq;
 using System.Security.Principal;

@@ -8,16 +8,13 @@ using Optima.Common;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.FormHelperLanguage;
 using Optima.Common.Logic.Mail;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.Logic.Wydruki.EMail;
-using Optima.Common.Util;
 using Optima.Common.View.Wydruki;
 using System.Collections;
 using Optima.Common.Extensions;
 using System.Linq;
-using Optima.Printing.Cascade.Common.Extensions;
 
 namespace Optima.Common.View.Presenters.Wydruki
 {

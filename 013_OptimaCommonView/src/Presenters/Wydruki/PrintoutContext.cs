@@ -1,5 +1,4 @@
 using Optima.Common.Enums;
-using Optima.Common.Helpers.BusinessObjects.Wydruki;
 
 namespace Optima.Common.View.Presenters.Wydruki
 {

@@ -1,4 +1,3 @@
-using Optima.Common.View.Presenters.Common;
 using Optima.Common.View.iKsg24;
 using Optima.Results.DataContracts.Criterion;
 using Optima.Results.DataContracts.Kontrahenci;

@@ -1,5 +1,4 @@
 using Optima.Common.View.iKsg24;
-using Optima.Common.View.Presenters.Common;
 using Optima.Results.DataContracts.Basic;
 using iKsiegowosc24Service;
 

@@ -5,7 +5,6 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.Iwd;
 using Optima.Common.Logic.Log;
 using Optima.Common.View;
-using Optima.Common.View.Actions;
 using Optima.Common.Exceptions;
 using iKsiegowosc24Service;
 using AdeClient;

@@ -5,13 +5,9 @@ using Optima.Common.DataAccess;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Iwd;
-using Optima.Common.Utils;
 using ADODB;
-using Optima.Common.View.Actions.Synchronization;
-using Optima.Common.View.Actions.Technical;
 using Optima.Common.View.iKsg24;
 using Optima.Common.View.Properties;
-using Optima.Common.View.ProvidersData.Helpers;
 using Optima.Common.View.Presenters.Lanralioies;
 using log4net;
 

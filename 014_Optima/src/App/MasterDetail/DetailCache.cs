@@ -99,7 +99,7 @@ namespace App.MasterDetail
     /// <param name="o">--</param>
     /// <param name="e">Argument zdarzenia.</param>
     /// <param name="detailViewerIndex">Indeks widoku szczegółów.</param>
-    private void masterViewer_FieldNamesChanged(object o, Optima.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e, int detailViewerIndex)
+    private void masterViewer_FieldNamesChanged(object o, global::Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e, int detailViewerIndex)
     {
       // Only added fields force a reload, since the cached tables lack the new columns; removed
       // fields can keep the cached data.

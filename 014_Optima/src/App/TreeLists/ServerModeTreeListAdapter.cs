@@ -584,7 +584,7 @@ namespace App.TreeLists
 		/// Only added fields trigger a reload, since new columns need data that loaded rows lack;
 		/// removed fields leave the loaded rows usable.
 		/// </summary>
-		private void OnFieldNamesChanged(object sender, Optima.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e)
+		private void OnFieldNamesChanged(object sender, global::Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e)
 		{
 			if (e.FieldNamesAdded)
 			{ 

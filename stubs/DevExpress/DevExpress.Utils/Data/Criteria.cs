@@ -27,19 +27,19 @@ namespace DevExpress.Data.Filtering
 
     public interface ICriteriaVisitor
     {
-        object Visit(BetweenOperator theOperator);
-        object Visit(BinaryOperator theOperator);
-        object Visit(UnaryOperator theOperator);
-        object Visit(InOperator theOperator);
-        object Visit(GroupOperator theOperator);
-        object Visit(OperandValue theOperand);
-        object Visit(FunctionOperator theOperator);
+        void Visit(BetweenOperator theOperator);
+        void Visit(BinaryOperator theOperator);
+        void Visit(UnaryOperator theOperator);
+        void Visit(InOperator theOperator);
+        void Visit(GroupOperator theOperator);
+        void Visit(OperandValue theOperand);
+        void Visit(FunctionOperator theOperator);
     }
     public interface IClientCriteriaVisitor : ICriteriaVisitor
     {
-        object Visit(AggregateOperand theOperand);
-        object Visit(OperandProperty theOperand);
-        object Visit(JoinOperand theOperand);
+        void Visit(AggregateOperand theOperand);
+        void Visit(OperandProperty theOperand);
+        void Visit(JoinOperand theOperand);
     }
     public interface ICriteriaVisitor<T>
     {

@@ -301,6 +301,7 @@ namespace DevExpress.Data
         public object GetRow(int controllerRow) => GetListSourceRow(GetListSourceRowIndex(controllerRow));
         public object GetRowValue(int controllerRow, string fieldName) => GetListSourceRowValue(GetListSourceRowIndex(controllerRow), fieldName);
         public object GetGroupRowValue(int groupRowHandle) => null;
+        public object GetGroupRowValue(int groupRowHandle, DataColumnInfo column) => GetGroupRowValue(groupRowHandle);
         public bool IsGroupRowHandle(int controllerRow) => controllerRow < 0 && controllerRow != InvalidRow;
         public IList GetVisibleRows() => Enumerable.Range(0, VisibleCount).Select(GetRow).ToList();
         public int FindRowByValue(string fieldName, object value)
@@ -308,9 +309,11 @@ namespace DevExpress.Data
             for (int i = 0; i < VisibleCount; i++) if (Equals(GetRowValue(i, fieldName), value)) return i;
             return InvalidRow;
         }
-        public int FindRowByRowValue(object row)
+        public int FindRowByRowValue(object row) => FindRowByRowValue(row, 0);
+        /// <summary>The first row from startRow (a negative start: from the first row) that holds the object.</summary>
+        public int FindRowByRowValue(object row, int startRow)
         {
-            for (int i = 0; i < VisibleCount; i++) if (Equals(GetRow(i), row)) return i;
+            for (int i = Math.Max(0, startRow); i < VisibleCount; i++) if (Equals(GetRow(i), row)) return i;
             return InvalidRow;
         }
         public bool EndCurrentRowEdit() { IsCurrentRowEditing = false; IsNewItemRowEditing = false; return true; }
@@ -436,7 +439,19 @@ namespace DevExpress.Data.Utils
     }
 }
 
-namespace DevExpress.Data.Extensions { internal static class ExtensionsNamespace { } }
+namespace DevExpress.Data.Extensions
+{
+    public static class EnumerableExtensions
+    {
+        /// <summary>The index of the first item the predicate accepts (-1 when none does).</summary>
+        public static int FindIndex<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            int i = 0;
+            foreach (var item in source) { if (predicate(item)) return i; i++; }
+            return -1;
+        }
+    }
+}
 namespace DevExpress.Data.Filtering.Exceptions { internal static class ExceptionsNamespace { } }
 namespace DevExpress.Data.Linq { internal static class LinqNamespace { } }
 namespace DevExpress.Data.Access { internal static class AccessNamespace { } }

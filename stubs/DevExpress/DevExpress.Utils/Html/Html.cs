@@ -171,6 +171,7 @@ namespace DevExpress.Utils.Html
     public partial class DxHtmlContext
     {
         private readonly IHtmlContentControl owner;
+        public DxHtmlContext() { }
         public DxHtmlContext(IHtmlContentControl owner) { this.owner = owner; }
         public virtual bool GetRightToLeft() => false;
         protected virtual object GetContainerCore() => null;

@@ -75,6 +75,9 @@ namespace DevExpress.Utils
         public ImageCollection() { Images = CreateImages(true, false); }
         protected virtual Images CreateImages(bool allowModifyImages, bool forceMakeBitmapTransparent) => new Images(this, allowModifyImages);
         public ImageCollection(IContainer container) : this() { container?.Add(this); }
+        /// <summary>The images changed (raised by OnChanged).</summary>
+        public event EventHandler Changed;
+        protected virtual void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
 
         internal ImageList List => list;
         public Images Images { get; }

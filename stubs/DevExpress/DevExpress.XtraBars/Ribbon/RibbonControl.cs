@@ -90,7 +90,7 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     [ToolboxItem(true), Designer("System.Windows.Forms.Design.ControlDesigner, System.Design")]
-    public class RibbonControl : Control, ISupportInitialize, IDXMenuManager, IToolTipControlClient
+    public partial class RibbonControl : Control, ISupportInitialize, IDXMenuManager, IToolTipControlClient
     {
         private static readonly object selectedPageChanged = new object(), selectedPageChanging = new object(), merge = new object(), unMerge = new object(),
             showCustomizationMenu = new object(), minimizedChanged = new object(), itemClick = new object(), itemPress = new object();

@@ -66,11 +66,14 @@ namespace DevExpress.XtraEditors.Controls
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
         public RadioGroupItem(object value, string description, bool enabled) : this(value, description) { Enabled = enabled; }
         public RadioGroupItem(object value, string description, bool enabled, object tag) : this(value, description, enabled) { Tag = tag; }
-        public object Value { get; set; }
-        public string Description { get; set; }
+        public virtual object Value { get; set; }
+        public virtual string Description { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }
+        internal RadioGroupItemCollection Owner { get; set; }
+        /// <summary>Tells the collection holding the item (and so the radio group) that the item changed.</summary>
+        protected void ItemChanged() => Owner?.OnItemChanged(this);
         public virtual void Assign(RadioGroupItem source) { Value = source.Value; Description = source.Description; Enabled = source.Enabled; Tag = source.Tag; Visible = source.Visible; }
         public override string ToString() => Description ?? Value?.ToString() ?? string.Empty;
     }
@@ -86,6 +89,8 @@ namespace DevExpress.XtraEditors.Controls
         public int IndexOf(RadioGroupItem item) => List.IndexOf(item);
         public int GetItemIndexByValue(object value) { for (int i = 0; i < Count; i++) if (Equals(this[i].Value, value)) return i; return -1; }
         public RadioGroupItem GetItemByValue(object value) { int i = GetItemIndexByValue(value); return i < 0 ? null : this[i]; }
+        internal void OnItemChanged(RadioGroupItem item) => RaiseChanged(new System.ComponentModel.CollectionChangeEventArgs(System.ComponentModel.CollectionChangeAction.Refresh, item));
+        protected override void OnInsertComplete(int index, object value) { ((RadioGroupItem)value).Owner = this; base.OnInsertComplete(index, value); }
         public virtual void Assign(RadioGroupItemCollection source)
         {
             BeginUpdate();

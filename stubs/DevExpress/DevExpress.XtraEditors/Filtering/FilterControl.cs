@@ -92,7 +92,9 @@ namespace DevExpress.XtraEditors
         public event ValueEditorEventHandler DisposeValueEditor;
         public event EventHandler<DevExpress.XtraEditors.Filtering.PopupMenuShowingEventArgs> PopupMenuShowing;
 
-        protected virtual void RaiseFilterChanged(FilterChangedEventArgs e) => FilterChanged?.Invoke(this, e);
+        protected virtual void RaiseFilterChanged(FilterChangedEventArgs e) { FilterChanged?.Invoke(this, e); FilterStringChanged?.Invoke(this, EventArgs.Empty); }
+        /// <summary>The filter text changed (raised with FilterChanged).</summary>
+        public event EventHandler FilterStringChanged;
         protected virtual void RaiseBeforeShowValueEditor(ShowValueEditorEventArgs e) => BeforeShowValueEditor?.Invoke(this, e);
         protected virtual void RaiseDisposeValueEditor(ValueEditorEventArgs e) => DisposeValueEditor?.Invoke(this, e);
 

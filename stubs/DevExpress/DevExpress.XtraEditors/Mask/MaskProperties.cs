@@ -170,6 +170,8 @@ namespace DevExpress.XtraEditors
     [ToolboxItem(false)]
     public partial class TextBoxMaskBox : MaskBox
     {
+        /// <summary>The text the box shows.</summary>
+        public string MaskBoxText => Text;
         public TextBoxMaskBox(TextEdit ownerEdit) { OwnerEdit = ownerEdit; BorderStyle = BorderStyle.None; }
         public TextEdit OwnerEdit { get; }
     }

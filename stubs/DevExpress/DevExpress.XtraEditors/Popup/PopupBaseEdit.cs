@@ -121,7 +121,7 @@ namespace DevExpress.XtraEditors
             var q = new CancelEventArgs();
             Properties.RaiseQueryCloseUp(q);
             if (q.Cancel && closeMode != PopupCloseMode.Immediate) return;
-            var accept = closeMode != PopupCloseMode.Cancel && popupForm.AllowAccept;
+            var accept = IsAcceptCloseMode(closeMode) && popupForm.AllowAccept;
             var newValue = accept ? popupForm.ResultValue : EditValue;
             var oldValue = popupForm.OldEditValue;
             popupForm.HidePopupForm();
@@ -162,6 +162,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            if (IsPopupOpen && e.KeyCode == Keys.Tab) { ProcessPopupTabKey(e); if (e.Handled) return; }
             if (IsPopupOpen) { popupForm.ProcessKeyDown(e); if (e.Handled) return; }
             if (!e.Handled && (e.KeyCode == Keys.F4 || e.KeyCode == Keys.Down && e.Alt))
             {
@@ -236,11 +237,7 @@ namespace DevExpress.XtraEditors.Popup
             var size = Properties.PopupFormSize;
             if (size.Width > 0 && size.Height > 0) Size = size;
             if (Width < OwnerEdit.Width) Width = OwnerEdit.Width;
-            var screen = Screen.FromControl(OwnerEdit).WorkingArea;
-            var p = OwnerEdit.PointToScreen(new Point(0, OwnerEdit.Height));
-            if (p.Y + Height > screen.Bottom) p.Y = OwnerEdit.PointToScreen(Point.Empty).Y - Height;
-            if (p.X + Width > screen.Right) p.X = Math.Max(screen.Left, screen.Right - Width);
-            Location = p;
+            Bounds = OwnerEdit.CalcPopupFormBounds(Size);
             var owner = OwnerEdit.FindForm();
             if (owner != null && Owner != owner) Owner = owner;
             closing = false;
@@ -279,7 +276,7 @@ namespace DevExpress.XtraEditors.Popup
         protected override void OnDeactivate(EventArgs e)
         {
             base.OnDeactivate(e);
-            if (!closing && Visible && Properties != null && Properties.CloseOnOuterMouseClick) OwnerEdit?.ClosePopup();
+            if (!closing && Visible && Properties != null && Properties.CloseOnOuterMouseClick) OwnerEdit?.OnMouseDownClosePopup();
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -69,7 +69,7 @@ namespace DevExpress.XtraEditors.Repository
         [DefaultValue(true)] public virtual bool AllowFocused { get => allowFocused; set { allowFocused = value; OnPropertiesChanged(); } }
         public virtual BorderStyles BorderStyle { get => borderStyle; set { borderStyle = value; OnPropertiesChanged(); } }
         public virtual string NullText { get => nullText; set { nullText = value ?? string.Empty; OnPropertiesChanged(); } }
-        public virtual bool ShouldSerializeNullText() => !string.IsNullOrEmpty(nullText);
+        protected virtual bool ShouldSerializeNullText() => !string.IsNullOrEmpty(nullText);
         public virtual FormatInfo DisplayFormat { get => displayFormat; set { displayFormat.Assign(value); } }
         public virtual FormatInfo EditFormat { get => editFormat; set { editFormat.Assign(value); } }
         public virtual ExportMode ExportMode { get; set; }
@@ -121,7 +121,7 @@ namespace DevExpress.XtraEditors.Repository
         protected object EventSender => (object)ownerEdit ?? this;
         protected T GetHandler<T>(object key) where T : class => Events[key] as T;
 
-        public virtual void RaiseEditValueChanged(EventArgs e) => RaiseEditValueChangedCore(e);
+        protected internal virtual void RaiseEditValueChanged(EventArgs e) => RaiseEditValueChangedCore(e);
         protected virtual void RaiseEditValueChangedCore(EventArgs e) => GetHandler<EventHandler>(editValueChanged)?.Invoke(EventSender, e);
         protected internal virtual void RaiseEditValueChanging(ChangingEventArgs e) => GetHandler<ChangingEventHandler>(editValueChanging)?.Invoke(EventSender, e);
         protected internal virtual void RaiseCustomDisplayText(CustomDisplayTextEventArgs e) => GetHandler<CustomDisplayTextEventHandler>(customDisplayText)?.Invoke(EventSender, e);

@@ -49,7 +49,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         public BaseEdit Owner => OwnerEdit;
         public override UserLookAndFeel LookAndFeel => Item?.LookAndFeel ?? UserLookAndFeel.Default;
         public object EditValue { get; set; }
-        public string DisplayText { get; set; }
+        public virtual string DisplayText { get; set; }
         /// <summary>Text searched for (incremental search / find panel), painted highlighted in the display text.</summary>
         public string MatchedString { get; set; } = string.Empty;
         public bool MatchedStringUseContains { get; set; }
@@ -303,10 +303,11 @@ namespace DevExpress.XtraEditors.Drawing
         {
             if (info.ViewInfo is BaseEditViewInfo vi && vi.DrawFocusRect && info.Graphics != null) ControlPaint.DrawFocusRectangle(info.Graphics, vi.FocusRect);
         }
-        protected void DrawRectangle(ControlGraphicsInfoArgs info, Brush brush, Rectangle r, bool thin)
+        /// <summary>Draws a frame of the given thickness (the focus frame of editors and cells).</summary>
+        protected void DrawRectangle(ControlGraphicsInfoArgs info, Brush brush, Rectangle r, int thin)
         {
-            if (info.Graphics == null) return;
-            using (var pen = new Pen(brush, thin ? 1 : 2)) info.Graphics.DrawRectangle(pen, r);
+            if (info.Graphics == null || thin <= 0) return;
+            using (var pen = new Pen(brush, thin)) info.Graphics.DrawRectangle(pen, r);
         }
         public static void DrawFocusRectangle(Graphics g, Rectangle r) => ControlPaint.DrawFocusRectangle(g, r);
     }
@@ -337,8 +338,24 @@ namespace DevExpress.XtraEditors.Drawing
 
     public partial class EditorButtonPainter : ObjectPainter
     {
-        public EditorButtonPainter() { }
-        public EditorButtonPainter(ObjectPainter buttonPainter) { ButtonPainter = buttonPainter; }
+        public EditorButtonPainter() : this(new ObjectPainter()) { }
+        public EditorButtonPainter(ObjectPainter buttonPainter) { ButtonPainter = buttonPainter ?? new ObjectPainter(); }
+        /// <summary>The size of the button's image (empty when it has none).</summary>
+        protected virtual Size CalcKindSize(EditorButtonObjectInfoArgs e) => e?.Button?.ImageOptions.Image?.Size ?? Size.Empty;
+        /// <summary>The size the caption takes in the button's font.</summary>
+        protected virtual Size CalcCaptionSize(EditorButtonObjectInfoArgs e)
+        {
+            var text = e?.Button?.Caption;
+            if (string.IsNullOrEmpty(text)) return Size.Empty;
+            var font = e.Appearance?.Font ?? SystemFonts.DefaultFont;
+            return e.Graphics != null ? Size.Ceiling(e.Graphics.MeasureString(text, font)) : TextRenderer.MeasureText(text, font);
+        }
+        protected virtual void DrawKindImage(EditorButtonObjectInfoArgs e, Rectangle bounds)
+        {
+            var image = e?.Button?.ImageOptions.Image;
+            if (image != null && e.Graphics != null && !bounds.IsEmpty) e.Graphics.DrawImage(image, bounds);
+        }
+        protected virtual Brush GetForeBrush(EditorButtonObjectInfoArgs e) => e?.Cache != null && e.Appearance != null ? e.Appearance.GetForeBrush(e.Cache) : SystemBrushes.ControlText;
         public ObjectPainter ButtonPainter { get; }
         public override void DrawObject(ObjectInfoArgs e)
         {
@@ -387,18 +404,31 @@ namespace DevExpress.XtraEditors.Drawing
     }
 
     public interface IPanelControlOwner { }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    using DevExpress.LookAndFeel;
+    using System.Drawing;
+
     public partial class GroupObjectPainter : ObjectPainter
     {
         public GroupObjectPainter() { }
-        public GroupObjectPainter(IPanelControlOwner owner) { }
-        public GroupObjectPainter(IPanelControlOwner owner, UserLookAndFeel provider) { }
+        public GroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner) { }
+        public GroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner, UserLookAndFeel provider) { }
+        /// <summary>Lays out the caption: the text takes the caption area.</summary>
+        protected virtual void CalcCaptionElements(GroupObjectInfoArgs info, Rectangle caption)
+        {
+            info.CaptionBounds = caption;
+            info.TextBounds = caption;
+        }
     }
-    public partial class FlatGroupObjectPainter : GroupObjectPainter { public FlatGroupObjectPainter() { } public FlatGroupObjectPainter(IPanelControlOwner owner) : base(owner) { } }
-    public partial class WindowsXPGroupObjectPainter : GroupObjectPainter { public WindowsXPGroupObjectPainter() { } public WindowsXPGroupObjectPainter(IPanelControlOwner owner) : base(owner) { } public WindowsXPGroupObjectPainter(IPanelControlOwner owner, UserLookAndFeel provider) : base(owner) { } }
+    public partial class FlatGroupObjectPainter : GroupObjectPainter { public FlatGroupObjectPainter() { } public FlatGroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner) : base(owner) { } }
+    public partial class WindowsXPGroupObjectPainter : GroupObjectPainter { public WindowsXPGroupObjectPainter() { } public WindowsXPGroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner) : base(owner) { } public WindowsXPGroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner, UserLookAndFeel provider) : base(owner) { } }
     public partial class SkinGroupObjectPainter : GroupObjectPainter
     {
         public SkinGroupObjectPainter() { }
-        public SkinGroupObjectPainter(IPanelControlOwner owner, UserLookAndFeel provider) : base(owner) { }
-        public SkinGroupObjectPainter(IPanelControlOwner owner, DevExpress.Skins.ISkinProvider provider) : base(owner) { }
+        public SkinGroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner, UserLookAndFeel provider) : base(owner) { }
+        public SkinGroupObjectPainter(DevExpress.XtraEditors.Drawing.IPanelControlOwner owner, DevExpress.Skins.ISkinProvider provider) : base(owner) { }
     }
 }

@@ -179,6 +179,7 @@ namespace DevExpress.XtraLayout
         public void Remove(BaseLayoutItem item) { if (List.Contains(item)) List.Remove(item); }
         public bool Contains(BaseLayoutItem item) => List.Contains(item);
         public int IndexOf(BaseLayoutItem item) => List.IndexOf(item);
+        public void Insert(int index, BaseLayoutItem item) { if (!List.Contains(item)) List.Insert(index, item); }
         protected override void OnInsertComplete(int index, object value)
         {
             var item = (BaseLayoutItem)value;
@@ -214,6 +215,15 @@ namespace DevExpress.XtraLayout
         public BaseLayoutItem AddItem(BaseLayoutItem item) { Items.Add(item); return item; }
         public LayoutControlGroup AddGroup() { var g = new LayoutControlGroup(); Items.Add(g); return g; }
         public LayoutControlGroup AddGroup(string text) { var g = new LayoutControlGroup { Text = text }; Items.Add(g); return g; }
+        /// <summary>Adds an item next to another item of the group (before it for Left/Top, after it for Right/Bottom).</summary>
+        public BaseLayoutItem AddItem(BaseLayoutItem item, BaseLayoutItem baseItem, DevExpress.XtraLayout.Utils.InsertType insertType)
+        {
+            int at = baseItem == null ? -1 : Items.IndexOf(baseItem);
+            if (at < 0) Items.Add(item);
+            else Items.Insert(insertType == DevExpress.XtraLayout.Utils.InsertType.Left || insertType == DevExpress.XtraLayout.Utils.InsertType.Top ? at : at + 1, item);
+            return item;
+        }
+        public LayoutControlGroup AddGroup(BaseLayoutItem baseItem, DevExpress.XtraLayout.Utils.InsertType insertType) => (LayoutControlGroup)AddItem(new LayoutControlGroup(), baseItem, insertType);
         public void BeginUpdate() => Owner?.BeginUpdate();
         public void EndUpdate() => Owner?.EndUpdate();
         public void Clear() => Items.Clear();
@@ -277,7 +287,7 @@ namespace DevExpress.XtraLayout
     public partial class OptionsView { public bool UseDefaultDragAndDropRendering { get; set; } = true; public bool AlwaysScrollActiveControlIntoView { get; set; } = true; }
 
     /// <summary>The layout control: holds the controls of its items and places them as its Root group lays them out.</summary>
-    public partial class LayoutControl : ContainerControl, ILayoutControlOwner, ISupportInitialize
+    public partial class LayoutControl : ContainerControl, ILayoutControlOwner, ISupportInitialize, DevExpress.XtraEditors.IStyleController
     {
         private LayoutControlGroup root;
         private int updateCount;

@@ -52,7 +52,7 @@ namespace DevExpress.XtraTab
         public XtraTabControl TabControl { get; internal set; }
         IXtraTab IXtraTabPage.TabControl => TabControl;
         [DefaultValue(true)]
-        public bool PageVisible
+        public virtual bool PageVisible
         {
             get => pageVisible;
             set { if (pageVisible == value) return; pageVisible = value; TabControl?.UpdatePageVisibility(this); }

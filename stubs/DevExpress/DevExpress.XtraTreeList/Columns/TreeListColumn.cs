@@ -21,7 +21,7 @@ namespace DevExpress.XtraTreeList.Columns
         private RepositoryItem columnEdit;
         private TreeListOptionsColumn optionsColumn;
         private TreeListOptionsColumnFilter optionsFilter;
-        private ColumnSortOrder sortOrder = ColumnSortOrder.None;
+        private System.Windows.Forms.SortOrder sortOrder = System.Windows.Forms.SortOrder.None;
         private int sortIndex = -1;
         private DevExpress.XtraTreeList.Data.UnboundColumnType unboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.Bound;
 
@@ -109,17 +109,17 @@ namespace DevExpress.XtraTreeList.Columns
         #endregion
 
         #region sort
-        [DefaultValue(ColumnSortOrder.None)]
-        public ColumnSortOrder SortOrder
+        [DefaultValue(System.Windows.Forms.SortOrder.None)]
+        public System.Windows.Forms.SortOrder SortOrder
         {
             get => sortOrder;
-            set { if (sortOrder == value) return; sortOrder = value; if (value == ColumnSortOrder.None) sortIndex = -1; else if (sortIndex < 0) sortIndex = TreeList?.Columns.Cast<TreeListColumn>().Count(c => c.sortIndex >= 0) ?? 0; TreeList?.OnColumnSortChanged(this); }
+            set { if (sortOrder == value) return; sortOrder = value; if (value == System.Windows.Forms.SortOrder.None) sortIndex = -1; else if (sortIndex < 0) sortIndex = TreeList?.Columns.Cast<TreeListColumn>().Count(c => c.sortIndex >= 0) ?? 0; TreeList?.OnColumnSortChanged(this); }
         }
         [DefaultValue(-1)]
         public int SortIndex
         {
             get => sortIndex;
-            set { if (sortIndex == value) return; sortIndex = value; if (value < 0) sortOrder = ColumnSortOrder.None; else if (sortOrder == ColumnSortOrder.None) sortOrder = ColumnSortOrder.Ascending; TreeList?.OnColumnSortChanged(this); }
+            set { if (sortIndex == value) return; sortIndex = value; if (value < 0) sortOrder = System.Windows.Forms.SortOrder.None; else if (sortOrder == System.Windows.Forms.SortOrder.None) sortOrder = System.Windows.Forms.SortOrder.Ascending; TreeList?.OnColumnSortChanged(this); }
         }
         [DefaultValue(ColumnSortMode.Default)] public virtual ColumnSortMode SortMode { get; set; }
         #endregion
@@ -217,6 +217,8 @@ namespace DevExpress.XtraTreeList.Columns
 
     public class TreeListOptionsColumnFilter : DevExpress.Utils.Controls.BaseOptions
     {
+        public TreeListOptionsColumnFilter() { }
+        public TreeListOptionsColumnFilter(TreeListColumn column) { }
         [DefaultValue(AutoFilterCondition.Default)] public virtual AutoFilterCondition AutoFilterCondition { get; set; }
         [DefaultValue(true)] public virtual bool AllowFilter { get; set; } = true;
         [DefaultValue(true)] public virtual bool AllowAutoFilter { get; set; } = true;

@@ -247,7 +247,7 @@ namespace DevExpress.XtraTreeList.Data
         protected TreeList.TreeListVirtualDataHelper VirtualDataHelper { get; }
         protected List<VirtualDataRow> DataStore => dataStore;
         public override int Count => dataStore.Count;
-        protected VisibleColumnsList SynchColumns => new VisibleColumnsList(TreeList.Columns.Cast<TreeListColumn>());
+        protected DevExpress.XtraTreeList.ViewInfo.VisibleColumnsList SynchColumns => new DevExpress.XtraTreeList.ViewInfo.VisibleColumnsList(TreeList.Columns.Cast<TreeListColumn>());
         public DataColumnInfoCollection Columns => columns ?? (columns = CreateColumns());
         protected virtual DataColumnInfoCollection CreateColumns() => new UnboundDataColumnInfoCollection(this);
         /// <summary>Reads the column definitions again.</summary>

@@ -166,7 +166,7 @@ namespace DevExpress.XtraTreeList.Handler
             protected virtual void SetSortOrder(TreeListColumn column)
             {
                 if (column == null || !column.OptionsColumn.AllowSort) return;
-                column.SortOrder = column.SortOrder == DevExpress.Data.ColumnSortOrder.Ascending ? DevExpress.Data.ColumnSortOrder.Descending : DevExpress.Data.ColumnSortOrder.Ascending;
+                column.SortOrder = column.SortOrder == System.Windows.Forms.SortOrder.Ascending ? System.Windows.Forms.SortOrder.Descending : System.Windows.Forms.SortOrder.Ascending;
             }
         }
     }

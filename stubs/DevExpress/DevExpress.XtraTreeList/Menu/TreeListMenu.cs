@@ -18,6 +18,10 @@ namespace DevExpress.XtraTreeList.Menu
         public DevExpress.XtraTreeList.Nodes.TreeListNode Node => HitInfo?.Node;
         public TreeListHitInfo HitInfo { get; private set; }
         protected virtual void CreateItems() { }
+        /// <summary>A menu item with the localized text of the id (the id is the item's tag).</summary>
+        protected DXMenuItem CreateMenuItem(DevExpress.XtraTreeList.Localization.TreeListStringId id, System.Drawing.Image image) => CreateMenuItem(id, image, false, true);
+        protected DXMenuItem CreateMenuItem(DevExpress.XtraTreeList.Localization.TreeListStringId id, System.Drawing.Image image, bool beginGroup, bool enabled) =>
+            new DXMenuItem(DevExpress.XtraTreeList.Localization.TreeListLocalizer.Active.GetLocalizedString(id), null, image) { Tag = id, BeginGroup = beginGroup, Enabled = enabled };
         public void Show(System.Drawing.Point pt) => ShowPopup(TreeList, pt);
     }
 

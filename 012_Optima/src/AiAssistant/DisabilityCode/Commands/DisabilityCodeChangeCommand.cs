@@ -17,12 +17,12 @@ namespace AiAssistant.DisabilityCode.Commands
     [AiAssistantCommand(AiAssistantCommandType.ChangeEmployeeInabilityCode)]
     class DisabilityCodeChangeCommand : LicensedCommandBase<DisabilityCodeResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[]
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[]
         {
             ProcedureId.HrRcpAddCurrVer
         };
         //---------------------------------------------------------------------
-        public override IReadOnlyCollection<License> Licenses => new[]
+        public override IReadOnlyCollection<License> Licenses() => new[]
         {
             License.HRMStandard,
             License.HRMBasic
@@ -34,7 +34,7 @@ namespace AiAssistant.DisabilityCode.Commands
             // is opened.
             if(!IsValid(parameters))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
 
@@ -53,7 +53,7 @@ namespace AiAssistant.DisabilityCode.Commands
             {
                 // The flag holds only what the service returns. The acronym and the code are
                 // filled in either way.
-                result.IsEnabled = ser.SetDisabilityStatus(ses, pracownik_akronim, kod_niepelnosprawnosci, okres_od, okres_do);
+                result.IsEnabled(ser.SetDisabilityStatus(ses, pracownik_akronim, kod_niepelnosprawnosci, okres_od, okres_do));
 
                 result.SetEmployeeAcronym(pracownik_akronim);
                 // The dates are not copied to the result, so the message cannot show the period.

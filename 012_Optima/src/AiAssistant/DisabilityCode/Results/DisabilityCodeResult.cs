@@ -31,9 +31,9 @@ namespace AiAssistant.DisabilityCode.Results
             disabilityCode = value;
         }
         //---------------------------------------------------------------------
-        protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), GetDisabilityCode() };
+        protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), GetDisabilityCode() };
         //---------------------------------------------------------------------
-        protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), GetDisabilityCode() };
+        protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), GetDisabilityCode() };
         //---------------------------------------------------------------------
     }//class DisabilityCodeResult
 }//namespace AiAssistant.DisabilityCode.Results

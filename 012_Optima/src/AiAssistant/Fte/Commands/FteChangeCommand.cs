@@ -17,12 +17,12 @@ namespace AiAssistant.Fte.Commands
 	[AiAssistantCommand(AiAssistantCommandType.ChangeEmployeeFTE)]
 	class FteChangeCommand : LicensedCommandBase<FteChangeResult>
 	{
-		public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[]
+		public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[]
 		{
 			ProcedureId.HrRcpAddCurrVer
 		};
 		//---------------------------------------------------------------------
-		public override IReadOnlyCollection<License> Licenses => new[]
+		public override IReadOnlyCollection<License> Licenses() => new[]
 		{
 			License.HRMStandard,
 			License.HRMBasic
@@ -34,7 +34,7 @@ namespace AiAssistant.Fte.Commands
 			// message gets null arguments.
 			if (!IsValid(parameters))
 			{
-				result.IsEnabled = false;
+				result.IsEnabled(false);
 				return;
 			}
 			string pracownik_akronim = parameters["pracownik_akronim"].ToString();
@@ -49,7 +49,7 @@ namespace AiAssistant.Fte.Commands
 			// The session is disposed once the service call returns, whether or not it succeeded.
 			using (CDNBase.AdoSessionClass ses = this.Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
 			{
-				result.IsEnabled = serWymiarPrancy.SetEmploymentFraction(ses, pracownik_akronim, etat_wymiar, okres_od);
+				result.IsEnabled(serWymiarPrancy.SetEmploymentFraction(ses, pracownik_akronim, etat_wymiar, okres_od));
 
 				result.SetEmployeeAcronym(pracownik_akronim);
 				result.SetFteDimension(etat_wymiar);

@@ -23,9 +23,9 @@ namespace AiAssistant.Fte.Parameters
 		//---------------------------------------------------------------------
 		public string Data { get; set; }
 		//---------------------------------------------------------------------
-		protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), Data };
+		protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), Data };
 		//---------------------------------------------------------------------
-		protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), Data };
+		protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), Data };
 		//---------------------------------------------------------------------
 	}//class FteParameters
 }//namespace AiAssistant.Fte.Parameters

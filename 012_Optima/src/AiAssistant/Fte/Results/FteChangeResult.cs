@@ -33,9 +33,9 @@ namespace AiAssistant.Fte.Results
 		//---------------------------------------------------------------------
 		public string Data { get; set; }
 		//---------------------------------------------------------------------
-		protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), GetFteDimension(), Data };
+		protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), GetFteDimension(), Data };
 		//---------------------------------------------------------------------
-		protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), GetFteDimension(), Data };
+		protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), GetFteDimension(), Data };
 		//---------------------------------------------------------------------
 	}//class FteChangeResult
 }//namespace AiAssistant.Fte.Results

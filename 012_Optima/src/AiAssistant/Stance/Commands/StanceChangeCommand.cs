@@ -17,12 +17,12 @@ namespace AiAssistant.Stance.Commands
     [AiAssistantCommand(AiAssistantCommandType.ChangeStance)]
     class StanceChangeCommand : LicensedCommandBase<StanceResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[]
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[]
         {
             ProcedureId.HrRcpAddCurrVer
         };
         //---------------------------------------------------------------------
-        public override IReadOnlyCollection<License> Licenses => new[]
+        public override IReadOnlyCollection<License> Licenses() => new[]
         {
             License.HRMStandard,
             License.HRMBasic
@@ -39,17 +39,17 @@ namespace AiAssistant.Stance.Commands
             // result fields empty.
             if (!ContainsParameter(parameters, "pracownik_akronim"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             if (!ContainsParameter(parameters, "data"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             if (!ContainsParameter(parameters, "stanowisko_pracownika"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             string pracownik_akronim = parameters["pracownik_akronim"].ToString();
@@ -63,7 +63,7 @@ namespace AiAssistant.Stance.Commands
             {
                 // Unlike the other commands, this call also receives the access object along with
                 // the session.
-                result.IsEnabled = ser.AssignWorkstation(this.Context.OptimaAccess, ses, pracownik_akronim, data, stanowisko);
+                result.IsEnabled(ser.AssignWorkstation(this.Context.OptimaAccess, ses, pracownik_akronim, data, stanowisko));
                 result.SetEmployeeAcronym(pracownik_akronim);
                 // The position name is not stored in the result, only the acronym and the date.
                 result.Data = data.ToShortDateString();

@@ -21,9 +21,9 @@ namespace AiAssistant.Stance.Results
         //---------------------------------------------------------------------
         public string Data { get; set; }
         //---------------------------------------------------------------------
-        protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), Data };
+        protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), Data };
         //---------------------------------------------------------------------
-        protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), Data };
+        protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), Data };
         //---------------------------------------------------------------------
     }//class StanceResult
 }//namespace AiAssistant.Stance.Results

@@ -17,12 +17,12 @@ namespace AiAssistant.TaxDeductibleExpenses.Commands
     [AiAssistantCommand(AiAssistantCommandType.ChangeEmployeeTaxDeducitbleExpanses)]
     class TaxDeductibleExpensesChangeCommand : LicensedCommandBase<TaxDeductibleExpensesResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[]
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[]
         {
             ProcedureId.HrRcpAddCurrVer
         };
         //---------------------------------------------------------------------
-        public override IReadOnlyCollection<License> Licenses => new[]
+        public override IReadOnlyCollection<License> Licenses() => new[]
         {
             License.HRMStandard,
             License.HRMBasic
@@ -33,7 +33,7 @@ namespace AiAssistant.TaxDeductibleExpenses.Commands
             // All three parameters must be present, or the flag is set to false and nothing runs.
             if (!IsValid(parameters))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             string pracownik_akronim = parameters["pracownik_akronim"].ToString();
@@ -48,7 +48,7 @@ namespace AiAssistant.TaxDeductibleExpenses.Commands
             {
                 // Only the service result sets the flag. The acronym and costs are recorded even
                 // on failure.
-                result.IsEnabled = serKosztyUsyskania.SetTaxDeductibleCosts(ses, pracownik_akronim, koszty_uzyskania, okres_od);
+                result.IsEnabled(serKosztyUsyskania.SetTaxDeductibleCosts(ses, pracownik_akronim, koszty_uzyskania, okres_od));
 
                 result.SetEmployeeAcronym(pracownik_akronim);
                 // The start date is not kept, so the message shows the costs without their date.

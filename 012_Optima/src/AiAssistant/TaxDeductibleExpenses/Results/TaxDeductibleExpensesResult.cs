@@ -30,9 +30,9 @@ namespace AiAssistant.TaxDeductibleExpenses.Results
             deductibleExpenses = value;
         }
         //---------------------------------------------------------------------
-        protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), GetDeductibleExpenses() };
+        protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), GetDeductibleExpenses() };
         //---------------------------------------------------------------------
-        protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), GetDeductibleExpenses() };
+        protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), GetDeductibleExpenses() };
         //---------------------------------------------------------------------
     }//class TaxDeductibleExpensesResult
 }//namespace AiAssistant.TaxDeductibleExpenses.Results

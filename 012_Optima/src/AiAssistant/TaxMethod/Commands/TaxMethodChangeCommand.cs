@@ -17,12 +17,12 @@ namespace AiAssistant.TaxMethod.Commands
     [AiAssistantCommand(AiAssistantCommandType.ChangeEmployeeTaxMethod)]
     class TaxMethodChangeCommand : LicensedCommandBase<TaxMethodResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[]
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[]
         {
             ProcedureId.HrRcpAddCurrVer
         };
         //---------------------------------------------------------------------
-        public override IReadOnlyCollection<License> Licenses => new[]
+        public override IReadOnlyCollection<License> Licenses() => new[]
         {
             License.HRMStandard,
             License.HRMBasic
@@ -33,7 +33,7 @@ namespace AiAssistant.TaxMethod.Commands
             // Only the acronym and the start date are required.
             if (!IsValid(parameters))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             string pracownik_akronim = parameters["pracownik_akronim"].ToString();
@@ -46,7 +46,7 @@ namespace AiAssistant.TaxMethod.Commands
             {
                 // The last argument is fixed at 1, so every call sets the same value whatever the
                 // request says.
-                result.IsEnabled = serMetodaOpodatkowania.SetTaxBracket(ses, pracownik_akronim, okres_od, 1);
+                result.IsEnabled(serMetodaOpodatkowania.SetTaxBracket(ses, pracownik_akronim, okres_od, 1));
 
                 result.SetEmployeeAcronym(pracownik_akronim);
                 // Date text in the current culture's short format.

@@ -21,9 +21,9 @@ namespace AiAssistant.TaxMethod.Results
         //---------------------------------------------------------------------
         public string Data { get; set; }
         //---------------------------------------------------------------------
-        protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), Data };
+        protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), Data };
         //---------------------------------------------------------------------
-        protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), Data };
+        protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), Data };
         //---------------------------------------------------------------------
     }//class TaxMethodResult
 }//namespace AiAssistant.TaxMethod.Results

@@ -16,12 +16,12 @@ namespace AiAssistant.TaxRelief.Commands
     [AiAssistantCommand(AiAssistantCommandType.ChangeTaxRelief)]
     class TaxReliefChangeCommand : LicensedCommandBase<TaxReliefResult>
     {
-        public override IReadOnlyCollection<ProcedureId> ProcedureIds => new[]
+        public override IReadOnlyCollection<ProcedureId> ProcedureIds() => new[]
         {
             ProcedureId.HrRcpAddCurrVer
         };
         //---------------------------------------------------------------------
-        public override IReadOnlyCollection<License> Licenses => new[]
+        public override IReadOnlyCollection<License> Licenses() => new[]
         {
             License.HRMStandard,
             License.HRMBasic
@@ -36,24 +36,24 @@ namespace AiAssistant.TaxRelief.Commands
         {
             if (!ContainsParameter(parameters, "pracownik_akronim"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             if (!ContainsParameter(parameters, "data"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
             // Both the numerator and the denominator must be present before anything is parsed.
             if (!ContainsParameter(parameters, "licznik_ulgi"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
 
             if (!ContainsParameter(parameters, "mianownik_ulgi"))
             {
-                result.IsEnabled = false;
+                result.IsEnabled(false);
                 return;
             }
 
@@ -71,7 +71,7 @@ namespace AiAssistant.TaxRelief.Commands
             using (CDNBase.AdoSessionClass ses = this.Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
                 // The fraction itself is not kept in the result, only the acronym and the date.
-                result.IsEnabled = ser.SetTaxReliefMultiplier(ses, pracownik_akronim, data, licznik_ulgi, mianownik_ulgi);
+                result.IsEnabled(ser.SetTaxReliefMultiplier(ses, pracownik_akronim, data, licznik_ulgi, mianownik_ulgi));
                 result.SetEmployeeAcronym(pracownik_akronim);
                 result.Data = data.ToShortDateString();
             }

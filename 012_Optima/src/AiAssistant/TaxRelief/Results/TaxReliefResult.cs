@@ -21,9 +21,9 @@ namespace AiAssistant.TaxRelief.Results
         //---------------------------------------------------------------------
         public string Data { get; set; }
         //---------------------------------------------------------------------
-        protected override object[] SuccessArguments => new object[] { GetEmployeeAcronym(), Data };
+        protected override object[] SuccessArguments() => new object[] { GetEmployeeAcronym(), Data };
         //---------------------------------------------------------------------
-        protected override object[] FailureArguments => new object[] { GetEmployeeAcronym(), Data };
+        protected override object[] FailureArguments() => new object[] { GetEmployeeAcronym(), Data };
         //---------------------------------------------------------------------
     }//class TaxReliefResult
 }//namespace AiAssistant.TaxRelief.Results

@@ -22,7 +22,7 @@ namespace Optima.Common.Logic
 		/// </summary>
 		public void CheckPermission(ProcedureId procedureId, ActionMode request)
 		{
-			_context.LoginData.HasPermission(procedureId, request, throwException: NoPermissionAction.ThrowError);
+			_context.LoginData.HasPermission(procedureId, request, NoPermissionAction.ThrowError);
 		}
 
 		public void CheckPermission(ProcedureId procedureId) => CheckPermission(procedureId, ActionMode.View);

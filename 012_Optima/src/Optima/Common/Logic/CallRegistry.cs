@@ -1,4 +1,3 @@
-using Optima.CallView.Lookups;
 using System;
 using System.Collections.Generic;
 

@@ -70,7 +70,7 @@ namespace Optima.Common.Logic
         private HelpRunner helpRunner;
         private BackgroundJobScheduler backgroundJobScheduler;
         private bool? isAccountingOfficeInstallation = null;
-        private static readonly ILog log = LogManager.GetLogger(typeof(OptimaContext));
+        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(OptimaContext));
         private bool isLoggedInPKOBP;
         private bool useDataFromTerminalClient;
         private static int mainThreadId;

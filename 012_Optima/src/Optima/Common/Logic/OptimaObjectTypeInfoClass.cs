@@ -1,5 +1,4 @@
 using System;
-using Common.DataAccess;
 using CDNBase;
 using Optima.Common;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CDNBase;
-using Common.DataAccess;
 using Optima.Common;
 using Optima.Common.Proxy;
 using System.ServiceModel;

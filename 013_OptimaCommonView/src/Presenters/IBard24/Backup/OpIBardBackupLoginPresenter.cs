@@ -5,9 +5,7 @@ using Optima.Common.Logic.IBard24.Backup;
 using Optima.Common.Logic.IBard24.Backup.Data;
 using Optima.Common.Logic.IBard24.Backup.Helpers;
 using Optima.Common.View.IBard24.Backup;
-using Optima.Common.View.IBard24.Backup.Data;
 using Optima.Common.View.ViewResources;
-using Optima.Common.Utils;
 
 namespace Optima.Common.View.Presenters.IBard24.Backup
 {

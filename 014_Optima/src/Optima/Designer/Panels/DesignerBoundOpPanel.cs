@@ -4,7 +4,7 @@ namespace Optima.Designer.Panels
     /// Design-time behaviour comes from OpPanelDesigner, and ToolboxItem(false) keeps this panel
     /// out of the designer toolbox.
     /// </summary>
-    [System.ComponentModel.Designer(typeof(Optima.Common.View.WinForms.Design.Designers.OpPanelDesigner))]
+    [System.ComponentModel.Designer(typeof(global::Priteno.Common.View.WinForms.Design.Designers.OpPanelDesigner))]
     [System.ComponentModel.ToolboxItem(false)]
     internal class DesignerBoundOpPanel : Optima.Common.View.WinForms.Controls.OpPanel
     {

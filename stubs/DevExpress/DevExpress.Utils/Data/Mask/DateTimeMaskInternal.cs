@@ -137,7 +137,8 @@ namespace DevExpress.Data.Mask.Internal
         protected DateTimeMaskFormatElementEditableTime(string mask, DateTimeFormatInfo info) : base(mask, info) { }
         protected abstract long TicksPerPart { get; }
         protected abstract int MaxParts { get; }
-        protected abstract int GetPart(DateTimeMaskValueEnvelope value);
+        /// <summary>The part's value: the whole parts the date/time holds, modulo MaxParts.</summary>
+        protected virtual int GetPart(DateTimeMaskValueEnvelope value) => (int)(value.ToDateTime().Ticks / TicksPerPart % MaxParts);
         public override DateTimePart DateTimePart => DateTimePart.Time;
         public override DateTimeElementEditor CreateElementEditor(DateTimeMaskValueEnvelope editedDateTime) =>
             new DateTimeNumericRangeElementEditor(GetPart(editedDateTime), 0, MaxParts - 1, Mask.Length == 1 ? 1 : 2, 2);

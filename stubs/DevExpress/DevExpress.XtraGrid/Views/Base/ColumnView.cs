@@ -22,6 +22,8 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public abstract class ColumnView : BaseView
     {
+        /// <summary>What a saved layout of the view holds (columns included).</summary>
+        public new DevExpress.Utils.OptionsLayoutGrid OptionsLayout => base.OptionsLayout as DevExpress.Utils.OptionsLayoutGrid;
         private readonly GridColumnCollection columns;
         private readonly GridColumnSortInfoCollection sortInfo;
         private readonly GridColumnReadOnlyCollection visibleColumns, sortedColumns, groupedColumns;
@@ -414,6 +416,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public object GetFocusedRow() => GetRow(focusedRowHandle);
         public DataRow GetFocusedDataRow() => GetDataRow(focusedRowHandle);
         public virtual object GetRowCellValue(int rowHandle, GridColumn column) => GetRowCellValueCore(rowHandle, column);
+        /// <summary>The value, handed also to the callback (the rows are at hand, so it runs at once).</summary>
+        public object GetRowCellValue(int rowHandle, GridColumn column, DevExpress.Data.OperationCompleted completed)
+        {
+            var value = GetRowCellValue(rowHandle, column);
+            completed?.Invoke(value);
+            return value;
+        }
         public virtual object GetRowCellValue(int rowHandle, string fieldName)
         {
             var col = columns.ColumnByFieldName(fieldName);
@@ -721,7 +730,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public override bool ValidateEditor()
         {
-            var e = new DevExpress.XtraEditors.Container.BaseContainerValidateEditorEventArgs(activeEditor.EditValue);
+            var e = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(activeEditor.EditValue);
             RaiseValidatingEditor(e);
             if (!e.Valid) RaiseInvalidValueException(new InvalidValueExceptionEventArgs(e.ErrorText, null, e.Value));
             return e.Valid;
@@ -833,6 +842,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ExportToCsv(string filePath) => ExportText(filePath, ";");
         public void ExportToText(string filePath) => ExportText(filePath, "\t");
         public void ExportToXls(string filePath) => ExportText(filePath, "\t");
+        public void ExportToXls(string filePath, DevExpress.XtraPrinting.XlsExportOptions options) => ExportToXls(filePath);
+        public void ExportToXlsx(string filePath, DevExpress.XtraPrinting.XlsxExportOptions options) => ExportToXlsx(filePath);
         public void ExportToXlsx(string filePath) => ExportText(filePath, "\t");
         public void ExportToHtml(string filePath) => ExportText(filePath, "\t");
         #endregion
@@ -861,7 +872,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler HiddenEditor { add => Events.AddHandler(hiddenEditor, value); remove => Events.RemoveHandler(hiddenEditor, value); }
         public event ValidateRowEventHandler ValidateRow { add => Events.AddHandler(validateRow, value); remove => Events.RemoveHandler(validateRow, value); }
         public event InvalidRowExceptionEventHandler InvalidRowException { add => Events.AddHandler(invalidRowException, value); remove => Events.RemoveHandler(invalidRowException, value); }
-        public event EventHandler<DevExpress.XtraEditors.Container.BaseContainerValidateEditorEventArgs> ValidatingEditor { add => Events.AddHandler(validatingEditor, value); remove => Events.RemoveHandler(validatingEditor, value); }
+        public event EventHandler<DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs> ValidatingEditor { add => Events.AddHandler(validatingEditor, value); remove => Events.RemoveHandler(validatingEditor, value); }
         public event InvalidValueExceptionEventHandler InvalidValueException { add => Events.AddHandler(invalidValueException, value); remove => Events.RemoveHandler(invalidValueException, value); }
         public event InitNewRowEventHandler InitNewRow { add => Events.AddHandler(initNewRow, value); remove => Events.RemoveHandler(initNewRow, value); }
         public event RowObjectEventHandler RowUpdated { add => Events.AddHandler(rowUpdated, value); remove => Events.RemoveHandler(rowUpdated, value); }
@@ -896,7 +907,7 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void RaiseHiddenEditor() => RaiseEvent(hiddenEditor, EventArgs.Empty);
         protected virtual void RaiseValidateRow(ValidateRowEventArgs e) => (Events[validateRow] as ValidateRowEventHandler)?.Invoke(this, e);
         protected virtual void RaiseInvalidRowException(InvalidRowExceptionEventArgs e) => (Events[invalidRowException] as InvalidRowExceptionEventHandler)?.Invoke(this, e);
-        protected virtual void RaiseValidatingEditor(DevExpress.XtraEditors.Container.BaseContainerValidateEditorEventArgs e) => (Events[validatingEditor] as EventHandler<DevExpress.XtraEditors.Container.BaseContainerValidateEditorEventArgs>)?.Invoke(this, e);
+        protected virtual void RaiseValidatingEditor(DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e) => (Events[validatingEditor] as EventHandler<DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs>)?.Invoke(this, e);
         protected virtual void RaiseInvalidValueException(InvalidValueExceptionEventArgs e) => (Events[invalidValueException] as InvalidValueExceptionEventHandler)?.Invoke(this, e);
         protected virtual void RaiseInitNewRow(InitNewRowEventArgs e) => (Events[initNewRow] as InitNewRowEventHandler)?.Invoke(this, e);
         protected virtual void RaiseRowUpdated(RowObjectEventArgs e) => (Events[rowUpdated] as RowObjectEventHandler)?.Invoke(this, e);

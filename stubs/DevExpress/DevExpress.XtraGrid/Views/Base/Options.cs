@@ -25,7 +25,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public class ColumnViewOptionsBehavior : ViewBaseOptions
     {
         private bool editable = true, readOnly, autoPopulateColumns = true, allowIncrementalSearch, autoSelectAllInEditor = true, focusLeaveOnTab,
-            cacheValuesOnRowUpdating = true, keepFocusedRowOnUpdate = true, autoFocusNewRow;
+            keepFocusedRowOnUpdate = true, autoFocusNewRow;
         private EditorShowMode editorShowMode = EditorShowMode.Default;
         [DefaultValue(true)] public virtual bool Editable { get => editable; set => Set(ref editable, value, nameof(Editable)); }
         [DefaultValue(false)] public virtual bool ReadOnly { get => readOnly; set => Set(ref readOnly, value, nameof(ReadOnly)); }
@@ -33,7 +33,8 @@ namespace DevExpress.XtraGrid.Views.Base
         [DefaultValue(false)] public virtual bool AllowIncrementalSearch { get => allowIncrementalSearch; set => Set(ref allowIncrementalSearch, value, nameof(AllowIncrementalSearch)); }
         [DefaultValue(true)] public virtual bool AutoSelectAllInEditor { get => autoSelectAllInEditor; set => Set(ref autoSelectAllInEditor, value, nameof(AutoSelectAllInEditor)); }
         [DefaultValue(false)] public virtual bool FocusLeaveOnTab { get => focusLeaveOnTab; set => Set(ref focusLeaveOnTab, value, nameof(FocusLeaveOnTab)); }
-        [DefaultValue(true)] public virtual bool CacheValuesOnRowUpdating { get => cacheValuesOnRowUpdating; set => Set(ref cacheValuesOnRowUpdating, value, nameof(CacheValuesOnRowUpdating)); }
+        private DevExpress.Data.CacheRowValuesMode cacheValuesOnRowUpdating = DevExpress.Data.CacheRowValuesMode.CacheAll;
+        [DefaultValue(DevExpress.Data.CacheRowValuesMode.CacheAll)] public virtual DevExpress.Data.CacheRowValuesMode CacheValuesOnRowUpdating { get => cacheValuesOnRowUpdating; set => Set(ref cacheValuesOnRowUpdating, value, nameof(CacheValuesOnRowUpdating)); }
         [DefaultValue(true)] public virtual bool KeepFocusedRowOnUpdate { get => keepFocusedRowOnUpdate; set => Set(ref keepFocusedRowOnUpdate, value, nameof(KeepFocusedRowOnUpdate)); }
         [DefaultValue(false)] public virtual bool AutoFocusNewRow { get => autoFocusNewRow; set => Set(ref autoFocusNewRow, value, nameof(AutoFocusNewRow)); }
         [DefaultValue(EditorShowMode.Default)] public virtual EditorShowMode EditorShowMode { get => editorShowMode; set => Set(ref editorShowMode, value, nameof(EditorShowMode)); }

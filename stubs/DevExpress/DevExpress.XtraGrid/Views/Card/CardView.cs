@@ -34,6 +34,8 @@ namespace DevExpress.XtraGrid.Views.Card
 
     public class CardOptionsBehavior : ColumnViewOptionsBehavior
     {
+        public CardOptionsBehavior() { }
+        public CardOptionsBehavior(ColumnView view) { }
         [DefaultValue(false)] public virtual bool AutoHorzWidth { get; set; }
         [DefaultValue(false)] public virtual bool FieldAutoHeight { get; set; }
         [DefaultValue(true)] public virtual bool AllowExpandCollapse { get; set; } = true;

@@ -44,7 +44,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public new GridOptionsFilter OptionsFilter => base.OptionsFilter as GridOptionsFilter;
         public new GridViewOptionsFind OptionsFind => base.OptionsFind as GridViewOptionsFind;
         public new GridOptionsPrint OptionsPrint => base.OptionsPrint as GridOptionsPrint;
-        public new OptionsLayoutGrid OptionsLayout => base.OptionsLayout as OptionsLayoutGrid;
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public GridOptionsCustomization OptionsCustomization => optionsCustomization ?? (optionsCustomization = Hook(CreateOptionsCustomization()));
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -141,6 +140,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected object GetHintObjectInfo() => GridControl == null ? null : CalcHitInfo(GridControl.PointToClient(System.Windows.Forms.Control.MousePosition));
         /// <summary>Master-detail (no detail views are shown).</summary>
         public void SetMasterRowExpanded(int rowHandle, bool expanded) { }
+        public void SetMasterRowExpanded(int rowHandle, string relationName, bool expanded) { }
+        /// <summary>Opens the focused cell's editor for a click (as the editor-show mode asks).</summary>
+        protected internal void ShowEditorOnMouse(bool onMouseDown) => ShowEditorOnMouse(onMouseDown, null);
+        protected internal void ShowEditorOnMouse(bool onMouseDown, DevExpress.Utils.DXMouseEventArgs e) => ShowEditorByMouse();
         public int GetRelationIndex(int rowHandle, string relationName) => -1;
         public BaseView GetDetailView(int rowHandle, int relationIndex) => null;
         /// <summary>The horizontal scroll position.</summary>
@@ -188,13 +191,30 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>The error text of a cell (IDXDataErrorInfo of the row).</summary>
         protected virtual string GetColumnError(int rowHandle, GridColumn column)
         {
+            if (rowHandle == FocusedRowHandle && column != null && columnErrors.TryGetValue(column, out var set)) return set.Key;
+            if (rowHandle == FocusedRowHandle && column == null && !string.IsNullOrEmpty(rowError)) return rowError;
             if (GetRow(rowHandle) is IDataErrorInfo info && column != null) return info[column.FieldName] ?? string.Empty;
             return string.Empty;
         }
+        internal string GetCellErrorText(int rowHandle, GridColumn column) => GetColumnError(rowHandle, column);
+        private readonly System.Collections.Generic.Dictionary<GridColumn, System.Collections.Generic.KeyValuePair<string, DevExpress.XtraEditors.DXErrorProvider.ErrorType>> columnErrors =
+            new System.Collections.Generic.Dictionary<GridColumn, System.Collections.Generic.KeyValuePair<string, DevExpress.XtraEditors.DXErrorProvider.ErrorType>>();
+        private string rowError;
+        /// <summary>Marks a cell of the focused row (or the row itself, for a null column) as wrong; an empty text clears it.</summary>
+        public void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default);
+        public void SetColumnError(GridColumn column, string errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType errorType)
+        {
+            if (column == null) rowError = errorText;
+            else if (string.IsNullOrEmpty(errorText)) columnErrors.Remove(column);
+            else columnErrors[column] = new System.Collections.Generic.KeyValuePair<string, DevExpress.XtraEditors.DXErrorProvider.ErrorType>(errorText, errorType);
+            GridControl?.ViewHost?.Invalidate();
+        }
+        public void ClearColumnErrors() { columnErrors.Clear(); rowError = null; GridControl?.ViewHost?.Invalidate(); }
+        [Browsable(false)] public bool HasColumnErrors => columnErrors.Count > 0 || !string.IsNullOrEmpty(rowError);
         /// <summary>The error text of a cell of the focused row.</summary>
         public string GetColumnError(GridColumn column) => GetColumnError(FocusedRowHandle, column);
         protected virtual DevExpress.XtraEditors.DXErrorProvider.ErrorType GetColumnErrorType(int rowHandle, GridColumn column) =>
-            string.IsNullOrEmpty(GetColumnError(rowHandle, column)) ? DevExpress.XtraEditors.DXErrorProvider.ErrorType.None : DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default;
+            rowHandle == FocusedRowHandle && column != null && columnErrors.TryGetValue(column, out var set) ? set.Value : string.IsNullOrEmpty(GetColumnError(rowHandle, column)) ? DevExpress.XtraEditors.DXErrorProvider.ErrorType.None : DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default;
         protected virtual void OnRowMouseEnter(int rowHandle) { }
         protected virtual void OnRowMouseLeave(int rowHandle) { }
         protected virtual void OnSummaryCollectionChanged(object sender, CollectionChangeEventArgs e) => LayoutChanged();
@@ -317,6 +337,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             highPriority = e.HighPriority;
             return e.Appearance;
         }
+        /// <summary>The appearance of a cell as the view's painters get it (row, column cell appearance, then RowCellStyle).</summary>
+        internal AppearanceObject GetCellAppearance(int rowHandle, GridColumn column, bool raiseStyle)
+        {
+            var appearance = new AppearanceObject();
+            appearance.Combine(column?.AppearanceCell);
+            appearance.Combine(Appearance.Row);
+            if (!raiseStyle) return appearance;
+            var state = rowHandle == FocusedRowHandle ? GridRowCellState.Focused : GridRowCellState.Default;
+            return GetRowCellStyle(rowHandle, column, state, appearance);
+        }
         /// <summary>The appearance of a cell.</summary>
         protected virtual AppearanceObject GetRowCellStyle(int rowHandle, GridColumn column, GridRowCellState state, AppearanceObject appearance) =>
             RaiseGetRowCellStyle(rowHandle, column, state, appearance);
@@ -337,7 +367,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             return GetRowCellStyle(rowHandle, column, state, a) ?? a;
         }
         /// <summary>The editor a cell uses: the column's, or CustomRowCellEdit's choice.</summary>
-        public virtual RepositoryItem GetRowCellRepositoryItem(int rowHandle, GridColumn column)
+        protected internal virtual RepositoryItem GetRowCellRepositoryItem(int rowHandle, GridColumn column)
         {
             var e = new CustomRowCellEditEventArgs(rowHandle, column, column?.ColumnEdit);
             (Events[customRowCellEdit] as CustomRowCellEditEventHandler)?.Invoke(this, e);

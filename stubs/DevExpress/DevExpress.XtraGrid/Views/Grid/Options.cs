@@ -37,6 +37,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsBehavior : ColumnViewOptionsBehavior
     {
+        /// <summary>Group summaries are aligned under their columns in the group row (kept).</summary>
+        [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AlignGroupSummaryInGroupRow { get; set; }
         private bool autoExpandAllGroups, allowFixedGroups, copyToClipboardWithColumnHeaders = true,
             smartVertScrollBar = true, allowPartialGroups, allowPixelScrolling;
         private GridEditingMode editingMode = GridEditingMode.Default;
@@ -61,6 +63,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsFilter : ColumnViewOptionsFilter
     {
+        public GridOptionsFilter() { }
+        public GridOptionsFilter(ColumnView view) { }
     }
 
     public class GridViewOptionsFind : ColumnViewOptionsFind { }
@@ -119,6 +123,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsClipboard : ViewBaseOptions
     {
+        public GridOptionsClipboard() { }
+        public GridOptionsClipboard(ColumnView view) { }
+        /// <summary>Options whose copying is on (True) or left to the default.</summary>
+        public GridOptionsClipboard(bool allowCopy) { if (allowCopy) AllowCopy = DefaultBoolean.True; }
         private DefaultBoolean copyColumnHeaders = DefaultBoolean.Default, allowCopy = DefaultBoolean.Default;
         [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean CopyColumnHeaders { get => copyColumnHeaders; set => Set(ref copyColumnHeaders, value, nameof(CopyColumnHeaders)); }
         [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AllowCopy { get => allowCopy; set => Set(ref allowCopy, value, nameof(AllowCopy)); }
@@ -146,7 +154,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsEditForm : ViewBaseOptions { }
     public class GridViewOptionsImageLoad : ViewBaseOptions { }
-    public class GridOptionsScrollAnnotations : ViewBaseOptions { }
+    public class GridOptionsScrollAnnotations : ViewBaseOptions { public GridOptionsScrollAnnotations() { } public GridOptionsScrollAnnotations(ColumnView view) { } }
 
     public enum GridAnimationType { Default, NeverAnimate, AnimateAllContent, AnimateFocusedItem }
     public enum DetailExpandButtonMode { Default, AlwaysEnabled, CheckAllDetails, CheckDefaultDetail }

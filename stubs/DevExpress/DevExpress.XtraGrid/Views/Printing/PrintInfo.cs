@@ -28,6 +28,19 @@ namespace DevExpress.XtraGrid.Views.Printing
         public GridViewPrintInfo(PrintInfoArgs args) : base(args) { }
         public new GridView View => (GridView)base.View;
         protected virtual void PrintRowCell(int rowHandle, GridCellInfo cell, Rectangle r) { }
+        /// <summary>Whether equal neighbouring cells are printed merged (the view merges cells).</summary>
+        protected bool AllowProcessMergedInfo => View != null && View.OptionsView.AllowCellMerge;
+        /// <summary>The colour of the printed grid lines.</summary>
+        protected Color LineColor => View?.Appearance.HorzLine.GetBackColor() ?? Color.Black;
+        /// <summary>The layout of the view being printed.</summary>
+        protected GridViewInfo ViewViewInfo => View?.ViewInfo;
+        /// <summary>A merged cell's brick: the cells already printed above with the same value share its top border.</summary>
+        protected void UpdateMergedStatus(GridCellInfo cell, DevExpress.XtraPrinting.VisualBrick brick)
+        {
+            if (cell?.Column == null || brick == null || !AllowProcessMergedInfo || cell.RowHandle <= 0) return;
+            if (Equals(View.GetRowCellValue(cell.RowHandle - 1, cell.Column), View.GetRowCellValue(cell.RowHandle, cell.Column)))
+                brick.Sides &= ~DevExpress.XtraPrinting.BorderSide.Top;
+        }
     }
 
     public class BandedGridViewPrintInfo : GridViewPrintInfo

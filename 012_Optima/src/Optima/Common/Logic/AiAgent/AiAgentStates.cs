@@ -31,19 +31,6 @@ namespace Optima.Common.Logic.AiAgent
     Remembered,
   }
 
-  /// <summary>
-  /// Hidden comes first, so a default value keeps the client profile entry out of view.
-  /// </summary>
-  public enum ClientProfileGateState
-  {
-    Hidden,
-    TermsNotAccepted,
-    PromotionEnded,
-    TokensExhausted,
-    SwitchedOff,
-    Available,
-  }
-
   public interface IAiHubConsentGate
   {
     Task<AiHubConsentState> GetConsentStateAsync(CancellationToken cancellationToken = default);

@@ -1,5 +1,4 @@
 using log4net;
-using Optima.Common.Logic.SqlLoaders;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

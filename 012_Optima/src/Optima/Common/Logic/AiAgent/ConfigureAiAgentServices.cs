@@ -2,18 +2,13 @@ using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Net.Http;
 using Optima.Common.Logic.AiAgent;
-using AiAgentClient;
 using AiAgentOperations;
 using AiHubSession;
 using Concurrency;
 using EmployeeDataAccess;
 using InvoiceBooking;
 using KsefData;
-using KsefInvoiceQualification;
-using KsefInvoices.Categorization;
 using TerminationRecommendation;
-using VatPurchaseBooking;
-using VerifyContractorJobs;
 using Workers;
 
 namespace Optima.Common.Logic.AiAgent

@@ -1,4 +1,3 @@
-using Optima.Common.Logic.AiAgent.Operations.AttributeBillsOfLading;
 using Optima.Common.Logic.AiAgent.Operations.BookInvoice;
 using Optima.Common.Logic.AiAgent.Operations.CategorizeKsefDocument;
 using Optima.Common.Logic.AiAgent.Operations.QualifyKsefInvoice;

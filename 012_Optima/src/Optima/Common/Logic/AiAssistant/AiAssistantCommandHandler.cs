@@ -52,7 +52,7 @@ namespace Optima.Common.Logic.AiAssistant
             if (operationHandler.IsEligible())
             {
                 var operationResult = operationHandler.Execute(parameters, successMessage, failureMessage);
-                return new AiAssistantCommandHandlingResult(operationResult.IsEnabled, operationResult.Validate());
+                return new AiAssistantCommandHandlingResult(operationResult.IsEnabled(), operationResult.Validate());
             }
             else
             {

@@ -9,7 +9,6 @@ using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.DataAccess.Handel;
 using Optima.Common.Helpers;
-using Optima.ResourceService.OpConst;
 
 using System;
 using System.Collections.Generic;

@@ -2,14 +2,8 @@ using ApfinoService.Errors;
 using ApfinoService.Factoring;
 using ApfinoService.Model;
 using ApfinoService.Wrapper.Factoring;
-using Common.DataAccess.AccountingCaseDataAccess;
-using Common.DataAccess.Items;
-using Common.DataAccess.Items.Session.Operation;
-using Common.Messages;
-using Common.Messages.CallResults;
 using log4net;
 using Optima.Common.Logic.Resources;
-using Optima.Common.Logic.Settings;
 using System;
 
 namespace Optima.Common.Logic.Apfino

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Common;
-using Common.DataAccess;
 using Optima.Common.Logic.Resources;
 using Optima.Common.Logic.Utils;
 using log4net;

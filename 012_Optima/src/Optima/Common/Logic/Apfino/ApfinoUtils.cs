@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using ApfinoService.Model;
-using Optima.Common.Apfino;
 using Optima.Common;
 
 namespace Optima.Common.Logic.Apfino

@@ -38,7 +38,9 @@ namespace Optima.Common.Logic.BackgroundJobs
         VerifyContractor = 9,
         CategorizeKsefDocument = 10,
         QualifyKsefInvoice = 11,
-        StoredJobsDiscovery = 12
+        StoredJobsDiscovery = 12,
+        TelemetryExport = 13,
+        TelemetryFlush = 14
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Optima.Common.Logic.DalnerixShippingConnector.Models;
 using System;
 using System.Collections.Generic;
 

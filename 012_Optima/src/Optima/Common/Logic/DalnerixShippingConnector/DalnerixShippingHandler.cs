@@ -405,7 +405,7 @@ namespace Optima.Common.Logic.DalnerixShippingConnector
                     template.TemplateValue.valueOfShipmentInsurance = template.TemplateValue.shipmentDeclaredValue;
                     if (template.TemplateValue.constantShipmentDeclaredValue != null)
                     {
-                        template.TemplateValue.constantValueOfShipmentInsurance = (decimal)template.TemplateValue.constantShipmentDeclaredValue;                        
+                        template.TemplateValue.constantValueOfShipmentInsurance = (bool)template.TemplateValue.constantShipmentDeclaredValue;                        
                     }                   
                 }
             }

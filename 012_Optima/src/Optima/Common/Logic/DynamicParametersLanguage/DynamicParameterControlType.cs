@@ -26,6 +26,18 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         IBard24ReadFileDialog,
         IBard24DirDialog,
         FileDialogClient,
-        DirDialogClient
+        DirDialogClient,
+
+        // Kinds the parameter wizard (014 WizardParametrDynamicznyView) offers, one value each.
+        NumberValue,
+        DecimalValue,
+        StringValue,
+        DateValue,
+        BooleanChoice,
+        ListOfValues,
+        SQLValue,
+        LookupEdit,
+        DateTimeValue,
+        TimeValue
     }
 }

@@ -11,6 +11,30 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         DecimalNumber,
         Date,
         Boolean,
-        Complex
+        Complex,
+
+        // Names 013's and 014's screens use for the same kinds (same values as the members above).
+        Null = None,
+        Undefined = None,
+        Unknown = None,
+        String = Text,
+        StringValue = Text,
+        Int = IntegerNumber,
+        Integer = IntegerNumber,
+        IntValue = IntegerNumber,
+        Numeric = DecimalNumber,
+        Number = DecimalNumber,
+        Double = DecimalNumber,
+        Decimal = DecimalNumber,
+        Float = DecimalNumber,
+        DateTime = Date,
+        DateTimeValue = Date,
+        Bool = Boolean,
+        Logical = Boolean,
+        ComplextDynamicValue = Complex,
+        Id = Complex,
+
+        // 013's parameter lists mark a variable standing for several parameters with this kind.
+        MixedParameter
     }
 }

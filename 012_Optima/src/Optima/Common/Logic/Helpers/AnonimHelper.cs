@@ -1,4 +1,3 @@
-using Common.DataAccess.Utilities;
 using Optima.Common.Helpers;
 using System;
 using System.ComponentModel;

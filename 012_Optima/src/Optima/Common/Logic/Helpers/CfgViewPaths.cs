@@ -1,8 +1,3 @@
-using Common.DataAccess;
-using Dalnerix.Common.DataModel;
-using Optima.Common.DataModel;
-using Optima.Common.DataModel.Interfaces;
-using Optima.Common.DataModel.Interfaces.SharedData;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.ViewModel;
 using Optima.Common.Logic.ViewResources;

@@ -6,7 +6,6 @@ using CDNDeklaracje;
 using CDNHlmn;
 using Optima.Common;
 using Optima.Common.Licensing;
-using Optima.Common.Logging;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Messages;
 using System.Collections.Generic;

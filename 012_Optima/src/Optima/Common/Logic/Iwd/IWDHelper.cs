@@ -25,7 +25,7 @@ namespace Optima.Common.Logic.Iwd
 {
     public static class IWDHelper
     {
-        private static readonly ILog logger = log4net.LogManager.GetLogger(typeof (IWDHelper));
+        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof (IWDHelper));
         private static OptimaContext optimaContext = null;
 
         //stan konta (Biuro rachunkowe lub klient bez uprawnień lub klient)

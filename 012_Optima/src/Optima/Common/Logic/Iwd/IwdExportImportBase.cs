@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using Common.ExternalApp.Models;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.ExternalApp;
 using Optima.Common.Logic.Helpers;

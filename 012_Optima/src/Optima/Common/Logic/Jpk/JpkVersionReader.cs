@@ -1,4 +1,3 @@
-using JpkVersionReaderLoader;
 using Optima.Common.DataAccess;
 using Optima.Common.Logic;
 using Optima.Common.Logic.JPK;

@@ -1,4 +1,3 @@
-using Optima.BusinessObjects.Log;
 
 namespace Optima.Common.Logic.Log
 {

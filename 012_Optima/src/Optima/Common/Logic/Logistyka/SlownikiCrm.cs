@@ -69,7 +69,7 @@ namespace Optima.Common.Logic.Logistyka
             {
                 text += $" AND MSzP_ProcID = {(int)procedureId}";
             }
-            return new SlownikiDataAccess(dataContext).LoadDictionaryFromQuery(text, (!addEmptyItem) ? LookupItemType.NoItem : LookupItemType.EmptyItem, true);
+            return new SlownikiDataAccess(dataContext).LoadDictionaryFromQuery(text, (!addEmptyItem) ? LookupItemType.Custom : LookupItemType.Empty, true);
         }
 
         public static IDictionary<TypAndId, string> WydrukiDoPonagleniaZaplaty(IDataContext dataContext)

@@ -28,7 +28,7 @@ namespace Optima.Common.Logic.Messages
         /// Info and Information are deliberately not logged; only warnings and errors reach the
         /// log.
         /// </summary>
-        public static void Log(this MessageType type, ILog log, string message)
+        public static void Log(this MessageType type, log4net.ILog log, string message)
         {
             switch (type)
             {

@@ -1,6 +1,5 @@
 using log4net;
 using Optima.Common.DataAccess;
-using Optima.Common.InteropAdapters;
 using Optima.Common.Logic.DynamicAssembly;
 using System;
 using System.Collections.Generic;

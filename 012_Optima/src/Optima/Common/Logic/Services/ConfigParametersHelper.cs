@@ -1,5 +1,4 @@
 using CDNBase;
-using Optima.Common.Data;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.DynamicParametersLanguage;

@@ -15,7 +15,6 @@ using Optima.Common.Logic.ApiIntegration;
 using Optima.Common.Logic.ViewResources;
 using Optima.Common.ViewResources;
 using Optima.ERP;
-using ResourceServer.Resources;
 using ValueConversions;
 
 namespace Optima.Common.Logic.Services

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dalnerix.Common.Services;
-using Dalnerix.Common.DataModel;
-using Dalnerix.Common.DataModel.Providers;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Optima.Common.Helpers;
@@ -15,9 +12,6 @@ using CDNPrac;
 using Optima.Common;
 using CDNBase;
 using Optima.Common.Messages;
-using Optima.Common.COM;
-using Optima.Common.Messages.Results;
-using OnlineFPCommon;
 
 namespace Optima.Common.Logic.Services
 {

@@ -20,10 +20,6 @@ using Optima.Common.Helpers;
 using Optima.Common.Enums;
 using Optima.Common.Logic.Properties;
 using Optima.Common.ViewResources;
-using Optima.Common.Messaging;
-using Optima.Data;
-using Optima.Data.Diagnostics;
-using Optima.Data.Query;
 using Optima.Common.Exceptions;
 
 using OP_KASBOLib;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Optima.Common.CDNExceptions;
 using Optima.Common.Enums;
 
 namespace Optima.Common.Logic.Services

@@ -5,12 +5,9 @@ using CDNBase;
 using CDNHeal2;
 using CDNHlmn;
 using Optima.Common.DataAccess;
-using Dalnerix.Common.GlobalResources;
-using Dalnerix.Common.Protection.CDNLicAdapter;
 using OP_KASBOLib;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.ViewResources;
-using ResourceServer.Resources;
 
 namespace Optima.Common.Logic.Services
 {
@@ -59,7 +56,7 @@ namespace Optima.Common.Logic.Services
             }
         }
 
-        public IDictionary<int, Helpers.IComplexValue> GetFormyPlatnosciDict(string filter)
+        public IDictionary<int, IComplexValue> GetFormyPlatnosciDict(string filter)
         {
             return CollectionHelper.CreateDictionary(GetCollection("CDN.FormyPlatnosci").Recordset, "FPl_FPlId", "FPl_Nazwa", filter, "FPl_NieAktywny", (short) 0).SortByValue(new ComplexValueStringComparer());
         }

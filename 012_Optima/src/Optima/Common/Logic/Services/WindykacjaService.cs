@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using CDNLicAdapter;
-using Dalnerix.Common.Security;
 using Optima.Common.Logic.Services;
 
 namespace Optima.Common.Logic.Services

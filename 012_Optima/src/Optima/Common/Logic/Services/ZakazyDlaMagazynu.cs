@@ -1,11 +1,7 @@
 using System.Data.SqlClient;
 using Optima.Common.DataAccess;
 using Optima.Common.Exceptions;
-using Optima.Common.OptimaObjects.Documents;
-using Optima.Common.OptimaObjects.Entities;
-using Optima.Common.OptimaObjects.Types;
 using Optima.Common.Helpers;
-using ResourceServer.Resources;
 
 namespace Optima.Common.Logic.Services
 {

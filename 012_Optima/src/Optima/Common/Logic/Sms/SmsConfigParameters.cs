@@ -1,5 +1,4 @@
 using Optima.Common.DataAccess;
-using Optima.Common.IntegratedUpdate;
 using Optima.Common.Logic.Services;
 
 namespace Optima.Common.Logic.Sms

@@ -71,7 +71,7 @@ namespace Optima.Common.Logic.Sms
             // appear on several outgoing messages.
             return messageText
                 .SplitText(splitChars, GetMaxMessageLength(messageText))
-                .Select(t => new SmsData(smsData.PhoneNumber, t, smsData.LocalId))
+                .Select(t => new SmsData(smsData.PhoneNumber, t, smsData.LocalId, smsData.SensitiveData))
                 .ToList();
         }
 

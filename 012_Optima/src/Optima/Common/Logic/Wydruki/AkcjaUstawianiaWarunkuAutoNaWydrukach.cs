@@ -4,6 +4,12 @@ namespace Optima.Common.Logic.Wydruki
     {
         Zablokuj,
         Odblokuj,
-        Ustaw
+        Ustaw,
+
+        // Names 014's WarunekAutoView uses for the same actions.
+        Blokada = Zablokuj,
+        Odblokowanie = Odblokuj,
+        Ustawienie = Ustaw,
+        UstawWlasnyWarunek = Ustaw
     }
 }

@@ -1,7 +1,5 @@
 using CDNLib;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.Wydruki.Pages;
-using Optima.Common.NamedPipes.Protocol;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -502,6 +500,14 @@ namespace Optima.Common.Logic.Wydruki
         TylkoRegularneWydruki = 1,
         TylkoFunkcjeDodatkowe = 2,
         Wszystkie = TylkoRegularneWydruki | TylkoFunkcjeDodatkowe,
+
+        // Names 013's and 014's printout screens use for the same kinds.
+        Druk = TylkoRegularneWydruki,
+        Wydruki = TylkoRegularneWydruki,
+        Narzedzia = TylkoFunkcjeDodatkowe,
+        FunkcjeDodatkowe = TylkoFunkcjeDodatkowe,
+        Funkcje = TylkoFunkcjeDodatkowe,
+        DowolneWydruki = Wszystkie,
     }
 
     /// <summary>

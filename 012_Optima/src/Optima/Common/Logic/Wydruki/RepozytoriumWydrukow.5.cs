@@ -20,7 +20,7 @@ namespace Optima.Common.Logic.Wydruki
             // Returns true when no operator still holds the edit lock after the update. Oper
             // receives the remaining holder, or null/empty when the lock is free.
             Oper = String.Empty;
-            string opTab = FormatOperatorId(OptimaContext.Instance.LoginData.OperatorId);
+            string opTab = GetUserString(OptimaContext.Instance.LoginData.OperatorId);
 
             using (IDbConnection cn = OptimaContext.Instance.Data.CreateConfigConnection())
             {
@@ -699,7 +699,7 @@ namespace Optima.Common.Logic.Wydruki
             // prints (Wydruki/Wdr), so both get the same condition.
             string sql = "UPDATE cdn.[TABLE] SET [PRE]_WarunekAuto = ";
             string where = " WHERE ";
-            if (parWar.Akcja == AkcjaUstawianiaWarunkuAutoNaWydrukach.Blokuj)
+            if (parWar.Akcja == AkcjaUstawianiaWarunkuAutoNaWydrukach.Zablokuj)
             {
                 // '0=1' is the blocking condition. Blocking touches only rows not already blocked,
                 // and unblocking clears only rows that hold exactly '0=1'.

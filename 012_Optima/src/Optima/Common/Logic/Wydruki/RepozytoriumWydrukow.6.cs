@@ -30,7 +30,7 @@ namespace Optima.Common.Logic.Wydruki
             if (parExp.Wezel is Wydruk && !log.StopRequested)
             {
                 log.Append(EventType.Info, String.Format(Optima.Common.Logic.Properties.Resources.Wydruk_0, ((Wydruk)parExp.Wezel).Nazwa));
-                exp_Wydruk(_xmldoc, null, ((Wydruk)parExp.Wezel), parExp);
+                ImportujWydruk(_xmldoc, null, ((Wydruk)parExp.Wezel), parExp);
             }
 
             if (parExp.Wezel is ZestawWydrukow && !log.StopRequested)
@@ -666,7 +666,7 @@ namespace Optima.Common.Logic.Wydruki
                 cos = cos + " " + cosdo + " [" + poddrzewowydr.Wydruk.Nazwa + "]";
                 log.OpenLevel(cos);
                 mapaedw += cos;
-                exp_PodlaczenieWydruku(poddrzewowydr, ref mapaedw, log, parExp);
+                AppendPrint(poddrzewowydr, ref mapaedw, log, parExp);
                 if (!log.StopRequested)
                     log.CloseLevel();
             }

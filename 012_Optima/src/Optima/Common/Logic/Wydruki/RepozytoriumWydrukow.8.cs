@@ -2,15 +2,8 @@ using System;
 using System.Data;
 using System.Xml;
 using Optima.Common;
-using Optima.Common.BusinessObjects;
 using Optima.Common.Helpers;
-using Optima.Common.InterfaceAbstractions.Tree;
-using Optima.Common.LoginData.LoginData;
-using Optima.Common.LoginData.ProceduraData;
 using Optima.Common.Logic;
-using Optima.Common.Logic.AplikacjaLogic;
-using Optima.Common.Services.NodeServices;
-using Optima.Common.XmlData;
 
 namespace Optima.Common.Logic.Wydruki
 {

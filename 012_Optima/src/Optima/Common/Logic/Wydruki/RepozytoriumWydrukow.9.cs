@@ -32,10 +32,10 @@ namespace Optima.Common.Logic.Wydruki
                 pRodzic = pDoc.CreateElement("Zestawy");
                 pDoc.AppendChild(pRodzic);
             }
-            using (IDbConnection aCon = CDNBase.OptimaContext.Instance.Data.CreateConfigConnection())
+            using (IDbConnection aCon = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand aICmd = aCon.CreateCommand();
-                aICmd.CommandText = CDNBase.OptimaContext.Instance.Data.Query.Select("*").From("CDN.WdrZestawy").Where("WdZ_Standardowy = " + (pZestaw.Standardowy ? "1" : "0")).AndWhere("WdZ_ID = " + pZestaw.ID.ToString()).ToString();
+                aICmd.CommandText = OptimaContext.Instance.Data.Query.Select("*").From("CDN.WdrZestawy").Where("WdZ_Standardowy = " + (pZestaw.Standardowy ? "1" : "0")).AndWhere("WdZ_ID = " + pZestaw.ID.ToString()).ToString();
                 IDataReader aIDR = aICmd.ExecuteReader();
                 XmlNode aZestawy = null;
                 if (aIDR.Read())
@@ -126,12 +126,12 @@ namespace Optima.Common.Logic.Wydruki
         {
             IList<PodlaczenieWydruku> aPodlaczeniaWydrukow = new List<PodlaczenieWydruku>();
 
-            using (IDbConnection aCon = CDNBase.OptimaContext.Instance.Data.CreateConfigConnection())
+            using (IDbConnection aCon = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand aCmd = aCon.CreateCommand();
                 // The join to CDN.Wydruki has no effect on the selected columns, which come only
                 // from the connection table.
-                aCmd.CommandText = CDNBase.OptimaContext.Instance.Data.Query.Select("WdPW_WdrID, WdPW_Standardowy").
+                aCmd.CommandText = OptimaContext.Instance.Data.Query.Select("WdPW_WdrID, WdPW_Standardowy").
                     From(
                         "CDN.WdrPodlaczeniaWydrukow LEFT OUTER JOIN CDN.Wydruki ON Wdr_Standardowy = WdPW_Standardowy AND Wdr_ID = WdPW_WdrID").
                     Where(String.Format("WdPW_Standardowy = {0} AND WdPW_WdZID = {1}", BoolToSqlFlag(pZestaw.Standardowy), pZestaw.ID)).
@@ -179,10 +179,10 @@ namespace Optima.Common.Logic.Wydruki
                 pDoc.AppendChild(pRodzic);
             }
 
-            using (IDbConnection aCon = CDNBase.OptimaContext.Instance.Data.CreateConfigConnection())
+            using (IDbConnection aCon = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand aICmd = aCon.CreateCommand();
-                aICmd.CommandText = CDNBase.OptimaContext.Instance.Data.Query.Select("*").From("CDN.Wydruki").Where("Wdr_Standardowy = " + (pWydruk.Standardowy ? "1" : "0")).AndWhere("Wdr_ID = " + pWydruk.ID.ToString()).ToString();
+                aICmd.CommandText = OptimaContext.Instance.Data.Query.Select("*").From("CDN.Wydruki").Where("Wdr_Standardowy = " + (pWydruk.Standardowy ? "1" : "0")).AndWhere("Wdr_ID = " + pWydruk.ID.ToString()).ToString();
                 IDataReader aIDR = aICmd.ExecuteReader();
                 if (aIDR.Read())
                 {
@@ -883,10 +883,10 @@ namespace Optima.Common.Logic.Wydruki
         private string PobierzKodOperatora(int pOperator)
         {
             string aResult = String.Empty;
-            using (IDbConnection aCon = CDNBase.OptimaContext.Instance.Data.CreateConfigConnection())
+            using (IDbConnection aCon = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand aICmd = aCon.CreateCommand();
-                aICmd.CommandText = CDNBase.OptimaContext.Instance.Data.Query.Select("Ope_Kod").From("CDN.Operatorzy").
+                aICmd.CommandText = OptimaContext.Instance.Data.Query.Select("Ope_Kod").From("CDN.Operatorzy").
                     Where(String.Format("Ope_OpeID = {0}", pOperator)).ToString();
                 IDataReader aIDR = aICmd.ExecuteReader();
                 // Only the first row is read. When no operator matches, the result is an empty
@@ -903,10 +903,10 @@ namespace Optima.Common.Logic.Wydruki
         private int GetOperatorId(string pOperatorKod)
         {
             int aResult = 0;
-            using (IDbConnection aCon = CDNBase.OptimaContext.Instance.Data.CreateConfigConnection())
+            using (IDbConnection aCon = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand aICmd = aCon.CreateCommand();
-                aICmd.CommandText = CDNBase.OptimaContext.Instance.Data.Query.Select("Ope_OpeID").From("CDN.Operatorzy").
+                aICmd.CommandText = OptimaContext.Instance.Data.Query.Select("Ope_OpeID").From("CDN.Operatorzy").
                     Where("Ope_Kod = '" + EscapeQuotes(pOperatorKod) + "'").ToString();
                 IDataReader aIDR = aICmd.ExecuteReader();
                 while (aIDR.Read())

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using enums = Optima.Common.Helpers.Enums;
 using Optima.Common.Helpers;
 using ADODB;
 using RDPFileLib;

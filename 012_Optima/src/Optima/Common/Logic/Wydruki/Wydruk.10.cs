@@ -1,15 +1,10 @@
 using CDNBase;
-using Dalnerix.Optima.Devices.Interfaces;
 using ICDNBase;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Properties;
-using Optima.Core.Extensibility;
-using Optima.DataAccess;
-using Optima.DataAccess.VO.Printing;
 using Optima.Printing;
-using Optima.Printing.Logic;
 using Optima.Printing.sPrint;
 using System;
 using System.Collections;
@@ -26,11 +21,6 @@ using System.Security.Principal;
 using System.ServiceModel;
 using System.Web.Services;
 using System.Xml.Serialization;
-using Optima.Common.Logic.Wydruki.Ekspedowanie;
-using Optima.DataAccess.Tables;
-using Optima.DataAccess.Tables.Commands;
-using Optima.DataAccess.Tables.DAO.Types.Commands;
-using Optima.Core.Logger;
 using Optima.Base.Abstractions;
 
 namespace Optima.Common.Logic.Wydruki

@@ -6,8 +6,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using Optima.Common;
-using Optima.DataAccess;
-using Optima.Common.LocalSettings;
 using Optima.Printing;
 using Optima.Printing.Parameters;
 using Optima.Printing.Enums;
@@ -375,9 +373,9 @@ public partial class Wydruk : INotifyPropertyChanged, ICloneable<Wydruk>, IClone
       if (sortowanie != null)
         foreach (var pole in sortowanie)
           if (string.IsNullOrEmpty(wynik))
-            wynik = pole.Nazwa + " " + (pole.Kierunek == KierunekSortowaniaWydruku.Rosnaco ? "ASC" : "DESC");
+            wynik = pole.Nazwa + " " + (pole.Kierunek == PoleSortowaniaWydrukuKierunek.Asc ? "ASC" : "DESC");
           else
-            wynik = wynik + ", " + pole.Nazwa + " " + (pole.Kierunek == KierunekSortowaniaWydruku.Rosnaco ? "ASC" : "DESC");
+            wynik = wynik + ", " + pole.Nazwa + " " + (pole.Kierunek == PoleSortowaniaWydrukuKierunek.Asc ? "ASC" : "DESC");
       return wynik;
       }
 

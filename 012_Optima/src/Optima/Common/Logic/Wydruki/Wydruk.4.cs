@@ -7,7 +7,6 @@ using System.Linq;
 using System.Xml;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.WydrukiGUI;
 
 namespace Optima.Common.Logic.Wydruki
 {
@@ -476,7 +475,7 @@ namespace Optima.Common.Logic.Wydruki
 			}
 		}
 
-		public object Wykonaj(UrzadzenieWydruku _urzadzenie, IDictionary<string, DynamicVariable> _zmienneDynamiczne, IList<object> _zaznaczenia, DBSavePrintoutManager _dbSavePrintoutCopyManager, IScriptRunnerInitializer _scriptRunnerInitializer, Optima.Common.Logic.WydrukiGUI.IPrintView _widokWydruku)
+		public object Wykonaj(UrzadzenieWydruku _urzadzenie, IDictionary<string, DynamicVariable> _zmienneDynamiczne, IList<object> _zaznaczenia, DBSavePrintoutManager _dbSavePrintoutCopyManager, IScriptRunnerInitializer _scriptRunnerInitializer, IPrintView _widokWydruku)
 		{
 			// Reset on every run so a copy recorded by an earlier execution does not carry over.
 			m_ZapisanoKopieEl = false;
@@ -488,7 +487,7 @@ namespace Optima.Common.Logic.Wydruki
 			return WykonajPriv(_urzadzenie, _zmienneDynamiczne, _zaznaczenia, _scriptRunnerInitializer, _widokWydruku);
 		}
 
-		public object Wykonaj(UrzadzenieWydruku _urzadzenie, IDictionary<string, DynamicVariable> _zmienneDynamiczne, IList<object> _zaznaczenia, IScriptRunnerInitializer _scriptRunnerInitializer, Optima.Common.Logic.WydrukiGUI.IPrintView _widokWydruku)
+		public object Wykonaj(UrzadzenieWydruku _urzadzenie, IDictionary<string, DynamicVariable> _zmienneDynamiczne, IList<object> _zaznaczenia, IScriptRunnerInitializer _scriptRunnerInitializer, IPrintView _widokWydruku)
 		{
 			m_ZapisanoKopieEl = false;
 			// Outside COM mode, this overload drops any copy manager left from a previous call. In
@@ -501,7 +500,7 @@ namespace Optima.Common.Logic.Wydruki
 			return WykonajPriv(_urzadzenie, _zmienneDynamiczne, _zaznaczenia, _scriptRunnerInitializer, _widokWydruku);
 		}
 
-		public XmlDocument NagrajAutoTest(UrzadzenieWydruku _urzadzenie, IDictionary<string, DynamicVariable> _zmienneDynamiczne, IList<object> _zaznaczenia, DBSavePrintoutManager _dbSavePrintoutManager, IScriptRunnerInitializer _scriptRunnerInitializer, Optima.Common.Logic.WydrukiGUI.IPrintView _widokWydruku)
+		public XmlDocument NagrajAutoTest(UrzadzenieWydruku _urzadzenie, IDictionary<string, DynamicVariable> _zmienneDynamiczne, IList<object> _zaznaczenia, DBSavePrintoutManager _dbSavePrintoutManager, IScriptRunnerInitializer _scriptRunnerInitializer, IPrintView _widokWydruku)
 		{
 			XmlDocument document = null;
 			// The flag is set before executing so the run records an autotest. The result of

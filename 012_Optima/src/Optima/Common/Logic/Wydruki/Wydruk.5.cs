@@ -14,10 +14,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Dalnerix.Optima.Devices.Interfaces;
-using Common.LoginProviderLib;
-using Dalnerix.B2.Devices.Interfaces;
-using Dalnerix.POS.Terminal.Interfaces;
 using Newtonsoft.Json;
 using Optima.Common.Enums;
 using Optima.Common.Exceptions;
@@ -25,14 +21,8 @@ using Optima.Common.Helpers;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Helpers;
 using Optima.Common.Logic.Mail;
-using Optima.Common.Logic.Mail.Providers;
-using Optima.Common.Logic.Security;
 using Optima.Common.Logic.Services;
-using Optima.Common.Security;
-using OpenAiProvider;
 using MailClient;
-using Optima.Common.Results;
-using Optima.Common.Printing;
 using Optima.Core;
 using Optima.Core.Abstractions;
 using Optima.Results;
@@ -452,7 +442,7 @@ namespace Optima.Common.Logic.Wydruki
 									m_EMailManager.Action = EMailAction.SetParametersOnly;  // wyswietl formularz z zaznaczonym mailowaniem
 									this.WyswieltDialogParametrowEMail(m_EMailManager);
 
-									if (m_EMailManager.Action == EMailAction.None)
+									if (m_EMailManager.Action == EMailAction.Cancel)
 									{
 										logInfo("koniec if (NowyTrybObslugiMaila) - return null!", LogInfoLevel.Debug);
 										return null;

@@ -183,7 +183,7 @@ namespace Optima.Common.Logic.Wydruki {
 
                 // poniewaz po przesunieciu formatu mozna teraz wrzucac plik gdzie chcesz to wyciagamy jeszcze katalog...
 
-                if (tkeksp == UrzadzenieWydrukuTypKataloguEksp.NiePodanyAleWymagany) {
+                if (tkeksp == UrzadzenieWydrukuTypKataloguEksp.Podany) {
                     logInfo(string.Format("Katalog podany; dziedziczymy ewentualnie katalog z nadwydruku"));
                     DziedziczKatalogPlikuEkspZNadwydruku(ppexp);
                     logInfo(string.Format("Katalog z nadwydruku: {0} (IBARD: {1})", ppexp.Katalog, ppexp.KatalogIBARD24));

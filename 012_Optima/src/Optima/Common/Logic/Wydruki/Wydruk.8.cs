@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.ComponentModel;
 using Optima.Common;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
@@ -23,7 +24,7 @@ namespace Optima.Common.Logic.Wydruki {
             try {
                 // An undetermined format is treated as plain PDF, so only the two PDF formats get
                 // past the switch below.
-                if (_formatPliku == UrzadzenieWydrukuFormatEksportu.Nieustalony) {
+                if (_formatPliku == UrzadzenieWydrukuFormatEksportu.NoFormat) {
                     _formatPliku = UrzadzenieWydrukuFormatEksportu.PortableDocFormat;
                 }
                 switch (_formatPliku) {

@@ -8,17 +8,12 @@ using System.ComponentModel;
 using System.Net.NetworkInformation;
 
 
-using Optima.Common.Forms.Services;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Services;
 using Optima.Printing;
 
 using Optima.Common.Logic.Mail;
-using Optima.Common.Forms.Interfaces;
-using Optima.Common.Forms.Forms;
-using Optima.Printing.Interfaces;
-using Optima.Common.Interfaces.Printing;
 
 namespace Optima.Common.Logic.Wydruki
 {

@@ -10,15 +10,8 @@ namespace Optima.Common.Logic.Wydruki
 
     using log4net;
 
-    using Optima.Common.Logic.ZmiennaDynamiczna;
 	using Optima.Common.Logic.DynamicParametersLanguage;
-	using Optima.Common.Resources.Dialogs;
-	using Optima.Common.Resources.Keywords.Zrodla;
-	using Optima.Common.Interfaces.Dialogs;
-    using Optima.Common.Interfaces.DynamicParameters.Types;
-    using PopUpForms;
 
-	using Dalnerix.POS.Terminal.Interfaces.HelperDataTypes;
     using ERP;
     using IOP;
     using C2_API_INT;
@@ -29,35 +22,10 @@ namespace Optima.Common.Logic.Wydruki
 
     using IOP_KASBOLib;
 
-    using Optima.Common.DataAccessLayer;
     using Optima.Common.Helpers;
 
-    using Optima.Common.Logic.ZestawyParametrow;
-    using ResourceServer;
-    using Database = DataAccessLayer.Database;
-    using Recordset = DataAccessLayer.OPTIMA6_ADODB.Recordset;
-    using static Optima.Common.Resources.ErrorMessages.ERP;
-    using static Optima.Common.Resources.GeneralMessages.Logowanie;
     using static Optima.Common.Logic.Wydruki.WydrukiNarzedziaLogic;
-    using static Optima.Common.Logic.Resources.GeneralMessages.Wydruki;
     using static Optima.Common.Logic.Wydruki.WydrukiLogic;
-    using static Optima.Common.Resources.DatabaseNames;
-    using static Optima.Common.Resources.DatabaseNames.KAAtrybuty;
-    using static Optima.Common.Resources.DatabaseNames.KADefinicje;
-    using static Optima.Common.Resources.DatabaseNames.KAFormaty;
-    using static Optima.Common.Resources.DatabaseNames.KAGrupyParametrow;
-    using static Optima.Common.Resources.DatabaseNames.KAGrupyZrodelDanych;
-    using static Optima.Common.Resources.DatabaseNames.KAKlaDef;
-    using static Optima.Common.Resources.DatabaseNames.KAParametry;
-    using static Optima.Common.Resources.DatabaseNames.KASkrypty;
-    using static Optima.Common.Resources.DatabaseNames.KAUzytkownicyKategorii;
-    using static Optima.Common.Resources.ErrorMessages.ZastosowanieLePDF;
-    using Optima.Common.Logic.DynamicParametersLanguage.AddonHandler;
-    using Optima.Common.Logic.EventParameters.WydrukiEventParameters;
-    using Optima.Common.Interfaces.ConnectionHandler;
-    using Optima.Common.Interfaces.Database;
-    using Optima.Common.Logic.DBStructure.DBStructureHandlers;
-    using Optima.Common.Logic.DynamicParametersLanguage.Helpers;
 
     [Serializable]
 	public partial class Wydruk : INotifyPropertyChanged, ICloneable<Wydruk>
@@ -80,67 +48,7 @@ namespace Optima.Common.Logic.Wydruki
 
 		#region 1. Ogólne
 
-		/// <summary>
-		/// m_Standardowy chooses which kind of stored definitions m_ID refers to. An m_ID of 0
-		/// leads the ID constructors to initialise a new definition rather than load one.
-		/// </summary>
-		private bool m_Standardowy;
-		private int	 m_ID;
-
-		/// <summary>
-		/// Set only by the Wydruk(bool, int, int) constructor, which loads by these two values
-		/// while leaving m_ID at 0.
-		/// </summary>
-		private int	 m_RpWID;
-		private int  m_RpFID;
-
-		private string m_Nazwa;
-		private string m_NazwaZestawu;
-		private RodzajWydruku m_Rodzaj;
-		private TypWydruku m_Typ;
-		private PodtypWydruku m_Podtyp;
-		private TypObslugiZaznaczenWydrukow m_TypObslugiZaznaczen;
-		private TypObslugiKolejkiWydrukow m_TypObslugiKolejkiWydrukow;
-
-		private bool m_Seryjny;
-		private string m_DefinicjaDB;
-		private string m_Definicja;
-		private string m_DefinicjaOrg;
-		private bool m_Kompresja;
-		private int	 m_RozmiarDefinicji;
-		private bool m_UkryjDefinicje;
-
-		private string m_ParametryOrg;
-		private string m_Parametry;
-
-		private string m_WarunekPodstawowy;
-		private string m_WarunekAuto;
-
-        private bool m_IgnorujFiltrApp;
-        private bool m_IgnorujKluczApp;
-
-        private UrzadzenieWydruku m_Urzadzenie;
-		private UrzadzenieWydrukuTyp m_DomyslnyTypUrzadzenia;
-		private UrzadzenieWydrukuFormatEksportu m_DomyslnyFormatEksportu;
-		private string m_WzorzecNazwyPlikuWynikowego;
-        private bool m_LaczPDF;
-
-		private string m_DrukarkaDomyslnaDB;
-		private string m_Drukarka;
-		/// <summary>
-		/// Every constructor starts this at 1.
-		/// </summary>
-		private short m_IloscKopii;
-		private bool m_SortujKopie;
 		private bool m_ZmienionoSortujKopie;
-
-		private int	 m_MarginesL;
-		private bool m_PrinterSettingsDialog_ZmienionoMarginesL;
-		private int	 m_MarginesG;
-		private bool m_PrinterSettingsDialog_ZmienionoMarginesG;
-		private Duplex m_Duplex;
-
-		private bool m_Eco;
 
 
 		private ZrodloDanychFirmyDlaWydrukow m_ZrodloDanychFirmy;
@@ -293,7 +201,6 @@ namespace Optima.Common.Logic.Wydruki
         private bool m_DaneKompletneZaladowane;
         private ICallManager m_CallManager;
         private EMailManager m_EMailManager;
-        private bool m_ZapisanoKopieEl;
         private bool brakZaznaczen;
         private bool m_TrybCOM;
 
@@ -472,21 +379,13 @@ namespace Optima.Common.Logic.Wydruki
 
         private bool m_FlagaWykonania;
 
-        private bool m_Podpisano;
-
-	    private DateTime m_DataPodpisu;
-
 	    //PDF - teczka
-		private bool m_eTeczka;
-		private int m_eTeczkaCzesc;
 	    private bool m_eTeczkaOpcja1;
 	    private bool m_eTeczkaOpcja2;
 		/// <summary>
 		/// With no access modifier this field is private.
 		/// </summary>
 		ArchiwumPlikuWynikowegoWydruku m_ArchiwumPlikuWynikowego;
-
-		private DBSavePrintoutManager m_dbSavePrintoutCopyManager;
 
 	    #region  Filtry i warunki definicji
 

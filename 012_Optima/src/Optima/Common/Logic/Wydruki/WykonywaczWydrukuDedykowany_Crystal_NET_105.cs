@@ -1084,7 +1084,7 @@ namespace Optima.Common.Logic.Wydruki
                   Fields[iPrzeszukanePolePoSortowaniu];
               m_ReportDocument.DataDefinition.SortFields[j].Field = fieldDef;
               m_ReportDocument.DataDefinition.SortFields[j].SortDirection =
-                (pole.Kierunek == PoleSortowaniaWydrukuKierunek.Rosnaco ?
+                (pole.Kierunek == PoleSortowaniaWydrukuKierunek.Asc ?
                 CrystalDecisions.Shared.SortDirection.AscendingOrder :
                 CrystalDecisions.Shared.SortDirection.DescendingOrder);
 
@@ -1118,8 +1118,8 @@ namespace Optima.Common.Logic.Wydruki
       {
         PoleSortowaniaWydruku ps = new PoleSortowaniaWydruku(sf.Field.Name,
           (sf.SortDirection == CrystalDecisions.Shared.SortDirection.DescendingOrder ?
-            PoleSortowaniaWydrukuKierunek.Malejaco :
-            PoleSortowaniaWydrukuKierunek.Rosnaco)
+            PoleSortowaniaWydrukuKierunek.Desc :
+            PoleSortowaniaWydrukuKierunek.Asc)
           );
         sortowaniaDefinicji.Add(ps);
       }

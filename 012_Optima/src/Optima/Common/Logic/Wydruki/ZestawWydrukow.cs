@@ -150,6 +150,12 @@ namespace Optima.Common.Logic.Wydruki
             }
         }
 
+        /// <summary>Wydruki podłączone do zestawu bez wczytywania ich (null, gdy nie wczytano).</summary>
+        public IList<PodlaczenieWydruku> PodlaczeniaWydrukowRaw
+        {
+            get { return m_PodlaczeniaWydrukow; }
+        }
+
         /// <summary>Opróżnia listę podłączonych wydruków bez wczytywania jej (repozytorium buduje ją samo).</summary>
         public void CzyscPodlaczeniaWydrukowRaw()
         {

@@ -4,7 +4,6 @@ using log4net;
 using Optima.Common.DataAccess;
 using Optima.Common.Logic.IBard24;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.Utils;
 using RDPFileLib;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
-using Priteno.Common.View.Presenters;
+using Optima.Common.View.Presenters;
 
-namespace Priteno.Common.View.Login
+namespace Optima.Common.View.Login
 {
     public class NowyKluczPresenter : Presenter<INowyKluczView>
     {
@@ -13,7 +13,7 @@ namespace Priteno.Common.View.Login
         {
             // Returns the inverse of the application call, so true means that call returned false.
             // The key number goes last, after the client ID and PIN.
-            return !Context.PritenoAccess.Application.AddNewKey(keyServer, clientIdentifier, pin, keyNumber);
+            return !Context.OptimaAccess.Application.AddNewKey(keyServer, clientIdentifier, pin, keyNumber);
         }
     }
 }

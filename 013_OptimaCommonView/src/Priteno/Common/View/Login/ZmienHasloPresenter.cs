@@ -1,12 +1,10 @@
-using Priteno.Common.Core;
-using Priteno.Common.Helpers;
-using Priteno.Common.Logic;
-using Priteno.Common.Logic.ExternalApp;
-using Priteno.Common.Logic.Helpers;
-using Priteno.Common.Logic.Presenters;
-using Priteno.Common.View.Presenters;
+using Optima.Common.Helpers;
+using Optima.Common.Logic;
+using Optima.Common.Logic.ExternalApp;
+using Optima.Common.Logic.Helpers;
+using Optima.Common.View.Presenters;
 
-namespace Priteno.Common.View.Login
+namespace Optima.Common.View.Login
 {
     public class ZmienHasloPresenter : BasicEditPresenter<IZmienHasloView>
     {

@@ -1,4 +1,4 @@
-namespace Priteno.Common.View.Properties
+namespace Optima.Common.View.Properties
 {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute(), global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     internal class Resources

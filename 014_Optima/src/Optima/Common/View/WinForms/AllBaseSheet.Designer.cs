@@ -35,7 +35,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Optima.Common.View.WinForms.AllBaseSheet));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(Optima.Common.View.WinForms.AllBaseSheet));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxPopupMenu = new Optima.Common.View.WinForms.Components.OpPopupMenu(this.components);
             this.opRibbonSubItem1 = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSubItem();

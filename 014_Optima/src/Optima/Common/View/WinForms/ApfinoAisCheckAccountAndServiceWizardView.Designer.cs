@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoAisCheckAccountAndServiceWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoAisCheckAccountAndServiceWizardView));
             this.uxWizard = new Optima.Common.View.WinForms.Controls.OpWizard();
             this.uxWizardPageSetExchangeKey = new DevExpress.XtraWizard.WizardPage();
             this.opLabel1 = new Optima.Common.View.WinForms.Controls.OpLabel();

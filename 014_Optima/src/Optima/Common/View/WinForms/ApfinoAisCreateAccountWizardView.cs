@@ -11,7 +11,6 @@ using log4net;
 using DevExpress.XtraWizard;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
-using Optima.Common.View.WinForms.Apfino.Views;
 using Optima.Common.Logic.Apfino;
 using ApfinoService.Model;
 using Optima.Common.View.WinForms.Components.Validation.Rule;
@@ -912,7 +911,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoAisCreateAccountWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoAisCreateAccountWizardView));
             this.uxWizard = new OpWizard();
             this.uxWizardPageRegistrationData1 = new WizardPage();
             this.uxConsentsLinePanel = new OpPanel();

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Apfino.Views;
 using ApfinoService.Model;
 using System.Collections.Generic;
 using System.Linq;
@@ -771,7 +770,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(ApfinoAmlCreateAccountWizardView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoAmlCreateAccountWizardView));
             this.uxWizard = new OpWizard();
             this.uxWizardPageRegistrationData1 = new WizardPage();
             this.uxConsentsLinePanel = new OpPanel();

@@ -21,17 +21,11 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.Apfino;
 using Optima.Common.Logic.Resources;
 using Optima.Common.View;
-using Optima.Common.View.Commands;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.Commands;
-using Optima.Common.View.WinForms.Controls.ExtendedGrids;
 using Optima.Common.View.WinForms.Controls.GridViews;
-using Optima.Common.View.WinForms.Controls.RepositoryItems;
-using Optima.Common.View.WinForms.Controls.ReportViewer;
-using Optima.Common.View.WinForms.Controls.Validation;
 using Optima.Common.View.WinForms.Properties;
 using Optima.Common.View.WinForms.ViewResources;
 using System;
@@ -1169,7 +1163,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoAmlGetRiskAssessmentsWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoAmlGetRiskAssessmentsWizardView));
             this.uxWizard = new OpWizard();
             this.uxWizardPageSetExchangeKey = new WizardPage();
             this.opLabel1 = new OpLabel();

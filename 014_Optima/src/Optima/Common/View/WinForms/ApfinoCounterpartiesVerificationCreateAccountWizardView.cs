@@ -6,25 +6,15 @@ using Optima.Common.Resources;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.ViewResources;
-using Optima.Common.Logic.Actions;
-using Optima.Common.Logic.Controls.ProceduresControls;
-using Optima.Common.Logic.Controls.ProceduresControls.TreeListControls;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Helpers;
-using Optima.Common.View.WinForms.Components.Data;
-using Optima.Common.View.WinForms.Components.Logic;
 using Optima.Common.View;
-using Optima.Common.View.WinForms.Printing;
 using log4net;
-using Optima.Common.View.WinForms.Navigators.OpGrid;
 using ApfinoService.Model;
 using System.Linq;
 using System.Collections.Generic;
-using Optima.Common.View.WinForms.Apfino.Views;
 using Optima.Common.View.WinForms.Components.Validation.Rule;
 using Optima.Common.View.WinForms.Components.Validation;
-using Optima.Common.View.WinForms.Reports.Grid;
-using Optima.Common.View.WinForms.Wizard;
 
 namespace Optima.Common.View.WinForms
 {
@@ -742,7 +732,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoCounterpartiesVerificationCreateAccountWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoCounterpartiesVerificationCreateAccountWizardView));
             this.uxWizard = new Optima.Common.View.WinForms.Controls.OpWizard();
             this.uxWizardPageRegistrationData1 = new DevExpress.XtraWizard.WizardPage();
             this.uxConsentsLinePanel = new Optima.Common.View.WinForms.Controls.OpPanel();

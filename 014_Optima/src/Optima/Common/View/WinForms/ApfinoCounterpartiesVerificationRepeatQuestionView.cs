@@ -84,7 +84,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoCounterpartiesVerificationRepeatQuestionView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoCounterpartiesVerificationRepeatQuestionView));
             this.opImage1 = new Optima.Common.View.WinForms.Controls.OpImage();
             this.uxTitleLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxVerifyOnlyNotVerified = new Optima.Common.View.WinForms.Controls.OpButton();

@@ -24,7 +24,6 @@ using Optima.Common.Logic.Resources;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.View.Presenters;
 using Optima.Common.Logic.Apfino;
-using Optima.Common.Logic.UserNotifier;
 using ApfinoService.Wrapper.Model;
 
 namespace Optima.Common.View.WinForms
@@ -838,7 +837,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoCounterpartiesVerificationWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoCounterpartiesVerificationWizardView));
             this.uxWizard = new Optima.Common.View.WinForms.Controls.OpWizard();
             this.uxWizardPageSetExchangeKey = new DevExpress.XtraWizard.WizardPage();
             this.opLabel1 = new Optima.Common.View.WinForms.Controls.OpLabel();

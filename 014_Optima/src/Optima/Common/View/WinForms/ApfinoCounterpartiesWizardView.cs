@@ -3,8 +3,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraWizard;
 using log4net;
-using Optima.Common.Dao;
-using Optima.Common.Interfaces;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Apfino;
 using Optima.Common.View.Presenters;

@@ -923,7 +923,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoCounterpartyVerificationWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoCounterpartyVerificationWizardView));
             this.uxWizard = new OpWizard();
             this.uxWizardPageSetExchangeKey = new WizardPage();
             this.opLabel1 = new OpLabel();

@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoDebtcollectionCreateAccountWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoDebtcollectionCreateAccountWizardView));
             this.uxWizard = new Optima.Common.View.WinForms.Controls.OpWizard();
             this.uxWizardPageRegistrationData1 = new DevExpress.XtraWizard.WizardPage();
             this.uxConsentsLinePanel = new Optima.Common.View.WinForms.Controls.OpPanel();

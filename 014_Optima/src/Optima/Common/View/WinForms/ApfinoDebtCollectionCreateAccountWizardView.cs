@@ -12,7 +12,6 @@ using log4net;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Apfino;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.WinForms.Apfino.Views;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;

@@ -13,7 +13,6 @@ using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Components.Validation.Rule;
-using Optima.Common.View.WinForms.Apfino.Views;
 
 using Documents;
 using log4net;
@@ -1057,7 +1056,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoDebtcollectionWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoDebtcollectionWizardView));
             this.wizard = new Optima.Common.View.WinForms.Controls.OpWizard();
             this.uxWizardPageSetExchangeKey = new DevExpress.XtraWizard.WizardPage();
             this.opLabel1 = new OpLabel();

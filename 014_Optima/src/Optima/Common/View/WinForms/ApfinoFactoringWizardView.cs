@@ -1391,7 +1391,7 @@ namespace Optima.Common.View.WinForms
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( ApfinoFactoringWizardView ) );
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager( typeof( ApfinoFactoringWizardView ) );
 			this.uxWizard = new OpWizard();
 			this.uxWizardPageSetExchangeKey = new DevExpress.XtraWizard.WizardPage();
 			this.opLabel1 = new OpLabel();

@@ -138,7 +138,7 @@ namespace Optima.Common.View.WinForms
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApfinoInvoicesWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoInvoicesWizardView));
             this.uxWizardPageSetExchangeKey.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();

@@ -26,7 +26,7 @@ namespace Optima.Common.View.WinForms
         private void ApfinoPaymentsLinksNoContractView_InitializeComponent()
         {
             components = new Container();
-            var resources = new ComponentResourceManager(typeof(ApfinoPaymentsLinksNoContractView));
+            var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ApfinoPaymentsLinksNoContractView));
             this.uxPanel2 = new OpImage();
             this.uxTitleLabel = new OpLabel();
             this.uxCloseButton = new OpButton();

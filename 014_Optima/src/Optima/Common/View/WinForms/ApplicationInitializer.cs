@@ -16,7 +16,6 @@ using Optima.Common.Logic.BackgroundJobs;
 using Optima.Common.Logic.Filters;
 using Optima.Common.Logic.Filters.Parser;
 using Optima.Common.Logic.Log;
-using Optima.Common.Logic.Manuals.Structure;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Logic.Services;
 using Optima.Common.View.Log;
@@ -28,7 +27,6 @@ using Optima.Common.View.WinForms.LookAndFeel;
 using Optima.Common.View.WinForms.Localizers;
 using Optima.Common.View.WinForms.Messages;
 using Optima.Common.View.WinForms.Settings.Additional;
-using Optima.Common.View.WinForms.Settings.Additional.ADNS;
 using Optima.Common.View.WinForms.Settings.View;
 using log4net;
 

@@ -13,20 +13,12 @@ using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Messages;
 using Optima.Common.View.WinForms.Controls;
 using ERP;
-using Optima.Common.ModuleImplementationManager;
-using Optima.Common.OptimaEvents;
-using Optima.Common.Logic.Extensions;
 
 using Optima.Common.View.WinForms.Forms;
-using Optima.Common.View.WinForms.DevExpress;
 using FireBirdCDM.Implementation;
 using DevExpress.XtraEditors.Repository;
-using Optima.Common.View.WinForms.DevExpress.Controls.RepositoryItems;
 using IFenleTro;
-using Optima.Common.View.WinForms.Forms.SpecialList;
-using Optima.Common.ProcedureManager;
 using DevExpress.XtraEditors.DXErrorProvider;
-using Optima.Common.View.WinForms.Validation;
 using System.Windows;
 
 namespace Optima.Common.View.WinForms
@@ -248,7 +240,7 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BackupSheet));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(BackupSheet));
         }
         #endregion
 

@@ -6,7 +6,7 @@ namespace Optima.Common.View.WinForms
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BazEdycjaView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(BazEdycjaView));
 			this.uxCurrentTab = new Optima.Common.View.WinForms.Controls.OpPanel();
 			this.uxBaz_Nazwa_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxBaz_Nazwa = new Optima.Common.View.WinForms.Controls.OpTextBox();

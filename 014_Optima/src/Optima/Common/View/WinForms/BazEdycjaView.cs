@@ -7,7 +7,6 @@ using Optima.Common.Helpers;
 using Optima.Common.Logic.Services;
 using Optima.Common.View.WinForms.Log;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.CustomAttributes;
 using Optima.Common.View.Presenters;
 using log4net;
 using DevExpress.XtraEditors;

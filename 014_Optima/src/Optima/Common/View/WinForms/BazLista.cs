@@ -18,6 +18,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Settings.Global;
 
+using ListEventArgs = Optima.Common.View.Presenters.ListEventArgs;
 namespace Optima.Common.View.WinForms
 {
     /// <summary>
@@ -422,7 +423,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BazListaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(BazListaView));
             this.uxRegister = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxRestore = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxInsert = new Optima.Common.View.WinForms.Controls.OpButton();
@@ -561,31 +562,5 @@ namespace Optima.Common.View.WinForms
         }
 
         #endregion
-    }
-
-    /// <summary>
-    /// Carries a requested procedure with an untyped argument taken from the command line.
-    /// </summary>
-    public struct CommandLineParameter
-    {
-        public readonly ProcedureId RequestedProcedureId;
-        public readonly object Parameter;
-
-        /// <summary>
-        /// True only for a boxed int; a long or a numeric string such as "15" gives false.
-        /// </summary>
-        public bool IsId
-        {
-            get
-            {
-                return Parameter is int;
-            }
-        }
-
-        public CommandLineParameter(object parameter, ProcedureId requestedProcedureId)
-        {
-            this.Parameter = parameter;
-            this.RequestedProcedureId = requestedProcedureId;
-        }
     }
 }

@@ -6,6 +6,7 @@ using Optima.Common.View.DynamicParametersLanguage.CallLookups;
 using Optima.Common.View.Lookups;
 using Optima.Common.View;
 using Optima.Common.View.WinForms;
+using Optima.Common.View.WinForms.IWD;
 
 namespace Optima.Common.View.WinForms
 {
@@ -22,15 +23,18 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         public void RegisterViews(ViewTypeRegistry registry)
         {
-            // The login id opens OpeListaLoginView rather than a type named after the id.
+            // Each of the two login forms under the id its own [View] attribute names.
             registry[ViewId.LoginView] =
+                () => typeof(Login.LoginView);
+
+            registry[ViewId.OpeList] =
                 () => typeof(Common.View.WinForms.OpeListaLoginView);
 
             registry[ViewId.DDfEdycjaView] =
                 () => typeof(DDfEdycjaView);
 
             registry[ViewId.DDfListaView] =
-                () => typeof(DDfListaView);
+                () => typeof(Definicje.DDfListaView);
 
             registry[ViewId.DDfSeriaEdycjaView] =
                 () => typeof(Optima.Common.View.WinForms.Definicje.DDfSeriaEdycjaView);
@@ -117,7 +121,7 @@ namespace Optima.Common.View.WinForms
 				() => typeof(Optima.Common.View.WinForms.Analizy.ParametrySzukaniaAnalizView);
 
 			registry[ViewId.PrezentacjaWynikowAnalizView] =
-				() => typeof(Optima.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView);
+				() => typeof(Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView);
 
 			registry[ViewId.WarunekPodlaczeniaAnalizyView] =
 				() => typeof(Optima.Common.View.WinForms.Analizy.WarunekPodlaczeniaAnalizyView);
@@ -189,7 +193,7 @@ namespace Optima.Common.View.WinForms
 				() => typeof(Optima.Common.View.WinForms.Wydruki.WyszukajWydrukView);
 
             registry[ViewId.ParametrySzukaniaElementowView] =
-                () => typeof(Optima.Common.View.WinForms.Wydruki.ParametrySzukaniaElementowView);
+                () => typeof(Priteno.Common.View.WinForms.Wydruki.ParametrySzukaniaElementowView);
 
             registry[ViewId.ZapisNagranegoAutoTestuWydrukuView] =
                 () => typeof(Optima.Common.View.WinForms.Wydruki.ZapisNagranegoAutoTestuWydrukuView);
@@ -331,7 +335,7 @@ namespace Optima.Common.View.WinForms
         /// BackgroundJobType.PrintoutGeneratorJob is backed by DeclarationPrintoutJob, whose name
         /// does not match the enum member.
         /// </summary>
-        public void RegisterBackgroundJobs(Common.Logic.BackgroundJobs.BackgroundJobRegistry registry)
+        public void RegisterBackgroundJobs(BackgroundJobRegistry registry)
         {
             registry.Register(BackgroundJobType.JPKV7UPOPickup, typeof(JPKV7UPOPickupJob));
             // CurrentJobsTimestampUpdateJob is registered under JobsTimestampUpdater, so the enum

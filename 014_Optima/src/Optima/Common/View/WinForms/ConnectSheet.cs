@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Optima.Common.Dto;
 using Optima.Common.View.Helpers;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
@@ -106,7 +105,7 @@ namespace Optima.Common.View.WinForms
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConnectSheet));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ConnectSheet));
             this.pageCreateInfo = new DevExpress.XtraWizard.WizardPage();
             this.opLabel3 = new OpLabel();
             this.opLabel2 = new OpLabel();

@@ -3,6 +3,7 @@ namespace Optima.Common.View.WinForms
     using System;
     using System.Windows.Forms;
     using Helpers;
+    using Optima.Common.Helpers;
     using Optima.Common.View.WinForms.Exceptions;
 
     /// <summary>

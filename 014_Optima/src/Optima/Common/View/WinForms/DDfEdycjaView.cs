@@ -9,7 +9,6 @@ using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.OpBarColumn;
 using Optima.Common.View.WinForms.Properties;
 using CDNHeal;
 using DevExpress.XtraEditors;

@@ -146,7 +146,7 @@ namespace Optima.Common.View.WinForms
                     result = result.Replace(cultureInfoCurrentCulture.NegativeSign, cultureInfoInvariantCulture.NegativeSign);
                     result = result.Replace(cultureInfoCurrentCulture.PositiveSign, cultureInfoInvariantCulture.PositiveSign);
 
-                    result = result.RemoveWhitespace();
+                    result = Optima.Common.Helpers.StringHelper.RemoveWhitespace(result);
 
                     if (useDevExOptions)
                     {

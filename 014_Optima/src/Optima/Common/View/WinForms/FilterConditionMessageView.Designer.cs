@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FilterConditionMessageView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(FilterConditionMessageView));
 			this.uxIcon = new Optima.Common.View.WinForms.Controls.OpImage();
 			this.uxShowItemButton = new Optima.Common.View.WinForms.Controls.OpCheckButton();
 			this.uxMessage = new Optima.Common.View.WinForms.Controls.OpTextArea();

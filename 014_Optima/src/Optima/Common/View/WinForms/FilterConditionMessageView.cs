@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Common.Logic;
 using Optima.Common.Logic;
-using Optima.Common.ViewInfrastructure;
 using Optima.ERP;
 
 namespace Optima.Common.View.WinForms

@@ -22,7 +22,7 @@
          /// </summary>
          private void InitializeComponent()
          {
-             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MessageView));
+             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(MessageView));
              this.xMessage = new Optima.Common.View.WinForms.Controls.OpTextArea();
              this.xButton1 = new Optima.Common.View.WinForms.Controls.OpButton();
              this.xShowDetails = new Optima.Common.View.WinForms.Controls.OpCheckButton();

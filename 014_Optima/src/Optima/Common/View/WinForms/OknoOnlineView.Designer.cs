@@ -47,7 +47,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OknoOnlineView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OknoOnlineView));
             this.uxImageListFromGlobalResource1 = new OpImageListFromGlobalResource(this.components);
             this.uxDrukuj_PopupMenu = new OpPopupMenu(this.components);
             this.uxOnlineWindow = new OpOnlineWindow();

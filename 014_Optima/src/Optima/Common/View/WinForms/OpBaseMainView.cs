@@ -1278,7 +1278,7 @@ currentRibbonPage = null;
 		/// </summary>
 		protected void RefreshLanguage()
 		{
-			var resources = new ComponentResourceManager(GetType());
+			var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(GetType());
 			// Applying "$this" can reset the size and position stored in the designer resources.
 			// The bounds are saved here and put back afterwards so the window does not jump.
 			var oldBounds = Bounds;
@@ -1314,7 +1314,7 @@ currentRibbonPage = null;
 		private IContainer components;
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpBaseMainView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpBaseMainView));
 			this.SuspendLayout();
 			// 
 			// $this

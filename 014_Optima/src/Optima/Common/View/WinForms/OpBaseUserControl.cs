@@ -241,7 +241,7 @@ namespace Optima.Common.View.WinForms {
 
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager errMsgResManager = new System.ComponentModel.ComponentResourceManager(typeof(OpBaseUserControl));
+			System.ComponentModel.ComponentResourceManager errMsgResManager = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpBaseUserControl));
 			this.uxStatusMessageProvider = new OpStatusMessageProvider();
 			this.uxLicenseComponent = new OpLicenseComponent(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();

@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpConfigEditControl));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpConfigEditControl));
 			this.uxBindingOptionsProvider = new Optima.Common.View.WinForms.Components.OpBindingOptionsProvider(this.components);
 			this.uxChangeTrackingProvider = new global::Optima.Common.View.WinForms.Components.OpChangeTrackingProvider();
 			this.uxValidationProvider = new global::Optima.Common.View.WinForms.Components.OpValidationProvider(this.components);

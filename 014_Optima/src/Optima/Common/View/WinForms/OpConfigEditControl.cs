@@ -432,7 +432,7 @@ namespace Optima.Common.View.WinForms
 			return result;
 		}
 
-		public void OnSavingError(Exceptions.OptimaMessageException optimaMessageException)
+		public void OnSavingError(global::Optima.Common.Exceptions.OptimaMessageException optimaMessageException)
 		{
 			var message = this.Context.MessageManager.GetMessage(optimaMessageException.MessageId);
 			message.Format(optimaMessageException.Parameters);

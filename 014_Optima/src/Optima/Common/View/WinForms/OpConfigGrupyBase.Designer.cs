@@ -27,7 +27,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpConfigGrupyBase));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpConfigGrupyBase));
 			Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule opConditionValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule();
 			Optima.Common.View.WinForms.Components.Validation.OpUniqueListValidation opUniqueListValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpUniqueListValidation();
 			this.uxSimpleGrid_Nazwa = new Optima.Common.View.WinForms.Controls.OpGridColumn();

@@ -35,7 +35,7 @@ namespace Optima.Common.View.WinForms
 		/// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpConfigGrupyBase3Col));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpConfigGrupyBase3Col));
             this.uxSimpleGrid_Nazwa = new OpGridColumn();
             this.uxOGridEIP1 = new OpTextBoxRepositoryItem();
             this.uxSimpleGrid = new OpSublistGrid();

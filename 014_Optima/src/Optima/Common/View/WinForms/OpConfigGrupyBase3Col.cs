@@ -1,13 +1,10 @@
-using Common.View.Infrastructure;
 using Optima.Common.Logic;
-using Optima.Common.ViewInfrastructure;
 using Optima.ERP;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Sublists;
 using Optima.Common.View.WinForms.Components;
-using Optima.Common.ViewInfrastructure.Items;
 using Optima.Common.View.WinForms.Components.Validation;
 
 namespace Optima.Common.View.WinForms

@@ -11,7 +11,6 @@ using ViewLoading;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Services;
-using Optima.Common.View.Events;
 using Optima.Common.View.Helpers;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
@@ -774,7 +773,7 @@ namespace Optima.Common.View.WinForms
 
         private void InitializeComponent()
         {
-            var resources = new ComponentResourceManager(typeof(OpConfigUserControl));
+            var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpConfigUserControl));
             uxHotKeyProvider = new OpHotKeyProvider();
             ((ISupportInitialize)uxStatusMessageProvider).BeginInit();
             ((ISupportInitialize)uxHotKeyProvider).BeginInit();

@@ -24,8 +24,6 @@ using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.Docking2010;
-using Optima.Common.View.WinForms.Controls.FilterPicker;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms.Settings.Customization;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
@@ -40,7 +38,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using Optima.Common.View.WinForms.RejestrOperacji;
 using Optima.Common.Messages;
 using DevExpress.Images;
-using Optima.Common.View.WinForms.Common.Add_ins;
 using log4net;
 
 namespace Optima.Common.View.WinForms
@@ -1717,7 +1714,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpEditForm));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpEditForm));
             this.uxSaveButton = new OpButton();
             this.uxCancelButton = new OpButton();
             this.uxBindingOptionsProvider = new OpBindingOptionsProvider(this.components);

@@ -17,7 +17,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Settings;
 
 namespace Optima.Common.View.WinForms {
-	public class OpForm : RibbonForm, IView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView {
+	public partial class OpForm : RibbonForm, IView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView {
 		private const int WM_SYSCOMMAND = 0x112;
 		private const int SC_MAXIMIZE = 0xF030;
 		private const int SC_RESTORE = 0xF120;
@@ -66,7 +66,7 @@ namespace Optima.Common.View.WinForms {
 		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public EditMode ViewMode { get; set; }
+		public ViewMode ViewMode { get; protected set; }
 
 		[DefaultValue(true)]
 		public bool AutoPersistSettingsForChildren { get; set; }

@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OpGenericListForm));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpGenericListForm));
             this.uxButtonCancel = new OpButton();
             this.uxButtonOK = new OpButton();
             this.uxTreeList = new OpTreeList();

@@ -1,6 +1,5 @@
 #region Using directives
 
-using Optima.Common.View.Messages;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.Presenters;
 using System;

@@ -12,8 +12,6 @@ using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Lanralioies;
 using Optima.Common.View.WinForms.ViewResources;
-using Optima.Common.View.WinForms.Providers;
-using Optima.Common.View.Presenters.ProceduralView;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 
@@ -971,7 +969,7 @@ namespace Optima.Common.View.WinForms
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpListControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpListControl));
             this.uxDelete = new OpButton();
             this.uxChange = new OpButton();
             this.uxInsert = new OpButton();

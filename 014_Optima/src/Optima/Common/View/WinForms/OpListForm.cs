@@ -17,7 +17,6 @@ namespace Optima.Common.View.WinForms {
     using Optima.Common.View.WinForms.Controls.GridViews;
     using Optima.Common.View.WinForms.Controls.Helpers;
     using Optima.Common.View.WinForms.ViewResources;
-    using Optima.Common.View.WinForms.CommandArgs;
     using Optima.Common.View.WinForms.Lanralioies;
     using Optima.Common.View.WinForms.Components;
     using Optima.Common.View.WinForms.Common;
@@ -36,7 +35,6 @@ namespace Optima.Common.View.WinForms {
     using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
     using Optima.Common.View.WinForms.Settings.Customization.ListDetails;
     using Optima.Common.View.WinForms.Filters;
-    using Optima.Common.View.WinForms.Messages.InOuts;
     using Optima.Common.DataAccess.Slowniki.Infrastructure;
     using SilentCleaning;
     using Grid.Models;
@@ -2056,7 +2054,7 @@ namespace Optima.Common.View.WinForms {
 
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpListForm));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpListForm));
             this.uxSelectButton = new OpButton();
             this.uxCloseButton = new OpButton();
             this.uxBarItemDisabler = new OpBarItemDisabler(this.components);

@@ -3,7 +3,6 @@ using DevExpress.XtraPrinting;
 using Optima.Common.Licensing;
 using Optima.Common.Logic;
 using Optima.Common.Logic.AnalizyBI;
-using Optima.Common.ProcedureExtensions;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls.Ribbon;
@@ -21,7 +20,6 @@ using DevExpress.XtraBars;
 using Optima.Common.Logic.Services;
 using Optima.Common.Helpers;
 using Optima.Common.View.Logistyka;
-using Optima.Common.View.WinForms.Components.Ribbon;
 using Optima.ERP;
 using DevExpress.Utils.Extensions;
 
@@ -989,7 +987,7 @@ namespace Optima.Common.View.WinForms
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpRibbonForm));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpRibbonForm));
 			this.uxToolButtonItem = new OpRibbonButton();
 			this.uxPrintButtonItem = new OpRibbonButton();
 			this.uxMailButtonItem = new OpRibbonButton();

@@ -253,7 +253,7 @@ namespace Optima.Common.View.WinForms
 
         private void InitializeComponent()
         {
-            ComponentResourceManager array = new ComponentResourceManager(typeof(OpUserControl));
+            ComponentResourceManager array = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpUserControl));
             ((ISupportInitialize)uxStatusMessageProvider).BeginInit();
             ((ISupportInitialize)(this)).BeginInit();
             SuspendLayout();

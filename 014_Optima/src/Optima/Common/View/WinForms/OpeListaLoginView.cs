@@ -179,7 +179,7 @@ namespace Optima.Common.View.WinForms
     private void InitializeComponent()
     {
       components = new Container();
-      ComponentResourceManager resources = new ComponentResourceManager(typeof(OpeListaLoginView));
+      ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpeListaLoginView));
       uxRibbonPageGroup = new OpRibbonPageGroup();
       uxList = new OpListGrid();
       uxList_GridView = new OpGridListView();

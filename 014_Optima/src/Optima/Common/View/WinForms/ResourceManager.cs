@@ -188,7 +188,11 @@ namespace Optima.Common.View.WinForms {
     }
 
     private static void InitResourceManager() {
-      _resourceManager = new System.Resources.ResourceManager(ResourceNamespace, _resourceAssembly);
+      // This assembly holds no .resx (see Properties.PlaceholderResourceManager): its own resources
+      // are read through the placeholder manager.
+      _resourceManager = _resourceAssembly == typeof(Properties.Resources).Assembly
+        ? new Properties.PlaceholderResourceManager(ResourceNamespace, typeof(Properties.Resources))
+        : new System.Resources.ResourceManager(ResourceNamespace, _resourceAssembly);
     }
 
     #endregion Private Members

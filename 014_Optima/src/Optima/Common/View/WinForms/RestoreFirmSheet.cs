@@ -11,11 +11,7 @@ using System.Windows.Forms;
 using CDNBase;
 using Optima.Common.View.Presenters;
 using DevExpress.XtraWizard;
-using Optima.Common.ErrorsStore;
 using System.Linq;
-using Optima.Common.View.WinForms.Wizards.Restore;
-using Optima.Common.View.WinForms.Extensions;
-using Optima.Common.View.WinForms.MsForms;
 using IOP_DBIMPLib;
 using IOP_KASBOLib;
 
@@ -96,7 +92,7 @@ namespace Optima.Common.View.WinForms
 
         private void InitComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RestoreFirmSheet));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RestoreFirmSheet));
         }
 
         public override void AddPage(WizardPagesEnum page)

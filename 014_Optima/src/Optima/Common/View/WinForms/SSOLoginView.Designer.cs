@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SSOLoginView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SSOLoginView));
             Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule opConditionValidationRule3 = new Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule();
             Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule opConditionValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule();
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();

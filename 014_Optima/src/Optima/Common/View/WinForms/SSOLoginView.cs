@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Common.View;
-using Common.Logic;
 using Optima.Common.Helpers;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Controls;

@@ -416,7 +416,7 @@ namespace Optima.Common.View.WinForms
 
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SchematLookupView));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SchematLookupView));
       this.uxMainGroup = new OpGroup();
       this.uxPanelSettings = new OpPanel();
       this.uxPanelNiePreDekretowane = new OpPanel();

@@ -55,7 +55,7 @@ private Optima.Common.View.WinForms.Controls.OpTextBox uxText_SelectedFile;
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(SqlFileServerDialog));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SqlFileServerDialog));
 			this.uxRibbonPageGroup = new OpRibbonPageGroup();
 			this.uxPopupMenu = new OpPopupMenu(this.components);
 			this.opRibbonSubItem1 = new OpRibbonSubItem();

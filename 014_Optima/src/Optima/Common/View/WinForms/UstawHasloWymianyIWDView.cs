@@ -123,7 +123,7 @@ namespace Optima.Common.View.WinForms
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UstawHasloWymianyIWDView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(UstawHasloWymianyIWDView));
 			this.uxLabel1 = new OpLabel();
 			this.opImage1 = new OpImage();
 			this.uxNoweAktualizacjeLabel = new OpLabel();

@@ -326,7 +326,7 @@ namespace Optima.Common.View.WinForms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WyborCertyfikatuView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WyborCertyfikatuView));
             this.uxChangeFriendlyNameRepositoryItem = new Optima.Common.View.WinForms.Controls.Infrastructure.OpTextBoxRepositoryItem();
             this.uxDescriptionLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxCertificatesGrid = new Optima.Common.View.WinForms.Controls.OpListGrid();
@@ -522,7 +522,7 @@ namespace Optima.Common.View.WinForms
         private OpButton uxChangeFriendlyNameButton;
         private OpButton uxShowCertificateDetailsButton;
         private Controls.Infrastructure.OpTextBoxRepositoryItem uxChangeFriendlyNameRepositoryItem;
-        private Controls.OpFlowLayoutPanel uxFlowLayoutPanel;
+        private global::Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel uxFlowLayoutPanel;
         #endregion
 
         #region Dispose

@@ -1,5 +1,4 @@
 using System;
-using Priteno.Common.Logic.DynamicParametersLanguage.AsValue;
 using System.Runtime.InteropServices;
 
 

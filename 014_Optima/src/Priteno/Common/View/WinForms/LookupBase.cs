@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Priteno.Common.Logic.DynamicParametersLanguage.AsValue;
 
 
 namespace Priteno.Common.View.WinForms

@@ -10,7 +10,7 @@ namespace Priteno.Common.View.WinForms
         #region Fields
 
         private System.ComponentModel.IContainer components = null;
-        private Priteno.Common.View.WinForms.Components.OpDockManager uxListDockManager;
+        private Optima.Common.View.WinForms.Components.OpDockManager uxListDockManager;
 
         #endregion Fields
 
@@ -40,7 +40,7 @@ namespace Priteno.Common.View.WinForms
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            this.uxListDockManager = new Priteno.Common.View.WinForms.Components.OpDockManager(components);
+            this.uxListDockManager = new Optima.Common.View.WinForms.Components.OpDockManager(components);
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();

@@ -8,7 +8,7 @@ namespace Priteno.Common.View.WinForms
     /// <summary>
     /// Formatka bazowa z ikonami list.
     /// </summary>
-    public partial class OpBaseListForm : OpRibbonForm, Controls.IRefreshableDataControl
+    public partial class OpBaseListForm : OpRibbonForm, global::Optima.Common.View.WinForms.Controls.IRefreshableDataControl
     {
         #region Constructors
 

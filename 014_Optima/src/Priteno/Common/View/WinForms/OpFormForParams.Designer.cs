@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Priteno.Common.View.Presenters;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Properties;
@@ -47,7 +46,7 @@ namespace Priteno.Common.View.WinForms
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpFormForParams));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpFormForParams));
 			this.uxFooterPanel = new Optima.Common.View.WinForms.Controls.OpPanel();
 			this.uxHelpButton = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxAcceptButton = new Optima.Common.View.WinForms.Controls.OpButton();

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Priteno.Common.View.Presenters;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Properties;

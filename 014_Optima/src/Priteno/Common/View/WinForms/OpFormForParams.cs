@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Priteno.Common.View.Presenters;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Properties;

@@ -1,5 +1,3 @@
-using Priteno.Common.View.Presenters;
-using Priteno.Common.Helpers;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Ribbon;
@@ -217,7 +215,7 @@ namespace Priteno.Common.View.WinForms
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WymianaDanychIWDStatusMiesiaca));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WymianaDanychIWDStatusMiesiaca));
 			this.uxRibbonPageGroup = new OpRibbonPageGroup();
 			this.uxImageList = new OpImageListFromGlobalResource(this.components);
 			this.uxAcceptButton = new OpButton();

@@ -13,12 +13,10 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
     }
 
     /// <summary>What a grid painter draws with.</summary>
-    public class GridViewDrawArgs
+    public class GridViewDrawArgs : ViewDrawArgs
     {
-        public GridViewDrawArgs(DevExpress.Utils.Drawing.GraphicsCache cache, GridView view) { Cache = cache; View = view; }
+        public GridViewDrawArgs(DevExpress.Utils.Drawing.GraphicsCache cache, GridView view) : base(cache, view) { View = view; }
         public DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo ViewInfo => View?.ViewInfo;
-        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; }
-        public Graphics Graphics => Cache?.Graphics;
         public GridView View { get; }
     }
 }

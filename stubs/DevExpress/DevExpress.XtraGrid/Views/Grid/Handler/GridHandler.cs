@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid.Handler
 {
-    public class GridHandler : BaseViewHandler
+    public partial class GridHandler : BaseViewHandler
     {
         private GridRowNavigator rowNavigator;
         public GridHandler(GridView gridView) : base(gridView) { }
@@ -22,7 +22,7 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
     }
 
     /// <summary>Moves the focused row on navigation keys.</summary>
-    public class GridRowNavigator
+    public partial class GridRowNavigator
     {
         public GridRowNavigator(GridHandler handler) { Handler = handler; }
         public GridHandler Handler { get; }

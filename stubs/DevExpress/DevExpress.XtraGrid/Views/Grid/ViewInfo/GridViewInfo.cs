@@ -13,6 +13,12 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public class GridViewInfo : BaseViewInfo
     {
         public GridViewInfo(GridView view) : base(view) { }
+        /// <summary>Gives a cell its appearance: the cached one when allowed, else the row's and column's, styled by RowCellStyle when conditions are allowed.</summary>
+        protected virtual void UpdateCellAppearanceCore(GridCellInfo cell, bool allowCache, bool allowCondition, DevExpress.Utils.AppearanceObject cachedAppearance)
+        {
+            if (cell == null || View == null) return;
+            cell.Appearance = allowCache && cachedAppearance != null ? cachedAppearance : View.GetCellAppearance(cell.RowHandle, cell.Column, allowCondition);
+        }
         public new GridView View => (GridView)base.View;
         private System.Windows.Forms.DataGridView ViewHost => View?.GridControl?.ViewHost;
         /// <summary>How many rows fit in the view.</summary>

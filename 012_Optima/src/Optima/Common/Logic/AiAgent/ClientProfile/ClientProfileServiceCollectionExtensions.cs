@@ -1,6 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using Optima.Common.Logic.AiAgent.ClientProfile.Orchestration;
-using Optima.Common.Logic.AiAgent.ClientProfile.Services;
 
 namespace Optima.Common.Logic.AiAgent.ClientProfile
 {

@@ -10,7 +10,6 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
     using Optima.Common;
     using Optima.Common.Enums;
     using Optima.Common.Logic.Log;
-    using Optima.Common.Logic.Payments_Common;
     using Optima.Common.Logic.Resources;
     using System.Data;
 

@@ -16,8 +16,6 @@ using ADODB;
 using System.Linq;
 using BnkService;
 using OP_KASBOLib;
-using Optima.Common.Logic.SchedulerEngine;
-using Optima.Common.Logic.ImportExport;
 using Optima.Common.Logic.Jpk;
 
 namespace Optima.Common.Logic.CashAndBank.BnkServices

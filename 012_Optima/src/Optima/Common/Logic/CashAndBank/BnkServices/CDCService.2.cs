@@ -1,17 +1,13 @@
 using CDNBase;
 using CDNDeklaracje;
 using CDNHeal;
-using Common.DataAccess;
-using Dalnerix.Common.DataModel.Enums;
 using ICDNConst;
 using IFenleTro;
-using Optima.Common.Constants;
 using Optima.Common.Enums;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Resources;
-using Optima.Common.Other;
 using OP_IMPEXPLib;
 using OP_KASBOLib;
 using OP_SrvCenLib;

@@ -15,7 +15,6 @@ using BnkService;
 using OP_KASBOLib;
 using CDNHeal;
 using _Recordset = ADODB.Recordset;
-using Optima.Common.Logic.Helpers.Async;
 using static Optima.Common.Logic.Log.LogHelper;
 
 namespace Optima.Common.Logic.CashAndBank.BnkServices

@@ -9,7 +9,6 @@ using CDNBase;
 using CDNHlmn;
 using ADODB;
 using Optima.Common.Enums;
-using Optima.Common.Logic.Helpers.Async;
 using Optima.Common.Logic.Log;
 
 

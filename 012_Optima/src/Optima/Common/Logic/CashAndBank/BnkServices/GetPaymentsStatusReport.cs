@@ -1,7 +1,6 @@
 using ADODB;
 using BnkService;
 using CDNBase;
-using Common.DataAccess;
 using Newtonsoft.Json;
 using Optima.Common.Enums;
 using Optima.Common.Helpers;

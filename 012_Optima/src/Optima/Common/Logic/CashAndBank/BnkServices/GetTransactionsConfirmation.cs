@@ -5,7 +5,6 @@ using Optima.Common.Enums;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Resources;
-using Optima.Common.Logic.Template;
 using System;
 using System.Collections.Generic;
 using System.Data;

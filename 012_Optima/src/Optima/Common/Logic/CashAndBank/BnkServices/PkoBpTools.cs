@@ -1,16 +1,12 @@
 using BnkService;
 using BnkService.PKOBP;
-using Dalnerix.Common.Shared.Diagnostics;
 using log4net;
-using Optima.Common.Dto;
 using Optima.Common.Enums;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Certificates;
 using Optima.Common.Logic.Helpers;
 using Optima.Common.Logic.Resources;
-using Optima.Common.Logic.Tables;
-using Optima.Common.Models.Xml;
 using OP_KASBOLib;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Resources;
-using Optima.Common.Tools;
 using Optima.Printing;
 using OP_KASBOLib;
 using System;

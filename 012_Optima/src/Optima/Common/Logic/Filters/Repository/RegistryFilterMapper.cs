@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 
-using Optima.Common.Logic.Filters.Exceptions;
 using Optima.ERP;
 
 using System;

@@ -1,5 +1,4 @@
 using CDNBase;
-using Dalnerix.Common.DataModel;
 using log4net;
 using Newtonsoft.Json;
 using Optima.Common.Exceptions;
@@ -12,7 +11,6 @@ using OptimaCore.OptimaPortal.Common.DomainModel.ERP.Core.KBD.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Dalnerix.Common.DataModel.Wf.Erp;
 
 
 namespace Optima.Common.Logic.Helpers.Customer

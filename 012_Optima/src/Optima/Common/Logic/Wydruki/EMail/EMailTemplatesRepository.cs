@@ -7,7 +7,6 @@ using Optima.Common.DataAccess.SqlClient;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Services;
-using Optima.Common.Logic.Wydruki.Analiza;
 using Optima.Common.Logic.Properties;
 
 namespace Optima.Common.Logic.Wydruki.EMail

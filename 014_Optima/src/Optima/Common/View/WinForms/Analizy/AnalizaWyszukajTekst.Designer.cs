@@ -1,20 +1,12 @@
 using Optima.Common.Logic.Analizy;
-using Optima.Common.Logic.Report.Mdt.ViewModel;
-using Optima.Common.View.Analizy.ViewModels;
-using Optima.Common.View.Analizy.ViewModels.Query;
 using Optima.Common.View.WinForms.Analizy;
-using Optima.Common.View.WinForms.Analizy.WidokiParametrow;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.Utils;
-using Optima.Common.View.WinForms.DevExpressExtensions;
 using Optima.Common.View.WinForms.Properties;
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
 using Optima.Common.View.Analizy;
-using Optima.Common.Logic.ViewAggregate;
-using Optima.Common.View.Analizy.WizardCommon;
 using DevExpress.XtraEditors;
 using Optima.Common.View.WinForms.Components;
 
@@ -52,7 +44,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AnalizaWyszukajTekst));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(AnalizaWyszukajTekst));
             this.uxImageListFromGlobalResource1 = new OpImageListFromGlobalResource();
             this.uxCancel = new OpButton();
             this.uxDrukuj_PopupMenu = new OpPopupMenu();

@@ -1,13 +1,9 @@
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.Analizy;
 using Optima.Common.View.Analizy.Presenters;
-using Optima.Common.View.Analizy.ViewModels;
-using Optima.Common.View.Analizy.ViewModels.Query;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using Optima.Common.View.Analizy.ViewModels.ParametryParser;
-using Optima.Common.View.WinForms.Analizy.WidokiParametrow;
 using DevExpress.Utils;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Analizy;

@@ -6,7 +6,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AnalizaWyszukajTekstView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(AnalizaWyszukajTekstView));
             this.uxImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();
             this.uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxDrukuj_PopupMenu = new Optima.Common.View.WinForms.Components.OpPopupMenu();

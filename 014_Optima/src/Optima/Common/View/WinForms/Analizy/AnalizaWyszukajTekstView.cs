@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraLayout.Utils;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.View.WinForms.Common.Designer;
 using Optima.Common.View.Analizy;
 using Optima.Common.View.Analizy.Presenters;
 using Optima.Common.View.WinForms.Components.Validation.Rule;

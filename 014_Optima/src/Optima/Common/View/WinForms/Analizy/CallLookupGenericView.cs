@@ -162,7 +162,7 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             // Each BeginInit is paired with an EndInit, and SuspendLayout is paired with
             // ResumeLayout at the end, so property changes are applied together.
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CallLookupGenericView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(CallLookupGenericView));
             this.opListGrid = new OpListGrid();
             this.opGridListView1 = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();
             ((System.ComponentModel.ISupportInitialize)(this.uxBarItemDisabler)).BeginInit();

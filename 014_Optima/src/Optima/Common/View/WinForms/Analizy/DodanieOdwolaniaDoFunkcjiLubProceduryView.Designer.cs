@@ -17,7 +17,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DodanieOdwolaniaDoFunkcjiLubProceduryView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DodanieOdwolaniaDoFunkcjiLubProceduryView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxImageList = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();
             this.uxParametry_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();
@@ -153,10 +153,10 @@ namespace Optima.Common.View.WinForms.Analizy
         private Controls.Ribbon.OpRibbonPageGroup uxRibbonPageGroup;
         private WinForms.Components.OpImageListFromGlobalResource uxImageList;
         private Optima.Common.View.WinForms.Controls.OpMultiColumnDropDown uxFunkcjeSystemowe;
-        private Common.View.WinForms.Controls.OpLabel uxParametry_Prompt;
-        private Common.View.WinForms.Controls.OpTextArea uxParametry;
-        private Common.View.WinForms.Controls.OpLabel uxPodglad_Prompt;
-        private Common.View.WinForms.Controls.OpLabel uxLista_Prompt;
-        private Common.View.WinForms.Controls.OpTextBox uxPodglad;
+        private global::Optima.Common.View.WinForms.Controls.OpLabel uxParametry_Prompt;
+        private global::Optima.Common.View.WinForms.Controls.OpTextArea uxParametry;
+        private global::Optima.Common.View.WinForms.Controls.OpLabel uxPodglad_Prompt;
+        private global::Optima.Common.View.WinForms.Controls.OpLabel uxLista_Prompt;
+        private global::Optima.Common.View.WinForms.Controls.OpTextBox uxPodglad;
     }
 }

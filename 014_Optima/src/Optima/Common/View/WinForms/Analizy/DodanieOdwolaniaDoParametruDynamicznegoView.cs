@@ -255,7 +255,7 @@ namespace Optima.Common.View.WinForms.Analizy
     #region - Component Designer generated code
     private void InitializeComponent()
     {
-      var resources = new System.ComponentModel.ComponentResourceManager(typeof(DodanieOdwolaniaDoParametruDynamicznegoView));
+      var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DodanieOdwolaniaDoParametruDynamicznegoView));
       this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
       this.uxImageList = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();
       this.uxModyfikatory = new OpTextBox();

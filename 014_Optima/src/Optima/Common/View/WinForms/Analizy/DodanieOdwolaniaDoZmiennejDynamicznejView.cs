@@ -15,7 +15,6 @@ using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
-using Optima.Common.View.WinForms.Controls.Style;
 using Optima.Common.View.WinForms.Properties;
 using DevExpress.XtraBars.Ribbon;
 
@@ -321,7 +320,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void UtworzFormatki()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(DodanieOdwolaniaDoZmiennejDynamicznejView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DodanieOdwolaniaDoZmiennejDynamicznejView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource();
             this.uxZmienneDynamiczne = new OpMultiColumnDropDown();

@@ -2,7 +2,6 @@ using System;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
-using Optima.Common.View.WinForms.Menu;
 
 namespace Optima.Common.View.WinForms.Analizy
 {
@@ -36,7 +35,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DodanieOdwolaniaDoZmiennejTekstowejView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DodanieOdwolaniaDoZmiennejTekstowejView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource();
             this.uxZmienneTekstowe = new OpDropDown();

@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
-using Optima.Common.Wiew;
 using Optima.Common.Logic;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Analizy;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
-using Optima.Common.View.WinForms.Common.Action;
 
 using System.Text.RegularExpressions;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using System.Linq;
-using Optima.Common.View.WinForms.Common.Filter;
 using System.Windows.Forms;
-using Optima.Common.View.WinForms.Controls.Widgets;
 using System.Data;
 using DevExpress.XtraEditors;
 
@@ -713,7 +709,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DodanieParametruGraficznegoView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DodanieParametruGraficznegoView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxImageList = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();
             this.uxPodglad = new Optima.Common.View.WinForms.Controls.OpTextArea();

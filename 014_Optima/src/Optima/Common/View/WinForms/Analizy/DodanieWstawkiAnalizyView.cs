@@ -8,7 +8,6 @@ using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
-using Optima.Common.View.WinForms.Interfaces.Analizy;
 using Optima.Common.View.WinForms.Helpers;
 using Optima.Common.View.WinForms.Properties;
 using DevExpress.XtraEditors;
@@ -259,7 +258,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DodanieWstawkiAnalizyView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DodanieWstawkiAnalizyView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource();
             this.pole = new OpTextArea();

@@ -6,13 +6,8 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Analizy;
-using Optima.Common.Logic.QueryPackage.Analizy.Titles;
-using Optima.Common.View.ViewLocator;
-using Optima.Common.View.ViewManager;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.Builder;
-using Optima.Common.View.WinForms.Controls.Dialogs;
 using Optima.Common.View.WinForms.Properties;
 
 namespace Optima.Common.View.WinForms.Analizy

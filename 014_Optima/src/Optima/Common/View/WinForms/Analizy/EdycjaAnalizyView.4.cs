@@ -12,31 +12,25 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraTab;
 using Optima.Common;
-using Optima.Common.Controls;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Forms;
 using Optima.Common.View.WinForms.Properties;
 using System.ServiceModel;
 using Optima.Common.Logic;
-using Optima.Common.Search;
 
-using Optima.Common.View.WinForms.HandelView;
-using Optima.Common.View.WinForms.Produkcja;
 
 using DevExpress.XtraGrid;
 using Optima.Common.Logic.Analizy;
 using DevExpress.XtraGrid.Views.Base;
-using Optima.Common.View.WinForms.Analizy.NewChart;
 
 using Optima.Common.View.WinForms;
-using Optima.Common.View.WinForms.List;
 using Optima.Common.View.WinForms.Helpers;
 
 using PrezentacjaWynikowAnalizView = Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView;
 namespace Optima.Common.View.WinForms.Analizy
 {
-	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView, IEditView, IProceduralView, IView, System.IDisposable, Common.Logic.IChangeableSessionView, ISessionView, ISavableView, IExtendedInitialableView, IInitialableView, IComplexView, IAfterLoadView, IIdentifiedView, ISupportLogView, IContextualView, ICanTrackSession, IValidatingView, IEditByKeyView
+	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView, IEditView, IProceduralView, IView, System.IDisposable, global::Optima.Common.Logic.IChangeableSessionView, ISessionView, ISavableView, IExtendedInitialableView, IInitialableView, IComplexView, IAfterLoadView, IIdentifiedView, ISupportLogView, IContextualView, ICanTrackSession, IValidatingView, IEditByKeyView
 	{
 		private void OnTextVariablesWizardClick(object sender, System.EventArgs e)
 		{

@@ -14,7 +14,7 @@ namespace Optima.Common.View.WinForms.Analizy
 		/// </summary>
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdycjaAnalizyView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaAnalizyView));
             this.uxZapisz = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxAnuluj = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxTabControl = new Optima.Common.View.WinForms.Controls.OpTabControl();

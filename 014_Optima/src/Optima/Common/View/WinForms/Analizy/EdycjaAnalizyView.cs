@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Common.Logic;
 using Optima.Common.View.Presenters;
 using Optima.Common.View;
 using Optima.Common.View.WinForms;
@@ -23,7 +22,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private OpTextArea textEdit = null;
         private EdycjaAnalizyPresenter presenter = null;
         private IDictionary<string, DynamicVariable> dynamicVariables;
-        private Common.Logic.Analizy.Analiza analysis;
+        private global::Optima.Common.Logic.Analizy.Analiza analysis;
         private bool supervisorMode = false;
         private bool closed = false;
         /// <summary>
@@ -181,7 +180,7 @@ namespace Optima.Common.View.WinForms.Analizy
             AttachPresenter(presenter);
         }
 
-        public void Init(Common.Logic.Analizy.Analiza a, IDictionary<string, DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia, int procID, int kontID, int nadAnlID, IRepozytoriumAnaliz ra)
+        public void Init(global::Optima.Common.Logic.Analizy.Analiza a, IDictionary<string, DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia, int procID, int kontID, int nadAnlID, IRepozytoriumAnaliz ra)
         {
             // An ID of 0 marks an analysis that has not been stored yet, so the window opens in
             // adding mode. Any other ID opens it on existing data.

@@ -6,18 +6,12 @@ using System.Windows.Forms;
 using DevExpress;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using Optima.Common.Logic.CommandTemplate;
-using Optima.Common.Logic.DynamicParameters;
-using Optima.Common.Logic.DynamicParameters.DynamicService;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.View.Libs;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Controls.Fill;
 using Optima.Common.Messages;
 using Optima.Common.Exceptions;
-using Optima.Common.OperationContracts;
 using Optima.Common.Logic.Analizy;
 
 namespace Optima.Common.View.WinForms.Analizy
@@ -991,7 +985,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdycjaWstawkiAnalizyView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaWstawkiAnalizyView));
             this.uxZapiszButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxAnulujButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxTekst_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();

@@ -8,8 +8,6 @@ using Optima.Common.Logic;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms.Components;
-using Optima.Common.View.WinForms.Interfaces;
-using Optima.Common.View.WinForms.Interfaces.Analizy;
 using Optima.Common.View.WinForms.Forms;
 using Optima.Common.View.Presenters;
 using DevExpress.XtraWizard;
@@ -101,7 +99,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdycjaZapytaniaAnalizyTestView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaZapytaniaAnalizyTestView));
             this.uxOK = new OpButton();
             this.uxCancel = new OpButton();
             this.uxZapytanie = new OpTextArea();

@@ -2384,7 +2384,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonfiguracjaAnalizView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonfiguracjaAnalizView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxTree = new OpTreeList();
             this.uxNazwa_Kol = new OpTreeListColumn();

@@ -25,7 +25,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(KreatorWyrazenView));
+            ComponentResourceManager manager = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KreatorWyrazenView));
             this.uxPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource();
             this.uxKoniec_Prompt = new OpLabel();

@@ -11,7 +11,6 @@ using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms.Helpers;
-using Optima.Common.View.WinForms.Modal;
 using Optima.Common.View.WinForms.Properties;
 
 namespace Optima.Common.View.WinForms.Analizy

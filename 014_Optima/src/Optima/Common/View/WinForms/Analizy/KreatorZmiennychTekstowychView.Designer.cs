@@ -44,7 +44,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KreatorZmiennychTekstowychView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KreatorZmiennychTekstowychView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxGlobalResources = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();
             this.uxNazwa_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();

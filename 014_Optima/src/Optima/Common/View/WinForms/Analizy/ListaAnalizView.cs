@@ -312,7 +312,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(ListaAnalizView));
+			ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaAnalizView));
 			uxRibbonPageGroup = new OpRibbonPageGroup();
 			uxList = new OpListGrid();
 			uxList_GridView = new OpGridListView();

@@ -8,17 +8,12 @@ using DevExpress.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraLayout;
 using Optima.Common.Logic;
-using Optima.Common.Logic.DataStateControllers;
-using Optima.Common.Logic.DynamicParameters;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.ExceptionHandling;
-using Optima.Common.Logic.FilterList;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Ribbon;
-using Optima.Common.View.WinForms.Extensions;
 using Optima.Common.View.WinForms.Helpers;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.WinForms.Analizy;
@@ -159,7 +154,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ListaAnalizView__));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaAnalizView__));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxZapisyKB = new OpRibbonButton();
             this.uxZdarzeniaKB = new OpRibbonButton();

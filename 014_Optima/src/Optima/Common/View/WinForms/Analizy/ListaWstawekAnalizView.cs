@@ -309,7 +309,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(ListaWstawekAnalizView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaWstawekAnalizView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxList = new OpListGrid();
             this.uxList_GridView = new OpGridListView();

@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PanelAnalizView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(PanelAnalizView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxTree = new Optima.Common.View.WinForms.Controls.OpTreeList();
             this.uxNazwa = new Optima.Common.View.WinForms.Controls.OpTreeListColumn();

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using Optima.Common.View;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.Components;
 using Optima.Common.Logic.Analizy;
 using DevExpress.XtraPivotGrid;
 using System.Collections;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.DynamicParametersLanguage.Wartosci;
 
 namespace Optima.Common.View.WinForms.Analizy
 {
@@ -328,7 +326,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PivotView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(PivotView));
 			DevExpress.XtraCharts.XYDiagram xyDiagram1 = new DevExpress.XtraCharts.XYDiagram();
 			DevExpress.XtraCharts.PointSeriesLabel pointSeriesLabel1 = new DevExpress.XtraCharts.PointSeriesLabel();
 			DevExpress.XtraCharts.LineSeriesView lineSeriesView1 = new DevExpress.XtraCharts.LineSeriesView();

@@ -270,7 +270,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WarunekPodlaczeniaAnalizyView));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WarunekPodlaczeniaAnalizyView));
       this.uxRibbonPageGroup = new OpRibbonPageGroup();
       this.uxImageListFromGlobalResource = new Components.OpImageListFromGlobalResource();
       this.uxWarunek = new OpTextArea();

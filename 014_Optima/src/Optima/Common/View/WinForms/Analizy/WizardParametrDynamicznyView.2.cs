@@ -6,7 +6,6 @@ using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Messages;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
-using Optima.Common.View.WinForms.Reports;
 
 namespace Optima.Common.View.WinForms.Analizy
 {

@@ -22,7 +22,7 @@ namespace Optima.Common.View.WinForms.Analizy
         ///     Generates control
         /// </summary>
         /// <param name="parametrDynamiczny">dynamic parameter</param>
-        private void BuildEditor(DynamicParametersLanguage.DynamicParameter parametrDynamiczny)
+        private void BuildEditor(global::Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter parametrDynamiczny)
         {
             // Only one generated editor lives in editorGroup at a time. The previous one is
             // removed and disposed before a new one is built, so rebuilding for another control

@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using Common;
 using DevExpress.XtraEditors;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.View.WinForms.Analizy.Wizards;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Dynamic;
 using Optima.Common.View.WinForms.Properties;
-using Optima.Common.View.WinForms.Skins;
 
 namespace Optima.Common.View.WinForms.Analizy
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Optima.Common.Messages;
 using Optima.Common.View.WinForms;
-using Optima.Common.View.WinForms.Dialog;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using DevExpress.XtraEditors;
@@ -14,8 +13,6 @@ using DevExpress.XtraBars;
 using Optima.Common.View.WinForms.Properties;
 using Optima.Common.Logic;
 using System.Globalization;
-using Optima.Common.View.WinForms.Analizy.Forms;
-using Optima.Common.View.WinForms.DataEditors;
 
 namespace Optima.Common.View.WinForms.Analizy
 {

@@ -14,7 +14,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WizardParametrDynamicznyView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WizardParametrDynamicznyView));
             this.uxWizardControl1 = new DevExpress.XtraWizard.WizardControl();
             this.welcomeWizardPage1 = new DevExpress.XtraWizard.WelcomeWizardPage();
             this.opLabel26 = new Optima.Common.View.WinForms.Controls.OpLabel();

@@ -120,7 +120,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WyszukajAnalizeView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WyszukajAnalizeView));
             this.uxImageListFromGlobalResource1 = new OpImageListFromGlobalResource();
             this.uxCancel = new OpButton();
             this.uxList = new OpListGrid();

@@ -5,7 +5,6 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Components;
-using Optima.Common.ModelView;
 using Optima.Common.Logic.Analizy;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Docking;
@@ -151,7 +150,7 @@ namespace Optima.Common.View.WinForms.Analizy
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZabezpieczenieEdycjiAnalizyView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ZabezpieczenieEdycjiAnalizyView));
 			this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
 			this.uxImageList = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
 			this.uxHaslo = new Optima.Common.View.WinForms.Controls.OpTextBox();

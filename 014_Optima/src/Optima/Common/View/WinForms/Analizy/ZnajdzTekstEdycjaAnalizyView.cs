@@ -139,7 +139,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private void InitializeComponent()
         {
             components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(ZnajdzTekstEdycjaAnalizyView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ZnajdzTekstEdycjaAnalizyView));
             uxRibbonPageGroup = new OpRibbonPageGroup();
             uxImageList = new OpImageListFromGlobalResource(components);
             uxKierunek = new OpNewRadioGroup();

@@ -2,20 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using Optima.Common.BaseTypes;
 using Optima.Common.DataAccess.Handel;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Apfino;
 using Optima.Common.Logic.Messages;
-using Optima.Common.View.WinForms.Apfino.Counterparty;
-using Optima.Common.View.WinForms.Apfino.Invoice;
 using Optima.Common.View.WinForms.ViewResources;
 using CDNBase;
 using CDNHeal;
 using Documents;
-using Optima.Common.View.WinForms.Apfino.Ais;
-using Optima.Common.View.WinForms.Apfino.Aml;
 using log4net;
 
 namespace Optima.Common.View.WinForms.Apfino

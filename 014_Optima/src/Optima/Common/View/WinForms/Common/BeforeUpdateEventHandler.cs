@@ -1,6 +1,5 @@
 namespace Optima.Common.View.WinForms.Common
 {
-  using Optima.Common.DbSchema;
 
   /// <summary>
   /// Represents the method that will handle the event of BeforeUpdate

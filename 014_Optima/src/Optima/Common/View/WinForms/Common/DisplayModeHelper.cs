@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Optima.Common.Helpers;
 
@@ -258,7 +259,7 @@ namespace Optima.Common.View.WinForms.Common
 
                     // Every other direct child of the form is disabled. OpButton and
                     // OpDropDownButton keep Enabled and only lose AllowFocus.
-                    form.Controls.ForEach<Control>(control => DisableControlInFullscreen(control, false), control => control != mainControl);
+                    form.Controls.Cast<Control>().ForEach(control => DisableControlInFullscreen(control, false), control => control != mainControl);
                 }
             }
         }
@@ -329,7 +330,7 @@ namespace Optima.Common.View.WinForms.Common
                 {
                     HideHint();
                     
-                    form.Controls.ForEach<Control>(control => DisableControlInFullscreen(control, true), control => control != mainControl);
+                    form.Controls.Cast<Control>().ForEach(control => DisableControlInFullscreen(control, true), control => control != mainControl);
 
                     if (previousMainControlParent != null)
                     {

@@ -72,7 +72,7 @@ namespace Optima.Common.View.WinForms.Common
                 Suspend(control, suspendOnlyVisible);
                 // The parent is handled before its children, and every child gets the same
                 // visibility rule.
-                control.Controls.ForEach<Control>((c) => SuspendRecursive(c, suspendOnlyVisible));
+                control.Controls.Cast<Control>().ForEach((c) => SuspendRecursive(c, suspendOnlyVisible));
             }
         }
 
@@ -115,7 +115,7 @@ namespace Optima.Common.View.WinForms.Common
             if (control != null)
             {
                 Resume(control, refresh);
-                control.Controls.ForEach<Control>((c) => ResumeRecursive(c, refresh));
+                control.Controls.Cast<Control>().ForEach((c) => ResumeRecursive(c, refresh));
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using Optima.Common.View.Presenters;
 
+using ListEventArgs = Optima.Common.View.Presenters.ListEventArgs;
 namespace Optima.Common.View.WinForms.Common
 {
   public class ListEditModeEventArgs : EventArgs

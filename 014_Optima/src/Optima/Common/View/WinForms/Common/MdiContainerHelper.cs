@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Optima.Common.Dialogs.WinForms;
 
 namespace Optima.Common.View.WinForms.Common
 {

@@ -1,7 +1,5 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
-using Optima.Common.Dialogs.WinForms.RibbonBars;
-using Optima.Common.View.Dialogs;
 using Optima.Common.View.WinForms.Controls;
 
 namespace Optima.Common.View.WinForms.Common

@@ -3,7 +3,6 @@ using Optima.Common.Helpers;
 using Optima.Common.View.Sms;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Dialogs;
-using Optima.Common.View.WinForms.Resources;
 using System;
 
 namespace Optima.Common.View.WinForms.Common

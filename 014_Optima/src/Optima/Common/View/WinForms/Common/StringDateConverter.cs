@@ -89,7 +89,7 @@ namespace Optima.Common.View.WinForms.Common
                     }
                     else
                     {
-                        e.Value = val.ToDateTimeFromClarion();
+                        e.Value = int.Parse(val, System.Globalization.CultureInfo.InvariantCulture).ToDateTimeFromClarion();
                     }
                 }
             }

@@ -23,7 +23,7 @@ namespace Optima.Common.View.WinForms.Common
                 if (arg is TimeSpan)
                     ts = (TimeSpan)arg;
                 else if (arg is int)
-                    ts = ((int)arg).ConvertToTimeSpan();
+                    ts = TimeSpanExtensions.ConvertToTimeSpan((int)arg);
                 else if (arg is decimal)
                     ts = TimeSpan.FromTicks(Convert.ToInt64(arg));
                 else

@@ -268,7 +268,8 @@ namespace Optima.Common.View.WinForms.Components
 
         private void ParentControlLayout(object sender, LayoutEventArgs e)
         {
-            Control affectedControl = e.AffectedControl;
+            // Mono fills only AffectedComponent (AffectedControl stays null); .NET fills both.
+            Control affectedControl = e.AffectedControl ?? e.AffectedComponent as Control;
             IAdvancedLayoutContainer container = sender as IAdvancedLayoutContainer;
 
             // We've found that internal/inside changes needs to be muted.

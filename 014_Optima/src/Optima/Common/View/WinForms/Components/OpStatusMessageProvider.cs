@@ -12,7 +12,6 @@ namespace Optima.Common.View.WinForms.Components
 	using System.Linq;
 	using Optima.Common.View.WinForms.Controls.Infrastructure;
 	using DevExpress.XtraEditors;
-	using jkCw1GnDTgWs1RYfEZm0;
 
 	using Optima.Common.View.WinForms.Controls;
 

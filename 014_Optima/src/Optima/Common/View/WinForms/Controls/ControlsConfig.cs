@@ -7,7 +7,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Attributes;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.Logic;
 using Optima.Common.View.WinForms.Helpers;

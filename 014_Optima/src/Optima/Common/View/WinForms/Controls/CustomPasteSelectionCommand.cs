@@ -34,7 +34,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         public override void Execute()
         {
-            Control.Document.Paste(DocumentFormat.PlainText);
+            Control.Document.Paste(DevExpress.XtraRichEdit.DocumentFormat.PlainText);
         }
 
     }
@@ -391,7 +391,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// The importer and the exporter share this id, so files opened in the source format are
         /// saved in the same format.
         /// </summary>
-        public static readonly DocumentFormat Id = new DocumentFormat(1325);
+        public static readonly DevExpress.XtraRichEdit.DocumentFormat Id = new DevExpress.XtraRichEdit.DocumentFormat(1325);
     }
 
     #endregion
@@ -413,7 +413,7 @@ namespace Optima.Common.View.WinForms.Controls
             get { return FileFilter; }
         }
 
-        public override DocumentFormat Format
+        public override DevExpress.XtraRichEdit.DocumentFormat Format
         {
             get { return SourceCodeDocumentFormat.Id; }
         }
@@ -430,7 +430,7 @@ namespace Optima.Common.View.WinForms.Controls
             get { return SourcesCodeDocumentImporter.FileFilter; }
         }
         
-        public override DocumentFormat Format
+        public override DevExpress.XtraRichEdit.DocumentFormat Format
         {
             get { return SourceCodeDocumentFormat.Id; }
         }

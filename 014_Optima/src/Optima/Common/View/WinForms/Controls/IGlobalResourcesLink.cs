@@ -309,3 +309,10 @@ public interface IGlobalResourceBackgroundImage
 
     void ClearBackgroundImageFromGlobalResource(bool clearImage);
 }
+
+/// <summary>
+/// A control that takes both an image and a background image from the global resources.
+/// </summary>
+public interface IGlobalResourceImageWithBackGround : IGlobalResourceImage, IGlobalResourceBackgroundImage
+{
+}

@@ -23,6 +23,14 @@ namespace Optima.Common.View.WinForms.Controls
         internal RowStyleKind Type { get; set; }
 
         #region contructors
+        /// <summary>
+        /// A style with its own plain appearance and its own focused appearance.
+        /// </summary>
+        public ListRowStyle()
+            : this(CreateAppearanceObject(), CreateAppearanceObject())
+        {
+        }
+
         public ListRowStyle(AppearanceObject appearance)
         {
             // Both fields point to the same object, so anything set through FocusedAppearance also

@@ -19,7 +19,7 @@ namespace Optima.Common.View.WinForms.Controls
     /// modes open extra groups or resize the panel itself. Only direct OpGroup children are
     /// registered as groups.
     /// </summary>
-    public class OpAccordionContainer : OpFlowLayoutPanel, ComponentContracts.ICustomizable, IPersistDefaultSettings
+    public class OpAccordionContainer : OpFlowLayoutPanel, Customization.ICustomizable, IPersistDefaultSettings
     {
         /// <summary>
         /// Maps each registered group to its ShowAnimation value from before registration, so
@@ -749,7 +749,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        object ComponentContracts.ICustomizable.CustomizationInstance
+        object Customization.ICustomizable.CustomizationInstance
         {
             // Returns a new instance on every read.
             get { return new UnreparentableAccordionContainer(); }

@@ -6,7 +6,6 @@ using Contracts2;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;
-using Optima.Common.View.WinForms.Common.Resources;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.Common;

@@ -11,7 +11,6 @@ using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.Settings.View;
-using Optima.Common.View.WinForms.Settings.View.Services;
 
 using IGlobalResourcePictureCheckedUnchecked = Priteno.Common.View.WinForms.Controls.IGlobalResourcePictureCheckedUnchecked;
 using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;

@@ -14,7 +14,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         private void InitializeComponent()
         {
-	 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpCurrencyAmount));
+	 System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpCurrencyAmount));
 	 this.uxAmountLabel = new Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
 	 this.uxAmountDenominator = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
 	 this.uxAmountNumerator = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();

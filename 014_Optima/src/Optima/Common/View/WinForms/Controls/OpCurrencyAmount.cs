@@ -1,7 +1,5 @@
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using Optima.Common.Library.Logging;
-using Optima.Common.View.WinForms.Events;
 using Optima.Common.View.WinForms.Forms;
 using System;
 using System.ComponentModel;

@@ -916,7 +916,7 @@ namespace Optima.Common.View.WinForms.Controls
     /// </summary>
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpCurrencyBase));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpCurrencyBase));
       this.uxCurrencyLabel = new OpLabelUnreparentable();
       this.uxCurrency = new OpDropDownCurrencyUnreparentable();
       this.uxExchangeType = new OpDropDownExchangeTypeUnreparentable();

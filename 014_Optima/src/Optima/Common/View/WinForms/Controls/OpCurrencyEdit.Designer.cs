@@ -22,7 +22,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( OpCurrencyEdit ) );
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager( typeof( OpCurrencyEdit ) );
 			this.fProperties = new Optima.Common.View.WinForms.Controls.Infrastructure.OpSpinRepositoryItem();
 			this.Properties = new Optima.Common.View.WinForms.Controls.Infrastructure.OpSpinRepositoryItem();
 			( (System.ComponentModel.ISupportInitialize)( this.fProperties ) ).BeginInit();

@@ -12,7 +12,7 @@ namespace Optima.Common.View.WinForms.Controls
     using DevExpress.XtraEditors.Drawing;
     using DevExpress.XtraEditors.Mask;
     using DevExpress.XtraEditors.Popup;
-    using DevExpress.XtraEditors.TextEdit;
+    using static DevExpress.XtraEditors.TextEdit;
     using DevExpress.XtraEditors.ViewInfo;
     using Optima.Common.Logic;
     using Head;
@@ -328,7 +328,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         private bool validateOnEnterKeyPress = false;
 
-        event EventHandler<Controls.Infrastructure.RefreshFilteringEventArgs>
+        event EventHandler<Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs>
             Controls.Infrastructure.IFilterElementControl.RefreshFiltering
         {
             add { Events.AddHandler(EVENT_RefreshFiltering, value); }
@@ -345,10 +345,10 @@ namespace Optima.Common.View.WinForms.Controls
 
         private void RefreshFilter(bool NoSynchronization)
         {
-            var handler = (EventHandler<Controls.Infrastructure.RefreshFilteringEventArgs>)Events[EVENT_RefreshFiltering];
+            var handler = (EventHandler<Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs>)Events[EVENT_RefreshFiltering];
             if (handler != null)
             {
-                handler(this, new Controls.Infrastructure.RefreshFilteringEventArgs(NoSynchronization));
+                handler(this, new Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs(NoSynchronization));
             }
         }
         #endregion

@@ -864,7 +864,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpDateFilter));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpDateFilter));
             this.uxSpinDay = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
             this.uxLabelFor = new Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
             this.uxSpinMonth = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();

@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpDateRangeEdit));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpDateRangeEdit));
             this.uxMainPanel = new Optima.Common.View.WinForms.Controls.Inner.OpInnerFlowLayoutPanel();
             this.fromLabel = new Optima.Common.View.WinForms.Controls.Inner.OpInnerLabel();
             this.uxFromDate = new Optima.Common.View.WinForms.Controls.Inner.OpInnerDateEdit();

@@ -38,7 +38,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( OpDziennikControl ) );
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager( typeof( OpDziennikControl ) );
 			this.uxDziennikDropDown = new OpDropDown();
 			this.uxDziennikLabel = new OpLabel();
 			( (System.ComponentModel.ISupportInitialize)( this.uxStatusMessageProvider ) ).BeginInit();

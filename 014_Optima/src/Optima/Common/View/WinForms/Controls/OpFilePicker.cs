@@ -1728,7 +1728,7 @@ namespace Optima.Common.View.WinForms.Controls
 
     private void opCreateObjectsUI()
     {
-      ComponentResourceManager resources = new ComponentResourceManager(typeof (OpFilePicker));
+      ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof (OpFilePicker));
       this.opUxEditButton = new OpButton();
       this.opUxFilePath = new OpPopupButton();
       this.uxStatusMessageProvider.BeginInit();

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.Container;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls.Inner;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Core;
 using Optima.Common.View.WinForms.ViewResources;
 
 namespace Optima.Common.View.WinForms.Controls
@@ -428,7 +427,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(OpGridSearchSupportControl));
+			ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpGridSearchSupportControl));
 			uxFlowLayoutPanel = new OpInnerFlowLayoutPanel();
 			uxSearchEditor = new OpInnerTextBox();
 			uxSearchButton = new OpInnerButton();

@@ -35,7 +35,7 @@ namespace Optima.Common.View.WinForms.Controls
     /// Grupa, która potrafi się zwijać.
     /// </summary>
     [ToolboxItem(true), Designer(typeof(OpGroupWithSplitterDesigner))]
-    public class OpGroup : GroupControl, IGlobalResourceBackgroundImage, IPersistDefaultSettings, ComponentContracts.ICustomizable, IShiftableOnDesignSurface, IApplyGlobalSettings, ICheckBoxView, IAdvancedLayoutContainer, Contracts2.ILockable, IFilterElementContainerControl, IFilterElementControl, IEditValueControl, IEditValueView, Optima.Common.INamedValue
+    public class OpGroup : GroupControl, IGlobalResourceBackgroundImage, IPersistDefaultSettings, Customization.ICustomizable, IShiftableOnDesignSurface, IApplyGlobalSettings, ICheckBoxView, IAdvancedLayoutContainer, Contracts2.ILockable, IFilterElementContainerControl, IFilterElementControl, IEditValueControl, IEditValueView, Optima.Common.INamedValue
     {
         #region Fields
 

@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpHeader));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpHeader));
             this.uxHeaderLabel = new Optima.Common.View.WinForms.Controls.Inner.OpInnerLabel();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();

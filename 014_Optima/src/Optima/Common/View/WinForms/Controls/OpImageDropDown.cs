@@ -4,7 +4,7 @@ using DevExpress.Utils.Extensions;
 using DevExpress.Utils.Menu;
 using DevExpress.Utils.ViewInfo;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.TextEdit;
+using static DevExpress.XtraEditors.TextEdit;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.Settings.View;

@@ -821,7 +821,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OpKsiegujButton));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpKsiegujButton));
             SuspendLayout();
             resources.ApplyResources(this, "$this");
             ImageOptions.Image = (System.Drawing.Image)resources.GetObject("OpKsiegujButton.ImageOptions.Image");

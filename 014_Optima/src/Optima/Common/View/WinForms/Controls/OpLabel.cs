@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using ComponentContracts;
+using Customization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;
 using Optima.Common.View.WinForms.Controls.Infrastructure;

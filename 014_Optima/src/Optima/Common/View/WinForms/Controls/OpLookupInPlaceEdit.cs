@@ -5,7 +5,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Core;
 using Optima.Common.View.WinForms.Lookups;
 
 using LookupInPlaceValue = Priteno.Common.View.WinForms.Lookups.LookupInPlaceValue;

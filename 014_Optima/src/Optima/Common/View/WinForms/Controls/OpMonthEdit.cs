@@ -531,7 +531,7 @@ namespace Optima.Common.View.WinForms.Controls
         #region Component Designer generated code
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpMonthEdit));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpMonthEdit));
             uxPrevBtn = new OpButton();
             uxSelMonth = new OpDropDown();
             uxSelYear = new OpSpin();

@@ -23,7 +23,7 @@ namespace Optima.Common.View.WinForms.Controls
 
   [ToolboxItem(true)]
   public class OpMultiColumnDropDown : LookUpEdit, IGlobalResourceBackgroundImage,
-    IReadOnlySupportExtended, IEnterValidateControl, IEditValueControl, IFilterElementControl, ILockable
+    IReadOnlySupportExtended, IEnterValidateControl, IEditValueControl, IFilterElementControl, ILockable, IErrorControl
   {
     private readonly OpImageFromGlobalResourceManager imageManager;
     #region Wymagane przez projektanta

@@ -2148,7 +2148,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpMultiSourceFilePicker));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpMultiSourceFilePicker));
             this.uxOpenButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxFilePath = new Optima.Common.View.WinForms.Controls.OpPopupButton();
             this.uxFileStorageGroup = new Optima.Common.View.WinForms.Controls.OpRadioGroup();

@@ -3,7 +3,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraNavBar.ViewInfo;
-using RYFtUcndHQ0YVYIDWqeR;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
 using IOverflowMenuPopupSource = OverflowMenus.IOverflowMenuPopupSource;

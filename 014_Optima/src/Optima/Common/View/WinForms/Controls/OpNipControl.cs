@@ -538,7 +538,7 @@ namespace Optima.Common.View.WinForms.Controls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpNipControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpNipControl));
             this.flowLayoutPanel = new OpInnerFlowLayoutPanel();
             this.label = new OpInnerLabel();
             this.kodKrajuDropDown = new OpInnerDropDownGrid();

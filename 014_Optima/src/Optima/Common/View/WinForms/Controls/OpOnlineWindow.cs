@@ -714,7 +714,7 @@ namespace Optima.Common.View.WinForms.Controls
         [System.ComponentModel.Localizable(false)]
         private string GetResString(string itemName, string itemClass)
         {
-            ResourceManager language = new ResourceManager(itemClass, Assembly.GetExecutingAssembly());
+            ResourceManager language = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager(itemClass, typeof(OpOnlineWindow));
             // The named resource must exist; a missing item makes ToString throw.
             object res = language.GetObject(itemName);
             string returnedValue = "";
@@ -783,7 +783,7 @@ namespace Optima.Common.View.WinForms.Controls
 		[DoNotObfuscate]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpOnlineWindow));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpOnlineWindow));
 			this.uxBack = new OpButton();
 			this.uxNext = new OpButton();
 			this.uxHome = new OpButton();

@@ -42,7 +42,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OpParentUserControl));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpParentUserControl));
             ((ISupportInitialize)(uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
             this.SuspendLayout();

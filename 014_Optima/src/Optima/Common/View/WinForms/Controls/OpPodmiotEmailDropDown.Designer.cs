@@ -23,7 +23,7 @@ namespace Optima.Common.View.WinForms.Controls
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpPodmiotEmailDropDown));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpPodmiotEmailDropDown));
             this.uxDropDownGrid = new OpDropDownGrid();
             this.uxDropDownGridView = new Optima.Common.View.WinForms.Controls.GridViews.OpGridLookupListView();
             this.uxKodColumn = new OpGridColumn();

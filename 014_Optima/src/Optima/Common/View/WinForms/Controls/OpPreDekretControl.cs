@@ -19,25 +19,14 @@ using DevExpress.XtraGrid.Views.Layout;
 using Optima.Common.Logic.Messages;
 using Optima.Common.View.Common;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.Presenters.Binding;
 using Optima.Common.View.Presenters.Lookups;
-using Optima.Common.View.WinForms.Bindings;
-using Optima.Common.View.WinForms.Bindings.Infrastructure;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.View.WinForms.Sublists;
-using Optima.Common.View.WinForms.Settings.Presenter;
 using Optima.Common.View.WinForms.Settings.View;
-using Optima.Common.View.WinForms.Components.Serialization;
-using Optima.Common.Base;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Controls.Inner;
-using Optima.Common.View.WinForms.Controls.SchematKsiegowy;
-using Optima.Common.View.WinForms.Drawing;
-using Optima.Common.View.WinForms.ExceptionHandling;
-using Optima.Common.View.WinForms.Infrastructure;
-using Optima.Common.View.WinForms.Infrastructure.DataSources;
 using Optima.Common.View.WinForms.Messages;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
@@ -69,7 +58,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpPreDekretControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpPreDekretControl));
             this.uxDataKsiegowaniaLabel = new OpLabel();
             this.uxDataKsiegowaniaDateEdit = new OpDateEdit();
             this.uxKwotaWn = new OpCurrencyEdit();

@@ -258,7 +258,7 @@ namespace Optima.Common.View.WinForms.Controls
         #region Component Designer generated code
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpSchematKsiegowyControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpSchematKsiegowyControl));
             this.uxSchematksiegowyDropDown = new OpDropDown();
             this.uxSchematksiegowyTextBox = new OpTextBox();
             this.uxSchematksiegowyLabel = new OpLabel();

@@ -410,7 +410,7 @@ namespace Optima.Common.View.WinForms.Controls {
     private OpInnerPanel uxMainPanel;
 
     private void InitializeComponent() {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpStempelControl));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpStempelControl));
       this.uxWprLabel = new Optima.Common.View.WinForms.Controls.Inner.OpInnerLabel();
       this.uxWprTextBox = new Optima.Common.View.WinForms.Controls.Inner.OpInnerTextBox();
       this.uxWprDateEdit = new Optima.Common.View.WinForms.Controls.Inner.OpInnerDateEdit();

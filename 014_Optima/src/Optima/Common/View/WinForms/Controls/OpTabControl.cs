@@ -16,7 +16,7 @@ using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.Design.Designers;
 using System.Drawing.Design;
 using System.Collections;
-using ComponentContracts;
+using Customization;
 using Contracts2;
 using OpTabControlDesign;
 

@@ -35,7 +35,7 @@ namespace Optima.Common.View.WinForms.Controls
 	[ProvideProperty("OuterTabVisible", typeof(Component))]
 	[ProvideProperty("InnerTabVisible", typeof(Component))]
 	[Designer(typeof(OpTabPageDesigner))]
-	public class OpTabPage : XtraTabPage, IGlobalResourceImageWithBackGround, ComponentContracts.ICustomizable, ISupportInitialize, IContextualTab, IExtenderProvider, IDefaultActionPerformer, ICaptureKeyControlContainer, ICaptureKeyControl, ICustomizationPreparable, IMoveContainer
+	public class OpTabPage : XtraTabPage, IGlobalResourceImageWithBackGround, Customization.ICustomizable, ISupportInitialize, IContextualTab, IExtenderProvider, IDefaultActionPerformer, ICaptureKeyControlContainer, ICaptureKeyControl, ICustomizationPreparable, IMoveContainer
 	{
 		#region Dynamic image logic
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ComponentContracts;
+using Customization;
 using Optima.Common.View.WinForms.Settings.Customization;
 using ICustomizable = Customization.ICustomizable;
 namespace Optima.Common.View.WinForms.Controls

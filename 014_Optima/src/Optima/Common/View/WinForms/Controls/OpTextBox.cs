@@ -398,7 +398,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// <summary>
         /// Zdarzenie przekierowane do RefreshFiltering z repozytorium
         /// </summary>
-        event System.EventHandler<Optima.Common.View.WinForms.Controls.Infrastructure.RefreshFilteringEventArgs> Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControl.RefreshFiltering {
+        event System.EventHandler<Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs> Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControl.RefreshFiltering {
             add {
                 base.Events.AddHandler(evRefreshKey, value);
             }
@@ -439,11 +439,11 @@ namespace Optima.Common.View.WinForms.Controls
         /// Odświeża zawartość danych po zmianie parametrów filtra
         /// </summary>
         private void OnRefreshRequired(bool afterValidate) {
-            System.EventHandler<Optima.Common.View.WinForms.Controls.Infrastructure.RefreshFilteringEventArgs> handler = ((System.EventHandler<Optima.Common.View.WinForms.Controls.Infrastructure.RefreshFilteringEventArgs>)(base.Events[evRefreshKey]));
+            System.EventHandler<Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs> handler = ((System.EventHandler<Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs>)(base.Events[evRefreshKey]));
             if ((handler != null)) {
                 // A new argument object is created for each raise; nothing is built when no one
                 // has subscribed.
-                handler(this, new Optima.Common.View.WinForms.Controls.Infrastructure.RefreshFilteringEventArgs(afterValidate));
+                handler(this, new Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs(afterValidate));
             }
         }
 

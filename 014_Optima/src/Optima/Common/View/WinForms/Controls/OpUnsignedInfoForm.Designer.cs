@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpUnsignedInfoForm));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpUnsignedInfoForm));
             this.opLabel1 = new OpLabel();
             this.opLabel2 = new OpLabel();
             this.opLabel3 = new OpLabel();

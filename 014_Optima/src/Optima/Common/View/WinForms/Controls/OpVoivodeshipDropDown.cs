@@ -1,7 +1,7 @@
 using System.Drawing;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Services;
-using ViewResources = Optima.Common.View.WinForms.ViewResources.CommonViewResources;
+using ViewResources = Optima.Common.View.ViewResources.CommonViewResources;
 
 namespace Optima.Common.View.WinForms.Controls
 {

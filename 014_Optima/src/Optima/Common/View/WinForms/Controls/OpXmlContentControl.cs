@@ -243,7 +243,7 @@ namespace Optima.Common.View.WinForms.Controls
 
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpXmlContentControl));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpXmlContentControl));
       this.uxHtmlContentControl = new OpHtmlContentControl();
       ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
       ((System.ComponentModel.ISupportInitialize)(this.uxHtmlContentControl)).BeginInit();

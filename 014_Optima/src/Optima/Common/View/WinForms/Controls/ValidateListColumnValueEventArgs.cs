@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.Controls
         private readonly IListColumn _column;
         private readonly object _value;
         private readonly BaseEdit _editor;
-        private DXErrorProvider.ErrorType _errorType;
+        private DevExpress.XtraEditors.DXErrorProvider.ErrorType _errorType;
         private object _tag;
         private bool _modified = false;
 
@@ -41,7 +41,7 @@ namespace Optima.Common.View.WinForms.Controls
             set => _errorText = value; 
         }
 
-        public DXErrorProvider.ErrorType ErrorType
+        public DevExpress.XtraEditors.DXErrorProvider.ErrorType ErrorType
         {
             get => _errorType;
             set => _errorType = value;

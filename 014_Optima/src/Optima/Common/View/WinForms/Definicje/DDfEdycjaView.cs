@@ -375,7 +375,7 @@ namespace Optima.Common.View.WinForms.Definicje
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DDfEdycjaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DDfEdycjaView));
             this.opStempelControl1 = new Optima.Common.View.WinForms.Controls.OpStempelControl();
             this.documentDefinitionDataSource = new Optima.Common.View.WinForms.Components.OpBindingSource(this.components);
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();

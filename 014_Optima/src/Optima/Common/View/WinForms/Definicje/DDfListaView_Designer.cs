@@ -37,7 +37,7 @@ using Optima.Common.View.WinForms.Controls.Ribbon;
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DDfListaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DDfListaView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxList = new Optima.Common.View.WinForms.Controls.OpListGrid();
             this.uxList_GridView = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();

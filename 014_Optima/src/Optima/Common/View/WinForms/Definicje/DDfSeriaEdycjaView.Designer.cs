@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms.Definicje
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DDfSeriaEdycjaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DDfSeriaEdycjaView));
             Optima.Common.View.WinForms.Components.Validation.OpUniqueFieldValidationRule opUniqueFieldValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpUniqueFieldValidationRule();
             this.uxPanel = new Optima.Common.View.WinForms.Controls.OpPanel();
             this.uxDescription = new Optima.Common.View.WinForms.Controls.OpTextBox();

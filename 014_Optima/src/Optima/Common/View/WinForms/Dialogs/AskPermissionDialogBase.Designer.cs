@@ -10,7 +10,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AskPermissionDialogBase));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(AskPermissionDialogBase));
 			this.uxAgreeButton = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxDisagreeButton = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxQuestionTextArea = new Optima.Common.View.WinForms.Controls.OpTextArea();

@@ -97,7 +97,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LoginHasloPuesc));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(LoginHasloPuesc));
 			this.uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxAccept = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxLogin = new Optima.Common.View.WinForms.Controls.OpTextBox();

@@ -21,7 +21,7 @@ using SmartAssembly.Attributes;
 namespace Optima.Common.View.WinForms.Dialogs
 {
 	/// <summary>Okno dialogowe zapytania o to, czy wyłączyć program w celu jego zaktualizowania</summary>
-	[View(1428)]
+	[View((ViewId)1428)]
 	[DoNotPruneType, DoNotPrune]
 	[Procedure(30763)]
 	public class OptimaUpdaterContinueDialog : OpForm
@@ -165,7 +165,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 		void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptimaUpdaterContinueDialog));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OptimaUpdaterContinueDialog));
 			this.uxAccept = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.opButton1 = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxBrowseQueue = new Optima.Common.View.WinForms.Controls.OpListGrid();

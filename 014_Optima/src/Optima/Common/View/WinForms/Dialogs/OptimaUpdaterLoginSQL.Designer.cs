@@ -5,7 +5,7 @@ namespace Optima.Common.View.WinForms.Dialogs
     /// <summary>
     /// Klasa reprezentuje logowanie na poziomie SQL
     /// </summary>
-    [View(global::Common.Logic.ViewId.OptimaUpdaterLoginSQL)]
+    [View(global::Optima.Common.View.ViewId.OptimaUpdaterLoginSQL)]
     [global::SmartAssembly.Attributes.DoNotPrune()]
     [global::SmartAssembly.Attributes.DoNotPruneType()]
     public class OptimaUpdaterLoginSQL : OpForm
@@ -22,7 +22,7 @@ namespace Optima.Common.View.WinForms.Dialogs
         /// <summary>
         /// Klasa reprezentuje logowanie na poziomie SQL
         /// </summary>
-        public OptimaUpdaterLoginSQL(global::Common.Logic.ViewContext context) : 
+        public OptimaUpdaterLoginSQL(global::Optima.Common.View.WinForms.ViewContext context) : 
                 base(context)
         {
             this.InitializeComponent();
@@ -187,7 +187,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptimaUpdaterLoginSQL));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OptimaUpdaterLoginSQL));
             this.uxAccept = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxLogin = new Optima.Common.View.WinForms.Controls.OpTextBox();
             this.uxPassword = new Optima.Common.View.WinForms.Controls.OpTextBox();

@@ -40,7 +40,7 @@ namespace Optima.Common.View.WinForms.Filters
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonstruktorFiltraView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonstruktorFiltraView));
 			this.uxSNazwaCien_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxSNazwaCien = new Optima.Common.View.WinForms.Controls.OpTextBox();
 			this.uxFilterBindingSource = new Optima.Common.View.WinForms.Components.OpBindingSource();

@@ -301,7 +301,7 @@ namespace Optima.Common.View.WinForms.Filters
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ListaFiltrowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaFiltrowView));
             this.uxBrowseQueue = new Controls.OpListGrid();
             this.uxBrowseQueue_GridView = new Controls.GridViews.OpGridListView();
             this.uxBrowseQueue_Nazwa = new Controls.OpGridColumn();

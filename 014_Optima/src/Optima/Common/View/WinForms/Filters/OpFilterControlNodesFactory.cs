@@ -5,7 +5,6 @@ using Optima.Common.Logic.Filters;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.Data.Filtering.Helpers;
 using System.Collections;
-using Optima.Native.LV.Dev;
 
 namespace Optima.Common.View.WinForms.Filters
 {

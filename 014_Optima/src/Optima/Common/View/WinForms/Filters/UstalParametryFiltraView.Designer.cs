@@ -50,7 +50,7 @@ namespace Optima.Common.View.WinForms.Filters
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UstalParametryFiltraView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(UstalParametryFiltraView));
             this.oxPanelPar = new Optima.Common.View.WinForms.Controls.OpPanel();
             this.opTableLayoutPanelPrincipal = new Optima.Common.View.WinForms.Controls.OpTableLayoutPanel();
             this.uxRibbonPageGroup1 = new OpRibbonPageGroup();

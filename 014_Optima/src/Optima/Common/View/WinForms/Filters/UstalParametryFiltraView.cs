@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.Logic;
-using Optima.Common.Logic.ActionDelegations;
 using Optima.Common.Logic.Filters;
 using Optima.Common.Logic.Filters.Parser;
 using Optima.Common.View.Presenters;

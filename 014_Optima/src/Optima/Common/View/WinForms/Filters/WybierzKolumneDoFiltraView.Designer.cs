@@ -17,7 +17,7 @@ namespace Optima.Common.View.WinForms.Filters
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WybierzKolumneDoFiltraView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WybierzKolumneDoFiltraView));
             this.uxCurrentTab = new Optima.Common.View.WinForms.Controls.OpTabControl();
             this.uxTab1 = new Optima.Common.View.WinForms.Controls.OpTabPage();
             this.uxList1 = new Optima.Common.View.WinForms.Controls.OpListGrid();

@@ -58,7 +58,7 @@ public class ZmienNazweFiltraView : OpEditForm, IZmienNazweFiltraView
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZmienNazweFiltraView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ZmienNazweFiltraView));
             Optima.Common.View.WinForms.Components.Validation.OpCompareAgainstControlValidationRule opCompareAgainstControlValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpCompareAgainstControlValidationRule();
             this.uxSStaraNazwa = new Optima.Common.View.WinForms.Controls.OpTextBox();
             this.uxSheet1 = new Optima.Common.View.WinForms.Controls.OpTabControl();

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Common.Logic;
 
 namespace Optima.Common.View.WinForms.Forms
 {

@@ -27,6 +27,16 @@ namespace Optima.Common.View.WinForms.GCHelpers
 		private static bool? isFullLoggingOn;
 		public event EventHandler<SurvivingFormsWarningEventArgs> SurvivingFormsWarning;
 
+		public void AddSurvivingFormsWarning(EventHandler<SurvivingFormsWarningEventArgs> handler)
+		{
+			SurvivingFormsWarning += handler;
+		}
+
+		public void RemoveSurvivingFormsWarning(EventHandler<SurvivingFormsWarningEventArgs> handler)
+		{
+			SurvivingFormsWarning -= handler;
+		}
+
 		public FormLeakDetector(IMdiParentView a, ViewManager b)
 		{
 			trackedForms = new List<TrackedForm>();
@@ -84,10 +94,10 @@ namespace Optima.Common.View.WinForms.GCHelpers
 			RaiseSurvivingFormsWarning(survivors, survivingLogs);
 		}
 
-		public bool HasSurvivingForms
+		public bool HasSurvivingForms()
 		{
 			// Returns the logging switch, not whether any form actually survived.
-			get { return IsFullLoggingOn; }
+			return IsFullLoggingOn;
 		}
 
 		private bool IsFullLoggingOn

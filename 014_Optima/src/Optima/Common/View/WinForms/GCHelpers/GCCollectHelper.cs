@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using Optima.Common.Framework;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls;
 

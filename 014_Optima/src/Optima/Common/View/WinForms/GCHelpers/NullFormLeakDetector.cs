@@ -11,9 +11,9 @@ namespace Optima.Common.View.WinForms.GCHelpers
 	/// </summary>
 	internal class NullFormLeakDetector : ISurvivingFormsTracker
 	{
-		public bool HasSurvivingForms
+		public bool HasSurvivingForms()
 		{
-			get { return false; }
+			return false;
 		}
 
 		public void Add(Form a)
@@ -29,5 +29,15 @@ namespace Optima.Common.View.WinForms.GCHelpers
 		}
 
 		public event EventHandler<SurvivingFormsWarningEventArgs> SurvivingFormsWarning;
+
+		public void AddSurvivingFormsWarning(EventHandler<SurvivingFormsWarningEventArgs> handler)
+		{
+			SurvivingFormsWarning += handler;
+		}
+
+		public void RemoveSurvivingFormsWarning(EventHandler<SurvivingFormsWarningEventArgs> handler)
+		{
+			SurvivingFormsWarning -= handler;
+		}
 	}
 }

@@ -11,8 +11,6 @@ using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Querying;
-using Optima.Common.Framework;
-using Optima.Common.Framework.UI.Controls.GridView;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.View.WinForms.Controls;

@@ -5,7 +5,6 @@ using Optima.Common.View.Common;
 using Optima.Common.View.IBard24.FileLookup;
 using Optima.Common.View.WinForms.Controls.TreeLists;
 using Optima.Common.Logic.IBard24;
-using Optima.Common.Logic.Commands;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 

@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.IBard24
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IBard24FileLookupView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(IBard24FileLookupView));
             this.uxChooseFileLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxBrowseQueue = new Optima.Common.View.WinForms.Controls.OpTreeSublist();
             this.uxBrowseQueue_FullPath = new Optima.Common.View.WinForms.Controls.OpTreeListColumn();

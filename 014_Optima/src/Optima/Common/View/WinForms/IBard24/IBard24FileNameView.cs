@@ -9,7 +9,6 @@ namespace Optima.Common.View.WinForms.IBard24
     using Optima.Common.View.WinForms.Controls;
     using Optima.Common.View.IBard24;
     using Optima.Common.View.IBard24.Interfaces;
-    using Optima.Common.View.ViewConstants;
     using DevExpress.Utils;
 
     /// <summary>
@@ -251,7 +250,7 @@ namespace Optima.Common.View.WinForms.IBard24
         /// </summary>
         private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IBard24FileNameView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(IBard24FileNameView));
 			this.uxOkButton = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxCancelButton = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxMainPanel = new Optima.Common.View.WinForms.Controls.OpPanel();

@@ -1,14 +1,10 @@
-using Optima.Common.Controllers.State;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
-using Optima.Common.Locking;
-using Optima.Common.Settings;
 using Optima.Common.View.IBard24.Login;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Helpers;
 using System;
 using System.Windows.Forms;
-using Optima.Common.ViewManagement.Metadata;
 
 namespace Optima.Common.View.WinForms.IBard24
 {
@@ -246,7 +242,7 @@ namespace Optima.Common.View.WinForms.IBard24
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IBard24LoginView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(IBard24LoginView));
 			this.uxLoginLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxLogin = new Optima.Common.View.WinForms.Controls.OpTextBox();
 			this.uxCHaslo_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();

@@ -8,12 +8,9 @@ using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Helpers;
 using Optima.Common.Logic.IBard24;
-using Optima.Common.Services;
 using Optima.Common.View.Common;
 using Optima.Common.View.IBard24;
-using Optima.Common.View.IBard24.Configuration;
 using Optima.Common.View.IBard24.Interfaces;
-using Optima.Common.View.WinForms.IBard24.Forms.ChildViews;
 
 #endregion
 

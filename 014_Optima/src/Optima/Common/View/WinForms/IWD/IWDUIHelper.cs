@@ -5,12 +5,10 @@ using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 
-using Optima.Common.ActionCommand;
 using Optima.Common.Licensing;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Iwd;
 using Optima.Common.Logic.Messages;
-using Optima.Common.Members.WinForms;
 using Optima.Common.Enums;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;

@@ -192,7 +192,7 @@ namespace Optima.Common.View.WinForms.IWD
         private void InitializeComponent()
         {
             components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(WymianaDanychIWDStatusMiesiaca));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WymianaDanychIWDStatusMiesiaca));
             uxRibbonPageGroup = new OpRibbonPageGroup();
             uxImageList = new OpImageListFromGlobalResource(components);
             uxAcceptButton = new OpButton();

@@ -1,7 +1,6 @@
 using DevExpress.Utils;
 using Optima.Common.Help;
 using Optima.Common.Helpers;
-using Optima.Common.IWD;
 using Optima.Common.View;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Controls;
@@ -123,7 +122,7 @@ namespace Optima.Common.View.WinForms.IWD
         void InitializeComponent()
         {
             components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(WymianaDanychIWDWydrukiDlaKlientowView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WymianaDanychIWDWydrukiDlaKlientowView));
             uxRibbonPageGroup = new OpRibbonPageGroup();
             uxImageList = new OpImageListFromGlobalResource(components);
             uxAcceptButton = new OpButton();

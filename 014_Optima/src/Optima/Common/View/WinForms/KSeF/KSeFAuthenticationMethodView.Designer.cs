@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms.KSeF
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KSeFAuthenticationMethodView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KSeFAuthenticationMethodView));
             this.opLabel1 = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.opLabel2 = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxAuthenticationMethod = new Optima.Common.View.WinForms.Controls.OpRadioGroup();

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Optima.Common;
-using Optima.Common.Binding;
 using Optima.Common.Logic;
 using Optima.Common.View;
 using Optima.Common.View.KSeF;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using Optima.Common;
-using Optima.Common.Binding;
 using Optima.Common.Logic;
 using Optima.Common.Logic.KSeF;
 using Optima.Common.View;

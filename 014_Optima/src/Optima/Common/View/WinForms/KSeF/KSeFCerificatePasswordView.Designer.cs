@@ -43,7 +43,7 @@ namespace Optima.Common.View.WinForms.KSeF
 		/// </summary>
 		private void InitializeComponent()
 		{			
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KSeFCerificatePasswordView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KSeFCerificatePasswordView));
 			this.opLabel1 = new OpLabel();
 			this.opLabel2 = new OpLabel();
 			this.uxSavePassword = new OpCheckBox();

@@ -48,7 +48,7 @@ namespace Optima.Common.View.WinForms.KSeF
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KSeFCerificateView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KSeFCerificateView));
 			this.opLabel1 = new OpLabel();
 			this.opLabel2 = new OpLabel();
             this.opLabel3 = new OpLabel();

@@ -3,7 +3,6 @@
 using System;
 using CDNBase;
 using Optima.Common.Logic;
-using Optima.Common.OptimaObjectService;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Controls;

@@ -1,4 +1,3 @@
-using Optima.Common.Presenter.Constraints;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Controls;
 

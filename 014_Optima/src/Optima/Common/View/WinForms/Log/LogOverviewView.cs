@@ -153,7 +153,7 @@ namespace Optima.Common.View.WinForms.Log {
 
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LogOverviewView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(LogOverviewView));
 			this.uxAutoNamedLabel1 = new OpLabel();
 			this.uxBrowseQueue = new OpTreeSublist();
 			this.uxBrowseQueue_Zdarzenia = new OpTreeListColumn();

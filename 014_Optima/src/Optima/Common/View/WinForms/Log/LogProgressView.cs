@@ -229,7 +229,7 @@ namespace Optima.Common.View.WinForms.Log
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LogProgressView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(LogProgressView));
 			this.uxA_Zapisz = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxActualOperation = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxEsclabel = new Optima.Common.View.WinForms.Controls.OpLabel();

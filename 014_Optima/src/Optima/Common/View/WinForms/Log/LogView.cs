@@ -247,7 +247,7 @@ namespace Optima.Common.View.WinForms.Log
 
         private void InitializeComponent()
         {
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof(LogView));
+            var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(LogView));
             this.uxCzasOperacji = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxE_tpl_SL_Czas = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxInformacje = new Optima.Common.View.WinForms.Controls.OpLabel();

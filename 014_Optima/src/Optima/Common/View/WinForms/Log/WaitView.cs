@@ -162,7 +162,7 @@ namespace Optima.Common.View.WinForms.Log
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WaitView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WaitView));
             this.uxImage = new Optima.Common.View.WinForms.Controls.OpImage();
             this.uxTextLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxWaitLabel = new Optima.Common.View.WinForms.Controls.OpLabel();

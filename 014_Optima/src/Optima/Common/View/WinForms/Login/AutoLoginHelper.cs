@@ -6,11 +6,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Optima.Common.Logic;
-using Optima.Common.Localization;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Services;
 using Microsoft.Win32;
-using Optima.Common.Reports;
 using OPTIMA = Optima.Common;
 using OPTIMAresource = Optima.Common.View.WinForms.Properties.Resources;
 using Optima.Common.Messages;
@@ -419,7 +417,7 @@ using log4net;
 						// example above that is the config tree, because i has already moved to M.
 						if ((i + 1) == viewIds.Count) {
 							if ((object)startupParameters.ProcedureParameter != null) {
-								form.CommandLineParameter = new CommandLineParameter(startupParameters.ProcedureParameter);
+								form.CommandLineParameter = new CommandLineParameter(startupParameters.ProcedureParameter, form.ProcedureId);
 							}
 						}
 						context.ViewManager.ShowMdiChild((System.Windows.Forms.Form)this.view, form);

@@ -201,7 +201,7 @@ namespace Optima.Common.View.WinForms.Login
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(KeyManagerLoginView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KeyManagerLoginView));
             uxMainPanel = new OpPanel();
             uxDescriptionLabel3 = new OpLabel();
             uxDescriptionLabel2 = new OpLabel();

@@ -26,15 +26,10 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Settings;
 using Optima.Common.View.WinForms.Settings.Global;
-using Optima.Common.View.WinForms.Settings.Serializable;
 using CDNBase;
 using Optima.Common.View.Login;
 using Optima.Common.View.Presenters;
-using Optima.Ksiegowosc.Common.View.WinForms.BackupRestore;
 using Optima.ERP;
-using Optima.Common.View.WinForms.Printing;
-using Optima.Common.Logic.TextFilter;
-using Optima.Common.View.Layout;
 using Optima.Common.View.MainViewInterfaces;
 using Optima.Common;
 using DevExpress.XtraGrid.Columns;
@@ -1671,7 +1666,7 @@ namespace Optima.Common.View.WinForms.Login {
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LoginView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(LoginView));
             this.uxInfoPanel = new OpPanel();
             this.uxInfoLabel2 = new OpLabel();
             this.uxInfoLabel1 = new OpLabel();

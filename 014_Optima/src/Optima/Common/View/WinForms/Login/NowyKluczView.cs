@@ -155,7 +155,7 @@ namespace Optima.Common.View.WinForms.Login
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NowyKluczView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(NowyKluczView));
             this.uxInputParametersInfoLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxKeyParametersPanel = new Optima.Common.View.WinForms.Controls.OpPanel();
             this.uxKeyNumberTextBox = new Optima.Common.View.WinForms.Controls.OpTextBox();

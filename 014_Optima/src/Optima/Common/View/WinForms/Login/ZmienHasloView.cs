@@ -215,7 +215,7 @@ namespace Optima.Common.View.WinForms.Login
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZmienHasloView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ZmienHasloView));
             this.uxCurrentTab = new Optima.Common.View.WinForms.Controls.OpPanel();
             this.uxStare_haslo_Prompt = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.uxStare_haslo = new Optima.Common.View.WinForms.Controls.OpTextBox();

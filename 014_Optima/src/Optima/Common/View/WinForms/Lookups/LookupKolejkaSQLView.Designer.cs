@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.Lookups
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LookupKolejkaSQLView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(LookupKolejkaSQLView));
             this.uxList = new Optima.Common.View.WinForms.Controls.OpListGrid();
             this.uxBrowseQueue_GridView = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();
             this.uxViewValue = new Optima.Common.View.WinForms.Controls.OpGridColumn();

@@ -123,7 +123,7 @@ namespace Optima.Common.View.WinForms.Lookups
     /// </summary>
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
-    public override Common.ProcedureId ProcedureId
+    public override global::Optima.Common.ProcedureId ProcedureId
     {
       get { return base.ProcedureId; }
       set { base.ProcedureId = value; }

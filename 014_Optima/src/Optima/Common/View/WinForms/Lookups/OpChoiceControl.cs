@@ -394,7 +394,7 @@ public class OpChoiceControl : OpLookupControl, IChoiceView, IBaseLookupView, IS
     /// </summary>
     private void InitializeComponent()
     {
-        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Optima.Common.View.WinForms.Lookups.OpChoiceControl));
+        System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(Optima.Common.View.WinForms.Lookups.OpChoiceControl));
         this.uxChoice = new Optima.Common.View.WinForms.Lookups.OpChoice();
         ((System.ComponentModel.ISupportInitialize)(this.uxDescriptionEditor.Properties)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.uxDescriptionEditor2.Properties)).BeginInit();

@@ -232,7 +232,7 @@ namespace Optima.Common.View.WinForms.Lookups
         /// panel.
         /// </summary>
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = (new System.ComponentModel.ComponentResourceManager(typeof(Optima.Common.View.WinForms.Lookups.OpDropDownButtonLookupControl)));
+            System.ComponentModel.ComponentResourceManager resources = (new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(Optima.Common.View.WinForms.Lookups.OpDropDownButtonLookupControl)));
             this.uxDropDownButtonLookup = new Optima.Common.View.WinForms.Lookups.OpDropDownButtonLookup();
             this.uxDropDownButton = new Optima.Common.View.WinForms.Controls.Inner.OpInnerDropDownButton();
             ((System.ComponentModel.ISupportInitialize)(this.uxDropDownGrid.Properties)).BeginInit();

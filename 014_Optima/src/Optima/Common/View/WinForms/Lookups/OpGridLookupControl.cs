@@ -972,7 +972,7 @@ namespace Optima.Common.View.WinForms.Lookups
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OpGridLookupControl));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpGridLookupControl));
             this.uxDropDownGrid = new OpInnerDropDownGrid();
             this.uxDropDownGridView = new OpGridLookupListView();
             this.uxDropDownEditColumn1 = new OpGridColumn();

@@ -14,6 +14,7 @@ using Optima.Common.View.Presenters.Lookups;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Filters.AdoConversion;
 
+using GetDescriptionDelegate = Optima.Common.View.Lookups.GetDescriptionDelegate;
 namespace Optima.Common.View.WinForms.Lookups
 {
   /// <summary>

@@ -21,7 +21,7 @@ namespace Optima.Common.View.WinForms.Lookups
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpLookupControl));
+             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpLookupControl));
              this.uxDescriptionEditor = new OpInnerTextBox();
              this.uxLookup = new Optima.Common.View.WinForms.Lookups.OpLookup();
              this.uxDescriptionEditor2 = new OpInnerTextBox();

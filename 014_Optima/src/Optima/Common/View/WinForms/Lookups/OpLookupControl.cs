@@ -26,6 +26,7 @@ using Optima.Common.View.WinForms.Design.Designers;
 
 using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
 using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
+using GetDescriptionDelegate = Optima.Common.View.Lookups.GetDescriptionDelegate;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>

@@ -42,7 +42,7 @@ namespace Optima.Common.View.WinForms.Lookups
         private static readonly object eventListItemAccepted = new object();
 
         private CDNBase.IAdoSession session;
-        private Optima.Common.View.ViewContext context;
+        private Optima.Common.View.WinForms.ViewContext context;
         private IView containedView;
         [Localizable(false)]
         private string displayProperty = "Kod";

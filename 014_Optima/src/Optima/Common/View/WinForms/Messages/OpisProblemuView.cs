@@ -126,7 +126,7 @@ namespace Optima.Common.View.WinForms.Messages
 		/// </summary>
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(OpisProblemuView));
+			ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpisProblemuView));
 			this.uxRibbonPageGroup = new OpRibbonPageGroup();
 			this.uxImageList = new OpImageListFromGlobalResource();
 			this.uxCancelButton = new OpButton();

@@ -25,7 +25,7 @@ namespace Optima.Common.View.WinForms.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.Properties.Analizy.Resources", typeof(Analizy_Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.Properties.Analizy.Resources", typeof(Analizy_Resources));
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceManager, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.Properties.Resources", typeof(Resources));
                     resourceManager = temp;
                 }
                 return resourceManager;

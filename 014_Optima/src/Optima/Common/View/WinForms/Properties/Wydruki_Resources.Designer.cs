@@ -26,7 +26,7 @@ namespace Optima.Common.View.WinForms.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.Properties.Wydruki.Resources", typeof(Wydruki_Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.Properties.Wydruki.Resources", typeof(Wydruki_Resources));
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.Properties.ZmienneDynamiczne.Resources", typeof(ZmienneDynamiczne_Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.Properties.ZmienneDynamiczne.Resources", typeof(ZmienneDynamiczne_Resources));
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -1,17 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Optima.Common.ExceptionUtils;
-using Optima.Common.ListForm;
 using Optima.Common.View;
 using Optima.Common.View.Presenters.RejestrOperacji;
 using Optima.Common.View.WinForms;
-using Optima.Common.View.Actions;
 using Optima.Common.Helpers;
 using DevExpress.XtraEditors;
-using Optima.Common.View.WinForms.EditForm;
-using Optima.Common.View.WinForms.Accessors.RejestrOperacji;
-using Optima.Common.QueryParamsRefl;
-using Optima.Common.View.WinForms.Controls.RejestrZmiana;
 
 namespace Optima.Common.View.WinForms.RejestrOperacji
 {

@@ -6,12 +6,9 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 	using System.Windows.Forms;
 	using Optima.Common.View;
 	using Optima.Common.View.Common;
-	using Optima.Common.View.Security;
 	using Optima.Common.View.WinForms.Common;
 	using Optima.Common.View.WinForms.Controls;
 	using Optima.Common.View.WinForms.Settings.View;
-	using Optima.Common.View.WinForms.Grid;
-	using Optima.Common.View.WinForms.Analysis;
 	using Optima.Common.View.WinForms.Components;
 
 	/// <summary>
@@ -41,7 +38,7 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 		{
 			components = new System.ComponentModel.Container();
 
-			var resources = new System.ComponentModel.ComponentResourceManager(typeof(RejestrOperacjiExportView));
+			var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RejestrOperacjiExportView));
 			this.uxZakresDat = new Optima.Common.View.WinForms.Controls.OpDateRangeEdit();
 			this.uxArchiwizuj = new Optima.Common.View.WinForms.Controls.OpButton();
 			this.uxClose = new Optima.Common.View.WinForms.Controls.OpButton();

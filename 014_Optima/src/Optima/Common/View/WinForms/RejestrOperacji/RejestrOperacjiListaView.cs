@@ -9,8 +9,6 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.Asp;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.Presenters.RejestrOperacji;
-using Optima.Common.View.Controls.Interfaces;
-using Optima.Common.View.Interfaces;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
@@ -423,7 +421,7 @@ LEFT JOIN CDN.RejestrOperacjiTypyObiektow D ON A.ROP_ObiektTyp = D.ROPTOb_Typ AN
         void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RejestrOperacjiListaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RejestrOperacjiListaView));
             this.uxOFilter = new OpFilterPanel();
             this.uxZakresDatCB = new OpCheckBox();
             this.uxZakresDat = new OpDateRangeEdit();

@@ -1,11 +1,9 @@
 using DevExpress.XtraEditors;
-using Optima.Common.View.WinForms.Accessors.RejestrOperacji;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Controls.Inner;
-using Optima.Common.View.WinForms.Controls.RejestrZmiana;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -35,7 +33,7 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 		private OpGridColumn uxOpis;
 		private void InitializeComponent()
 		{
-			var resources = new System.ComponentModel.ComponentResourceManager(typeof(RejestrOperacjiDokumentListaView));
+			var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RejestrOperacjiDokumentListaView));
 			this.uxRejestrOperacjiDokument = new Common.View.WinForms.Controls.OpListGrid();
 			this.uxRejestrOperacjiDokument_GridView = new Common.View.WinForms.Controls.GridViews.OpGridListView();
 			this.uxDataOperacji = new Common.View.WinForms.Controls.OpGridColumn();

@@ -1,7 +1,6 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraRichEdit;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Wydruki.Email;
 using System;
 using System.Collections.Generic;
 using Optima.Common.Logic.Utils;

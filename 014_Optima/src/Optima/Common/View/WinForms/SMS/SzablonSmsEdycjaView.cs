@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Optima.Common;
-using Optima.Common.Reports;
-using Optima.Common.Data;
 using Optima.Common.Messages;
 using Optima.Common.Logic.Utils;
 using Optima.Common.Logic.DynamicParametersLanguage;
@@ -327,7 +325,7 @@ namespace Optima.Common.View.WinForms.SMS
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SzablonSmsEdycjaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SzablonSmsEdycjaView));
             this.uxTabControl = new Optima.Common.View.WinForms.Controls.OpTabControl();
             this.uxTabPage1 = new Optima.Common.View.WinForms.Controls.OpTabPage();
             this.uxText = new Optima.Common.View.WinForms.Controls.OpTextArea();

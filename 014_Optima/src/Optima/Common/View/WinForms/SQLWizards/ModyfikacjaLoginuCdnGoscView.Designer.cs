@@ -50,7 +50,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Optima.Common.View.WinForms.SQLWizards.ModyfikacjaLoginuCdnGoscView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(Optima.Common.View.WinForms.SQLWizards.ModyfikacjaLoginuCdnGoscView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxImageListFromGlobalResource = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.uxCancelButton = new Optima.Common.View.WinForms.Controls.OpButton();

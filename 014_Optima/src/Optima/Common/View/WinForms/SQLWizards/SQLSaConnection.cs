@@ -189,7 +189,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
         #region InitializeComponent
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SQLSaConnection));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SQLSaConnection));
             this.opGroup1 = new OpGroup();
             this.uxHaslo = new OpTextBox();
             this.opLabel2 = new OpLabel();

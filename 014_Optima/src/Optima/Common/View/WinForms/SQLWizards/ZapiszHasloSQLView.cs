@@ -235,7 +235,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZapiszHasloSQLView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ZapiszHasloSQLView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList32 = new OpImageListFromGlobalResource(this.components);
             this.uxCancelButton = new OpButton();

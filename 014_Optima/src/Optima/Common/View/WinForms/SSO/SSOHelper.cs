@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Windows.Forms;
 using Optima.Common.Helpers;
-using Optima.Common.IoC;
 using Optima.Common.Logic;
 using Optima.Common.Logic.DalnerixShippingConnector;
 

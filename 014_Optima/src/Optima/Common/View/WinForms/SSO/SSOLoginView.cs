@@ -216,7 +216,7 @@ namespace Optima.Common.View.WinForms.SSO
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SSOLoginView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SSOLoginView));
 			OpConditionValidationRule opConditionValidationRule1 = new OpConditionValidationRule();
 			OpConditionValidationRule opConditionValidationRule2 = new OpConditionValidationRule();
 			this.uxRibbonPageGroup = new OpRibbonPageGroup();

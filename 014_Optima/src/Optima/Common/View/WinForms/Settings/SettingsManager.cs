@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Windows.Forms;
-using Optima.Common.IoC;
 using Optima.Common.Logic;
 using Optima.Common.View.WinForms.Settings.Additional;
 using Optima.Common.View.WinForms.Settings.Customization;

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
-using Optima.Common.Message.Provider.Validator;
 using _Config = ICDNBase.Config;
-using Optima.Common.Message.Provider;
 using Optima.Common;
 using ERP.Versions.Common;
-using Optima.Common.Settings;
 using DevExpress.Data.Helpers;
 
 namespace Optima.Common.View.WinForms.Settings

@@ -6,7 +6,6 @@ using System.Linq;
 using DevExpress.XtraBars.Helpers;
 using log4net;
 using Optima.Common.Helpers;
-using Optima.Common.IoC;
 using Optima.Common.Logic;
 using IResettable = Resetting.IResettable;
 namespace Optima.Common.View.WinForms.Settings

@@ -30,7 +30,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// </summary> 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpGridBasedSublistControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpGridBasedSublistControl));
             uxSublistManager = new Optima.Common.View.WinForms.Sublists.OpUpDownSublistManager();
             uxInsertButton = new Optima.Common.View.WinForms.Controls.Inner.OpInnerButton();
             uxDeleteButton = new Optima.Common.View.WinForms.Controls.Inner.OpInnerButton();

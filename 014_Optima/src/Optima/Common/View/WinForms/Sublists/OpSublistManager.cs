@@ -11,9 +11,7 @@ using Optima.Common.Exceptions;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Common;
-using Optima.Common.View.WinForms.Commands;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.DataControls;
 using Optima.Common.View.WinForms.Design.Designers;
 using Optima.Common.View.WinForms.GridSupport;
 using Optima.Common.View.WinForms.Lanralioies;
@@ -984,7 +982,7 @@ public virtual ISublistControl Sublist {
       sublist.ReadOnlyChanged -= ListSublist_ReadOnlyChanged;
       sublist.LoadData -= ListSublist_LoadData;
       inPlaceHelper.Detach(sublist);
-      if (sublist is Extensions2.IMailSerialSendingView) { ((Extensions2.IMailSerialSendingView)sublist).BeforeSetMenuItemAvailability -= Sublist_BeforeSetMenuItemAvailability; }
+      if (sublist is MailSerialSending.IMailSerialSendingView) { ((MailSerialSending.IMailSerialSendingView)sublist).BeforeSetMenuItemAvailability -= Sublist_BeforeSetMenuItemAvailability; }
       SetOriginalCollection(null);
     }
     sublist = value;
@@ -1009,8 +1007,8 @@ public virtual ISublistControl Sublist {
       sublist.DeletingEnabled = !IsDeletingDisabledCore();
       sublist.AddingSerialEnabled = !addingSerialDisabled && !IsAddingDisabledCore();
       sublist.PreviewEnabled = !PreviewDisabled;
-      if (sublist is Extensions2.IMailSerialSendingView) {
-        ((Extensions2.IMailSerialSendingView)sublist).BeforeSetMenuItemAvailability += Sublist_BeforeSetMenuItemAvailability;
+      if (sublist is MailSerialSending.IMailSerialSendingView) {
+        ((MailSerialSending.IMailSerialSendingView)sublist).BeforeSetMenuItemAvailability += Sublist_BeforeSetMenuItemAvailability;
       }
       // The new grid gets the current Collection, subject to UpdateControlOriginalCollection.
       SetOriginalCollection(Collection);

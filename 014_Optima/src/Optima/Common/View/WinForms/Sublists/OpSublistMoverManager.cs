@@ -2,17 +2,14 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
-using Common.Helpers;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
-using Common.Logic;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic.Log;
 using CDNBase;
-using Optima.Common.View.WinForms.Logging;
 
 namespace Optima.Common.View.WinForms.Sublists
 {

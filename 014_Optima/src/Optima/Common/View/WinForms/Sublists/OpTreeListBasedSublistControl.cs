@@ -778,7 +778,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpTreeListBasedSublistControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpTreeListBasedSublistControl));
             this.uxTreeSublist = new Optima.Common.View.WinForms.Controls.Inner.OpInnerTreeSublist();
             this.sublistManager = new Optima.Common.View.WinForms.Sublists.OpSublistManager();
             this.uxInsertButton = new Optima.Common.View.WinForms.Controls.Inner.OpInnerButton();

@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// </summary>
         private void InitializeComponent()
         {
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpTreeListSublistOnlyControl));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpTreeListSublistOnlyControl));
 			this.uxTreeSublist = new Optima.Common.View.WinForms.Controls.Inner.OpInnerTreeSublist_WithCellMerging();
 			this.sublistManager = new Optima.Common.View.WinForms.Sublists.OpSublistManager();
 			((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();

@@ -7,7 +7,6 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Controls.TreeLists;
-using Optima.Common.View.WinForms.Presenters;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.View.WinForms.Sublists

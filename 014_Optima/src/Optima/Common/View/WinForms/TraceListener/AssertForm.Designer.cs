@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms.TraceListener
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AssertForm));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(AssertForm));
             this.uxIgnore = new System.Windows.Forms.Button();
             this.uxDebug = new System.Windows.Forms.Button();
             this.uxAbort = new System.Windows.Forms.Button();

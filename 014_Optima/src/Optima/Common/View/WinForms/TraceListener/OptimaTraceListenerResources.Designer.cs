@@ -26,7 +26,7 @@ namespace Optima.Common.View.WinForms.TraceListener
             {
                 if ((resourceMan == null))
                 {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("Optima.Common.View.WinForms.TraceListener.OptimaTraceListenerResources", typeof(OptimaTraceListenerResources).Assembly);
+                    System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.TraceListener.OptimaTraceListenerResources", typeof(OptimaTraceListenerResources));
                     resourceMan = temp;
                 }
 

@@ -26,7 +26,7 @@ namespace Optima.Common.View.WinForms.Transformaty {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.Transformaty.Transformaty", typeof(Transformaty).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.Transformaty.Transformaty", typeof(Transformaty));
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -26,8 +26,8 @@ namespace Optima.Common.View.WinForms.ViewResources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.ViewResources.OpUpDownSublistManagerResource" +
-                            "s", typeof(OpUpDownSublistManagerResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.ViewResources.OpUpDownSublistManagerResource" +
+                            "s", typeof(OpUpDownSublistManagerResources));
                     resourceMan = temp;
                 }
                 return resourceMan;

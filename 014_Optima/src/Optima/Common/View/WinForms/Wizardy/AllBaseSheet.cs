@@ -1756,7 +1756,7 @@ namespace Optima.Common.View.WinForms.Wizardy
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AllBaseSheet));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(AllBaseSheet));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxPopupMenu = new OpPopupMenu(this.components);
             this.opRibbonSubItem1 = new OpRibbonSubItem();

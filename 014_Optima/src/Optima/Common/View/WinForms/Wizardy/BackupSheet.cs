@@ -200,7 +200,7 @@ namespace Optima.Common.View.WinForms.Wizardy
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BackupSheet));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(BackupSheet));
 		}
 		
 		#endregion

@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.Wizardy
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BaseSheet));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(BaseSheet));
 			this.uxRibbonPageGroup = new Controls.Ribbon.OpRibbonPageGroup();
 			this.uxPopupMenu = new Components.OpPopupMenu(this.components);
 			this.opRibbonSubItem1 = new Controls.Ribbon.OpRibbonSubItem();

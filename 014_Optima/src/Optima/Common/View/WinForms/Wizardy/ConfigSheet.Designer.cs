@@ -4,7 +4,7 @@ namespace Optima.Common.View.WinForms.Wizardy
     {
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfigSheet));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ConfigSheet));
             this.pageConfigInfo = new DevExpress.XtraWizard.WizardPage();
             this.label_configInfo2 = new Optima.Common.View.WinForms.Controls.OpLabel();
             this.label_configInfo1 = new Optima.Common.View.WinForms.Controls.OpLabel();

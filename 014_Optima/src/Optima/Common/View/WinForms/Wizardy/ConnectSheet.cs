@@ -509,7 +509,7 @@ namespace Optima.Common.View.WinForms.Wizardy
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConnectSheet));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ConnectSheet));
 			this.pageCreateInfo = new DevExpress.XtraWizard.WizardPage();
 			this.opLabel3 = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.opLabel2 = new Optima.Common.View.WinForms.Controls.OpLabel();

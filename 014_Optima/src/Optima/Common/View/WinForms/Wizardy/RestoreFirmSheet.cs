@@ -87,7 +87,7 @@ namespace Optima.Common.View.WinForms.Wizardy
     #region Initialize components
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RestoreFirmSheet));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RestoreFirmSheet));
       
     }
     #endregion

@@ -8,7 +8,6 @@ using DevExpress.XtraTreeList.Nodes;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Forms;
-using Optima.Common.Views;
 using Optima.Common.View.WinForms.Properties;
 
 using DevExpress.Utils.Menu;

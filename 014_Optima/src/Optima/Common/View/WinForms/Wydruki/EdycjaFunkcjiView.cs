@@ -14,8 +14,6 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.Messages;
 using Optima.Common.Helpers;
-using Optima.Common.Hcp;
-using Optima.Common.DAO.Wydruki;
 using Optima.Common.Exceptions;
 
 
@@ -1261,7 +1259,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdycjaFunkcjiView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaFunkcjiView));
             this.uxTabControl = new OpTabControl();
             this.uxTabPage1 = new OpTabPage();
             this.uxDaneFirmyJednostkaSamorzadowa = new OpCheckBox();

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors.Repository;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.Wydruki;
-using Optima.Printing.Enums;
 using Optima.Common.View.Presenters;
 
 namespace Optima.Common.View.WinForms.Wydruki
@@ -147,7 +146,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
 		private void InitializeComponent()
 		{
-			var componentResourceManager = new ComponentResourceManager(typeof(EdycjaPodwydrukuWydrukuZlozonegoView));
+			var componentResourceManager = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaPodwydrukuWydrukuZlozonegoView));
 			this.uxSubPrintoutNameTextBox = new OpTextBox();
 			this.uxSubPrintoutNameLabel = new OpLabel();
 			this.uxSubPrintoutPrintConditionLabel = new OpLabel();

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
-using Optima.Common.View.WinForms.Services;
 using Optima.Common.View.Wydruki;
 
 namespace Optima.Common.View.WinForms.Wydruki
@@ -141,7 +140,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void InitializeComponent()
         {
-            var resources = new ComponentResourceManager(typeof(EdycjaRecordsetuWydrukuZlozonegoView));
+            var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaRecordsetuWydrukuZlozonegoView));
             opRecordSetNameTextBox = new OpTextBox();
             opRecordSetNameLabel = new OpLabel();
             opRecordSetQueryLabel = new OpLabel();

@@ -1,13 +1,10 @@
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
-using Optima.Common.View.WinForms.Mvc.Attributes;
 using log4net;
 using Optima.Common.DataAccess;
 using Optima.Common.View;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Mvc;
-using Optima.Common.View.WinForms.Mvc.Attributes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +13,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Mvc.Attributes;
 using DevExpress.XtraEditors;
 namespace Optima.Common.View.WinForms.Wydruki
 {
@@ -37,7 +33,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdycjaWydrukuView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaWydrukuView));
             DevExpress.XtraEditors.ButtonsPanelControl.ButtonImageOptions buttonImageOptions1 = new DevExpress.XtraEditors.ButtonsPanelControl.ButtonImageOptions();
             this.uxTabControl = new Optima.Common.View.WinForms.Controls.OpTabControl();
             this.uxTabPage2 = new Optima.Common.View.WinForms.Controls.OpTabPage();

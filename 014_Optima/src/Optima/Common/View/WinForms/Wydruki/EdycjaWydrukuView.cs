@@ -226,7 +226,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// <summary>
         /// Menedżer wywołań używany przez widok
         /// </summary>
-        public Common.Logic.DynamicParametersLanguage.ICallManager CallManager
+        public global::Optima.Common.Logic.DynamicParametersLanguage.ICallManager CallManager
         {
             get { return callManager; }
         }

@@ -6,7 +6,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdycjaZestawuWydrukowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(EdycjaZestawuWydrukowView));
             this.uxTabControl = new Optima.Common.View.WinForms.Controls.OpTabControl();
             this.uxTabPage1 = new Optima.Common.View.WinForms.Controls.OpTabPage();
             this.uxKopiaElektronicznaGdzie = new Optima.Common.View.WinForms.Controls.OpRadioGroup();

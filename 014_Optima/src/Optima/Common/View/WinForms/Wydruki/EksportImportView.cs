@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.Operators;
 using Optima.Common.View;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms;

@@ -6,8 +6,6 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms.Properties;
 using Optima.Common.Logic;
-using Optima.Common.Logic.Drukowanie;
-using Optima.Common.Server;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.View.Presenters.Wydruki;
 

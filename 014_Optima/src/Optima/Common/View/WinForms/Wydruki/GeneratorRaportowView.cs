@@ -472,7 +472,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GeneratorRaportowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(GeneratorRaportowView));
             this.uxDrukujGRListMenuItem = new DevExpress.Utils.Menu.DXMenuItem();
             this.uxGRListCustomMenu_Wyslij = new DevExpress.Utils.Menu.DXMenuItem();
             this.uxImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();

@@ -2,7 +2,6 @@ using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListCont
 using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
 namespace Optima.Common.View.WinForms.Wydruki
 {
-    using Optima.Common.View.WinForms.Infrastructure.Attributes;
     using Optima.Common.View.WinForms.SMS;
     using Optima.Common.View.Wydruki;
     using Optima.Common.View.Wydruki.Email;
@@ -783,7 +782,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonfiguracjaSzablonuMailView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonfiguracjaSzablonuMailView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxTree = new OpTreeList();
             this.uxNazwa_Kol = new OpTreeListColumn();

@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
-using Optima.Common.Validation;
 using Optima.Common;
 using Optima.Common.Logic;
 using DevExpress.XtraBars;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 using Optima.Common.View.WinForms;
-using Optima.Common.View.WinForms.Validation;
 using Optima.Common.View.WinForms.Components;
 
 namespace Optima.Common.View.WinForms.Wydruki
@@ -209,7 +207,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonfiguracjaSzablonuMailwyszukaj));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonfiguracjaSzablonuMailwyszukaj));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource(this.components);
             this.uxSaveButton = new OpButton();

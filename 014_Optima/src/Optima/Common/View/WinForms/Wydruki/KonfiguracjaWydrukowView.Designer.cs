@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonfiguracjaWydrukowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonfiguracjaWydrukowView));
             this.opSplitContainerControl1 = new Optima.Common.View.WinForms.Controls.OpSplitContainerControl();
             this.uxOperatorzy_PersonalizacjaListGrid = new Optima.Common.View.WinForms.Controls.OpListGrid();
             this.uxOperatorzy_PersontalizacjaGridListView = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.Data.ExpressionEditor;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.View.Mediators.Startup;
 using Optima.Common.View.Presenters;
 using DevExpress.XtraEditors;
 using Optima.Common.View.Wydruki;
@@ -74,7 +73,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// </summary>
         /// <param name="context">Kontekst</param>
         /// <param name="args">Argumenty</param>
-        public ListaWydrukowView(ViewContext context, PrintoutsContextEventArgs args, Common.Logic.Wydruki.IPrintView PrintView)
+        public ListaWydrukowView(ViewContext context, PrintoutsContextEventArgs args, global::Optima.Common.Logic.Wydruki.IPrintView PrintView)
             : base(context)
         {
             InitializeComponent();

@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ListaZestawowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaZestawowView));
             this.uxImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
             this.opRadioGroup1 = new Optima.Common.View.WinForms.Controls.OpRadioGroup();

@@ -228,7 +228,7 @@ namespace Optima.Common.View.WinForms.Wydruki
     private void InitializeComponent()
     {
       this.components = new System.ComponentModel.Container();
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OperacjeNaWydrukachView));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OperacjeNaWydrukachView));
       this.uxRibbonPageGroup = new View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
       this.opImageList24 = new View.WinForms.Components.OpImageListFromGlobalResource(this.components);
       this.opTabControl1 = new View.WinForms.Controls.OpTabControl();

@@ -12,9 +12,7 @@ using DevExpress.XtraEditors;
 using Optima.Common.Helpers;
 using Optima.Common.Messages;
 using Optima.Common.Logic.Wydruki;
-using Optima.Common.Data;
 using Optima.Common.View.WinForms.Analizy;
-using Optima.Common.Helpers.Controls;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Controls;
@@ -229,7 +227,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			var resources = new System.ComponentModel.ComponentResourceManager(typeof(ParametryDynamiczneWydrukow));
+			var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ParametryDynamiczneWydrukow));
 			uxImageListFromGlobalResource1 = new OpImageListFromGlobalResource(components);
 			uxCancel = new OpButton();
 			layoutControl1 = new DevExpress.XtraLayout.LayoutControl();

@@ -20,7 +20,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ParametrySzukaniaWydrukowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ParametrySzukaniaWydrukowView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.opImageListFromGlobalResource1 = new OpImageListFromGlobalResource(this.components);
             this.uxSaveButton = new OpButton();

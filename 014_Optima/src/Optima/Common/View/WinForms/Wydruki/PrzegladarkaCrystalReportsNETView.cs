@@ -10,8 +10,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Docking;
 using CrystalDecisions.Windows.Forms;
 using System.Reflection;
-using Optima.Common.Helpers.Controls;
-using Optima.Common.Controls;
 using Optima.Common.Helpers;
 
 namespace Optima.Common.View.WinForms.Wydruki
@@ -163,7 +161,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 		/// </summary>
 		private void InitializeComponent()
 		{
-			var resources = new System.ComponentModel.ComponentResourceManager(typeof(PrzegladarkaCrystalReportsNETView));
+			var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(PrzegladarkaCrystalReportsNETView));
 			uxCrystalReportViewer = new CrystalDecisions.Windows.Forms.CrystalReportViewer();
 			((System.ComponentModel.ISupportInitialize)(uxStatusMessageProvider)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(uxHotKeyProvider)).BeginInit();

@@ -141,7 +141,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WarunekAutoView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WarunekAutoView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource(this.components);
             this.uxUzytkownka = new OpCheckBox();

@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using Optima.Common;
 using Optima.Common.Messages;
 using Optima.Common.View.WinForms.Analizy;
-using Optima.Common.View.WinForms.ViewActivation;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.Presenters;
@@ -341,7 +340,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WarunekPodlaczeniaWydrukuView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WarunekPodlaczeniaWydrukuView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource(this.components);
             this.uxWarunek = new OpTextArea();

@@ -88,7 +88,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WydrukWyszukajTekst));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WydrukWyszukajTekst));
             this.uxImageListFromGlobalResource1 = new OpImageListFromGlobalResource(this.components);
             this.uxCancel = new OpButton();
             this.uxDrukuj_PopupMenu = new OpPopupMenu(this.components);

@@ -8,7 +8,6 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
-using Optima.Common.View.WinForms.Services;
 using Optima.Common.View.Wydruki;
 using Optima.Common.View.Wydruki.Presenters;
 using Optima.Common.Logic;
@@ -103,7 +102,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             components = new Container();
-            var resources = new ComponentResourceManager(typeof(WydrukWyszukajTekstView));
+            var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WydrukWyszukajTekstView));
             uxImageListFromGlobalResource1 = new OpImageListFromGlobalResource(components);
             uxCancel = new OpButton();
             uxDrukuj_PopupMenu = new OpPopupMenu(components);

@@ -1,23 +1,16 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Optima.Common.EntityId;
-using Optima.Common.EntityId.Procedures;
 using Optima.Common.Logic.Enums;
-using Optima.Common.Logic.Exceptions;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Extensions;
-using Optima.Common.View.WinForms.UIModel;
 using Optima.Common.View.Wydruki;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraLayout;
-using Optima.Common.EntityId.DependencyIds;
-using Optima.Common.View.WinForms.Measurements;
 
 namespace Optima.Common.View.WinForms.Wydruki
 {

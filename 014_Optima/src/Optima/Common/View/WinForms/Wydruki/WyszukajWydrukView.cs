@@ -15,8 +15,6 @@ using DevExpress.Utils;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
 using DevExpress.XtraGrid.Columns;
-using Optima.Common.View.WinForms.Reports.Logic;
-using Optima.Common.View.WinForms.ReportsHelpers;
 using Optima.Common.View.WinForms.Wydruki;
 using Optima.Common.Logic.Wydruki;
 
@@ -123,7 +121,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WyszukajWydrukView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(WyszukajWydrukView));
             this.uxImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxList = new Optima.Common.View.WinForms.Controls.OpListGrid();

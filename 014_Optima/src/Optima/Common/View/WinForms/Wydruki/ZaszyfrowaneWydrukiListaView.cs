@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 
-using Optima.Common.View.WinForms.ViewActivation;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 

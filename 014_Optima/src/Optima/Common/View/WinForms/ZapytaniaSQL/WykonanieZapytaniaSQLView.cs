@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using Optima.Common.View;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
-using Optima.Common.Utils;
 using Optima.Common.Enums;
 using Optima.Common.View.Presenters;
 using Optima.Common.Helpers;
-using Optima.Common.View.WinForms.Helpers.Printing;
 using Optima.Common.View.WinForms.Properties;
 using System.IO;
 using RDPFileLib;
@@ -310,7 +308,7 @@ namespace Optima.Common.View.WinForms.ZapytaniaSQL
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( WykonanieZapytaniaSQLView ) );
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager( typeof( WykonanieZapytaniaSQLView ) );
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxImageList = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource( this.components );
             this.uxCancelButton = new Optima.Common.View.WinForms.Controls.OpButton();

@@ -5,7 +5,6 @@ using log4net;
 using CDNBase;
 using iKsiegowosc24Service;
 using Optima.Common.View.WinForms.SSO;
-using Optima.Common.SSO;
 using System.ServiceModel;
 using Optima.Common.View.WinForms.Properties;
 using Optima.Common.Exceptions;

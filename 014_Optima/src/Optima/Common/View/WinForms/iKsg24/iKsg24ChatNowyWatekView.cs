@@ -8,14 +8,11 @@ using DevExpress.Utils.Html;
 using iKsiegowosc24Service;
 using log4net;
 using Optima.Common.Exceptions;
-using Optima.Common.ResXLoader;
-using Optima.Common.View.Dialogs;
 using Optima.Common.View.iKsg24;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.iKsg24;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Kadry_Placowe;
 using Optima.Common.View.WinForms.Properties;
 
 namespace Optima.Common.View.WinForms.iKsg24
@@ -298,7 +295,7 @@ namespace Optima.Common.View.WinForms.iKsg24
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(iKsg24ChatNowyWatekView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24ChatNowyWatekView));
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.uxHeaderHtmlControl = new DevExpress.XtraEditors.HtmlContentControl();
             this.uxRecipientClientHtmlControl = new DevExpress.XtraEditors.HtmlContentControl();

@@ -441,7 +441,7 @@ namespace Optima.Common.View.WinForms.iKsg24
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(iKsg24KlienciEdycjaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24KlienciEdycjaView));
             Optima.Common.View.WinForms.Components.Validation.OpNipValidationRule opNipValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpNipValidationRule();
             this._validationProvider = new Optima.Common.View.WinForms.Components.OpValidationProvider(this.components);
             this.uxExchangeBranchIdDropDown = new Optima.Common.View.WinForms.Controls.OpDropDown();

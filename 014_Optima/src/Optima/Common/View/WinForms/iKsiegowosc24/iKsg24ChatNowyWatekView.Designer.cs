@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(iKsg24ChatNowyWatekView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24ChatNowyWatekView));
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.uxHeaderHtmlControl = new DevExpress.XtraEditors.HtmlContentControl();
             this.uxRecipientClientHtmlControl = new DevExpress.XtraEditors.HtmlContentControl();

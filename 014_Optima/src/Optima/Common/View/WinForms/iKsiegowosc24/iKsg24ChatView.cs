@@ -1435,7 +1435,7 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(iKsg24ChatView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24ChatView));
             this.htmlTemplate_Threads = new DevExpress.Utils.Html.HtmlTemplate();
             this.uxThreadsGroup = new DevExpress.XtraEditors.GroupControl();
             this.uxThreads = new DevExpress.XtraEditors.ListBoxControl();

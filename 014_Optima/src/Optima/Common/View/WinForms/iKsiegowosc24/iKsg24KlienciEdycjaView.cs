@@ -423,7 +423,7 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(iKsg24KlienciEdycjaView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24KlienciEdycjaView));
             Optima.Common.View.WinForms.Components.Validation.Rule.OpNipValidationRule opNipValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.Rule.OpNipValidationRule();
             this.uxValidationProvider = new Optima.Common.View.WinForms.Components.OpValidationProvider(this.components);
             this.uxExchangeBranchIdDropDown = new Optima.Common.View.WinForms.Controls.OpDropDown();

@@ -35,7 +35,7 @@ using Optima.Core.Abstractions;
 
 using log4net;
 
-namespace Optima.Common.View.WinForms.iKsiegowosc24
+namespace Optima.Common.View.WinForms.iKsg24
 {
     /// <summary>
     /// Widok listy klientów biura.
@@ -551,7 +551,7 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
         private void InicjalizujKontrolkiNaOknie()
         {
             this.components = new System.ComponentModel.Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(iKsg24KlienciListaView));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24KlienciListaView));
             this.uxValidationProvider = new Optima.Common.View.WinForms.Components.OpValidationProvider(this.components);
             this.uxKlienciList = new Optima.Common.View.WinForms.Controls.OpListGrid();
             this.uxKlienciListView = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();

@@ -12,13 +12,9 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
-using Priteno.Common.Logic;
-using Priteno.Common.Logic.DynamicParametersLanguage;
-using Priteno.Common.View.Common;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Properties;
-using Priteno.Common.ViewResources;
 using RDPFileLib;
 using Padding = DevExpress.XtraLayout.Utils.Padding;
 

@@ -17,13 +17,6 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTab;
-using Priteno.Common.Helpers;
-using Priteno.Common.Logic;
-using Priteno.Common.Logic.Analizy;
-using Priteno.Common.Logic.DynamicParametersLanguage;
-using Priteno.Common.Messages;
-using Priteno.Common.View.Presenters;
-using Priteno.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.GridViews;
@@ -54,9 +47,9 @@ namespace Priteno.Common.View.WinForms.Analizy
 {
     #region ViewAttribute
 
-    [View(ViewId.PrezentacjaWynikowAnalizView)]
-    [Procedure(ProcedureId.PrezentacjaWynikowAnalizy)]
-    public partial class PrezentacjaWynikowAnalizView : Priteno.Common.View.WinForms.OpRibbonForm, IPrezentacjaWynikowAnalizView
+    [Optima.Common.View.WinForms.View(Optima.Common.View.ViewId.PrezentacjaWynikowAnalizView)]
+    [Optima.Common.Procedure(Optima.Common.ProcedureId.PrezentacjaWynikowAnalizy)]
+    public partial class PrezentacjaWynikowAnalizView : Optima.Common.View.WinForms.OpRibbonForm, IPrezentacjaWynikowAnalizView
     {
         #region Definicje
 
@@ -2593,7 +2586,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             MainSplitter.SplitterPosition = PanelSettingsSplitterMembers;
         }
 
-        protected override void OnCurrentViewPrintCustomHeader(object sender, Components.CustomHeaderPrintEventArgs e)
+        protected override void OnCurrentViewPrintCustomHeader(object sender, global::Optima.Common.View.WinForms.Components.CustomHeaderPrintEventArgs e)
         {
             String info = "";
             // Parameters come from the analysis given to the constructor, the name from the
@@ -2628,10 +2621,10 @@ namespace Priteno.Common.View.WinForms.Analizy
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrezentacjaWynikowAnalizView));
-            this.MainSplitter = new Priteno.Common.View.WinForms.Controls.OpSplitContainerControl();
-            this.ResultTabs = new Priteno.Common.View.WinForms.Controls.OpTabControl();
-            this.uxOp_Wykres = new Priteno.Common.View.WinForms.Controls.OpTabPage();
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(PrezentacjaWynikowAnalizView));
+            this.MainSplitter = new Optima.Common.View.WinForms.Controls.OpSplitContainerControl();
+            this.ResultTabs = new Optima.Common.View.WinForms.Controls.OpTabControl();
+            this.uxOp_Wykres = new Optima.Common.View.WinForms.Controls.OpTabPage();
             this.ChartLastButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxCancel2 = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxPrzyciskOdswiez2 = new Optima.Common.View.WinForms.Controls.OpButton();
@@ -2641,26 +2634,26 @@ namespace Priteno.Common.View.WinForms.Analizy
             this.uxPanelWykres = new Optima.Common.View.WinForms.Controls.OpPanel();
             this.uxResetWykres = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxPrzyciskUstawieniaGraficzneWykresu = new Optima.Common.View.WinForms.Controls.OpButton();
-            this.uxOp_Tabela = new Priteno.Common.View.WinForms.Controls.OpTabPage();
+            this.uxOp_Tabela = new Optima.Common.View.WinForms.Controls.OpTabPage();
             this.TableLastButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxPrzyciskOdswiez = new Optima.Common.View.WinForms.Controls.OpButton();
             this.TableNextButton = new Optima.Common.View.WinForms.Controls.OpButton();
-            this.uxTabelaWynikowOp_Control = new Priteno.Common.View.WinForms.Controls.OpListGrid();
-            this.uxTabelaOpWynikow = new Priteno.Common.View.WinForms.Controls.GridViews.OpGridListView();
+            this.uxTabelaWynikowOp_Control = new Optima.Common.View.WinForms.Controls.OpListGrid();
+            this.uxTabelaOpWynikow = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();
             this.TableFirstButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.TablePreviousButton = new Optima.Common.View.WinForms.Controls.OpButton();
-            this.opGroup1 = new Priteno.Common.View.WinForms.Controls.OpGroup();
+            this.opGroup1 = new Optima.Common.View.WinForms.Controls.OpGroup();
             this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
             this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
-            this.uxRibbonPageGroup = new Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
-            this.opImageListFromGlobalResource1 = new Priteno.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
+            this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
+            this.opImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.uxMenuKontekstoweTabela = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.uxMenuKontekstoweWykres = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.uxSaveExportDialog = new System.Windows.Forms.SaveFileDialog();
             this.Tooltip = new System.Windows.Forms.ToolTip(this.components);
             this.uxSaveGridDialog = new System.Windows.Forms.SaveFileDialog();
-            this.uxWykresExport = new Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButton();
+            this.uxWykresExport = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();
@@ -3008,12 +3001,12 @@ namespace Priteno.Common.View.WinForms.Analizy
             this.PerformLayout();
         }
 
-        private Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup uxRibbonPageGroup;
+        private Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup uxRibbonPageGroup;
         private Optima.Common.View.WinForms.Controls.OpButton uxCancel;
-        private Priteno.Common.View.WinForms.Components.OpImageListFromGlobalResource opImageListFromGlobalResource1;
-        internal Priteno.Common.View.WinForms.Controls.OpTabControl ResultTabs;
-        private Priteno.Common.View.WinForms.Controls.OpTabPage uxOp_Wykres;
-        private Priteno.Common.View.WinForms.Controls.OpTabPage uxOp_Tabela;
+        private Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource opImageListFromGlobalResource1;
+        internal Optima.Common.View.WinForms.Controls.OpTabControl ResultTabs;
+        private Optima.Common.View.WinForms.Controls.OpTabPage uxOp_Wykres;
+        private Optima.Common.View.WinForms.Controls.OpTabPage uxOp_Tabela;
         private System.Windows.Forms.ContextMenuStrip uxMenuKontekstoweTabela;
         private System.Windows.Forms.ContextMenuStrip uxMenuKontekstoweWykres;
         internal Optima.Common.View.WinForms.Controls.OpButton TableFirstButton;
@@ -3022,17 +3015,17 @@ namespace Priteno.Common.View.WinForms.Analizy
         internal Optima.Common.View.WinForms.Controls.OpButton TableLastButton;
         private Optima.Common.View.WinForms.Controls.OpButton uxPrzyciskUstawieniaGraficzneWykresu;
         private Optima.Common.View.WinForms.Controls.OpButton uxPrzyciskOdswiez;
-        internal Priteno.Common.View.WinForms.Controls.OpSplitContainerControl MainSplitter;
+        internal Optima.Common.View.WinForms.Controls.OpSplitContainerControl MainSplitter;
         private System.Windows.Forms.SaveFileDialog uxSaveExportDialog;
         private System.Windows.Forms.ToolTip Tooltip;
-        private Priteno.Common.View.WinForms.Controls.OpListGrid uxTabelaWynikowOp_Control;
-        private Priteno.Common.View.WinForms.Controls.GridViews.OpGridListView uxTabelaOpWynikow;
+        private Optima.Common.View.WinForms.Controls.OpListGrid uxTabelaWynikowOp_Control;
+        private Optima.Common.View.WinForms.Controls.GridViews.OpGridListView uxTabelaOpWynikow;
         private DevExpress.XtraLayout.LayoutControl layoutControl1;
         private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
         private System.Windows.Forms.SaveFileDialog uxSaveGridDialog;
-        private Priteno.Common.View.WinForms.Controls.Ribbon.OpRibbonButton uxWykresExport;
+        private Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton uxWykresExport;
         private Optima.Common.View.WinForms.Controls.OpButton uxResetWykres;
-        private Priteno.Common.View.WinForms.Controls.OpGroup opGroup1;
+        private Optima.Common.View.WinForms.Controls.OpGroup opGroup1;
         private Optima.Common.View.WinForms.Controls.OpPanel uxPanelWykres;
         internal Optima.Common.View.WinForms.Controls.OpButton ChartLastButton;
         private Optima.Common.View.WinForms.Controls.OpButton uxCancel2;

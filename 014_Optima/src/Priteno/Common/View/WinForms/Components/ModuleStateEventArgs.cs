@@ -1,6 +1,10 @@
 using System;
+using Optima.Common;
 using Priteno.Common.View.WinForms.Controls;
 
+using Optima.Common.View.WinForms.Components;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
 using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;
 namespace Priteno.Common.View.WinForms.Components
 {

@@ -1,12 +1,16 @@
 using System;
+using Optima.Common;
+using Optima.Common.View.WinForms;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 using Priteno.Common.View.WinForms.Controls;
-using Priteno.ERP;
+using Optima.ERP;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using Optima.Common.View.WinForms.Components;
+using Optima.Common.View;
 using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;
 namespace Priteno.Common.View.WinForms.Components
 {

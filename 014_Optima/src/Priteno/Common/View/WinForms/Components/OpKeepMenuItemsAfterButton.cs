@@ -7,6 +7,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 
+using Optima.Common.View.WinForms.Components;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace Priteno.Common.View.WinForms.Components

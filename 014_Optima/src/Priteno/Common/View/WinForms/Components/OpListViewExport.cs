@@ -5,21 +5,25 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Priteno.Common.DataAccess.Common;
-using Priteno.Common.Enums;
-using Priteno.Common.Helpers;
-using Priteno.Common.Logic;
-using Priteno.Common.Logic.Log;
-using Priteno.Common.Logic.Messages;
-using Priteno.Common.View.Common;
+using Optima.Common.DataAccess.Common;
+using Optima.Common.Enums;
+using Optima.Common.Helpers;
+using Optima.Common.Logic;
+using Optima.Common.Logic.Log;
+using Optima.Common.Logic.Messages;
+using Optima.Common.View.Common;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Ribbon;
 using Priteno.Common.View.WinForms.ViewResources;
-using Priteno.Common.View.WinForms.IBard24;
+using Optima.Common.View.WinForms.IBard24;
 using log4net;
 using DevExpress.XtraBars;
 using RDPFileLib;
 
+using Optima.Common.View.WinForms.Components;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpRibbonSubItem = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSubItem;
 using IBard24FileLookup = Optima.Common.View.WinForms.IBard24.IBard24FileLookup;
 using IBard24WinFormsSupport = Optima.Common.View.WinForms.IBard24.IBard24WinFormsSupport;
@@ -531,7 +535,7 @@ namespace Priteno.Common.View.WinForms.Components
 				);
 
 			// Zapis rejestratora
-			PritenoOperationType operationType = GetOperationType(ListExportType.Data);
+			OptimaOperationType operationType = GetOperationType(ListExportType.Data);
 			string operationMessage = GetExportMessage(filePath, destinationFilePath);
 			_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
 				_ribbonForm.PritenoObjectType, _ribbonForm.PritenoObjectId, _ribbonForm.PritenoObjectName, false);
@@ -620,7 +624,7 @@ namespace Priteno.Common.View.WinForms.Components
 					);
 
 				// Zapis rejestratora
-				PritenoOperationType operationType = GetOperationType(ListExportType.Clipboard);
+				OptimaOperationType operationType = GetOperationType(ListExportType.Clipboard);
 				_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, string.Empty,
 					_ribbonForm.PritenoObjectType, _ribbonForm.PritenoObjectId, _ribbonForm.PritenoObjectName, false);
 			}
@@ -674,7 +678,7 @@ namespace Priteno.Common.View.WinForms.Components
 					);
 
 				// Zapis rejestratora
-				PritenoOperationType operationType = GetOperationType(exportType);
+				OptimaOperationType operationType = GetOperationType(exportType);
 				string operationMessage = GetExportMessage(filePath, destinationFilePath);
 				_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
 					_ribbonForm.PritenoObjectType, _ribbonForm.PritenoObjectId, _ribbonForm.PritenoObjectName, false);
@@ -784,34 +788,34 @@ namespace Priteno.Common.View.WinForms.Components
 			}
 		}
 
-		private static PritenoOperationType GetOperationType(ViewExportType exportType)
+		private static OptimaOperationType GetOperationType(ViewExportType exportType)
 		{
 			switch (exportType)
 			{
 				case ViewExportType.Xlsx:
 				// Both Excel formats are recorded as the same XLS operation.
 				case ViewExportType.Xls:
-					return PritenoOperationType.ExportEventToXLS;
+					return OptimaOperationType.EksportExcel;
 				case ViewExportType.Pdf:
-					return PritenoOperationType.ExportEventToPDF;
+					return OptimaOperationType.EksportPdf;
 				case ViewExportType.Rtf:
-					return PritenoOperationType.ExportEventToRTF;
+					return OptimaOperationType.EksportRtf;
 				case ViewExportType.Html:
-					return PritenoOperationType.ExportEventToHTML;
+					return OptimaOperationType.EksportHtml;
 				default:
 					throw new ArgumentOutOfRangeException("exportType");
 			}
 		}
 
-		private static PritenoOperationType GetOperationType(ListExportType exportType)
+		private static OptimaOperationType GetOperationType(ListExportType exportType)
 		{
 			switch (exportType)
 			{
 				case ListExportType.Data:
 					// The data export shares the XLS operation type with view exports to Excel.
-					return PritenoOperationType.ExportEventToXLS;
+					return OptimaOperationType.EksportExcel;
 				case ListExportType.Clipboard:
-					return PritenoOperationType.ExportEventToClipboard;
+					return OptimaOperationType.EksportDoSchowka;
 				default:
 					throw new ArgumentOutOfRangeException("exportType", exportType, null);
 			}

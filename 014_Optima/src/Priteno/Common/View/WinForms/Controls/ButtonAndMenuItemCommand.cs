@@ -6,6 +6,10 @@ using DevExpress.Utils.Menu;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace Priteno.Common.View.WinForms.Controls

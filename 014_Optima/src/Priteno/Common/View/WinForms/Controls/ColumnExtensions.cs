@@ -1,6 +1,10 @@
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList.Columns;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

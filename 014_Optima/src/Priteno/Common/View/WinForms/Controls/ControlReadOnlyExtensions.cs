@@ -2,8 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ControlSorting;
-using Priteno.Common.Logic;
+using Optima.Common.Logic;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IMoveContainer = Optima.Common.View.WinForms.Controls.IMoveContainer;
 using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
 using IReadOnlySupportExtended = Optima.Common.View.WinForms.Controls.IReadOnlySupportExtended;

@@ -1,6 +1,10 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpLookupInPlaceEdit = Optima.Common.View.WinForms.Controls.OpLookupInPlaceEdit;
 namespace Priteno.Common.View.WinForms.Controls
 {

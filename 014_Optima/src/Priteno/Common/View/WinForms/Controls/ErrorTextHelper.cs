@@ -3,8 +3,12 @@ using System.Linq;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils.Menu;
 using System.Windows.Forms;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Common;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	/// <summary>

@@ -3,6 +3,10 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpCurrencyAmount = Optima.Common.View.WinForms.Controls.OpCurrencyAmount;
 using OpLabel = Optima.Common.View.WinForms.Controls.OpLabel;
 using OpSpin = Optima.Common.View.WinForms.Controls.OpSpin;
@@ -68,15 +72,15 @@ namespace Priteno.Common.View.WinForms.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpCurrencySettledAmount));
-            this.uxSettlementLabel = new Priteno.Common.View.WinForms.Controls.OpLabel();
-            this.uxRemainLabel = new Priteno.Common.View.WinForms.Controls.OpLabel();
-            this.uxSettlementDenominator = new Priteno.Common.View.WinForms.Controls.OpSpin();
-            this.uxSettlementNumerator = new Priteno.Common.View.WinForms.Controls.OpSpin();
-            this.uxRemainDenominator = new Priteno.Common.View.WinForms.Controls.OpSpin();
-            this.uxRemainNumerator = new Priteno.Common.View.WinForms.Controls.OpSpin();
-            this.uxEquationSettlement = new Priteno.Common.View.WinForms.Controls.OpLabel();
-            this.uxEquationRemain = new Priteno.Common.View.WinForms.Controls.OpLabel();
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpCurrencySettledAmount));
+            this.uxSettlementLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
+            this.uxRemainLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
+            this.uxSettlementDenominator = new Optima.Common.View.WinForms.Controls.OpSpin();
+            this.uxSettlementNumerator = new Optima.Common.View.WinForms.Controls.OpSpin();
+            this.uxRemainDenominator = new Optima.Common.View.WinForms.Controls.OpSpin();
+            this.uxRemainNumerator = new Optima.Common.View.WinForms.Controls.OpSpin();
+            this.uxEquationSettlement = new Optima.Common.View.WinForms.Controls.OpLabel();
+            this.uxEquationRemain = new Optima.Common.View.WinForms.Controls.OpLabel();
             ((System.ComponentModel.ISupportInitialize)(this.uxCurrency.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxExchangeType.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxDenominator.Properties)).BeginInit();

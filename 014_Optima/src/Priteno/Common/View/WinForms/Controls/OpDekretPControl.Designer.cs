@@ -3,7 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using Priteno.Common.View.WinForms.Controls.Inner;
+using Optima.Common.View.WinForms.Controls.Inner;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using Application=System.Windows.Forms.Application;
 
 using OpForm = Optima.Common.View.WinForms.OpForm;
@@ -17,7 +21,7 @@ using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	[ToolboxItem(true)]
-	[Designer(typeof(Priteno.Common.View.WinForms.Design.Designers.OpDekretPControlDesigner))]
+	[Designer(typeof(Optima.Common.View.WinForms.Design.Designers.OpDekretPControlDesigner))]
 	public class OpDekretPControl : OpUserControl, Common.IDekretPView, IView, IDisposable, ISessionView
 	{
         private ViewId _previewViewId;
@@ -419,7 +423,7 @@ namespace Priteno.Common.View.WinForms.Controls
 		/// </summary>
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpDekretPControl));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpDekretPControl));
             this.uxFlowLayoutPanel = new OpInnerFlowLayoutPanel();
             this.uxZapisLabel = new OpInnerLabel();
             this.uxDekretPNrKs = new OpInnerTextBox();

@@ -10,7 +10,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Popup;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Controls;
-using Priteno.Common.View.WinForms.Settings.View;
+using Optima.Common.View.WinForms.Settings.View;
 
 // Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
 using Priteno.Common.View.WinForms;
@@ -181,7 +181,7 @@ namespace Optima.Common.View.WinForms.Controls
             // The repository item is registered before any instance is created.
             OpDropDownRepositoryItem.Register();
             // This registers OpDropDown with DynamicVariableValueType.Process.
-            DefaultRegistrationInfo<Control, Priteno.Common.Logic.DynamicParametersLanguage.DynamicVariableValueType>.Register(typeof(OpDropDown), Priteno.Common.Logic.DynamicParametersLanguage.DynamicVariableValueType.Process);
+            DefaultRegistrationInfo<Control, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariableValueType>.Register(typeof(OpDropDown), Optima.Common.Logic.DynamicParametersLanguage.DynamicVariableValueType.Process);
         }
 
         /// <summary>

@@ -8,16 +8,19 @@ using System.Windows.Forms;
 using CDNBase;
 using CDNHeal;
 using DevExpress.XtraEditors.Properties;
-using Priteno.Common.Helpers;
-using Priteno.Common.Logic;
-using Priteno.Common.Logic.Services;
-using Priteno.Common.View.MRU;
-using Priteno.Common.View.Presenters;
+using Optima.Common.Helpers;
+using Optima.Common.Logic;
+using Optima.Common.Logic.Services;
+using Optima.Common.View.MRU;
+using Optima.Common.View.Presenters;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.ViewResources;
-using Priteno.Common.View.WinForms.Decoration;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
 using IFilterElementControlWithRegisterChangedsTurnedOffOption = Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControlWithRegisterChangedsTurnedOffOption;
 namespace Priteno.Common.View.WinForms.Controls
@@ -231,7 +234,7 @@ namespace Priteno.Common.View.WinForms.Controls
             get { return _registerChangesTurnedOff; }
         }
 
-        public MruContext MruContext => Priteno.Common.View.MRU.MruContext.WIndowsFormApp;
+        public MruContext MruContext => Optima.Common.View.MRU.MruContext.WIndowsFormApp;
 
         public void SetMruItems(IEnumerable<string> items)
         {

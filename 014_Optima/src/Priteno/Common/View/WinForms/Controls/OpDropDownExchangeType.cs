@@ -9,9 +9,9 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors.Controls;
 
-using Priteno.Common.Helpers;
-using Priteno.Common.Logic;
-using Priteno.Common.View.Presenters;
+using Optima.Common.Helpers;
+using Optima.Common.Logic;
+using Optima.Common.View.Presenters;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.ViewResources;
@@ -19,6 +19,10 @@ using Priteno.Common.View.WinForms.ViewResources;
 using CDNBase;
 using CDNHeal;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpMultiColumnDropDown = Optima.Common.View.WinForms.Controls.OpMultiColumnDropDown;
 namespace Priteno.Common.View.WinForms.Controls {
 

@@ -1,12 +1,15 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Priteno.Common.Logic;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.Logic;
+using Optima.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Design.Designers;
-using Priteno.Common.View.WinForms.Design.Parsers;
-using Priteno.Common.Logic.Mail;
+using Optima.Common.Logic.Mail;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.CustomizedParentControlDesigner;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
@@ -23,7 +26,7 @@ namespace Priteno.Common.View.WinForms.Controls
   {
     #region Buil-time properties
 
-    private PritenoObjectTypeInfoClass m_OOTI;
+    private OptimaObjectTypeInfoClass m_OOTI;
     private ProcedureId m_ProcId;
 
     #endregion
@@ -99,12 +102,12 @@ namespace Priteno.Common.View.WinForms.Controls
 
 
     /// <summary>
-    /// Obiekt klasy PritenoObjectTypeInfoClass, używany do rozwijania makr
+    /// Obiekt klasy OptimaObjectTypeInfoClass, używany do rozwijania makr
     /// </summary>
-    [Description("Obiekt klasy PritenoObjectTypeInfoClass, używany do rozwijania makr")]
+    [Description("Obiekt klasy OptimaObjectTypeInfoClass, używany do rozwijania makr")]
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public PritenoObjectTypeInfoClass OOTI
+    public OptimaObjectTypeInfoClass OOTI
     {
       get { return m_OOTI; }
       set { m_OOTI = value; }
@@ -114,7 +117,7 @@ namespace Priteno.Common.View.WinForms.Controls
     /// <summary>
     /// procedura, w ramach której wysyłany będzie EMail 
     /// </summary>
-    [Description("Obiekt klasy PritenoObjectTypeInfoClass, używany do rozwijania makr")]
+    [Description("Obiekt klasy OptimaObjectTypeInfoClass, używany do rozwijania makr")]
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public ProcedureId ProcId
@@ -208,13 +211,13 @@ namespace Priteno.Common.View.WinForms.Controls
     #region Methods
 
     /// <summary>
-    /// While the parent OpForm has a ViewMode other than EditMode.None, the button keeps its
+    /// While the parent OpForm has a ViewMode other than ViewMode.Normal, the button keeps its
     /// current state. On any other host the state is always recomputed.
     /// </summary>
     public void LockUnLockEMailButton()
     {
       OpForm parentForm = this.ParentForm as OpForm;
-      if (parentForm != null && parentForm.ViewMode != EditMode.None)
+      if (parentForm != null && parentForm.ViewMode != Optima.Common.View.ViewMode.Normal)
         return;
 
       // The button is read-only for empty text or when MailService says mail buttons are off.
@@ -229,10 +232,10 @@ namespace Priteno.Common.View.WinForms.Controls
     /// Required designer variable.
     /// </summary>
     private System.ComponentModel.IContainer components = null;
-    private Priteno.Common.View.WinForms.Controls.OpLabel uxEMailLabel;
+    private Optima.Common.View.WinForms.Controls.OpLabel uxEMailLabel;
     private Priteno.Common.View.WinForms.Design.Controls.OpTextBoxUnreparentable uxEMail;
     private Priteno.Common.View.WinForms.Design.Controls.OpButtonUnreparentable uxEMailButton;
-    private Priteno.Common.View.WinForms.Components.OpAnalyses analysesComponent;
+    private Optima.Common.View.WinForms.Components.OpAnalyses analysesComponent;
 
     protected override void Dispose(bool disposing)
     {
@@ -251,11 +254,11 @@ namespace Priteno.Common.View.WinForms.Controls
     /// </summary>
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpEMailControl));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpEMailControl));
       this.uxEMailButton = new Priteno.Common.View.WinForms.Design.Controls.OpButtonUnreparentable();
       this.uxEMail = new Priteno.Common.View.WinForms.Design.Controls.OpTextBoxUnreparentable();
-      this.uxEMailLabel = new Priteno.Common.View.WinForms.Controls.OpLabel();
-      this.analysesComponent = new Priteno.Common.View.WinForms.Components.OpAnalyses();
+      this.uxEMailLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
+      this.analysesComponent = new Optima.Common.View.WinForms.Components.OpAnalyses();
       ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
       ((System.ComponentModel.ISupportInitialize)(this.uxEMail.Properties)).BeginInit();
       ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();

@@ -4,14 +4,17 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Priteno.Common.View.WinForms.Common;
-using Priteno.Common.View.WinForms.Helpers;
-using Priteno.Common.View.WinForms.Common.Invokes;
+using Optima.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Helpers;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 using Priteno.Common.View.WinForms.Settings.Customization;
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using DrawingSuspender = Optima.Common.View.WinForms.Common.DrawingSuspender;
 using ICustomizationPreparable = Optima.Common.View.WinForms.Settings.Customization.ICustomizationPreparable;
@@ -20,7 +23,7 @@ using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
 using OpPanelForExpandedSizeDetection = Optima.Common.View.WinForms.Controls.Infrastructure.OpPanelForExpandedSizeDetection;
 namespace Priteno.Common.View.WinForms.Controls
 {
-    public class OpFlowLayoutPanel : FlowLayoutPanel, IGlobalResourceBackgroundImage, ComponentContracts.ICustomizable, ICustomizationPreparable
+    public class OpFlowLayoutPanel : FlowLayoutPanel, IGlobalResourceBackgroundImage, Customization.ICustomizable, ICustomizationPreparable
     {
         #region Public properties
         [Description("Czy zarządzać wielkością swojego pierwszego dziecka. Wymagane przy anchorowaniu/dockowaniu dzieci gdy chcemy aby automatycznie zmieniały rozmiar.")]

@@ -2,6 +2,10 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using Priteno.Common.View.WinForms.Controls.GridViews;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpBandedGridView = Optima.Common.View.WinForms.Controls.GridViews.OpBandedGridView;
 using OpGridBandCollection = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBandCollection;
 namespace Priteno.Common.View.WinForms.Controls

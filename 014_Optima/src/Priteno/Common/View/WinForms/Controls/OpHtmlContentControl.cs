@@ -10,11 +10,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.Utils.Html.Internal;
-using Priteno.Common.Helpers;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Common;
 using System.Web;
 using System.Drawing;
-using Priteno.Common.Logic;
+using Optima.Common.Logic;
 
 using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
 namespace Priteno.Common.View.WinForms.Controls

@@ -9,19 +9,21 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Priteno.Common.Messages;
+using Optima.Common.Messages;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.Infrastructure.HtmlEditor;
-using Priteno.Common.View.WinForms.Interfaces;
+using Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor;
 using Priteno.Common.View.WinForms.Properties;
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 using Priteno.Common.View.WinForms;
 using DevExpress.XtraRichEdit;
 using DevExpress.Office.Services;
 using System.Text.RegularExpressions;
 using DevExpress.XtraTab;
-using Priteno.Common.View.WinForms.Classes;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using IEditValueControl = Optima.Common.View.WinForms.Controls.IEditValueControl;
 using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
@@ -32,7 +34,7 @@ using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
 using SyntaxHighlightModule = Optima.Common.View.WinForms.Controls.SyntaxHighlightModule;
 namespace Priteno.Common.View.WinForms.Controls {
     [ToolboxItem(true)]
-    public class OpHtmlEditor : OpUserControl, IEditValueControl, IEditValueView, Priteno.Common.INamedValue, IReadOnlySupport {
+    public class OpHtmlEditor : OpUserControl, IEditValueControl, IEditValueView, Optima.Common.INamedValue, IReadOnlySupport {
         /// <summary>
         /// Czy edytor HTML włączony
         /// </summary>
@@ -780,7 +782,7 @@ namespace Priteno.Common.View.WinForms.Controls {
             get { return base.Visible; }
         }
 
-        string Priteno.Common.INamedValue.Name {
+        string Optima.Common.INamedValue.Name {
             get { return base.Name; }
         }
 
@@ -793,7 +795,7 @@ namespace Priteno.Common.View.WinForms.Controls {
 
         #region Component Designer generated code
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpHtmlEditor));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpHtmlEditor));
             this.opTabControl1 = new OpTabControl();
             this.uxHtmlTabPage = new OpTabPage();
             this.htmlTextArea = new OpRichEditControl();

@@ -1,5 +1,9 @@
 using DevExpress.XtraEditors;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpCenaEdit = Optima.Common.View.WinForms.Controls.OpCenaEdit;
 namespace Priteno.Common.View.WinForms.Controls
 {

@@ -3,6 +3,10 @@ using System.ComponentModel;
 using DevExpress.XtraEditors.ViewInfo;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpImageAndTextButtonViewInfo = Optima.Common.View.WinForms.Controls.Infrastructure.OpImageAndTextButtonViewInfo;
 namespace Priteno.Common.View.WinForms.Controls

@@ -1,7 +1,11 @@
 using System.Drawing;
 using System.IO;
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpImage = Optima.Common.View.WinForms.Controls.OpImage;
 namespace Priteno.Common.View.WinForms.Controls
 {

@@ -1,6 +1,10 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Mask;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpSpin = Optima.Common.View.WinForms.Controls.OpSpin;
 namespace Priteno.Common.View.WinForms.Controls
 {

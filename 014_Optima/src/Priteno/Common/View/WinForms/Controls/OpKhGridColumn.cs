@@ -4,9 +4,13 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 using Priteno.Common.View.WinForms.Controls;
-using Priteno.Common.View.Common;
-using Priteno.Common.Logic;
+using Optima.Common.View.Common;
+using Optima.Common.Logic;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 namespace Priteno.Common.View.WinForms.Controls
 {

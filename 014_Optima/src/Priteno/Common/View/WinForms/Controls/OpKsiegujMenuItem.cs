@@ -1,7 +1,11 @@
 using System.ComponentModel;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Common;
 using DevExpress.Utils.Menu;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IListControl = Optima.Common.View.WinForms.Controls.IListControl;
 using OpKsiegujButton = Optima.Common.View.WinForms.Controls.OpKsiegujButton;
 namespace Priteno.Common.View.WinForms.Controls
@@ -41,11 +45,11 @@ namespace Priteno.Common.View.WinForms.Controls
     protected void Initialize()
     {
       Click += OpKsiegujMenuItem_Click;
-      this.Caption = Priteno.Common.View.ViewResources.CommonViewResources.ksiegujW;
+      this.Caption = Optima.Common.View.ViewResources.CommonViewResources.ksiegujW;
       if (!Priteno.Common.Logic.PritenoContext.Instance.LicenseManager.OnlyAnalysisLicense &&
           (Priteno.Common.Logic.PritenoContext.Instance.Ksiegowosc.RodzajKsi == 3 ||
-           Priteno.Common.Logic.PritenoContext.Instance.LicenseManager.HasLicense(Priteno.Common.Licensing.License.Dockownik)))
-        _dockowniki = Priteno.Common.Logic.PritenoContext.Instance.Ksiegowosc.RodzajKsi == 3 && !Priteno.Common.Logic.PritenoContext.Instance.LicenseManager.HasAnyOfLicense(new []{Priteno.Common.Licensing.License.Magazynier, Priteno.Common.Licensing.License.MagazyniekCap});
+           Priteno.Common.Logic.PritenoContext.Instance.LicenseManager.HasLicense(Optima.Common.Licensing.License.Dockownik)))
+        _dockowniki = Priteno.Common.Logic.PritenoContext.Instance.Ksiegowosc.RodzajKsi == 3 && !Priteno.Common.Logic.PritenoContext.Instance.LicenseManager.HasAnyOfLicense(new []{Optima.Common.Licensing.License.Magazynier, Optima.Common.Licensing.License.MagazyniekCap});
       else
         _dockowniki = true;
     }
@@ -101,7 +105,7 @@ namespace Priteno.Common.View.WinForms.Controls
 
     #endregion
 
-    void List_BeforePopupMenu(object sender, Priteno.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs e)
+    void List_BeforePopupMenu(object sender, Optima.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs e)
     {
       // Disabled by default. It stays so with no current row, or when _dockowniki is true.
       this.Enabled = false;

@@ -10,14 +10,15 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using Contracts2;
-using Priteno.Common.Logic;
+using Optima.Common.Logic;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Localization;
-using Priteno.Common.View.WinForms.Skins;
 using Priteno.Common.View.WinForms.Design.Editors;
-using Priteno.Common.View.WinForms.Controls.Infrastructure.Accessibility;
-using Priteno.Common.View.WinForms.Controls.Extra;
+using Optima.Common.View.WinForms.Controls.Infrastructure.Accessibility;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IDefaultActionPerformer = Optima.Common.View.WinForms.Controls.IDefaultActionPerformer;
 using IEditValueControl = Optima.Common.View.WinForms.Controls.IEditValueControl;
 using IEnterSensitiveControl = Optima.Common.View.WinForms.Controls.IEnterSensitiveControl;
@@ -32,7 +33,7 @@ namespace Priteno.Common.View.WinForms.Controls
     /// </summary>
     [ToolboxItem(true)]
     public class OpPopupButton 
-        : PopupContainerEdit, IDefaultActionPerformer, IGlobalResourceBackgroundImage, IReadOnlySupportExtended, IEnterSensitiveControl, IEditValueControl, ILockable
+        : PopupContainerEdit, IDefaultActionPerformer, IGlobalResourceBackgroundImage, IReadOnlySupportExtended, IEnterSensitiveControl, IEditValueControl, ILockable, IErrorControl
     {
         #region Fields
 

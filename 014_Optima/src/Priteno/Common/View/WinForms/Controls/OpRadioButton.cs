@@ -5,7 +5,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Priteno.Common.Logic.DynamicParametersLanguage;
+using Optima.Common.Logic.DynamicParametersLanguage;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 using RadioButtons;
@@ -18,7 +18,7 @@ using IFilterElementControl = Optima.Common.View.WinForms.Controls.Infrastructur
 namespace Optima.Common.View.WinForms.Controls
 {
 	[ToolboxItem(true)]
-	public class OpRadioButton : CheckEdit, IDefaultActionPerformer, IGlobalResourceBackgroundImage, IReadOnlySupport, IEnterSensitiveControl, IFilterElementControl, IEditValueControl, IEditValueView, INamedValue, IErrorControl, Contracts2.ILockable, ComponentContracts.ICustomizable
+	public class OpRadioButton : CheckEdit, IDefaultActionPerformer, IGlobalResourceBackgroundImage, IReadOnlySupport, IEnterSensitiveControl, IFilterElementControl, IEditValueControl, IEditValueView, INamedValue, IErrorControl, Contracts2.ILockable, Customization.ICustomizable
 	{
 		/// <summary>
 		/// Runs once before the first instance is made, so the event keys and type registrations

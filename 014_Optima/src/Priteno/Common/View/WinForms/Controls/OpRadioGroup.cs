@@ -8,11 +8,11 @@ using ControlStateBinding;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Priteno.Common.Logic.DynamicParametersLanguage;
+using Optima.Common.Logic.DynamicParametersLanguage;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Designers;
 using Priteno.Common.View.WinForms.Design.Editors;
-using Priteno.Common.View.WinForms.Settings.View;
+using Optima.Common.View.WinForms.Settings.View;
 
 // Moved from Priteno.Common.View.WinForms.Controls: its callers name it under Optima.Common.View.WinForms.Controls.
 using Priteno.Common.View.WinForms;

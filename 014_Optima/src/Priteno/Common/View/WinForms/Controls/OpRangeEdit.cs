@@ -7,16 +7,21 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using Priteno.Common.Helpers;
-using Priteno.Common.View.WinForms.Common;
-using Priteno.Common.View.WinForms.Controls.Inner;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Controls.Inner;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Design;
 using Priteno.Common.View.WinForms.Design.Designers;
 using Priteno.Common.View.WinForms.Design.Editors;
-using Priteno.Common.View.WinForms.Settings.View;
+using Optima.Common.View.WinForms.Design.Editors;
+using Optima.Common.View.WinForms.Settings.View;
 using Priteno.Common.View.WinForms.ViewResources;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using AdjustingDecimalBoundEventArgs = Optima.Common.View.WinForms.Controls.AdjustingDecimalBoundEventArgs;
 using Bound = Optima.Common.View.WinForms.Controls.Bound;
 using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
@@ -458,7 +463,7 @@ namespace Priteno.Common.View.WinForms.Controls
         private Bound GetBound(object sender)
         {
             // Anything other than the From spin counts as the upper bound.
-            return sender == uxFromSpin ? Priteno.Common.View.WinForms.Controls.Bound.Lower : Priteno.Common.View.WinForms.Controls.Bound.Higher;
+            return sender == uxFromSpin ? Optima.Common.View.WinForms.Controls.Bound.Lower : Optima.Common.View.WinForms.Controls.Bound.Higher;
         }
 
         private void AdjustBounds(Bound changedBoundIndex)
@@ -625,7 +630,7 @@ namespace Priteno.Common.View.WinForms.Controls
 
         private void InitializeComponent()
         {
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof(OpRangeEdit));
+            var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpRangeEdit));
             uxFromSpin = new OpInnerSpin();
             uxToSpin = new OpInnerSpin();
             uxMainPanel = new OpInnerFlowLayoutPanel();

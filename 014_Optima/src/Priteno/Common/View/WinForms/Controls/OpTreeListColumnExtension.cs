@@ -1,3 +1,7 @@
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
 namespace Priteno.Common.View.WinForms.Controls
 {

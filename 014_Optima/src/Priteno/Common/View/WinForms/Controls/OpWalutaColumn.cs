@@ -1,5 +1,9 @@
-using Priteno.Common.View.Common;
+using Optima.Common.View.Common;
 
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 namespace Priteno.Common.View.WinForms.Controls
 {

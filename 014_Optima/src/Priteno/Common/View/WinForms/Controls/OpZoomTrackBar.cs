@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Settings.View;
+using Optima.Common.View.WinForms.Settings.View;
 
 using ControlSettingPersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode;
 using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;

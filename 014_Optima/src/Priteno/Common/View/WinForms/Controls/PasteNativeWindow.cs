@@ -1,5 +1,4 @@
 using System;
-using Priteno.Common.MultiLanguage;
 using System.Windows.Forms;
 using System.Security.Permissions;
 using DevExpress.XtraEditors.DXErrorProvider;

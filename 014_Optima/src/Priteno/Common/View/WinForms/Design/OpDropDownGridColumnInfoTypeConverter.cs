@@ -5,6 +5,9 @@ using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 using System.Reflection;
 
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpMultiColumnDropDownColumnInfo = Optima.Common.View.WinForms.Controls.OpMultiColumnDropDownColumnInfo;
 namespace Priteno.Common.View.WinForms.Design
 {

@@ -1,14 +1,4 @@
-using Priteno.Common.View.Presenters;
-using Priteno.Common.Logic;
-using Priteno.Common.Logic.Provider;
-using Priteno.Common.Logic.Helpers;
 using System.Windows.Forms;
-using Priteno.Common.Logic.Log;
-using Priteno.Common.Logic.BusinessObjects;
-using Priteno.Common.Logic.Query;
-using Priteno.Common.View.WinForms.View;
-using Priteno.Common.View.WinForms.Helpers;
-using Priteno.Common.Logic.ObjectInfo;
 
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using ItemDeletingAssuranceLanralioy = Optima.Common.View.WinForms.Lanralioies.ItemDeletingAssuranceLanralioy;

@@ -1,5 +1,3 @@
-using Priteno.Common.Core;
-using Priteno.Common.Core.Lookups;
 using System;
 using System.Windows.Forms;
 

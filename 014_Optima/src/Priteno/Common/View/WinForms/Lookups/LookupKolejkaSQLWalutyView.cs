@@ -5,13 +5,9 @@ using System.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using Priteno.Common.Exceptions;
-using Priteno.Common.View.Lookups;
 using DevExpress.XtraEditors;
-using Priteno.Common.View.MRU;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Views.Grid;
-using Priteno.Common.View.Presenters.Lookups;
 using System.Linq;
 
 using LookupKolejkaSQLView = Optima.Common.View.WinForms.Lookups.LookupKolejkaSQLView;

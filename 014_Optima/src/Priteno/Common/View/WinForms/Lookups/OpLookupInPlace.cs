@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using System;
 using System.ComponentModel;
-using Priteno.Common.Exceptions;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
-using Priteno.Common.View.Lookups;
 using DevExpress.XtraEditors;
 
 using LookupType = Optima.Common.View.WinForms.Lookups.LookupType;

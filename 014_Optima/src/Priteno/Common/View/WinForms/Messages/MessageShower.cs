@@ -1,10 +1,11 @@
 using System;
 using System.Runtime.InteropServices;
-using Priteno.Common.Exceptions;
-using Priteno.Common.Logic.Log;
-using Priteno.Common.Logic.Messages;
-using Priteno.Common.Messages;
-using ViewResult = Priteno.Common.Logic.Messages.ViewResult;
+using Optima.Common.Exceptions;
+using Optima.Common.Logic.Log;
+using Optima.Common.Logic.Messages;
+using Optima.Common.Messages;
+using Optima.Common.View.WinForms;
+using ViewResult = Optima.Common.Logic.Messages.ViewResult;
 
 using ViewManager = Optima.Common.View.WinForms.ViewManager;
 namespace Priteno.Common.View.WinForms.Messages
@@ -36,12 +37,12 @@ namespace Priteno.Common.View.WinForms.Messages
 
         #region ShowMessage
 
-        public ViewResult ShowMessage(PritenoMessageId messageId)
+        public ViewResult ShowMessage(OptimaMessageId messageId)
         {
             return ViewManager.ShowMessage(messageId).ToViewResult();
         }
 
-        public ViewResult ShowMessage(PritenoMessageId messageId, string parameter)
+        public ViewResult ShowMessage(OptimaMessageId messageId, string parameter)
         {
             return ViewManager.ShowMessage(messageId, parameter).ToViewResult();
         }
@@ -50,7 +51,7 @@ namespace Priteno.Common.View.WinForms.Messages
         /// With several arguments of mixed types this overload is chosen. A single string argument
         /// binds to the string overload above instead.
         /// </summary>
-        public ViewResult ShowMessage(PritenoMessageId messageId, params object[] parameters)
+        public ViewResult ShowMessage(OptimaMessageId messageId, params object[] parameters)
         {
             return ViewManager.ShowMessage(messageId, parameters).ToViewResult();
         }
@@ -59,7 +60,7 @@ namespace Priteno.Common.View.WinForms.Messages
         /// Chosen only when every argument is a MessageParameter. Mixing in plain objects falls
         /// back to the object[] overload.
         /// </summary>
-        public ViewResult ShowMessage(PritenoMessageId messageId, params MessageParameter[] parameters)
+        public ViewResult ShowMessage(OptimaMessageId messageId, params MessageParameter[] parameters)
         {
             return ViewManager.ShowMessage(messageId, parameters).ToViewResult();
         }
@@ -117,7 +118,7 @@ namespace Priteno.Common.View.WinForms.Messages
             return ViewManager.ShowMessage(exception).ToViewResult();
         }
 
-        public ViewResult ShowMessage(PritenoMessageException exception)
+        public ViewResult ShowMessage(OptimaMessageException exception)
         {
             return ViewManager.ShowMessage(exception).ToViewResult();
         }
@@ -127,7 +128,7 @@ namespace Priteno.Common.View.WinForms.Messages
             return ViewManager.ShowMessage(exception).ToViewResult();
         }
 
-        public ViewResult ShowMessage(PritenoMessage message)
+        public ViewResult ShowMessage(OptimaMessage message)
         {
             return ViewManager.ShowMessage(message).ToViewResult();
         }

@@ -28,7 +28,7 @@ namespace Priteno.Common.View.WinForms.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Priteno.Common.View.WinForms.Properties.Wizardy", typeof(Wizardy).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Priteno.Common.View.WinForms.Properties.Wizardy", typeof(Wizardy));
                     resourceMan = temp;
                 }
                 return resourceMan;

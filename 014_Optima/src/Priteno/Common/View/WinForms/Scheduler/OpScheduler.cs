@@ -26,15 +26,10 @@ using DevExpress.XtraScheduler.Localization;
 using DevExpress.XtraScheduler.Native;
 using DevExpress.XtraScheduler.Printing;
 using Localization=DevExpress.XtraScheduler.Localization;
-using Priteno.Common.Helpers;
-using Priteno.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Scheduler.Events;
 using Priteno.Common.View.WinForms.Scheduler.Options;
-using Priteno.Common.View.WinForms.Scheduler.Views;
 using Priteno.Common.View.WinForms.Settings.Common;
-using Priteno.Common.View.WinForms.Settings.View;
 using Priteno.Common.View.WinForms.ViewResources;
 
 using AllowCopyAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.AllowCopyAppointmentsDataEventArgs;

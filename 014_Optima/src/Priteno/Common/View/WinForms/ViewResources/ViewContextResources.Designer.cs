@@ -19,7 +19,7 @@ namespace Priteno.Common.View.WinForms.ViewResources {
 		internal static global::System.Resources.ResourceManager ResourceManager {
 			get {
 				if ((object.ReferenceEquals(resourceMan, null))) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Priteno.Common.View.WinForms.ViewResources.ViewContextResources", typeof(ViewContextResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Priteno.Common.View.WinForms.ViewResources.ViewContextResources", typeof(ViewContextResources));
                     resourceMan = temp;
 				}
 				return resourceMan;

@@ -13,7 +13,7 @@ namespace Priteno.Common.View.WinForms.Wydruki
     using Priteno.Common.View.WinForms.Controls.Ribbon;
     using Priteno.Common.View.WinForms.Components;
 
-    [View(ViewId.WydrukiDlgParametrySzukaniaPozycji)]
+    [Optima.Common.View.WinForms.View(Optima.Common.View.ViewId.WydrukiDlgParametrySzukaniaPozycji)]
     public class ParametrySzukaniaElementowView : OpForm, IView
     {
         #region Zdarzenia i zarządzanie nimi
@@ -140,7 +140,7 @@ namespace Priteno.Common.View.WinForms.Wydruki
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ParametrySzukaniaElementowView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ParametrySzukaniaElementowView));
             this.uxRibbonPageGroup = new OpRibbonPageGroup();
             this.uxImageList = new OpImageListFromGlobalResource(this.components);
             this.uxSaveButton = new OpButton();

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Optima.Common.Logic.AiAgent.ClientProfile.Advice;
 using Optima.Common.Logic.AiAgent.ClientProfile.Agent;
-using Optima.Common.Logic.AiAgent.ClientProfile.Facts;
 using Optima.Common.Logic.AiAgent.ClientProfile.Models;
 using Optima.Common.Logic.AiAgent.ClientProfile.Report;
 

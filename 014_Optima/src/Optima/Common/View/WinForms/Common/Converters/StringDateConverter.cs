@@ -70,7 +70,7 @@ namespace Optima.Common.View.WinForms.Common.Converters
 				}
 				else
 				{
-					e.Value = str.ToDateTimeFromClarion();
+					e.Value = int.Parse(str, System.Globalization.CultureInfo.InvariantCulture).ToDateTimeFromClarion();
 				}
 			}
 		}

@@ -4,10 +4,8 @@ using ICDNBase;
 
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
-using Optima.Common.Services;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Ribbon;
-using Optima.Common.View.WinForms.Services;
 
 using System;
 using System.Linq;

@@ -439,7 +439,7 @@ public void ZaladujWidoki()
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpBRRibbonPageGroup));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpBRRibbonPageGroup));
             this.uxRibbonCRM = new OpRibbonButton();
             this.uxRibbonOBD = new OpRibbonButton();
             this.uxRibbonOperacjeSeryjne = new OpRibbonButton();

@@ -25,7 +25,6 @@ using GridSummaryControllers;
 using GridViewBehaviors;
 using GridViewContracts;
 using HiddenColumns;
-using Interaction;
 using ItemMenus;
 using MenuItemHelpers;
 using Optima.Common.Helpers;
@@ -69,7 +68,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
     /// Representuje kontrolkę OpGridControl w formie widoku zrzutowanego (Banded).
     /// Dziedziczy z <see cref="BandedGridView"/>
     /// </summary>
-    public class OpBandedGridView : BandedGridView, IEditInPlaceViewer, Contracts3.IPageSelectionKeeper, ISelectionDataViewer, GridState.IGroupKeepOnRefresh, IListItemManipulationDataViewer, ISuspendUpdate, IEditableDataViewer, IColumnHider, IColumnSortingViewer, IGridViewFacade, IExportableComponent, IItemMenuProvider, IAutoScrollable
+    public class OpBandedGridView : BandedGridView, IEditInPlaceViewer, RowSelection.IRowSelectionViewer, ISelectionDataViewer, GroupKeeping.IGroupKeepingSource, IListItemManipulationDataViewer, ISuspendUpdate, IEditableDataViewer, IColumnHider, IGridViewFacade, IExportableComponent, IItemMenuProvider, IAutoScrollable
     {
         private static readonly object ValidateColumnValueEvent = new object();
         private static readonly object InvalidColumnValueEvent = new object();
@@ -1176,7 +1175,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         #endregion
 
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/PageRowCount/*" />
-        int Contracts3.IPageSelectionKeeper.PageRowCount
+        int RowSelection.IRowSelectionViewer.PageRowCount
         {
             get
             {
@@ -1212,13 +1211,13 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         }
 
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/LockSelectionKeep/*" />
-        void Contracts3.IPageSelectionKeeper.LockSelectionKeep()
+        void RowSelection.IRowSelectionViewer.LockSelectionKeep()
         {
             this.selectionLockKeep++;
         }
 
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/UnlockSelectionKeep/*" />
-        void Contracts3.IPageSelectionKeeper.UnlockSelectionKeep()
+        void RowSelection.IRowSelectionViewer.UnlockSelectionKeep()
         {
             // The counter never goes below zero, so extra unlocks are harmless.
             if (this.selectionLockKeep > 0)
@@ -1228,7 +1227,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         }
 
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/RequiresGroupKeepOnRefresh/*" />
-        bool GridState.IGroupKeepOnRefresh.RequiresGroupKeepOnRefresh
+        bool GroupKeeping.IGroupKeepingSource.RequiresGroupKeepOnRefresh
         {
             get
             {
@@ -1237,7 +1236,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             }
         }
 
-        int Contracts3.IPageSelectionKeeper.TopRowIndex
+        int RowSelection.IRowSelectionViewer.TopRowIndex
         {
             get { return TopRowIndex; }
             set { TopRowIndex = value; }

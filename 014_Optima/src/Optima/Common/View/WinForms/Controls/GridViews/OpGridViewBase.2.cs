@@ -23,13 +23,12 @@ using Optima.Common.View.WinForms.Settings.SettingItems;
 using Optima.Common.View.WinForms.Properties;
 using AutoScroll;
 using CheckboxGrid;
-using Contracts3;
+using RowSelection;
 using DataViewerCore;
 using Grid.Models;
-using GridState;
+using GroupKeeping;
 using GridViewBehaviors;
 using GridViewContracts;
-using Interaction;
 using PartialSummaryViews;
 using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
 using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
@@ -38,7 +37,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
     /// <summary>
     /// Bazowy grid view dla mechanizmu data binding.
     /// </summary>
-    public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable
+    public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable
     {
         #region IEditableDataViewer implementation
 

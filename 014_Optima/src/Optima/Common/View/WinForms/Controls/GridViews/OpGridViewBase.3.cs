@@ -19,7 +19,7 @@ using System.Windows.Forms;
 
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
-    public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, Contracts3.IRowSelectionViewer, ISelectionDataViewer, GridState.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, Interaction.IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
+    public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, RowSelection.IRowSelectionViewer, ISelectionDataViewer, GroupKeeping.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
     {
         DisplayMode IChangeableDisplayMode.DisplayMode
         {

@@ -13,16 +13,11 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Optima.Common.View.WinForms.ViewResources;
-using Optima.Common.View.WinForms.Components.Preview;
 using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
 using Optima.Common.View.WinForms.Controls.GridViews.Options;
-using Optima.Common.View.WinForms.Controls.GridViews.Printing;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Data;
-using Optima.Common.View.WinForms.Enums;
 using Optima.Common.View.WinForms.GridSupport;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.DataInfo;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Linq;
 using AutoScroll;
 using CheckboxGrid;
-using Contracts3;
+using RowSelection;
 using DataViewerCore;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -22,14 +22,12 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using GridState;
+using GroupKeeping;
 using GridSummaryControllers;
 using GridViewContracts;
-using Interaction;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
-using Optima.Common.View.WinForms.Components.Filter.Default;
 using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
 using Optima.Common.View.WinForms.Controls.GridViews.Options;
 using Optima.Common.View.WinForms.Controls.Helpers;
@@ -43,7 +41,7 @@ using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
 using UserColumnStyleProperties = Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.UserColumnStyleProperties;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
-	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable
+	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable
 	{
 		/// <summary>
 		/// Places clear-filter first and separates it from the items that follow.

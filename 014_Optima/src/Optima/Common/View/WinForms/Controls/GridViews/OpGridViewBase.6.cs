@@ -25,7 +25,6 @@ using DevExpress.Utils;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.Helpers;
 using Optima.Common.View.WinForms.Controls.GridViews.Options.Column;
-using Optima.Common.View.WinForms.Controls.GridViews.Options.Editors;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
@@ -42,9 +41,9 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         IDataViewer,
         IMasterViewer,
         IDetailViewer,
-        Contracts3.IRowSelectionViewer,
+        RowSelection.IRowSelectionViewer,
         ISelectionDataViewer,
-        GridState.IGroupKeepingSource,
+        GroupKeeping.IGroupKeepingSource,
         PartialSummaryViews.IPartialSummaryViewer,
         DataViewerCore.ISummaryHost,
         IMultiSelectionDataViewer,
@@ -54,7 +53,6 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         ICustomMenuItemsControl,
         CheckboxGrid.ICheckboxGridView,
         GridViewContracts.IGridViewFacade,
-        Interaction.IColumnSortingViewer,
         IExportableComponent,
         IChangeableDisplayMode,
         ICustomizableUnboundListViewer,
@@ -783,7 +781,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             DecrementLockDepth();
         }
 
-        int Contracts3.IRowSelectionViewer.TopRowIndex
+        int RowSelection.IRowSelectionViewer.TopRowIndex
         {
             get { return base.TopRowIndex; }
             set { base.TopRowIndex = value; }

@@ -6,17 +6,16 @@ using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using AutoScroll;
 using CheckboxGrid;
-using Contracts3;
+using RowSelection;
 using DataViewerCore;
-using GridState;
+using GroupKeeping;
 using GridViewContracts;
-using Interaction;
 using PartialSummaryViews;
 
 using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
 using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
 namespace Optima.Common.View.WinForms.Controls.GridViews {
-	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable {
+	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, IRowSelectionViewer, ISelectionDataViewer, IGroupKeepingSource, IPartialSummaryViewer, ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, ICheckboxGridView, IGridViewFacade, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, IAutoScrollable {
 
 		public partial class CustomCursorInGridCellEventArgs : EventArgs {
 			/// <summary>

@@ -27,7 +27,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 	/// <summary>
 	/// bazowy widok siatki
 	/// </summary>
-	public abstract partial class OpGridViewBase : DevExpress.XtraGrid.Views.Grid.GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, Contracts3.IRowSelectionViewer, ISelectionDataViewer, GridState.IGroupKeepingSource, Selection.IPartialSummaryViewer, ViewSupport.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, Checkboxes.ICheckboxGridView, HostContracts.IGridViewFacade, Interaction.IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
+	public abstract partial class OpGridViewBase : DevExpress.XtraGrid.Views.Grid.GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, RowSelection.IRowSelectionViewer, ISelectionDataViewer, GroupKeeping.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
 	{
 		/// <summary>
 		/// true jeżeli wskazany punkt znajduje się w polu wyboru w stopce

@@ -23,7 +23,7 @@ using System.Windows.Forms;
 using DataViewerFieldNamesChangedEventArgs = Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs;
 namespace Optima.Common.View.WinForms.Controls.GridViews
 {
-    public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, Contracts3.IRowSelectionViewer, ISelectionDataViewer, GridState.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, Interaction.IColumnSortingViewer, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
+    public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, RowSelection.IRowSelectionViewer, ISelectionDataViewer, GroupKeeping.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
     {
         public override object GetRowCellValue(int rowHandle, [Localizable(false)] string fieldName)
         {
@@ -605,7 +605,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         #region IServerModeListDataViewer
 
-        int Contracts3.IRowSelectionViewer.PageRowCount
+        int RowSelection.IRowSelectionViewer.PageRowCount
         {
             get
             {
@@ -637,17 +637,17 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         /// Each lock must be matched by UnlockSelectionKeep, since both adjust the shared update
         /// depth.
         /// </summary>
-        void Contracts3.IRowSelectionViewer.LockSelectionKeep()
+        void RowSelection.IRowSelectionViewer.LockSelectionKeep()
         {
             IncrementUpdateDepth();
         }
 
-        void Contracts3.IRowSelectionViewer.UnlockSelectionKeep()
+        void RowSelection.IRowSelectionViewer.UnlockSelectionKeep()
         {
             DecrementUpdateDepth();
         }
 
-        bool GridState.IGroupKeepingSource.RequiresGroupKeepOnRefresh
+        bool GroupKeeping.IGroupKeepingSource.RequiresGroupKeepOnRefresh
         {
             get
             {

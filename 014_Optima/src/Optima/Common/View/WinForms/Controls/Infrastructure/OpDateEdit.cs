@@ -13,7 +13,6 @@ using DevExpress.Accessibility;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.Utils;
-using Optima.Common.View.WinForms.Utilities;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure

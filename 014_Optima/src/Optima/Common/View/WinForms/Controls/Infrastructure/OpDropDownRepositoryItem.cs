@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Registrator;
-using Optima.Common.View.WinForms.Controls.Feat.Infrastructure.Controls.ClipButton;
 using Optima.Common.View.ViewResources;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;

@@ -27,20 +27,15 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Links;
 using DevExpress.XtraGrid.Views.Printing;
-using Optima.Common.Constants;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.Properties;
-using Optima.Common.UserNotifications;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls.GridViews;
-using Optima.Common.View.WinForms.Controls.GridViews.ExportUtilities;
 using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.GridSupport;
-using Optima.Common.View.WinForms.Printing;
-using Optima.Common.View.WinForms.Windows;
 using Optima.Common.View.WinForms.Settings;
 using Optima.Common.View.WinForms.Settings.Additional;
 using Optima.Common.View.WinForms.Settings.Customization;
@@ -57,11 +52,9 @@ using AutoScroll;
 using CheckboxGrid;
 using Contracts2;
 using Events;
-using Extensions2;
+using MailSerialSending;
 using Grid.Models;
-using GridSelectionContracts;
 using GridViewContracts;
-using Interaction;
 using ParentVisibility;
 
 using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
@@ -770,28 +763,28 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 		#region IExportable Implementation
 		public void ExportView(string filePath, string sheetName, ViewExportType exportType, bool selectedOnly)
 		{
-			if (base.MainView is IColumnSortingViewer viewExportable)
+			if (base.MainView is IExportableComponent viewExportable)
 				viewExportable.ExportView(filePath, sheetName, exportType, selectedOnly);
 		}
 
 		//-------------------------------------------------------------------------
 		[Browsable(false)]
-		public bool AllowExportToIBard24 => base.MainView is IColumnSortingViewer viewExportable && viewExportable.AllowExportToIBard24;
+		public bool AllowExportToIBard24 => base.MainView is IExportableComponent viewExportable && viewExportable.AllowExportToIBard24;
 
 		[Browsable(false)]
-		public bool SupportsSelectedOnlyExport => MainView is IColumnSortingViewer viewExportable ? viewExportable.SupportsSelectedOnlyExport : false;
+		public bool SupportsSelectedOnlyExport => MainView is IExportableComponent viewExportable ? viewExportable.SupportsSelectedOnlyExport : false;
 
 		//-------------------------------------------------------------------------
 		public void ExportDataToXls(string filePath, string sheetName, bool selectedOnly)
 		{
-			if (base.MainView is IColumnSortingViewer viewExportable)
+			if (base.MainView is IExportableComponent viewExportable)
 				viewExportable.ExportDataToXls(filePath, sheetName, selectedOnly);
 		}
 
 		//-------------------------------------------------------------------------
 		public void ExportToClipboard(string title, bool selectedOnly)
 		{
-			if (base.MainView is IColumnSortingViewer viewExportable)
+			if (base.MainView is IExportableComponent viewExportable)
 				viewExportable.ExportToClipboard(title, selectedOnly);
 		}
 		#endregion

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Mask;
-using Optima.Common.View.WinForms.Controls.Infrastructure.HelperClasses;
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {

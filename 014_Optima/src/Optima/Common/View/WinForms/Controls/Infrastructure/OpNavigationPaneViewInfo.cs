@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraNavBar.ViewInfo;
-using NavigationContracts;
 
 using IOverflowMenuPopupSource = OverflowMenus.IOverflowMenuPopupSource;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure

@@ -17,8 +17,6 @@ using BZKEYhFifgiTh4mvEsZp;
 
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
-using Optima.Common.View.WinForms.Controls.Infrastructure.MenuCommands;
-using Optima.Common.View.WinForms.Controls.Infrastructure.Validation;
 using Optima.Common.Helpers;
 
 #endregion

@@ -1,9 +1,8 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using Optima.Common.ExtensionMethods;
 using BarItemMenuAdapters;
-using RibbonLinks;
+using MenuConverters;
 using System.Linq;
 using System.Windows.Forms;
 

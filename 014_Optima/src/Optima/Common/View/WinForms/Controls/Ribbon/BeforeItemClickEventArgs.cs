@@ -1,5 +1,4 @@
 using DevExpress.XtraBars;
-using Optima.Common.ExtensionMethods;
 
 
 namespace Optima.Common.View.WinForms.Controls.Ribbon

@@ -1,5 +1,4 @@
 using DevExpress.XtraBars;
-using Optima.Common.ExtensionMethods;
 using System;
 
 

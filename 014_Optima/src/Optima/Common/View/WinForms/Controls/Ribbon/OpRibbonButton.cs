@@ -23,7 +23,7 @@ namespace Optima.Common.View.WinForms.Controls.Ribbon
     /// Używać zamiast BarButtonItem aby przycisk mógł odpalać domyślną opcję OpPopupMenu, czy też mieć definiowaną
     /// zmienność na przyciskach menu w trakcie wykonywania kodu aplikacji
     /// </summary> 
-    public class OpRibbonButton : BarButtonItem, IGlobalResourceGlyph, IDropDownShortcutHost, RibbonLinks.IMenuConverterFactory, IShortcutHost, IEnabledSupport, IReadOnlySupport
+    public class OpRibbonButton : BarButtonItem, IGlobalResourceGlyph, IDropDownShortcutHost, MenuConverters.IMenuConverterFactory, IShortcutHost, IEnabledSupport, IReadOnlySupport
     {
         /// <summary>
         /// Each key is a unique object identity used to find this event's handlers in the shared
@@ -545,7 +545,7 @@ namespace Optima.Common.View.WinForms.Controls.Ribbon
             set { base.Down = value; }
         }
 
-        BarItemMenuAdapter RibbonLinks.IMenuConverterFactory.CreateMenuConverter(BarItemLink link)
+        BarItemMenuAdapter MenuConverters.IMenuConverterFactory.CreateMenuConverter(BarItemLink link)
         {
             BarButtonItemLink buttonLink = link as BarButtonItemLink;
             // The PopupMenu and Check tests are checked before the DropDown style. A

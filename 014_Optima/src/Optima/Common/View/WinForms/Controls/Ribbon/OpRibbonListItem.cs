@@ -6,8 +6,7 @@ using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 using DevExpress.XtraBars;
 using BarItemMenuAdapters;
-using RibbonLinks;
-using MenuAdapters;
+using MenuConverters;
 
 using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
 using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;

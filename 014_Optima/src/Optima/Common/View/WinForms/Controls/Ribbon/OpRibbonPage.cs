@@ -1,11 +1,9 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using Optima.Common.ExtensionMethods;
 using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using T = Optima.Common.Helpers.Text;
 
 namespace Optima.Common.View.WinForms.Controls.Ribbon
 {

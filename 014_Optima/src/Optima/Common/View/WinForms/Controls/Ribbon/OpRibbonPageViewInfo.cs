@@ -11,7 +11,6 @@ using DevExpress.XtraBars.Localization;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraEditors;
-using Optima.Common.ExtensionMethods;
 
 
 namespace Optima.Common.View.WinForms.Controls.Ribbon

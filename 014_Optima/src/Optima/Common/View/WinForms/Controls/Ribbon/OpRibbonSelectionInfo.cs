@@ -5,8 +5,6 @@ using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraBars.ViewInfo;
 using Optima.Common.Helpers;
 using DropDownShortcuts;
-using ShortcutHosts;
-using DropDownHosts;
 using System.Linq;
 
 

@@ -1,6 +1,5 @@
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Ribbon.Drawing;
-using Optima.Common.ExtensionMethods;
 using System.ComponentModel;
 
 namespace Optima.Common.View.WinForms.Controls.Ribbon

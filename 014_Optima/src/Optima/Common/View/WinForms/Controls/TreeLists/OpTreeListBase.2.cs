@@ -14,21 +14,15 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.ColumnUserFiltering;
 using DevExpress.XtraTreeList.Grouping;
 using DevExpress.XtraTreeList.Nodes;
-using Extensions2;
+using MailSerialSending;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.OleDb.Xls;
-using Optima.Common.Dtos;
 using Optima.Common.Helpers;
-using Optima.Common.View.WinForms.Builders;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Settings.Colors;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.Settings.Global;
-using Optima.Common.View.WinForms.Settings.Shortcut;
 using Optima.Common.View.WinForms.Settings.View;
-using Optima.Common.View.WinForms.Skins;
-using Optima.Common.WS.Client.Helpers;
 using ParentVisibility;
 using TreeListKeyCollection;
 
@@ -729,7 +723,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
             foreach (TreeListColumn c in this.Columns) {
                 // Only columns with a footer summary are recorded; an entry that was recorded
                 // earlier is kept even after its column's summary is set to None.
-                if (c.SummaryFooter != SummaryItemType.None) {
+                if (c.SummaryFooter != DevExpress.XtraTreeList.SummaryItemType.None) {
                     summaryTypeByColumn[c] = c.SummaryFooter;
                     summaryFormatByColumn[c] = c.SummaryFooterStrFormat;
                 }
@@ -876,8 +870,8 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
             try {
                 foreach (IUserColumn usrCol in UserColumns) {
                     if (usrCol is TreeListColumn col) {
-                        col.SummaryFooter = SummaryItemType.None;
-                        col.RowFooterSummary = SummaryItemType.None;
+                        col.SummaryFooter = DevExpress.XtraTreeList.SummaryItemType.None;
+                        col.RowFooterSummary = DevExpress.XtraTreeList.SummaryItemType.None;
                     }
                 }
             } finally {

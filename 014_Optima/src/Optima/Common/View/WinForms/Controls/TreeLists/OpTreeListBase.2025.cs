@@ -40,7 +40,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
     using TreeListCheckBase;
     using ParentVisibility;
     using Contracts2;
-    using Extensions2;
+    using MailSerialSending;
 
     /// <summary>
     /// Klasa bazowa dla kontrolek <b>OpTreeList</b> oraz <b>OpCheckTreeList</b> 
@@ -289,7 +289,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                 isLoadingSettings = true;
                 var handler = (EventHandler)Events[dataBoundKey];
                 if (handler != null)
-                    handler(this, EventArgs.Empty);
+                    handler(this, System.EventArgs.Empty);
                 isLoadingSettings = false;
 
                 RaiseDataRefreshed();
@@ -1048,7 +1048,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         /// </summary>
         /// <example>
         /// <code>
-        /// protected void OnClick (object sender, EventArgs e)
+        /// protected void OnClick (object sender, System.EventArgs e)
         /// {
         ///     OpCheckTreeList m = sender as OpCheckTreeList;
         ///     m.DataSource = Supplier.All();
@@ -1163,7 +1163,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         {
             var handler = (EventHandler)Events[columnPropertyChangedKey];
             if (handler != null)
-                handler(this, EventArgs.Empty);
+                handler(this, System.EventArgs.Empty);
         }
 
         internal void AddAfterFilterRowValueChangeHandler(EventHandler value) => Events.AddHandler(settingListChangedKey, value);
@@ -1174,7 +1174,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         {
             var handler = (EventHandler)Events[settingListChangedKey];
             if (handler != null)
-                handler(this, EventArgs.Empty);
+                handler(this, System.EventArgs.Empty);
         }
 
         protected override void OnFilterRowValueChanging(TreeListColumn column, object value)

@@ -11,23 +11,19 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
-using Extensions2;
+using MailSerialSending;
 using Optima.Common.Helpers;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Controls.TreeLists.Controllers;
 using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
 using Optima.Common.View.WinForms.Controls.TreeLists.Options;
-using Optima.Common.View.WinForms.Menu;
-using Optima.Common.View.WinForms.Menu.Controllers;
 using Optima.Common.View.WinForms.Settings.Additional;
 using Optima.Common.View.WinForms.Settings.Customization;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.View;
-using Optima.Common.View.WinForms.Skins;
 using ParentVisibility;
 using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
 using OpTreeListOptionsBehaviorBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsBehaviorBase;
@@ -141,7 +137,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             add { Events.AddHandler(nodeChangedKey, value); }
             remove { Events.RemoveHandler(nodeChangedKey, value); }
         }
-        protected void OnReadOnlyChanged(EventArgs e)
+        protected void OnReadOnlyChanged(System.EventArgs e)
         {
             EventHandler handler = Events[nodeChangedKey] as EventHandler;
             if (handler != null) handler(this, e);
@@ -160,7 +156,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                 if (ReadOnly != value)
                 {
                     isPrinting = value;
-                    OnReadOnlyChanged(EventArgs.Empty);
+                    OnReadOnlyChanged(System.EventArgs.Empty);
                 }
             }
         }

@@ -14,18 +14,12 @@ using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using DevExpress.XtraTreeList.ViewInfo;
-using Optima.Common.Controls.EditForms;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.View.Helpers;
 using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.View.WinForms.Components;
-using Optima.Common.View.WinForms.Controls.Hosts;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Controls.Infrastructure.KeyBindings;
-using Optima.Common.View.WinForms.Controls.Infrastructure.Rollable;
-using Optima.Common.View.WinForms.Controls.Infrastructure.SearchPanel;
-using Optima.Common.View.WinForms.Controls.TreeLists.Forms;
 using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
 using Optima.Common.View.WinForms.Controls.TreeLists.Operations;
 using Optima.Common.View.WinForms.Settings.Additional;
@@ -62,7 +56,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         IExtendedExportableComponent, ISearchSupportListControl,
         ICaptureKeyControl,
         ParentVisibility.IParentVisibilityListener,
-        IChangeableDisplayMode, Extensions2.IMailSerialSendingView,
+        IChangeableDisplayMode, MailSerialSending.IMailSerialSendingView,
         ICustomizableUnboundListControl,
         IOriginalCollectionDataControl,
         ICustomizableUnboundListViewer,
@@ -109,7 +103,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         /// <summary>
         /// Raises the base update lock while the base handles the binding-context change.
         /// </summary>
-        protected override void OnBindingContextChanged(EventArgs e)
+        protected override void OnBindingContextChanged(System.EventArgs e)
         {
             LockUpdateDataSourceCore++;
             base.OnBindingContextChanged(e);
@@ -198,7 +192,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         /// isSummaryEnabled is only set when a loader existed, so without one ReloadDataSource runs
         /// on every show.
         /// </summary>
-        protected override void OnVisibleChanged(EventArgs e)
+        protected override void OnVisibleChanged(System.EventArgs e)
         {
             base.OnVisibleChanged(e);
             if (Visible && !isDefaultLoaded)
@@ -712,7 +706,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                 var eh = (EventHandler)Events[checkBoxSelectionChangedKey];
                 if (eh != null)
                 {
-                    eh(this, EventArgs.Empty);
+                    eh(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -906,7 +900,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             return dataAdapter ?? dataSource;
         }
 
-        private void OnDataProviderSourceChanged(object sender, EventArgs e)
+        private void OnDataProviderSourceChanged(object sender, System.EventArgs e)
         {
             UpdateDataSource(DataSource);
         }

@@ -18,12 +18,10 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Printing;
-using Extensions2;
+using MailSerialSending;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
-using Optima.Common.View.WinForms.CommonDialogs;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
-using Optima.Common.View.WinForms.Resources.Images;
 using Optima.Common.View.WinForms.Settings;
 using Optima.Common.View.WinForms.Settings.Additional;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
@@ -157,7 +155,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
         protected internal virtual void OnItemSelect() {
             var eh = Events[itemSelectedKey] as EventHandler;
             if(eh != null)
-                eh(this, EventArgs.Empty);
+                eh(this, System.EventArgs.Empty);
         }
 
         protected internal virtual void OnItemAccepted(TreeListNode node, ListControlAcceptCause acceptCause) {
@@ -227,7 +225,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
             if(DeletingEnabled) {
                 var eh = Events[deleteSelectedItemsKey] as EventHandler;
                 if(eh != null) {
-                    eh(this, EventArgs.Empty);
+                    eh(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -238,7 +236,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
             EnsureFocusedNode();
             var eh = Events[dataRefreshedKey] as EventHandler;
             if(eh != null) {
-                eh(this, EventArgs.Empty);
+                eh(this, System.EventArgs.Empty);
             }
         }
 
@@ -247,14 +245,14 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
             // InvalidCastException, where the "as" casts above just skip the call.
             EventHandler eh = (EventHandler)Events[beforeSaveDefaultLayoutKey];
             if(eh != null) {
-                eh(this, EventArgs.Empty);
+                eh(this, System.EventArgs.Empty);
             }
         }
 
         protected void RaiseAfterRestoreLayout() {
             EventHandler eh = (EventHandler)Events[afterRestoreLayoutEvent];
             if(eh != null) {
-                eh(this, EventArgs.Empty);
+                eh(this, System.EventArgs.Empty);
             }
         }
 
@@ -268,7 +266,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
         protected virtual void OnDataReloaded() {
             var eh = Events[dataReloadedKey] as EventHandler;
             if(eh != null) {
-                eh(this, EventArgs.Empty);
+                eh(this, System.EventArgs.Empty);
             }
         }
 
@@ -466,7 +464,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
         protected void RaiseAfterFilterNodes() {
             EventHandler eh = (EventHandler)Events[afterFilterNodesKey];
             if(eh != null)
-                eh(this, EventArgs.Empty);
+                eh(this, System.EventArgs.Empty);
         }
 
         /// <summary>

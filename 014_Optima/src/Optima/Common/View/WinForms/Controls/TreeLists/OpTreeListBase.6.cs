@@ -18,7 +18,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.ViewInfo;
-using Extensions2;
+using MailSerialSending;
 using Grid.Models;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
@@ -402,7 +402,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
 
         #region Event handlers
 
-        private void OnAddNewItemMenuClick(object sender, EventArgs e)
+        private void OnAddNewItemMenuClick(object sender, System.EventArgs e)
         {
             // Enabled is checked again on click because it can change after the menu was built.
             if (AddingEnabled)
@@ -412,7 +412,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             }
         }
 
-        private void OnAddSerialMenuClick(object sender, EventArgs e)
+        private void OnAddSerialMenuClick(object sender, System.EventArgs e)
         {
             if (AddingSerialEnabled)
             {
@@ -421,12 +421,12 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             }
         }
 
-        private void OnShowRowSummaryChecked(object sender, EventArgs e)
+        private void OnShowRowSummaryChecked(object sender, System.EventArgs e)
         {
             OptionsView.ShowRowFooterSummary = (sender as DXMenuCheckItem).Checked;
         }
 
-        private void OnShowSummaryFooterChecked(object sender, EventArgs e)
+        private void OnShowSummaryFooterChecked(object sender, System.EventArgs e)
         {
             OptionsView.ShowSummaryFooter = (sender as DXMenuCheckItem).Checked;
         }
@@ -436,12 +436,12 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             c.Visible = false;
         }
 
-        private void OnCollapseAllClick(object sender, EventArgs ea)
+        private void OnCollapseAllClick(object sender, System.EventArgs ea)
         {
             this.CollapseAll();
         }
 
-        private void OnExpandAllClick(object sender, EventArgs ea)
+        private void OnExpandAllClick(object sender, System.EventArgs ea)
         {
             this.ExpandAll();
         }
@@ -1023,7 +1023,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                 EventHandler resetHandler = (EventHandler)Events[layoutResetKey];
                 if (resetHandler != null)
                 {
-                    resetHandler(this, EventArgs.Empty);
+                    resetHandler(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -1081,7 +1081,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             }
         }
 
-        private void OnSummariesForSelectedChecked(object sender, EventArgs e)
+        private void OnSummariesForSelectedChecked(object sender, System.EventArgs e)
         {
             SummariesForSelectedNodes = (sender as DXMenuCheckItem).Checked;
 

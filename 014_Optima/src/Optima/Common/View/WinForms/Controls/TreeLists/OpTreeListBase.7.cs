@@ -1,6 +1,5 @@
 #nullable enable
 
-using Common.View;
 using Contracts2;
 using DevExpress.Data;
 using DevExpress.Utils.Menu;
@@ -10,11 +9,10 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.ViewInfo;
-using Extensions2;
+using MailSerialSending;
 using Grid.Models;
 using log4net;
 using Optima.Common.DataAccess;
-using Optima.Common.Filters;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls.GridViews;
@@ -24,9 +22,6 @@ using Optima.Common.View.WinForms.Settings;
 using Optima.Common.View.WinForms.Settings.Additional;
 using Optima.Common.View.WinForms.Settings.Customization;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
-using Optima.Common.View.WinForms.Settings.Export;
-using Optima.Common.View.WinForms.Settings.Export.GridViewIters;
-using Optima.Common.View.WinForms.Settings.Export.TreeListExprots;
 using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.SettingItems;
 using Optima.Common.View.WinForms.Settings.View;
@@ -125,62 +120,62 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             RefreshIfFieldsChanged(e.ModifiedExpressions, e.RequireReloadAll);
         }
 
-        private void OnMenuItemAcceptedClick(object sender, EventArgs e)
+        private void OnMenuItemAcceptedClick(object sender, System.EventArgs e)
         {
             OnItemAccepted(ListControlAcceptCause.MenuItem);
         }
 
-        private void OnEditItemClick(object sender, EventArgs e)
+        private void OnEditItemClick(object sender, System.EventArgs e)
         {
             RaiseEditItem();
         }
 
-        private void OnDeleteSelectedItemsClick(object sender, EventArgs e)
+        private void OnDeleteSelectedItemsClick(object sender, System.EventArgs e)
         {
             RaiseDeleteSelectedItems();
         }
 
-        private void OnAddItemToSelectionClick(object sender, EventArgs e)
+        private void OnAddItemToSelectionClick(object sender, System.EventArgs e)
         {
             AddItemToSelection();
         }
 
-        private void OnCheckBoxSelectAllClick(object sender, EventArgs e)
+        private void OnCheckBoxSelectAllClick(object sender, System.EventArgs e)
         {
             CheckBoxSelectAll();
         }
 
-        private void OnInvertSelectionClick(object sender, EventArgs e)
+        private void OnInvertSelectionClick(object sender, System.EventArgs e)
         {
             InvertSelection();
         }
 
-        private void OnCheckBoxUnselectAllClick(object sender, EventArgs e)
+        private void OnCheckBoxUnselectAllClick(object sender, System.EventArgs e)
         {
             CheckBoxUnselectAll();
         }
 
-        private void OnCopyCurrentNodeToClipboardClick(object sender, EventArgs e)
+        private void OnCopyCurrentNodeToClipboardClick(object sender, System.EventArgs e)
         {
             CopyCurrentNodeToClipboard();
         }
 
-        private void OnCopyCurrentCellToClipboardClick(object sender, EventArgs e)
+        private void OnCopyCurrentCellToClipboardClick(object sender, System.EventArgs e)
         {
             CopyCurrentCellToClipboard();
         }
 
-        private void OnCopyTotalSummariesToClipboardClick(object sender, EventArgs e)
+        private void OnCopyTotalSummariesToClipboardClick(object sender, System.EventArgs e)
         {
             CopyTotalSummariesToClipboard();
         }
 
-        private void OnAuxiliaryItemClick(object sender, EventArgs e)
+        private void OnAuxiliaryItemClick(object sender, System.EventArgs e)
         {
             SaveLayoutIfAllowed();
         }
 
-        private void OnClearColumnsFilterClick(object sender, EventArgs e)
+        private void OnClearColumnsFilterClick(object sender, System.EventArgs e)
         {
             ClearColumnsFilter();
         }
@@ -753,7 +748,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             e.Effect = targetItemNode == null ? DragDropEffects.None : DragDropEffects.Move;
         }
 
-        protected void ProcessRowDragDropOnDragLeave(EventArgs e)
+        protected void ProcessRowDragDropOnDragLeave(System.EventArgs e)
         {
             if (!NodeDragDropEnabled)
                 return;

@@ -61,7 +61,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         ICaptureKeyControl,
         ParentVisibility.IParentVisibilityListener,
         IChangeableDisplayMode,
-        Extensions2.IMailSerialSendingView,
+        MailSerialSending.IMailSerialSendingView,
         ICustomizableUnboundListControl,
         IOriginalCollectionDataControl,
         ICustomizableUnboundListViewer,

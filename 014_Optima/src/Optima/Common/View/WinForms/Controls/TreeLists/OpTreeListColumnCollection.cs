@@ -1,7 +1,6 @@
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
-using Optima.Common.View.WinForms.Helpers.Styles;
 
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {

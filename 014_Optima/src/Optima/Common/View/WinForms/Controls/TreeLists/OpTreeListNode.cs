@@ -4,7 +4,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.TreeLists.Options;
-using Optima.Common.View.WinForms.Settings.Customization.ListCustomization.Sums;
 using System;
 using System.ComponentModel;
 using System.Drawing;

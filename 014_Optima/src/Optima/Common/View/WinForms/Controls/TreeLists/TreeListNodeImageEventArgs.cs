@@ -6,7 +6,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
     /// <summary>
     /// Event data letting a handler choose the image shown for a node.
     /// </summary>
-    public class TreeListNodeImageEventArgs : EventArgs
+    public class TreeListNodeImageEventArgs : System.EventArgs
     {
         OpTreeListNode node;
         object item;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.View.WinForms.Design.Designers.ActionLists;
-using Optima.Common.View.WinForms.Design.Helpers;
 using Optima.Common.View.WinForms.Lookups;
 
 using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;

@@ -7,7 +7,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Design.Designers.ActionLists;
-using Optima.Common.View.WinForms.Design.Helpers;
 using OpGroupDesign;
 
 namespace Optima.Common.View.WinForms.Design.Designers

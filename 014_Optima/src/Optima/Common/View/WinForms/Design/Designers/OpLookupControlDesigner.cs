@@ -4,7 +4,6 @@ using System.ComponentModel.Design;
 using System.Windows.Forms.Design.Behavior;
 using DevExpress.XtraEditors;
 using Optima.Common.View.WinForms.Design.Designers.ActionLists;
-using Optima.Common.View.WinForms.Design.Helpers;
 using Optima.Common.View.WinForms.Lookups;
 
 using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;

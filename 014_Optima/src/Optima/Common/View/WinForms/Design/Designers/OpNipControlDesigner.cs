@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Design.Enums;
-using Optima.Common.View.WinForms.Design.Helpers;
 
 using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 namespace Optima.Common.View.WinForms.Design.Designers

@@ -8,7 +8,6 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
-using Optima.Common.View.WinForms.Design.Helpers;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Optima.Common.View.WinForms.Design.Designers

@@ -145,7 +145,7 @@ public class DevExFilterParser : IFilterParser
         /// Every occurrence of each key's OriginalText is replaced with the converter's text for
         /// its value.
         /// </summary>
-        public string SetParameterValues(string expression, IDictionary<FilterOperand, object> dictionary, Common.DataAccess.Querying.IFieldValueConverter converter)
+        public string SetParameterValues(string expression, IDictionary<FilterOperand, object> dictionary, global::Optima.Common.DataAccess.Querying.IFieldValueConverter converter)
         {
             StringBuilder newExpression = new StringBuilder();
             newExpression.Append(expression);

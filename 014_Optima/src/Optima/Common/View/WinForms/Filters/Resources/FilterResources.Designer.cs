@@ -26,7 +26,7 @@ namespace Optima.Common.View.WinForms.Filters.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Optima.Common.View.WinForms.Filters.Resources.FilterResources", typeof(FilterResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.Filters.Resources.FilterResources", typeof(FilterResources));
                     resourceMan = temp;
                 }
                 return resourceMan;

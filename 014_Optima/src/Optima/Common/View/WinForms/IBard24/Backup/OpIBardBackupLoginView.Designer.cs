@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.IBard24.Backup
     /// </summary>
     private void InitializeComponent()
     {
-      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpIBardBackupLoginView));
+      System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpIBardBackupLoginView));
       this.uxInfoLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
       this.uxServerAdminInfoLabel = new Optima.Common.View.WinForms.Controls.OpLabel();
       this.uxServerAdminLogin = new Optima.Common.View.WinForms.Controls.OpTextBox();

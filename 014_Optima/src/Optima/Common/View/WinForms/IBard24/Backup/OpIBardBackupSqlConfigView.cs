@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Optima.Common.Logic.IBard24.Backup.Data;
 using Optima.Common.View;
-using Optima.Common.View.Infrastructure;
 using Optima.Common.View.IBard24.Backup;
 using Optima.Common.View.Presenters.IBard24.Backup;
 using Optima.Common.View.WinForms.Controls;
@@ -148,7 +147,7 @@ namespace Optima.Common.View.WinForms.IBard24.Backup
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpIBardBackupSqlConfigView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpIBardBackupSqlConfigView));
 			this.uxSqlLoginInfoLabel1 = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxSqlLoginInfoLabel2 = new Optima.Common.View.WinForms.Controls.OpLabel();
 			this.uxSqlLoginUserNameLabel = new Optima.Common.View.WinForms.Controls.OpLabel();

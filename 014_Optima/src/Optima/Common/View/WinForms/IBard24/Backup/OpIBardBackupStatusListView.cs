@@ -374,7 +374,7 @@ namespace Optima.Common.View.WinForms.IBard24.Backup
         private void InitializeComponent()
         {
             this._components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpIBardBackupStatusListView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpIBardBackupStatusListView));
             this.uxStatusList = new OpListGrid();
             this.uxStatusListGridView = new OpGridListView();
             this.uxGridColumnBackupStatus = new OpGridColumn();

@@ -8,7 +8,7 @@ namespace Optima.Common.View.WinForms.IBard24.Backup
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpIBardBackupWizardView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpIBardBackupWizardView));
             this.uxWizard = new Optima.Common.View.WinForms.Controls.OpWizard();
             this.uxWizardPageWelcomeDefault = new DevExpress.XtraWizard.WelcomeWizardPage();
             this.uxWizardPageServersInfo = new DevExpress.XtraWizard.WizardPage();

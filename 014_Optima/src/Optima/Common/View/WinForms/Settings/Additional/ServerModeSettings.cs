@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Grid;
 using Optima.Common.View.WinForms.Settings.Customization;
 
 namespace Optima.Common.View.WinForms.Settings.Additional

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Settings.Customization;
-using Optima.Common.View.WinForms.Settings.View.DefaultQualifier;
 using Optima.Common.View.WinForms.Controls.Inner;
 using Optima.Common.View.WinForms.Settings.View;
 using Optima.Designer.Panels;

@@ -2981,7 +2981,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization
 		private void InitializeComponent()
 		{
 			components = new Container();
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(AdditionalSettDesignView));
+			ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(AdditionalSettDesignView));
 			GridLevelNode gridLevelNode1 = new GridLevelNode();
 			splitContainerControl1 = new OpSplitContainerControl();
 			flowLayoutPanel1 = new OpFlowLayoutPanel();

@@ -375,7 +375,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RegExpSettingsView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RegExpSettingsView));
 			uxApplyFromTextArea = new Optima.Common.View.WinForms.Controls.OpButton();
 			uxCancel = new Optima.Common.View.WinForms.Controls.OpButton();
 			uxRegExp = new Optima.Common.View.WinForms.Controls.OpTextArea();
@@ -528,18 +528,18 @@ namespace Optima.Common.View.WinForms.Settings.Customization
 		}
 		#endregion
 
-		private Common.View.WinForms.Controls.OpButton uxApplyFromTextArea;
-		private Common.View.WinForms.Controls.OpButton uxCancel;
-		private Common.View.WinForms.Controls.OpTextArea uxRegExp;
-		private Common.View.WinForms.Controls.OpTextArea uxDescription;
-		private Common.View.WinForms.Controls.OpLabel uxLabelRegExp;
-		private Common.View.WinForms.Controls.OpLabel uxLabelCaption;
-		private Common.View.WinForms.Controls.OpLabel uxLabelDropDown;
-		private Common.View.WinForms.Controls.OpButton uxAdd;
-		private Common.View.WinForms.Controls.OpLabel uxLabelName;
-		private Common.View.WinForms.Controls.OpTextBox uxName;
-		private Common.View.WinForms.Controls.OpButton uxRemove;
-		private Common.View.WinForms.Controls.OpButton uxExpand;
-		private Common.View.WinForms.Controls.OpListBox uxPersistedItemsList;
+		private global::Optima.Common.View.WinForms.Controls.OpButton uxApplyFromTextArea;
+		private global::Optima.Common.View.WinForms.Controls.OpButton uxCancel;
+		private global::Optima.Common.View.WinForms.Controls.OpTextArea uxRegExp;
+		private global::Optima.Common.View.WinForms.Controls.OpTextArea uxDescription;
+		private global::Optima.Common.View.WinForms.Controls.OpLabel uxLabelRegExp;
+		private global::Optima.Common.View.WinForms.Controls.OpLabel uxLabelCaption;
+		private global::Optima.Common.View.WinForms.Controls.OpLabel uxLabelDropDown;
+		private global::Optima.Common.View.WinForms.Controls.OpButton uxAdd;
+		private global::Optima.Common.View.WinForms.Controls.OpLabel uxLabelName;
+		private global::Optima.Common.View.WinForms.Controls.OpTextBox uxName;
+		private global::Optima.Common.View.WinForms.Controls.OpButton uxRemove;
+		private global::Optima.Common.View.WinForms.Controls.OpButton uxExpand;
+		private global::Optima.Common.View.WinForms.Controls.OpListBox uxPersistedItemsList;
 	}
 }

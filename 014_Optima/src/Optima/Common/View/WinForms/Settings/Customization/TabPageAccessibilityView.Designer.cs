@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization {
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TabPageAccessibilityView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(TabPageAccessibilityView));
 			this.uxTree = new Optima.Common.View.WinForms.Controls.OpTreeList();
 			this.uxTreeColumnName = new Optima.Common.View.WinForms.Controls.OpTreeListColumn();
 			this.uxTreeColumnValue = new Optima.Common.View.WinForms.Controls.OpTreeListColumn();

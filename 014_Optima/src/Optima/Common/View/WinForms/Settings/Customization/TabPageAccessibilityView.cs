@@ -3,10 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Optima.Common.Util;
-using Optima.Common.View.Controllers.Shared;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Util;
 
 namespace Optima.Common.View.WinForms.Settings.Customization {
 	[SuppressMessage("ReSharper", "UsePatternMatching")]

@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonfiguracjaSzablonuMailView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonfiguracjaSzablonuMailView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxTree = new Optima.Common.View.WinForms.Controls.OpTreeList();
             this.uxNazwa_Kol = new Optima.Common.View.WinForms.Controls.OpTreeListColumn();

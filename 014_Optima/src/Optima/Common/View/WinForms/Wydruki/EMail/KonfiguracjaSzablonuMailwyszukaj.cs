@@ -126,7 +126,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonfiguracjaSzablonuMailwyszukaj));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(KonfiguracjaSzablonuMailwyszukaj));
 			this.uxRibbonPageGroup = new OpRibbonPageGroup();
 			this.uxImageList = new OpImageListFromGlobalResource(this.components);
 			this.uxSaveButton = new OpButton();

@@ -53,7 +53,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ListaSzablonowMailView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaSzablonowMailView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.uxDodaj = new Optima.Common.View.WinForms.Controls.OpButton();
@@ -191,7 +191,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
             this.Controls.Add(this.uxDodaj);
             this.DeleteButton = this.uxUsun;
             this.EditButton = this.uxEdytuj;
-            this.EditViewId = Optima.Common.ViewId.MailingTemplateView;
+            this.EditViewId = Optima.Common.View.ViewId.MailingTemplateView;
             this.ListControl = this.uxTemplatesList;
             this.MinimumSize = this.Size;
             this.Name = "ListaSzablonowMailView";

@@ -37,7 +37,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Optima.Common.View.WinForms.Wydruki.EMail.MacrosListView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(Optima.Common.View.WinForms.Wydruki.EMail.MacrosListView));
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.uxMacroList = new Optima.Common.View.WinForms.Controls.OpMultiColumnDropDown();

@@ -1,11 +1,5 @@
 using CDNBase;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.DynamicSelector;
-using Optima.Common.Logic.PluginListener;
-using Optima.Common.Logic.SchedulerExpression;
-using Optima.Common.Logic.TOTReport;
-using Optima.Common.View.WinForms.Formatki;
-using Optima.Common.View.WinForms.ToolTips;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;

@@ -20,41 +20,36 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Priteno.Common.Extensions;
-using Priteno.Common.Helpers;
-using Priteno.Common.View.WinForms.Common;
-using Priteno.Common.View.WinForms.Controls.Helpers;
+using Optima.Common.Extensions;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Controls.Helpers;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.Models;
-using Priteno.Common.View.WinForms.Interfaces;
-using Priteno.Common.View.WinForms.Interfaces.ActivateStateInfo;
-using Priteno.Common.View.WinForms.Settings.Additional;
-using Priteno.Common.View.Presenters.ListEventArgs;
+using Optima.Common.View.WinForms.Settings.Additional;
+using Optima.Common.View.Presenters.ListEventArgs;
 using HiddenColumns;
 using ItemMenus;
 using Grid.Models;
 using MenuItemHelpers;
 using HideException = DevExpress.Utils.HideException;
 using CellValueChangedEventArgs = DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs;
-using OpSublistGridOptionsBehavior = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsBehavior;
-using OpSublistGridOptionsEditForm = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsEditForm;
-using OpSublistGridOptionsHint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsHint;
-using OpSublistGridOptionsLayout = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsLayout;
-using OpSublistGridOptionsPrint = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsPrint;
-using OpSublistGridOptionsSelection = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsSelection;
-using OpSublistGridOptionsView = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsView;
-using OpSublistGridOptionsImageLoad = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsImageLoad;
-using OpSublistGridOptionsCustomization = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsCustomization;
-using OpSublistGridOptionsFind = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsFind;
-using OpSublistGridOptionsScrollAnnotations = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsScrollAnnotations;
-using OpSublistGridOptionsClipboard = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsClipboard;
-using OpSublistGridOptionsNavigation = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsNavigation;
-using OpSublistGridOptionsFilter = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsFilter;
-using OpSublistGridOptionsMenu = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsMenu;
-using OpSublistGridOptionsDetail = Priteno.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsDetail;
+using OpSublistGridOptionsBehavior = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsBehavior;
+using OpSublistGridOptionsEditForm = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsEditForm;
+using OpSublistGridOptionsHint = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsHint;
+using OpSublistGridOptionsLayout = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsLayout;
+using OpSublistGridOptionsPrint = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsPrint;
+using OpSublistGridOptionsSelection = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsSelection;
+using OpSublistGridOptionsView = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsView;
+using OpSublistGridOptionsImageLoad = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsImageLoad;
+using OpSublistGridOptionsCustomization = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsCustomization;
+using OpSublistGridOptionsFind = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsFind;
+using OpSublistGridOptionsScrollAnnotations = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsScrollAnnotations;
+using OpSublistGridOptionsClipboard = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsClipboard;
+using OpSublistGridOptionsNavigation = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsNavigation;
+using OpSublistGridOptionsFilter = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsFilter;
+using OpSublistGridOptionsMenu = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsMenu;
+using OpSublistGridOptionsDetail = Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist.OpSublistGridOptionsDetail;
 using DevExpress.XtraGrid.Views.Grid.Handler;
-using Priteno.Common.Views.Helpers.ListColumns;
-using Priteno.Common.Resources.Localization;
 
 // Moved from Priteno.Common.View.WinForms.Controls.GridViews: its callers name it under Optima.Common.View.WinForms.Controls.GridViews.
 using Priteno.Common.View.WinForms;
@@ -633,7 +628,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
     /// </summary>
     public override bool UpdateCurrentRow() {
 
-      object currentRow = Priteno.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(DataController.CurrentControllerRowObject);
+      object currentRow = Optima.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(DataController.CurrentControllerRowObject);
       bool res = base.UpdateCurrentRow();
 
       if(lockCurrentRowEditning) return false;
@@ -654,7 +649,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
     /// </summary>
     public override void CancelUpdateCurrentRow() {
       cancelling = true;
-      object currentRow = Priteno.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(DataController.CurrentControllerRowObject);
+      object currentRow = Optima.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(DataController.CurrentControllerRowObject);
       bool wasFocusedRowAdded = DataController.IsNewItemRowEditing;
       base.CancelUpdateCurrentRow();
       if(!lockCurrentRowEditning) {
@@ -867,7 +862,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
       if(e.Valid) {
         OpSublistGrid owner = GridControl as OpSublistGrid;
         if(owner != null) {
-          ValidatingEditInPlaceListEventArgs args = new ValidatingEditInPlaceListEventArgs(Priteno.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(e.Row));
+          ValidatingEditInPlaceListEventArgs args = new ValidatingEditInPlaceListEventArgs(Optima.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(e.Row));
           owner.RaiseValidatingItem(args);
           e.Valid = !args.Cancel;
         }
@@ -1009,7 +1004,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
       // With no editable column, the row is reported as saved at once and all editing state is
       // reset, so no editor is opened and the grid is not locked.
       if(this.editableColumns.Count == 0) {
-        object currentRow = Priteno.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(DataController.CurrentControllerRowObject);
+        object currentRow = Optima.Common.View.WinForms.Common.DataRowHelper.ConvertToDataRow(DataController.CurrentControllerRowObject);
         RaiseItemSaved(currentRow);
         ClearCurrentRowEditingInfo();
         return;
@@ -1432,7 +1427,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
       return this.deleteSelectedItemsMenuItem;
     }
 
-    protected override Priteno.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs CreateMenuEventArgs (DXPopupMenu menu) {
+    protected override Optima.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs CreateMenuEventArgs (DXPopupMenu menu) {
       return new Infrastructure.MenuEventArgs(menu, this.GetAddNewItemMenuItem(),
         this.GetAddSerialMenuItem(), this.GetEditItemMenuItem(), this.GetDeleteSelectedItemsMenuItem(), null);
     }

@@ -26,16 +26,21 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Printing;
 
-using Priteno.Common.Helpers;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure;
 using Priteno.Common.View.WinForms.Controls.GridViews.Options;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.ViewResources;
 
-using Priteno.Common.View.WinForms.GridSupport;
+using Optima.Common.View.WinForms.GridSupport;
 using Priteno.Common.View.WinForms.Settings.Customization.ListCustomization;
 
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using ClientModeGridDataAdapter = Optima.Common.View.WinForms.GridSupport.ClientModeGridDataAdapter;
 using IChangeableDisplayMode = Optima.Common.View.WinForms.Controls.IChangeableDisplayMode;
 using ICustomMenuItemsControl = Optima.Common.View.WinForms.Controls.ICustomMenuItemsControl;
@@ -60,12 +65,14 @@ using OpGridFilterSummaryEventArgs = Optima.Common.View.WinForms.Controls.GridVi
 using OpScrollInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpScrollInfo;
 using OpTimeSpanEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTimeSpanEditRepositoryItem;
 using ServerModeGridDataAdapter = Optima.Common.View.WinForms.GridSupport.ServerModeGridDataAdapter;
+using Optima.Common.View.WinForms.ViewResources;
+using OpGridBaseViewInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewInfo;
 namespace Priteno.Common.View.WinForms.Controls.GridViews
 {
 	/// <summary>
 	/// Klasa bazowa dla wszystkich widoków na GridView
 	/// </summary>
-	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, Contracts3.IRowSelectionViewer, ISelectionDataViewer, GridState.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, Interaction.IColumnSortingViewer, Components.IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
+	public abstract partial class OpGridViewBase : GridView, IServerModeListDataViewer, IListDataViewer, IDataViewer, IMasterViewer, IDetailViewer, RowSelection.IRowSelectionViewer, ISelectionDataViewer, GroupKeeping.IGroupKeepingSource, PartialSummaryViews.IPartialSummaryViewer, DataViewerCore.ISummaryHost, IMultiSelectionDataViewer, IEditableDataViewer, IListItemManipulationDataViewer, ISuspendUpdate, ICustomMenuItemsControl, CheckboxGrid.ICheckboxGridView, GridViewContracts.IGridViewFacade, Optima.Common.View.WinForms.Components.IExportableComponent, IChangeableDisplayMode, ICustomizableUnboundListViewer, AutoScroll.IAutoScrollable
 	{
         internal void RebuildDropDownEditors()
         {

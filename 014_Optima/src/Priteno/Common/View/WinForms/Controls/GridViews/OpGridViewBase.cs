@@ -30,29 +30,28 @@ using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls.GridViews.Options;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Settings.Customization.ListCustomization;
-using Priteno.Common.DataAccess;
-using Priteno.Common.View.WinForms.Controls.Helpers;
+using Optima.Common.DataAccess;
+using Optima.Common.View.WinForms.Controls.Helpers;
 using DevExpress.Data;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using LocalizationStrings = Priteno.Common.View.WinForms.Controls.Infrastructure.LocalizationStrings;
-using Priteno.Common.View.WinForms.Controls.Themes;
 using Priteno.Common.View.WinForms.Settings.Customization;
 using DevExpress.Utils.KeyboardHandler;
 using DevExpress.XtraGrid.Columns.Implementations;
 using DevExpress.Data.Filtering;
-using Priteno.Common.View.WinForms.Settings.Customization.ListCustomization.PersonalSettings;
-using Priteno.Common.View.WinForms.Controls.GridEditForms;
 using DevExpress.XtraGrid.Menu;
-using Priteno.Common.View.WinForms.Settings.Settings.ControlsSettings.PartTimeSettingsHelper;
-using Priteno.Common.View.WinForms.Controls.SchedulerControl.Helpers.V2;
 using System.Linq.Expressions;
-using Priteno.Common.View.WinForms.Helpers;
-using Contracts3;
-using GridState;
+using Optima.Common.View.WinForms.Helpers;
+using RowSelection;
+using GroupKeeping;
 using PartialSummaryViews;
 using DataViewerCore;
 using CheckboxGrid;
 using GridViewContracts;
-using Interaction;
 using AutoScroll;
 using GridViewBehaviors;
 using GridAutoScroll;
@@ -107,7 +106,6 @@ namespace Priteno.Common.View.WinForms.Controls.GridViews
         , ICustomMenuItemsControl
         , ICheckboxGridView
         , IGridViewFacade
-        , IColumnSortingViewer
         , IExportableComponent
         , IChangeableDisplayMode
         , ICustomizableUnboundListViewer

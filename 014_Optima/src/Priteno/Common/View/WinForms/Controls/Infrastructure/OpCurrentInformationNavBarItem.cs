@@ -5,10 +5,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraNavBar;
-using Priteno.Common.View.WinForms.Localization;
-using Priteno.Common.View.WinForms.Controls.Design;
 using DevExpress.XtraNavBar.Base;
 
+using OpNavBarItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpNavBarItem;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

@@ -2,8 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Priteno.Common.Helpers;
-using Priteno.Common.Services.Providers;
+using Optima.Common.Helpers;
 
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {

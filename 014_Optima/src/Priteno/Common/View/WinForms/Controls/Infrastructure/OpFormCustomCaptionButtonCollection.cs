@@ -6,6 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils.Drawing;
 
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpFormCustomCaptionButton = Optima.Common.View.WinForms.Controls.OpFormCustomCaptionButton;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {

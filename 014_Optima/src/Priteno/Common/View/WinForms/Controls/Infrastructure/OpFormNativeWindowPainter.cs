@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using OpFormCaptionCustomButtonSkinPainter = Optima.Common.View.WinForms.Controls.OpFormCaptionCustomButtonSkinPainter;
 using OpFormCustomCaptionButton = Optima.Common.View.WinForms.Controls.OpFormCustomCaptionButton;
@@ -15,7 +20,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
     using System.Security.Permissions;
     using System.Windows.Forms;
     using D = DevExpress.Utils.Drawing;
-    using Priteno.Common.Helpers;
+    using Optima.Common.Helpers;
 
     public class OpFormNativeWindowPainter : ControlNativeWindow
     {

@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 

@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {

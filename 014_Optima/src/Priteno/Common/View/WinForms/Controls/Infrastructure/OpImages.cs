@@ -1,11 +1,17 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpImageFromGlobalResource = Optima.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResource;
+using OpImagesFromGlobalResourceCollection = Optima.Common.View.WinForms.Controls.Infrastructure.OpImagesFromGlobalResourceCollection;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure;
 
 public class OpImages : DevExpress.Utils.Images
 {
-    public OpImages(Priteno.Common.View.WinForms.Components.OpImageListFromGlobalResource owner) : 
+    public OpImages(Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource owner) : 
             base(owner) { }
-    public OpImages(Priteno.Common.View.WinForms.Components.OpImageListFromGlobalResource owner, bool allowModifyImages) : 
+    public OpImages(Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource owner, bool allowModifyImages) : 
             base(owner, allowModifyImages) { }
 
     /// <summary>

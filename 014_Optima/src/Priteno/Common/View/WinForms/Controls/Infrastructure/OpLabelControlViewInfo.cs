@@ -3,7 +3,6 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
-using Priteno.Common.View.WinForms.Localization;
 
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {

@@ -1,8 +1,7 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using Priteno.Common.View.WinForms.Localization;
-using Priteno.Common.View.WinForms.Controls.Design;
 
+using OpNavBarItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpNavBarItem;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     public class OpNavBarLinkedItem : OpNavBarItem

@@ -1,7 +1,7 @@
 using DevExpress.XtraNavBar;
 using DevExpress.XtraNavBar.Base;
-using Priteno.Common.View.WinForms.Localization;
 
+using OpNavBarItemCollection = Optima.Common.View.WinForms.Controls.Infrastructure.OpNavBarItemCollection;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     public class OpNavBarLinkedItemCollection : OpNavBarItemCollection

@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IBestFittableGridColumn = Optima.Common.View.WinForms.Controls.Infrastructure.IBestFittableGridColumn;
 using IGridColumnRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.IGridColumnRepositoryItem;
 using OpButtonEditPainter = Optima.Common.View.WinForms.Controls.Infrastructure.OpButtonEditPainter;

@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpRadioGroup = Optima.Common.View.WinForms.Controls.OpRadioGroup;
 using OpRadioGroupItem = Optima.Common.View.WinForms.Controls.OpRadioGroupItem;
 using IBestFittableGridColumn = Optima.Common.View.WinForms.Controls.Infrastructure.IBestFittableGridColumn;

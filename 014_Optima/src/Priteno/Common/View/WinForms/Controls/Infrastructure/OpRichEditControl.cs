@@ -12,7 +12,13 @@ using DevExpress.XtraRichEdit.Import;
 using DevExpress.XtraRichEdit.Utils.Exceptions;
 
 
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpRichEditBorderShadingForm = Optima.Common.View.WinForms.Controls.Infrastructure.OpRichEditBorderShadingForm;
+using IFocusable = Optima.Common.View.WinForms.Controls.IFocusable;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>
@@ -148,7 +154,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
                     html = html.Replace("color:#000000;", string.Empty);
 
                     //Usunięcie znaków kontrolnych niedozwolonych w XMLu specyfikacji
-                    html = Priteno.Common.Helpers.StringExtensions.RemoveIllegalXMLCharacters(html);
+                    html = Optima.Common.Helpers.StringExtensions.RemoveIllegalXMLCharacters(html);
 
                     lastInnerBodyText = html.Trim();
                     return lastInnerBodyText;
@@ -183,7 +189,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
             Hyperlink hyperlink = e.Hyperlink;
             // Handled stops the control from navigating on its own after UrlRunner has received
             // the address.
-            new Priteno.Common.Helpers.UrlRunner(Priteno.Common.Logic.PritenoContext.Instance).Run(hyperlink.NavigateUri, "");
+            new Optima.Common.Helpers.UrlRunner(Priteno.Common.Logic.PritenoContext.Instance).Run(hyperlink.NavigateUri, "");
             e.Handled = true;
         }
         #endregion

@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Common;
 
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {

@@ -2,6 +2,11 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
 
+using Optima.Common.View.WinForms.Controls.Infrastructure;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IBaseEditPainter = Optima.Common.View.WinForms.Controls.Infrastructure.IBaseEditPainter;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {

@@ -4,10 +4,15 @@ using System.Windows.Forms;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraGrid.Columns;
-using Priteno.Common.DataAccess.Common;
-using Priteno.Common.Logic;
+using Optima.Common.DataAccess.Common;
+using Optima.Common.Logic;
 using Priteno.Common.View.WinForms.Controls.GridViews;
 
+using Optima.Common.View.WinForms.Controls.Layout;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
 using OpListGrid = Optima.Common.View.WinForms.Controls.OpListGrid;
@@ -51,7 +56,7 @@ namespace Priteno.Common.View.WinForms.Controls.Layout
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpCustomDataLayoutControlCustomizationForm));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpCustomDataLayoutControlCustomizationForm));
             DevExpress.XtraEditors.Controls.EditorButtonImageOptions editorButtonImageOptions1 = new DevExpress.XtraEditors.Controls.EditorButtonImageOptions();
             DevExpress.Utils.SerializableAppearanceObject serializableAppearanceObject1 = new DevExpress.Utils.SerializableAppearanceObject();
             DevExpress.XtraEditors.Controls.EditorButtonImageOptions editorButtonImageOptions2 = new DevExpress.XtraEditors.Controls.EditorButtonImageOptions();
@@ -62,7 +67,7 @@ namespace Priteno.Common.View.WinForms.Controls.Layout
             DevExpress.Utils.SerializableAppearanceObject serializableAppearanceObject4 = new DevExpress.Utils.SerializableAppearanceObject();
             this.operatorListGroup = new DevExpress.XtraLayout.LayoutControlGroup();
             this.uxOperatorListGridLCI = new DevExpress.XtraLayout.LayoutControlItem();
-            this.uxOperatorListGridView = new Priteno.Common.View.WinForms.Controls.GridViews.OpGridListView();
+            this.uxOperatorListGridView = new Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();
             this.uxOperatorListGrid = new OpListGrid();
             this.uxOperatorKodColumn = new OpGridColumn();
             ((ISupportInitialize)(this.layoutControl1)).BeginInit();

@@ -6,10 +6,15 @@ using System.Windows.Forms;
 using BarItemMenuAdapters;
 using DevExpress.XtraBars;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
+using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
-using RibbonLinks;
+using MenuConverters;
 
+using Optima.Common.View.WinForms.Controls.Ribbon;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
 using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
 using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;

@@ -1,7 +1,12 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.ViewInfo;
-using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
+using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 
+using Optima.Common.View.WinForms.Controls.Ribbon;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IDropDownHost = DropDowns.IDropDownHost;
 using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 using OpRibbonSplitButtonItemViewInfo = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSplitButtonItemViewInfo;

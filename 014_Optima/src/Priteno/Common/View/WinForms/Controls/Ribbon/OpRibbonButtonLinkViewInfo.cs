@@ -1,6 +1,11 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.ViewInfo;
 
+using Optima.Common.View.WinForms.Controls.Ribbon;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {

@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Ribbon;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
 using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
 using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
@@ -11,9 +16,9 @@ namespace Priteno.Common.View.WinForms.Controls.Ribbon
 	using DevExpress.XtraBars;
 	using DevExpress.XtraBars.Localization;
 	using Priteno.Common.View.WinForms.Controls.Infrastructure;
-	using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
+	using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 	using Design.Editors;
-	using RibbonLinks;
+	using MenuConverters;
 	using BarItemMenuAdapters;
 	using CheckMenuAdapters;
 	/// <summary>

@@ -1,3 +1,8 @@
+using Optima.Common.View.WinForms.Controls.Ribbon;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
 using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
@@ -15,7 +20,7 @@ namespace Priteno.Common.View.WinForms.Controls.Ribbon
 	using DevExpress.XtraBars.Ribbon;
 	using DevExpress.XtraBars.Ribbon.Customization;
 	using Priteno.Common.View.WinForms.Controls.Infrastructure;
-	using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
+	using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 	using Design.Editors;
 
 	/// <summary>

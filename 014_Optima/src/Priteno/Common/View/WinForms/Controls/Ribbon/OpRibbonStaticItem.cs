@@ -1,13 +1,18 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
+using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 
+using Optima.Common.View.WinForms.Controls.Ribbon;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpRibbonSubItem = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonSubItem;
 using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
 using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;

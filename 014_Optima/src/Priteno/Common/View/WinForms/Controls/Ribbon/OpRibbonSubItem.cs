@@ -3,9 +3,9 @@ using ContainerMenuAdapters;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
+using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Priteno.Common.View.WinForms.Design.Editors;
-using RibbonLinks;
+using MenuConverters;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -408,7 +408,7 @@ namespace Optima.Common.View.WinForms.Controls.Ribbon
         /// <summary>
         /// The explicit interface member just reads and writes the component's own Name.
         /// </summary>
-        string Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport.Name
+        string Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport.Name
         {
             get => Name;
             set => Name = value;

@@ -1,3 +1,4 @@
+using Optima.Common.View.WinForms.ViewResources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -29,30 +30,29 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraTreeList.ViewInfo.Internal;
-using Extensions2;
+using MailSerialSending;
 using Grid.Models;
 using MenuItemHelpers;
-using Priteno.Common.Helpers;
-using Priteno.Common.Model;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using Priteno.Common.View.WinForms.Controls.TreeLists.Data;
+using Optima.Common.View.WinForms.Controls.TreeLists.Data;
 using Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure;
 using Priteno.Common.View.WinForms.Controls.TreeLists.Options;
-using Priteno.Common.View.WinForms.Drawing;
-using Priteno.Common.View.WinForms.Drawing.ImageCollection;
-using Priteno.Common.View.WinForms.Httc;
-using Priteno.Common.View.WinForms.Recolorization;
-using Priteno.Common.View.WinForms.Settings.Additional;
+using Optima.Common.View.WinForms.Settings.Additional;
 using Priteno.Common.View.WinForms.Settings.Customization.ListCustomization;
-using Priteno.Common.View.WinForms.Settings.Global;
-using Priteno.Common.View.WinForms.Settings.LayoutReset;
-using Priteno.Common.View.WinForms.Settings.View;
+using Optima.Common.View.WinForms.Settings.Global;
+using Optima.Common.View.WinForms.Settings.View;
 using Priteno.Common.View.WinForms.ViewResources;
 using ParentVisibility;
 using TreeListChecking;
 
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using DrawingSuspender = Optima.Common.View.WinForms.Common.DrawingSuspender;
 using IApplyGlobalSettings = Optima.Common.View.WinForms.Settings.Global.IApplyGlobalSettings;
 using ICaptureKeyControl = Optima.Common.View.WinForms.Controls.ICaptureKeyControl;
@@ -534,7 +534,7 @@ namespace Priteno.Common.View.WinForms.Controls.TreeLists {
         /// Detaches both handlers once the repository item is disposed, so no subscription to this
         /// control stays on it.
         /// </summary>
-        void OnEditorDisposed(object sender, EventArgs e) {
+        void OnEditorDisposed(object sender, System.EventArgs e) {
             var repText = (RepositoryItemTextEdit)sender;
             repText.BeforeShowMenu -= OnEditorBeforeShowMenu;
             repText.Disposed -= OnEditorDisposed;

@@ -1,5 +1,10 @@
 using System;
 
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using ListRowStyle = Optima.Common.View.WinForms.Controls.ListRowStyle;
 using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists
@@ -7,7 +12,7 @@ namespace Priteno.Common.View.WinForms.Controls.TreeLists
     /// <summary>
     /// Lets a handler see which node and data item a checkbox belongs to, and hide that checkbox.
     /// </summary>
-    public class TreeListNodeCheckBoxEventArgs : EventArgs
+    public class TreeListNodeCheckBoxEventArgs : System.EventArgs
     {
         public TreeListNodeCheckBoxEventArgs(OpTreeListNode node, object record)
         {
@@ -48,7 +53,7 @@ namespace Priteno.Common.View.WinForms.Controls.TreeLists
     /// <summary>
     /// Lets a handler give a row a style based on its node and data item.
     /// </summary>
-    public class NodeStyleEventArgs : EventArgs
+    public class NodeStyleEventArgs : System.EventArgs
     {
         public NodeStyleEventArgs(object item, OpTreeListNode node)
         {

@@ -2,6 +2,11 @@ using System.Collections.Generic;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using DevExpress.XtraTreeList.Nodes;
 
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists
 {
     /// <summary>

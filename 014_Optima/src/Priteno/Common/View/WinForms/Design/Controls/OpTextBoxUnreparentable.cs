@@ -1,9 +1,13 @@
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using Optima.Common.View.WinForms.Design.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
 using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace Priteno.Common.View.WinForms.Design.Controls;

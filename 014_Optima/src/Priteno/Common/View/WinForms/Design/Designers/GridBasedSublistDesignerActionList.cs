@@ -1,9 +1,13 @@
 using System.ComponentModel.Design;
 using System.ComponentModel;
-using Priteno.Common.View.WinForms.Sublists;
+using Optima.Common.View.WinForms.Sublists;
 using Priteno.Common.View.WinForms;
 using PropertyHelpers;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridBasedSublistControl = Optima.Common.View.WinForms.Sublists.OpGridBasedSublistControl;
 using SublistButtonPosition = Optima.Common.View.WinForms.Sublists.SublistButtonPosition;
 namespace Priteno.Common.View.WinForms.Design.Designers

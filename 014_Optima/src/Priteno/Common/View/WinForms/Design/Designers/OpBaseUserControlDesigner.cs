@@ -8,6 +8,10 @@ using System.Windows.Forms.Design;
 using DevExpress.XtraEditors.Repository;
 using FilteredProperties;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using IControlDesigner = Optima.Common.View.WinForms.Design.Designers.IControlDesigner;
 using OpBaseUserControl = Optima.Common.View.WinForms.OpBaseUserControl;
 using OpConfigUserControl = Optima.Common.View.WinForms.OpConfigUserControl;

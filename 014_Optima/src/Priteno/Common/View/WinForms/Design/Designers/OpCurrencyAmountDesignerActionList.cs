@@ -3,6 +3,10 @@ using System.ComponentModel.Design;
 using Priteno.Common.View.WinForms.Controls;
 using PropertyHelpers;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpCurrencyAmount = Optima.Common.View.WinForms.Controls.OpCurrencyAmount;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {

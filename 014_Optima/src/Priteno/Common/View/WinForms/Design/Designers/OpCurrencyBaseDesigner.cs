@@ -4,6 +4,10 @@ using System.ComponentModel.Design;
 using System.Collections;
 using Priteno.Common.View.WinForms.Controls;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.CustomizedParentControlDesigner;
 using OpCurrencyBase = Optima.Common.View.WinForms.Controls.OpCurrencyBase;
 namespace Priteno.Common.View.WinForms.Design.Designers

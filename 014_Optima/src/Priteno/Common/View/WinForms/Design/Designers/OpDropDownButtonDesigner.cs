@@ -8,6 +8,10 @@ using System.Windows.Forms.Design;
 using Priteno.Common.View.WinForms.Controls;
 using DropDownButtonDesigners;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	public class OpDropDownButtonDesigner : ControlDesigner

@@ -1,11 +1,14 @@
-using Priteno.Common.View.Common;
+using Optima.Common.View.Common;
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using Priteno.Common.View.WinForms.Controls;
-using Priteno.Common.View.WinForms.Design.Helpers;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpFilePicker = Optima.Common.View.WinForms.Controls.OpFilePicker;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {

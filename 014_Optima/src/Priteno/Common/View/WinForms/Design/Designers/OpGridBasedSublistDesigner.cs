@@ -7,14 +7,18 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.Design.Behavior;
-using Priteno.Common.View.WinForms.Controls.Inner;
-using Priteno.Common.View.WinForms.Sublists;
+using Optima.Common.View.WinForms.Controls.Inner;
+using Optima.Common.View.WinForms.Sublists;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraEditors.Repository;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using ICustomDescriptorSupport = Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport;
 using OpGridBasedSublistControl = Optima.Common.View.WinForms.Sublists.OpGridBasedSublistControl;
 namespace Priteno.Common.View.WinForms.Design.Designers

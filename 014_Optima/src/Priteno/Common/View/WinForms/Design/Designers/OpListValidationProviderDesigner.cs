@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Design.UI;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpListValidationProvider = Optima.Common.View.WinForms.Components.OpListValidationProvider;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {

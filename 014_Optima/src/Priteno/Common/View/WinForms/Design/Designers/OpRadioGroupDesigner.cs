@@ -5,8 +5,11 @@ using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Priteno.Common.View.WinForms.Controls;
-using Priteno.Common.View.WinForms.Design.Helpers;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpRadioGroup = Optima.Common.View.WinForms.Controls.OpRadioGroup;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {

@@ -1,5 +1,9 @@
 using System.ComponentModel;
 
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
 	[Localizable(false)]

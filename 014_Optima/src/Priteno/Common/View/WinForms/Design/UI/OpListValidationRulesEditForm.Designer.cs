@@ -5,6 +5,10 @@ using System.ComponentModel.Design;
 
 using DevExpress.XtraEditors;
 
+using Optima.Common.View.WinForms.Design.UI;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Design.UI
 {
     [Localizable(false)]
@@ -14,7 +18,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
         private readonly System.Collections.Hashtable designComponents;
         private readonly IDesignerHost designerHost;
         private readonly System.Collections.Hashtable validatingComponents;
-        private readonly Priteno.Common.View.WinForms.Components.OpListValidationProvider validationProvider;
+        private readonly Optima.Common.View.WinForms.Components.OpListValidationProvider validationProvider;
         private readonly System.Collections.Hashtable validationRulesCache;
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraEditors.PanelControl bottomPanel;
@@ -35,7 +39,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
         private DevExpress.XtraEditors.LabelControl propertiesLabel;
         private DevExpress.XtraEditors.CheckEdit inactiveValueCheck;
         private DevExpress.XtraEditors.CheckEdit emailValidationCheck;
-        protected Priteno.Common.View.WinForms.Components.OpLicenseComponent uxLicenseComponent;
+        protected Optima.Common.View.WinForms.Components.OpLicenseComponent uxLicenseComponent;
 
         public OpListValidationRulesEditForm()
         {
@@ -47,7 +51,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
         }
 
         public OpListValidationRulesEditForm(IDesignerHost designerHost,
-            Priteno.Common.View.WinForms.Components.OpListValidationProvider validationProvider,
+            Optima.Common.View.WinForms.Components.OpListValidationProvider validationProvider,
             System.Collections.ICollection selectedComponents)
         {
             this.components = null;
@@ -244,12 +248,12 @@ namespace Priteno.Common.View.WinForms.Design.UI
         private void FillValidationRuleControlsList(Components.Validation.OpCompareAgainstColumnValidationRule validationRule)
         {
             System.Collections.Hashtable  availableComponents = ((System.Collections.Hashtable)designComponents.Clone());
-            Priteno.Common.View.WinForms.Controls.IListColumn selectedComponent = availableComponents[GetSelectedComponentName()] as Priteno.Common.View.WinForms.Controls.IListColumn;
+            Optima.Common.View.WinForms.Controls.IListColumn selectedComponent = availableComponents[GetSelectedComponentName()] as Optima.Common.View.WinForms.Controls.IListColumn;
             availableComponents.Remove(GetSelectedComponentName());
             System.Collections.Generic.List<object> keysToRemove = new System.Collections.Generic.List<object>();
             foreach (object key in availableComponents.Keys)
             {
-                if (availableComponents[key] is Priteno.Common.View.WinForms.Controls.IListColumn column)
+                if (availableComponents[key] is Optima.Common.View.WinForms.Controls.IListColumn column)
                 {
                     if ((object)column.DataViewer != (object)selectedComponent.DataViewer)
                     {
@@ -409,7 +413,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
         {
             Components.Validation.OpUniqueListValidation validationRule = new Components.Validation.OpUniqueListValidation(
                 controlName + "ValidationRule",
-                validatingComponents[controlName] as Priteno.Common.View.WinForms.Controls.IListColumn);
+                validatingComponents[controlName] as Optima.Common.View.WinForms.Controls.IListColumn);
             return validationRule;
         }
 
@@ -456,7 +460,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
                         }
                         if (recursive)
                         {
-                            Priteno.Common.View.WinForms.Design.Designers.IControlDesigner designer = designerHost.GetDesigner(component) as Priteno.Common.View.WinForms.Design.Designers.IControlDesigner;
+                            Optima.Common.View.WinForms.Design.Designers.IControlDesigner designer = designerHost.GetDesigner(component) as Optima.Common.View.WinForms.Design.Designers.IControlDesigner;
                             if (designer != null)
                             {
                                 System.ComponentModel.INestedContainer nc = designer.GetService(typeof(System.ComponentModel.INestedContainer)) as System.ComponentModel.INestedContainer;
@@ -527,7 +531,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
                 }
                 if (allowNested)
                 {
-                    Priteno.Common.View.WinForms.Design.Designers.IControlDesigner designer = designerHost.GetDesigner(component) as Priteno.Common.View.WinForms.Design.Designers.IControlDesigner;
+                    Optima.Common.View.WinForms.Design.Designers.IControlDesigner designer = designerHost.GetDesigner(component) as Optima.Common.View.WinForms.Design.Designers.IControlDesigner;
                     if (designer != null)
                     {
                         System.ComponentModel.INestedContainer nc = designer.GetService(typeof(System.ComponentModel.INestedContainer))
@@ -686,7 +690,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
             this.propertiesLabel = new DevExpress.XtraEditors.LabelControl();
             this.inactiveValueCheck = new DevExpress.XtraEditors.CheckEdit();
             this.emailValidationCheck = new DevExpress.XtraEditors.CheckEdit();
-            this.uxLicenseComponent = new Priteno.Common.View.WinForms.Components.OpLicenseComponent();
+            this.uxLicenseComponent = new Optima.Common.View.WinForms.Components.OpLicenseComponent();
             ((System.ComponentModel.ISupportInitialize)(this.topPanel)).BeginInit();
             this.topPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.selectedControlsCombo.Properties)).BeginInit();

@@ -1,10 +1,10 @@
 using System.ComponentModel;
 using DevExpress.Utils.Serializing;
 using DevExpress.XtraScheduler;
-using Priteno.Common.Helpers;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using ReflectionHelper = Optima.Common.Helpers.ReflectionHelper;
 namespace Priteno.Common.View.WinForms.Scheduler.Options
 {
   public class OpSchedulerOptionsView : DevExpress.XtraScheduler.SchedulerOptionsView

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using Priteno.Common.View.WinForms.Controls;
-using Priteno.Common.Helpers;
 using Priteno.Common.View.WinForms.Controls.Ribbon;
-using Priteno.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 
 using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
 using IVisibleSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IVisibleSupport;

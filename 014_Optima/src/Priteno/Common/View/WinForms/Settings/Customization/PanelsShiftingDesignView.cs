@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Priteno.Common.View.WinForms.Controls;
-using Priteno.Common.View.WinForms.Resources;
 using Priteno.Common.View.WinForms.Settings.Common;
 using Priteno.Common.View.WinForms.ViewResources;
 
@@ -130,7 +129,7 @@ namespace Priteno.Common.View.WinForms.Settings.Customization
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PanelsShiftingDesignView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(PanelsShiftingDesignView));
 			this.uxReset = new OpButton();
 			this.uxSave = new OpButton();
 			this.uxCancel = new OpButton();

@@ -1,5 +1,4 @@
 using System;
-using Commmon.View.WindowsLib.Helpers;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Optima.Common.Logic.Validation;
 using Optima.Common.View.WinForms.ViewResources;

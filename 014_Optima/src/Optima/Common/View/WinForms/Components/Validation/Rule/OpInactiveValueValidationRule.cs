@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Commmon.View.WindowsLib.Helpers;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.ViewResources;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Commmon.View.WindowsLib.Helpers;
 using DevExpress.XtraEditors.DXErrorProvider;
 using EmptyValues;
 using Optima.Common.Helpers;

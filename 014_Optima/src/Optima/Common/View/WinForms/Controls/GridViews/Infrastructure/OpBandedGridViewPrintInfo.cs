@@ -4,7 +4,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Printing;
 using GridViewPrinting;
-using oWmsyFFkivPGBODPp6AU;
 
 using IMergedCellsView = MergedCells.IMergedCellsView;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure

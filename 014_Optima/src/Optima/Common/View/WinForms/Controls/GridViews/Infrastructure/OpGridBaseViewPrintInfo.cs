@@ -5,7 +5,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Printing;
 using DevExpress.XtraGrid.Drawing;
 using GridViewPrinting;
-using oWmsyFFkivPGBODPp6AU;
 
 using IMergedCellsView = MergedCells.IMergedCellsView;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure

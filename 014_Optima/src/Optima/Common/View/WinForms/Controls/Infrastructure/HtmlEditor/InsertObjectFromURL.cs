@@ -146,7 +146,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(InsertObjectFromURL));
+            ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(InsertObjectFromURL));
             uxOk = new Optima.Common.View.WinForms.Controls.Infrastructure.OpButton();
             uxCancel = new Optima.Common.View.WinForms.Controls.Infrastructure.OpButton();
             opLabel1 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpLabel();

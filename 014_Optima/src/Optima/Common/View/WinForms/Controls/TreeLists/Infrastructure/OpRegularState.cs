@@ -1,3 +1,4 @@
+using Optima.Common.View.WinForms.ViewResources;
 using DevExpress.Accessibility;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;

@@ -1,5 +1,4 @@
 using DevExpress.Utils.Drawing;
-using Optima.Common.ExtensionMethods;
 using DevExpress.XtraTreeList.ViewInfo.Internal;
 using DevExpress.XtraTreeList;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using Optima.Common.View.WinForms.ViewResources;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Localization;
@@ -55,7 +56,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
         /// <summary>
         /// Sort items never reach the base handler. Everything else falls through to it.
         /// </summary>
-        protected override void OnMenuItemClick(object sender, EventArgs e)
+        protected override void OnMenuItemClick(object sender, System.EventArgs e)
         {
             DXMenuItem item = sender as DXMenuItem;
 

@@ -1,4 +1,3 @@
-using Optima.Common.View.WinForms.Presenters.TreeLists;
 
 using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraTreeList;

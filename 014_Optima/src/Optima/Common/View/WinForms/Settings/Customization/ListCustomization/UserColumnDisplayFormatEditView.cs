@@ -257,7 +257,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserColumnDisplayFormatEditView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(UserColumnDisplayFormatEditView));
             this.uxMainPanel = new OpPanel();
             this.uxNumberZeroFormatPreview = new OpTextBox();
             this.uxNumberZeroFormatPreviewLabel = new OpLabel();

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using Optima.Common.View.WinForms.ViewResources;
 
+using UserColumnFontStylesConverterResources = Priteno.Common.View.WinForms.ViewResources.UserColumnFontStylesConverterResources;
 namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 {
     public class UserColumnFontStylesConverter : EnumConverter

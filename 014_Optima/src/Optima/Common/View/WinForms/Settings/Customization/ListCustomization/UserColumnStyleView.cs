@@ -61,7 +61,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserColumnStyleView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(UserColumnStyleView));
             this.uxSublist = new Optima.Common.View.WinForms.Sublists.OpGridBasedSublistControl();
             this.uxSublistFontColorRepositoryItem = new Optima.Common.View.WinForms.Controls.Infrastructure.OpColorEditRepositoryItem();
             this.uxSublistFontStyleRepositoryItem = new Optima.Common.View.WinForms.Controls.Infrastructure.OpCheckedComboBoxRepositoryItem();

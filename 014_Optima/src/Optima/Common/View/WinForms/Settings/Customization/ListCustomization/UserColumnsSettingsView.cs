@@ -1246,7 +1246,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserColumnsSettingsView));
+			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(UserColumnsSettingsView));
 			this.uxUserColumnsSublist = new OpGridBasedSublistControl();
 			this.uxColumnStyleButton = new OpButton();
 			this.uxUserColumnsDisplayFormatTypeDropDownRepositoryItem = new OpDropDownRepositoryItem();

@@ -1,3 +1,4 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
 using System;
 using System.Drawing;
 using DevExpress.XtraGrid.Views.Base;
@@ -5,6 +6,12 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.Drawing;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     public static class GridPainterExtensions

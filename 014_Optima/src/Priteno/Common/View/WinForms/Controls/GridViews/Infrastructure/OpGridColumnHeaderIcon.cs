@@ -2,6 +2,12 @@ using System.ComponentModel;
 using System.Drawing;
 using DevExpress.Utils.Controls;
 
+using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
 {
     /// <summary>

@@ -1,6 +1,11 @@
-using Priteno.Common.View.WinForms.Controls.GridViews.Views;
 using DevExpress.XtraGrid.Views.Base;
 
+using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridBaseViewHandler = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewHandler;
 using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {

@@ -1,16 +1,18 @@
+using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using EditorButton = DevExpress.XtraEditors.Controls.EditorButton;
 using ButtonPredefines = DevExpress.XtraEditors.Controls.ButtonPredefines;
-using Priteno.Common.View.WinForms.Controls.GridViews.Views;
-using Priteno.Common.View.Util;
-using Priteno.Common.View.Reports;
-using Priteno.Common.View.WinForms.Controls.GridViews.Binding;
-using Priteno.Common.Logic.DataValid;
 using log4net;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 
 using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
+using OpGridBaseViewInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewInfo;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
     /// <summary>
     /// Provides information about the data object list view and the 

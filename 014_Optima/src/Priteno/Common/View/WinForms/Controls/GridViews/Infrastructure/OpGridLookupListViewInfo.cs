@@ -3,13 +3,16 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.Data;
-using Priteno.Common.View.WinForms.Controls.GridViews.Binding;
-using Priteno.Common.Logic.DataBinding;
-using Priteno.Common.Logic.DataValid;
-using Priteno.Common.View.WinForms.Controls.GridViews.Views;
 using DevExpress.XtraGrid.Views.Base;
 
+using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpGridLookupListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridLookupListView;
+using OpGridBaseViewInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewInfo;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure {
     /// <summary>
     /// Provides information about the data object list view and the view's context.

@@ -1,5 +1,11 @@
 using DevExpress.XtraGrid.Views.Grid;
 
+using Optima.Common.View.WinForms.Controls.GridViews.Options;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Options
 {
     public class OpGridOptionsScrollAnnotationsBase : GridOptionsScrollAnnotations

@@ -2,6 +2,12 @@ using DevExpress.XtraEditors.Customization;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Handler;
 
+using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
 {
 	/// <summary>

@@ -1,6 +1,12 @@
 using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraTreeList;
 
+using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
 {
 	public class OpTreeListCustomizationListBox : TreeListCustomizationListBox

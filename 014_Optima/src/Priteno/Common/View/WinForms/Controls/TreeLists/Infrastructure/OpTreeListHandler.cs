@@ -4,11 +4,17 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Handler;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
-using Priteno.Common.View.WinForms.Common;
+using Optima.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using ListControlAddSerialArgs = Optima.Common.View.WinForms.Controls.ListControlAddSerialArgs;
 using OpTreeList = Optima.Common.View.WinForms.Controls.OpTreeList;
 using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;

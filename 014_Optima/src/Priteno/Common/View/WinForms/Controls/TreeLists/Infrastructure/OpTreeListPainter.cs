@@ -1,3 +1,4 @@
+using Optima.Common.View.WinForms.Controls.Infrastructure;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTreeList;
@@ -9,6 +10,12 @@ using DevExpress.XtraTreeList.ViewInfo;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using System;
 
+using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure;
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
 {
     /// <summary>

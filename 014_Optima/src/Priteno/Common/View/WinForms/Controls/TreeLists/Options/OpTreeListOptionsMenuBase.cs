@@ -1,8 +1,15 @@
+using Optima.Common.View.WinForms.ViewResources;
 using DevExpress.XtraTreeList;
 using Priteno.Common.View.WinForms.ViewResources;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
+using Optima.Common.View.WinForms.Controls.TreeLists.Options;
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Options
 {
     /// <summary>

@@ -2,6 +2,11 @@ using System.ComponentModel;
 using Priteno.Common.View.WinForms.Lookups;
 using System.Windows.Forms;
 
+using Optima.Common.View.WinForms.Design.Designers.ActionLists;
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpDropDownButtonLookupControl = Optima.Common.View.WinForms.Lookups.OpDropDownButtonLookupControl;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {

@@ -3,6 +3,11 @@ using Priteno.Common.View.WinForms.Lookups;
 using System.Windows.Forms;
 using LookupControlBinding;
 
+using Optima.Common.View.WinForms.Design.Designers.ActionLists;
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using LookupType = Optima.Common.View.WinForms.Lookups.LookupType;
 using OpGridLookupControl = Optima.Common.View.WinForms.Lookups.OpGridLookupControl;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists

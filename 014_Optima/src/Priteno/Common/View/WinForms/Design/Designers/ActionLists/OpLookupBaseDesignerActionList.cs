@@ -5,6 +5,11 @@ using System.Windows.Forms;
 using Priteno.Common.View.WinForms.Lookups;
 using PropertyHelpers;
 
+using Optima.Common.View.WinForms.Design.Designers.ActionLists;
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpLookupControl = Optima.Common.View.WinForms.Lookups.OpLookupControl;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {

@@ -5,6 +5,11 @@ using System.Windows.Forms;
 using LookupControlBinding;
 using PropertyHelpers;
 
+using Optima.Common.View.WinForms.Design.Designers.ActionLists;
+using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using LookupType = Optima.Common.View.WinForms.Lookups.LookupType;
 namespace Priteno.Common.View.WinForms.Design.Designers.ActionLists
 {

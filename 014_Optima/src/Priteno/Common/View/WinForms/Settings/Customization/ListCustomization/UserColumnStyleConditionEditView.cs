@@ -5,7 +5,6 @@ using DevExpress.Data.Filtering.Exceptions;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Repository;
-using Priteno.Common.DataAccess.DataBase;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
@@ -235,7 +234,7 @@ namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserColumnStyleConditionEditView));
+            System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(UserColumnStyleConditionEditView));
             uxTabControl = new OpTabControl();
             uxMainTabPage = new OpTabPage();
             uxBasicFilterBuilder = new OpBasicFilterBuilderControl();

@@ -47,7 +47,7 @@ public class OpTreeListColumnMenu : TreeListColumnMenu
         }
     }
 
-    protected override void OnMenuItemClick(object sender, EventArgs e)
+    protected override void OnMenuItemClick(object sender, System.EventArgs e)
     {
         DXMenuItem item = sender as DXMenuItem;
         if (item.Tag is TreeListStringId)

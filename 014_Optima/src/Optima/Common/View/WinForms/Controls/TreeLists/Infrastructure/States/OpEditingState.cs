@@ -2,7 +2,7 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Handler;
-using DevExpress.XtraTreeList.Handler.TreeListHandler;
+using static DevExpress.XtraTreeList.Handler.TreeListHandler;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure.Menu;

@@ -1,6 +1,6 @@
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Handler;
-using DevExpress.XtraTreeList.Handler.TreeListHandler;
+using static DevExpress.XtraTreeList.Handler.TreeListHandler;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Menu;

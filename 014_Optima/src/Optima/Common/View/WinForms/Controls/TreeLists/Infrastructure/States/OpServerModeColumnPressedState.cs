@@ -1,7 +1,7 @@
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Handler;
-using DevExpress.XtraTreeList.Handler.TreeListHandler;
+using static DevExpress.XtraTreeList.Handler.TreeListHandler;
 
 namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure.States;
 

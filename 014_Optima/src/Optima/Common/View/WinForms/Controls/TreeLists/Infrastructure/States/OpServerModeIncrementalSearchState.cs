@@ -3,7 +3,7 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Handler;
-using DevExpress.XtraTreeList.Handler.TreeListHandler;
+using static DevExpress.XtraTreeList.Handler.TreeListHandler;
 using DevExpress.XtraTreeList.Nodes;
 using System;
 using System.Linq;

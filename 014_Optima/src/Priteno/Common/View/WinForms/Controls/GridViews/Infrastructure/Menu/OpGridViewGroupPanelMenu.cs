@@ -1,7 +1,12 @@
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Grid;
-using Priteno.Common.View.WinForms.Controls.GridViews.Views;
 
+using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
+using Optima.Common.View.WinForms.Controls.GridViews;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.Menu {
     public class OpGridViewGroupPanelMenu : GridViewGroupPanelMenu {
         /// <summary>

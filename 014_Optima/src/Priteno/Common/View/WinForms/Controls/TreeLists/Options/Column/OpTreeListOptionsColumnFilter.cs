@@ -1,8 +1,14 @@
 using DevExpress.XtraTreeList.Columns;
-using Priteno.Common.Helpers;
+using Optima.Common.Helpers;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
+using Optima.Common.View.WinForms.Controls.TreeLists.Options;
+using Optima.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.View.WinForms.Controls;
+using Optima.Common.View.WinForms;
+using Optima.Common.View;
+using Optima.Common;
 using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
 namespace Priteno.Common.View.WinForms.Controls.TreeLists.Options.Column
 {

@@ -1,0 +1,25 @@
+namespace Optima.Common.Exceptions
+{
+	/// <summary>
+	/// HRESULTs a COM or OLE DB call fails with; a message shows the name next to the hexadecimal code.
+	/// </summary>
+	public enum InvokeErrorCode : uint
+	{
+		E_UNEXPECTED = 0x8000FFFFu,
+		E_NOTIMPL = 0x80004001u,
+		E_NOINTERFACE = 0x80004002u,
+		E_POINTER = 0x80004003u,
+		E_ABORT = 0x80004004u,
+		E_FAIL = 0x80004005u,
+		E_ACCESSDENIED = 0x80070005u,
+		E_OUTOFMEMORY = 0x8007000Eu,
+		E_INVALIDARG = 0x80070057u,
+		DISP_E_EXCEPTION = 0x80020009u,
+		DB_E_CANTCONVERTVALUE = 0x80040E07u,
+		DB_E_ERRORSINCOMMAND = 0x80040E14u,
+		DB_E_INTEGRITYVIOLATION = 0x80040E2Fu,
+		DB_E_ABORTLIMITREACHED = 0x80040E31u,
+		DB_E_NOTABLE = 0x80040E37u,
+		DB_E_DATAOVERFLOW = 0x80040E57u
+	}
+}

@@ -1,0 +1,9 @@
+namespace Optima.Common.View.iKsg24
+{
+    /// <summary>
+    /// iKsiegowosc24 window (KlienciEdycja); the presenter asks it to restart the service when the session broke.
+    /// </summary>
+    public interface IiKsg24KlienciEdycjaView : IiKsg24View
+    {
+    }
+}

@@ -1,0 +1,64 @@
+namespace Optima.Common.View.WinForms.ViewResources {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc. The .resx is not
+    ///   in the sources: the names below are the ones the code reads (placeholders at run time).
+    /// </summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    public class OpCheckBoxViewInfoResources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        internal OpCheckBoxViewInfoResources() {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager("Optima.Common.View.WinForms.ViewResources.OpCheckBoxViewInfoResources", typeof(OpCheckBoxViewInfoResources));
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string named CheckStateChecked.
+        /// </summary>
+        public static string CheckStateChecked {
+            get {
+                return ResourceManager.GetString("CheckStateChecked", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string named CheckStateIndeterminate.
+        /// </summary>
+        public static string CheckStateIndeterminate {
+            get {
+                return ResourceManager.GetString("CheckStateIndeterminate", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string named CheckStateUnchecked.
+        /// </summary>
+        public static string CheckStateUnchecked {
+            get {
+                return ResourceManager.GetString("CheckStateUnchecked", resourceCulture);
+            }
+        }
+    }
+}

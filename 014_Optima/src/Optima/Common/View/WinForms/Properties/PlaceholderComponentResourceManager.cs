@@ -1,0 +1,58 @@
+// PlaceholderComponentResourceManager: stands in for the forms' .resx files, which are not in the first
+// commit. The designer code of the forms creates it in place of ComponentResourceManager. Resources the
+// assembly holds are read as usual; for missing ones ApplyResources leaves the component as the designer
+// code built it, GetString gives null, and GetObject gives null, or for the names the designer code casts
+// to a value type (PlaceholderResourceDefaults) that type's default value.
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Resources;
+
+namespace Optima.Common.View.WinForms.Properties
+{
+	public class PlaceholderComponentResourceManager : ComponentResourceManager
+	{
+		private readonly Type resourceSource;
+
+		public PlaceholderComponentResourceManager(Type resourceSource)
+			: base(resourceSource)
+		{
+			this.resourceSource = resourceSource;
+		}
+
+		public override void ApplyResources(object value, string objectName, CultureInfo culture)
+		{
+			try
+			{
+				base.ApplyResources(value, objectName, culture);
+			}
+			catch (MissingManifestResourceException)
+			{
+			}
+		}
+
+		public override object GetObject(string name, CultureInfo culture)
+		{
+			try
+			{
+				return base.GetObject(name, culture);
+			}
+			catch (MissingManifestResourceException)
+			{
+				return PlaceholderResourceDefaults.GetDefault(resourceSource, name);
+			}
+		}
+
+		public override string GetString(string name, CultureInfo culture)
+		{
+			try
+			{
+				return base.GetString(name, culture);
+			}
+			catch (MissingManifestResourceException)
+			{
+				return null;
+			}
+		}
+	}
+}
