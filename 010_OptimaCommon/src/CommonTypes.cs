@@ -48,7 +48,9 @@ namespace Optima.Common
         /// only because no two share a bit.
         /// </summary>
         All = Insert + Change + Delete + View + PrintoutArchive,
-        None = 0
+        None = 0,
+        /// <summary>Edit is a change of the record.</summary>
+        Edit = Change
     }
     /// <summary>
     /// Not a flags enum; values are discrete codes, and Przedstawiciel is the negative of

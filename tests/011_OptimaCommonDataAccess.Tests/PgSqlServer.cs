@@ -19,6 +19,30 @@ namespace OptimaCommonDataAccess.Tests
 
         private static readonly Lazy<string> company = new Lazy<string>(CreateCompanyDatabase);
 
+        public const string ConfigurationDatabase = "optima_011_konfig";
+
+        private static readonly Lazy<string> configuration = new Lazy<string>(CreateConfigurationDatabase);
+
+        /// <summary>The configuration database with 011's KonfigSchema.sql applied, created once per run.</summary>
+        public static string ConfigurationConnectionString => configuration.Value;
+
+        private static string CreateConfigurationDatabase()
+        {
+            using (var admin = new NpgsqlConnection(AdminConnectionString))
+            {
+                admin.Open();
+                Execute(admin, "DROP DATABASE IF EXISTS " + ConfigurationDatabase);
+                Execute(admin, "CREATE DATABASE " + ConfigurationDatabase);
+            }
+            var builder = new NpgsqlConnectionStringBuilder(AdminConnectionString) { Database = ConfigurationDatabase, Pooling = false };
+            using (var db = new NpgsqlConnection(builder.ConnectionString))
+            {
+                db.Open();
+                Execute(db, System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "src", "SqlClient", "PgSql", "KonfigSchema.sql")));
+            }
+            return builder.ConnectionString;
+        }
+
         /// <summary>The company database, created once per run.</summary>
         public static string CompanyConnectionString => company.Value;
 

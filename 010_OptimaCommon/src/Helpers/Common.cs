@@ -94,6 +94,22 @@ namespace Optima.Common.Helpers
 
     public static class IDictionaryExtensions
     {
+        /// <summary>A copy ordered by value (with the comparer, or the values' default order).</summary>
+        public static IDictionary<TKey, TValue> SortByValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IComparer<TValue> comparer = null)
+        {
+            var sorted = new Dictionary<TKey, TValue>(dictionary.Count);
+            foreach (var pair in dictionary.OrderBy(p => p.Value, comparer ?? Comparer<TValue>.Default))
+                sorted.Add(pair.Key, pair.Value);
+            return sorted;
+        }
+
+        /// <summary>Adds (or overwrites) every entry of the other collection.</summary>
+        public static void AddRange<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IEnumerable<KeyValuePair<TKey, TValue>> entries)
+        {
+            foreach (var pair in entries)
+                dictionary[pair.Key] = pair.Value;
+        }
+
         public static TKey FindKeyByValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TValue value)
         {
             if (dictionary is null) return default(TKey);

@@ -139,18 +139,18 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 				if (lEkrOdliczenia!=3)
 				{
 					iWliczaj0 = Context.ConfigAccess.GetIntValue("VAT7_Wliczaj0");
-					b1 = dataContext.Where.In("VaT_Flaga", 1, 4).Or.Equals("VaT_Stawka", 0, AppendIf.IsTrue, iWliczaj0 == 0);
+					b1 = dataContext.Where.In("VaT_Flaga", new object[] { 1, 4 }).Or.Equals("VaT_Stawka", 0, AppendIf.IsTrue, iWliczaj0 == 0);
 					// With no deduction filter (0), rows that match on deduction or have flag 1/4
 					// are kept; zero-rate rows join them only when VAT7_Wliczaj0 is 0.
 					b0.And.Condition(dataContext.Where.Equals("VaT_Odliczenia", lEkrOdliczenia).Or.Condition(b1), AppendIf.IsTrue, lEkrOdliczenia == 0);
 					// With a specific deduction value, flag 1/4 rows are excluded, and zero-rate
 					// rows too when VAT7_Wliczaj0 is 0. Value 3 skips all of this.
-					b0.And.Equals("VaT_Odliczenia", lEkrOdliczenia, AppendIf.IsTrue, lEkrOdliczenia!=0).And.NotIn("VaT_Flaga", 1, 4, AppendIf.IsTrue, lEkrOdliczenia != 0).And.NotEquals("VaT_Stawka", 0, AppendIf.IsTrue, lEkrOdliczenia != 0 && iWliczaj0 == 0);
+					b0.And.Equals("VaT_Odliczenia", lEkrOdliczenia, AppendIf.IsTrue, lEkrOdliczenia!=0).And.NotIn("VaT_Flaga", new object[] { 1, 4 }, AppendIf.IsTrue, lEkrOdliczenia != 0).And.NotEquals("VaT_Stawka", 0, AppendIf.IsTrue, lEkrOdliczenia != 0 && iWliczaj0 == 0);
 				}
 				// 8 and 9 select groups of purchase kinds; 10 means no filter, and any other value
 				// matches that kind exactly.
-				b0.And.In("VaT_RodzajZakupu", 1, 4, 2, 7, AppendIf.IsTrue, lEkrRodzajZak == 8);
-				b0.And.In("VaT_RodzajZakupu", 3, 5, 6, AppendIf.IsTrue, lEkrRodzajZak == 9);
+				b0.And.In("VaT_RodzajZakupu", new object[] { 1, 4, 2, 7 }, AppendIf.IsTrue, lEkrRodzajZak == 8);
+				b0.And.In("VaT_RodzajZakupu", new object[] { 3, 5, 6 }, AppendIf.IsTrue, lEkrRodzajZak == 9);
 				b0.And.Equals("VaT_RodzajZakupu", lEkrRodzajZak, AppendIf.IsTrue, lEkrRodzajZak != 8 && lEkrRodzajZak != 9 && lEkrRodzajZak != 10);
 				// 666, 2 and 10 are the "no filter" values for these fields.
 				b0.And.Equals("VaN_Export", lEkrDostawca, AppendIf.IsTrue, lEkrDostawca != 666);

@@ -40,6 +40,12 @@ namespace Optima.Common.DataAccess.Querying
 		/// Returns DefaultMinValue only when there are no rows. A value that cannot be parsed gives
 		/// DateTime.MinValue, because TryParse leaves its default.
 		/// </summary>
+		/// <summary>The query runs against the company database.</summary>
+		public DateTime GetSqlDateTime(string query)
+		{
+			return GetSqlDateTime(query, false);
+		}
+
 		public DateTime GetSqlDateTime(string query, Boolean configDB)
 		{
 			object res = getSqlScalar(query, configDB, 0);
@@ -152,6 +158,12 @@ namespace Optima.Common.DataAccess.Querying
 			return getSqlScalar(query, configDB, timeout);
 		}
 
+		/// <summary>The query runs against the company database.</summary>
+		public object GetSqlScalar(string query)
+		{
+			return GetSqlScalar(query, false);
+		}
+
 		public object GetSqlScalar(string query, Boolean configDB)
 		{
 			return getSqlScalar(query, configDB, 0);
@@ -242,6 +254,12 @@ namespace Optima.Common.DataAccess.Querying
 		public DateTime GetSqlYesterday()
 		{
 			return Convert.ToDateTime(getSqlScalar("SELECT GETDATE() - 1", true, 0)).Date;
+		}
+
+		/// <summary>The query runs against the company database.</summary>
+		public DataTable GetSqlDataTable(string query)
+		{
+			return GetSqlDataTable(query, false);
 		}
 
 		public DataTable GetSqlDataTable(string query, Boolean configDB)
@@ -828,10 +846,10 @@ namespace Optima.Common.DataAccess.Querying
 		{
 			try
 			{
-				if (m_optimaAccess.DatabaseType == DbServerType.mysql)
+				if (m_optimaAccess.DatabaseType == DbServerType.PostgreSql)
 				{
 					var serverVersion = GetSqlString("SELECT Version()", true);
-					return new ServerInfo(DbServerType.mysql, serverVersion, String.Empty, String.Empty, String.Empty);
+					return new ServerInfo(DbServerType.PostgreSql, serverVersion, String.Empty, String.Empty, String.Empty);
 				}
 				
 					// "@@VERSION" = "Microsoft SQL Server 2005 - 9.00.1399.06 (Intel X86) Oct 14 2005 00:33:37 Copyright (c) 1988-2005 Microsoft Corporation Standard Edition on Windows NT 5.2 (Build 3790: Service Pack 2)"

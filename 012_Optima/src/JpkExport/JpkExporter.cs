@@ -108,7 +108,7 @@ namespace JpkExport
                 Type t = o2.GetType();
                 PropertyInfo[] pi = t.GetProperties();
                 int index = -1;
-                index = Array.FindIndex(pi, p => p.Name == fieldName);
+                index = pi.FindIndex(p => p.Name == fieldName);
                 if (index >= 0)
                 {
                     return pi[index].GetValue(o2, null);

@@ -54,7 +54,7 @@ namespace ReflectionHelpers
             PropertyInfo[] dpsProperties = itemType.GetProperties();
             int knowPropertyIndex = -1;
             // Jezeli bezposrednio w obiekcie znajduje sie szukane pole to je zwaraca.
-            knowPropertyIndex = Array.FindIndex(dpsProperties, p => p.Name == propertyName);
+            knowPropertyIndex = dpsProperties.FindIndex(p => p.Name == propertyName);
             if (knowPropertyIndex >= 0)
             {
                 return dpsProperties[knowPropertyIndex].GetValue(item, null);

@@ -692,6 +692,14 @@ namespace Optima.Common.View.Log
         }
 
         /// <summary>
+        /// Zwraca liczbę wszystkich zdarzeń loga (ILog: the parameterless overload counts every logged event).
+        /// </summary>
+        public int EventCount()
+        {
+            return _rootLevel.Counter.Values.Sum();
+        }
+
+        /// <summary>
         /// Zwraca/ustawia tytuł loga.
         /// </summary>
         /// <returns>Tytuł loga.</returns>

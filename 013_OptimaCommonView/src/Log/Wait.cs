@@ -201,6 +201,6 @@ namespace Optima.Common.View.Log
 		}
 		#endregion
 
-		private static readonly ILog _log = LogManager.GetLogger(typeof(Wait));
+		private static readonly log4net.ILog _log = log4net.LogManager.GetLogger(typeof(Wait));
 	}
 }

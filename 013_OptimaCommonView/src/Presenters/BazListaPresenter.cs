@@ -54,7 +54,7 @@ namespace Optima.Common.View.Presenters
 
 				condition = this.DataContext.QueryStringHelper.Concat(condition, "'%'");
 
-				var key = this.DataProvider.GetFirstMatchingKey(condition, "Baz_Nazwa");
+				var key = this.DataProvider.GetFirstMatchingKey(condition, new[] { "Baz_Nazwa" });
                 if (key != null)
                 {
                     this.View.SetCurrentItem(key);

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using DevExpress.Utils.Drawing;
+using Optima.Common.Helpers;
 
 namespace FormFrameMetrics
 {

@@ -601,7 +601,7 @@ namespace GridViewBehaviors {
 				if (timeSpanEdit != null) {
 					return timeSpanEdit.GetDisplayText(value);
 				} else {
-					return Priteno.Common.Helpers.DateTimeHelper.CheckValidDateTime(value);
+					return Optima.Common.Helpers.DateTimeHelper.CheckValidDateTime(value);
 				}
 			}
 			if (!disableFormatting && this.exportHandler.IsViewExporting && gridColumn != null) {
@@ -810,7 +810,7 @@ namespace GridViewBehaviors {
 			// The sort culture sits in a private field named "culture" on BaseFilterData and is
 			// reached by reflection. The code clones it instead of editing it in place, so the
 			// shared CultureInfo the grid received stays unchanged.
-			CultureInfo c = (CultureInfo)Priteno.Common.Helpers.ReflectionHelper.GetField(typeof(BaseFilterData), this.opGridView.SortData, "culture");
+			CultureInfo c = (CultureInfo)Optima.Common.Helpers.ReflectionHelper.GetField(typeof(BaseFilterData), this.opGridView.SortData, "culture");
 			// The reference check stops the work from repeating. After SetField, the field holds
 			// fixedSortCulture itself, so later calls skip until the grid swaps in a different
 			// pl-PL culture.
@@ -828,7 +828,7 @@ namespace GridViewBehaviors {
 					dayNames[i] = dayName;
 				}
 				this.fixedSortCulture.DateTimeFormat.DayNames = dayNames;
-				Priteno.Common.Helpers.ReflectionHelper.SetField(typeof(BaseFilterData), this.opGridView.SortData, "culture", this.fixedSortCulture);
+				Optima.Common.Helpers.ReflectionHelper.SetField(typeof(BaseFilterData), this.opGridView.SortData, "culture", this.fixedSortCulture);
 			}
 		}
 
@@ -873,7 +873,7 @@ namespace GridViewBehaviors {
 		private GridBand[] FindSingleVisibleBand() {
 			BandedGridView view = this.gridView as BandedGridView;
 			if (view != null) {
-				return Priteno.Common.Helpers.CollectionExtensions.FindAll<GridBand>(view.Bands, o => o.Visible && o.Columns.VisibleColumnCount > 0);
+				return Optima.Common.Helpers.CollectionExtensions.FindAll<GridBand>(view.Bands, o => o.Visible && o.Columns.VisibleColumnCount > 0);
 			}
 			return new GridBand[0];
 		}

@@ -9,8 +9,6 @@ using DevExpress.Utils.Design;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
-using FlattenedSkins.Serialization;
-using jkCw1GnDTgWs1RYfEZm0;
 using Optima.Common.View.WinForms.Components;
 
 using IInnerControlHost = InnerControls.IInnerControlHost;

@@ -31,27 +31,27 @@ namespace Optima.Common.View.Presenters.Helpers
                 && availableFields.Contains(info.SearchField, System.StringComparer.InvariantCultureIgnoreCase))
             {
                 key = dataProvider.GetFirstMatchingKey(context.Where.BeginsWith(info.SearchField, info.SearchValue).ToString(),
-                    info.SearchField);
+                    new[] { info.SearchField });
             }
 
             if (key == null && !string.IsNullOrEmpty(info.SearchField2)
                 && availableFields.Contains(info.SearchField2, System.StringComparer.InvariantCultureIgnoreCase))
             {
                 key = dataProvider.GetFirstMatchingKey(context.Where.BeginsWith(info.SearchField2, info.SearchValue).ToString(),
-                    info.SearchField2);
+                    new[] { info.SearchField2 });
             }
 
             if (key == null && availableFields.Contains(info.SearchField3, System.StringComparer.InvariantCultureIgnoreCase))
             {
                 key = dataProvider.GetFirstMatchingKey(context.Where.BeginsWith(info.SearchField3, info.SearchValue).ToString(),
-                    info.SearchField3);
+                    new[] { info.SearchField3 });
             }
 
             // Gives the next entry in order when no prefix matches.
             if (key == null && availableFields.Contains(info.SearchField, System.StringComparer.InvariantCultureIgnoreCase))
             {
                 key = dataProvider.GetFirstMatchingKey(info.SearchField + " >= " +
-                                                       context.FieldValueConverter.ConvertValue(info.SearchValue, false), info.SearchField);
+                                                       context.FieldValueConverter.ConvertValue(info.SearchValue, false), new[] { info.SearchField });
             }
 
             return key;

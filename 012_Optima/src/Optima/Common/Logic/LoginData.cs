@@ -270,7 +270,7 @@ namespace Optima.Common.Logic
 			{
 				// Role prohibitions are read only after the licence check has passed. An operator
 				// with no role entry (null) keeps the licence result unchanged.
-				var ifOperIsInRole = _prohibitionProvider.GetProhibitions(OperatorId, procedureId);
+				var ifOperIsInRole = _prohibitionProvider.SelectProcedureMaskOrDefault(OperatorId, procedureId);
 
 				if (ifOperIsInRole.HasValue)
 				{
@@ -622,7 +622,7 @@ namespace Optima.Common.Logic
 
             if (result)
             {
-                var ifOperIsInRole = _prohibitionProvider.GetProhibitions(OperatorId, procedureId);
+                var ifOperIsInRole = _prohibitionProvider.SelectProcedureMaskOrDefault(OperatorId, procedureId);
 
                 if (ifOperIsInRole.HasValue)
                 {

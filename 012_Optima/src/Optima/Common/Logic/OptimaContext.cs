@@ -737,9 +737,9 @@ namespace Optima.Common.Logic
 
             // The temp managers are disposed but their fields are kept; later Add calls go to the
             // same instances, so their Dispose must leave them reusable.
-            Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFilesManager);
-            Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFoldersManager);
-            Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempSqlGuidManager);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFilesManager);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFoldersManager);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempSqlGuidManager);
 
             if (Data != null && Data.DbAssembliesManager != null)
             {
@@ -777,25 +777,25 @@ namespace Optima.Common.Logic
         /// </summary>
         public void Dispose()
         {
-            Helpers.DisposableExtensions.DisposeIfNotNull(proxyProvider);
-            Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFilesManager);
-            Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFoldersManager);
-            Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempSqlGuidManager);
-            Helpers.DisposableExtensions.DisposeIfNotNull(slowniki);
-            Helpers.DisposableExtensions.DisposeIfNotNull(kasaBankService);
-            Helpers.DisposableExtensions.DisposeIfNotNull(ksiegowoscService);
-            Helpers.DisposableExtensions.DisposeIfNotNull(logistykaService);
-            Helpers.DisposableExtensions.DisposeIfNotNull(fenvoVexService);
-            Helpers.DisposableExtensions.DisposeIfNotNull(definicjeDokumentowService);
-            Helpers.DisposableExtensions.DisposeIfNotNull(filtryService);
-            Helpers.DisposableExtensions.DisposeIfNotNull(filterRepositoryFactory);
-            Helpers.DisposableExtensions.DisposeIfNotNull(analysesCache);
-            Helpers.DisposableExtensions.DisposeIfNotNull(printoutssCache);
-            Helpers.DisposableExtensions.DisposeIfNotNull(dateChangeWatcher);
-            Helpers.DisposableExtensions.DisposeIfNotNull(backgroundJobScheduler);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(proxyProvider);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFilesManager);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempFoldersManager);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(disposeTempSqlGuidManager);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(slowniki);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(kasaBankService);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(ksiegowoscService);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(logistykaService);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(fenvoVexService);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(definicjeDokumentowService);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(filtryService);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(filterRepositoryFactory);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(analysesCache);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(printoutssCache);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(dateChangeWatcher);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(backgroundJobScheduler);
             // Services is read through OptimaAccess, so Dispose throws if no access object was
             // ever set.
-            Helpers.DisposableExtensions.DisposeIfNotNull(this.Services);
+            Optima.Common.Helpers.DisposableExtensions.DisposeIfNotNull(this.Services);
 
 
             // Called last so the bank logout still happens after all services are released. If an

@@ -97,6 +97,7 @@ namespace Optima.Common.Logic.Filters
         public string SymbolicExpression
         {
             get { return expression; }
+            set { expression = value; Changed(); }
         }
 
         public string Expression

@@ -10,6 +10,7 @@ using Optima.Common.DataAccess.Logistyka.Resources;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
+using Optima.Common.Logic.Resources;
 using Optima.Common.Licensing;
 using Optima.Common.Logic.ApiIntegration;
 using Optima.Common.Logic.ViewResources;

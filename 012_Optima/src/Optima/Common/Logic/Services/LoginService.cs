@@ -260,7 +260,7 @@ namespace Optima.Common.Logic.Services
                 SetAccessConfigDatabaseProperties(cdnConfigConnectionString);
                 // The database type must be known before this point, because it selects the
                 // provider for both the context and the connection properties.
-                if (optimaAccess.DatabaseType == DbServerType.PgSql)
+                if (optimaAccess.DatabaseType == DbServerType.PostgreSql)
                     dataContext = new PgSqlDataContext(optimaAccess, PgSqlProvider.PgSqlConnectionStringProvider.Instance().GetConnection(cdnConfigConnectionString).Item2);
                 else
                     dataContext = new MsSqlDataContext(optimaAccess, ConnectionInfoSource.NetConnectionPrefix.Instance().GetConnection(cdnConfigConnectionString).Item2);
@@ -932,7 +932,7 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
 
             // This reads the company connection string from LoginInfo.Firm.GUID, so a company must
             // already be open.
-            if (optimaAccess.DatabaseType == DbServerType.PgSql)
+            if (optimaAccess.DatabaseType == DbServerType.PostgreSql)
             {
                 (companyConnectionStringBuilder, companyConnectionSecureInfo) = PgSqlProvider.PgSqlConnectionStringProvider.Instance().ParseConnectionString(optimaAccess.LoginInfo.Firm.GUID);
             }
@@ -1049,7 +1049,7 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
         {
             OpDbConnectionStringBuilder configConnectionStringBuilder;
             OpDbSecureConnectionInfo configConnectionSecureInfo;
-            if (optimaAccess.DatabaseType == DbServerType.PgSql)
+            if (optimaAccess.DatabaseType == DbServerType.PostgreSql)
             {
                 (configConnectionStringBuilder, configConnectionSecureInfo) = PgSqlProvider.PgSqlConnectionStringProvider.Instance().GetConnection(cdnConfigConnectionString);
             }

@@ -58,7 +58,7 @@ namespace Optima.Common.Logic.Services
 			// ErrorHandling; without it, exceptions go straight to the caller.
 			if (AShowBuzzerWindow)
 			{
-				Context.LogManager.StartOpenWait(ResourceServer.Resources.SlownikiResource.PlanKontDeleteInfo, Delete, ErrorHandling);
+				Context.LogManager.StartOpenWait(Optima.Common.Logic.Resources.SlownikiResource.PlanKontDeleteInfo, Delete, ErrorHandling);
 			}
 			else
 			{
@@ -92,7 +92,7 @@ namespace Optima.Common.Logic.Services
 			if (SummaryRS.RecordCount != 0)
 				SummaryRS.MoveFirst();
 
-			ILog l = Context.LogManager.Start(ResourceServer.Resources.SlownikiResource.PlanKontDeleteReport);
+			ILog l = Context.LogManager.Start(Optima.Common.Logic.Resources.SlownikiResource.PlanKontDeleteReport);
 			l.AllowStop = true;
 			l.AdviseException += ErrorHandling;
 
@@ -107,7 +107,7 @@ namespace Optima.Common.Logic.Services
 		/// <param name="log">Log</param>
 		protected void LogItems(ILog log)
 		{
-			log.OpenLevel(ResourceServer.Resources.SlownikiResource.PlanKontDeleteReport);
+			log.OpenLevel(Optima.Common.Logic.Resources.SlownikiResource.PlanKontDeleteReport);
 
 			// Each row gives an account number, an error code and a message; code 0 means the
 			// account was deleted.

@@ -7,6 +7,7 @@ using CDNHlmn;
 using Optima.Common.DataAccess;
 using OP_KASBOLib;
 using Optima.Common.Helpers;
+using Optima.Common.Logic.Resources;
 using Optima.Common.Logic.ViewResources;
 
 namespace Optima.Common.Logic.Services

@@ -2,6 +2,7 @@ using System.Data.SqlClient;
 using Optima.Common.DataAccess;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
+using Optima.Common.Logic.Resources;
 
 namespace Optima.Common.Logic.Services
 {

@@ -168,7 +168,7 @@ namespace Optima.Common.Logic.Wydruki
                 return;
             if (pWydruk.Rodzaj == RodzajWydruku.FunkcjaDodatkowa && pParametryEksportu.RodzajeWydrukow == RodzajeWydrukow.TylkoRegularneWydruki)
                 return;
-            if (pParametryEksportu.RodzajeWydrukow == RodzajeWydrukow.Żadne)
+            if (pParametryEksportu.RodzajeWydrukow == RodzajeWydrukow.Zadne)
                 return;
             if (pParametryEksportu.TylkoUstUzyWydrStd && !pWydruk.Standardowy)
                 return;

@@ -11,6 +11,18 @@ namespace Optima.Common.Logic.Wydruki
     /// </summary>
     public partial class Wydruk
     {
+        /// <summary>
+        /// Password of a password-protected PDF: the printed object's printout password, which
+        /// WydrFormat puts among the dynamic variables as HasloPracownika. Without it the password
+        /// already set (PdfPassword) stays.
+        /// </summary>
+        private void DeterminePdfPassword(IDictionary<string, DynamicVariable> zmienneDynamiczne)
+        {
+            DynamicVariable haslo;
+            if (zmienneDynamiczne.TryGetValue("HASLOPRACOWNIKA", out haslo) && !string.IsNullOrEmpty(Convert.ToString(haslo.Value)))
+                pdfPassword = Convert.ToString(haslo.Value);
+        }
+
         public event PropertyChangedEventHandler PropertyChanged
         {
             add { propertyChangedHandler += value; }

@@ -124,6 +124,23 @@ namespace Optima.Common.Logic.Wydruki
             set { m_ZablokowaniOperatorzy = value; }
         }
 
+        /// <summary>
+        /// False when the logged-in operator (or every operator, entry 0) is on the blocked list;
+        /// the same rule as Wydruk.DostepnyDlaOperatora.
+        /// </summary>
+        public bool DostepnyDlaOperatora
+        {
+            get
+            {
+                foreach (int operatorId in ZablokowaniOperatorzy)
+                {
+                    if (operatorId == OptimaContext.Instance.LoginData.OperatorId || operatorId == 0)
+                        return false;
+                }
+                return true;
+            }
+        }
+
         /// <summary>Wczytuje listę zablokowanych operatorów: zawsze albo tylko gdy jej jeszcze nie ma.</summary>
         public void WczytajZablokowanychOperatorow(bool zawsze)
         {

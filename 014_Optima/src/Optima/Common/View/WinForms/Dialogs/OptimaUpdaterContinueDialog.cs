@@ -23,7 +23,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 	/// <summary>Okno dialogowe zapytania o to, czy wyłączyć program w celu jego zaktualizowania</summary>
 	[View((ViewId)1428)]
 	[DoNotPruneType, DoNotPrune]
-	[Procedure(30763)]
+	[Procedure((ProcedureId)30763)]
 	public class OptimaUpdaterContinueDialog : OpForm
 	{
 		/// <summary>

@@ -54,7 +54,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         #region Definicje
 
         private Presenters.PrezentacjaWynikowAnalizPresenter m_PrezentacjaWynikowAnalizPresenter = null;
-        private Priteno.Common.Logic.Analizy.Analiza m_AktualnaAnaliza;
+        private Optima.Common.Logic.Analizy.Analiza m_AktualnaAnaliza;
         private IDictionary<string, DynamicVariable> m_ZmienneDynamiczne;
         private IList<object> m_Zaznaczenia;
         private readonly AuthorizationManager m_AuthorizationManager;
@@ -124,7 +124,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             AktualnyWykres = null;
         }
 
-        public PrezentacjaWynikowAnalizView(ViewContext context, Priteno.Common.Logic.Analizy.Analiza analiza, IDictionary<String, DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia)
+        public PrezentacjaWynikowAnalizView(ViewContext context, Optima.Common.Logic.Analizy.Analiza analiza, IDictionary<String, DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia)
             : base(context)
         {
             InitializeComponent();
@@ -166,7 +166,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         }
 
         public PrezentacjaWynikowAnalizView(ViewContext context, 
-            Priteno.Common.Logic.Analizy.Analiza analiza,
+            Optima.Common.Logic.Analizy.Analiza analiza,
             IDictionary<String, DynamicVariable> zmienneDynamiczne, 
             IList<object> zaznaczenia,
             String zapytanieTestowe)
@@ -248,7 +248,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             opGroup1.IsCollapsed = viewSettings.Operator["opGroup1Collapsed"] == "1";
         }
 
-        public void WczytajUstawieniaOperatora(Priteno.Common.Logic.Analizy.Analiza analiza)
+        public void WczytajUstawieniaOperatora(Optima.Common.Logic.Analizy.Analiza analiza)
         {
             int KodAnalizy = analiza.ID;
             int StandardowaInt = analiza.Standardowa ? 1 : 0;
@@ -331,7 +331,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             return val;
         }
 
-        public void ZapiszUstawieniaOperatora(Priteno.Common.Logic.Analizy.Analiza analiza)
+        public void ZapiszUstawieniaOperatora(Optima.Common.Logic.Analizy.Analiza analiza)
         {
             int KodAnalizy = analiza.ID;
             int StandardowaInt = analiza.Standardowa ? 1 : 0;
@@ -352,7 +352,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         public void UstawCallManager()
         {
-            Priteno.Common.Logic.DynamicParametersLanguage.ICallManager m = new CallManager(this.ViewManager,this);
+            Optima.Common.Logic.DynamicParametersLanguage.ICallManager m = new CallManager(this.ViewManager,this);
             // The old call manager is disposed before the new one is attached.
             m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.DisposeCallManager();
             m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.AttatchManager(m);
@@ -381,7 +381,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         #region Implementacja interfejsu
 
-        public void RysujKontrolki(Priteno.Common.Logic.Analizy.Analiza analiza)
+        public void RysujKontrolki(Optima.Common.Logic.Analizy.Analiza analiza)
         {
             // Parameter controls from the previous analysis are disposed before new ones are
             // built.
@@ -1608,7 +1608,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         private void Formatowaniekolumn(DataTable dt)
         {
             int[] ss = null;
-            Priteno.Common.Logic.Analizy.ParametrPrezentacji pp;
+            Optima.Common.Logic.Analizy.ParametrPrezentacji pp;
             // NoHeadOnCols lists 1-based column positions, comma-separated, with no summary. "1,3"
             // turns off the summaries of grid columns 0 and 2. A non-number throws.
             if (m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.ParametryPrezentacji.TryGetValue("NoHeadOnCols".ToUpper(), out pp))
@@ -1707,7 +1707,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             men.Clear();
         }
 
-        public void DodajElementMenuTabeli(Priteno.Common.Logic.Analizy.Analiza analiza, bool analizaDomyslna)
+        public void DodajElementMenuTabeli(Optima.Common.Logic.Analizy.Analiza analiza, bool analizaDomyslna)
         {
             DXMenuItem men1 = new DXMenuItem();
             men.Add(men1);
@@ -1735,7 +1735,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         void menTabela_Click(object sender, EventArgs e)
         {
             DXMenuItem b1 = sender as DXMenuItem;
-            Priteno.Common.Logic.Analizy.Analiza a = b1.Tag as Priteno.Common.Logic.Analizy.Analiza;
+            Optima.Common.Logic.Analizy.Analiza a = b1.Tag as Optima.Common.Logic.Analizy.Analiza;
             // The drill-down acts on the focused row, not on the row under the cursor.
             m_PrezentacjaWynikowAnalizPresenter.WybranoWierszTabeli((DataRow)uxTabelaOpWynikow.CurrentItem);
             m_PrezentacjaWynikowAnalizPresenter.WykresPodanaliza(a);
@@ -1746,7 +1746,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             uxMenuKontekstoweWykres.Items.Clear();
         }
 
-        public void DodajElementMenuWykresu(Priteno.Common.Logic.Analizy.Analiza analiza, bool analizaDomyslna)
+        public void DodajElementMenuWykresu(Optima.Common.Logic.Analizy.Analiza analiza, bool analizaDomyslna)
         {
             ToolStripMenuItem men1 = new ToolStripMenuItem();
             men1.Name = analiza.Nazwa + "ToolStripMenuItem";
@@ -1781,7 +1781,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         private void menus_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem a = sender as ToolStripMenuItem;
-            Priteno.Common.Logic.Analizy.Analiza b = a.Tag as Priteno.Common.Logic.Analizy.Analiza;
+            Optima.Common.Logic.Analizy.Analiza b = a.Tag as Optima.Common.Logic.Analizy.Analiza;
             m_PrezentacjaWynikowAnalizPresenter.WybranoArgumentSerii(sarg);
             m_PrezentacjaWynikowAnalizPresenter.WykresPodanaliza(b);
         }
@@ -2284,7 +2284,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         private void zapiszNaSerwerze(RDPFile rdp, String s)
         {
-            String temp = Priteno.Common.Helpers.FileHelper.GetSafeTempFileName(null);
+            String temp = Optima.Common.Helpers.FileHelper.GetSafeTempFileName(null);
             String ext = Path.GetExtension(s);
             // ".png" becomes "png". An unlisted extension such as "jpg" falls through to JPEG.
             int i = ext.IndexOf(".");
@@ -2428,7 +2428,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         public bool WyswietlOknoPodgladZapytania(IDictionary<string, DynamicParameter> parametryNadAnalizy, DataRow wierszNadanalizy)
         {
-            Priteno.Common.Logic.DynamicParametersLanguage.ICallManager m = new CallManager(this.ViewManager, this);
+            Optima.Common.Logic.DynamicParametersLanguage.ICallManager m = new CallManager(this.ViewManager, this);
             using(EdycjaZapytaniaAnalizyTestView a = new EdycjaZapytaniaAnalizyTestView(this.Context))
             {
                 // A new call manager replaces the old one before the test query is built.

@@ -1,0 +1,59 @@
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using ConnectionStrings;
+using Microsoft.Win32;
+using Moq;
+using Npgsql;
+using Optima.Common;
+using Optima.Common.DataAccess;
+using Optima.Common.DataAccess.SqlClient;
+using Optima.Common.DataAccess.SqlClient.PgSql;
+using Optima.Common.Enums;
+using Optima.Common.Helpers;
+using Xunit;
+
+namespace OptimaCommonDataAccess.Tests
+{
+    public class ConfigurationDatabaseTests
+    {
+        /// <summary>The PostgreSQL provider as the login builds it on the provider base ("NETPGSQL:").</summary>
+        private class PgSqlPrefix : ConnectionStringProviderBase<OpPgSqlConnectionStringBuilder>
+        {
+            protected override string GetPrefix() => "NETPGSQL:";
+        }
+
+        [Fact]
+        public void LoginSetting_OpensTheConfigurationDatabaseOnPostgreSql()
+        {
+            var server = new NpgsqlConnectionStringBuilder(PgSqlServer.ConfigurationConnectionString);
+            string loginKey = Path.Combine(new RegistryHelper().ApplicationRegistrySubPath, "Login");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(loginKey))
+            {
+                key.SetValue("KonfigConnectStr", $"NETPGSQL:{server.Database},{server.Host},NT=0");
+            }
+            try
+            {
+                var (builder, info) = new PgSqlPrefix().GetConnection(null);
+                Assert.Equal(PgSqlServer.ConfigurationDatabase, builder.InitialCatalog);
+
+                var access = new Mock<IOptimaAccess>();
+                access.Setup(a => a.DatabaseType).Returns(DbServerType.PostgreSql);
+                var credential = new OpDbCredential(server.Username, new NetworkCredential(string.Empty, server.Password).SecurePassword);
+                var context = new PgSqlDataContext(access.Object, new OpDbSecureConnectionInfo(info.ConnectionString, credential));
+
+                Assert.StartsWith("PostgreSQL", context.SqlUtils.GetSqlServerInfo().SimpleVersionName);
+                Assert.Equal("Administrator", context.SqlUtils.GetSqlString(
+                    "SELECT Ope_Nazwisko FROM CDN.Operatorzy LEFT JOIN CDN.Bazy ON Ope_Startowa = Baz_BazId WHERE Ope_Kod = @opeKod AND Ope_Nieaktywny = 0",
+                    true, new SqlParameter("@opeKod", "ADMIN")));
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(loginKey, true))
+                {
+                    key?.DeleteValue("KonfigConnectStr", false);
+                }
+            }
+        }
+    }
+}
