@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using CDNBase;
+using Optima.Common.Helpers;
 
 namespace Optima.Common.Logic.DynamicParametersLanguage
 {
@@ -17,9 +18,6 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
     /// </summary>
     public class DynamicExpression
     {
-        /// <summary>Day 0 of the Clarion date numbering (Clarion day 4 is 1801-01-01).</summary>
-        private static readonly DateTime ClarionDayZero = new DateTime(1800, 12, 28);
-
         private readonly ILogin _login;
         private readonly string _src;
 
@@ -145,7 +143,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         /// <summary>Clarion day number of a date.</summary>
         public int ClarionDateInt(DateTime date)
         {
-            return (date.Date - ClarionDayZero).Days;
+            return date.Date.ToClarionInt();
         }
 
         private static string StripBraces(string expression)
@@ -463,7 +461,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
             decimal number;
             if (text != null && !decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out number))
                 return DateTime.Parse(text, CultureInfo.CurrentCulture);
-            return ClarionDayZero.AddDays((double)ToNumber(value));
+            return DateTimeExtensions.DefaultClarionDate.AddDays((double)ToNumber(value));
         }
 
         private static decimal ToNumber(object value)
@@ -473,7 +471,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
             if (value is bool)
                 return (bool)value ? 1m : 0m;
             if (value is DateTime)
-                return (decimal)((DateTime)value - ClarionDayZero).TotalDays;
+                return (decimal)((DateTime)value - DateTimeExtensions.DefaultClarionDate).TotalDays;
             string text = value as string;
             if (text != null)
             {
