@@ -153,6 +153,61 @@ namespace FenleTro
         int Nieaktywne { get; }
     }
 
+    /// <summary>A mail message (an item of the CDN.Wiadomosci collection): the members 012 and 014 set and call.</summary>
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IWiadomosc
+    {
+        string Adresaci { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        string DoWiadomosci { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        string UkrytyDW { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        string Temat { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        string Tresc { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        string TrescHTML { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        int Format { get; set; }
+
+        int Status { get; set; }
+
+        string Watek { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        int Watkowanie { get; set; }
+
+        int MKEID { get; set; }
+
+        int ProcId { get; set; }
+
+        int Windykacja { get; set; }
+
+        int PodpisTyp { get; set; }
+
+        int ObjId { get; set; }
+
+        int ObjType { get; set; }
+
+        int ObjSubType { get; set; }
+
+        int PodmiotAdresatTyp { get; set; }
+
+        int PodmiotAdresatID { get; set; }
+
+        /// <summary>The account the message goes out from (an IKontoEMail).</summary>
+        object KontoEMail { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+
+        /// <summary>The session the message lives in (a CDNBase.IAdoSession).</summary>
+        object Session { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+
+        void Wyslij([In] int folderId);
+
+        void DodajZalacznik([In, MarshalAs(UnmanagedType.BStr)] string path, [In] int typ);
+
+        void DodajZalacznik2([In, MarshalAs(UnmanagedType.BStr)] string path, [In] int typ);
+    }
+
     /// <summary>An SMS record: the members 012, 013 and 014 set and read.</summary>
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     public interface IOptimaSms

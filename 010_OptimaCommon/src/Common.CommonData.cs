@@ -119,6 +119,13 @@ namespace Optima.Common
         RetailProHAP = 45,
         RetailProSRW = 46,
         HRProPKP = 47,
+        // Named by callers with no number: in order after the existing ones.
+        FX = 48,
+        ModuleAktywnyFK = 49,
+        // Names 011 uses for the modules above (PrimaModul gives Bills and Deklaracje the SRW and DET codes).
+        Bills = Serwis,
+        Deklaracje = Detal,
+        Cdn_CRM = CRM,
     }
 
     /// <summary>

@@ -34,5 +34,20 @@ namespace Optima.Common
         FenvoVexXL = 0x800,
         Serwis = 0x1000,
         ObiegDokumentow = 0x2000,
+        // Names ConfigService uses for the schemas above (the module acronyms; each goes with the same module's schema name).
+        HM = KasaBank,
+        FA = Faktury,
+        MA = Handel,
+        KP = KsiegaPodatkowa,
+        KH = KsiegaHandlowa,
+        ST = SrodkiTrwale,
+        PL = FenvoVex,
+        ANL = Analizy,
+        OdDep = OO,
+        PlXL = FenvoVexXL,
+        SRW = Serwis,
+        OBD = ObiegDokumentow,
+        // Named by callers with no number: the next free flag ("my modules", the union of the licensed module schemas).
+        MyModules = 0x4000,
     }//enum ConfigurationSchema
 } //namespace Optima.Common

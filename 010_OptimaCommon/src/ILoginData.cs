@@ -24,6 +24,8 @@ namespace Optima.Common
 		string PasswordChk { get; set; }
 		bool HavePassword { get; set; }
 		bool IsAdmin { get; set; }
+		/// <summary>True when the signed-in access runs in CIV mode (IOptimaAccess.CIV); false before sign-in.</summary>
+		bool IsCivAccessGranted { get; }
 		ModuleCollection ModulesSelectedOnLoginWindow { get; }
 		ModuleCollection Modules { get; }
 		ModuleCollection CurrentModules { get; set; }

@@ -6,6 +6,11 @@ namespace Optima.Common.DataAccess
     public enum DataLoadContext
     {
         Key,
-        Data
+        Data,
+
+        /// <summary>
+        /// Only the schema of the rows is filled (the row processing of QZasListaDataProvider skips it).
+        /// </summary>
+        FillSchema
     }
 }

@@ -85,8 +85,10 @@ namespace Optima.Common.DataAccess
 
         /// <summary>
         /// Contains value indicating whether using filter is allowed in <see cref="LoadRows"/> method.
+        /// Outside LoadRows it is true, so counts and top rows apply the mandatory and dynamic filters
+        /// from the first call on.
         /// </summary>
-        private bool useFiltersInLoadRows;
+        private bool useFiltersInLoadRows = true;
 
         /// <summary>
         /// Fires when SchemaChanged event is raised.

@@ -1,5 +1,6 @@
 // Stands in for SecureBlackbox's SBCustomCertStorage and SBWinCertStorage units: certificate stores in memory and
 // over the system stores (X509Store of the current user).
+using System;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using SBUtils;
@@ -7,11 +8,26 @@ using SBX509;
 
 namespace SBCustomCertStorage
 {
-    public abstract class TElCustomCertStorage
+    public abstract class TElCustomCertStorage : IDisposable
     {
         public abstract int Count { get; }
 
         public abstract TElX509Certificate get_Certificates(int index);
+
+        public IList<TElX509Certificate> Certificates
+        {
+            get
+            {
+                List<TElX509Certificate> list = new List<TElX509Certificate>();
+                for (int i = 0; i < Count; i++)
+                    list.Add(get_Certificates(i));
+                return list;
+            }
+        }
+
+        public virtual void Dispose()
+        {
+        }
     }
 
     public class TElMemoryCertStorage : TElCustomCertStorage

@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
-using ConnectionStrings;
 using Microsoft.Win32;
 using Moq;
 using Npgsql;
@@ -17,12 +16,6 @@ namespace OptimaCommonDataAccess.Tests
 {
     public class ConfigurationDatabaseTests
     {
-        /// <summary>The PostgreSQL provider as the login builds it on the provider base ("NETPGSQL:").</summary>
-        private class PgSqlPrefix : ConnectionStringProviderBase<OpPgSqlConnectionStringBuilder>
-        {
-            protected override string GetPrefix() => "NETPGSQL:";
-        }
-
         [Fact]
         public void LoginSetting_OpensTheConfigurationDatabaseOnPostgreSql()
         {
@@ -34,7 +27,7 @@ namespace OptimaCommonDataAccess.Tests
             }
             try
             {
-                var (builder, info) = new PgSqlPrefix().GetConnection(null);
+                var (builder, info) = PgSqlProvider.PgSqlConnectionStringProvider.Instance().GetConnection(null);
                 Assert.Equal(PgSqlServer.ConfigurationDatabase, builder.InitialCatalog);
 
                 var access = new Mock<IOptimaAccess>();
@@ -54,6 +47,15 @@ namespace OptimaCommonDataAccess.Tests
                     key?.DeleteValue("KonfigConnectStr", false);
                 }
             }
+        }
+
+        [Fact]
+        public void PostgreSqlProvider_RefusesTheMsSqlForm()
+        {
+            var provider = PgSqlProvider.PgSqlConnectionStringProvider.Instance();
+
+            Assert.Equal("127.0.0.1", provider.ParseConnectionString("NETPGSQL:optima_konfig,127.0.0.1,NT=0").Item1.DataSource);
+            Assert.Throws<System.ArgumentException>(() => provider.ParseConnectionString("NET:optima_konfig,127.0.0.1,NT=0"));
         }
     }
 }

@@ -370,6 +370,18 @@ namespace Optima.Common.Enums
 
         OptimaObjectType_PracaRozproszona = 4100,
 
+        // Named by OptimaTypeExtensions with no number: in order after the highest code.
+        FakturaZakupuVat = 312003,
+        NotaKredytowa = 312004,
+        NotaKredytowaKorygujaca = 312005,
+        Przelew = 312006,
+        RachunekSprzedazy = 312007,
+        RachunekZakupu = 312008,
+        RezerwacjaGotowki = 312009,
+        RozliczenieDelegacji = 312010,
+        RozliczenieDelegacjiVat = 312011,
+        WezwanieDoZaplatyKB = 312012,
+        Wplywy = 312013,
     }
 
 
@@ -621,7 +633,29 @@ namespace Optima.Common.Enums
         /// <summary>
         /// 454 is 0x1C6, two after ZmianaDatyBiezacej at 0x1C4.
         /// </summary>
-        EksportEDIKSeF = 454
+        EksportEDIKSeF = 454,
+        // Printout kinds Wydruk (RODO print history) names with no number: in order after the highest code.
+        RODO_Print = 455,
+        RODO_Print_Unknown = 456,
+        RODO_Print_BIPoint = 457,
+        RODO_Print_CrystalReport = 458,
+        RODO_Print_EMail = 459,
+        RODO_Print_EditableRichText = 460,
+        RODO_Print_Excel = 461,
+        RODO_Print_ExcelDataOnly = 462,
+        RODO_Print_Function = 463,
+        RODO_Print_HTML = 464,
+        RODO_Print_HTML40 = 465,
+        RODO_Print_PortableDocFormat = 466,
+        RODO_Print_PulpitM = 467,
+        RODO_Print_RichText = 468,
+        RODO_Print_Sms = 469,
+        RODO_Print_StorePortal_eSklep = 470,
+        RODO_Print_TeczkaPracowników_ePracownik = 471,
+        RODO_Print_TextFile = 472,
+        RODO_Print_Win = 473,
+        RODO_Print_WordForWindows = 474,
+        RODO_Print_XML = 475,
 
 	}
 
@@ -891,7 +925,13 @@ namespace Optima.Common.Enums
 		ZadanieLubKontaktCrm = 2,
 		PonaglenieZaplaty = 3,
 		BlokadaSprzedazy = 4,
-		Sms = 5
+		Sms = 5,
+		// Names 011 LogistykaOpisy uses for the stages above; TypTelefon and TypList have no number in the code: in order.
+		TypEmail = EMail,
+		TypZadanie = ZadanieLubKontaktCrm,
+		TypWezwania = PonaglenieZaplaty,
+		TypTelefon = 6,
+		TypList = 7,
 	}
 #endregion
 
@@ -958,7 +998,12 @@ namespace Optima.Common.Enums
         /// <summary>
         /// Added after the two KB kinds with the next free value.
         /// </summary>
-        BilansOtwarciaMW = 3
+        BilansOtwarciaMW = 3,
+		// Names KasaBankService uses: the KB event (income, ObiektZakazuDoKas.ZdarzeniaGospodarcze) and the KB entry (payment, Zaplaty).
+		KPPrzychod = ZdarzenieKB,
+		KPRozchod = ZapisKB,
+		// 011 KandydaciDoRozliczeniaDataProvider's "PoTerminie" test; the same test in RozListaN1DataProvider names the code 1.
+		KPBlankoWplata = 1,
 	}
 
 	/// <summary>

@@ -13,7 +13,17 @@ namespace Optima.Common.Enums
 		Rozliczanie = 5,
 		Usuwanie = 6,
 		UsuwanieC = 7,
-		UjemneSaldo = 8
+		UjemneSaldo = 8,
+		// Names KasaBankService uses for the operations above (the BRZ_ column each maps to: L, D, Z, ZC, R).
+		Odczyt = Lista,
+		Wstawienie = Dodawanie,
+		Usuniecie = Usuwanie,
+		UsuniecieCaloscDokumentu = UsuwanieC,
+		Realizowanie = Rozliczanie,
+		// Named by callers with no number: in order after the existing ones.
+		OdczytUproszczony = 9,
+		OdczytUproszczonyCaloscDokumentu = 10,
+		ZapisZDefiniowanymStanem = 11,
 	}
 
 	/// <summary>
@@ -24,7 +34,12 @@ namespace Optima.Common.Enums
 		Rejestr = 1,
 		Raport = 2,
 		Zdarzenie = 3,
-		Zapis = 4
+		Zapis = 4,
+		// Names KasaBankService uses for the objects above (the BRZ_ columns Rach, Rap, Zdarz, Zap).
+		Rejestry = Rejestr,
+		RejestryPrzychodowe = Raport,
+		ZdarzeniaGospodarcze = Zdarzenie,
+		Zaplaty = Zapis,
 	}
 
 	/// <summary>
@@ -227,7 +242,15 @@ namespace Optima.Common.Enums
 		Przekwalifikowanie = 4,
 		Sprzedaz = 5,
 		Niedobor = 6,
-		Niepieniezny = 7
+		Niepieniezny = 7,
+		// Named by 011 SrTListaDataProvider with no number: in order after the existing ones.
+		SprzedazZysk = 8,
+		SprzedazStrata = 9,
+		Likwidacja = 10,
+		Stwierdzenie = 11,
+		ZmianaWartosci = 12,
+		ReorganizacjaSpolki = 13,
+		ZniszczenieUszkodzenie = 14,
 	}
 
 	/// <summary>
@@ -240,7 +263,14 @@ namespace Optima.Common.Enums
 		Inne = 2,
 		UmowaSprzedazy = 3,
 		WkladNiepieniezny = 4,
-		Wytworzenie = 5
+		Wytworzenie = 5,
+		// Named by 011 SrTListaDataProvider with no number: in order after the existing ones.
+		ZakupZagr = 6,
+		ZakupKrajowy = 7,
+		WytworzenieSrodkaTrwalego = 8,
+		WytworzenieWartoscNiematerialnych = 9,
+		DarowiznaZExemptOd01072003 = 10,
+		DarowiznaZExemptDo01072003 = 11,
 	}
 
 	/// <summary>

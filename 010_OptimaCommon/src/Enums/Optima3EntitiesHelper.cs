@@ -67,7 +67,12 @@ namespace Optima.Common.Enums
         /// <summary>
         /// Typ rachunku KB -> karta
         /// </summary>
-        Karta = 3
+        Karta = 3,
+        /// <summary>Name 011's account lists use for the bank account (ToName: "Konto bankowe").</summary>
+        Bankowy = Konto,
+        // Named by 011's account lists with no number: in order after the existing ones.
+        OszczednoscioweKP = 4,
+        OszczednoscioweKW = 5
     }
 
     /// <summary>

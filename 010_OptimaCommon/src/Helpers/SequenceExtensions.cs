@@ -35,6 +35,15 @@ namespace Optima.Common.Helpers
 			return Array.Find(items, match);
 		}
 
+		/// <summary>The first element of an untyped collection (e.g. XmlNodeList) that matches, default when none.</summary>
+		public static T Find<T>(this IEnumerable items, Predicate<T> match)
+		{
+			foreach (T item in items)
+				if (match(item))
+					return item;
+			return default(T);
+		}
+
 		/// <summary>The elements of an untyped array (e.g. Enum.GetValues) as T[].</summary>
 		public static T[] ToArray<T>(this Array array)
 		{

@@ -102,9 +102,8 @@ namespace Optima.Common.Licensing
 
         public static License RemoveMyLicence(this License license)
         {
-            // Any value at or above 1<<30 is treated as having the bit set, and 1<<30 is
-            // subtracted once.
-            if ((int)license >= (1 << 30))
+            // Licences above bit 30 exist, so the mark is tested as a bit.
+            if (((long)license & (1L << 30)) != 0)
             {
                 return license - (1<<30);
             }

@@ -28,6 +28,22 @@ namespace Optima.Common.Licensing
         ADM = 38,
         CRMP = 16,
         OPIS = 1700,
+        // Names StandardLicenseState uses for the codes above (its comments give the numbers, its module texts the acronyms).
+        FenvoVex = KP,
+        KadryDominient = KH,
+        KadryStart = ST,
+        FakturyZakupu = FA,
+        Magazyn = MAG,
+        KasaFiskalna = PK,
+        KadryDetalFinanse = PKXL,
+        KadryBiuro = KHP,
+        Deklaracje = DET,
+        Biuro = BIU,
+        Bills = SRW,
+        Seller = OBD,
+        // The numbers BIAnalysesModule gives the same names.
+        AnalizyBI = 6001,
+        AnalizyBiNoLimit = 6002,
         ///////// Nowy system licencji: //////////
         Podstawowy      = 25000,
         FinanseBasic    = 25010,
@@ -116,4 +132,36 @@ namespace Optima.Common.Licensing
 
     }  
 
+
+    /// <summary>
+    /// The subscription module codes SubscriptionLicenseState names: the numbers PrimaModul, PrimaModulHRSubscription and
+    /// PrimaModulSubscriptionInstallationOptions give the same modules (their module texts tell which).
+    /// </summary>
+    public enum PrimaModulSubscription
+    {
+        WariantPodstawowy = PrimaModul.Podstawowy,
+        FinanseBasicPakiet10GTU = PrimaModul.FinanseBasic,
+        FinansePro = PrimaModul.FinansePro,
+        LogistykaBasic = PrimaModul.LogistykaBasic,
+        LogistykaPro = PrimaModul.LogistykaPro,
+        RetailBasic = PrimaModul.RetailBasic,
+        RetailPro = PrimaModul.RetailPro,
+        HRBasicPakiet20PracowCD = PrimaModulHRSubscription.HRBasic20,
+        HRBasicPakiet50PracowBCD = PrimaModulHRSubscription.HRBasic50,
+        HRProPakiet100PracowBCD = PrimaModulHRSubscription.HRPro100,
+        HRProPakiet200PracowBCD = PrimaModulHRSubscription.HRPro200,
+        HRProPakiet300PracowBCD = PrimaModulHRSubscription.HRPro300,
+        HRProPakiet400PracowBCD = PrimaModulHRSubscription.HRPro400,
+        HRProPakiet500PracowBCD = PrimaModulHRSubscription.HRPro500,
+        HRProPakiet99999PracowBCD = PrimaModulHRSubscription.HRProUnlimited,
+        DodatkowyFA = PrimaModul.DodatkowyFA,
+        DodatkowyOBD = PrimaModul.DodatkowyOBD,
+        DodatkowyCRM = PrimaModul.DodatkowyCRM,
+        DodatkowyKH = PrimaModul.DodatkowyKH,
+        DodatkowyOW = PrimaModul.DodatkowyOW,
+        DodatkowyST = PrimaModul.DodatkowyST,
+        OPIS = PrimaModulSubscriptionInstallationOptions.AnalyticalDescription,
+        ECOD = PrimaModulSubscriptionInstallationOptions.EDI,
+        DrukowanieTerminaloweFiskalne = PrimaModulSubscriptionInstallationOptions.CashRegisterTerminal,
+    }
 }

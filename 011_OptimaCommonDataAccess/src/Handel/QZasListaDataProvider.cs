@@ -164,7 +164,7 @@ namespace Optima.Common.DataAccess.Handel
         {
             base.ProcessRow(args);
 
-            if (args.Context == RowProcessContext.FillSchema)
+            if (args.Context == DataLoadContext.FillSchema)
             {
                 return;
             }
@@ -628,11 +628,11 @@ namespace Optima.Common.DataAccess.Handel
             StringBuilder wartoscExp = new StringBuilder("CASE WHEN ");
             wartoscExp.Append(Price);
             wartoscExp.Append(" = 1 THEN CASE WHEN Twr_Typ = ");
-            wartoscExp.Append((int)Optima.Common.ItemType.Service);
+            wartoscExp.Append((int)Slowniki.TwrTyp.Usluga);
             wartoscExp.Append(" THEN CASE Twr_KosztUslugiTyp WHEN ");
-            wartoscExp.Append((int)Optima.Common.CostType.Amount);
+            wartoscExp.Append((int)Slowniki.KosztUslugiTyp.Waluta);
             wartoscExp.Append(" THEN Twr_KosztUslugiWal WHEN ");
-            wartoscExp.Append((int)Optima.Common.CostType.NoCost);
+            wartoscExp.Append((int)Slowniki.KosztUslugiTyp.Brak);
             wartoscExp.Append(" THEN 0 END END ELSE TwC_Wartosc END");
             AddExpression(wartoscExp.ToString(), "Twr_Wartosc");
         }
@@ -641,9 +641,9 @@ namespace Optima.Common.DataAccess.Handel
         private void UpdateTwrTypS()
         {
             StringBuilder twrTypSExp = new StringBuilder("CASE Twr_Typ WHEN ");
-            twrTypSExp.Append((int)ItemType.ServiceItem);
+            twrTypSExp.Append((int)Slowniki.TwrTyp.Usluga);
             twrTypSExp.Append(" THEN CASE Twr_Produkt WHEN ");
-            twrTypSExp.Append((int)ProductType.GoodsProduct);
+            twrTypSExp.Append((int)Slowniki.TwrProd.Sprzedaz);
             // The deposit suffix O appears only when the item has a deposit and Deposits is true,
             // so with Deposits off a deposit item shows as its plain type.
             twrTypSExp.Append(" THEN CASE WHEN Twr_Kaucja = 1 AND ");
@@ -651,9 +651,9 @@ namespace Optima.Common.DataAccess.Handel
             twrTypSExp.Append(" = 1 THEN 'UPO' ELSE 'UP' END ELSE CASE WHEN Twr_Kaucja = 1 AND ");
             twrTypSExp.Append(Convert.ToInt32(deposits));
             twrTypSExp.Append(" = 1 THEN 'UZO' ELSE 'UZ' END END WHEN ");
-            twrTypSExp.Append((int)ItemType.GoodsItem);
+            twrTypSExp.Append((int)Slowniki.TwrTyp.Towar);
             twrTypSExp.Append(" THEN CASE Twr_Produkt WHEN ");
-            twrTypSExp.Append((int)ProductType.GoodsProduct);
+            twrTypSExp.Append((int)Slowniki.TwrProd.Sprzedaz);
             twrTypSExp.Append(" THEN CASE WHEN Twr_Kaucja = 1 AND ");
             twrTypSExp.Append(Convert.ToInt32(deposits));
             twrTypSExp.Append(" = 1 THEN 'TPO' ELSE 'TP' END ELSE CASE WHEN Twr_Kaucja = 1 AND ");
@@ -678,17 +678,17 @@ namespace Optima.Common.DataAccess.Handel
             object decimalSeparator = DataContext.FieldValueConverter.ConvertValue(CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
 
             StringBuilder twrStawkaVATexpr = new StringBuilder("CASE Twr_Flaga WHEN ");
-            twrStawkaVATexpr.Append((int)ItemVATType.VATDiscount);
+            twrStawkaVATexpr.Append((int)Slowniki.FlagaPodatkowa.Zwolniona);
             twrStawkaVATexpr.Append(" THEN 'ZW' WHEN ");
-            twrStawkaVATexpr.Append((int)ItemVATType.VATNull);
+            twrStawkaVATexpr.Append((int)Slowniki.FlagaPodatkowa.NiePodlega);
             twrStawkaVATexpr.Append(" THEN 'NP' WHEN ");
-            twrStawkaVATexpr.Append((int)ItemVATType.VATCustomValue);
+            twrStawkaVATexpr.Append((int)Slowniki.FlagaPodatkowa.Normalna);
             twrStawkaVATexpr.Append(" THEN CASE WHEN Twr_Stawka < 10 THEN REPLACE(CAST(Twr_Stawka as varchar(7)), '.', ");
             twrStawkaVATexpr.Append(decimalSeparator);
             twrStawkaVATexpr.Append(") + '  %' ELSE REPLACE(CAST(Twr_Stawka as varchar(7)), '.', ");
             twrStawkaVATexpr.Append(decimalSeparator);
             twrStawkaVATexpr.Append(") + ' %' END WHEN ");
-            twrStawkaVATexpr.Append((int)ItemVATType.VATReverseValue);
+            twrStawkaVATexpr.Append((int)Slowniki.FlagaPodatkowa.OdwrotneObciazenie);
             twrStawkaVATexpr.Append(" THEN REPLACE(CAST(Twr_Stawka as varchar(7)), '.', ");
             twrStawkaVATexpr.Append(decimalSeparator);
             twrStawkaVATexpr.Append(") + '~%' END");

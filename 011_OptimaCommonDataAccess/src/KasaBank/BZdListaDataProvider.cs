@@ -88,8 +88,8 @@ namespace Optima.Common.DataAccess.KasaBank
 
 			// Split-payment VAT is shown only on a KP savings account, for a contractor or an
 			// office, and split by direction.
-			AddExpression($"CASE WHEN BZd_SplitPay <> 0 AND BRa_Typ = {(int)TypRachunkuKB.OszczednoscioweKP} AND (BZd_PodmiotTyp = {(int)TBnkPodmiotType.Kontrahent} OR BZd_PodmiotTyp = {(int)TBnkPodmiotType.Urzad}) AND BZd_Kierunek = 1 THEN BZd_SplitPayKwotaVAT ELSE null END", "exprSplitPayPrzychodVAT");
-			AddExpression($"CASE WHEN BZd_SplitPay <> 0 AND BRa_Typ = {(int)TypRachunkuKB.OszczednoscioweKP} AND (BZd_PodmiotTyp = {(int)TBnkPodmiotType.Kontrahent} OR BZd_PodmiotTyp = {(int)TBnkPodmiotType.Urzad}) AND BZd_Kierunek = -1 THEN BZd_SplitPayKwotaVAT ELSE null END", "exprSplitPayRozchodVAT");
+			AddExpression($"CASE WHEN BZd_SplitPay <> 0 AND BRa_Typ = {(int)TypRachunkuKB.OszczednoscioweKP} AND (BZd_PodmiotTyp = {(int)SlownikKSIType.Kontrahent} OR BZd_PodmiotTyp = {(int)SlownikKSIType.Urzad}) AND BZd_Kierunek = 1 THEN BZd_SplitPayKwotaVAT ELSE null END", "exprSplitPayPrzychodVAT");
+			AddExpression($"CASE WHEN BZd_SplitPay <> 0 AND BRa_Typ = {(int)TypRachunkuKB.OszczednoscioweKP} AND (BZd_PodmiotTyp = {(int)SlownikKSIType.Kontrahent} OR BZd_PodmiotTyp = {(int)SlownikKSIType.Urzad}) AND BZd_Kierunek = -1 THEN BZd_SplitPayKwotaVAT ELSE null END", "exprSplitPayRozchodVAT");
 			this.EnableRowProcessing = true;
 		}
 		#region Protected properties - Właściwości zabezpieczone

@@ -77,15 +77,15 @@ namespace Optima.Common.DataAccess.KasaBank
 			AddExpression("CASE BZp_Kierunek WHEN -1 THEN (CASE WHEN BZp_Waluta='' THEN BZp_KwotaSys ELSE BZp_Kwota END) ELSE null END", "exprRozchodWalRozl");
 			// Entries with settlement status Nie get null in all four settled and to-settle
 			// columns, so they show blank rather than zero.
-			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)ZapisRozliczonoType.Nie).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN 1 THEN BZp_Kwota-BZp_KwotaRoz ELSE null END END", "exprPrzychodDoRozl");
-			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)ZapisRozliczonoType.Nie).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN -1 THEN BZp_Kwota-BZp_KwotaRoz ELSE null END END", "exprRozchodDoRozl");
-			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)ZapisRozliczonoType.Nie).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN 1 THEN BZp_KwotaRoz ELSE null END END", "exprPrzychodRozl");
-			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)ZapisRozliczonoType.Nie).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN -1 THEN BZp_KwotaRoz ELSE null END END", "exprRozchodRozl");
+			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)BZdWBnkRozliczenie.NieRozliczono).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN 1 THEN BZp_Kwota-BZp_KwotaRoz ELSE null END END", "exprPrzychodDoRozl");
+			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)BZdWBnkRozliczenie.NieRozliczono).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN -1 THEN BZp_Kwota-BZp_KwotaRoz ELSE null END END", "exprRozchodDoRozl");
+			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)BZdWBnkRozliczenie.NieRozliczono).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN 1 THEN BZp_KwotaRoz ELSE null END END", "exprPrzychodRozl");
+			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)BZdWBnkRozliczenie.NieRozliczono).ToString() + " THEN null ELSE CASE BZp_Kierunek WHEN -1 THEN BZp_KwotaRoz ELSE null END END", "exprRozchodRozl");
 			// The rate date and rates are shown only for foreign-currency entries whose rate type
 			// is not Wybrany.
-			AddExpression("CASE WHEN BZp_Waluta<>'' AND BZp_KursNumer<>" + ((int)BzpKursType.Wybrany).ToString() + " THEN BZp_DataKur ELSE null END", "exprDataKur");
-			AddExpression("CASE WHEN BZp_Waluta<>'' AND BZp_KursNumer<>" + ((int)BzpKursType.Wybrany).ToString() + " THEN BZp_KursL ELSE null END", "exprKursL");
-			AddExpression("CASE WHEN BZp_Waluta<>'' AND BZp_KursNumer<>" + ((int)BzpKursType.Wybrany).ToString() + " THEN BZp_KursM ELSE null END", "exprKursM");
+			AddExpression("CASE WHEN BZp_Waluta<>'' AND BZp_KursNumer<>" + ((int)KursType.Wybrany).ToString() + " THEN BZp_DataKur ELSE null END", "exprDataKur");
+			AddExpression("CASE WHEN BZp_Waluta<>'' AND BZp_KursNumer<>" + ((int)KursType.Wybrany).ToString() + " THEN BZp_KursL ELSE null END", "exprKursL");
+			AddExpression("CASE WHEN BZp_Waluta<>'' AND BZp_KursNumer<>" + ((int)KursType.Wybrany).ToString() + " THEN BZp_KursM ELSE null END", "exprKursM");
 			// An empty currency is displayed as the system currency symbol, passed through ToSql.
 			AddExpression("CASE WHEN BZp_Waluta<>'' THEN BZp_Waluta ELSE " + systemCurrencySymbol.ToSql() + " END", "exprWaluta");
 			AddExpression("CASE WHEN BZp_WalutaDok<>'' THEN BZp_WalutaDok ELSE " + systemCurrencySymbol.ToSql() + " END", "exprWalutaDok");
@@ -95,10 +95,10 @@ namespace Optima.Common.DataAccess.KasaBank
 			AddExpression("BZp_Nazwa1 + SPACE(SIGN(LEN(BZp_Nazwa2))) + BZp_Nazwa2 + SPACE(SIGN(LEN(BZp_Nazwa3))) + BZp_Nazwa3", "exprNazwa");
 			// For a partly settled entry, 'N' means nothing is settled yet and 'C' means partly
 			// settled. 'R' means settled, and any other status shows '?'.
-			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)RozliczonoType.Nie).ToString() + " THEN '-'  WHEN " + ((int)RozliczonoType.Cz_limit).ToString() + " THEN (CASE WHEN BZp_KwotaRoz=0 THEN 'N' ELSE 'C' END)  WHEN " + ((int)RozliczonoType.Tak).ToString() + " THEN 'R' ELSE '?' END", "exprRozliczono");
+			AddExpression("CASE BZp_Rozliczono WHEN " + ((int)BZdWBnkRozliczenie.NieRozliczono).ToString() + " THEN '-'  WHEN " + ((int)BZdWBnkRozliczenie.CzesciowoRozliczony).ToString() + " THEN (CASE WHEN BZp_KwotaRoz=0 THEN 'N' ELSE 'C' END)  WHEN " + ((int)BZdWBnkRozliczenie.Rozliczony).ToString() + " THEN 'R' ELSE '?' END", "exprRozliczono");
 			// An entry without currency stock always shows '-', whatever its stock settlement
 			// status is.
-			AddExpression("CASE WHEN (BZp_MagazynWalut=0 OR BZp_RozliczonoMW=" + ((int)ZapisRozliczonoMWType.Nie).ToString() + ") THEN '-'"
+			AddExpression("CASE WHEN (BZp_MagazynWalut=0 OR BZp_RozliczonoMW=" + ((int)BZdWBnkRozliczenie.NieRozliczono).ToString() + ") THEN '-'"
 					+ "  WHEN BZp_RozliczonoMW=" + 1.ToString() + " THEN (CASE WHEN BZp_KwotaRozMW=0 THEN 'N' ELSE 'C' END)"
 					+ "  WHEN BZp_RozliczonoMW=" + 2.ToString() + " THEN 'R' ELSE '?' END", "exprRozliczonoMW");
 			this.AddExpression("CASE WHEN BZp_SplitPay=1 THEN 'Tak' ELSE 'Nie' END", "exprSplitPay");

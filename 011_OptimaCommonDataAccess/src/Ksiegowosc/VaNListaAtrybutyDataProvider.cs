@@ -62,8 +62,8 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 			// The deduction right date is shown only for VaN_Typ = 1 entries outside the cash
 			// method.
 			AddExpression("case when van_metodakasowa = 0 and VaN_Typ=1 then VaN_DataPrawaOdliczenia else NULL end", "VaN_DataPrawaOdliczenia");
-			AddExpression(VaNListaDataProvider.GenerujKolumneOCR(), "OCR");
-			AddExpression(VaNListaDataProvider.GenerujKolumneZDwochPol("VaN"), "sEkrRozliczono");
+			AddExpression(VaNListaDataProvider.OcrExpression(), "OCR");
+			AddExpression(VaNListaDataProvider.RozliczonoExpression("VaN"), "sEkrRozliczono");
             AddExpression(GetWartoscAtrybutuExpression(), "sWartoscAtrybutu");
 		}
 
@@ -152,9 +152,10 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 			base.ProcessRow(args);
 
 			int vaNId = (int)args.Row["VaN_VaNID"];
-            // The DAt_DAtId value is NULL for an entry without attributes, so atrId is null.
+            // The DAt_DAtId value is NULL for an entry without attributes, so atrId is null and the
+            // key gets attribute 0.
             int? atrId = args.Row["DAt_DAtId"] as int?;
-            args.Row["VaV_Id"] = new TypAndIdAndAtrID(999, vaNId, atrId);
+            args.Row["VaV_Id"] = new TypAndIdAndAtrID(999, vaNId, atrId ?? 0);
 		}
 
 		public override object GetRowKey(DataRow row)

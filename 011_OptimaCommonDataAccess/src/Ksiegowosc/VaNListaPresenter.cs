@@ -44,7 +44,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
             // in GetFrom.
             AddExpression("Netto+VAT", "Brutto");
             // Netto i VAT rozliczone wyliczane z pozycji na vatach
-            AddExpression(VaNListaDataProvider.GetVaTSumsQuery("VaN"), "Rozliczono");
+            AddExpression(VaNListaDataProvider.RozliczonoExpression("VaN"), "Rozliczono");
         }
 
 

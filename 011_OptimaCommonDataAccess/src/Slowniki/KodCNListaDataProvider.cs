@@ -72,11 +72,11 @@ namespace Optima.Common.DataAccess.Slowniki
 			var result = new StringBuilder("CASE isnull(KCN_Flaga,-1) WHEN ");
 
 			result.Append("-1 THEN '' WHEN ");
-			result.Append((Int32)TypStawek.ZW);
+			result.Append((Int32)FlagaPodatkowa.Zwolniona);
 			result.Append(" THEN 'ZW' WHEN ");
-			result.Append((Int32)TypStawek.NP);
+			result.Append((Int32)FlagaPodatkowa.NiePodlega);
 			result.Append(" THEN 'NP' WHEN ");
-			result.Append((Int32)TypStawek.Wartosc);
+			result.Append((Int32)FlagaPodatkowa.Normalna);
 			// Rates below 10 get two spaces before "%" so single-digit rates line up with
 			// two-digit ones in the column.
 			result.Append(" THEN CASE WHEN KCN_Stawka < 10 THEN REPLACE(CAST(KCN_Stawka as varchar(7)), '.', ");
@@ -84,7 +84,7 @@ namespace Optima.Common.DataAccess.Slowniki
 			result.Append(") + '  %' ELSE REPLACE(CAST(KCN_Stawka as varchar(7)), '.', ");
 			result.Append(NumberDecimalSeparator);
 			result.Append(") + ' %' END WHEN ");
-			result.Append((Int32)TypStawek.Marza);
+			result.Append((Int32)FlagaPodatkowa.OdwrotneObciazenie);
 			result.Append(" THEN REPLACE(CAST(KCN_Stawka as varchar(7)), '.', ");
 			result.Append(NumberDecimalSeparator);
 			// The margin rate is shown with "~%" to tell it apart from a plain percentage.

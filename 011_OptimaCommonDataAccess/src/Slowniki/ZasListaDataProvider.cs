@@ -379,11 +379,11 @@ namespace Optima.Common.DataAccess.Slowniki
             StringBuilder wartoscExpressionBuilder = new StringBuilder("CASE WHEN ");
             wartoscExpressionBuilder.Append(Price);
             wartoscExpressionBuilder.Append(" = 1 THEN CASE WHEN Twr_Typ = ");
-            wartoscExpressionBuilder.Append((int)TowarAccessExt.TypTowaru.Saldowy);
+            wartoscExpressionBuilder.Append((int)TwrTyp.Usluga);
             wartoscExpressionBuilder.Append(" THEN CASE Twr_KosztUslugiTyp WHEN ");
-            wartoscExpressionBuilder.Append((int)TowarAccessExt.KosztUslugiTyp.Wartosc);
+            wartoscExpressionBuilder.Append((int)KosztUslugiTyp.Waluta);
             wartoscExpressionBuilder.Append(" THEN Twr_KosztUslugiWal WHEN ");
-            wartoscExpressionBuilder.Append((int)TowarAccessExt.KosztUslugiTyp.Stała);
+            wartoscExpressionBuilder.Append((int)KosztUslugiTyp.Brak);
             wartoscExpressionBuilder.Append(" THEN 0 END END ELSE TwC_Wartosc END");
 
             AddExpression(wartoscExpressionBuilder.ToString(), "Twr_Wartosc");
@@ -393,17 +393,17 @@ namespace Optima.Common.DataAccess.Slowniki
         void UpdateTwr_TypS()
         {
             StringBuilder typSExpressionBuilder = new StringBuilder("CASE Twr_Typ WHEN ");
-            typSExpressionBuilder.Append((int)TowarAccessExt.TypTowaruTmp.Saldowy);
+            typSExpressionBuilder.Append((int)TwrTyp.Usluga);
             typSExpressionBuilder.Append(" THEN CASE Twr_Produkt WHEN ");
-            typSExpressionBuilder.Append((int)TowarAccessExt.ProduktUslugaTmp.Produkt);
+            typSExpressionBuilder.Append((int)TwrProd.Sprzedaz);
             typSExpressionBuilder.Append(" THEN CASE WHEN Twr_Kaucja = 1 AND ");
             typSExpressionBuilder.Append(Convert.ToInt32(Deposits));
             typSExpressionBuilder.Append(" = 1 THEN 'UPO' ELSE 'UP' END ELSE CASE WHEN Twr_Kaucja = 1 AND ");
             typSExpressionBuilder.Append(Convert.ToInt32(Deposits));
             typSExpressionBuilder.Append(" = 1 THEN 'UZO' ELSE 'UZ' END END WHEN ");
-            typSExpressionBuilder.Append((int)TowarAccessExt.TypTowaruTmp.Zakupu);
+            typSExpressionBuilder.Append((int)TwrTyp.Towar);
             typSExpressionBuilder.Append(" THEN CASE Twr_Produkt WHEN ");
-            typSExpressionBuilder.Append((int)TowarAccessExt.ProduktUslugaTmp.Produkt);
+            typSExpressionBuilder.Append((int)TwrProd.Sprzedaz);
             typSExpressionBuilder.Append(" THEN CASE WHEN Twr_Kaucja = 1 AND ");
             typSExpressionBuilder.Append(Convert.ToInt32(Deposits));
             typSExpressionBuilder.Append(" = 1 THEN 'TPO' ELSE 'TP' END ELSE CASE WHEN Twr_Kaucja = 1 AND ");
@@ -427,17 +427,17 @@ namespace Optima.Common.DataAccess.Slowniki
             // different lengths line up.
             object decimalSeparator = DataContext.FieldValueConverter.ConvertValue(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, false);
             StringBuilder vatExpressionBuilder = new StringBuilder("CASE Twr_Flaga WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.Zw);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.Zwolniona);
             vatExpressionBuilder.Append(" THEN 'ZW' WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.Nieokreślona);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.NiePodlega);
             vatExpressionBuilder.Append(" THEN 'NP' WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.Procent);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.Normalna);
             vatExpressionBuilder.Append(" THEN CASE WHEN Twr_Stawka < 10 THEN REPLACE(CAST(Twr_Stawka as varchar(7)), '.', ");
             vatExpressionBuilder.Append(decimalSeparator);
             vatExpressionBuilder.Append(") + '  %' ELSE REPLACE(CAST(Twr_Stawka as varchar(7)), '.', ");
             vatExpressionBuilder.Append(decimalSeparator);
             vatExpressionBuilder.Append(") + ' %' END WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.WgStawki);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.OdwrotneObciazenie);
             vatExpressionBuilder.Append(" THEN REPLACE(CAST(Twr_Stawka as varchar(7)), '.', ");
             vatExpressionBuilder.Append(decimalSeparator);
             vatExpressionBuilder.Append(") + '~%' END");
@@ -450,17 +450,17 @@ namespace Optima.Common.DataAccess.Slowniki
         {
             object decimalSeparator = DataContext.FieldValueConverter.ConvertValue(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, false);
             StringBuilder vatExpressionBuilder = new StringBuilder("CASE Twr_FlagaZak WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.Zw);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.Zwolniona);
             vatExpressionBuilder.Append(" THEN 'ZW' WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.Nieokreślona);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.NiePodlega);
             vatExpressionBuilder.Append(" THEN 'NP' WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.Procent);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.Normalna);
             vatExpressionBuilder.Append(" THEN CASE WHEN Twr_StawkaZak < 10 THEN REPLACE(CAST(Twr_StawkaZak as varchar(7)), '.', ");
             vatExpressionBuilder.Append(decimalSeparator);
             vatExpressionBuilder.Append(") + '  %' ELSE REPLACE(CAST(Twr_StawkaZak as varchar(7)), '.', ");
             vatExpressionBuilder.Append(decimalSeparator);
             vatExpressionBuilder.Append(") + ' %' END WHEN ");
-            vatExpressionBuilder.Append((int)TowarAccessExt.TwrVatFlagType.WgStawki);
+            vatExpressionBuilder.Append((int)FlagaPodatkowa.OdwrotneObciazenie);
             vatExpressionBuilder.Append(" THEN REPLACE(CAST(Twr_StawkaZak as varchar(7)), '.', ");
             vatExpressionBuilder.Append(decimalSeparator);
             vatExpressionBuilder.Append(") + '~%' END");

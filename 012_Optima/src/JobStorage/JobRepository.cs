@@ -37,8 +37,8 @@ namespace JobStorage
             string parametersSerialized = JsonConvert.SerializeObject(job.GetParameters());
             int opeId = context.LoginData.OperatorId;
             Guid bazGuid = new Guid(context.LoginData.Login.Firm.GUID);
-            // The kind stored here decides visibility in GetDueJobs: queued FIFO jobs are seen by
-            // any operator of the same firm database, fire-and-forget jobs only by the operator
+            // The kind stored here decides visibility in GetDueJobs: firm-scoped jobs are seen by
+            // any operator of the same firm database, operator-scoped jobs only by the operator
             // who queued them.
             byte kind = (byte)registry.GetKind(jobType);
             string insertSql = "INSERT INTO CDN.ZadaniaWTle (ZWT_Typ, ZWT_DataRekomendowanyStart, ZWT_Parametry, ZWT_OpeId, ZWT_BazGuid, ZWT_Kind)\r\n                        VALUES (@jobType, @startTime, @parametersSerialized, @operatorId, @firmGuid, @kind);\r\n                        SELECT CAST(SCOPE_IDENTITY() as int)";
@@ -69,7 +69,7 @@ namespace JobStorage
 
             // The kind values are cast enum constants, not user input, so inlining them into the
             // SQL keeps the query text fixed.
-            string selectSql = $"SELECT ZWT_ZwtId, ZWT_Typ, ZWT_DataRekomendowanyStart, ZWT_Parametry, ZWT_RetryCount\r\n                        FROM CDN.ZadaniaWTle\r\n                        WHERE ZWT_BazGuid = @firmGuid\r\n                          AND (ZWT_Kind = {(byte)BackgroundJobKind.QueuedFIFO}\r\n                               OR (ZWT_Kind = {(byte)BackgroundJobKind.FireAndForget} AND ZWT_OpeId = @operatorId))";
+            string selectSql = $"SELECT ZWT_ZwtId, ZWT_Typ, ZWT_DataRekomendowanyStart, ZWT_Parametry, ZWT_RetryCount\r\n                        FROM CDN.ZadaniaWTle\r\n                        WHERE ZWT_BazGuid = @firmGuid\r\n                          AND (ZWT_Kind = {(byte)BackgroundJobKind.FirmScopedStored}\r\n                               OR (ZWT_Kind = {(byte)BackgroundJobKind.OperatorScopedStored} AND ZWT_OpeId = @operatorId))";
 
             SqlParameter[] selectParameters = new SqlParameter[]
             {

@@ -200,7 +200,7 @@ namespace MapiInterop
                     // exceptions are not rethrown.
                     if (outlookSender.SendViaOutlook(mail, show, _mapiParameters))
                     {
-                        OnMailSend(new MailSendEventArgs(mail, true));
+                        OnMailSend(new MailSendEventArgs(mail, true, null));
                     }
                     else
                     {
@@ -267,7 +267,7 @@ namespace MapiInterop
             }
             else
             {
-                OnMailSend(new MailSendEventArgs(mailMessage, true));
+                OnMailSend(new MailSendEventArgs(mailMessage, true, null));
             }
         }
 

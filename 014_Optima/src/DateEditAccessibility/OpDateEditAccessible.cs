@@ -18,6 +18,12 @@ namespace DateEditAccessibility
     {
         private OpDateEdit dateEdit;
 
+        public OpDateEditAccessible(OpDateEdit dateEdit)
+            : base(dateEdit.Properties)
+        {
+            this.dateEdit = dateEdit;
+        }
+
         protected new OpDateEditRepositoryItem Item
         {
             get { return base.Item as OpDateEditRepositoryItem; }

@@ -31,6 +31,29 @@ namespace CDNBase
             UILCID = CultureInfo.CurrentUICulture.LCID;
             UILanguage = CultureInfo.CurrentUICulture.Name;
             HASPServerCommandLine = string.Empty;
+            _konfigConnectStr = KonfigConnectStrFromRegistry();
+        }
+
+        /// <summary>
+        /// The configuration database the setting Login\KonfigConnectStr names (HKCU\Software\CDN\CDN Opt!ma), as an ADO
+        /// connection string: NET:&lt;db&gt;,&lt;server&gt;,NT=0|1 is SQL Server, NETPGSQL:&lt;db&gt;,&lt;server&gt;,NT=0|1 PostgreSQL. Empty if unset.
+        /// </summary>
+        private static string KonfigConnectStrFromRegistry()
+        {
+            string value;
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\CDN\CDN Opt!ma\Login"))
+                value = key?.GetValue("KonfigConnectStr") as string;
+            if (string.IsNullOrEmpty(value))
+                return string.Empty;
+            bool pgSql = value.StartsWith("NETPGSQL:", StringComparison.OrdinalIgnoreCase);
+            if (!pgSql && !value.StartsWith("NET:", StringComparison.OrdinalIgnoreCase))
+                return value;
+            string[] parts = value.Substring(value.IndexOf(':') + 1).Split(',');
+            string database = parts[0].Trim();
+            string server = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            return pgSql
+                ? "Host=" + server + ";Database=" + database
+                : "Data Source=" + server + ";Initial Catalog=" + database + ";Integrated Security=SSPI";
         }
 
         /// <summary>ADO connection string of the configuration database.</summary>

@@ -38,6 +38,7 @@ namespace CDNBase
 
         void Create();
         void Restore(string FileName, int Replace);
+        void RestoreStdPrintouts();
     }
 
     /// <summary>A company database registered in the configuration database (CDN.Bazy).</summary>

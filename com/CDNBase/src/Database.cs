@@ -64,9 +64,8 @@ namespace CDNBase
             {
                 builder["Host"] = Server;
                 builder["Database"] = catalog;
-                if (Trusted_Connection != 0)
-                    builder["Integrated Security"] = "true";
-                else
+                // A trusted connection to PostgreSQL logs in as the system user (with the password file), so it names no user.
+                if (Trusted_Connection == 0)
                 {
                     builder["Username"] = User;
                     builder["Password"] = Password;
@@ -210,6 +209,14 @@ namespace CDNBase
     public class ConfigurationClass : DatabaseBase, IConfiguration
     {
         public ConfigurationClass(string connectionString) : base(connectionString)
+        {
+        }
+
+        /// <summary>
+        /// Puts the standard printout definitions back from the set the installation ships; no such set is installed
+        /// with this build, so there is nothing to put back.
+        /// </summary>
+        public void RestoreStdPrintouts()
         {
         }
 

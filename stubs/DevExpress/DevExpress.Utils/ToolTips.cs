@@ -305,10 +305,19 @@ namespace DevExpress.Utils
             control.MouseLeave -= OnControlMouseLeave;
         }
 
+        private Control activeControl;
+        /// <summary>The client control under the mouse; setting another (or null) hides the hint shown over the old one.</summary>
+        public Control ActiveControl
+        {
+            get => activeControl;
+            set { if (activeControl == value) return; if (activeControl != null) { HideHint(); lastObject = null; } activeControl = value; }
+        }
+
         private void OnControlMouseMove(object sender, MouseEventArgs e)
         {
-            if (!Active || GetActiveObjectInfo == null) return;
             var control = (Control)sender;
+            ActiveControl = control;
+            if (!Active || GetActiveObjectInfo == null) return;
             var args = new ToolTipControllerGetActiveObjectInfoEventArgs(control, null, null, e.Location);
             GetActiveObjectInfo(this, args);
             var info = args.Info;
@@ -326,6 +335,7 @@ namespace DevExpress.Utils
 
         private void OnControlMouseLeave(object sender, EventArgs e)
         {
+            if (activeControl == sender) activeControl = null;
             if (GetActiveObjectInfo == null) return;
             lastObject = null;
             HideHint();

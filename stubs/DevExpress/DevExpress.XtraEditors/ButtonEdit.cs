@@ -13,7 +13,8 @@ namespace DevExpress.XtraEditors.Repository
     public partial class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         private static readonly object buttonClick = new object(), buttonPressed = new object();
-        private TextEditStyles textEditStyle = TextEditStyles.Standard;
+        /// <summary>The text-edit style, written directly by subclasses that raise the change themselves.</summary>
+        protected TextEditStyles fTextEditStyle = TextEditStyles.Standard;
 
         public RepositoryItemButtonEdit()
         {
@@ -26,7 +27,9 @@ namespace DevExpress.XtraEditors.Repository
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public EditorButtonCollection Buttons { get; }
         [DefaultValue(TextEditStyles.Standard)]
-        public virtual TextEditStyles TextEditStyle { get => textEditStyle; set { textEditStyle = value; OnPropertiesChanged(); } }
+        public virtual TextEditStyles TextEditStyle { get => fTextEditStyle; set { if (fTextEditStyle == value) return; fTextEditStyle = value; OnTextEditStyleChanged(); OnPropertiesChanged(); } }
+        /// <summary>Called when the text-edit style changes: the editor's text box follows it.</summary>
+        protected virtual void OnTextEditStyleChanged() { }
         public BorderStyles ButtonsStyle { get; set; }
         public bool ShowToolTipForTrimmedText { get; set; }
         public DevExpress.Utils.DefaultBoolean AllowButtonNavigation { get; set; }
@@ -48,7 +51,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             base.Assign(item);
             if (!(item is RepositoryItemButtonEdit source)) return;
-            textEditStyle = source.textEditStyle; ButtonsStyle = source.ButtonsStyle;
+            fTextEditStyle = source.fTextEditStyle; ButtonsStyle = source.ButtonsStyle;
             Buttons.Assign(source.Buttons);
         }
     }

@@ -197,7 +197,7 @@ namespace DevExpress.Utils
         }
 
         /// <summary>The panel that holds the content (the FlyoutPanelControl inside, else the flyout panel itself).</summary>
-        protected Control GetContentPanel() => System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<FlyoutPanelControl>(Controls)) ?? (Control)this;
+        protected PanelControl GetContentPanel() => System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<FlyoutPanelControl>(Controls)) ?? (PanelControl)this;
         public FlyoutPanelOptions Options { get; }
         public BeakPanelOptions OptionsBeakPanel { get; }
         public FlyoutPanelButtonOptions OptionsButtonPanel { get; }

@@ -127,7 +127,7 @@ namespace DevExpress.XtraTreeList
             {
                 ClearNodesCore();
                 data = CreateData();
-                data.CreateAllNodes();
+                data.CreateAllNodesInternal();
                 if (Columns.Cast<TreeListColumn>().Any(c => c.SortOrder != System.Windows.Forms.SortOrder.None)) Sort(nodes, false, true);
                 if (OptionsBehavior.ExpandNodesOnLoad) ExpandAll();
             }

@@ -1,5 +1,6 @@
--- The configuration database objects the login path reads (012 LoginService, com/CDNBase), in their plainest
--- PostgreSQL form: operators, companies, the operators' modules per company, configuration values.
+-- The configuration database objects the login path reads (012 LoginService, 013 LoginPresenter with 011's
+-- operator and company lists, com/CDNBase), in their plainest PostgreSQL form: operators, companies, the
+-- companies barred to an operator, the operators' modules per company, configuration values.
 -- Apply to the database named by Login\KonfigConnectStr (NETPGSQL:<db>,<server>,NT=0|1), e.g.
 --   psql -h 127.0.0.1 -U postgres -d <db> -f 011_OptimaCommonDataAccess/src/SqlClient/PgSql/KonfigSchema.sql
 CREATE SCHEMA IF NOT EXISTS CDN;
@@ -11,13 +12,21 @@ CREATE TABLE IF NOT EXISTS CDN.Bazy (
   Baz_NazwaSerwera VARCHAR(128) NOT NULL DEFAULT '',
   Baz_GUID VARCHAR(1024) NOT NULL DEFAULT '',
   Baz_Opis VARCHAR(255) NOT NULL DEFAULT '',
-  Baz_Nieaktywna SMALLINT NOT NULL DEFAULT 0
+  Baz_Nieaktywna SMALLINT NOT NULL DEFAULT 0,
+  Baz_Dostep VARCHAR(1024) NOT NULL DEFAULT '',
+  Baz_DostepnaWPM SMALLINT NOT NULL DEFAULT 0,
+  Baz_DostepnaWBIP SMALLINT NOT NULL DEFAULT 0,
+  Baz_DostepnaWPPK SMALLINT NOT NULL DEFAULT 0,
+  Baz_RozmiarBazy INTEGER NOT NULL DEFAULT 0,
+  Baz_RozmiarDanychBin INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS CDN.Operatorzy (
   Ope_OpeID SERIAL PRIMARY KEY,
   Ope_Kod VARCHAR(8) NOT NULL UNIQUE,
   Ope_Nazwisko VARCHAR(50) NOT NULL DEFAULT '',
+  Ope_Opis VARCHAR(255) NOT NULL DEFAULT '',
+  Ope_DataZmianyHasla TIMESTAMP NULL,
   Ope_Haslo VARCHAR(255) NOT NULL DEFAULT '',
   Ope_HasloChk VARCHAR(255) NOT NULL DEFAULT '',
   Ope_Nieaktywny SMALLINT NOT NULL DEFAULT 0,
@@ -48,6 +57,12 @@ CREATE TABLE IF NOT EXISTS CDN.Operatorzy (
   Ope_ModulDodatkowyFA SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyOBD SMALLINT NOT NULL DEFAULT 0,
   Ope_ModulDodatkowyCRM SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyKH SMALLINT NOT NULL DEFAULT 0,
   Ope_ModulDodatkowyOW SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyST SMALLINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS CDN.BazZakazy (
+  BZa_OpeID INTEGER NOT NULL REFERENCES CDN.Operatorzy (Ope_OpeID),
+  BZa_BazID INTEGER NOT NULL REFERENCES CDN.Bazy (Baz_BazID),
+  PRIMARY KEY (BZa_OpeID, BZa_BazID)
 );
 
 CREATE TABLE IF NOT EXISTS CDN.BazModulyOperatora (

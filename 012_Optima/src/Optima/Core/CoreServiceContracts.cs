@@ -69,3 +69,18 @@ namespace Optima.Core.KSeF.Services
         Task DeleteAll();
     }
 }
+
+namespace Optima.Core.KSeF.Authentication
+{
+    /// <summary>Signs the KSeF authentication XML with the certificate of the given thumbprint (012 Asp/RdpKsefAuthorization).</summary>
+    public interface IKsefAuthenticationXmlSigner
+    {
+        Task<string> SignXml(System.Xml.Linq.XDocument xmlAuthXml, string certificateThumbprint);
+    }
+
+    /// <summary>Gives the password of the KSeF certificate of the given thumbprint (012 KSeF/KSeFCertificatePasswordProvider).</summary>
+    public interface IKSeFCertificatePasswordProvider
+    {
+        Task<string> GetKsefCertificatePassword(string thumbprint);
+    }
+}

@@ -926,7 +926,7 @@ namespace Optima.Common.View.Presenters.Lookups
       this.dropDownlookupView = (IMultiOptionLookupView)view;
     }
 
-    public override void LookupValue(Optima.Common.View.Lookups.ILookupListView lookupView, bool listViewSelectedItemHandled)
+    public override void LookupValue(ILookupListView lookupView, bool listViewSelectedItemHandled)
     {
       // Subscribed before base.LookupValue, so a cancel drops the pending option before the base
       // handler detaches its own subscriptions.
@@ -939,7 +939,7 @@ namespace Optima.Common.View.Presenters.Lookups
       this.dropDownlookupView.CancelPendingOption();
     }
 
-    protected override void DoAcceptListItem(Optima.Common.View.Lookups.ILookupListView listView)
+    protected override void DoAcceptListItem(ILookupListView listView)
     {
       // The pending option is applied before the base accepts the list item.
       this.dropDownlookupView.ApplyPendingOption();

@@ -2,7 +2,6 @@ using Optima.Common.Logic;
 using System;
 using System.Data;
 using System.Text;
-using Dalnerix.Common.DataAccess;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;

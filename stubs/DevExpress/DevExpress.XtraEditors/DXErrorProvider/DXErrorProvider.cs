@@ -171,9 +171,10 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             ValidationHelper.Validate(value, CompareControlOperator, ValidationHelper.GetControlValue(Control), null, null, CaseSensitive);
     }
 
+    /// <summary>A rule that checks its value against other controls: the designer hands it the form's controls.</summary>
     public interface IValidatingControlCollection
     {
-        IList<Control> Controls { get; }
+        ICollection Controls { get; set; }
     }
 
     public static partial class ValidationHelper

@@ -192,6 +192,18 @@ namespace DevExpress.XtraEditors.ViewInfo
         public virtual Rectangle GetFocusRect(RadioGroupItemViewInfo itemInfo) => itemInfo?.Bounds ?? Rectangle.Empty;
         public virtual void BeginLockSelectedIndex() => lockSelectedIndex++;
         public virtual void EndLockSelectedIndex() { if (lockSelectedIndex > 0) lockSelectedIndex--; }
+        private int selectedIndex = -1;
+        /// <summary>The index of the item holding the edit value, as last calculated.</summary>
+        public int SelectedIndex => selectedIndex;
+        /// <summary>Whether CalcConstants may recalculate SelectedIndex while the index is locked.</summary>
+        protected bool CanRecalcSelectedIndex { get; set; }
+        /// <summary>Takes the owner's value and recalculates SelectedIndex unless the index is locked.</summary>
+        protected virtual void CalcConstants()
+        {
+            UpdateFromEditor();
+            if (IsSelectedIndexLocked && !CanRecalcSelectedIndex) return;
+            selectedIndex = Item is RepositoryItemRadioGroup rg ? rg.Items.GetItemIndexByValue(EditValue) : -1;
+        }
     }
     public partial class RadioGroupItemViewInfo : CheckObjectInfoArgs
     {

@@ -59,6 +59,9 @@ namespace DevExpress.XtraGrid.Columns
         [DefaultValue(AutoFilterCondition.Default)] public virtual AutoFilterCondition AutoFilterCondition { get => autoFilterCondition; set => Set(ref autoFilterCondition, value, nameof(AutoFilterCondition)); }
         [DefaultValue(FilterPopupMode.Default)] public virtual FilterPopupMode FilterPopupMode { get => filterPopupMode; set => Set(ref filterPopupMode, value, nameof(FilterPopupMode)); }
         [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean ShowBlanksFilterItems { get => showBlanksFilterItems; set => Set(ref showBlanksFilterItems, value, nameof(ShowBlanksFilterItems)); }
+        // Designer hooks of AutoFilterCondition (subclasses that override the property call them by reflection).
+        private bool ShouldSerializeAutoFilterCondition() => autoFilterCondition != AutoFilterCondition.Default;
+        private void ResetAutoFilterCondition() => AutoFilterCondition = AutoFilterCondition.Default;
     }
 
     public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith, EndsWith, DoesNotContain, DoesNotEqual, Greater, GreaterOrEqual, Less, LessOrEqual }

@@ -112,7 +112,8 @@ namespace DevExpress.XtraTreeList.Data
 
         #region nodes
         /// <summary>Builds the nodes from the rows: by KeyFieldName/ParentFieldName when both fields exist, else one root node per row.</summary>
-        protected internal virtual void CreateAllNodes()
+        internal void CreateAllNodesInternal() => CreateAllNodes();
+        protected virtual void CreateAllNodes()
         {
             var list = DataList;
             if (list == null) return;
@@ -212,7 +213,7 @@ namespace DevExpress.XtraTreeList.Data
             while (row.Count <= i) row.Add(null);
             row[i] = value;
         }
-        protected internal override void CreateAllNodes() { }
+        protected override void CreateAllNodes() { }
         internal override void ClearRows() => rows.Clear();
     }
 
@@ -308,7 +309,7 @@ namespace DevExpress.XtraTreeList.Data
         public virtual TreeListNode Append(TreeListNode parent, object values, object tag) =>
             AppendInternal(parent, values as object[], null, GetVirtualDataRow(parent?.Id ?? -1)?.VirtualNode, null, tag).Node;
 
-        protected internal override void CreateAllNodes() => CreateRootNodes();
+        protected override void CreateAllNodes() => CreateRootNodes();
         /// <summary>Builds the nodes: the data source's children, theirs when a node opens.</summary>
         public new virtual void CreateRootNodes()
         {

@@ -52,6 +52,14 @@ namespace Optima.Common.Logic
 			optimaContext.OptimaAccess.OptimaCoreLoginManager.LicensePlanChanged += LicensePlanChanged;
 		}
 
+		/// <summary>
+		/// True when the signed-in access runs in CIV mode; false when there is no access object.
+		/// </summary>
+		public bool IsCivAccessGranted
+		{
+			get { return _optimaContext.OptimaAccess != null && _optimaContext.OptimaAccess.CIV; }
+		}
+
         private void LicensePlanChanged(object _, LicensePlanChangedEventArgs eventArgs)
         {
 	        // Only the Base licence plan keeps the full analysis menu. Moving to any other plan

@@ -176,6 +176,14 @@ namespace Optima.Common.Logic
         }
 
         /// <summary>
+        /// The configuration database (COM) of the signed-in application, as RepozytoriumWydrukow reads it; null before sign-in.
+        /// </summary>
+        public CDNBase.IConfiguration Configuration
+        {
+            get { return optimaAccess?.ConfigDatabase as CDNBase.IConfiguration; }
+        }
+
+        /// <summary>
         /// Obiekt do uzyskiwania danych o operatorze i firmie
         /// </summary>
         public IOptimaAccess OptimaAccess

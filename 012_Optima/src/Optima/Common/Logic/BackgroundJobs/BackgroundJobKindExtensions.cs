@@ -20,10 +20,10 @@ public static class BackgroundJobKindExtensions
 	}
 
 	/// <summary>
-	/// All kinds except ConcurrentSideChannel use the main pool.
+	/// All kinds except System use the main pool; System jobs run on their own pool.
 	/// </summary>
 	public static bool IsMainPool(this BackgroundJobKind kind)
 	{
-		return kind != BackgroundJobKind.ConcurrentSideChannel;
+		return kind != BackgroundJobKind.System;
 	}
 }

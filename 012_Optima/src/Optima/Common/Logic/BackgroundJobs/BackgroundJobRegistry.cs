@@ -49,7 +49,7 @@ namespace Optima.Common.Logic.BackgroundJobs
 
             jobTypeAttributes.Add(jobType, backgroundJobTypeAttribute);
 
-            licensesNeeded.Add(jobType,jobClassType.GetLicensesFromLicensesNeededAttribute());
+            licensesNeeded.Add(jobType, LicenseExtensions.GetLicensesFromLicensesNeededAttribute(jobClassType));
         }
 
         public Type GetBackgroundJobClassType(BackgroundJobType backgroundJobType) => jobClassTypes[backgroundJobType];

@@ -316,7 +316,7 @@ namespace Optima.Common.Logic.BackgroundJobs
 			ScheduledBackgroundJob jobData = new ScheduledBackgroundJob(jobType, parameters, startTime);
 			// Only stored kinds get a database row and an id. Other kinds run once with no
 			// persistence.
-			int? jobId = _backgroundJobRegistry.GetKind(jobType).IsStored() ? _databaseManager.AddJobDataToDatabase(jobData) : (int?)null;
+			int? jobId = _backgroundJobRegistry.GetKind(jobType).IsStored() ? _databaseManager.AddJob(jobData) : (int?)null;
 			if (jobId != null)
 			{
 				// The id is recorded before the job is put into the plan, so a concurrent
@@ -367,7 +367,7 @@ namespace Optima.Common.Logic.BackgroundJobs
 			ScheduledBackgroundJob jobData = new ScheduledBackgroundJob(jobType, parameters, startTime);
 			// The stored row is written once. With secondsInterval = 60, the same job detail then
 			// fires every 60 seconds until Stop or cancellation.
-			int? jobId = _backgroundJobRegistry.GetKind(jobType).IsStored() ? _databaseManager.AddJobDataToDatabase(jobData) : (int?)null;
+			int? jobId = _backgroundJobRegistry.GetKind(jobType).IsStored() ? _databaseManager.AddJob(jobData) : (int?)null;
 			if (jobId != null)
 			{
 				lock (_scheduledStoredJobIdsLock)
@@ -513,7 +513,7 @@ namespace Optima.Common.Logic.BackgroundJobs
 		/// <summary>
 		/// Passes the currently executing stored jobs, together with the current time, to the job repository.
 		/// </summary>
-		internal void RetireExecutingJobs()
+		internal void UpdateStoredJobsTimestamps()
 		{
 			// Every executing main-pool job must implement IRetryableJob, or the Cast throws. Only
 			// stored jobs, which have a JobId, are passed on.

@@ -79,7 +79,7 @@ namespace Optima.Common.Logic.DynamicAssembly
                     _loader.SetCustomAssembly(assemblyData);
                 }
                 else
-                    throw new InvalidOperationException(string.Format(Resources.DynamicAssemblyHandler_Nie_znaleziono_biblioteki, assemblyFilePath));
+                    throw new InvalidOperationException(string.Format(Properties.Resources.DynamicAssemblyHandler_Nie_znaleziono_biblioteki, assemblyFilePath));
             }
         }
     }

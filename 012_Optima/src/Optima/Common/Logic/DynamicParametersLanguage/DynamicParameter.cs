@@ -47,6 +47,13 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         {
         }
 
+        /// <summary>Parametr o podanej nazwie i wartości, bez deklaracji (np. CDN_PrzerwijZapis ustawiany przez skrypt).</summary>
+        public DynamicParameter(string name, object value) : this()
+        {
+            Name = name;
+            Value = value;
+        }
+
         public DynamicParameter(string source, IDictionary<string, DynamicVariable> dynamicVariables, IList<object> checkedIDs) : this()
         {
             _dynamicVariables = dynamicVariables;

@@ -22,6 +22,8 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         LocalPredefined = Local + 1,
         LocalDedicatedRecBuf = LocalPredefined + 1,
         LocalDedicated = LocalDedicatedRecBuf + 1,
+        /// <summary>Zmienna lokalna wyrażenia (Wydruk pomija ją przy zapisie zmiennych do autotestu).</summary>
+        LocalEXPRES = LocalDedicated + 1,
         LocalOther = 999,
         Runtime = 1000,
         RuntimeFilters = Runtime + 1,

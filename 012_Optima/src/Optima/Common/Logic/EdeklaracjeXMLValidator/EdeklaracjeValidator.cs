@@ -30,7 +30,7 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 
 		public EdeklaracjeValidator()
 		{
-			brakSchematuMsg = Resources.EDelaracje_Validator_BrakSchematuEPUAP;
+			brakSchematuMsg = Properties.Resources.EDelaracje_Validator_BrakSchematuEPUAP;
 			uzupelnijListeSlow();
 		}
 
@@ -126,48 +126,48 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 			listaSlowDoTlumaczenia.Add("tznakowy", "");
 			listaSlowDoTlumaczenia.Add("ttekstowy", "");
 			listaSlowDoTlumaczenia.Add("token", "");
-			listaSlowDoTlumaczenia.Add("tnrvatue", Resources.EdeklaracjeValidator_NIP_UE);
-			listaSlowDoTlumaczenia.Add("tkodkraju", Resources.EDelaracjeValidator_Kod_kraju);
-			listaSlowDoTlumaczenia.Add("tkodgminy", Resources.EDelaracjeValidator_KodGminy);
-			listaSlowDoTlumaczenia.Add("tprocentowy", Resources.EDelaracjeValidator_Procent);
-			listaSlowDoTlumaczenia.Add("tcalkowity", Resources.EDelaracjeValidator_Liczba);
-			listaSlowDoTlumaczenia.Add("tnaturalny", " " + Resources.EDelaracjeValidator_Liczba);
-			listaSlowDoTlumaczenia.Add("trzeczywisty", Resources.EDelaracjeValidator_Liczba);
-			listaSlowDoTlumaczenia.Add("tkwota2", Resources.EDelaracjeValidator_LiczbaWartosc);
-			listaSlowDoTlumaczenia.Add("tkwotac", Resources.EDelaracjeValidator_LiczbaWartosc);
-			listaSlowDoTlumaczenia.Add("tkwota2nieujemna", Resources.EDelaracjeValidator_LiczbaWartosc);
-			listaSlowDoTlumaczenia.Add("tkwotacnieujemna", Resources.EDelaracjeValidator_LiczbaWartosc);
-			listaSlowDoTlumaczenia.Add("tdata", Resources.EDelaracjeValidator_Data);
-			listaSlowDoTlumaczenia.Add("tdataczas", Resources.EDelaracjeValidator_DataIGodzina);
-			listaSlowDoTlumaczenia.Add("trok", Resources.Rok);
-			listaSlowDoTlumaczenia.Add("tmiesiac", Resources.EDelaracjeValidator_Miesiac);
-			listaSlowDoTlumaczenia.Add("tkwartal", Resources.EDelaracjeValidator_Kwartal);
-			listaSlowDoTlumaczenia.Add("tadresemail", Resources.EDelaracjeValidator_AdresEmail);
-			listaSlowDoTlumaczenia.Add("tnrnip", Resources.EDelaracjeValidator_NIP);
-			listaSlowDoTlumaczenia.Add("tnrpesel", Resources.EDelaracjeValidator_PESEL);
-			listaSlowDoTlumaczenia.Add("tnrregon", Resources.EDelaracjeValidator_REGON);
-			listaSlowDoTlumaczenia.Add("tnrakc", Resources.EDelaracjeValidator_NrAkcyzowy);
-			listaSlowDoTlumaczenia.Add("tnrkrs", Resources.EDelaracjeValidator_KRS);
-			listaSlowDoTlumaczenia.Add("tnridentyfikacjipodatkowej", Resources.EDelaracjeValidator_NumerIdentyfikacjiPodatkowej);
-			listaSlowDoTlumaczenia.Add("tnrdokumentustwierdzajacegotozsamosc", Resources.EDelaracjeValidator_NrDokTozsamosci);
-			listaSlowDoTlumaczenia.Add("timie", Resources.EDelaracjeValidator_Imie);
-			listaSlowDoTlumaczenia.Add("tmiejscowosc", Resources.EDelaracjeValidator_Miejscowosc);
-			listaSlowDoTlumaczenia.Add("tnazwisko", Resources.EDelaracjeValidator_Nazwisko);
-			listaSlowDoTlumaczenia.Add("tjednadmin", Resources.EDelaracjeValidator_NazwaWojewodztwaPowiatuGminy);
-			listaSlowDoTlumaczenia.Add("tulica", Resources.EDelaracjeValidator_Ulica);
-			listaSlowDoTlumaczenia.Add("tnrbudynku", Resources.EDelaracjeValidator_NrBudynku);
-			listaSlowDoTlumaczenia.Add("tnrlokalu", Resources.EDelaracjeValidator_NrLokalu);
-			listaSlowDoTlumaczenia.Add("tkodpocztowy", Resources.EDelaracjeValidator_KodPocztowy);
-			listaSlowDoTlumaczenia.Add("tkodkrajuurodzenia", Resources.EDelaracjeValidator_KodKraju);
-			listaSlowDoTlumaczenia.Add("tkodkrajuwydania", Resources.EDelaracjeValidator_KodKraju);
-			listaSlowDoTlumaczenia.Add("tcelzlozenia", Resources.EDelaracjeValidator_CelZlozenia);
-			listaSlowDoTlumaczenia.Add("tnrdokumentu", Resources.EDelaracjeValidator_NrDokumentu);
-			listaSlowDoTlumaczenia.Add("twybor1", Resources.EDelaracjeValidator_PoleWyboru);
-			listaSlowDoTlumaczenia.Add("twybor1_2", Resources.EDelaracjeValidator_PoleWyboru);
-			listaSlowDoTlumaczenia.Add("twybor1_3", Resources.EDelaracjeValidator_PoleWyboru);
+			listaSlowDoTlumaczenia.Add("tnrvatue", Properties.Resources.EdeklaracjeValidator_NIP_UE);
+			listaSlowDoTlumaczenia.Add("tkodkraju", Properties.Resources.EDelaracjeValidator_Kod_kraju);
+			listaSlowDoTlumaczenia.Add("tkodgminy", Properties.Resources.EDelaracjeValidator_KodGminy);
+			listaSlowDoTlumaczenia.Add("tprocentowy", Properties.Resources.EDelaracjeValidator_Procent);
+			listaSlowDoTlumaczenia.Add("tcalkowity", Properties.Resources.EDelaracjeValidator_Liczba);
+			listaSlowDoTlumaczenia.Add("tnaturalny", " " + Properties.Resources.EDelaracjeValidator_Liczba);
+			listaSlowDoTlumaczenia.Add("trzeczywisty", Properties.Resources.EDelaracjeValidator_Liczba);
+			listaSlowDoTlumaczenia.Add("tkwota2", Properties.Resources.EDelaracjeValidator_LiczbaWartosc);
+			listaSlowDoTlumaczenia.Add("tkwotac", Properties.Resources.EDelaracjeValidator_LiczbaWartosc);
+			listaSlowDoTlumaczenia.Add("tkwota2nieujemna", Properties.Resources.EDelaracjeValidator_LiczbaWartosc);
+			listaSlowDoTlumaczenia.Add("tkwotacnieujemna", Properties.Resources.EDelaracjeValidator_LiczbaWartosc);
+			listaSlowDoTlumaczenia.Add("tdata", Properties.Resources.EDelaracjeValidator_Data);
+			listaSlowDoTlumaczenia.Add("tdataczas", Properties.Resources.EDelaracjeValidator_DataIGodzina);
+			listaSlowDoTlumaczenia.Add("trok", Properties.Resources.Rok);
+			listaSlowDoTlumaczenia.Add("tmiesiac", Properties.Resources.EDelaracjeValidator_Miesiac);
+			listaSlowDoTlumaczenia.Add("tkwartal", Properties.Resources.EDelaracjeValidator_Kwartal);
+			listaSlowDoTlumaczenia.Add("tadresemail", Properties.Resources.EDelaracjeValidator_AdresEmail);
+			listaSlowDoTlumaczenia.Add("tnrnip", Properties.Resources.EDelaracjeValidator_NIP);
+			listaSlowDoTlumaczenia.Add("tnrpesel", Properties.Resources.EDelaracjeValidator_PESEL);
+			listaSlowDoTlumaczenia.Add("tnrregon", Properties.Resources.EDelaracjeValidator_REGON);
+			listaSlowDoTlumaczenia.Add("tnrakc", Properties.Resources.EDelaracjeValidator_NrAkcyzowy);
+			listaSlowDoTlumaczenia.Add("tnrkrs", Properties.Resources.EDelaracjeValidator_KRS);
+			listaSlowDoTlumaczenia.Add("tnridentyfikacjipodatkowej", Properties.Resources.EDelaracjeValidator_NumerIdentyfikacjiPodatkowej);
+			listaSlowDoTlumaczenia.Add("tnrdokumentustwierdzajacegotozsamosc", Properties.Resources.EDelaracjeValidator_NrDokTozsamosci);
+			listaSlowDoTlumaczenia.Add("timie", Properties.Resources.EDelaracjeValidator_Imie);
+			listaSlowDoTlumaczenia.Add("tmiejscowosc", Properties.Resources.EDelaracjeValidator_Miejscowosc);
+			listaSlowDoTlumaczenia.Add("tnazwisko", Properties.Resources.EDelaracjeValidator_Nazwisko);
+			listaSlowDoTlumaczenia.Add("tjednadmin", Properties.Resources.EDelaracjeValidator_NazwaWojewodztwaPowiatuGminy);
+			listaSlowDoTlumaczenia.Add("tulica", Properties.Resources.EDelaracjeValidator_Ulica);
+			listaSlowDoTlumaczenia.Add("tnrbudynku", Properties.Resources.EDelaracjeValidator_NrBudynku);
+			listaSlowDoTlumaczenia.Add("tnrlokalu", Properties.Resources.EDelaracjeValidator_NrLokalu);
+			listaSlowDoTlumaczenia.Add("tkodpocztowy", Properties.Resources.EDelaracjeValidator_KodPocztowy);
+			listaSlowDoTlumaczenia.Add("tkodkrajuurodzenia", Properties.Resources.EDelaracjeValidator_KodKraju);
+			listaSlowDoTlumaczenia.Add("tkodkrajuwydania", Properties.Resources.EDelaracjeValidator_KodKraju);
+			listaSlowDoTlumaczenia.Add("tcelzlozenia", Properties.Resources.EDelaracjeValidator_CelZlozenia);
+			listaSlowDoTlumaczenia.Add("tnrdokumentu", Properties.Resources.EDelaracjeValidator_NrDokumentu);
+			listaSlowDoTlumaczenia.Add("twybor1", Properties.Resources.EDelaracjeValidator_PoleWyboru);
+			listaSlowDoTlumaczenia.Add("twybor1_2", Properties.Resources.EDelaracjeValidator_PoleWyboru);
+			listaSlowDoTlumaczenia.Add("twybor1_3", Properties.Resources.EDelaracjeValidator_PoleWyboru);
 
 			//Dodane nowe typy zmiennych:
-			listaSlowDoTlumaczenia.Add("t_identyfikatorubezpraporty_11", Resources.EDelaracjeValidator_PESEL);
+			listaSlowDoTlumaczenia.Add("t_identyfikatorubezpraporty_11", Properties.Resources.EDelaracjeValidator_PESEL);
 		}
 
 		/// <summary>
@@ -268,7 +268,7 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 
 			catch(XmlException)
 			{
-				throw new ApplicationException(Resources.EDelaracjeValidator_BladPodczasTworzeniaSchemyXsd);
+				throw new ApplicationException(Properties.Resources.EDelaracjeValidator_BladPodczasTworzeniaSchemyXsd);
 			}
 
 			ret.ValidationFlags = 
@@ -331,17 +331,17 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 						string tempVar = replaceAttachmentNumbers(elemName);
 						if (!string.IsNullOrEmpty(elemCount))
 						{
-							tempVar = tempVar + " " + Resources.EDeklaracjeValidator_NR + " " + elemCount;
+							tempVar = tempVar + " " + Properties.Resources.EDeklaracjeValidator_NR + " " + elemCount;
 						}
 
 						if (temp.Length == 0)
 							temp = tempVar;
 						else
-							temp = tempVar + " " + Resources.EdeklaracjeValidator_ZalacznikDoZalacznika + " " + temp;
+							temp = tempVar + " " + Properties.Resources.EdeklaracjeValidator_ZalacznikDoZalacznika + " " + temp;
 					}
 					lastEl = loop;
 				}
-				return tekst(current.FieldValue, current.FieldType, prepareNameForTranslation(current.LocalFieldName), current.Restrictions, " " + Resources.EDeklaracjeValidator_WZalaczniku + " " + temp, "");
+				return tekst(current.FieldValue, current.FieldType, prepareNameForTranslation(current.LocalFieldName), current.Restrictions, " " + Properties.Resources.EDeklaracjeValidator_WZalaczniku + " " + temp, "");
 			}
 
 			//W głównym dokumencie wykrywamy załączniki PIT (Zestawienia PIT-11/PIT-40)
@@ -388,17 +388,17 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 			string retString = "";
 			if (string.IsNullOrEmpty(value))
 			{
-				retString = string.Format(Resources.EDeklaracjeValidator_NieuzupelnionePole, fieldName, tekstZalacznik);
+				retString = string.Format(Properties.Resources.EDeklaracjeValidator_NieuzupelnionePole, fieldName, tekstZalacznik);
 			}
 
 			else
 			{
-				retString = string.Format(Resources.EDeklaracjeValidator_NiepoprawaWartoscWPolu, value, fieldName, tekstZalacznik);
+				retString = string.Format(Properties.Resources.EDeklaracjeValidator_NiepoprawaWartoscWPolu, value, fieldName, tekstZalacznik);
 			}
 
 			if (!string.IsNullOrEmpty(tekstPracownik))
 			{
-				retString = string.Format(Resources.EDelaracjeValidator_Pracownik, tekstPracownik) + " - " + retString;
+				retString = string.Format(Properties.Resources.EDelaracjeValidator_Pracownik, tekstPracownik) + " - " + retString;
 			}
 
 			string type_text = tloczyNazweTypu(type);
@@ -410,17 +410,17 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 					int length;
 					if (!string.IsNullOrEmpty(restrictions.MaxLength) && int.TryParse(restrictions.MaxLength, out length) && value.Length > length)
 					{
-						return retString + " " + string.Format(Resources.EDeklaracjeValidator_MaksymalnaDlugoscTekstu, restrictions.MaxLength) + " ";
+						return retString + " " + string.Format(Properties.Resources.EDeklaracjeValidator_MaksymalnaDlugoscTekstu, restrictions.MaxLength) + " ";
 					}
 
 					if (!string.IsNullOrEmpty(restrictions.Length) && int.TryParse(restrictions.Length, out length) && value.Length != length)
 					{
-						return retString + " " + string.Format(Resources.EDeklaracjeValidator_WymagadaDlugoscTekstu, restrictions.Length) + " ";
+						return retString + " " + string.Format(Properties.Resources.EDeklaracjeValidator_WymagadaDlugoscTekstu, restrictions.Length) + " ";
 					}
 
 					if (!string.IsNullOrEmpty(restrictions.MinLength) && int.TryParse(restrictions.MinLength, out length) && value.Length < length && length > 1)
 					{
-						return retString + " " + string.Format(Resources.EDeklaracjeValidator_MinimalnaDlugoscTekstu, restrictions.MinLength) + " ";
+						return retString + " " + string.Format(Properties.Resources.EDeklaracjeValidator_MinimalnaDlugoscTekstu, restrictions.MinLength) + " ";
 					}
 
 					return retString + " ";
@@ -481,43 +481,43 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 
 			if(!string.IsNullOrEmpty(restrictions.MinInclusive))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_WartoscMusiBycWiekszaLubRowna, restrictions.MinInclusive));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_WartoscMusiBycWiekszaLubRowna, restrictions.MinInclusive));
 			}
 			if(!string.IsNullOrEmpty(restrictions.MaxInclusive))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_WartoscMusiBycMniejszaLubRowna, restrictions.MaxInclusive));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_WartoscMusiBycMniejszaLubRowna, restrictions.MaxInclusive));
 			}
 			if(!string.IsNullOrEmpty(restrictions.MinExclusive))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_WartoscMusiBycWiekszaNiz, restrictions.MinExclusive));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_WartoscMusiBycWiekszaNiz, restrictions.MinExclusive));
 			}
 			if(!string.IsNullOrEmpty(restrictions.MaxExclusive))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_WartoscMusiBycMniejszaNiz, restrictions.MaxExclusive));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_WartoscMusiBycMniejszaNiz, restrictions.MaxExclusive));
 			}
 			if(!string.IsNullOrEmpty(restrictions.Length))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_DlugoscMusiWynoscic, restrictions.Length));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_DlugoscMusiWynoscic, restrictions.Length));
 			}
 			if(!string.IsNullOrEmpty(restrictions.MinLength))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_MinimalnaDlugosc, restrictions.MinLength));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_MinimalnaDlugosc, restrictions.MinLength));
 			}
 			if(!string.IsNullOrEmpty(restrictions.MaxLength))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_MaksymalnaDlugosc, restrictions.MaxLength));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_MaksymalnaDlugosc, restrictions.MaxLength));
 			}
 			if(!string.IsNullOrEmpty(restrictions.TotalDigits))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_IloscCyfr, restrictions.TotalDigits));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_IloscCyfr, restrictions.TotalDigits));
 			}
 			if(!string.IsNullOrEmpty(restrictions.FractionDigits))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_IloscCyfrPoPrzecinku, restrictions.FractionDigits));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_IloscCyfrPoPrzecinku, restrictions.FractionDigits));
 			}
 			if (!string.IsNullOrEmpty(restrictions.EnumerationValues))
 			{
-				list.Add(string.Format(Resources.EDeklaracjeValidator_DokuszczalneWartosci, restrictions.EnumerationValues));
+				list.Add(string.Format(Properties.Resources.EDeklaracjeValidator_DokuszczalneWartosci, restrictions.EnumerationValues));
 			}
 
 			return string.Join(", ", list);
@@ -748,7 +748,7 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 					}
 					catch { }
 
-					druzewo.currentNode.Error(temp, temp, "", "", "", null, string.Format(Resources.EDeklaracjeValidator_ElementWNieprawidlowymMiejscu, reader.LocalName, temp));
+					druzewo.currentNode.Error(temp, temp, "", "", "", null, string.Format(Properties.Resources.EDeklaracjeValidator_ElementWNieprawidlowymMiejscu, reader.LocalName, temp));
 					return;
 				}
 				druzewo.currentNode.Error(reader.LocalName, reader.Name, description, _tekst, type, fieldRestrictions, args.Message);

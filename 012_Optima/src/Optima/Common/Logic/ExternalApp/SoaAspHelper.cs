@@ -6,6 +6,7 @@ namespace Optima.Common.Logic.ExternalApp
     using System.Text;
     using log4net;
     using Helpers;
+    using Optima.Common.Helpers;
     using Logic.Properties;
 
     [Localizable(false)]
@@ -172,7 +173,7 @@ namespace Optima.Common.Logic.ExternalApp
         }
         private bool IsInAspMode
         {
-            get { return _context.LoginData.IsCivAccessGranted; }
+            get { return _context.OptimaAccess.CIV; }
         }
 
         private string ServiceDescription

@@ -23,7 +23,7 @@ namespace Optima.Common.Logic.ExternalApp
         /// The derived class's overrides run inside this constructor, before the derived
         /// constructor body, so derived fields set there are not yet assigned.
         /// </summary>
-        protected SoaConfigParams(OptimaContext optimaContext, int automatId, Optima.Common.Helpers.TypAndId podmiot)
+        protected SoaConfigParams(OptimaContext optimaContext, int automatId, Optima.Common.Helpers.TypAndId podmiot = null)
         {
             this.optimaContext = optimaContext;
             if (optimaContext != null)

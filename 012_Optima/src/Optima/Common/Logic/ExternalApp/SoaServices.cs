@@ -62,19 +62,19 @@ namespace Optima.Common.Logic.ExternalApp
             ""
           },
           {
-            Optima.Common.Enums.OptimaJobType.OptimaDetal,
+            Optima.Common.Enums.OptimaJobType.Detal,
             "Optima Detal/Mobile Sprzedaż"
           },
           {
-            Optima.Common.Enums.OptimaJobType.DalnerixEsklep,
+            Optima.Common.Enums.OptimaJobType.eSklep,
             str
           },
           {
-            Optima.Common.Enums.OptimaJobType.DalnerixEsklepImportZasoby,
+            Optima.Common.Enums.OptimaJobType.eSklepImportZasoby,
             str + " - import zamówień/eksport zasobów"
           },
           {
-            Optima.Common.Enums.OptimaJobType.DalnerixEsklepSlowniki,
+            Optima.Common.Enums.OptimaJobType.eSklepSlowniki,
             str + " - eksport oferty"
           },
           {
@@ -86,7 +86,7 @@ namespace Optima.Common.Logic.ExternalApp
             "CRM - windykacja - zadania CRM"
           },
           {
-            Optima.Common.Enums.OptimaJobType.WindykacjaEmail,
+            Optima.Common.Enums.OptimaJobType.WindykacjaEMail,
             "CRM - windykacja - email"
           },
           {
@@ -106,11 +106,11 @@ namespace Optima.Common.Logic.ExternalApp
             "CRM - generowanie faktur cyklicznych"
           },
           {
-            Optima.Common.Enums.OptimaJobType.EpracownikDaneBinarne,
+            Optima.Common.Enums.OptimaJobType.ePracownikDaneBinarne,
             "Dalnerix HRM - dane binarne"
           },
           {
-            Optima.Common.Enums.OptimaJobType.EpracownikDaneKadrowe,
+            Optima.Common.Enums.OptimaJobType.ePracownikDaneKadrowe,
             "Dalnerix HRM - dane kadrowe"
           },
           {
@@ -181,19 +181,19 @@ namespace Optima.Common.Logic.ExternalApp
             1001
           },
           {
-            Optima.Common.Enums.OptimaJobType.OptimaDetal,
+            Optima.Common.Enums.OptimaJobType.Detal,
             2001
           },
           {
-            Optima.Common.Enums.OptimaJobType.DalnerixEsklep,
+            Optima.Common.Enums.OptimaJobType.eSklep,
             DalnerixEsklepId
           },
           {
-            Optima.Common.Enums.OptimaJobType.DalnerixEsklepImportZasoby,
+            Optima.Common.Enums.OptimaJobType.eSklepImportZasoby,
             DalnerixEsklep_ImportZasobyId
           },
           {
-            Optima.Common.Enums.OptimaJobType.DalnerixEsklepSlowniki,
+            Optima.Common.Enums.OptimaJobType.eSklepSlowniki,
             DalnerixEsklep_SlownikiId
           },
           {
@@ -205,7 +205,7 @@ namespace Optima.Common.Logic.ExternalApp
             Windykacja_CrmId
           },
           {
-            Optima.Common.Enums.OptimaJobType.WindykacjaEmail,
+            Optima.Common.Enums.OptimaJobType.WindykacjaEMail,
             Windykacja_EmailId
           },
           {
@@ -225,11 +225,11 @@ namespace Optima.Common.Logic.ExternalApp
             7001
           },
           {
-            Optima.Common.Enums.OptimaJobType.EpracownikDaneBinarne,
+            Optima.Common.Enums.OptimaJobType.ePracownikDaneBinarne,
             Epracownik_DaneBinarneId
           },
           {
-            Optima.Common.Enums.OptimaJobType.EpracownikDaneKadrowe,
+            Optima.Common.Enums.OptimaJobType.ePracownikDaneKadrowe,
             Epracownik_DaneKadroweId
           },
           {

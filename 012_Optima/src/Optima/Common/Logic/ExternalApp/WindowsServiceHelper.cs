@@ -119,7 +119,7 @@ namespace Optima.Common.Logic.ExternalApp
             }
             else
             {
-                RestartServiceWithUACPassingElevation(OptimaJobType.StartService, context);
+                RestartServiceWithUACPassingElevation(OptimaJobType.SoaStart, context);
             }
         }
 
@@ -167,13 +167,13 @@ namespace Optima.Common.Logic.ExternalApp
                 {
                     // Without a context the elevated helper runs directly and blocks for up to
                     // five minutes while waiting for it.
-                    RestartServiceWithUACPassingElevation(OptimaJobType.RestartService, context);
+                    RestartServiceWithUACPassingElevation(OptimaJobType.SoaRestart, context);
                 }
                 else
                 {
                     context.LogManager.StartOpenWait(string.Format(Properties.Resources.Uruchamianie_usługi_0, _windowsServiceDesc), () =>
                     {
-                        RestartServiceWithUACPassingElevation(OptimaJobType.RestartService, context);
+                        RestartServiceWithUACPassingElevation(OptimaJobType.SoaRestart, context);
                     });
                 }
             }
@@ -250,7 +250,7 @@ namespace Optima.Common.Logic.ExternalApp
             else
             {
                 // Returns true although the helper's outcome is unknown.
-                RestartServiceWithUACPassingElevation(OptimaJobType.StopService, null);
+                RestartServiceWithUACPassingElevation(OptimaJobType.SoaStop, null);
             }
 
             return true;
@@ -272,7 +272,7 @@ namespace Optima.Common.Logic.ExternalApp
             }
             else
             {
-                RestartServiceWithUACPassingElevation(OptimaJobType.StopService, null);
+                RestartServiceWithUACPassingElevation(OptimaJobType.SoaStop, null);
             }
         }
 
@@ -292,7 +292,7 @@ namespace Optima.Common.Logic.ExternalApp
             }
             else
             {
-                RestartServiceWithUACPassingElevation(OptimaJobType.StartService, null);
+                RestartServiceWithUACPassingElevation(OptimaJobType.SoaStart, null);
             }
         }
 
@@ -340,7 +340,7 @@ namespace Optima.Common.Logic.ExternalApp
             {
                 // Account and password are passed to the helper process, which is launched with
                 // the runas verb.
-                RestartServiceWithUACPassingElevation(OptimaJobType.SetServiceLogin, context, account, password);
+                RestartServiceWithUACPassingElevation(OptimaJobType.SoaChangeAccountCredentials, context, account, password);
             }
         }
 

@@ -20,6 +20,7 @@ namespace Optima.Common.Logic.Filters
         private string sqlExpression = string.Empty;
         private string sqlExpressionAdvanced;
         private string expression = string.Empty;
+        private string symbolicExpression = string.Empty;
         private bool isProtected;
         private int lp;
         private int updateLevel;
@@ -96,8 +97,8 @@ namespace Optima.Common.Logic.Filters
         /// <summary>Wyrażenie symboliczne (tekst filtra tak, jak go zapisano).</summary>
         public string SymbolicExpression
         {
-            get { return expression; }
-            set { expression = value; Changed(); }
+            get { return symbolicExpression; }
+            set { symbolicExpression = value; Changed(); }
         }
 
         public string Expression

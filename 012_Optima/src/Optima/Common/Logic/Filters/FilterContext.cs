@@ -126,15 +126,15 @@ namespace Optima.Common.Logic.Filters
         // returned.
         if (databaseEntityInfoCollection == null && !string.IsNullOrEmpty(tables))
         {
-          // The MS SQL description is tried first; its table set decides whether the fallback
-          // runs.
-          IFilterColumnReader reader = new FilterColumnDatabaseInfoReader(tables, dataContext.DatabasesInfo[DataBase.DatabaseType.MsSql]);
+          // The company database description is tried first; its table set decides whether the
+          // fallback runs.
+          IFilterColumnReader reader = new FilterColumnDatabaseInfoReader(tables, dataContext.DatabasesInfo[Optima.Common.DataAccess.DataBase.DatabaseType.Company]);
           databaseEntityInfoCollection = reader.GetTableInfoCollection();
-          // An empty or missing table set means the names were not found there, so the MySQL
-          // description is tried instead.
+          // An empty or missing table set means the names were not found there, so the
+          // configuration database description is tried instead.
           if (databaseEntityInfoCollection.Tables == null || databaseEntityInfoCollection.Tables.Count == 0)
           {
-            reader = new FilterColumnDatabaseInfoReader(tables, dataContext.DatabasesInfo[DataBase.DatabaseType.MySql]);
+            reader = new FilterColumnDatabaseInfoReader(tables, dataContext.DatabasesInfo[Optima.Common.DataAccess.DataBase.DatabaseType.Config]);
             databaseEntityInfoCollection = reader.GetTableInfoCollection();
           }
         }

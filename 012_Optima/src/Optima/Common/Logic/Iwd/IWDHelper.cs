@@ -414,7 +414,7 @@ namespace Optima.Common.Logic.Iwd
         {
             division = context.Data.SqlUtils.GetSqlString("SELECT KTx_Value FROM CDN.KonfigText WHERE KTx_Key = 'ADE.CurrentDivision.Symbol'", true);
 
-            if (context.OptimaAccess.IsCivAccessGranted)
+            if (context.OptimaAccess.CIV)
             {
                 GetIwdConfigDataFromRegistry(context, out iwdOfficeId, out iwdOfficePIN, out iwdOfficeNIP);
             }
@@ -432,7 +432,7 @@ namespace Optima.Common.Logic.Iwd
             _iwdOfficePIN = "";
             _iwdOfficeNIP = "";
 
-            if (!_context.OptimaAccess.IsCivAccessGranted)
+            if (!_context.OptimaAccess.CIV)
             {
                 return;
             }

@@ -67,7 +67,7 @@ namespace Optima.Common.Logic.Iwd
             }
 
             //Full path: {IwdPackagesBasePath}\{FirmName}\Shared\IWD\{CurrentTimeAsFolderName}
-            var destination = Path.Combine(packagesBasePath, new SoaAspHelper().FirmNameFromConfigDataBaseName(configDatabaseName));
+            var destination = Path.Combine(packagesBasePath, new SoaAspHelper(_optimaContext).FirmNameFromConfigDataBaseName(configDatabaseName));
             destination = Path.Combine(destination, "Shared");
             destination = Path.Combine(destination, "IWD");
             // Each call creates a new folder named from the current time, e.g.

@@ -9,6 +9,7 @@ using System.ComponentModel;
 
 namespace Optima.Common.Logic.LicenseStateInfo
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
     /// <summary>
     /// Reads module licence states from the hardware-key server through the xp_HASPLicenceStateInfo
     /// extended procedure.

@@ -8,6 +8,8 @@ namespace Optima.Common.Logic.Mail
     {
         WysylkaNatychmiast = 0, 
         ZapisKopieRobocze = 1,
-        WysylkaWTle = 2
+        WysylkaWTle = 2,
+        /// <summary>Name EmailSender uses for the immediate send (save, then send).</summary>
+        ZapisWyslij = WysylkaNatychmiast
     };
 }

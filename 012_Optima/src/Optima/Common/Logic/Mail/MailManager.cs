@@ -52,7 +52,7 @@ namespace Optima.Common.Logic.Mail
         /// </summary>
         public void Send(object ViewManager, MailMessage mail, SendMethod sendMethod)
         {
-            if (sendMethod == SendMethod.SmtpClient)
+            if (sendMethod == SendMethod.Smtp)
             {
                 SendSmtp(mail);
             }

@@ -11,9 +11,9 @@ namespace Optima.Common.Logic.OCR
     {
         private static readonly log4net.ILog Log = LogManager.GetLogger(typeof(OcrResponseErrorHelper));
 
-        public static string FileTooLargeMessage => Resources.OcrFileTooLarge;
+        public static string FileTooLargeMessage => Properties.Resources.OcrFileTooLarge;
 
-        public static string LoadErrorMessage => Resources.OcrLoadError;
+        public static string LoadErrorMessage => Properties.Resources.OcrLoadError;
 
         /// <summary>
         /// Sprawdza, czy odpowiedź z serwisu OCR jest czymkolwiek innym niż JSON

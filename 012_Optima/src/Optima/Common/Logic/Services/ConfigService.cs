@@ -431,7 +431,7 @@ namespace Optima.Common.Logic.Services
                         // The existence check differs by server type. MS SQL uses sysobjects and
                         // other servers use information_schema, so both queries must be kept in
                         // step.
-                        if(context.OptimaAccess.ConfigDatabase.SQLType() == ServerType.Sql)
+                        if(context.OptimaAccess.DatabaseType == Optima.Common.Enums.DbServerType.MsSql)
                         {
                             _zainstalowanyEPracownik = context.Data.SqlUtils.GetSqlInt("if exists (select * from sysobjects where name = 'EP_System' and xtype = 'u') select 1 else select 0", false) ==
                                        1
@@ -1189,7 +1189,7 @@ namespace Optima.Common.Logic.Services
         {
             get
             {
-                return CollectionHelper.CreateDictionary<int, string>(GetCollection(DB_MAGAZYNY), "Mag_MagId", "Mag_Symbol", string.Format("Mag_Typ={0} AND Mag_Nieaktywny=0", (short)MagType.Service));
+                return CollectionHelper.CreateDictionary<int, string>(GetCollection(DB_MAGAZYNY), "Mag_MagId", "Mag_Symbol", string.Format("Mag_Typ={0} AND Mag_Nieaktywny=0", (short)Optima.Common.Enums.MagazynTyp.Serwisowy));
             }
         }
 
@@ -1221,7 +1221,7 @@ namespace Optima.Common.Logic.Services
             {
                 if(!OptimaConfigAccess.OOddzialowa)
                 {
-                    if(context.LicenseManager.HasLicense(License.Transakcyjne) || context.OptimaAccess.Application.HASPKeyState == HASPState.Demo)
+                    if(context.LicenseManager.HasLicense(License.Transakcyjne) || (HASPKeyState)context.OptimaAccess.Application.HASPKeyState == HASPKeyState.Demo)
                     {
                         return (context.OptimaAccess.LoginInfo.OperatorParam.UproszczoneFakturowanie == 0);
                     }
@@ -1584,14 +1584,14 @@ namespace Optima.Common.Logic.Services
 
         public IDictionary<int, string> TypyCeny => new Dictionary<int, string>()
                                                     {
-                                                        {(int)MetodyLiczenia.MetodaNetto, SlownikiResource.TypNB_Netto},
-                                                        {(int)MetodyLiczenia.MetodaBrutto, SlownikiResource.TypNB_Brutto}
+                                                        {(int)MetodyLiczenia.Netto, SlownikiResource.TypNB_Netto},
+                                                        {(int)MetodyLiczenia.Brutto, SlownikiResource.TypNB_Brutto}
                                                     };
 
         public IDictionary<MetodyLiczenia, string> CenaTypyNB => new Dictionary<MetodyLiczenia, string>()
                                                                     {
-                                                                        {MetodyLiczenia.MetodaNetto, SlownikiResource.TypNB_Netto},
-                                                                        {MetodyLiczenia.MetodaBrutto, SlownikiResource.TypNB_Brutto}
+                                                                        {MetodyLiczenia.Netto, SlownikiResource.TypNB_Netto},
+                                                                        {MetodyLiczenia.Brutto, SlownikiResource.TypNB_Brutto}
                                                                     };
 
         /// <summary>
@@ -2260,8 +2260,8 @@ namespace Optima.Common.Logic.Services
         public string RejestryFilter(int typGrupy, bool onlyInactive)
         {
             return DataContext.Where.Condition()
-                                    .And.Equals("IsNull(Gru_Flaga,0)", 0, AppendIf.Append, onlyInactive)
-                                    .And.Equals("Gru_typ", typGrupy, AppendIf.Append, typGrupy != -1)
+                                    .And.Equals("IsNull(Gru_Flaga,0)", 0, AppendIf.IsTrue, onlyInactive)
+                                    .And.Equals("Gru_typ", typGrupy, AppendIf.IsTrue, typGrupy != -1)
                                     .And.Condition(String.Format("not exists (select * from CDN.GrupaZakazy where Grz_GruId = Gru_GruId and Grz_OpeId = {0})", OperatorId)
                                     ).ToString();
         }
@@ -2274,7 +2274,7 @@ namespace Optima.Common.Logic.Services
         {
             return context.Data.Where.Condition()
                                     .And.Equals("IsNull(Gru_Flaga,0)", 0)
-                                    .And.Equals("Gru_typ", typGrupy, AppendIf.Append, typGrupy != -1)
+                                    .And.Equals("Gru_typ", typGrupy, AppendIf.IsTrue, typGrupy != -1)
                                     .And.Condition(String.Format("exists (select * from CDN.GrupaZakazy where Grz_GruId = Gru_GruId and Grz_OpeId = {0})", OperatorId)
                                     ).ToString();
         }

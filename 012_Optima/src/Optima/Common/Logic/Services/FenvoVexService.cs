@@ -15,6 +15,7 @@ using Optima.Common.Messages;
 
 namespace Optima.Common.Logic.Services
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
     /// <summary>
     /// Calendar and work-time operations of the HR module. Holiday insertion keeps its year,
     /// replace flag and keys in fields, so one instance must not run two insertions at the same

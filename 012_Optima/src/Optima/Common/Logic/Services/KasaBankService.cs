@@ -30,6 +30,7 @@ using ICollection = CDNBase.ICollection;
 
 namespace Optima.Common.Logic.Services
 {
+	using License = Optima.Common.Licensing.License;
 	/// <summary>
 	/// Serwis Kasy i Banku.
 	/// </summary>
@@ -198,8 +199,8 @@ namespace Optima.Common.Logic.Services
 			status = StatusRozliczenia.NieRozliczono; statusy.Add(status, NazwaStatusuRozliczenia(status));
 			if (!_tylkoNN)
 			{
-				status = StatusRozliczenia.Rozliczono_Czesciowo; statusy.Add(status, NazwaStatusuRozliczenia(status));
-				status = StatusRozliczenia.Rozliczono_Calkowicie; statusy.Add(status, NazwaStatusuRozliczenia(status));
+				status = StatusRozliczenia.RozliczonoCzesciowo; statusy.Add(status, NazwaStatusuRozliczenia(status));
+				status = StatusRozliczenia.RozliczonoCalkowicie; statusy.Add(status, NazwaStatusuRozliczenia(status));
 			}
 			status = StatusRozliczenia.NiePodlega; statusy.Add(status, NazwaStatusuRozliczenia(status));
 			return statusy;
@@ -213,8 +214,8 @@ namespace Optima.Common.Logic.Services
 			IDictionary<string, string> statusy = new Dictionary<string, string>();
 			StatusRozliczenia status;
 			status = StatusRozliczenia.NieRozliczono; statusy.Add(SymbolStatusuRozliczenia(status), NazwaStatusuRozliczenia(status));
-			status = StatusRozliczenia.Rozliczono_Czesciowo; statusy.Add(SymbolStatusuRozliczenia(status), NazwaStatusuRozliczenia(status));
-			status = StatusRozliczenia.Rozliczono_Calkowicie; statusy.Add(SymbolStatusuRozliczenia(status), NazwaStatusuRozliczenia(status));
+			status = StatusRozliczenia.RozliczonoCzesciowo; statusy.Add(SymbolStatusuRozliczenia(status), NazwaStatusuRozliczenia(status));
+			status = StatusRozliczenia.RozliczonoCalkowicie; statusy.Add(SymbolStatusuRozliczenia(status), NazwaStatusuRozliczenia(status));
 			status = StatusRozliczenia.NiePodlega; statusy.Add(SymbolStatusuRozliczenia(status), NazwaStatusuRozliczenia(status));
 			return statusy;
 		}
@@ -226,8 +227,8 @@ namespace Optima.Common.Logic.Services
 			{
 				case StatusRozliczenia.NiePodlega: return "-";
 				case StatusRozliczenia.NieRozliczono: return "N";
-				case StatusRozliczenia.Rozliczono_Czesciowo: return "C";
-				case StatusRozliczenia.Rozliczono_Calkowicie: return "R";
+				case StatusRozliczenia.RozliczonoCzesciowo: return "C";
+				case StatusRozliczenia.RozliczonoCalkowicie: return "R";
 				default: return string.Empty;
 			}
 		}
@@ -239,8 +240,8 @@ namespace Optima.Common.Logic.Services
 			{
 				case StatusRozliczenia.NiePodlega: return WspolneKasaBank_Resources.Nie_podlega;
 				case StatusRozliczenia.NieRozliczono: return WspolneKasaBank_Resources.Nie_rozliczono;
-				case StatusRozliczenia.Rozliczono_Czesciowo: return WspolneKasaBank_Resources.Rozliczono_częściowo;
-				case StatusRozliczenia.Rozliczono_Calkowicie: return WspolneKasaBank_Resources.Rozliczono_całkowicie;
+				case StatusRozliczenia.RozliczonoCzesciowo: return WspolneKasaBank_Resources.Rozliczono_częściowo;
+				case StatusRozliczenia.RozliczonoCalkowicie: return WspolneKasaBank_Resources.Rozliczono_całkowicie;
 				default: return string.Empty;
 			}
 		}
@@ -349,8 +350,8 @@ namespace Optima.Common.Logic.Services
 		{
 			IDictionary<KierunekKB, string> kierunki = new Dictionary<KierunekKB, string>();
 			KierunekKB kierunekKB;
-			kierunekKB = KierunekKB.KasaBankaWplata; kierunki.Add(kierunekKB, NazwaKierunkuBOMW(kierunekKB));
-			kierunekKB = KierunekKB.KasaBankaWyplata; kierunki.Add(kierunekKB, NazwaKierunkuBOMW(kierunekKB));
+			kierunekKB = KierunekKB.Przychod; kierunki.Add(kierunekKB, NazwaKierunkuBOMW(kierunekKB));
+			kierunekKB = KierunekKB.Rozchod; kierunki.Add(kierunekKB, NazwaKierunkuBOMW(kierunekKB));
 			return kierunki;
 		}
 
@@ -359,8 +360,8 @@ namespace Optima.Common.Logic.Services
 		{
 			switch (_kierunekKB)
 			{
-				case KierunekKB.KasaBankaWplata: return "BOMWKP";
-				case KierunekKB.KasaBankaWyplata: return "BOMWKW";
+				case KierunekKB.Przychod: return "BOMWKP";
+				case KierunekKB.Rozchod: return "BOMWKW";
 				default: return string.Empty;
 			}
 		}
@@ -370,8 +371,8 @@ namespace Optima.Common.Logic.Services
 		{
 			IDictionary<KursMW, string> kursyMW = new Dictionary<KursMW, string>();
 			KursMW kursMW;
-			kursMW = KursMW.KursBiezacyMW; kursyMW.Add(kursMW, NazwaKursuMW(kursMW));
-			kursMW = KursMW.KursHistorycznyMW; kursyMW.Add(kursMW, NazwaKursuMW(kursMW));
+			kursMW = KursMW.Biezacy; kursyMW.Add(kursMW, NazwaKursuMW(kursMW));
+			kursMW = KursMW.Historyczny; kursyMW.Add(kursMW, NazwaKursuMW(kursMW));
 			return kursyMW;
 		}
 
@@ -380,8 +381,8 @@ namespace Optima.Common.Logic.Services
 		{
 			switch (_kursMW)
 			{
-				case KursMW.KursBiezacyMW: return WspolneKasaBank_Resources.WgKursuMWBieżącego;
-				case KursMW.KursHistorycznyMW: return WspolneKasaBank_Resources.WgKursuMWHistorycznego;
+				case KursMW.Biezacy: return WspolneKasaBank_Resources.WgKursuMWBieżącego;
+				case KursMW.Historyczny: return WspolneKasaBank_Resources.WgKursuMWHistorycznego;
 				default: return string.Empty;
 			}
 		}
@@ -431,9 +432,9 @@ namespace Optima.Common.Logic.Services
 		{
 			IDictionary<StronaKodowa, string> stronyKodowe = new Dictionary<StronaKodowa, string>();
 			StronaKodowa stronaKodowa;
-			stronaKodowa = StronaKodowa.Windows1250; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
-			stronaKodowa = StronaKodowa.LatinII; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
-			stronaKodowa = StronaKodowa.Iso88592; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
+			stronaKodowa = StronaKodowa.Windows; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
+			stronaKodowa = StronaKodowa.Latin2; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
+			stronaKodowa = StronaKodowa.ISO_8859_2; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
 			stronaKodowa = StronaKodowa.Mazovia; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
 			stronaKodowa = StronaKodowa.UTF8; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
 			return stronyKodowe;
@@ -443,9 +444,9 @@ namespace Optima.Common.Logic.Services
 		{
 			IDictionary<StronaKodowa, string> stronyKodowe = new Dictionary<StronaKodowa, string>();
 			StronaKodowa stronaKodowa;
-			stronaKodowa = StronaKodowa.Windows1250; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
-			stronaKodowa = StronaKodowa.LatinII; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
-			stronaKodowa = StronaKodowa.Iso88592; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
+			stronaKodowa = StronaKodowa.Windows; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
+			stronaKodowa = StronaKodowa.Latin2; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
+			stronaKodowa = StronaKodowa.ISO_8859_2; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
 			stronaKodowa = StronaKodowa.Mazovia; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
 			stronaKodowa = StronaKodowa.UTF8; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
 			stronaKodowa = StronaKodowa.Flat; stronyKodowe.Add(stronaKodowa, NazwaStronyKodowej(stronaKodowa));
@@ -463,13 +464,13 @@ namespace Optima.Common.Logic.Services
 			string nazwaStrony;
 			switch (_stronaKodowa)
 			{
-				case StronaKodowa.Windows1250:
+				case StronaKodowa.Windows:
 					nazwaStrony = WspolneKasaBank_Resources.BnkFormatWym_Kodowanie_Windows_1250;
 					break;
-				case StronaKodowa.LatinII:
+				case StronaKodowa.Latin2:
 					nazwaStrony = WspolneKasaBank_Resources.BnkFormatWym_Kodowanie_Latin_II;
 					break;
-				case StronaKodowa.Iso88592: nazwaStrony = WspolneKasaBank_Resources.BnkFormatWym_Kodowanie_iso88592;
+				case StronaKodowa.ISO_8859_2: nazwaStrony = WspolneKasaBank_Resources.BnkFormatWym_Kodowanie_iso88592;
 					break;
 				case StronaKodowa.Mazovia: nazwaStrony = WspolneKasaBank_Resources.BnkFormatWym_Kodowanie_Mazovia;
 					break;
@@ -488,10 +489,10 @@ namespace Optima.Common.Logic.Services
 		{
 			IDictionary<PaymentsTransferDateType, string> rodzaje = new Dictionary<PaymentsTransferDateType, string>();
 			PaymentsTransferDateType typ;
-			typ = PaymentsTransferDateType.Dzisiejsza; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
-			typ = PaymentsTransferDateType.TerminPlatnosci; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
-			typ = PaymentsTransferDateType.DataRealizacji; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
-			typ = PaymentsTransferDateType.Inna; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
+			typ = PaymentsTransferDateType.Today; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
+			typ = PaymentsTransferDateType.DueDate; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
+			typ = PaymentsTransferDateType.RealizationDate; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
+			typ = PaymentsTransferDateType.Other; rodzaje.Add(typ, NazwaRodzajuDatyPrzelewu(typ));
 			return rodzaje;
 		}
 
@@ -500,10 +501,10 @@ namespace Optima.Common.Logic.Services
 		{
 			switch (_rodzajDatyPrzelewu)
 			{
-				case PaymentsTransferDateType.Dzisiejsza: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Dzisiejsza;
-				case PaymentsTransferDateType.TerminPlatnosci: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Termin_płatności;
-				case PaymentsTransferDateType.DataRealizacji: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Data_realizacji;
-				case PaymentsTransferDateType.Inna: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Inna;
+				case PaymentsTransferDateType.Today: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Dzisiejsza;
+				case PaymentsTransferDateType.DueDate: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Termin_płatności;
+				case PaymentsTransferDateType.RealizationDate: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Data_realizacji;
+				case PaymentsTransferDateType.Other: return WspolneKasaBank_Resources.RodzajDatyPrzelewu_Inna;
 				default: return string.Empty;
 			}
 		}
@@ -613,12 +614,12 @@ namespace Optima.Common.Logic.Services
 		{
 			var typyDanych = new Dictionary<BFNTypDanych, string>();
 			BFNTypDanych typ;
-			typ = BFNTypDanych.NiePodlega; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
-			typ = BFNTypDanych.LiczbaCalkowita; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
+			typ = BFNTypDanych.Tekst; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
+			typ = BFNTypDanych.Liczba0; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
 			// LiczbaDziesietna3, Data and Procent have names in BFNNazwaTypuDanych but are not
 			// offered in this list.
-			typ = BFNTypDanych.LiczbaDziesietna2; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
-			typ = BFNTypDanych.LiczbaDziesietna4; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
+			typ = BFNTypDanych.Liczba2; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
+			typ = BFNTypDanych.Liczba4; typyDanych.Add(typ, BFNNazwaTypuDanych(typ));
 			return typyDanych;
 		}
 
@@ -627,11 +628,11 @@ namespace Optima.Common.Logic.Services
 		{
 			switch (_typDanych)
 			{
-				case BFNTypDanych.NiePodlega: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Tekst;
-				case BFNTypDanych.LiczbaCalkowita: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_LiczbaCalkowita;
-				case BFNTypDanych.LiczbaDziesietna2: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Liczba_Dziesietna2;
-				case BFNTypDanych.LiczbaDziesietna3: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Liczba_Dziesietna3;
-				case BFNTypDanych.LiczbaDziesietna4: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Liczba_Dziesietna4;
+				case BFNTypDanych.Tekst: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Tekst;
+				case BFNTypDanych.Liczba0: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_LiczbaCalkowita;
+				case BFNTypDanych.Liczba2: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Liczba_Dziesietna2;
+				case BFNTypDanych.Liczba3: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Liczba_Dziesietna3;
+				case BFNTypDanych.Liczba4: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Liczba_Dziesietna4;
 				case BFNTypDanych.Data: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Data;
 				case BFNTypDanych.Procent: return WspolneKasaBank_Resources.BnkFormaty_Separator_TypDanych_Procent;
 				default: return string.Empty;
@@ -1641,7 +1642,7 @@ namespace Optima.Common.Logic.Services
 			CDCOplatyPonosi oplatyPonosiMapping;
 			oplatyPonosiMapping = CDCOplatyPonosi.Zleceniodawca; oplatyPonosi.Add(oplatyPonosiMapping, CDCNazwaOplatyPonosi(oplatyPonosiMapping));
 			oplatyPonosiMapping = CDCOplatyPonosi.Zleceniobiorca; oplatyPonosi.Add(oplatyPonosiMapping, CDCNazwaOplatyPonosi(oplatyPonosiMapping));
-			oplatyPonosiMapping = CDCOplatyPonosi.PoRowno; oplatyPonosi.Add(oplatyPonosiMapping, CDCNazwaOplatyPonosi(oplatyPonosiMapping));
+			oplatyPonosiMapping = CDCOplatyPonosi.ObajPoRowno; oplatyPonosi.Add(oplatyPonosiMapping, CDCNazwaOplatyPonosi(oplatyPonosiMapping));
 			return oplatyPonosi;
 		}
 
@@ -1652,7 +1653,7 @@ namespace Optima.Common.Logic.Services
 			{
 				case CDCOplatyPonosi.Zleceniodawca: return WspolneKasaBank_Resources.CDC_OplatyPonosi_Zleceniodawca;
 				case CDCOplatyPonosi.Zleceniobiorca: return WspolneKasaBank_Resources.CDC_OplatyPonosi_Zleceniobiorca;
-				case CDCOplatyPonosi.PoRowno: return WspolneKasaBank_Resources.CDC_OplatyPonosi_Po_równo;
+				case CDCOplatyPonosi.ObajPoRowno: return WspolneKasaBank_Resources.CDC_OplatyPonosi_Po_równo;
 				default: return string.Empty;
 			}
 		}
@@ -1667,9 +1668,9 @@ namespace Optima.Common.Logic.Services
 		{
 			IDictionary<RodzajDatyRozliczeniaSeryjnego, string> rodzajeDatRozliczenia = new Dictionary<RodzajDatyRozliczeniaSeryjnego, string>();
 			RodzajDatyRozliczeniaSeryjnego rodzajDatyRozliczeniaSeryjnego;
-			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.DataDokumentu; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
-			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.TerminPlatnosci; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
-			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.DataRealizacji; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
+			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.DataDok; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
+			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.Termin; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
+			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.DataReal; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
 			rodzajDatyRozliczeniaSeryjnego = RodzajDatyRozliczeniaSeryjnego.Inna; rodzajeDatRozliczenia.Add(rodzajDatyRozliczeniaSeryjnego, NazwaRodzajuDatyRozliczeniaSeryjnego(rodzajDatyRozliczeniaSeryjnego));
 			return rodzajeDatRozliczenia;
 		}
@@ -1683,9 +1684,9 @@ namespace Optima.Common.Logic.Services
 		{
 			switch (_rodzajDaty)
 			{
-				case RodzajDatyRozliczeniaSeryjnego.DataDokumentu: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Data_dokumentu;
-				case RodzajDatyRozliczeniaSeryjnego.TerminPlatnosci: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Termin_płatności;
-				case RodzajDatyRozliczeniaSeryjnego.DataRealizacji: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Data_realizacji;
+				case RodzajDatyRozliczeniaSeryjnego.DataDok: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Data_dokumentu;
+				case RodzajDatyRozliczeniaSeryjnego.Termin: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Termin_płatności;
+				case RodzajDatyRozliczeniaSeryjnego.DataReal: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Data_realizacji;
 				case RodzajDatyRozliczeniaSeryjnego.Inna: return WspolneKasaBank_Resources.RodzajDatyRozliczeniaSeryjnego_Inna;
 				default: return string.Empty;
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Optima.Common.Licensing;
-    using Optima.Common.Services.Impl;
     namespace Optima.Common.Logic.Services
     {
     /// <summary>

@@ -27,6 +27,8 @@ using Optima.Base.Abstractions.License;
 
 namespace Optima.Common.Logic.Services
 {
+    using LicenseManager = Optima.Common.Licensing.LicenseManager;
+    using Resources = Optima.Common.Logic.Properties.Resources;
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(ILoginService))]
     [Guid("19d2cf35-aee8-44a8-899a-4b93b0357f60")]
@@ -51,24 +53,24 @@ namespace Optima.Common.Logic.Services
         [Localizable(false)]
         private static readonly Dictionary<Module, string> CompanyModules = new Dictionary<Module, string>
         {
-            { Module.ANL, "Ope_ModulANL" },
-            { Module.Bilans, "Ope_ModulBIU" },
+            { Module.Analizy, "Ope_ModulANL" },
+            { Module.BiuroRachunkowe, "Ope_ModulBIU" },
             { Module.CRM, "Ope_ModulCRM" },
-            { Module.Controlling, "Ope_ModulDET" },
-            { Module.FA, "Ope_ModulFA" },
-            { Module.HAP, "Ope_ModulHAP" },
-            { Module.KB, "Ope_ModulKB" },
-            { Module.KBP, "Ope_ModulKBP" },
-            { Module.KH, "Ope_ModulKH" },
-            { Module.KHP, "Ope_ModulKHP" },
-            { Module.KP, "Ope_ModulKP" },
-            { Module.MAG, "Ope_ModulMAG" },
-            { Module.OBD, "Ope_ModulOBD" },
-            { Module.PL, "Ope_ModulPK" },
-            { Module.DP, "Ope_ModulPKXL" },
-            { Module.SRW, "Ope_ModulSRW" },
-            { Module.ST, "Ope_ModulST" },
-            { Module.CRMP, "Ope_ModulCRMP" },
+            { Module.Detal, "Ope_ModulDET" },
+            { Module.Faktury, "Ope_ModulFA" },
+            { Module.HandelPlus, "Ope_ModulHAP" },
+            { Module.KasaBank, "Ope_ModulKB" },
+            { Module.KasaBankPlus, "Ope_ModulKBP" },
+            { Module.KsiegaHandlowa, "Ope_ModulKH" },
+            { Module.KsiegaHandlowaPlus, "Ope_ModulKHP" },
+            { Module.KsiegaPodatkowa, "Ope_ModulKP" },
+            { Module.Handel, "Ope_ModulMAG" },
+            { Module.ObiegDokumentow, "Ope_ModulOBD" },
+            { Module.FenvoVex, "Ope_ModulPK" },
+            { Module.FenvoVexPlus, "Ope_ModulPKXL" },
+            { Module.Serwis, "Ope_ModulSRW" },
+            { Module.SrodkiTrwale, "Ope_ModulST" },
+            { Module.CRMPlus, "Ope_ModulCRMP" },
         };
 
         /// <summary>
@@ -78,8 +80,8 @@ namespace Optima.Common.Logic.Services
         [Localizable(false)]
         private static readonly Dictionary<Module, string> CompanyModulesWithTreeLicense = new Dictionary<Module, string>
         {
-            { Module.Controlling, "Ope_ModulDET" },
-            { Module.ModulePodstawowy, "Ope_ModulPodstawowy" },
+            { Module.Detal, "Ope_ModulDET" },
+            { Module.Podstawowy, "Ope_ModulPodstawowy" },
             { Module.FinanseBasic, "Ope_ModulFinanseBasic" },
             { Module.FinansePro, "Ope_ModulFinansePro" },
             { Module.LogistykaBasic, "Ope_ModulLogistykaBasic" },
@@ -88,9 +90,9 @@ namespace Optima.Common.Logic.Services
             { Module.RetailPro, "Ope_ModulRetailPro" },
             { Module.HRBasic, "Ope_ModulHRBasic" },
             { Module.HRPro, "Ope_ModulHRPro" },
-            { Module.ModulePodstawowyFA, "Ope_ModulPodstawowyFA" },
-            { Module.ModulePodstawowyKP, "Ope_ModulPodstawowyKP" },
-            { Module.ModulePodstawowyPK, "Ope_ModulPodstawowyPK" },
+            { Module.PodstawowyFA, "Ope_ModulPodstawowyFA" },
+            { Module.PodstawowyKP, "Ope_ModulPodstawowyKP" },
+            { Module.PodstawowyPK, "Ope_ModulPodstawowyPK" },
             { Module.FinanseBasicFA, "Ope_ModulFinanseBasicFA" },
             { Module.FinanseBasicKP, "Ope_ModulFinanseBasicKP" },
             { Module.FinanseProKHP, "Ope_ModulFinanseProKHP" },
@@ -116,23 +118,23 @@ namespace Optima.Common.Logic.Services
         [Localizable(false)]
         private static readonly Dictionary<string, Module> PrwCutMappings = new Dictionary<string, Module>
         {
-            { "ANL", Module.ANL },
+            { "ANL", Module.Analizy },
             { "CRM", Module.CRM },
-            { "FA",  Module.FA },
-            { "HAP", Module.HAP },
-            { "KB",  Module.KB },
-            { "KBP", Module.KBP },
-            { "KH",  Module.KH },
-            { "KHP", Module.KHP },
-            { "KP",  Module.KP },
-            { "MAG", Module.MAG },
-            { "OBD", Module.OBD },
-            { "PL",  Module.PL },
-            { "DP",  Module.DP },
-            { "SRW", Module.SRW },
-            { "ST",  Module.ST },
-            { "CRMP", Module.CRMP },
-            { "BR", Module.Bilans }
+            { "FA",  Module.Faktury },
+            { "HAP", Module.HandelPlus },
+            { "KB",  Module.KasaBank },
+            { "KBP", Module.KasaBankPlus },
+            { "KH",  Module.KsiegaHandlowa },
+            { "KHP", Module.KsiegaHandlowaPlus },
+            { "KP",  Module.KsiegaPodatkowa },
+            { "MAG", Module.Handel },
+            { "OBD", Module.ObiegDokumentow },
+            { "PL",  Module.FenvoVex },
+            { "DP",  Module.FenvoVexPlus },
+            { "SRW", Module.Serwis },
+            { "ST",  Module.SrodkiTrwale },
+            { "CRMP", Module.CRMPlus },
+            { "BR", Module.BiuroRachunkowe }
         };
         #endregion
 
@@ -214,6 +216,21 @@ namespace Optima.Common.Logic.Services
         /// call builds the context from the default config connection and applies it to the config
         /// database properties.
         /// </summary>
+        /// <summary>
+        /// Session over a sign-in made elsewhere (a module that signs in to Optima with its own COM login, when
+        /// OptimaContext has no LoginData yet): the login is handed to the access object and the operator's data are
+        /// read for its operator and company.
+        /// </summary>
+        public LoginService(ILogin login) : this(false, false)
+        {
+            optimaAccess.ProvideLogin(login);
+            GetOperatorProperties(login.OperatorParam.Akronim, false);
+            if (login.Firm != null)
+            {
+                GetFirmProperties(login.Firm.Name);
+            }
+        }
+
         public LoginService(IOptimaAccess optima, ILoginData loginData) : this(optima, loginData, null)
         {
             CreateDataContext(null);
@@ -285,7 +302,10 @@ namespace Optima.Common.Logic.Services
             using (IDbConnection connection = dataContext.CreateConfigConnection())
             using (IDbCommand cmd = connection.CreateCommand())
             {
-                SqlParameter operatorParameter = new SqlParameter("@opeKod", SqlDbType.VarChar);
+                // Made by the command itself, so it is the provider's own parameter (SQL Server or PostgreSQL).
+                IDbDataParameter operatorParameter = cmd.CreateParameter();
+                operatorParameter.ParameterName = "@opeKod";
+                operatorParameter.DbType = DbType.AnsiString;
                 operatorParameter.Value = operatorName;
                 cmd.Parameters.Add(operatorParameter);
                 //Pobranie nazwy firmy dostępnej dla operatora jako firma startowa.
@@ -363,7 +383,10 @@ namespace Optima.Common.Logic.Services
             using (IDbConnection conn = dataContext.CreateConfigConnection())
             using (IDbCommand cmd = conn.CreateCommand())
             {
-                SqlParameter companyParameter = new SqlParameter("@companyName", SqlDbType.VarChar);
+                // Made by the command itself, so it is the provider's own parameter (SQL Server or PostgreSQL).
+                IDbDataParameter companyParameter = cmd.CreateParameter();
+                companyParameter.ParameterName = "@companyName";
+                companyParameter.DbType = DbType.AnsiString;
                 companyParameter.Value = companyName;
                 cmd.Parameters.Add(companyParameter);
                 cmd.CommandText = @"SELECT Baz_BazId FROM CDN.Bazy WHERE Baz_Nazwa=@companyName";
@@ -613,7 +636,10 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
             using (IDbConnection conn = dataContext.CreateConfigConnection())
             using (IDbCommand cmd = conn.CreateCommand())
             {
-                SqlParameter companyParameter = new SqlParameter("@companyName", SqlDbType.VarChar);
+                // Made by the command itself, so it is the provider's own parameter (SQL Server or PostgreSQL).
+                IDbDataParameter companyParameter = cmd.CreateParameter();
+                companyParameter.ParameterName = "@companyName";
+                companyParameter.DbType = DbType.AnsiString;
                 companyParameter.Value = name;
                 cmd.Parameters.Add(companyParameter);
                 cmd.CommandText = @"SELECT Baz_BazId, Baz_Nazwa FROM CDN.Bazy WHERE Baz_Nazwa = @companyName";
@@ -828,7 +854,7 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
 
                 var modColl = new ModuleCollection(modules);
                 // The full analysis menu requires ANL to be licensed.
-                if (!modColl.Contains(Module.ANL))
+                if (!modColl.Contains(Module.Analizy))
                 {
                     loginData.SelectedFullAnalisisMenu = false;
                 }
@@ -849,7 +875,7 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
             licensePlan = optimaAccess.GetLicensePlan(String.Empty, false, String.Empty, operName, brCompanyDatabase);
             optimaAccess.OptimaCoreLoginManager.ApplyLicensePlan(licensePlan.Value);
             // Plan 0 logs in with Bilans; any other plan uses DodatkowyOW.
-            ModuleCollection mc = new ModuleCollection() { licensePlan == 0 ? Module.Bilans : Module.DodatkowyOW };
+            ModuleCollection mc = new ModuleCollection() { licensePlan == 0 ? Module.BiuroRachunkowe : Module.DodatkowyOW };
             return optimaAccess.TryLoginDomain(string.Empty, mc.ToByteArray(), true, null);
         }
         public bool TryLoginDomainBROperatorOnly(LicensePlan licensePlan)
@@ -860,7 +886,7 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
                 return false;
             }
             optimaAccess.OptimaCoreLoginManager.ApplyLicensePlan(licensePlan);
-            ModuleCollection mc = new ModuleCollection() { licensePlan == 0 ? Module.Bilans : Module.DodatkowyOW };
+            ModuleCollection mc = new ModuleCollection() { licensePlan == 0 ? Module.BiuroRachunkowe : Module.DodatkowyOW };
             bool result = optimaAccess.TryLoginDomain(string.Empty, mc.ToByteArray(), true, null);
             if (result)
             {

@@ -13,6 +13,7 @@ using ValueConversions;
 
 namespace Optima.Common.Logic.Services
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
     /// <summary>
     /// Works on settlement rows in CDN.KsiRozrachunki, through SQL and the R2R COM object. One
     /// instance remembers the user's answer about deleting clearings, so a batch asks only once.

@@ -18,7 +18,7 @@ namespace Optima.Common.Logic.Sms
             // An empty number is recorded under a placeholder text, so it still appears in the
             // report.
             if (phoneNumber.IsNullOrEmpty())
-                phoneNumber = Resources.sms_brak_numeru;
+                phoneNumber = Properties.Resources.sms_brak_numeru;
 
             // Repeated recipients are listed only once.
             _badSmsContentRecipients.AddIfNotContains(phoneNumber);
@@ -31,7 +31,7 @@ namespace Optima.Common.Logic.Sms
 
         internal static bool IsValid(string phoneNr, string content)
         {
-            bool result = content.IsNotNullOrEmpty();
+            bool result = !content.IsNullOrEmpty();
             if (result == false)
                 Add(phoneNr);
 
@@ -44,7 +44,7 @@ namespace Optima.Common.Logic.Sms
             if (_badSmsContentRecipients.Count <= 0) return;
 
             // The message shows one recipient on its own, or several joined with commas.
-            string errorMessage = string.Format(Resources.Wiadomość_SMS_dla_0_nie_zawiera_treści, _badSmsContentRecipients.Count == 1 ? _badSmsContentRecipients[0] : string.Join(", ", _badSmsContentRecipients.ToArray()));
+            string errorMessage = string.Format(Properties.Resources.Wiadomość_SMS_dla_0_nie_zawiera_treści, _badSmsContentRecipients.Count == 1 ? _badSmsContentRecipients[0] : string.Join(", ", _badSmsContentRecipients.ToArray()));
 
             // The list is cleared before the throw, so the next batch starts empty.
             Clear();

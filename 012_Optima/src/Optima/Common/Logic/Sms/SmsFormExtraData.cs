@@ -26,7 +26,7 @@ namespace Optima.Common.Logic.Sms
         /// </summary>
         public bool Empty
         {
-            get { return Action == EMailAction.EMA_None && (SzablonProcId == ProcedureId.None) && SzablonId == 0; }
+            get { return Action == EMailAction.Cancel && (SzablonProcId == ProcedureId.None) && SzablonId == 0; }
         }
 
         public EMailAction Action { get; set; }

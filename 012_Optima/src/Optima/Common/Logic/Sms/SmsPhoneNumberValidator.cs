@@ -16,7 +16,7 @@ namespace Optima.Common.Logic.Sms
         private static void Add(string phoneNumber)
         {
             if (phoneNumber.IsNullOrEmpty())
-                phoneNumber = Resources.sms_brak_numeru;
+                phoneNumber = Properties.Resources.sms_brak_numeru;
 
             _wrongSmsPhoneNumbers.AddIfNotContains(phoneNumber);
         }
@@ -42,7 +42,7 @@ namespace Optima.Common.Logic.Sms
         internal static bool IsValid(string phone)
         {
             // A number counts as valid when at least one nonzero digit is left after stripping.
-            bool isValid = RemoveNotNumberChar(phone).IsNotNullOrEmpty();
+            bool isValid = !RemoveNotNumberChar(phone).IsNullOrEmpty();
             if (isValid == false)
                 Add(phone);
 
@@ -63,9 +63,9 @@ namespace Optima.Common.Logic.Sms
 
             // One number and several numbers use different message texts.
             if (_wrongSmsPhoneNumbers.Count == 1)
-                errorMessage = string.Format(Resources.Numer_telefonu_0_jest_niepoprawny, _wrongSmsPhoneNumbers[0]);
+                errorMessage = string.Format(Properties.Resources.Numer_telefonu_0_jest_niepoprawny, _wrongSmsPhoneNumbers[0]);
             else
-                errorMessage = string.Format(Resources.Następujące_numery_telefonów_0_nie_są_poprawne, string.Join(", ", _wrongSmsPhoneNumbers.ToArray()));
+                errorMessage = string.Format(Properties.Resources.Następujące_numery_telefonów_0_nie_są_poprawne, string.Join(", ", _wrongSmsPhoneNumbers.ToArray()));
 
             // Cleared before the throw, so the same numbers are not reported again.
             Clear();

@@ -315,7 +315,7 @@ namespace Optima.Common.Logic.Wydruki
         {
             // Zapisujemy wybrany plik do eTeczki pracownika
             if(printoutCopyItem == null || 
-                (printoutCopyItem.ObjSubjectType != PodmiotType.Kadry && printoutCopyItem.ObjSubjectType != PodmiotType.Pracownicy))
+                (printoutCopyItem.ObjSubjectType != PodmiotType.Wspolnik && printoutCopyItem.ObjSubjectType != PodmiotType.Pracownik))
             {
                 return;
             }

@@ -16,6 +16,7 @@ namespace Optima.Common.Logic.Wydruki
         public EMailManager()
         {
             EMailThreads = new Dictionary<string, EMailMessage>();
+            CommonAttachments = new List<EMailAttachement>();
             Action = EMailAction.Cancel;
         }
 
@@ -34,6 +35,15 @@ namespace Optima.Common.Logic.Wydruki
         public string Subject { get; set; }
         public string Body { get; set; }
         public string BodyHTML { get; set; }
+
+        /// <summary>Czy treść wiadomości jest w HTML.</summary>
+        public bool HTML { get; set; }
+
+        /// <summary>Priorytet wiadomości ((int)System.Net.Mail.MailPriority).</summary>
+        public int Priorytet { get; set; }
+
+        /// <summary>Załączniki dołączane do każdej wiadomości (np. pliki wiadomości przekazanej z zewnątrz).</summary>
+        public List<EMailAttachement> CommonAttachments { get; private set; }
 
         /// <summary>Skrzynka (MFLID), konto (MKEID) i definicja dokumentu (DDfID) zapisu wiadomości.</summary>
         public int MFLID { get; set; }
@@ -54,7 +64,7 @@ namespace Optima.Common.Logic.Wydruki
             if (message == null || (Action != EMailAction.Save && Action != EMailAction.Send && Action != EMailAction.SaveOrSend))
                 return;
 
-            bool html = !string.IsNullOrEmpty(message.BodyHTML ?? BodyHTML);
+            bool html = HTML || !string.IsNullOrEmpty(message.BodyHTML ?? BodyHTML);
             EmailSender sender = new EmailSender(OptimaContext.Instance.OptimaAccess.CreateSession(), message.OOTI ?? OOTI,
                 message.To ?? To, message.CC ?? CC, message.BCC ?? BCC, MKEID, (int)ProcID, false,
                 html ? MailBodyType.HTML : MailBodyType.Plain);
@@ -62,6 +72,11 @@ namespace Optima.Common.Logic.Wydruki
             sender.LoadMailContent(html ? (message.BodyHTML ?? BodyHTML) : (message.Body ?? Body ?? string.Empty));
             foreach (string plik in message.Attachments)
                 sender.AddAttachment(plik);
+            foreach (EMailAttachement zalacznik in CommonAttachments)
+            {
+                if (!string.IsNullOrEmpty(zalacznik.Path))
+                    sender.AddAttachment(zalacznik.Path);
+            }
 
             if (Action == EMailAction.Save)
             {
@@ -99,5 +114,12 @@ namespace Optima.Common.Logic.Wydruki
                     File.Delete(plik);
             }
         }
+    }
+
+    /// <summary>Załącznik wiadomości e-mail: rodzaj (9 - plik spoza programu) i ścieżka pliku.</summary>
+    public class EMailAttachement
+    {
+        public int AttachementType { get; set; }
+        public string Path { get; set; }
     }
 }

@@ -37,7 +37,7 @@ namespace Optima.Common.Logic.Wydruki
             InfoDod = string.Empty;
             GenRapSecurityAccessibleAttributes = new List<string>();
             GenRapSecurityForbiddenObjects = new List<string>();
-            GenRapSecurityObligatoryFilters = new List<string>();
+            GenRapSecurityObligatoryFilters = new Dictionary<string, string>();
             GenRapNewReportInitObjects = new List<string>();
             ResetujZmienneDynamiczne();
         }
@@ -66,7 +66,7 @@ namespace Optima.Common.Logic.Wydruki
 
         public IList<string> GenRapSecurityAccessibleAttributes { get; set; }
         public IList<string> GenRapSecurityForbiddenObjects { get; set; }
-        public IList<string> GenRapSecurityObligatoryFilters { get; set; }
+        public IDictionary<string, string> GenRapSecurityObligatoryFilters { get; set; }
         public IList<string> GenRapNewReportInitObjects { get; set; }
         public int GenRapReportType { get; set; }
         public string GenRapContextAttribute { get; set; }

@@ -47,6 +47,14 @@ namespace Optima.Common.Logic.Wydruki
             m_Repozytorium.UstawWarunekPodlaczeniaWydruku(this, warunek);
         }
 
+        /// <summary>Wczytuje dane podłączenia (warunek, kolejność, edycję): ponownie albo tylko gdy ich jeszcze nie ma.</summary>
+        public void LadujDane(bool ponownie)
+        {
+            if (ponownie)
+                m_Wczytane = false;
+            Wczytaj();
+        }
+
         public void Podnies()
         {
             m_Repozytorium.PodniesWydruk(this);

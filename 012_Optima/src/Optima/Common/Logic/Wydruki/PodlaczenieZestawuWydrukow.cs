@@ -50,6 +50,14 @@ namespace Optima.Common.Logic.Wydruki
             m_Repozytorium.UstawWarunekPodlaczeniaZestawuWydrukow(this, warunek);
         }
 
+        /// <summary>Wczytuje dane podłączenia (warunek, kolejność, edycję): ponownie albo tylko gdy ich jeszcze nie ma.</summary>
+        public void LadujDane(bool ponownie)
+        {
+            if (ponownie)
+                m_Wczytane = false;
+            Wczytaj();
+        }
+
         public void Podnies()
         {
             m_Repozytorium.PodniesZestawWydrukow(this);

@@ -24,5 +24,24 @@ namespace Optima.Common.Logic.Wydruki
                 return kod == null || kod is DBNull ? string.Empty : Convert.ToString(kod);
             }
         }
+
+        /// <summary>
+        /// Warunek SQL na kolumnę [prefiks]_Rodzaj wybierający podane rodzaje wydruków, tak jak przy ustawianiu
+        /// warunku auto (UstawWarunekAuto): oba rodzaje - bez ograniczenia, żaden - pusty wynik.
+        /// </summary>
+        internal static string GetSQlKlauzulaWhereRodzajeWydrukow(string prefiks, RodzajeWydrukow rodzajeWydrukow)
+        {
+            switch (rodzajeWydrukow)
+            {
+                case RodzajeWydrukow.TylkoRegularneWydruki:
+                    return prefiks + "_Rodzaj = " + ((int)RodzajWydruku.RegularnyWydruk).ToString();
+                case RodzajeWydrukow.TylkoFunkcjeDodatkowe:
+                    return prefiks + "_Rodzaj = " + ((int)RodzajWydruku.FunkcjaDodatkowa).ToString();
+                case RodzajeWydrukow.Zadne:
+                    return "0=1";
+                default:
+                    return "1=1";
+            }
+        }
     }
 }

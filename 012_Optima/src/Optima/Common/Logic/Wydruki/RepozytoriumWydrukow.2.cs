@@ -307,7 +307,7 @@ namespace Optima.Common.Logic.Wydruki
 				{
 					// Returns the cached set's attachment list as it stands. The database and the
 					// cache are not touched on this path.
-					PodlaczoneWydruki = cz.PodlaczeniaWydrukowRawNoRepo;
+					PodlaczoneWydruki = cz.PodlaczeniaWydrukowRaw;
 					return PodlaczoneWydruki;
 					// Koniec logiki, wszystkie dane zostały wczytane z cache
 				}
@@ -815,7 +815,7 @@ namespace Optima.Common.Logic.Wydruki
 			Oper = string.Empty;
 			// The stored lock value identifies the current operator. Later comparisons use this
 			// exact string.
-			string OpeZal = folagHacqv(OptimaContext.Instance.LoginData.OperatorId);
+			string OpeZal = GetUserString(OptimaContext.Instance.LoginData.OperatorId);
 			using (IDbConnection connection = OptimaContext.Instance.Data.CreateConfigConnection())
 			{
 				IDbCommand command = connection.CreateCommand();

@@ -19,18 +19,18 @@ namespace Optima.Common.Logic.Wydruki
             // Oper is overwritten only when the read-back finds the row; if no row matches, it
             // stays empty and the method reports the release as successful.
             Oper = string.Empty;
-            string hostname = this.GetHostName(OptimaContext.Instance.LoginData.OperatorId);
+            string hostname = this.GetUserString(OptimaContext.Instance.LoginData.OperatorId);
 
             using (IDbConnection cfg = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand cmd = cfg.CreateCommand();
-                // The normal release clears the lock only when it is held by this operator's host
-                // name, so one workstation cannot free another's lock.
+                // The normal release clears the lock only when it is held by this operator's code
+                // (Ope_Kod), so one operator cannot free another's lock.
                 cmd.CommandText = "UPDATE CDN.WdrZestawy SET wdZ_edycja = Null WHERE WdZ_Standardowy = " + (zw.Standardowy ? "1" : "0") +
                                   " AND WdZ_ID = " + zw.ID.ToString() +
                                   " AND WdZ_edycja = " + hostname.ToSql();
 
-                // An administrator replaces the command with one that drops the host name
+                // An administrator replaces the command with one that drops the operator code
                 // condition and clears the lock whoever holds it.
                 if (OptimaContext.Instance.LoginData.IsAdmin)
                 {
@@ -67,8 +67,8 @@ namespace Optima.Common.Logic.Wydruki
 
                 cfg.Close();
             }
-            // True means the set is no longer locked by anyone; false means another host still
-            // holds it and Oper carries that host name.
+            // True means the set is no longer locked by anyone; false means another operator still
+            // holds it and Oper carries that operator code.
             if (string.IsNullOrEmpty(Oper))
             {
                 return true;
@@ -86,7 +86,7 @@ namespace Optima.Common.Logic.Wydruki
         public bool ZablokujDoEdycjiWarunkuZestawu(PodlaczenieZestawuWydrukow podlaczenieZestawu, out string Oper, bool zaakceptowane)
         {
             Oper = string.Empty;
-            string hostname = this.GetHostName(OptimaContext.Instance.LoginData.OperatorId);
+            string hostname = this.GetUserString(OptimaContext.Instance.LoginData.OperatorId);
 
             using (IDbConnection cfg = OptimaContext.Instance.Data.CreateConfigConnection())
             {
@@ -104,7 +104,7 @@ namespace Optima.Common.Logic.Wydruki
                 cmd.ExecuteNonQuery();
 
                 // The read-back shows who actually holds the lock after the conditional update,
-                // whether it was this host or someone who got there first.
+                // whether it was this operator or someone who got there first.
                 cmd = cfg.CreateCommand();
                 cmd.CommandText = "SELECT WdPZ_Edycja FROM CDN.WdrPodlaczeniaZestawow WHERE WdPZ_Standardowy = " + (podlaczenieZestawu.ZestawWydrukow.Standardowy ? "1" : "0") +
                                                                                     " AND WdPZ_WdZID = " + podlaczenieZestawu.ZestawWydrukow.ID.ToString() +
@@ -131,7 +131,7 @@ namespace Optima.Common.Logic.Wydruki
                     if (OptimaContext.Instance.LoginData.IsAdmin & zaakceptowane)
                     {
                         cmd = cfg.CreateCommand();
-                        // The unconditional update overwrites the other host's lock. Oper still
+                        // The unconditional update overwrites the other operator's lock. Oper still
                         // names the previous holder, so the caller can tell whose lock was taken
                         // over.
                         cmd.CommandText = "UPDATE CDN.WdrPodlaczeniaZestawow SET WdPZ_Edycja = " + hostname.ToSql() +
@@ -162,19 +162,19 @@ namespace Optima.Common.Logic.Wydruki
             // This mirrors ZwolnijEdycjeZestawu for a single attachment row. An empty Oper after
             // the call means the lock is free or the row does not exist.
             Oper = string.Empty;
-            string hostname = this.GetHostName(OptimaContext.Instance.LoginData.OperatorId);
+            string hostname = this.GetUserString(OptimaContext.Instance.LoginData.OperatorId);
 
             using (IDbConnection cfg = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand cmd = cfg.CreateCommand();
-                // For non-administrators, only a lock held by this host name is cleared.
+                // For non-administrators, only a lock held by this operator code is cleared.
                 cmd.CommandText = "UPDATE CDN.WdrPodlaczeniaZestawow SET WdPZ_Edycja = Null WHERE WdPZ_Standardowy = " + (podlaczenieZestawu.ZestawWydrukow.Standardowy ? "1" : "0") +
                                   " AND WdPZ_WdZID = " + podlaczenieZestawu.ZestawWydrukow.ID.ToString() +
                                   " AND WdPZ_ProcID = " + podlaczenieZestawu.ProcID.ToString() +
                                   " AND WdPZ_KontID = " + podlaczenieZestawu.KontID.ToString() +
                                   " AND WdPZ_Edycja = " + hostname.ToSql();
 
-                // An administrator clears the lock regardless of which host holds it.
+                // An administrator clears the lock regardless of which operator holds it.
                 if (OptimaContext.Instance.LoginData.IsAdmin)
                 {
                     cmd.CommandText = "UPDATE CDN.WdrPodlaczeniaZestawow SET WdPZ_Edycja = Null WHERE WdPZ_Standardowy = " + (podlaczenieZestawu.ZestawWydrukow.Standardowy ? "1" : "0") +
@@ -210,7 +210,7 @@ namespace Optima.Common.Logic.Wydruki
 
                 cfg.Close();
             }
-            // True means the attachment is unlocked; false means another host still holds it.
+            // True means the attachment is unlocked; false means another operator still holds it.
             if (string.IsNullOrEmpty(Oper))
             {
                 return true;

@@ -406,7 +406,7 @@ namespace Optima.Common.Logic.Wydruki
 		/// </summary>
 		public PodlaczenieWydruku PodlaczWydruk(Wydruk wydruk, ZestawWydrukow zestaw)
 		{
-			AttachPrint(wydruk, zestaw, null);
+			PrivateAplikujPodlaczenieWydruku(wydruk, zestaw, null);
 			// The returned connection object is built from the same print and set that were just
 			// attached.
 			return new PodlaczenieWydruku(zestaw, wydruk, this, true);

@@ -548,7 +548,7 @@ namespace Optima.Common.Logic.Wydruki
                 .From("CDN.WdrPodlaczeniaZestawow " +
                     "JOIN cdn.WdrPodlaczeniaWydrukow ON WdPW_Standardowy = WdPZ_Standardowy AND WdPW_WdZID = WdPZ_WdZID " +
                     "JOIN cdn.Wydruki ON Wdr_Standardowy = WdPW_Standardowy AND Wdr_ID = WdPW_WdrID")
-                .Where("WdPZ_ProcID = " + procID.ToString() + " AND Wdr_Typ = " + ((int)RodzajWydruku.GenRap).ToString() + " AND IsNull(Wdr_UkryjDefinicje, 0)=0 AND Wdr_Haslo=''").
+                .Where("WdPZ_ProcID = " + procID.ToString() + " AND Wdr_Typ = " + ((int)TypWydruku.GenRap).ToString() + " AND IsNull(Wdr_UkryjDefinicje, 0)=0 AND Wdr_Haslo=''").
                 OrderBy("WdPZ_KontID, Wdr_Standardowy, WdPZ_Lp, WdPW_Lp").ToString();
                 IDataReader r = cmd.ExecuteReader();
                 while (r.Read())
@@ -581,7 +581,7 @@ namespace Optima.Common.Logic.Wydruki
                 .From("CDN.WdrPodlaczeniaZestawow " +
                     "JOIN cdn.WdrPodlaczeniaWydrukow ON WdPW_Standardowy = WdPZ_Standardowy AND WdPW_WdZID = WdPZ_WdZID " +
                     "JOIN cdn.Wydruki ON Wdr_Standardowy = WdPW_Standardowy AND Wdr_ID = WdPW_WdrID")
-                .Where("WdPZ_ProcID = " + procID.ToString() + " AND Wdr_Typ = " + ((int)RodzajWydruku.GenRap).ToString() + " AND IsNull(Wdr_UkryjDefinicje, 0)=0 AND Wdr_Haslo=''").
+                .Where("WdPZ_ProcID = " + procID.ToString() + " AND Wdr_Typ = " + ((int)TypWydruku.GenRap).ToString() + " AND IsNull(Wdr_UkryjDefinicje, 0)=0 AND Wdr_Haslo=''").
                 OrderBy("WdPZ_KontID, Wdr_Standardowy, WdPZ_Lp, WdPW_Lp").ToString();
                 IDataReader r = cmd.ExecuteReader();
                 while (r.Read())
@@ -724,7 +724,7 @@ namespace Optima.Common.Logic.Wydruki
             switch (parWar.RodzajeWydrukow)
             {
                 case RodzajeWydrukow.TylkoRegularneWydruki:
-                    where += " AND [PRE]_Rodzaj = " + ((int)(RodzajWydruku.Wydruk)).ToString();
+                    where += " AND [PRE]_Rodzaj = " + ((int)(RodzajWydruku.RegularnyWydruk)).ToString();
                     break;
                 case RodzajeWydrukow.TylkoFunkcjeDodatkowe:
                     where += " AND [PRE]_Rodzaj = " + ((int)(RodzajWydruku.FunkcjaDodatkowa)).ToString();

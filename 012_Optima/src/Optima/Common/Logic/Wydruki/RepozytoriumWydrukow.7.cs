@@ -1039,7 +1039,7 @@ namespace Optima.Common.Logic.Wydruki
           if (zestaw != null)
           {
             // dodajemy do zestawu
-            PodlaczWydruk(wydruk, zestaw, command);
+            PrivateAplikujPodlaczenieWydruku(wydruk, zestaw, command);
           }
           transaction.Commit();
         }

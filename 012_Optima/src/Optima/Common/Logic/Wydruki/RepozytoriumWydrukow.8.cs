@@ -738,7 +738,7 @@ namespace Optima.Common.Logic.Wydruki
 					.From("CDN.WdrPodlaczeniaZestawow LEFT OUTER JOIN CDN.WdrZestawy"
 						+ " ON WdZ_Standardowy = WdPZ_Standardowy AND WdZ_ID = WdPZ_WdZID")
 					.Where("WdPZ_ProcID = " + idKontekstu.ToString() + " AND WdPZ_KontID = 0 AND " +
-						   filterByWdrRodzaj("WdZ", pParametryEksportu.RodzajeWydrukow)).ToString();
+						   GetSQlKlauzulaWhereRodzajeWydrukow("WdZ", pParametryEksportu.RodzajeWydrukow)).ToString();
 				IDataReader dr = myCommand.ExecuteReader();
 				while (dr.Read())
 				{
@@ -801,7 +801,7 @@ namespace Optima.Common.Logic.Wydruki
 					.From("CDN.WdrPodlaczeniaZestawow LEFT OUTER JOIN CDN.WdrZestawy"
 						+ " ON WdZ_Standardowy = WdPZ_Standardowy AND WdZ_ID = WdPZ_WdZID")
 					.Where(string.Format("WdPZ_ProcID = {0} AND WdPZ_KontID = {1} AND {2}",
-						idKontekstu, pIDKontekstu, filterByWdrRodzaj("WdZ", pParametryEksportu.RodzajeWydrukow))).ToString();
+						idKontekstu, pIDKontekstu, GetSQlKlauzulaWhereRodzajeWydrukow("WdZ", pParametryEksportu.RodzajeWydrukow))).ToString();
 				IDataReader dr = myCommand.ExecuteReader();
 				while (dr.Read())
 				{

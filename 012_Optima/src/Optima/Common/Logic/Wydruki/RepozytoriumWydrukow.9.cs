@@ -720,8 +720,8 @@ namespace Optima.Common.Logic.Wydruki
             // The set's own line is added first and aTabDrz is then appended again with its
             // conditions, so the set name appears twice in the map.
             pDrzewo = pDrzewo + "\n" + aTabDrz;
-            if (!string.IsNullOrEmpty(aZestawAddOnOrd.Warunek))
-                aTabDrz = aTabDrz + ", warunek zestawu: [" + aZestawAddOnOrd.Warunek + "]";
+            if (!string.IsNullOrEmpty(aZestawAddOnOrd.WarunekPodstawowy))
+                aTabDrz = aTabDrz + ", warunek zestawu: [" + aZestawAddOnOrd.WarunekPodstawowy + "]";
             if (!string.IsNullOrEmpty(pPodlFunkOrderZestaw.Warunek))
                 aTabDrz = aTabDrz + ", warunek podłączenia: [" + pPodlFunkOrderZestaw.Warunek + "]";
             aTabDrz = aTabDrz + " (połączeń " + aZestawAddOnOrd.SciezkiPodlaczenZestawuWydrukow.Count.ToString() + ")";
@@ -870,7 +870,7 @@ namespace Optima.Common.Logic.Wydruki
             // and always false.
             if (pRodzajeWydrukow == RodzajeWydrukow.Wszystkie)
                 return "1=1";
-            else if (pRodzajeWydrukow == RodzajeWydrukow.Żadne)
+            else if (pRodzajeWydrukow == RodzajeWydrukow.Zadne)
                 return "0=1";
             else if (pRodzajeWydrukow == RodzajeWydrukow.TylkoRegularneWydruki)
                 return aKolumna + "_Rodzaj = " + 1.ToString();
@@ -922,6 +922,22 @@ namespace Optima.Common.Logic.Wydruki
         private sealed partial class ConfigHolder
         {
             public CDNBase.IConfiguration Configuration;
+
+            /// <summary>
+            /// Odtwarza wydruki standardowe w bazie konfiguracyjnej, przekazując postęp do okna postępu.
+            /// </summary>
+            public void RestoreStdPrintoutsWithProgress(Optima.Common.Logic.Log.IProgressEvents progress)
+            {
+                Configuration.AdviseProgress(progress);
+                try
+                {
+                    Configuration.RestoreStdPrintouts();
+                }
+                finally
+                {
+                    Configuration.UnAdviseProgress();
+                }
+            }
         }
     }
 

@@ -126,7 +126,7 @@ namespace Optima.Common.Logic.Wydruki
                             + "AND WdPZ_KontID = 0 "
                             + "AND " + UprawnieniaHelper.CreateQueryWdZOperatorStatement("WdZ", rodzajeWydrukow)
                         )
-                        .OrderBy("WdPZ_Standardowy, WdPZ_Lp");
+                        .OrderBy("WdPZ_Standardowy, WdPZ_Lp").ToString();
                     IDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
@@ -225,7 +225,7 @@ namespace Optima.Common.Logic.Wydruki
                             + "AND WdPZ_KontID = 0 "
                             + "AND " + UprawnieniaHelper.CreateQueryWdZOperatorStatement("WdZ", rodzajeWydrukow)
                         )
-                        .OrderBy("WdPZ_Standardowy, WdPZ_Lp");
+                        .OrderBy("WdPZ_Standardowy, WdPZ_Lp").ToString();
                     IDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
@@ -324,7 +324,7 @@ namespace Optima.Common.Logic.Wydruki
                             kontID,
                             UprawnieniaHelper.CreateQueryWdZOperatorStatement("WdZ", rodzajeWydrukow))
                         )
-                        .OrderBy("WdPZ_Standardowy, WdPZ_Lp");
+                        .OrderBy("WdPZ_Standardowy, WdPZ_Lp").ToString();
                     IDataReader dr = cmd.ExecuteReader();
                     while (dr.Read())
                     {
@@ -553,7 +553,7 @@ namespace Optima.Common.Logic.Wydruki
                 
                 // A NULL printout ID means the set has no printouts. The loop body is never
                 // entered and the set keeps an empty list.
-                while(!Helpers.CommonExtensions.IsNullOrDBNull(dr["WdPW_WdrID"]))
+                while(!Optima.Common.Helpers.CommonExtensions.IsNullOrDBNull(dr["WdPW_WdrID"]))
                 {
                     int wdrID = GetIntValue(dr, "WdPW_WdrID");
                     Wydruk wydruk = new Wydruk(cmdStd, wdrID, this);
@@ -584,13 +584,13 @@ namespace Optima.Common.Logic.Wydruki
                             wydruk.RpFID = GetIntValue(dr, "Wdr_RpFID");
                             wydruk.Nazwa = GetStringValue(dr, "Wdr_Nazwa");
                             wydruk.Rodzaj = rodzajWydruku;
-                            wydruk.Typ = (Optima.Common.TypWydruku)GetIntValue(dr, "Wdr_Typ");
+                            wydruk.Typ = (TypWydruku)GetIntValue(dr, "Wdr_Typ");
                             wydruk.Podtyp = (PodtypWydruku)GetIntValue(dr, "Wdr_PodTyp");
                             wydruk.WarunekPodstawowy = GetStringValue(dr, "Wdr_Warunek");
                             wydruk.WarunekAuto = GetStringValue(dr, "Wdr_WarunekAuto");
-                            wydruk.DomyslnyTypUrzadzenia = (Optima.Common.UrzadzenieWydrukuTyp)GetIntValue(dr, "Wdr_DomyslnyTypUrzadzenia");
+                            wydruk.DomyslnyTypUrzadzenia = (UrzadzenieWydrukuTyp)GetIntValue(dr, "Wdr_DomyslnyTypUrzadzenia");
                             wydruk.DrukarkaDomyslnaDB = GetStringValue(dr, "Wdr_DrukarkaDomyslna");
-                            wydruk.DomyslnyFormatEksportu = (Optima.Common.UrzadzenieWydrukuFormatEksportu)GetIntValue(dr, "Wdr_DomyslnyFormatEksportu");
+                            wydruk.DomyslnyFormatEksportu = (UrzadzenieWydrukuFormatEksportu)GetIntValue(dr, "Wdr_DomyslnyFormatEksportu");
                             wydruk.WzorzecNazwyPlikuWynikowego = GetStringValue(dr, "Wdr_WzorzecNazwyPlikuWynikowego");
                             wydruk.LaczPDF = GetBoolField(dr, "Wdr_LaczPDF");
                             wydruk.IloscKopii = (short)GetIntValue(dr, "Wdr_IloscKopii");
@@ -691,7 +691,7 @@ namespace Optima.Common.Logic.Wydruki
         private string GetStringValue(DataRow dr, [Localizable(false)] string pole)
         {
             // A NULL or DBNull column reads as an empty string.
-            if (!Helpers.CommonExtensions.IsNullOrDBNull(dr[pole]))
+            if (!Optima.Common.Helpers.CommonExtensions.IsNullOrDBNull(dr[pole]))
             {
                 return Convert.ToString(dr[pole]);
             }
@@ -709,7 +709,7 @@ namespace Optima.Common.Logic.Wydruki
         {
             // A NULL or DBNull column reads as 0. A missing enum or ID value therefore becomes 0
             // after the casts above.
-            if (!Helpers.CommonExtensions.IsNullOrDBNull(dr[pole]))
+            if (!Optima.Common.Helpers.CommonExtensions.IsNullOrDBNull(dr[pole]))
             {
                 return Convert.ToInt32(dr[pole]);
             }

@@ -204,7 +204,7 @@ namespace Optima.Common.Logic.Wydruki
             // against an empty path.
             switch (typKatalogu)
             {
-                case UrzadzenieWydrukuTypKataloguEksp.Standardowy:
+                case UrzadzenieWydrukuTypKataloguEksp.Podany:
                     katalogPliku = katalog;
                     break;
                 case UrzadzenieWydrukuTypKataloguEksp.Tymczasowy:
@@ -379,7 +379,7 @@ namespace Optima.Common.Logic.Wydruki
                 // collected placeholder becomes a dynamic variable of the matching type.
                 foreach (string sql in _w.ZapytaniaAktualizacjiDanychRecordsetu)
                 {
-                    Recordset rs = OptimaContext.Instance.Data.SqlUtils.GetSqlRecordset(sql);
+                    Recordset rs = OptimaContext.Instance.Data.SqlUtils.GetSqlRecordset(sql, false);
 
                     rs.MoveFirst();
                     while (!rs.BOF && !rs.EOF)

@@ -76,6 +76,12 @@ namespace Optima.Common.Logic.Wydruki
             set { showFilesEncryptedWithUserPasswordHandler = value; }
         }
 
+        /// <summary>Przekazuje odbiorcy (ShowFilesEncryptedWithUserPasswordHandler) listę plików zaszyfrowanych hasłem użytkownika.</summary>
+        public void RaiseShowFilesEncryptedWithUserPassword(ShowFilesEncryptedWithUserPasswordEventArgs e)
+        {
+            showFilesEncryptedWithUserPasswordHandler?.Invoke(this, e);
+        }
+
         /// <summary>Wywoływany po zakończeniu wydruku (PDF z hasłem: podwydruk przejmuje go od nadrzędnego).</summary>
         public EventHandler FinishedHandler { get; set; }
 
@@ -146,6 +152,13 @@ namespace Optima.Common.Logic.Wydruki
         /// <summary>Informacja dla widoku o plikach zaszyfrowanych hasłem użytkownika.</summary>
         public class ShowFilesEncryptedWithUserPasswordEventArgs : EventArgs
         {
+            public ShowFilesEncryptedWithUserPasswordEventArgs(ICollection<string> pliki)
+            {
+                Pliki = pliki;
+            }
+
+            /// <summary>Pliki wynikowe zaszyfrowane hasłem podanym przez użytkownika.</summary>
+            public ICollection<string> Pliki { get; private set; }
         }
 
         /// <summary>Prośba do widoku o wybór certyfikatu do podpisu wydruku.</summary>

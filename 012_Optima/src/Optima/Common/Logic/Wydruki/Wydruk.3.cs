@@ -701,11 +701,9 @@ public partial class Wydruk : INotifyPropertyChanged, ICloneable<Wydruk>, IClone
       {
       get
         {
-        // The definition type is chosen inversely to the flag: a standard printout maps to
-        // HandlePrintout and a non-standard one to HandlePrintoutStandard. Keep this pairing when
-        // touching either side, since the engine resolves the printout by the type together with
-        // ID.
-        return new PrintoutDefinitionInfo(this.Standardowy ? PrintoutDefinitionType.HandlePrintout : PrintoutDefinitionType.HandlePrintoutStandard, this.ID);
+        // The engine resolves the printout by the type together with ID (PrintoutParametersProvider
+        // reads Wdr_Standardowy = 1 for Standard).
+        return new PrintoutDefinitionInfo(this.Standardowy ? PrintoutDefinitionType.Standard : PrintoutDefinitionType.UserPrintout, this.ID);
         }
       }
 
@@ -838,9 +836,7 @@ public partial class Wydruk : INotifyPropertyChanged, ICloneable<Wydruk>, IClone
     /// <summary>True - normalny wydruk w trybie testu wykonania (bez wyswietlania okien błędów z silnika i wykonania programu drukującego).</summary>
     public bool TestWykonania
       {
-      // These properties have no fields of their own; they read and write other members of the
-      // class. For example, NagrywanieAutoTestu_ObiektID shares CopyCount and AutoTest shares
-      // IsInitialized, so setting one changes the other.
+      // Each of these properties keeps its value in its own store (Wydruk.12.cs).
       get
         {
         return IsRecordingAutoTest;
@@ -1103,8 +1099,6 @@ public partial class Wydruk : INotifyPropertyChanged, ICloneable<Wydruk>, IClone
     /// </summary>
     public bool HasloUstawionePrzezUzytkownika
       {
-      // The PDF password flag is stored in IsDataLoaded, so anything else that writes IsDataLoaded
-      // also changes this flag.
       get => IsDataLoaded;
       private set => IsDataLoaded = value;
       }

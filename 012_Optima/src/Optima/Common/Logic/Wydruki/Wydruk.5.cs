@@ -406,7 +406,7 @@ namespace Optima.Common.Logic.Wydruki
 						{
 							if (this.MozeWykonywacPodwydruki || this.nowyTrybObslugiMailaOpcjeMailaZawszePrzedWydrukiem)
 							{
-								this.m_EMailManager_Nadwydruk = m_EMailManager;
+								m_EMailManager_Nadwydruk = m_EMailManager;
 
 								if (this.dbSavePrintoutManager != null)
 								{
@@ -503,7 +503,7 @@ namespace Optima.Common.Logic.Wydruki
 
 					if (this.m_TrybCOM && this.m_OdciskCertyfikatu != null)
 					{
-						this.m_OdciskCertyfikatu_Nadwydruk = this.m_OdciskCertyfikatu;
+						m_OdciskCertyfikatu_Nadwydruk = this.m_OdciskCertyfikatu;
 					}
 				}
 
@@ -519,7 +519,7 @@ namespace Optima.Common.Logic.Wydruki
 						if (this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.PlikEksp ||
 							this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.Podglad)
 						{
-							if (OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != DataFromTerminalClientConfig.None)
+							if (OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != 0)
 							{
 								this.PolaczWyeksportowanePlikiPDFPodwydrukowIEwentualniePrzeslijWynikNaKlienta();
 							} else
@@ -535,7 +535,7 @@ namespace Optima.Common.Logic.Wydruki
 					// Mail goes out outside COM on an e-mail device, and in COM mode when either
 					// this device or the parent's device is e-mail.
 					if ((!this.NowyTrybObslugiMaila && this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail) ||
-						((this.NowyTrybObslugiMaila && !this.TrybCOM && this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)) || ((this.NowyTrybObslugiMaila && this.TrybCOM && this.m_Urzadzenie_Nadwydruk != null && this.m_Urzadzenie_Nadwydruk.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail) || (this.NowyTrybObslugiMaila && this.TrybCOM && this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)))
+						((this.NowyTrybObslugiMaila && !this.TrybCOM && this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)) || ((this.NowyTrybObslugiMaila && this.TrybCOM && m_Urzadzenie_Nadwydruk != null && m_Urzadzenie_Nadwydruk.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail) || (this.NowyTrybObslugiMaila && this.TrybCOM && this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)))
 					{
 						//wykonuje się gdy odbiorcy wiadomości zostali jakoś ustawieni
 						//np: analizyWydruki, wprowadzeni odbiorcy ręcznie, aktualizacja na podstawie operanda z podwydruków
@@ -601,7 +601,7 @@ namespace Optima.Common.Logic.Wydruki
 			// Otherwise it copies the parent's setting and location.
 			if (!m_KopiaElNiedozwolona && this.PodwydrukWydrukuKaskadowego)
 			{
-				if (this.m_Nadwydruk.LaczPDF && WydrukNaDrukarke(this.m_Nadwydruk.Urzadzenie))
+				if (m_Nadwydruk.LaczPDF && WydrukNaDrukarke(m_Nadwydruk.Urzadzenie))
 				{
 					this.KopiaEl = false;
 				}
@@ -773,8 +773,8 @@ namespace Optima.Common.Logic.Wydruki
 						_urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp != null)
 					{
 						if (!this.TrybCOM ||
-							this.m_Urzadzenie_Nadwydruk == null ||
-							this.m_Urzadzenie_Nadwydruk.TypUrzadzenia != UrzadzenieWydrukuTyp.EMail)
+							m_Urzadzenie_Nadwydruk == null ||
+							m_Urzadzenie_Nadwydruk.TypUrzadzenia != UrzadzenieWydrukuTyp.EMail)
 						{
 							if (_urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp.iBard24)
 							{
@@ -821,12 +821,12 @@ namespace Optima.Common.Logic.Wydruki
 				if (!this.Kaskadowy)
 				{
 					//jeśli jest zaznaczony pulpit mailomat TO nie ma co rejestrować tego
-					if ((this.TrybCOM && this.m_PulpitM_Nadwydruk))
+					if ((this.TrybCOM && m_PulpitM_Nadwydruk))
 						return;
 
 					if (m_ObiektNr != 0 || (this.TypOkna == WydrukTypOkna.Lista && !this.TrybCOM && !this.Seryjny))
 					{
-						OptimaContext.Instance.Data.SqlUtils.RejestrOperacjiDodajZSubTypem(KluczeWBazieKonfig, m_IdRodzajuOperacji, m_PulpitM || this.m_PulpitM_Nadwydruk ? String.Empty : m_Opis, m_ObiektTyp, m_ObiektSubTyp, m_ObiektNr, m_ObiektNazwa, false);
+						OptimaContext.Instance.Data.SqlUtils.RejestrOperacjiDodajZSubTypem(KluczeWBazieKonfig, m_IdRodzajuOperacji, m_PulpitM || m_PulpitM_Nadwydruk ? String.Empty : m_Opis, m_ObiektTyp, m_ObiektSubTyp, m_ObiektNr, m_ObiektNazwa, false);
 					}
 					else
 					{

@@ -511,7 +511,7 @@ namespace Optima.Common.Logic.Wydruki
 			m_Zaznaczenia_Nadwydruk = zaznaczenia;
 			m_ScriptRunnerInitializer_Nadwydruk = scriptRunnerInitializer;
 			m_PrintView_Nadwydruk = widokWydruku;
-			PrintParametersSetHandler = PrintParametersChangedHandler;
+			m_UstawParametryWydrukuEvent_Nadwydruk = vrsAbortHandler;
 			m_CallManager_Nadwydruk = m_CallManager;
 			m_GenRapReportType_Nadwydruk = m_GenRapReportType;
 			m_GenRapNewReportInitObjects_Nadwydruk = m_GenRapNewReportInitObjects;
@@ -575,7 +575,7 @@ namespace Optima.Common.Logic.Wydruki
 			zaznaczenia = m_Zaznaczenia_Nadwydruk;
 			scriptRunnerInitializer = m_ScriptRunnerInitializer_Nadwydruk;
 			widokWydruku = m_PrintView_Nadwydruk;
-			PrintParametersChangedHandler = PrintParametersSetHandler;
+			vrsAbortHandler = m_UstawParametryWydrukuEvent_Nadwydruk;
 			m_CallManager = m_CallManager_Nadwydruk;
 			m_GenRapReportType = m_GenRapReportType_Nadwydruk;
 			m_GenRapNewReportInitObjects = m_GenRapNewReportInitObjects_Nadwydruk;
@@ -622,9 +622,9 @@ namespace Optima.Common.Logic.Wydruki
 				m_Zaznaczenia_Nadwydruk = null;
 				m_ScriptRunnerInitializer_Nadwydruk = null;
 				m_PrintView_Nadwydruk = null;
-				PrintParametersSetHandler = null;
+				m_UstawParametryWydrukuEvent_Nadwydruk = null;
 				m_CallManager_Nadwydruk = null;
-				m_GenRapReportType_Nadwydruk = default(GenRapReportType);
+				m_GenRapReportType_Nadwydruk = 0;
 				m_GenRapNewReportInitObjects_Nadwydruk = string.Empty;
 				m_GenRapContextAttribute_Nadwydruk = string.Empty;
 				m_GenRapSecurityAccessibleAttributes_Nadwydruk = null;
@@ -725,7 +725,7 @@ namespace Optima.Common.Logic.Wydruki
 			// The byte count written equals the string length, which assumes str2buf gives one
 			// byte per character.
 			FileStream fs = File.Create(fSpec, Definicja.Length);
-			fs.Write(su.str2buf(this.Definicja), 0, this.Definicja.Length);
+			fs.Write(su.str2buf(this.Definicja, false), 0, this.Definicja.Length);
 			fs.Close();
 		}
 
@@ -743,7 +743,7 @@ namespace Optima.Common.Logic.Wydruki
 
 			StrUtils su = new StrUtils();
 			FileStream fs = File.Create(fSpec, definicja.Length);
-			fs.Write(su.str2buf(definicja), 0, definicja.Length);
+			fs.Write(su.str2buf(definicja, false), 0, definicja.Length);
 			fs.Close();
 		}
 
@@ -762,7 +762,7 @@ namespace Optima.Common.Logic.Wydruki
 			// A single Read of the whole length is assumed to fill the buffer. The int cast limits
 			// the file size to int range.
 			fs.Read(pomB, 0, (int)fs.Length);
-			this.Definicja = su.buf2str(pomB);
+			this.Definicja = su.buf2str(pomB, false);
 
 			fs.Close();
 		}
@@ -774,7 +774,7 @@ namespace Optima.Common.Logic.Wydruki
 		public void ImportujDefinicjeZTablicyBajtow(byte[] bytes)
 		{
 			StrUtils su = new StrUtils();
-			Definicja = su.buf2str(bytes);
+			Definicja = su.buf2str(bytes, false);
 		}
 
 		/// <summary>
@@ -787,7 +787,7 @@ namespace Optima.Common.Logic.Wydruki
 			StrUtils su = new StrUtils();
 
 			// Decoding reverses the save order. It UU-decodes first, then unzips.
-			tablB = su.str2buf(m_DefinicjaDB);
+			tablB = su.str2buf(m_DefinicjaDB, false);
 
 			if (this.UUEnkodowanie)
 			{
@@ -811,7 +811,7 @@ namespace Optima.Common.Logic.Wydruki
 					tablB[_i] = ((byte[])tablU)[_i];
 			}
 
-			this.m_Definicja = su.buf2str(tablB);
+			this.m_Definicja = su.buf2str(tablB, false);
 			// rozm holds the size after the last step applied. If neither step runs, it stays 0.
 			this.m_RozmiarDefinicji = rozm;
 		}
@@ -831,7 +831,7 @@ namespace Optima.Common.Logic.Wydruki
 			byte[] tablB = null;
 			StrUtils su = new StrUtils();
 
-			tablB = su.str2buf(m_Definicja);
+			tablB = su.str2buf(m_Definicja, false);
 
 			rozm = m_Definicja.Length;
 
@@ -857,7 +857,7 @@ namespace Optima.Common.Logic.Wydruki
 					tablB[_i] = tablU[_i];
 			}
 
-			this.m_DefinicjaDB = su.buf2str(tablB);
+			this.m_DefinicjaDB = su.buf2str(tablB, false);
 		}
 	}
 }

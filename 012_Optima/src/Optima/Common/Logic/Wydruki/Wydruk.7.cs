@@ -374,7 +374,7 @@ namespace Optima.Common.Logic.Wydruki {
             // A child of a cascading PDF-merging parent, while terminal client data is in use,
             // only records its file in the parent's list and returns early. None of the waiting,
             // attachment or database steps below run for it.
-            if (OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != default(TerminalUsage) && NadwydrukKaskadowyLaczPDF
+            if (OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != 0 && NadwydrukKaskadowyLaczPDF
                 && (m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.PlikEksp || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.Podglad)) {
                 // Kaskadowy - zawsze na PlikEksp / Podgląd
                 logInfo($"Dodanie pliku {fSpec} do kolekcji plików do połączenia na nadwydruku; obecnie (przed dodaniem) kolekcja zawiera {m_Nadwydruk.WyeksportowanePlikiWynikowePodwydrukow.Count} pozycji");

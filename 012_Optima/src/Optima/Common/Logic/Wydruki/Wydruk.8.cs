@@ -749,7 +749,7 @@ namespace Optima.Common.Logic.Wydruki {
             foreach (ZalacznikEMailWydruku zalacznikEMailWydruku in m_Urzadzenie.ParametryUrzadzenia.ParametryEMaila.Zalaczniki) {
                 // Attachments marked for removal are deleted later, unless the same file is also
                 // kept for the database copy.
-                if (zalacznikEMailWydruku.usunPoZalaczeniu && !m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki.Contains(zalacznikEMailWydruku.Plik)) {
+                if (zalacznikEMailWydruku.Tymczasowy && !m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki.Contains(zalacznikEMailWydruku.Plik)) {
                     WydrukiNarzedziaLogic.DodajPlikDoUsuniecia(zalacznikEMailWydruku.Plik);
                 }
             }

@@ -94,7 +94,7 @@ namespace Optima.Common.Logic.Wydruki
             mailMessage.Body = mail_Body;
 
             // dodanie pliku/ zalacznikow
-            if (this.LaczPDF && this.Typ != Wydruk.TypWydruku.Zlozony)
+            if (this.LaczPDF && this.Typ != TypWydruku.Zlozony)
             {
                 string plik_do_wyslania = this.m_Urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp.Plik;
                 string plikPdf = string.Empty;
@@ -322,7 +322,7 @@ namespace Optima.Common.Logic.Wydruki
                 logInfo(string.Format("Podwydruk wydruku kaskadowego łączącego pliki PDF eksportującego do BIPoint - dodajemy tylko pliki do kolekcji nadwydruku"), LogInfoLevel.Debug);
                 foreach (string plikSource in this.m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki)
                 {
-                    this.m_Nadwydruk.Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki.Add(plikSource);
+                    m_Nadwydruk.Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki.Add(plikSource);
                 }
 
                 return;
@@ -438,7 +438,7 @@ namespace Optima.Common.Logic.Wydruki
                         // The database branch is taken for eSklep whatever KopiaElGdzie says. This
                         // branch saves fileDestination, while the iBard24 branch below saves the
                         // original path, not the decrypted copy.
-                        if (this.KopiaElGdzie==ArchiwumPlikuWynikowegoWydruku.Optima || this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.eSklep)
+                        if (this.KopiaElGdzie==ArchiwumPlikuWynikowegoWydruku.Baza || this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.eSklep)
                         {
                             logInfo("Zapis kopii elektronicznej do bazy", LogInfoLevel.Debug);
                             CreateUnencryptedCopyIfNeeded(nazwa_pliku_na_eTeczka, ref fileCopy, ref fileDestination);
@@ -448,8 +448,8 @@ namespace Optima.Common.Logic.Wydruki
                         else if (KopiaElGdzie==ArchiwumPlikuWynikowegoWydruku.iBard24)
                         {
                             bool wysylka_maila = this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail
-                                || (this.m_Urzadzenie_Nadwydruk != null
-                                && this.m_Urzadzenie_Nadwydruk.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail);
+                                || (m_Urzadzenie_Nadwydruk != null
+                                && m_Urzadzenie_Nadwydruk.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail);
                             if (wysylka_maila)
                             {
                                 logInfo("Zapis kopii elektronicznej do IBard24 z wysyłką maila", LogInfoLevel.Debug);
@@ -460,8 +460,8 @@ namespace Optima.Common.Logic.Wydruki
                             }
 
                             bool przeznaczenie_na_ePracownika = this.m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.ePracownik
-                                || (this.m_Urzadzenie_Nadwydruk != null
-                                && this.m_Urzadzenie_Nadwydruk.TypUrzadzenia == UrzadzenieWydrukuTyp.ePracownik);
+                                || (m_Urzadzenie_Nadwydruk != null
+                                && m_Urzadzenie_Nadwydruk.TypUrzadzenia == UrzadzenieWydrukuTyp.ePracownik);
                             // The second argument is true only when no e-mail goes out and the
                             // e-folder save below will not run.
                             dbSavePrintoutManager.SaveFileToIBard24AndElectronicCopiesInDataBase(nazwa_pliku_na_eTeczka, !wysylka_maila  && ! this.eTeczka, BIPoint, przeznaczenie_na_ePracownika, _BIPointBRKntLoginDalnerixCloud);

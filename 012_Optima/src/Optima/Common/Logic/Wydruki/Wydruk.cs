@@ -261,7 +261,7 @@ namespace Optima.Common.Logic.Wydruki
         /// </summary>
         private void UstawLogHelper()
         {
-	        lh = GetLog4netHelper(log);
+	        lh = WydrukiNarzedziaLogic.GetLog4netHelper(log);
         }
 
 		#region Nadwydruk

@@ -118,6 +118,35 @@ namespace Optima.Common.Logic.Wydruki
             else
                 zmienne.Add(klucz, new DynamicVariable(nazwa, wartosc, DynamicVariableValueType.Text, DynamicVariableValueRange.LocalDedicated));
         }
+        /// <summary>
+        /// Usuwa białe znaki ze zmiennych ({...}) wzorca nazwy pliku wynikowego, np. "{Numer Dok}_x" -> "{NumerDok}_x";
+        /// tekst poza klamrami zostaje bez zmian.
+        /// </summary>
+        public static string UsunBialeZnakiZeZmiennychWeWzorcuNazwyPlikuWynikowegoWydruku(string wzorzec)
+        {
+            if (string.IsNullOrEmpty(wzorzec))
+                return wzorzec;
+            return System.Text.RegularExpressions.Regex.Replace(wzorzec, @"\{[^{}]*\}",
+                m => System.Text.RegularExpressions.Regex.Replace(m.Value, @"\s+", string.Empty));
+        }
+
+        /// <summary>
+        /// Log4netHelper wykonania wydruków z poziomem z ustawienia LogowaniePoziomPlik (tak jak WydrFormat):
+        /// 2 - szczegółowy, inna wartość lub błąd odczytu - 0.
+        /// </summary>
+        public static Optima.Common.Helpers.Log4netHelper GetLog4netHelper(log4net.ILog log)
+        {
+            int poziom = 0;
+            try
+            {
+                if (OptimaContext.Instance.ConfigAccess.GetIntValue("LogowaniePoziomPlik") == 2)
+                    poziom = 2;
+            }
+            catch
+            {
+            }
+            return new Optima.Common.Helpers.Log4netHelper((Optima.Common.Helpers.LogInfoLevel)poziom);
+        }
     }
 
     /// <summary>Stałe i narzędzia wydruków czytane przez Wydruk.cs (using static).</summary>

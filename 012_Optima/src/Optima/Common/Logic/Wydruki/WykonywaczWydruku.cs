@@ -328,7 +328,7 @@ namespace Optima.Common.Logic.Wydruki
 			if (!this.m_Wydruk.IgnorujKluczApp && (this.m_Wydruk.SortowanieAplikacji != null))
 			{
 				object userSorting;
-				if (this.m_WykonywaczWydrukuDedykowany.TypSortowania == TypSortowaniaWydruku.Proste)
+				if (this.m_WykonywaczWydrukuDedykowany.TypSortowania == TypSortowaniaWydruku._string_)
 				{
 					if (this.m_Wydruk.SortowanieAplikacji is string)
 					{
@@ -369,11 +369,11 @@ namespace Optima.Common.Logic.Wydruki
 			{
 				if (string.IsNullOrEmpty(sortKod))
 				{
-					sortKod = sort.Nazwa + " " + ((sort.Kierunek == TypKierunkuSortowania.Rosnace) ? "ASC" : "DESC");
+					sortKod = sort.Nazwa + " " + ((sort.Kierunek == PoleSortowaniaWydrukuKierunek.Asc) ? "ASC" : "DESC");
 				}
 				else
 				{
-					sortKod = sortKod + ", " + sort.Nazwa + " " + ((sort.Kierunek == TypKierunkuSortowania.Rosnace) ? "ASC" : "DESC");
+					sortKod = sortKod + ", " + sort.Nazwa + " " + ((sort.Kierunek == PoleSortowaniaWydrukuKierunek.Asc) ? "ASC" : "DESC");
 				}
 			}
 			return sortKod;
@@ -737,7 +737,7 @@ namespace Optima.Common.Logic.Wydruki
 			{
 				Debug("do bazy", Optima.Common.Helpers.LogInfoLevel.Verbose);
 				_format = this.m_UrzadzenieWydruku.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Format;
-				if (_format == UrzadzenieWydrukuFormatEksportu.Undefined)
+				if (_format == UrzadzenieWydrukuFormatEksportu.NoFormat)
 				{
 					_format = this.m_UrzadzenieWydruku.ParametryUrzadzenia.ParametryPlikuEksp.Format;
 				}

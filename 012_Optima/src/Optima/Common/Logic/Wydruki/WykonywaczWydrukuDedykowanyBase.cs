@@ -93,7 +93,7 @@ namespace Optima.Common.Logic.Wydruki
             // Each condition below can veto the transfer. True is returned only when none applies:
             // the caller allows it, terminal client data is in use, the device is a file export
             // with neither iBard24 nor BIPoint set, and GetUseDvc allows it.
-            if (OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient == Optima.Common.Helpers.UseDataFromTerminalClient.Nie)
+            if (OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient == 0)
                 return false;
             if (m_Urzadzenie.TypUrzadzenia != UrzadzenieWydrukuTyp.PlikEksp)
                 return false;

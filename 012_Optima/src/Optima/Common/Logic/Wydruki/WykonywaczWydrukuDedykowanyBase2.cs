@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.Threading.Tasks;
-using Optima.Common.Assertions;
 using Optima.Common.Logic.Properties;
 
 namespace Optima.Common.Logic.Wydruki

@@ -929,9 +929,9 @@ namespace Optima.Common.Logic.Wydruki
                // not found are skipped whole.
                string db = f.Substring(idxDB2Start, idxUnderscore1 - idxDB2Start).ToUpper();
 
-               if (OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Optima].GetEntityByPrefix(db) != null)
+               if (OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(db) != null)
                {
-                  string darabaseName = ((DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Optima].GetEntityByPrefix(db)).Name;
+                  string darabaseName = ((DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(db)).Name;
                   if (false == string.IsNullOrEmpty(darabaseName))
                   {
                      f = f.Substring(0, idxDB2Start) + "\"" + darabaseName + "\"" + "." + "\"" + f.Substring(idxDB2Start, idxDB2End - idxDB2Start + 1) + "\"" + f.Substring(idxDB2End + 1);

@@ -762,7 +762,7 @@ namespace Optima.Common.Logic.Wydruki
             iPoPrefiksie - k).ToUpper();
           // GetEntityByPrefix must return an entity. Its Name being empty leaves the column
           // untouched.
-          DatabaseElementInfo ed = (DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Optima].GetEntityByPrefix(PrefiksTabeli);
+          DatabaseElementInfo ed = (DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(PrefiksTabeli);
           string NazwaTabeli = ed.Name;
           
           if (!string.IsNullOrEmpty(NazwaTabeli))
@@ -1863,7 +1863,7 @@ namespace Optima.Common.Logic.Wydruki
       {
         // Encryption and signing both wait up to 30 for the exported file to be released, as the
         // export may still hold it.
-        if (!AnalizyWydrukiService.CzekajNaZamknietyPlik(plikEksportu, 30))
+        if (!AnalizyWydrukiService.CzekajNaZamknietyPlik(plikEksportu, 30, false))
         {
           throw new InvalidOperationException(string.Format(Properties.Wydruki_Resources.Nie_udalo_sie_otworzyc_pliku_z_wydrukiem_do_zaszyfrowania, plikEksportu));
         }
@@ -1872,7 +1872,7 @@ namespace Optima.Common.Logic.Wydruki
       }
       if (m_Wydruk.Podpis)
       {
-        if (!AnalizyWydrukiService.CzekajNaZamknietyPlik(plikEksportu, 30))
+        if (!AnalizyWydrukiService.CzekajNaZamknietyPlik(plikEksportu, 30, false))
         {
           throw new InvalidOperationException(string.Format(Properties.Wydruki_Resources.Nie_udało_się_podpisać_pliku_z_wydrukiem_Nie_udało_się_otworzyć_pliku_z_wydrukiem, plikEksportu));
         }
@@ -1937,7 +1937,7 @@ namespace Optima.Common.Logic.Wydruki
           // suffix is added to the name.
           if (new RDPFileLib.RDPFile().FileExist(plikDocelowy))
           {
-            plikDocelowy = WydrukiNarzedziaLogic.MakeFileNameUniqueByAddingSuffix(plikDocelowy);
+            plikDocelowy = WydrukiNarzedziaLogic.MakeFileNameUniqueByAddingSuffix(plikDocelowy, false);
             Log($"Plik docelowy na kliencie istnieje; dopisujemy TS do nazwy: {plikDocelowy}");
           }
           

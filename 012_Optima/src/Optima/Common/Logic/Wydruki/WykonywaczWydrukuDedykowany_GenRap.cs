@@ -46,11 +46,11 @@ namespace Optima.Common.Logic.Wydruki
 
         #region Pomocnicze funkcje dotyczace logowania
         private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(WykonywaczWydrukuDedykowany_GenRap));
-        private Helpers.Log4netHelper m_Log = null;
+        private Optima.Common.Helpers.Log4netHelper m_Log = null;
         private void WykonywaczWydrukuDedykowany_GenRap_Log(
             [System.ComponentModel.Localizable(false)]
             string _msg,
-            Helpers.LogInfoLevel a = Helpers.LogInfoLevel.Error
+            Optima.Common.Helpers.LogInfoLevel a = Optima.Common.Helpers.LogInfoLevel.Error
             )
         {
             m_Log.Info(logger, "WDGR " + _msg, a);
@@ -60,7 +60,7 @@ namespace Optima.Common.Logic.Wydruki
             string _msg
             )
         {
-            m_Log.Error(logger, "WDGR " + _msg, Helpers.LogInfoLevel.BriefMessageOnly);
+            m_Log.Error(logger, "WDGR " + _msg, Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
         }
         private void UstawLoggera()
         {
@@ -104,7 +104,7 @@ namespace Optima.Common.Logic.Wydruki
             else
             {
                 m_UserName = String.Empty;
-                m_Password = Helpers.SecureStringHelper.ToSecureString(String.Empty);
+                m_Password = Optima.Common.Helpers.SecureStringHelper.ToSecureString(String.Empty);
             }
         }
         public bool CzySilnikUruchomiony => m_CzySilnikUruchomiony;
@@ -116,7 +116,7 @@ namespace Optima.Common.Logic.Wydruki
                     "Uruchamianie silnika {0} (proxy)",
                     _logujDoBazy ? "z logowaniem do bazy" : "bez logowania do bazy"
                     ),
-                Helpers.LogInfoLevel.BriefMessageOnly);
+                Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             // Selections and the filter are spliced into this working copy, never into
             // m_Wydruk.Definicja. The stored definition changes only when an edit returns modified
@@ -139,7 +139,7 @@ namespace Optima.Common.Logic.Wydruki
             byte[] definitionBytes;
             try
             {
-                definitionBytes = new Helpers.StrUtils().str2buf(m_RaportZawartosc, false);
+                definitionBytes = new Optima.Common.Helpers.StrUtils().str2buf(m_RaportZawartosc, false);
             }
             catch (Exception ex)
             {
@@ -155,7 +155,7 @@ namespace Optima.Common.Logic.Wydruki
                     Database = m_DatabaseName,
                     IntegratedSecurity = m_IntegratedSecurity,
                     User = m_IntegratedSecurity ? string.Empty : m_UserName,
-                    EncryptedPassword = m_IntegratedSecurity ? null : CredentialProtector.Protect(m_Password == null ? null : Helpers.SecureStringHelper.ToInsecureString(m_Password))
+                    EncryptedPassword = m_IntegratedSecurity ? null : CredentialProtector.Protect(m_Password == null ? null : Optima.Common.Helpers.SecureStringHelper.ToInsecureString(m_Password))
                 },
 
                 // Sciezka pliku cdnGRstd.ufn
@@ -219,12 +219,12 @@ namespace Optima.Common.Logic.Wydruki
                     "Silnik uruchomiony (GenRap {0}; {1} parametrów)",
                     response.GenRapVersion,
                     m_GenRap_Parametry.Length),
-                Helpers.LogInfoLevel.BriefMessageOnly);
+                Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
         }
 
         public void ZatrzymajSilnik()
         {
-            WykonywaczWydrukuDedykowany_GenRap_Log("Zatrzymywanie silnika...", Helpers.LogInfoLevel.BriefMessageOnly);
+            WykonywaczWydrukuDedykowany_GenRap_Log("Zatrzymywanie silnika...", Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             if (m_ProxySession != null)
             {
@@ -240,7 +240,7 @@ namespace Optima.Common.Logic.Wydruki
                 m_ProxySession = null;
             }
             m_CzySilnikUruchomiony = false;
-            WykonywaczWydrukuDedykowany_GenRap_Log("Silnik zatrzymany", Helpers.LogInfoLevel.BriefMessageOnly);
+            WykonywaczWydrukuDedykowany_GenRap_Log("Silnik zatrzymany", Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
         }
 
         private void NadajUprawnieniaJezelizmniono()
@@ -251,7 +251,7 @@ namespace Optima.Common.Logic.Wydruki
                 return;
 
             RodzajeWydrukow rodzajWydr =
-                ((m_Wydruk.Rodzaj == RodzajWydruku.FunkcjaDodatkowa) ? RodzajeWydrukow.FunkcjeDodtakowe : RodzajeWydrukow.FormatyStandardowe);
+                ((m_Wydruk.Rodzaj == RodzajWydruku.FunkcjaDodatkowa) ? RodzajeWydrukow.TylkoFunkcjeDodatkowe : RodzajeWydrukow.TylkoRegularneWydruki);
 
             ManagerWydrukow manager = new ManagerWydrukow(ProcedureId.Empty, 0, rodzajWydr, null);
             m_Wydruk.GenRapSecurityAccessibleAttributes = manager.GenRapSecurityAccessibleAttributes;
@@ -330,7 +330,7 @@ namespace Optima.Common.Logic.Wydruki
 
         protected override string ObliczTymczasowyPlikDefinicji()
         {
-            string fileName = Helpers.FileHelper.GetSafeTempFileName("grs");
+            string fileName = Optima.Common.Helpers.FileHelper.GetSafeTempFileName("grs");
             // Temporary definition files are registered for later deletion.
             WydrukiNarzedziaLogic.DodajPlikDoUsuniecia(fileName);
             return fileName;
@@ -347,7 +347,7 @@ namespace Optima.Common.Logic.Wydruki
         {
             WykonywaczWydrukuDedykowany_GenRap_Log(
                 string.Format("Ustawienie filtra: {0}; dopisz = {1}", filtrSQL, dopisz),
-                Helpers.LogInfoLevel.BriefMessageOnly);
+                Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             filtrSQL = "0=1";
 
@@ -604,7 +604,7 @@ namespace Optima.Common.Logic.Wydruki
                         break;
                     case DynamicParametersLanguage.DynamicParameterValueType.Date:
                         // Dates are sent to real parameters as a legacy numeric date.
-                        intVal = Convert.ToDouble(Helpers.DateTimeExtensions.ToLegacyDate(par.DateTimeValue), prov);
+                        intVal = Convert.ToDouble(Optima.Common.Helpers.DateTimeExtensions.ToLegacyDate(par.DateTimeValue), prov);
                         break;
                     case DynamicParametersLanguage.DynamicParameterValueType.Boolean:
                         intVal = par.BooleanValue ? 1 : 0;
@@ -732,7 +732,7 @@ namespace Optima.Common.Logic.Wydruki
 
         public object EdytujDefinicje(IPrintView printView, IDictionary<string, object> parametryDodatkowe)
         {
-            WykonywaczWydrukuDedykowany_GenRap_Log("Akcja EDYCJA", Helpers.LogInfoLevel.BriefMessageOnly);
+            WykonywaczWydrukuDedykowany_GenRap_Log("Akcja EDYCJA", Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             // Jezeli 'insert' nie zostanie przekazane, to edycja zwykla (Update) lub dodanie nowego (jezeli m_Wydruk.ID == 0)
             // W przeciwnym przypadku, jezeli wydruk standardowy (m_Wydruk.Standardowy == true), to wstawienie nowego (insert == true),
@@ -775,14 +775,14 @@ namespace Optima.Common.Logic.Wydruki
 
             // Poprawiona definicja wydruku zwracana jest bajtowo
             if (returnCode != GenRapEditReturnCode.Cancel && response.ModifiedDefinitionBytes != null && response.ModifiedDefinitionBytes.Length > 0)
-                m_Wydruk.Definicja = new Helpers.StrUtils().buf2str(response.ModifiedDefinitionBytes, false);
+                m_Wydruk.Definicja = new Optima.Common.Helpers.StrUtils().buf2str(response.ModifiedDefinitionBytes, false);
 
             return returnCode;
         }
 
         public object Podgladaj(IPrintView printView)
         {
-            WykonywaczWydrukuDedykowany_GenRap_Log("Akcja PODGLĄD", Helpers.LogInfoLevel.BriefMessageOnly);
+            WykonywaczWydrukuDedykowany_GenRap_Log("Akcja PODGLĄD", Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             if (m_Wydruk.PodgladNadwydrukuKaskadowegoZLaczeniemPDF)
             {
@@ -816,7 +816,7 @@ namespace Optima.Common.Logic.Wydruki
         {
             WykonywaczWydrukuDedykowany_GenRap_Log(
                 string.Format("Akcja DRUKUJ; iloscKopii = {0}", iloscKopii),
-                Helpers.LogInfoLevel.BriefMessageOnly);
+                Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             UstawWartosciParametrow();
 
@@ -857,7 +857,7 @@ namespace Optima.Common.Logic.Wydruki
         {
             WykonywaczWydrukuDedykowany_GenRap_Log(
                 string.Format("Akcja EKSPORTUJ DO PLIKU w formacie {0}; plikDocelowy = {1}", format, plikDocelowy),
-                Helpers.LogInfoLevel.BriefMessageOnly);
+                Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
             if (!ObslugiwaneFormatyEksportuPliku.Contains(format))
                 throw new ArgumentException(Properties.Resources.WykonywaczWydrukuDedykowany_GenRap_Podany_format_eksportu_nie_jest_obslugiwany_przez_silnik_GenRap, "format");
@@ -1030,7 +1030,7 @@ namespace Optima.Common.Logic.Wydruki
             }
 
             string fileName = Path.GetFileName(fileNameOut);
-            fileNameOut = Helpers.FileHelper.GetSafeTempFileName(null);
+            fileNameOut = Optima.Common.Helpers.FileHelper.GetSafeTempFileName(null);
             string onlyFileName = Path.GetFileName(fileNameOut);
             // The user's file name is kept but placed in a temporary folder. A clash moves it into
             // a new subfolder, which is deleted when the context is disposed.
@@ -1072,7 +1072,7 @@ namespace Optima.Common.Logic.Wydruki
             foreach (object o in m_Wydruk.Zaznaczenia)
             {
                 int id;
-                Helpers.TypAndId tid = o as Helpers.TypAndId;
+                Optima.Common.Helpers.TypAndId tid = o as Optima.Common.Helpers.TypAndId;
                 if (tid != null)
                     id = tid.Id;
                 else

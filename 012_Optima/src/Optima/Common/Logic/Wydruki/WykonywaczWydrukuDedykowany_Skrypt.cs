@@ -362,7 +362,7 @@ namespace Optima.Common.Logic.Wydruki
             // set.
             this.m_ScriptLanguageType = Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager.ReadScriptLanguage(definicja, out indeksTrescSkryptu);
 
-            if (this.m_ScriptLanguageType == Optima.Common.Logic.DynamicParametersLanguage.ScriptLanguageType.NONE)
+            if (this.m_ScriptLanguageType == Optima.Common.Logic.DynamicParametersLanguage.ScriptLanguageType.None)
             {
                 throw new Optima.Common.Exceptions.OptimaMessageException(Optima.Common.OptimaMessageId.Generic, new[]
                 {

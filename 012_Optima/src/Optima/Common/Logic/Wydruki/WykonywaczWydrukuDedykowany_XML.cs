@@ -16,14 +16,11 @@ using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Services;
-using Optima.Common.Logic.ObiektyBiznesowe;
 using System.Diagnostics;
-using Dalnerix.Optima.Devices.Interfaces.PrintableDocuments;
 using System.Net.NetworkInformation;
 using Optima.Common.Logic.Properties;
 using System.Data.Common;
 using System.ComponentModel;
-using Dalnerix.Optima.Devices.Interfaces;
 
 namespace Optima.Common.Logic.Wydruki
 {

@@ -167,6 +167,12 @@ namespace Optima.Common.Logic.Wydruki
             }
         }
 
+        /// <summary>Ścieżki (procedura \ kontekst) miejsc, do których zestaw jest podłączony; wczytywane z repozytorium przy każdym odczycie.</summary>
+        public IList<string> SciezkiPodlaczenZestawuWydrukow
+        {
+            get { return ID != 0 ? m_Repozytorium.LadujSciezkiPodlaczenZestawuWydrukow(this) : new List<string>(); }
+        }
+
         /// <summary>Wydruki podłączone do zestawu bez wczytywania ich (null, gdy nie wczytano).</summary>
         public IList<PodlaczenieWydruku> PodlaczeniaWydrukowRaw
         {

@@ -107,7 +107,7 @@ namespace Optima.Common.Logic.XlsxTools
             }
             catch (Exception)
             {
-                throw new FormatException(Resources.BlednyFormatPlikuXlsx);
+                throw new FormatException(Properties.Resources.BlednyFormatPlikuXlsx);
             }
         }
     }

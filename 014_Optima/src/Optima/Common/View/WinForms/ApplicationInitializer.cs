@@ -385,7 +385,7 @@ namespace Optima.Common.View.WinForms
 		protected readonly IModuleViewInit[] viewInits;
 		protected ViewContext viewContext;
 		protected OptimaContext optimaContext;
-		private static readonly ILog logger = log4net.LogManager.GetLogger(typeof(ApplicationInitializer<T>));
+		private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(ApplicationInitializer<T>));
 		private ToolTipEnhancer toolTipEnhancer;
 		private RootViewFinalizeObserver finalizeObserver;
 

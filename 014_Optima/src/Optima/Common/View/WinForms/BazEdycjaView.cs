@@ -52,7 +52,7 @@ namespace Optima.Common.View.WinForms
 			uxBaz_Nieaktywna.Checked = Convert.ToBoolean(dr["Baz_Nieaktywna"]);
 
 			// as string gives null when the column holds DBNull or a non-string value.
-			CdnConnectionString cs = new CdnConnectionString(dr["Baz_Dostep"] as string);
+			CalrebexConnectionString cs = new CalrebexConnectionString(dr["Baz_Dostep"] as string);
 			var connectionString = cs.DbConnectionStringBuilder;
 			// The server, database and login mode are read from the stored connection string, not
 			// from separate columns.

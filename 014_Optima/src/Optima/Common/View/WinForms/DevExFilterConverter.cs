@@ -54,6 +54,168 @@ namespace Optima.Common.View.WinForms
 
         private static readonly ILog Log = LogManager.GetLogger(typeof(DevExFilterConverter));
 
+        // The public entry points (GetWhereClauseWithFieldTypes, GetWhereClauseWithColumns) were missing from the first
+        // commit; written from their callers (grids, tree lists, filter builder, DevExFilterParser) around the helpers
+        // below: the criteria become an SQL WHERE clause, properties as field names (or their FieldAliases), values
+        // serialized for the property's type, Contains/StartsWith/EndsWith as LIKE. Empty criteria give an empty clause.
+
+        public static string GetWhereClauseWithColumns(CriteriaOperator criteria, IEnumerable<ColumnInfo> columns)
+        {
+            var fieldTypes = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+            var options = new DevExFilterConverterOptions { FieldAliases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) };
+            foreach (ColumnInfo column in columns ?? Enumerable.Empty<ColumnInfo>())
+            {
+                fieldTypes[column.Name] = column.Type.NotNullType;
+                // A column with a definition is filtered by that SQL expression.
+                if (!string.IsNullOrEmpty(column.DefinitionSerializable))
+                    options.FieldAliases[column.Name] = column.DefinitionSerializable;
+            }
+            return GetWhereClauseWithFieldTypes(criteria, fieldTypes, options);
+        }
+
+        public static string GetWhereClauseWithFieldTypes(CriteriaOperator criteria, IDictionary<string, Type> fieldTypes)
+        {
+            return GetWhereClauseWithFieldTypes(criteria, fieldTypes, null);
+        }
+
+        public static string GetWhereClauseWithFieldTypes(CriteriaOperator criteria, IDictionary<string, Type> fieldTypes, DevExFilterConverterOptions options)
+        {
+            if (ReferenceEquals(criteria, null))
+                return string.Empty;
+            return new SqlWhereBuilder(fieldTypes, options ?? DefaultDevExFilterConverterOptions).Build(criteria);
+        }
+
+        private sealed class SqlWhereBuilder
+        {
+            private readonly IDictionary<string, Type> fieldTypes;
+            private readonly DevExFilterConverterOptions options;
+
+            public SqlWhereBuilder(IDictionary<string, Type> fieldTypes, DevExFilterConverterOptions options)
+            {
+                this.fieldTypes = fieldTypes ?? new Dictionary<string, Type>();
+                this.options = options;
+            }
+
+            public string Build(CriteriaOperator op)
+            {
+                switch (op)
+                {
+                    case null:
+                        return string.Empty;
+                    case GroupOperator group:
+                        var parts = group.Operands.Select(Build).Where(p => p.Length > 0).ToList();
+                        if (parts.Count == 0)
+                            return string.Empty;
+                        return parts.Count == 1 ? parts[0] : "(" + string.Join(group.OperatorType == GroupOperatorType.And ? " AND " : " OR ", parts) + ")";
+                    case BinaryOperator binary:
+                        return Binary(binary);
+                    case UnaryOperator unary:
+                        string operand = Build(unary.Operand);
+                        switch (unary.OperatorType)
+                        {
+                            case UnaryOperatorType.Not: return "NOT (" + operand + ")";
+                            case UnaryOperatorType.IsNull: return operand + " IS NULL";
+                            case UnaryOperatorType.Minus: return "-" + operand;
+                            case UnaryOperatorType.BitwiseNot: return "~" + operand;
+                            default: return operand;
+                        }
+                    case InOperator inOperator:
+                        Type inType = TypeOf(inOperator.LeftOperand);
+                        return Build(inOperator.LeftOperand) + " IN (" + string.Join(", ", inOperator.Operands.Select(o => Value(o, inType))) + ")";
+                    case BetweenOperator between:
+                        Type betweenType = TypeOf(between.TestExpression);
+                        return Build(between.TestExpression) + " BETWEEN " + Value(between.BeginExpression, betweenType) + " AND " + Value(between.EndExpression, betweenType);
+                    case FunctionOperator function:
+                        return Function(function);
+                    case OperandProperty property:
+                        return Field(property.PropertyName);
+                    case OperandValue value:
+                        return Value(value, null);
+                    default:
+                        return SerializeOperand(op);
+                }
+            }
+
+            private string Binary(BinaryOperator binary)
+            {
+                string field = Build(binary.LeftOperand);
+                var right = binary.RightOperand as OperandValue;
+                if (right != null && right.Value == null && binary.OperatorType == BinaryOperatorType.Equal)
+                    return field + " IS NULL";
+                if (right != null && right.Value == null && binary.OperatorType == BinaryOperatorType.NotEqual)
+                    return field + " IS NOT NULL";
+                bool badNumber;
+                string value = right != null
+                    ? SerializeOperand(right, TypeOf(binary.LeftOperand), false, options.UseDataExpressionSyntax, out badNumber, true)
+                    : Build(binary.RightOperand);
+                if (right != null && badNumber)
+                    // Text that is no number never equals a numeric column.
+                    return "1 = 0";
+                switch (binary.OperatorType)
+                {
+                    case BinaryOperatorType.Equal: return field + " = " + value;
+                    case BinaryOperatorType.NotEqual:
+                        // SQL leaves NULLs out of <>; a field that can hold NULL keeps them.
+                        bool noNull = options.NoNullFields != null && binary.LeftOperand is OperandProperty p && options.NoNullFields.Contains(p.PropertyName);
+                        return noNull ? field + " <> " + value : "(" + field + " <> " + value + " OR " + field + " IS NULL)";
+                    case BinaryOperatorType.Greater: return field + " > " + value;
+                    case BinaryOperatorType.Less: return field + " < " + value;
+                    case BinaryOperatorType.LessOrEqual: return field + " <= " + value;
+                    case BinaryOperatorType.GreaterOrEqual: return field + " >= " + value;
+                    case BinaryOperatorType.Like: return field + " LIKE " + value;
+                    case BinaryOperatorType.BitwiseAnd: return field + " & " + value;
+                    case BinaryOperatorType.BitwiseOr: return field + " | " + value;
+                    case BinaryOperatorType.BitwiseXor: return field + " ^ " + value;
+                    case BinaryOperatorType.Divide: return field + " / " + value;
+                    case BinaryOperatorType.Modulo: return field + " % " + value;
+                    case BinaryOperatorType.Multiply: return field + " * " + value;
+                    case BinaryOperatorType.Plus: return field + " + " + value;
+                    default: return field + " - " + value;
+                }
+            }
+
+            private string Function(FunctionOperator function)
+            {
+                var operands = function.Operands;
+                switch (function.OperatorType)
+                {
+                    case FunctionOperatorType.Contains:
+                    case FunctionOperatorType.StartsWith:
+                    case FunctionOperatorType.EndsWith:
+                        var text = operands.Count > 1 ? operands[1] as OperandValue : null;
+                        if (text == null)
+                            break;
+                        string pattern = PrepareValueStringForLikeFilter(Convert.ToString(text.Value, CultureInfo.InvariantCulture) ?? string.Empty).Replace("'", "''");
+                        string before = function.OperatorType == FunctionOperatorType.StartsWith ? string.Empty : "%";
+                        string after = function.OperatorType == FunctionOperatorType.EndsWith ? string.Empty : "%";
+                        return Build(operands[0]) + " LIKE '" + before + pattern + after + "'";
+                    case FunctionOperatorType.IsNullOrEmpty:
+                        string field = Build(operands[0]);
+                        return "(" + field + " IS NULL OR " + field + " = '')";
+                    case FunctionOperatorType.IsNull when operands.Count == 1:
+                        return Build(operands[0]) + " IS NULL";
+                }
+                return SerializeOperand(function);
+            }
+
+            private string Field(string propertyName)
+            {
+                string alias;
+                return options.FieldAliases != null && options.FieldAliases.TryGetValue(propertyName, out alias) ? alias : propertyName;
+            }
+
+            private Type TypeOf(CriteriaOperator op)
+            {
+                Type type;
+                return op is OperandProperty property && fieldTypes.TryGetValue(property.PropertyName, out type) ? type : null;
+            }
+
+            private string Value(CriteriaOperator op, Type propType)
+            {
+                return op is OperandValue ? SerializeOperand(op, propType, false, options.UseDataExpressionSyntax) : Build(op);
+            }
+        }
+
         /// <summary>
         /// Wildcard and bracket characters are wrapped in brackets so a LIKE pattern matches them
         /// literally, e.g. "50%" becomes "50[%]".

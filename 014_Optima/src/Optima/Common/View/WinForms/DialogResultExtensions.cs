@@ -25,7 +25,7 @@ namespace Optima.Common.View.WinForms
                 case DialogResult.None:
                     return ViewResult.None;
                 case DialogResult.OK:
-                    return ViewResult.Ok;
+                    return ViewResult.OK;
                 case DialogResult.Retry:
                     return ViewResult.Retry;
                 case DialogResult.Yes:
@@ -51,7 +51,7 @@ namespace Optima.Common.View.WinForms
                     return DialogResult.No;
                 case ViewResult.None:
                     return DialogResult.None;
-                case ViewResult.Ok:
+                case ViewResult.OK:
                     return DialogResult.OK;
                 case ViewResult.Retry:
                     return DialogResult.Retry;

@@ -19,8 +19,8 @@ namespace Optima.Common.View.WinForms
 		/// </summary>
 		private readonly static IDictionary<Keys, KeyValuePair<string, string>> _dictionary = new Dictionary<Keys, KeyValuePair<string, string>>
 		{
-			{ Keys.Return, new KeyValuePair<string, string>("Return", Resources.Enter)},			
-			{ Keys.Space, new KeyValuePair<string, string>("Space", Resources.Spacja)},
+			{ Keys.Return, new KeyValuePair<string, string>("Return", Properties.Resources.Enter)},			
+			{ Keys.Space, new KeyValuePair<string, string>("Space", Properties.Resources.Spacja)},
 		};
 
 		private static TypeDescriptionProvider _descriptionProvider;

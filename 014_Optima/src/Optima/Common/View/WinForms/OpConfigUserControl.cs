@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using log4net;
 using CancellableLookups;
-using Contracts;
 using ViewLoading;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;

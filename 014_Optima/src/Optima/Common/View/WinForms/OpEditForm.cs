@@ -1185,6 +1185,11 @@ namespace Optima.Common.View.WinForms
             }
         }
 
+        void ISupportLogView.RedirectMessages(Optima.Common.Logic.Log.ILog log)
+        {
+            this.ViewManager.RedirectMessages(log);
+        }
+
         private bool ModalWindowIsActiveAndObDialog()
         {
             return ViewManager.HasModalChildrenOrDialogs(this);

@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Optima.Common;
+using Optima.Common.Logic.Messages;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using Optima.Common.View.WinForms.Common;
@@ -17,7 +18,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Settings;
 
 namespace Optima.Common.View.WinForms {
-	public partial class OpForm : RibbonForm, IView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView {
+	public partial class OpForm : RibbonForm, IView, IPresentableView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView {
 		private const int WM_SYSCOMMAND = 0x112;
 		private const int SC_MAXIMIZE = 0xF030;
 		private const int SC_RESTORE = 0xF120;
@@ -266,13 +267,13 @@ namespace Optima.Common.View.WinForms {
 		#region Component Designer generated code
 
 		private System.ComponentModel.IContainer components = null;
-		protected RibbonControl uxRibbon;
+		protected OpRibbon uxRibbon;
 		protected OpStatusMessageProvider uxStatusMessageProvider;
 		protected OpHotKeyProvider uxHotKeyProvider;
 
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			this.uxRibbon = new RibbonControl();
+			this.uxRibbon = new OpRibbon();
 			this.uxStatusMessageProvider = new OpStatusMessageProvider();
 			this.uxHotKeyProvider = new OpHotKeyProvider();
 			((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();
@@ -310,6 +311,51 @@ namespace Optima.Common.View.WinForms {
 
 		bool IView.Visible {
 			get { return Visible; }
+		}
+
+		#endregion
+
+		#region IPresentableView Members
+
+		/// <summary>The result of the form's last modal showing.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ViewResult ViewResult {
+			get { return DialogResult.ToViewResult(); }
+		}
+
+		IViewFactory ICreationalView.ViewFactory {
+			get { return this.ViewManager; }
+		}
+
+		/// <summary>Shown beside the parent: as an MDI child where the parent (or the root view) holds them.</summary>
+		void IPresentableView.Show(IView parent) {
+			if (this.ViewManager != null)
+				this.ViewManager.ShowMdiChild(parent as Form, this);
+			else
+				Show(parent as IWin32Window);
+		}
+
+		void IPresentableView.ShowModal(IView parent) {
+			ShowModalOver(parent as Form);
+		}
+
+		void IPresentableView.ForceShowMdiChild() {
+			if (this.ViewManager != null)
+				this.ViewManager.ShowMdiChild(this);
+			else
+				Show();
+		}
+
+		ViewResult IPresentableView.ShowDialog() {
+			return ShowModalOver(null).ToViewResult();
+		}
+
+		ViewResult IPresentableView.ShowModalDialog(IView parent) {
+			return ShowModalOver(parent as Form).ToViewResult();
+		}
+
+		private DialogResult ShowModalOver(Form parent) {
+			return this.ViewManager != null ? this.ViewManager.ShowModal(parent, this) : ShowDialog(parent);
 		}
 
 		#endregion

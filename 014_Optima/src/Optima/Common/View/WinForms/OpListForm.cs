@@ -5,6 +5,7 @@ using OpBaseListForm = Priteno.Common.View.WinForms.OpBaseListForm;
 using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 using ProviderListViewItemManipulationLanralioy = Priteno.Common.View.WinForms.Lanralioies.ProviderListViewItemManipulationLanralioy;
 using UiNameProvider = ProcedureNames.UiNameProvider;
+using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms {
 
     using Optima.Common.Helpers;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Common.View;
 using Optima.Common.Helpers;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms.Controls;

@@ -3,20 +3,26 @@
 // ViewContext, the forms): the messages go through MessageView with the texts of the
 // OptimaMessageManager, modal views open over their parent form.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic;
+using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Messages;
 using Optima.Common.View.WinForms.Settings.Additional;
+using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.View;
 
 namespace Optima.Common.View.WinForms {
-	public class ViewManager {
+	public class ViewManager : IViewFactory {
 		private readonly ViewContext context;
 		private readonly ViewTypeRegistry viewTypeRegistry;
 		private readonly OptimaContext optimaContext;
+		private readonly IGlobalSettingsRepository globalSettingsRepository = new GlobalSettingsRepositoryFake();
+		private ILog redirectLog;
 
 		public ViewManager(ViewContext context, IRootView rootView, ViewTypeRegistry viewTypeRegistry, IViewSettingsRepository viewSettingsRepository, IAdditionalSettingsRepository additionalSettingsRepository, OptimaContext optimaContext) {
 			this.context = context;
@@ -33,6 +39,26 @@ namespace Optima.Common.View.WinForms {
 
 		public IAdditionalSettingsRepository AdditionalSettingsRepository { get; private set; }
 
+		/// <summary>The global settings last loaded (LoadGlobalSettings); null before.</summary>
+		public GlobalSettings GlobalSettings { get; private set; }
+
+		public IProcedureViewConverter ProcedureViewConverter {
+			get { return this.viewTypeRegistry; }
+		}
+
+		IViewExtended IViewFactory.RootView {
+			get { return this.RootView; }
+		}
+
+		public GlobalSettings LoadGlobalSettings(int? operatorId) {
+			return this.GlobalSettings = this.globalSettingsRepository.Load(operatorId);
+		}
+
+		/// <summary>Loads the global settings of the logged operator.</summary>
+		public GlobalSettings LoadGlobalSettigs() {
+			return LoadGlobalSettings(this.optimaContext.GetLoggedOperatorId());
+		}
+
 		#region Messages
 
 		public DialogResult ShowMessage(MessageType type, string message) {
@@ -43,8 +69,12 @@ namespace Optima.Common.View.WinForms {
 			return ShowMessage(type, message, title, string.Empty, string.Empty, string.Empty, MessageButtons.Ok);
 		}
 
-		public DialogResult ShowMessage(MessageType type, string message, string title, string reason, string remedy, string advanced) {
-			return ShowMessage(type, message, title, reason, remedy, advanced, MessageButtons.Ok);
+		public DialogResult ShowMessage(MessageType type, string message, string title, MessageButtons buttons) {
+			return ShowMessage(type, message, title, string.Empty, string.Empty, string.Empty, buttons);
+		}
+
+		public DialogResult ShowMessage(MessageType type, string message, string title = "", string reason = "", string remedy = "", string details = "") {
+			return ShowMessage(type, message, title, reason, remedy, details, MessageButtons.Ok);
 		}
 
 		public DialogResult ShowMessage(MessageType type, string message, string title, string reason, string remedy, string advanced, MessageButtons buttons) {
@@ -52,6 +82,11 @@ namespace Optima.Common.View.WinForms {
 		}
 
 		public DialogResult ShowMessage(MessageType type, string message, string title, string reason, string remedy, string advanced, MessageButtons buttons, MessageButtons defaultButton) {
+			// While redirected (RedirectMessages), a message that asks nothing goes into the log instead of a window.
+			if (this.redirectLog != null && !this.redirectLog.IsEnded && type != MessageType.Question) {
+				this.redirectLog.Append(type == MessageType.Error ? EventType.Error : type == MessageType.Warning ? EventType.Warning : EventType.Info, message);
+				return DialogResult.OK;
+			}
 			using (var view = new MessageView(this.context, message, title, reason, remedy, advanced, type, buttons, defaultButton)) {
 				return ShowModal(this.RootView as Form, view);
 			}
@@ -67,6 +102,56 @@ namespace Optima.Common.View.WinForms {
 
 		public DialogResult ShowMessage(OptimaMessageId messageId, params MessageParameter[] parameters) {
 			return ShowMessage(this.context.MessageManager.GetMessage(messageId, parameters));
+		}
+
+		public DialogResult ShowMessage(OptimaMessageId messageId, string parameter) {
+			return ShowMessage(this.context.MessageManager.GetMessage(messageId).Format(parameter));
+		}
+
+		public DialogResult ShowMessage(OptimaMessageId messageId, params object[] parameters) {
+			return ShowMessage(this.context.MessageManager.GetMessage(messageId).Format(parameters));
+		}
+
+		public DialogResult ShowMessage(int errorCode) {
+			return ShowMessage(this.context.MessageManager.GetMessage(errorCode));
+		}
+
+		/// <summary>The message of the error code, with its text replaced by forcedMessage when one is given.</summary>
+		public DialogResult ShowMessage(int errorCode, string forcedMessage) {
+			OptimaMessage message = this.context.MessageManager.GetMessage(errorCode);
+			if (!string.IsNullOrEmpty(forcedMessage))
+				message.ForceMessageString(forcedMessage);
+			return ShowMessage(message);
+		}
+
+		public DialogResult ShowQuestion(string question, out bool rememberAnswer) {
+			return ShowQuestion(question, out rememberAnswer, null, MessageButtons.YesNo, MessageButtons.None);
+		}
+
+		public DialogResult ShowQuestion(string question, out bool rememberAnswer, string rememberAnswerCheckBoxText) {
+			return ShowQuestion(question, out rememberAnswer, rememberAnswerCheckBoxText, MessageButtons.YesNo, MessageButtons.None);
+		}
+
+		public DialogResult ShowQuestion(string question, out bool rememberAnswer, MessageButtons buttons, MessageButtons defaultButton) {
+			return ShowQuestion(question, out rememberAnswer, null, buttons, defaultButton);
+		}
+
+		/// <summary>A question with the "remember the answer" box; rememberAnswer tells whether it was ticked.</summary>
+		public DialogResult ShowQuestion(string question, out bool rememberAnswer, string rememberAnswerCheckBoxText, MessageButtons buttons, MessageButtons defaultButton) {
+			using (var view = new MessageView(this.context, question, string.Empty, string.Empty, string.Empty, string.Empty, MessageType.Question, buttons, defaultButton, true, rememberAnswerCheckBoxText)) {
+				DialogResult result = ShowModal(this.RootView as Form, view);
+				rememberAnswer = view.RememberAnswer;
+				return result;
+			}
+		}
+
+		/// <summary>From now on messages go into the log (null: shown again).</summary>
+		public void RedirectMessages(ILog log) {
+			this.redirectLog = log;
+		}
+
+		public void RedirectMessages(IProgressEvents progress) {
+			this.redirectLog = progress != null ? progress.InnerLog : null;
 		}
 
 		public DialogResult ShowMessage(OptimaMessageException exception) {
@@ -126,6 +211,55 @@ namespace Optima.Common.View.WinForms {
 			}
 			form.MdiParent = mdiParent;
 			form.Show();
+		}
+
+		/// <summary>The modal windows the form owns (their own modal windows too when recursive), deepest first; the form itself last.</summary>
+		public IEnumerable<Form> GetModalChildren(Form form, bool recursive) {
+			foreach (Form child in form.OwnedForms.Where(f => f.Modal && f.Visible)) {
+				if (recursive) {
+					foreach (Form descendant in GetModalChildren(child, true))
+						yield return descendant;
+				}
+				else
+					yield return child;
+			}
+			yield return form;
+		}
+
+		/// <summary>The owners of the (modal) form, nearest first.</summary>
+		public IEnumerable<Form> GetModalAncestors(Form form) {
+			for (Form owner = form.Owner; owner != null; owner = owner.Owner)
+				yield return owner;
+		}
+
+		public bool HasModalChildrenOrDialogs(Form form) {
+			return GetModalChildren(form, false).Any(f => f != form);
+		}
+
+		/// <summary>A window no other window of the program owns (beside the root view).</summary>
+		public bool IsRootForm(Form form) {
+			return form.Owner == null || form.Owner == this.RootView as Form;
+		}
+
+		public static bool IsWindowEnabled(IntPtr handle) {
+			Control control = Control.FromHandle(handle);
+			return control != null && control.Enabled;
+		}
+
+		/// <summary>Creates the view registered for the id with the constructor taking this manager's context and the parameters.</summary>
+		public IView CreateView(ViewId viewId, params object[] parameters) {
+			if (parameters == null || parameters.Length == 0)
+				return CreateView(viewId);
+			Type viewType = this.viewTypeRegistry.GetType(viewId);
+			var arguments = new object[parameters.Length + 1];
+			arguments[0] = this.context;
+			Array.Copy(parameters, 0, arguments, 1, parameters.Length);
+			try {
+				return (IView)Activator.CreateInstance(viewType, arguments);
+			}
+			catch (MissingMethodException) {
+				return (IView)Activator.CreateInstance(viewType, parameters);
+			}
 		}
 
 		/// <summary>Creates the view registered for the id, with this manager's context.</summary>

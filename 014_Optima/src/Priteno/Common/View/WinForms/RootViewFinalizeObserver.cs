@@ -1,4 +1,5 @@
 using System;
+using Optima.Common.View;
 
 namespace Priteno.Common.View.WinForms
 {

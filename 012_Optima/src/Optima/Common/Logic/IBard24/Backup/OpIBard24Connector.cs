@@ -235,11 +235,11 @@ namespace Optima.Common.Logic.IBard24.Backup
 
             if (ntAuthentication)
             {
-                request.AuthenticationType = AuthenticationType.Windows;
+                request.AuthenticationType = AuthenticationType.WindowsNT;
             }
             else
             {
-                request.AuthenticationType = AuthenticationType.Sql;
+                request.AuthenticationType = AuthenticationType.UserPassword;
                 request.Login = login;
                 request.Password = password;
             }

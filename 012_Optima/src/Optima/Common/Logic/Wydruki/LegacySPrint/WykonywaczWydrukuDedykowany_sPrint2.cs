@@ -1,15 +1,10 @@
 using Dalnerix.BI.sPrint.Integration;
 using Dalnerix.BI.sPrint.Integration.Models;
-using Dalnerix.Optima.Devices.Interfaces.Printers;
 using Logging;
 using Optima.Common.DataAccess.DataBase;
-using Optima.Common.DataAccess.SqlObjects.QueryObject;
-using Optima.Common.DynamicParameters;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
-using Optima.Common.Logic.DataAccessLayer;
 using Optima.Common.Logic.DynamicParametersLanguage;
-using Optima.Common.Logic.Misc;
 using Optima.Common.Logic.Properties;
 using Optima.Common.Logic.Services;
 using Optima.Common.Logic.Wydruki;
@@ -23,7 +18,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using IDynamicParameter = Dalnerix.BI.sPrint.Integration.Models.IDynamicParameter;
 
 namespace Optima.Common.Logic.Wydruki.LegacySPrint
 {
@@ -287,9 +281,9 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                         string table_name = result.Substring(table_name_start, simple_separator_start - table_name_start).ToUpper();
 
                         // sprawdzanie czy nazwa tabeli znajduje się w liście tabelOptimy
-                        if (OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.ErpXL].GetEntityByPrefix(table_name) != null)
+                        if (OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(table_name) != null)
                         {
-                            string tableSchemaName = ((DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.ErpXL].GetEntityByPrefix(table_name)).Name;
+                            string tableSchemaName = ((DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(table_name)).Name;
                             if (!string.IsNullOrEmpty(tableSchemaName))
                             {
                                 result = result.Substring(0, table_name_start) + "\"" + tableSchemaName + "\"" + "." + "\"" + result.Substring(table_name_start, table_name_end - table_name_start + 1) + "\"" + result.Substring(table_name_end + 1);
@@ -554,7 +548,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
             string adapter = null;
             // m_NT selects Windows authentication, which needs no credentials. Otherwise the
             // stored login and password are passed.
-            DatabaseConnectionType connectionType = m_NT ? DatabaseConnectionType.WindowsIntegratedSecurity : DatabaseConnectionType.SqlServerIntegratedSecurity;
+            DatabaseConnectionType connectionType = m_NT ? DatabaseConnectionType.MsSqlWindows : DatabaseConnectionType.MsSql;
             DatabaseCredentials credentials = m_NT ? null : new DatabaseCredentials(m_uid, m_pass.ToInsecureString());
             return new DatabaseConnectionInfo(m_svr, port, connectionTimeout, commandTimeout, adapter, connectionType, credentials, m_db);
         }
@@ -565,12 +559,12 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
         public void HandleOperationError(OperationResult operationResult, bool _fromAsync = false)
         {
             string msg = "";
-            var detailedError = DetailedError.NoDetails;
+            var detailedError = DetailedError.Unknown;
             if (operationResult.DetailedError != null)
                 detailedError = operationResult.DetailedError.Value;
             switch (detailedError)
             {
-                case DetailedError.BadSqlQuery:
+                case DetailedError.InvalidSql:
                     // The message includes the full rewritten query with its applied filter and
                     // sort, with line breaks normalised for display.
                     msg = String.Format(Wydruki_Resources.sPrint_Error_BadSql, sqlSPrint2.Replace("\n", Environment.NewLine));

@@ -65,7 +65,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
 			string text = haspKeyReader.GetHaspKeyServer();
 			string text2 = haspKeyReader.GetHaspKeyNumber();
 			Log.Debug((object)("Creating LicenseInfo object with haspServer = " + text + ", haspKeyNumber = " + text2));
-			(bool item, string item2, string item3) = haspKeyReader.AIcE6byumE(text);
+			(bool item, string item2, string item3) = haspKeyReader.ReadRemoteSettings(text);
 			bool flag = item;
 			string text3 = item2;
 			string text4 = item3;

@@ -4,8 +4,6 @@ using Optima.Common.Logic.Services;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using Optima.Common.Logic.Wydruki.IOptimaPrint;
-using Optima.Printing.Abstraction;
 using Dalnerix.BI.sPrint.Integration;
 using Dalnerix.BI.sPrint.Integration.Models;
 using Logging;

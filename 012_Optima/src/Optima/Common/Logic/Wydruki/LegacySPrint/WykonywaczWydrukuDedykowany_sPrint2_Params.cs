@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Optima.Common.Logic.Wydruki.IOptimaPrint;
 using Dalnerix.BI.sPrint.Integration;
 using Dalnerix.BI.sPrint.Integration.Models;
 using Optima.Common.Logic.DynamicParametersLanguage;
@@ -84,7 +83,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                         }
                         tmp = tmp + "'" + sVal + "'";
                         break;
-                    case ParameterType.Integer:
+                    case ParameterType.Int64:
                         tmp = tmp + "n-9|" + pName + "|" + name + ":";
                         var lVal = "0";
                         if (val != null)
@@ -108,7 +107,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                         tmp = tmp + dVal;
 
                         break;
-                    case ParameterType.Bool:
+                    case ParameterType.Boolean:
                         tmp = tmp + "X|" + pName + "|" + name + ":";
                         string bVal = "0";
                         if (val != null)
@@ -188,7 +187,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                             }
                         }
                         break;
-                    case ParameterType.Integer:
+                    case ParameterType.Int64:
                         // The copy-number parameter takes the passed copy number over any dynamic
                         // value; a negative copy number disables this and the dynamic value is
                         // used.
@@ -272,7 +271,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                             processedParameters.Add(new DoubleParameter(pName, vDouble));
                         }
                         break;
-                    case ParameterType.Bool:
+                    case ParameterType.Boolean:
                         if (_dynamicParameters.TryGetValue(key, out var boolDynamicParameter))
                         {
                             processedParameters.Add(new Dalnerix.BI.sPrint.Integration.Models.BoolParameter(pName, boolDynamicParameter.BooleanValue));

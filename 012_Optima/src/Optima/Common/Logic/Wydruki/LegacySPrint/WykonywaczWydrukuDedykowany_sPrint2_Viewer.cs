@@ -3,7 +3,6 @@ using System;
 using System.Threading.Tasks;
 using Dalnerix.BI.sPrint.Integration;
 using Dalnerix.BI.sPrint.Integration.Models;
-using Dalnerix.BI.sPrint.Integration.Models.Enums;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Wydruki;
 using Logging;

@@ -18,16 +18,16 @@ namespace Optima.Common.View.WinForms.Common
             // uses the earlier day.
             var now = DateTimeExtensions.Today;
 
-            var today = new DXMenuItem { Caption = Resources.Dzisiaj, BeginGroup = true };
+            var today = new DXMenuItem { Caption = Properties.Resources.Dzisiaj, BeginGroup = true };
             today.Click += delegate { date.DateTime = now; };
 
-            var week = new DXMenuItem { Caption = Resources.Ten_tydzien };
+            var week = new DXMenuItem { Caption = Properties.Resources.Ten_tydzien };
             week.Click += delegate { date.DateTime = now.ToWeekStart(); };
 
-            var month = new DXMenuItem { Caption = Resources.Ten_miesiac };
+            var month = new DXMenuItem { Caption = Properties.Resources.Ten_miesiac };
             month.Click += delegate { date.DateTime = new DateTime(now.Year, now.Month, 1, 0, 0, 0); };
 
-            var year = new DXMenuItem { Caption = Resources.Ten_rok };
+            var year = new DXMenuItem { Caption = Properties.Resources.Ten_rok };
             year.Click += delegate { date.DateTime = new DateTime(now.Year, 1, 1, 0, 0, 0); };
 
             date.Menu.Items.Add(today);
@@ -44,14 +44,14 @@ namespace Optima.Common.View.WinForms.Common
         {
             var now = DateTimeExtensions.Today;
 
-            var today = new DXMenuItem { Caption = Resources.Dzisiaj, BeginGroup = true };
+            var today = new DXMenuItem { Caption = Properties.Resources.Dzisiaj, BeginGroup = true };
             today.Click += delegate
             {
                 dateOd.DateTime = now;
                 dateDo.DateTime = now.ToDayEnd();
             };
 
-            var week = new DXMenuItem { Caption = Resources.Ten_tydzien };
+            var week = new DXMenuItem { Caption = Properties.Resources.Ten_tydzien };
             week.Click += delegate
             {
                 var weekStart = now.ToWeekStart();
@@ -60,7 +60,7 @@ namespace Optima.Common.View.WinForms.Common
                 dateDo.DateTime = weekStart.AddDays(6).ToDayEnd();
             };
 
-            var month = new DXMenuItem { Caption = Resources.Ten_miesiac };
+            var month = new DXMenuItem { Caption = Properties.Resources.Ten_miesiac };
             month.Click += delegate
             {
                 var monthStart = new DateTime(now.Year, now.Month, 1, 0, 0, 0);
@@ -71,7 +71,7 @@ namespace Optima.Common.View.WinForms.Common
                 dateDo.DateTime = monthEnd.ToDayEnd();
             };
 
-            var year = new DXMenuItem { Caption = Resources.Ten_rok };
+            var year = new DXMenuItem { Caption = Properties.Resources.Ten_rok };
             year.Click += delegate
             {
                 var yearStart = new DateTime(now.Year, 1, 1, 0, 0, 0);

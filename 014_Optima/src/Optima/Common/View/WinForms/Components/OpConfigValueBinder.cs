@@ -108,7 +108,7 @@ namespace Optima.Common.View.WinForms.Components
             _configSources.SetValue( control as IEditValueControl, configSource );
         }
         
-        public void SaveConfigSettings( Common.ConfigAccess configAccess )
+        public void SaveConfigSettings( global::Optima.Common.ConfigAccess configAccess )
         {
             // Only controls that have an entry in the key store are visited. A source or value
             // type set on a control without a key has no effect here.
@@ -171,7 +171,7 @@ namespace Optima.Common.View.WinForms.Components
                     control is OpDropDown || control is Optima.Common.View.WinForms.Lookups.OpLookupControl || control is OpMultiColumnDropDown || control is OpGroup ) );
         }
 
-        public void LoadConfigSettings( Common.ConfigAccess configAccess )
+        public void LoadConfigSettings( global::Optima.Common.ConfigAccess configAccess )
         {            
             foreach ( KeyValuePair<IEditValueControl,string> control in _configKeysProvider.Values )
             {

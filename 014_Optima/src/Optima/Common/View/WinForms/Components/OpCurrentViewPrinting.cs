@@ -10,7 +10,6 @@ namespace Optima.Common.View.WinForms.Components
     using DevExpress.XtraPrinting;
     using DevExpress.XtraPrintingLinks;
     using Optima.Common.View.WinForms.ViewResources;
-    using Optima.Common.View.WinForms.Controls.Themes;
     using Optima.Common.View.WinForms.Properties;
     using Optima.Common.Helpers;
 

@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Controls;
 using DevExpress.XtraBars.Ribbon;
 using Keyboard;
+using MouseHooks;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 namespace Optima.Common.View.WinForms.Components;

@@ -1,3 +1,4 @@
+using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

@@ -14,7 +14,7 @@ namespace Optima.Common.View.WinForms.Controls {
 	/// Comboxbox z zaznaczaniem
 	/// </summary>
 	[ToolboxItem(true)]
-	public class OpCheckedComboBox : CheckedComboBoxEdit, IEditValueView, Common.INamedValue, IReadOnlySupport {
+	public class OpCheckedComboBox : CheckedComboBoxEdit, IEditValueView, global::Optima.Common.INamedValue, IReadOnlySupport {
 		/// <summary>
 		/// Runs once before the first instance, so the repository item is registered before any
 		/// editor is created. Otherwise the "as" cast in Properties would yield null.
@@ -271,7 +271,7 @@ namespace Optima.Common.View.WinForms.Controls {
 			get { return this.Visible; }
 		}
 
-		string Common.INamedValue.Name {
+		string global::Optima.Common.INamedValue.Name {
 			get { return this.Name; }
 		}
 		#endregion

@@ -15,10 +15,10 @@ namespace Optima.Common.View.WinForms.Controls
         private void InitializeComponent()
         {
 	 System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpCurrencyAmount));
-	 this.uxAmountLabel = new Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
-	 this.uxAmountDenominator = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
-	 this.uxAmountNumerator = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
-	 this.uxEquationAmount = new Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
+	 this.uxAmountLabel = new Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
+	 this.uxAmountDenominator = new Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
+	 this.uxAmountNumerator = new Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
+	 this.uxEquationAmount = new Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
 	 ((System.ComponentModel.ISupportInitialize)(this.uxCurrency.Properties)).BeginInit();
 	 ((System.ComponentModel.ISupportInitialize)(this.uxExchangeType.Properties)).BeginInit();
 	 ((System.ComponentModel.ISupportInitialize)(this.uxDenominator.Properties)).BeginInit();

@@ -15,7 +15,6 @@ namespace Optima.Common.View.WinForms.Controls
     using static DevExpress.XtraEditors.TextEdit;
     using DevExpress.XtraEditors.ViewInfo;
     using Optima.Common.Logic;
-    using Head;
     using Optima.Common.Logic.DynamicParametersLanguage;
     using Settings.View;
     using ViewResources;

@@ -865,17 +865,17 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpDateFilter));
-            this.uxSpinDay = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
-            this.uxLabelFor = new Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
-            this.uxSpinMonth = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
-            this.uxSpinYear = new Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
+            this.uxSpinDay = new Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
+            this.uxLabelFor = new Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
+            this.uxSpinMonth = new Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
+            this.uxSpinYear = new Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable();
             this.uxRadioMonth = new RadioButtonDesign.UnreparentableRadioButton();
             this.uxRadioYear = new RadioButtonDesign.UnreparentableRadioButton();
             this.uxRadioDay = new RadioButtonDesign.UnreparentableRadioButton();
             this.uxGroup = new GroupDesign.UnreparentableGroup();
-            this.uxDateEditTo = new Optima.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable();
-            this.uxLabelTo = new Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
-            this.uxDateEditFrom = new Optima.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable();
+            this.uxDateEditTo = new Priteno.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable();
+            this.uxLabelTo = new Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable();
+            this.uxDateEditFrom = new Priteno.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable();
             this.uxRadioRange = new RadioButtonDesign.UnreparentableRadioButton();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxSpinDay.Properties)).BeginInit();
@@ -1099,13 +1099,13 @@ namespace Optima.Common.View.WinForms.Controls
     private RadioButtonDesign.UnreparentableRadioButton uxRadioMonth;
 
     #region OpDateFilter Fields
-    protected Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable uxLabelFor;
-    protected Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable uxSpinDay;
-    private Optima.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable uxDateEditTo;
-    protected Optima.Common.View.WinForms.Design.Controls.OpLabelUnreparentable uxLabelTo;
-    protected Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable uxSpinMonth;
-    protected Optima.Common.View.WinForms.Design.Controls.OpSpinUnreparentable uxSpinYear;
-    private Optima.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable uxDateEditFrom;
+    protected Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable uxLabelFor;
+    protected Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable uxSpinDay;
+    private Priteno.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable uxDateEditTo;
+    protected Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable uxLabelTo;
+    protected Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable uxSpinMonth;
+    protected Priteno.Common.View.WinForms.Design.Controls.OpSpinUnreparentable uxSpinYear;
+    private Priteno.Common.View.WinForms.Design.Controls.OpDateEditUnreparentable uxDateEditFrom;
     private GroupDesign.UnreparentableGroup uxGroup;
     #endregion
 

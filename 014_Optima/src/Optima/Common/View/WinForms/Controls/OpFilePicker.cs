@@ -266,7 +266,7 @@ namespace Optima.Common.View.WinForms.Controls
 
     [Category("Picker Behavior")]
     [Description("Tryb wyboru.")]
-    [DefaultValue(FilePickerMode.OpenFileMode)]
+    [DefaultValue(FilePickerMode.OpenFile)]
     [RefreshProperties(RefreshProperties.All)]
     public FilePickerMode Mode
     {
@@ -323,7 +323,7 @@ namespace Optima.Common.View.WinForms.Controls
 
       // The InvalidPathAction setter rejects CreateDirectory in OpenFileMode. Resetting to Default
       // here keeps a value chosen in another mode from carrying over.
-      if (opPropMode == FilePickerMode.OpenFileMode)
+      if (opPropMode == FilePickerMode.OpenFile)
         this.InvalidPathAction = InvalidPathAction.Default;
       // Re-validates the current path under the new mode's rules. For example, a folder path valid
       // in ChooseDirectoryMode fails the file-exists check in OpenFileMode when existence checks
@@ -334,21 +334,21 @@ namespace Optima.Common.View.WinForms.Controls
 
     private string opGetTextTooltip()
     {
-      return this.Mode == FilePickerMode.ChooseDirectoryMode ? OpFilePickerResources.ChooseDirectoryButtonTooltip : OpFilePickerResources.FileButtonTooltip;
+      return this.Mode == FilePickerMode.ChooseDirectory ? OpFilePickerResources.ChooseDirectoryButtonTooltip : OpFilePickerResources.FileButtonTooltip;
     }
 
     private string opGetTextTooltipEditor()
     {
-      return this.Mode == FilePickerMode.ChooseDirectoryMode ? OpFilePickerResources.ChooseDirectoryEditTooltip : OpFilePickerResources.FileEditTooltip;
+      return this.Mode == FilePickerMode.ChooseDirectory ? OpFilePickerResources.ChooseDirectoryEditTooltip : OpFilePickerResources.FileEditTooltip;
     }
 
     private CommonDialog opCreateCommonDialog()
     {
       switch (opPropMode)
       {
-        case FilePickerMode.OpenFileMode:
+        case FilePickerMode.OpenFile:
           return (CommonDialog) new OpenFileDialog();
-        case FilePickerMode.SaveFileMode:
+        case FilePickerMode.SaveFile:
           return (CommonDialog) new SaveFileDialog();
         default:
           return (CommonDialog) new FolderBrowserDialog();
@@ -451,7 +451,7 @@ namespace Optima.Common.View.WinForms.Controls
       {
         // Default resolves to true only in OpenFileMode, while an explicit True or False applies
         // in every mode.
-        return opPrivFlagCheckFileExists.ToBool(this.opPropMode == FilePickerMode.OpenFileMode);
+        return opPrivFlagCheckFileExists.ToBool(this.opPropMode == FilePickerMode.OpenFile);
       }
     }
 
@@ -688,13 +688,13 @@ namespace Optima.Common.View.WinForms.Controls
         return;
       switch (opPropMode)
       {
-        case FilePickerMode.OpenFileMode:
+        case FilePickerMode.OpenFile:
           this.opSyncerPropWithDialog(this.opPropOpenFileDialog);
           break;
-        case FilePickerMode.SaveFileMode:
+        case FilePickerMode.SaveFile:
           this.opSyncerPropWithDialog(this.opPropSaveFileDialog);
           break;
-        case FilePickerMode.ChooseDirectoryMode:
+        case FilePickerMode.ChooseDirectory:
           this.opSyncerPropWithDialog(this.opPropFolderBrowserDialog);
           break;
       }
@@ -1029,7 +1029,7 @@ namespace Optima.Common.View.WinForms.Controls
       {
         // CreateDirectory is dropped without notice in OpenFileMode, so assign Mode before this
         // property when setting both.
-        if (value == InvalidPathAction.CreateDirectory && opPropMode == FilePickerMode.OpenFileMode)
+        if (value == InvalidPathAction.CreateDirectory && opPropMode == FilePickerMode.OpenFile)
           return;
         this.opPrivEnumInvalidPathAction = value;
       }
@@ -1046,7 +1046,7 @@ namespace Optima.Common.View.WinForms.Controls
           case InvalidPathAction.Default:
             // Default resolves to ShowDialog in OpenFileMode and to CreateDirectory in the save
             // and folder modes.
-            pathAction = this.opPropMode == FilePickerMode.OpenFileMode ? InvalidPathAction.ShowDialog : InvalidPathAction.CreateDirectory;
+            pathAction = this.opPropMode == FilePickerMode.OpenFile ? InvalidPathAction.ShowDialog : InvalidPathAction.CreateDirectory;
             break;
           default:
             pathAction = this.opPrivEnumInvalidPathAction;
@@ -1064,8 +1064,8 @@ namespace Optima.Common.View.WinForms.Controls
         FilePickerMode opPropMode = this.opPropMode;
         switch (opPropMode)
         {
-          case FilePickerMode.OpenFileMode:
-          case FilePickerMode.SaveFileMode:
+          case FilePickerMode.OpenFile:
+          case FilePickerMode.SaveFile:
             // Returns what the dialog last held, not the text currently in the editor. Folder mode
             // always returns exactly one entry.
             return ((FileDialog) this.opPropCommonDialog).FileNames;
@@ -1095,7 +1095,7 @@ namespace Optima.Common.View.WinForms.Controls
     {
      // Only in SaveFileMode, with a DefaultExt set and a path that has no extension. For example,
      // "C:\out\report" with DefaultExt "csv" becomes "C:\out\report.csv".
-     if(Mode == FilePickerMode.SaveFileMode && !string.IsNullOrEmpty(this.DefaultExt))
+     if(Mode == FilePickerMode.SaveFile && !string.IsNullOrEmpty(this.DefaultExt))
       {
         if (!System.IO.Path.HasExtension(this.SelectedPath))
         {
@@ -1145,7 +1145,7 @@ namespace Optima.Common.View.WinForms.Controls
         // Existence is checked only when ValidatePathExistsCore allows it and the value is
         // non-empty. OpenFileMode needs the file itself to exist, locally or on the terminal
         // client.
-        if (this.opPropMode == FilePickerMode.OpenFileMode)
+        if (this.opPropMode == FilePickerMode.OpenFile)
         {
           if (ModeUcRd)
           {
@@ -1161,7 +1161,7 @@ namespace Optima.Common.View.WinForms.Controls
           // SaveFileMode checks the parent folder, and ChooseDirectoryMode checks the value
           // itself. parentPath is overwritten with the folder tested, which is the folder
           // CreateDirectory would create below.
-          bool validFolderOnly = this.opPropMode == FilePickerMode.ChooseDirectoryMode;
+          bool validFolderOnly = this.opPropMode == FilePickerMode.ChooseDirectory;
           var newPathAfterCut = validFolderOnly ? val : parentPath;
           newPathAfterCut = newPathAfterCut ?? string.Empty;
           parentPath = newPathAfterCut;
@@ -1280,8 +1280,8 @@ namespace Optima.Common.View.WinForms.Controls
       string str = e.EditValue.ToString();
       switch (this.opPropMode)
       {
-        case FilePickerMode.OpenFileMode:
-        case FilePickerMode.SaveFileMode:
+        case FilePickerMode.OpenFile:
+        case FilePickerMode.SaveFile:
           e.DisplayText = Path.GetFileName(str);
           break;
       }

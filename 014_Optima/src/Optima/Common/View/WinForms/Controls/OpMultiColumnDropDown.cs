@@ -14,7 +14,6 @@ namespace Optima.Common.View.WinForms.Controls
   using DevExpress.XtraEditors.Repository;
 
   using Optima.Common.View.WinForms.Controls.Infrastructure;
-  using Optima.Common.View.WinForms.Controls.EnterValidation;
   using Optima.Common.View.WinForms.Design;
   using Optima.Common.View.WinForms.Design.Editors;
 

@@ -34,6 +34,7 @@ using Optima.Common.Logic.Asp;
 using IInnerControlHost = InnerControls.IInnerControlHost;
 using OpPopupButton = Priteno.Common.View.WinForms.Controls.OpPopupButton;
 using OpPopupContainer = Priteno.Common.View.WinForms.Controls.OpPopupContainer;
+using HaMagFilePickerResources = Priteno.Common.View.WinForms.ViewResources.HaMagFilePickerResources;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]

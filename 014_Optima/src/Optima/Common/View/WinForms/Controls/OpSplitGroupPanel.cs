@@ -11,7 +11,7 @@ namespace Optima.Common.View.WinForms.Controls
     [ToolboxItem(false)]
     public class OpSplitGroupPanel : DevExpress.XtraEditors.SplitGroupPanel, IGlobalResourceBackgroundImage
     {
-        private readonly Infrastructure.OpImageFromGlobalResourceManager imgManager;
+        private readonly Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager imgManager;
 
         private string imageRemoteResourceKey;
         private bool scaled = false;
@@ -23,7 +23,7 @@ namespace Optima.Common.View.WinForms.Controls
         public OpSplitGroupPanel(OpSplitContainerControl owner)
             : base(owner)
         {
-            imgManager = Infrastructure.OpImageFromGlobalResourceManager.Instance;
+            imgManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager.Instance;
 
             imageRemoteResourceKey = null;
         }

@@ -22,6 +22,11 @@ namespace Optima.Common.View.WinForms.Controls {
     private OpInnerFlowLayoutPanel innerPanel;
     private bool readOnly;
 
+    /// <summary>
+    /// Whether the stamp lays out its added sections itself (OpStempelControlWithLayout turns it on).
+    /// </summary>
+    public virtual bool ExtraHandlingOnControlAddedEnabled => false;
+
     public OpStempelControl() {
       stempel = null;
       components = null;

@@ -18,9 +18,7 @@ namespace Optima.Common.View.WinForms.Controls
 {
     using Optima.Common.View.WinForms.Controls.Infrastructure;
     using Optima.Common.View.WinForms.Controls.TreeLists;
-    using Optima.Common.View.WinForms.Controls.TreeLists.Options.Column;
     using Optima.Common.View.WinForms.Settings;
-    using Optima.Common.View.WinForms.Utils;
 
     /// <summary>
     /// Column that keeps extra per-column data for sorting, styling and record-set editing, and

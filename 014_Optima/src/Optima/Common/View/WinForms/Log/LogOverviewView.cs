@@ -17,6 +17,12 @@ namespace Optima.Common.View.WinForms.Log {
 	public class LogOverviewView : LogView, ILogOverviewView {
 		private readonly LogOverviewPresenter presenter;
 
+		/// <summary>The wait cursor over the form while the presenter works.</summary>
+		public bool WorkCursor {
+			get { return UseWaitCursor; }
+			set { UseWaitCursor = value; }
+		}
+
 		private System.ComponentModel.IContainer components = null;
 		private OpLabel uxAutoNamedLabel1;
 		private OpTreeSublist uxBrowseQueue;

@@ -9,7 +9,6 @@ using System.Threading;
 using Optima.Common.Helpers;
 using System.Windows.Forms;
 using Common;
-using Common.View;
 using DevExpress.Data;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -321,6 +320,65 @@ namespace Optima.Common.View.WinForms.Login {
             haspServerTextBox.Visible = false;
             uxChangeKeyServerButton.Visible = false;
             uxIgnoreOtherKeyServerSettingsPanel.Visible = false; // tę panelkę trzeba schować specjalnie, bo ona jest w osobnej flow panelce
+        }
+
+        /// <summary>
+        /// KeyServer falls back to Server when the key server box is empty or shows the
+        /// placeholder, so both cases count as the configuration database server.
+        /// </summary>
+        public bool KeyServerIsConfigServer
+        {
+            get { return String.Equals(KeyServer, Server, StringComparison.OrdinalIgnoreCase); }
+        }
+
+        /// <summary>
+        /// Permissions come with the modules chosen on the window; with none chosen nothing is known yet.
+        /// </summary>
+        public bool OperatorHasNoKnownPermissions
+        {
+            get { return GetSelectedModules().Count == 0; }
+        }
+
+        public void OnComError(System.Runtime.InteropServices.COMException exception)
+        {
+            ViewManager.ShowMessage(exception);
+        }
+
+        /// <summary>
+        /// The plan depends on the key server and number, the operator and the company: it is read
+        /// again, and the modules available in the key with it.
+        /// </summary>
+        public void RefreshActiveLicensePlan()
+        {
+            presenter.GetCurrentLicensePlan(true);
+            recalculateAvalaibleModules = true;
+        }
+
+        /// <summary>
+        /// The licence error shares the warning label of the module panel with the module update
+        /// error; the SQL password warning wins, as there.
+        /// </summary>
+        public void ShowLicenseErrorLabel(string message)
+        {
+            uxModulesUpdateErrorLabel.Text = message;
+            uxModulesUpdateErrorLabel.ToolTip = message;
+            if (!uxDefaultSQLPasswordErrorLabel.Visible)
+                uxModulesUpdateErrorLabel.Visible = true;
+        }
+
+        public void HideLicenseErrorLabel()
+        {
+            uxModulesUpdateErrorLabel.Visible = false;
+        }
+
+        /// <summary>
+        /// After another company is chosen its login data decides the modules again.
+        /// </summary>
+        public void ResetModules()
+        {
+            if (loginData != null)
+                SetModulesState();
+            recalculateAvalaibleModules = true;
         }
 
         public void SelectPassword()

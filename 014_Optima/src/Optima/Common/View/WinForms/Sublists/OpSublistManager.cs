@@ -1340,12 +1340,12 @@ public bool HandleDefaultItemOnDropDownButton {
   }
 }
 
-SearchStatePropertyMode searchStatePropertyInAllInterfaces = SearchStatePropertyMode.FirstImplementation;
+SearchStatePropertyMode searchStatePropertyInAllInterfaces = SearchStatePropertyMode.Default;
 /// <summary>
 /// Sposób wyszukiwania metody statycznej property State
 /// </summary>
 [
-DefaultValue(SearchStatePropertyMode.FirstImplementation),
+DefaultValue(SearchStatePropertyMode.Default),
 Category("Sublist"),
 Description("Sposób wyszukiwania właściwości State w obiekcie")
 ]

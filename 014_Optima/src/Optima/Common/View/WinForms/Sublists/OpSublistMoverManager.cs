@@ -10,6 +10,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic.Log;
 using CDNBase;
+using ListEventArgs = Optima.Common.View.Presenters.ListEventArgs;
 
 namespace Optima.Common.View.WinForms.Sublists
 {

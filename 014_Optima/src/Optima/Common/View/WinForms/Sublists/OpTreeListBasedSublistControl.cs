@@ -438,7 +438,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// </summary>
         [Category("Sublist")]
         [Description("Sposób dodawania")]
-        [DefaultValue(ListAddMode.AddOrWindow)]
+        [DefaultValue(ListAddMode.Form)]
         public ListAddMode DefaultAddMode
         {
             get { return this.SublistManager.DefaultAddMode; }
@@ -450,7 +450,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// </summary>
         [Category("Sublist")]
         [Description("Sposób edycji")]
-        [DefaultValue(ListEditMode.Edit)]
+        [DefaultValue(ListEditMode.Form)]
         public ListEditMode DefaultEditMode
         {
             get { return this.SublistManager.DefaultEditMode; }

@@ -375,7 +375,7 @@ namespace Optima.Common.View.WinForms.Sublists
       /// Sposób dodawania
       /// </summary>
       [Category("Sublist")]
-      [DefaultValue(ListAddMode.DialogWindow)]
+      [DefaultValue(ListAddMode.Form)]
       [Description("Sposób dodawania")]
       public ListAddMode DefaultAddMode
       {
@@ -388,7 +388,7 @@ namespace Optima.Common.View.WinForms.Sublists
       /// Sposób edycji
       /// </summary>
       [Category("Sublist")]
-      [DefaultValue(ListEditMode.DialogWindow)]
+      [DefaultValue(ListEditMode.Form)]
       [Description("Sposób edycji")]
       public ListEditMode DefaultEditMode
       {

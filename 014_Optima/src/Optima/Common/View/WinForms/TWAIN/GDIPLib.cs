@@ -103,7 +103,7 @@ namespace Optima.Common.View.WinForms.TWAIN
 			// In GDI+, a status of 0 means Ok. Any other status, or a zero handle, aborts the
 			// conversion.
 			if ( status != 0 || imgptr == IntPtr.Zero )
-                throw new Exception( Resources.Błąd_konwertowania_do_formatu_bitmap );
+                throw new Exception( Properties.Resources.Błąd_konwertowania_do_formatu_bitmap );
 
 			// Uchwyt do bitmapy GDI.
 			IntPtr hbmpptr = IntPtr.Zero;
@@ -111,7 +111,7 @@ namespace Optima.Common.View.WinForms.TWAIN
 			// HBITMAP and the GDI+ image can be released right after the copy.
 			status = GdipCreateHBITMAPFromBitmap( imgptr, ref hbmpptr, 0 );
 			if ( status != 0 || hbmpptr == IntPtr.Zero )
-                throw new Exception( Resources.Błąd_konwertowania_do_HBITMAP );
+                throw new Exception( Properties.Resources.Błąd_konwertowania_do_HBITMAP );
 
 			// Tworzenie nowego obiektu typu Bitmap.
 			Bitmap ret = Bitmap.FromHbitmap( hbmpptr );

@@ -18,7 +18,7 @@ using Optima.Common.Logic;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     [Optima.Common.Procedure(ProcedureId.PREW_EdytorWydru)]
-    [Optima.Common.View(ViewId.PREW_EdytorWydru)]
+    [View(ViewId.PREW_EdytorWydru)]
     public partial class ListaZestawowView : OpForm, IListaZestawowView
     {
         bool standardowy;

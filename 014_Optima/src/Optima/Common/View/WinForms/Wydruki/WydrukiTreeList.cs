@@ -58,6 +58,8 @@ namespace Optima.Common.View.WinForms.Wydruki
         bool isRefreshing = false;
         // Flaga do sprawdzania czy jest aktualnie otwarte okno edycji dla obiektu, żeby nie mozna na raz pracować na dwóch oknach
         bool isEditOpen = false;
+        // The second guard: the editors whose cancel handler is OnEditorCancelled (isEditOpen has its own handlers)
+        bool isEditOpen2 = false;
         bool isEditOpen2 = false;
 
         DXMenuItem menuNew;

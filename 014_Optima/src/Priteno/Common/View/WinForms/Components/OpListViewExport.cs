@@ -36,6 +36,7 @@ using OpRibbon = Optima.Common.View.WinForms.Controls.OpRibbon;
 using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
 using OpRibbonForm = Optima.Common.View.WinForms.OpRibbonForm;
 using ViewExportType = Optima.Common.View.WinForms.Components.ViewExportType;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Components
 {
 	/// <summary>
@@ -52,7 +53,7 @@ namespace Priteno.Common.View.WinForms.Components
 		private readonly AuthorizationManager _authorization;
 		private IExportableComponent _exportableComponent;
 		private RDPFile _rdpFile;
-		private static readonly ILog _log = log4net.LogManager.GetLogger(typeof(OpListViewExport));
+		private static readonly log4net.ILog _log = log4net.LogManager.GetLogger(typeof(OpListViewExport));
 		private readonly IRejestratorOperacji _rejestrator;
 		private System.ComponentModel.IContainer components;
 		private OpPopupMenu _exportPopupMenu;
@@ -353,7 +354,7 @@ namespace Priteno.Common.View.WinForms.Components
 		private bool CzyToOperatorCKLientTerminalowy()
 		{
 			// Any non-zero setting marks the operator as a terminal client.
-			return PritenoContext.Instance.PritenoAccess.Application.UseDataFromTerminalClient != 0;
+			return PritenoContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != 0;
 		}
 		#endregion
 

@@ -12,6 +12,7 @@ using IMoveContainer = Optima.Common.View.WinForms.Controls.IMoveContainer;
 using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
 using IReadOnlySupportExtended = Optima.Common.View.WinForms.Controls.IReadOnlySupportExtended;
 using OpFilterPanel = Optima.Common.View.WinForms.Controls.OpFilterPanel;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
   public static class ControlReadOnlyExtensions

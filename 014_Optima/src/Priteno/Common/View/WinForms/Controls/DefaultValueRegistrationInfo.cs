@@ -6,6 +6,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View;
 using Optima.Common;
 using OpLookupInPlaceEdit = Optima.Common.View.WinForms.Controls.OpLookupInPlaceEdit;
+using Optima.Common.View.WinForms.Controls.Infrastructure;
 namespace Priteno.Common.View.WinForms.Controls
 {
     public class DefaultValueRegistrationInfo : DefaultRegistrationInfo<Control, object>

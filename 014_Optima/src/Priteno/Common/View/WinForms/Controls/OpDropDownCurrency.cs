@@ -23,6 +23,7 @@ using Optima.Common.View;
 using Optima.Common;
 using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
 using IFilterElementControlWithRegisterChangedsTurnedOffOption = Optima.Common.View.WinForms.Controls.Infrastructure.IFilterElementControlWithRegisterChangedsTurnedOffOption;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
     /// <summary>
@@ -407,7 +408,7 @@ namespace Priteno.Common.View.WinForms.Controls
                 var config = context.ConfigService;
                 _symboleWalutInactive = config.SymboleWalutNieaktywnych;
 
-                string defaultCurrency = context.PritenoAccess.SystemCurrencySymbol;
+                string defaultCurrency = context.OptimaAccess.SystemCurrencySymbol;
 
                 List<string> symbolList = new List<string>(config.SymboleWalut);
                 // Inactive symbols are merged and sorted before SetValue moves the recent ones to
@@ -448,7 +449,7 @@ namespace Priteno.Common.View.WinForms.Controls
             else
             {
                 var context = PritenoContext.Instance;
-                string defaultCurrency = context.PritenoAccess.SystemCurrencySymbol;
+                string defaultCurrency = context.OptimaAccess.SystemCurrencySymbol;
                 // The system currency is taken out even when ShowDefaultCurrency is false, so in
                 // that case it is left out of the list entirely.
                 symbolSource.RemoveIfContains(defaultCurrency);

@@ -24,6 +24,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View;
 using Optima.Common;
 using OpMultiColumnDropDown = Optima.Common.View.WinForms.Controls.OpMultiColumnDropDown;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls {
 
 	/// <summary>

@@ -15,6 +15,7 @@ using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Desig
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
 using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

@@ -17,6 +17,7 @@ using System.Drawing;
 using Optima.Common.Logic;
 
 using IReadOnlySupport = Optima.Common.View.WinForms.Controls.IReadOnlySupport;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
 	/// <summary>

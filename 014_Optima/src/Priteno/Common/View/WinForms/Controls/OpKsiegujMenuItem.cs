@@ -8,6 +8,7 @@ using Optima.Common.View;
 using Optima.Common;
 using IListControl = Optima.Common.View.WinForms.Controls.IListControl;
 using OpKsiegujButton = Optima.Common.View.WinForms.Controls.OpKsiegujButton;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
   /// <summary>

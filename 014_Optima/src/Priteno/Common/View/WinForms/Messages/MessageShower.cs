@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Optima.Common;
 using Optima.Common.Exceptions;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Messages;

@@ -27,9 +27,9 @@ namespace Optima.Common.Logic.IBard24.Backup.Helpers
         /// </summary>
         public DataTable GetFirmsDataTable()
         {
-            object configDbName = optimaCtx.Data.FieldValueConverter.ConvertValue(OpIBard24BackupResources.ConfigDbName, persistable: false);
-            object baseDbDatabase = optimaCtx.Data.FieldValueConverter.ConvertValue(((IOptimaContext)optimaCtx).OptimaAccess?.ConfigDatabase?.Database, persistable: false);
-            object baseDbServer = optimaCtx.Data.FieldValueConverter.ConvertValue(((IOptimaContext)optimaCtx).OptimaAccess?.ConfigDatabase?.Server, persistable: false);
+            object configDbName = optimaCtx.Data.FieldValueConverter.ConvertValue(OpIBard24BackupResources.ConfigDbName, convertType: false);
+            object baseDbDatabase = optimaCtx.Data.FieldValueConverter.ConvertValue(((IOptimaContext)optimaCtx).OptimaAccess?.ConfigDatabase?.Database, convertType: false);
+            object baseDbServer = optimaCtx.Data.FieldValueConverter.ConvertValue(((IOptimaContext)optimaCtx).OptimaAccess?.ConfigDatabase?.Server, convertType: false);
 
             System.Text.StringBuilder sqlBuilder = new System.Text.StringBuilder();
             sqlBuilder.Append("SELECT [Baz_BazId], [Baz_Nazwa], [Baz_NazwaBazy], [Baz_NazwaSerwera] FROM [CDN].[Bazy] WHERE [Baz_Nieaktywna] = 0");
@@ -42,7 +42,7 @@ namespace Optima.Common.Logic.IBard24.Backup.Helpers
         public void AddFirmBackupTask(OpIBard24Connector connector, string serverName, string dbName, string scheduleTag)
         {
             var sqlServer = ServerNameHelper.GetSqlServerNameFromSqlAlias(serverName);
-            var vm_serverName = optimaCtx.Data.FieldValueConverter.ConvertValue(sqlServer, persistable: false);
+            var vm_serverName = optimaCtx.Data.FieldValueConverter.ConvertValue(sqlServer, convertType: false);
 
             var execSql = string.Format("SELECT [SBc_Uzytkownik], [SBc_Haslo], [SBc_NT] FROM [CDN].[SerwerBackup] WHERE [SBc_Serwer] = {0}", vm_serverName);
             var serversTable = optimaCtx.Data.SqlUtils.GetSqlDataTable(execSql, true);

@@ -106,7 +106,7 @@ namespace Optima.Common.Logic.Logistyka.Crm.OpeTasks
                 {
                     var obj = (IOpeZadanie) ((IAdoCollection) session.CreateObject("CDN.OpeListaZadan", null)).AddNew(null);
                     obj.OpeId = UserID;
-                    obj.BazaGUID = this.BazaGUID.PrepareForUniqueidentifierSqlFilter();
+                    obj.BazaGUID = GuidHelper.PrepareForUniqueidentifierSqlFilter(this.BazaGUID);
                     // The welcome task is due at the end of the current month.
                     obj.Termin = Today.ToMonthEnd();
                     obj.PokazTermin = (int) CheckBoxState.Unchecked;
@@ -257,7 +257,7 @@ namespace Optima.Common.Logic.Logistyka.Crm.OpeTasks
                 // Operator 0 is replaced by the logged-in operator. The saved record still uses
                 // the original operatorId.
                 if(zadanie.OpeId == 0) zadanie.OpeId = UserID; // nie można tworzyć zadań dla operatora „Brak”
-                zadanie.BazaGUID = bazaGUID.PrepareForUniqueidentifierSqlFilter();
+                zadanie.BazaGUID = GuidHelper.PrepareForUniqueidentifierSqlFilter(bazaGUID);
                 // The due date is moved to the end of its day.
                 zadanie.Termin = terminZadania.ToDayEnd();
                 zadanie.PokazTermin = (int)CheckBoxState.Unchecked;
@@ -279,7 +279,7 @@ namespace Optima.Common.Logic.Logistyka.Crm.OpeTasks
                         pz.OpeId = zadanie.OpeId;
                         pz.Termin = zadanie.Termin;
                         pz.PokazTermin = (int)CheckBoxState.Unchecked;
-                        pz.BazaGUID = bazaGUID.PrepareForUniqueidentifierSqlFilter();
+                        pz.BazaGUID = GuidHelper.PrepareForUniqueidentifierSqlFilter(bazaGUID);
                         // Subtask numbering starts at 1 for each task, independent of GetNextId.
                         pz.Lp = j++;
                         pz.Podzadanie = (int)CheckBoxState.Checked;
@@ -296,7 +296,7 @@ namespace Optima.Common.Logic.Logistyka.Crm.OpeTasks
                  
                 List<SqlParameter> procedureParameters = new List<SqlParameter>();
                 procedureParameters.Add(new SqlParameter("@szablonId", SqlDbType.Int) { Value = szablonId });
-                procedureParameters.Add(new SqlParameter("@bazaGuid", SqlDbType.VarChar) { Value = bazaGUID.PrepareForUniqueidentifierSqlFilter() });
+                procedureParameters.Add(new SqlParameter("@bazaGuid", SqlDbType.VarChar) { Value = GuidHelper.PrepareForUniqueidentifierSqlFilter(bazaGUID) });
                 procedureParameters.Add(new SqlParameter("@bazID", SqlDbType.Int) { Value = bazaId});
                 procedureParameters.Add(new SqlParameter("@opeID", SqlDbType.Int) { Value = operatorId});
                 procedureParameters.Add(new SqlParameter("@terminZadania", SqlDbType.DateTime) { Value = terminZadania});

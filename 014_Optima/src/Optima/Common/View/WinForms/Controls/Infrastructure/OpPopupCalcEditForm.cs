@@ -20,7 +20,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         /// </summary>
         private static readonly object valueChanged = new object();
         private readonly ICalcPopupEdit owner;
-        private CalculatorButton[] calcButtons;
+        private CalculatorButton[] calcButtons = new CalculatorButton[0];
         private CalcButtonType lastButtonType;
         #endregion
         #region Events declarations
@@ -32,6 +32,18 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         {
             add { Events.AddHandler(valueChanged, value); }
             remove { Events.RemoveHandler(valueChanged, value); }
+        }
+
+        #endregion
+        #region Constructors
+
+        /// <summary>
+        /// The owner edit is also the Tab handler when it implements ICalcPopupEdit (OpSpin does).
+        /// </summary>
+        public OpPopupCalcEditForm(PopupBaseEdit ownerEdit)
+            : base(ownerEdit)
+        {
+            owner = ownerEdit as ICalcPopupEdit;
         }
 
         #endregion
@@ -133,6 +145,20 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         {
             CalculatorButton btn = (CalculatorButton)sender;
             ApplyButtonClick(btn.ButtonType);
+        }
+
+        /// <summary>
+        /// Commits a pressed calculator key: keys the form types itself (digits, C, CE, minus) only
+        /// change the display; any other key (an operator, equals...) puts the shown result into the
+        /// owner edit.
+        /// </summary>
+        private void ApplyButtonClick(CalcButtonType type)
+        {
+            if (ButtonIsNotHandledByCustomLogic(type))
+            {
+                ApplyValue(DisplayValue);
+            }
+            lastButtonType = type;
         }
        #endregion
        #region Events

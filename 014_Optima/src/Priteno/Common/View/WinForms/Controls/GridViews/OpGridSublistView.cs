@@ -63,7 +63,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
   /// <summary>
   /// The OpGridSublistView view.
   /// </summary>
-  public class OpGridSublistView : Priteno.Common.View.WinForms.Controls.GridViews.OpGridViewBase, IEditInPlaceViewer, IColumnHider, IEditableDataViewer, IItemMenuProvider, IListItemManipulationDataViewer
+  public class OpGridSublistView : OpGridViewBase, IEditInPlaceViewer, IColumnHider, IEditableDataViewer, IItemMenuProvider, IListItemManipulationDataViewer
   {
 
     #region Fields

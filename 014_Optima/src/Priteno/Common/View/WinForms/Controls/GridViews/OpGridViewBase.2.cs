@@ -67,7 +67,11 @@ using OpTimeSpanEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infras
 using ServerModeGridDataAdapter = Optima.Common.View.WinForms.GridSupport.ServerModeGridDataAdapter;
 using Optima.Common.View.WinForms.ViewResources;
 using OpGridBaseViewInfo = Optima.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridBaseViewInfo;
-namespace Priteno.Common.View.WinForms.Controls.GridViews
+// The parts of OpGridViewBase that stood under the Priteno namespace; they join the Optima parts (one class).
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms;
+namespace Optima.Common.View.WinForms.Controls.GridViews
 {
 	/// <summary>
 	/// Klasa bazowa dla wszystkich widoków na GridView

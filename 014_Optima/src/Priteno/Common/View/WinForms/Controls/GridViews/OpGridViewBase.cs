@@ -38,7 +38,6 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms;
 using Optima.Common.View;
 using Optima.Common;
-using LocalizationStrings = Priteno.Common.View.WinForms.Controls.Infrastructure.LocalizationStrings;
 using Priteno.Common.View.WinForms.Settings.Customization;
 using DevExpress.Utils.KeyboardHandler;
 using DevExpress.XtraGrid.Columns.Implementations;
@@ -58,7 +57,6 @@ using GridAutoScroll;
 using App.GridData;
 using MailLinks;
 
-using CustomCursorInGridCellEventArgs = Optima.Common.View.WinForms.Controls.GridViews.CustomCursorInGridCellEventArgs;
 using CustomizableUnboundListDataHandler = Optima.Common.View.WinForms.Settings.Customization.ListCustomization.CustomizableUnboundListDataHandler;
 using DisplayMode = Optima.Common.View.WinForms.DisplayMode;
 using GridViewSelectionEventArgs = Optima.Common.View.WinForms.Controls.GridViews.GridViewSelectionEventArgs;
@@ -86,7 +84,11 @@ using OpGridBase = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBas
 using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 using OpGridFilterSummaryEventArgs = Optima.Common.View.WinForms.Controls.GridViews.OpGridFilterSummaryEventArgs;
 using OpTextBoxRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTextBoxRepositoryItem;
-namespace Priteno.Common.View.WinForms.Controls.GridViews
+// The parts of OpGridViewBase that stood under the Priteno namespace; they join the Optima parts (one class).
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms;
+namespace Optima.Common.View.WinForms.Controls.GridViews
 {
     public abstract partial class OpGridViewBase : GridView
         , IServerModeListDataViewer

@@ -19,6 +19,7 @@ using Optima.Common.View;
 using Optima.Common;
 using OpRichEditBorderShadingForm = Optima.Common.View.WinForms.Controls.Infrastructure.OpRichEditBorderShadingForm;
 using IFocusable = Optima.Common.View.WinForms.Controls.IFocusable;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

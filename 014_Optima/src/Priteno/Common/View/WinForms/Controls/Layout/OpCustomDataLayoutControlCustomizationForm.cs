@@ -16,6 +16,7 @@ using Optima.Common;
 using OpGridColumn = Optima.Common.View.WinForms.Controls.OpGridColumn;
 using OpGridListView = Optima.Common.View.WinForms.Controls.GridViews.OpGridListView;
 using OpListGrid = Optima.Common.View.WinForms.Controls.OpListGrid;
+using PritenoContext = Optima.Common.Logic.OptimaContext;
 namespace Priteno.Common.View.WinForms.Controls.Layout
 {
     /// <summary>

@@ -84,7 +84,11 @@ using ITreeListData = Optima.Common.View.WinForms.Controls.TreeLists.Data.ITreeL
 using ITreeNodeDragDropControl = Optima.Common.View.WinForms.Controls.ITreeNodeDragDropControl;
 using ListControlMultiSelectionChangedEventArgs = Optima.Common.View.WinForms.Controls.ListControlMultiSelectionChangedEventArgs;
 using OpTreeListColumn = Optima.Common.View.WinForms.Controls.OpTreeListColumn;
-namespace Priteno.Common.View.WinForms.Controls.TreeLists {
+// The part of OpTreeListBase that stood under the Priteno namespace; it joins the Optima parts (one class).
+using Priteno.Common.View.WinForms.Controls.TreeLists;
+using Priteno.Common.View.WinForms.Controls;
+using Priteno.Common.View.WinForms;
+namespace Optima.Common.View.WinForms.Controls.TreeLists {
     public abstract partial class OpTreeListBase : TreeList,
         IPersistDefaultSettings, ISettingVersionDependent, IGlobalResourceBackgroundImage, ITreeListControl, IListControl, IReadOnlySupport, ILayoutResetableView, IInitialableView,
         IEnterSensitiveControl, IApplyGlobalSettings, IEditableDataViewer, ICustomizableListControl, IColumnChoice,

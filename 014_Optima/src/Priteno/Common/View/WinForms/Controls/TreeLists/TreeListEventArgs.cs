@@ -7,7 +7,8 @@ using Optima.Common.View;
 using Optima.Common;
 using ListRowStyle = Optima.Common.View.WinForms.Controls.ListRowStyle;
 using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
-namespace Priteno.Common.View.WinForms.Controls.TreeLists
+// Stood under the Priteno namespace; joined to Optima.Common.View.WinForms.Controls.TreeLists, where OpTreeListBase and its callers read these.
+namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     /// <summary>
     /// Lets a handler see which node and data item a checkbox belongs to, and hide that checkbox.

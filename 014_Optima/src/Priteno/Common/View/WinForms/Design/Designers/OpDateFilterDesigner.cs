@@ -12,14 +12,14 @@ namespace Priteno.Common.View.WinForms.Design.Designers
     [System.ComponentModel.Localizable(false)]
     public class OpDateFilterDesigner : CustomizedParentControlDesigner
     {
-        Controls.OpDateFilter innerControl;
+        Optima.Common.View.WinForms.Controls.OpDateFilter innerControl;
 
         public override void Initialize(System.ComponentModel.IComponent component)
         {
             base.Initialize(component);
             // The component must be an OpDateFilter, because the next line dereferences the cast
             // result at once.
-            innerControl = component as Controls.OpDateFilter;
+            innerControl = component as Optima.Common.View.WinForms.Controls.OpDateFilter;
             innerControl.Load += InnerControl_Load;
 
             // Each child is exposed under the name given here, so the names must stay unique
@@ -66,7 +66,7 @@ namespace Priteno.Common.View.WinForms.Design.Designers
 
         internal class OpDateFilterActionList : System.ComponentModel.Design.DesignerActionList
         {
-             protected Controls.OpDateFilter dateFilter;
+             protected Optima.Common.View.WinForms.Controls.OpDateFilter dateFilter;
              private bool rangeVisible;
 
             /// <summary>
@@ -89,7 +89,7 @@ namespace Priteno.Common.View.WinForms.Design.Designers
                 : base(component)
             {
                 rangeVisible = false;
-                dateFilter = component as Controls.OpDateFilter;
+                dateFilter = component as Optima.Common.View.WinForms.Controls.OpDateFilter;
             }
 
             public override System.ComponentModel.Design.DesignerActionItemCollection GetSortedActionItems()

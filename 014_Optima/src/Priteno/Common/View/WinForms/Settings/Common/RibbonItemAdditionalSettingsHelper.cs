@@ -5,6 +5,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Controls.Ribbon;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Ribbon;
 

@@ -8,6 +8,12 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Operations
 		private int count;
 		private TreeListSummaryMode mode;
 
+		public OpTreeListOperationCalcSummaryCount(DevExpress.XtraTreeList.Columns.TreeListColumn column, SummaryItemType item, TreeListSummaryMode mode)
+			: base(column)
+		{
+			this.mode = mode;
+		}
+
 		public override void Execute(TreeListNode node)
 		{
 			// Each visible node that passes the mode filter counts once, whatever its cell value.

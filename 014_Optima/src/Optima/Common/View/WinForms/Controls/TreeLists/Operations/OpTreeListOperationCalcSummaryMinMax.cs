@@ -9,6 +9,15 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Operations
 	{
 		private TreeListSummaryMode mode;
 
+		/// <summary>
+		/// The summary kind chooses the comparison: Max keeps the greatest value, anything else the least.
+		/// </summary>
+		public OpTreeListOperationCalcSummaryMinMax(TreeListColumn column, SummaryItemType item, TreeListSummaryMode mode)
+			: base(column, item == SummaryItemType.Max)
+		{
+			this.mode = mode;
+		}
+
 		public override void Execute(TreeListNode node)
 		{
 			// Only nodes that pass the mode filter reach the base min/max comparison.

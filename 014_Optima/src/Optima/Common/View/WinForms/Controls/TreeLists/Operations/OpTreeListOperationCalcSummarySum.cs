@@ -11,6 +11,12 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Operations
 	{
 		protected TreeListSummaryMode mode;
 
+		public OpTreeListOperationCalcSummarySum(TreeListColumn column, SummaryItemType item, TreeListSummaryMode mode)
+			: base(column)
+		{
+			this.mode = mode;
+		}
+
 		public override void Execute(TreeListNode node)
 		{
 			if (SummaryNodeFilter.IsNodeIncluded(mode, node))

@@ -1,6 +1,10 @@
 using DevExpress.XtraGrid.Views.Grid;
 
-namespace Priteno.Common.View.WinForms.Controls.GridViews.Options
+// Stood under the Priteno namespace; joined to Optima.Common.View.WinForms.Controls.GridViews.Options, where OpGridViewBase reads it.
+using Priteno.Common.View.WinForms.Controls.GridViews.Options;
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using Priteno.Common.View.WinForms.Controls;
+namespace Optima.Common.View.WinForms.Controls.GridViews.Options
 {
     public class OpGridOptionsClipboardBase : GridOptionsClipboard
     {

@@ -1,7 +1,11 @@
 using DevExpress.XtraGrid.Views.Grid;
 using System.ComponentModel;
 
-namespace Priteno.Common.View.WinForms.Controls.GridViews.Options
+// Stood under the Priteno namespace; joined to Optima.Common.View.WinForms.Controls.GridViews.Options, where OpGridViewBase reads it.
+using Priteno.Common.View.WinForms.Controls.GridViews.Options;
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using Priteno.Common.View.WinForms.Controls;
+namespace Optima.Common.View.WinForms.Controls.GridViews.Options
 {
     public class OpGridOptionsFindBase : GridViewOptionsFind
     {

@@ -1,7 +1,11 @@
 using System.ComponentModel;
 using DevExpress.XtraGrid.Views.Grid;
 
-namespace Priteno.Common.View.WinForms.Controls.GridViews.Options
+// Stood under the Priteno namespace; joined to Optima.Common.View.WinForms.Controls.GridViews.Options, where OpGridViewBase reads it.
+using Priteno.Common.View.WinForms.Controls.GridViews.Options;
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using Priteno.Common.View.WinForms.Controls;
+namespace Optima.Common.View.WinForms.Controls.GridViews.Options
 {
     /// <summary>
     /// Klasa podstawowa dla klas opcji drukowania do ustawiania opcji w gridach

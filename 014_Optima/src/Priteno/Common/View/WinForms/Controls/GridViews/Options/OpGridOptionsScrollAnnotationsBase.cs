@@ -6,7 +6,11 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms;
 using Optima.Common.View;
 using Optima.Common;
-namespace Priteno.Common.View.WinForms.Controls.GridViews.Options
+// Stood under the Priteno namespace; joined to Optima.Common.View.WinForms.Controls.GridViews.Options, where OpGridViewBase reads it.
+using Priteno.Common.View.WinForms.Controls.GridViews.Options;
+using Priteno.Common.View.WinForms.Controls.GridViews;
+using Priteno.Common.View.WinForms.Controls;
+namespace Optima.Common.View.WinForms.Controls.GridViews.Options
 {
     public class OpGridOptionsScrollAnnotationsBase : GridOptionsScrollAnnotations
     {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsClipboardBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsClipboardBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for clipboard options; keeps the base defaults.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsEditFormBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsEditFormBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for edit-form options; keeps the base defaults.

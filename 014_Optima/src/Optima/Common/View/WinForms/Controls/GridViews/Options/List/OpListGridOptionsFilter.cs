@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsFilterBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsFilterBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for filter options; the grid view is passed through to the base class.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsFindBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsFindBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for find-panel options; keeps the base defaults.

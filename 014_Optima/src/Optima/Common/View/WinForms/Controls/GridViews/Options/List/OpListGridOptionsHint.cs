@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsHintBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsHintBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for hint options; keeps the base defaults.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsImageLoadBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsImageLoadBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for image-load options; keeps the base defaults.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsNavigationBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsNavigationBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for navigation options; keeps the base defaults.

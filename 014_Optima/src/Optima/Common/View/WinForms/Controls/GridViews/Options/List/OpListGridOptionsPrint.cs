@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsPrintBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsPrintBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
 	/// <summary>
 	/// List preset for print options; keeps the base defaults.

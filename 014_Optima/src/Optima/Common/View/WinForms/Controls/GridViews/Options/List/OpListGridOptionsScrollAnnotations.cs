@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OpGridOptionsScrollAnnotationsBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsScrollAnnotationsBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.List {
   /// <summary>
   /// List preset for scroll annotations; it must be bound to a full list view.

@@ -1,4 +1,3 @@
-using OpGridOptionsClipboardBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsClipboardBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for clipboard options; inherits the base settings unchanged.

@@ -1,4 +1,3 @@
-using OpGridOptionsEditFormBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsEditFormBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for edit-form options; keeps the base defaults.

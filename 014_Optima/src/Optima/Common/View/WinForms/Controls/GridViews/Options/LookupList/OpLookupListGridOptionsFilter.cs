@@ -1,4 +1,3 @@
-using OpGridOptionsFilterBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsFilterBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for filter options; the grid view is passed through to the base class.

@@ -1,4 +1,3 @@
-using OpGridOptionsFindBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsFindBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for find-panel options; inherits every base setting.

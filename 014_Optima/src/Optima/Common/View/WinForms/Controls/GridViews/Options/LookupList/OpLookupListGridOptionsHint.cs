@@ -1,4 +1,3 @@
-using OpGridOptionsHintBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsHintBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for hint options; keeps the base defaults.

@@ -1,4 +1,3 @@
-using OpGridOptionsImageLoadBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsImageLoadBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for image-load options; keeps the base defaults.

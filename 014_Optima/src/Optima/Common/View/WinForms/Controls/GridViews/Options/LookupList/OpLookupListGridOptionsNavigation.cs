@@ -1,4 +1,3 @@
-using OpGridOptionsNavigationBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsNavigationBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
 	/// <summary>
 	/// Lookup preset for navigation options; keeps the base defaults.

@@ -1,4 +1,3 @@
-using OpGridOptionsScrollAnnotationsBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsScrollAnnotationsBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.LookupList {
   /// <summary>
   /// Lookup preset for scroll annotations; it must be bound to a lookup-list view.

@@ -1,4 +1,3 @@
-using OpGridOptionsEditFormBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsEditFormBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for edit-form options; keeps the base behaviour unchanged under a

@@ -1,4 +1,3 @@
-using OpGridOptionsFilterBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsFilterBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for filter options; it passes the grid view it works on straight to the base

@@ -1,4 +1,3 @@
-using OpGridOptionsFindBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsFindBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for find-panel options; keeps the base defaults without any override.

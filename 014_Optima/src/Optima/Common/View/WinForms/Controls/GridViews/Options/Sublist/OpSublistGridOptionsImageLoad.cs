@@ -1,4 +1,3 @@
-using OpGridOptionsImageLoadBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsImageLoadBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for image-load options; inherits every setting from the base class as is.

@@ -1,4 +1,3 @@
-using OpGridOptionsNavigationBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsNavigationBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for navigation options; keeps the base behaviour unchanged.

@@ -1,4 +1,3 @@
-using OpGridOptionsPrintBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsPrintBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
 	/// <summary>
 	/// Sublist preset for print options; keeps the base defaults.

@@ -1,4 +1,3 @@
-using OpGridOptionsScrollAnnotationsBase = Priteno.Common.View.WinForms.Controls.GridViews.Options.OpGridOptionsScrollAnnotationsBase;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist {
   /// <summary>
   /// Sublist preset for scroll annotations; it must be bound to a sublist view, so it cannot be

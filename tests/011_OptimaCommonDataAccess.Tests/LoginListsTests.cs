@@ -1,0 +1,58 @@
+using System.Data;
+using System.Net;
+using Moq;
+using Npgsql;
+using Optima.Common;
+using Optima.Common.DataAccess;
+using Optima.Common.DataAccess.Common;
+using Optima.Common.DataAccess.Main;
+using Optima.Common.DataAccess.SqlClient;
+using Optima.Common.DataAccess.SqlClient.PgSql;
+using Xunit;
+
+namespace OptimaCommonDataAccess.Tests
+{
+    /// <summary>
+    /// The lists of the login window (operators, companies) over the configuration database made by
+    /// KonfigSchema.sql on PostgreSQL, filtered the way the login presenter filters them.
+    /// </summary>
+    public class LoginListsTests
+    {
+        private static PgSqlDataContext CreateConfigurationContext()
+        {
+            var server = new NpgsqlConnectionStringBuilder(PgSqlServer.ConfigurationConnectionString);
+            var connectionString = new CalrebexConnectionString($"NETPGSQL:{server.Database},{server.Host},NT=0").SqlConnectionString;
+            var credential = new OpDbCredential(server.Username, new NetworkCredential(string.Empty, server.Password).SecurePassword);
+            return new PgSqlDataContext(new Mock<IOptimaAccess>().Object, new OpDbSecureConnectionInfo(connectionString, credential));
+        }
+
+        [Fact]
+        public void CompanyList_LeavesOutCompaniesBarredToTheOperator()
+        {
+            using (var db = new NpgsqlConnection(PgSqlServer.ConfigurationConnectionString))
+            {
+                db.Open();
+                new NpgsqlCommand(@"INSERT INTO CDN.Operatorzy (Ope_Kod, Ope_Nazwisko) VALUES ('LISTY', 'Listy');
+                    INSERT INTO CDN.Bazy (Baz_Nazwa, Baz_RozmiarBazy) VALUES ('Listy otwarta', 12), ('Listy zakazana', 34), ('Listy nieaktywna', 56);
+                    UPDATE CDN.Bazy SET Baz_Nieaktywna = 1 WHERE Baz_Nazwa = 'Listy nieaktywna';
+                    INSERT INTO CDN.BazZakazy (BZa_OpeID, BZa_BazID) SELECT Ope_OpeID, Baz_BazID FROM CDN.Operatorzy, CDN.Bazy WHERE Ope_Kod = 'LISTY' AND Baz_Nazwa = 'Listy zakazana'", db).ExecuteNonQuery();
+            }
+            var context = CreateConfigurationContext();
+
+            var operators = new OpeListaLoginDataProvider(context);
+            DataRow oper = operators.GetFirstMatchingRow(new[] { "Ope_OpeId", "Ope_Kod" }, "Ope_Kod = 'LISTY'", new string[0]);
+            int operatorId = System.Convert.ToInt32(oper["Ope_OpeId"]);
+
+            var companies = new BazListaDataProvider(context, operatorId);
+            companies.ApplyDynamicFilters($"Baz_Nieaktywna = 0 AND Baz_BazID NOT In(Select BZa_BazID From CDN.BazZakazy Where BZa_OpeID = {operatorId})");
+
+            Assert.Equal(1, companies.GetTotalCount("Baz_Nazwa LIKE 'Listy%'"));
+            Assert.Equal("Listy otwarta", companies.GetFirstMatchingRow(new[] { "Baz_BazId", "Baz_Nazwa" }, "Baz_Nazwa LIKE 'Listy%'", new string[0])["Baz_Nazwa"]);
+
+            // Without the login's filter the barred company is listed with the size -1.
+            var all = new BazListaDataProvider(context, operatorId);
+            Assert.Equal(-1, System.Convert.ToInt32(all.GetFirstMatchingRow(new[] { "Baz_Nazwa", "Rozmiar" }, "Baz_Nazwa = 'Listy zakazana'", new string[0])["Rozmiar"]));
+            Assert.Equal(12, System.Convert.ToInt32(all.GetFirstMatchingRow(new[] { "Baz_Nazwa", "Rozmiar" }, "Baz_Nazwa = 'Listy otwarta'", new string[0])["Rozmiar"]));
+        }
+    }
+}
