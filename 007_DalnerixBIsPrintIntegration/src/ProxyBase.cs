@@ -34,6 +34,17 @@ namespace Dalnerix.BI.sPrint.Integration
         }
 
         /// <summary>
+        /// CustomData with the licence server added under LicenseInfo.CustomDataKey (a new dictionary when the caller
+        /// gave none), for the constructors that take a LicenseInfo.
+        /// </summary>
+        protected static Dictionary<string, object> WithLicense(Dictionary<string, object> customData, LicenseInfo licenseInfo)
+        {
+            Dictionary<string, object> data = customData ?? new Dictionary<string, object>();
+            data[LicenseInfo.CustomDataKey] = licenseInfo;
+            return data;
+        }
+
+        /// <summary>
         /// This is the version of this client assembly. TypeFactory uses its Major number to pick a
         /// compatible integration DLL.
         /// </summary>

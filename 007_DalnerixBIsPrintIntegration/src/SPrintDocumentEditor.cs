@@ -29,6 +29,12 @@ namespace Dalnerix.BI.sPrint.Integration
             _encryptedReport = encryptedReport;
         }
 
+        /// <summary>The same editor, with the licence server handed on to the backend in CustomData.</summary>
+        public SPrintDocumentEditor(SPrintInstallation installation, ClientInfo clientInfo, LicenseInfo licenseInfo, string reportId, string userId, Func<byte[], Task<bool>> reportSaveCallback, byte[] encryptedReport = null, ILogger logger = null, Options options = null, Dictionary<string, object> customData = null)
+            : this(installation, clientInfo, reportId, userId, reportSaveCallback, encryptedReport, logger, options, WithLicense(customData, licenseInfo))
+        {
+        }
+
         public ICollection<DatabaseConnectionInfo> GetConnections()
         {
             return GetTarget().GetConnections();

@@ -16,6 +16,12 @@ namespace Dalnerix.BI.sPrint.Integration
             _encryptedReport = encryptedReport;
         }
 
+        /// <summary>The same preview, with the licence server handed on to the backend in CustomData.</summary>
+        public SPrintDocumentPreview(SPrintInstallation installation, ClientInfo clientInfo, LicenseInfo licenseInfo, byte[] encryptedReport, ILogger logger = null, Options options = null, Dictionary<string, object> customData = null)
+            : this(installation, clientInfo, encryptedReport, logger, options, WithLicense(customData, licenseInfo))
+        {
+        }
+
         /// <summary>
         /// This call and the other getters share one cached target. Only OpenPreviewReport resets
         /// it.

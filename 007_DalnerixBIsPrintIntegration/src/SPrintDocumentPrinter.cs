@@ -22,6 +22,12 @@ namespace Dalnerix.BI.sPrint.Integration
             _encryptedReport = encryptedReport;
         }
 
+        /// <summary>The same printer, with the licence server handed on to the backend in CustomData.</summary>
+        public SPrintDocumentPrinter(SPrintInstallation installation, ClientInfo clientInfo, LicenseInfo licenseInfo, string reportId, string userId, byte[] encryptedReport, ILogger logger = null, Options options = null, Dictionary<string, object> customData = null)
+            : this(installation, clientInfo, reportId, userId, encryptedReport, logger, options, WithLicense(customData, licenseInfo))
+        {
+        }
+
         public string GetSqlQuery()
         {
             return GetTarget().GetSqlQuery();
@@ -51,6 +57,14 @@ namespace Dalnerix.BI.sPrint.Integration
         {
             var result = await PerformMainActionWithRetry(target => target.PrintToFile(packageModification, outFilePath));
             return result;
+        }
+
+        /// <summary>Prints to a file of the given format; the backend gets the format in CustomData under "FileFormat".</summary>
+        public Task<OperationResult> PrintToFile(PackageModification packageModification, string outFilePath, FileFormat fileFormat)
+        {
+            if (CustomData != null)
+                CustomData["FileFormat"] = fileFormat;
+            return PrintToFile(packageModification, outFilePath);
         }
 
         protected override ISPrintDocumentPrinter GetTargetCore()

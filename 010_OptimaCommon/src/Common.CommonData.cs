@@ -122,10 +122,12 @@ namespace Optima.Common
         // Named by callers with no number: in order after the existing ones.
         FX = 48,
         ModuleAktywnyFK = 49,
-        // Names 011 uses for the modules above (PrimaModul gives Bills and Deklaracje the SRW and DET codes).
-        Bills = Serwis,
-        Deklaracje = Detal,
-        Cdn_CRM = CRM,
+        // Named by 013's LoginPresenter with no number: in order after the existing ones (no alias: ModuleCollection maps
+        // modules to bytes by position, so every name needs a value of its own). Unknown is what PrimaModul.GetModule gives
+        // for a key module with no Module.
+        Arch = 50,
+        ObsUpr = 51,
+        Unknown = 52,
     }
 
     /// <summary>

@@ -66,7 +66,16 @@ namespace Optima.Common
         Bank = 0x0002,
         Urzad = 0x0005,
         Wspolnik = 0x0004,
-        Odbiorca = 0x0009
+        Odbiorca = 0x0009,
+        // Names 012's services use for the kinds above (MailSerialSender opens an Integrator as "CDN.Banki").
+        Unknown = None,
+        Customer = Kontrahent,
+        Employee = Pracownik,
+        Integrator = Bank,
+        // Named by callers with no number (switched on beside Pracownik, so a kind of its own): in order after the highest code.
+        Wspolpracownik = 0x000A,
+        Collaborator = Wspolpracownik,
+        PracownikZLiniiUmow = 0x000B,
     }
     /// <summary>
     /// Numbering starts at 1 and each later member adds one, so inserting a member mid-list

@@ -518,6 +518,15 @@ namespace Optima.Common
             return primaModulMap[module];
         }
 
+        /// <summary>The module primaModulMap gives the key module; Module.Unknown when it gives none.</summary>
+        public static Module GetModule(this PrimaModul primaModul)
+        {
+            foreach (var pair in primaModulMap)
+                if (pair.Value == primaModul)
+                    return pair.Key;
+            return Module.Unknown;
+        }
+
         public static Module[] GetPerpetualLicenseModulesForSubscriptionModule(this Module module)
         {
             // Modules with no entry give an empty array rather than null, so callers can iterate

@@ -5,7 +5,7 @@ namespace Optima.Common.View
 	/// <summary>
 	/// Lookup list built over a plain DataTable, whose id column is given by index.
 	/// </summary>
-	public interface ICallLookupGenericView : IProviderListView
+	public interface ICallLookupGenericView : IProviderListView, ILookupListView
 	{
 		int IDCol
 		{

@@ -10,6 +10,9 @@ namespace Optima.Common.View
     /// </summary>
     Form,//Formularz
     InPlace,//Edycja w miejscu na liście
-    Normal = Form // the name the 014 list forms use
+    Normal = Form, // the name the 014 list forms use
+    None = 2,//bez formularza (wyjście)
+    Lookup = Form, // the name ComListItemAddingEventArgs uses: the form itself saves the added item
+    FormView = Form, // the name 014's item lanralioy uses
   }
 }

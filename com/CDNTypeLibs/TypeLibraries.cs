@@ -196,3 +196,12 @@ namespace ICDNPrac.DataAccess
     {
     }
 }
+
+namespace cdnHelSchHelpers
+{
+    /// <summary>Export modes of the accounting schemes; no code numbers them, so in order.</summary>
+    public enum HelTyp
+    {
+        typEPT10 = 0
+    }
+}

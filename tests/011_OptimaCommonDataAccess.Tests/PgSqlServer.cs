@@ -28,7 +28,7 @@ namespace OptimaCommonDataAccess.Tests
 
         private static string CreateConfigurationDatabase()
         {
-            using (var admin = new NpgsqlConnection(AdminConnectionString))
+            using (var admin = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(AdminConnectionString) { Pooling = false }.ConnectionString))
             {
                 admin.Open();
                 Execute(admin, "DROP DATABASE IF EXISTS " + ConfigurationDatabase);
@@ -48,7 +48,7 @@ namespace OptimaCommonDataAccess.Tests
 
         private static string CreateCompanyDatabase()
         {
-            using (var admin = new NpgsqlConnection(AdminConnectionString))
+            using (var admin = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(AdminConnectionString) { Pooling = false }.ConnectionString))
             {
                 admin.Open();
                 Execute(admin, "DROP DATABASE IF EXISTS " + CompanyDatabase);

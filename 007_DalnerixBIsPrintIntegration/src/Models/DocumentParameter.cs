@@ -82,6 +82,11 @@ namespace Dalnerix.BI.sPrint.Integration.Models
     /// </summary>
     public class IntParameter : DocumentParameter
     {
+        /// <summary>A value given for the run: not read-only, null not allowed.</summary>
+        public IntParameter(string name, int? value) : this(name, value, false, false)
+        {
+        }
+
         public IntParameter(string name, int? value, bool isReadonly, bool allowNull) : base(name, ParameterType.Int64, value, isReadonly, allowNull)
         {
         }
@@ -94,6 +99,11 @@ namespace Dalnerix.BI.sPrint.Integration.Models
 
     public class StringParameter : DocumentParameter
     {
+        /// <summary>A value given for the run: not read-only, null not allowed.</summary>
+        public StringParameter(string name, string value) : this(name, value, false, false)
+        {
+        }
+
         public StringParameter(string name, string value, bool isReadonly, bool allowNull) : base(name, ParameterType.String, value, isReadonly, allowNull)
         {
         }
@@ -106,6 +116,11 @@ namespace Dalnerix.BI.sPrint.Integration.Models
 
     public class BoolParameter : DocumentParameter
     {
+        /// <summary>A value given for the run: not read-only, null not allowed.</summary>
+        public BoolParameter(string name, bool? value) : this(name, value, false, false)
+        {
+        }
+
         public BoolParameter(string name, bool? value, bool isReadonly, bool allowNull) : base(name, ParameterType.Boolean, value, isReadonly, allowNull)
         {
         }
@@ -118,6 +133,11 @@ namespace Dalnerix.BI.sPrint.Integration.Models
 
     public class DoubleParameter : DocumentParameter
     {
+        /// <summary>A value given for the run: not read-only, null not allowed.</summary>
+        public DoubleParameter(string name, double? value) : this(name, value, false, false)
+        {
+        }
+
         public DoubleParameter(string name, double? value, bool isReadonly, bool allowNull) : base(name, ParameterType.Double, value, isReadonly, allowNull)
         {
         }
@@ -130,6 +150,11 @@ namespace Dalnerix.BI.sPrint.Integration.Models
 
     public class DateTimeParameter : DocumentParameter
     {
+        /// <summary>A value given for the run: not read-only, null not allowed.</summary>
+        public DateTimeParameter(string name, DateTime? value) : this(name, value, false, false)
+        {
+        }
+
         public DateTimeParameter(string name, DateTime? value, bool isReadonly, bool allowNull) : base(name, ParameterType.DateTime, value, isReadonly, allowNull)
         {
         }

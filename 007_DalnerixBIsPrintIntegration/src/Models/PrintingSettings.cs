@@ -6,7 +6,7 @@ namespace Dalnerix.BI.sPrint.Integration.Models
         /// No validation is done here. The page range and number of copies are forwarded exactly as
         /// given.
         /// </summary>
-        public PrintingSettings(string printerName, MarginInfo margins, bool landscape, DuplexTypeInfo duplex, PrintRangeTypeInfo printRange, int fromPage, int toPage, bool collate, int copies, string paperSourceName)
+        public PrintingSettings(string printerName, MarginInfo margins, bool? landscape, DuplexTypeInfo duplex, PrintRangeTypeInfo printRange, int fromPage, int toPage, bool collate, int copies, string paperSourceName)
         {
             PrinterName = printerName;
             Margins = margins;
@@ -22,7 +22,8 @@ namespace Dalnerix.BI.sPrint.Integration.Models
 
         public string PrinterName { get; }
         public MarginInfo Margins { get; }
-        public bool Landscape { get; }
+        /// <summary>Null leaves the orientation saved in the report.</summary>
+        public bool? Landscape { get; }
         public DuplexTypeInfo Duplex { get; }
         public PrintRangeTypeInfo PrintRange { get; }
         public int FromPage { get; }
@@ -37,7 +38,13 @@ namespace Dalnerix.BI.sPrint.Integration.Models
         Default,
         Simplex,
         Vertical,
-        Horizontal
+        Horizontal,
+
+        // Names 012's DuplexConversions uses for the same settings.
+        Normal = Default,
+        SimplexWithTwoFacesInOnePage = Simplex,
+        DuplexFlipLongEdge = Vertical,
+        DuplexFlipShortEdge = Horizontal
     }
 
     public enum PrintRangeTypeInfo
@@ -45,6 +52,10 @@ namespace Dalnerix.BI.sPrint.Integration.Models
         AllPages,
         Selection,
         SomePages,
-        CurrentPage
+        CurrentPage,
+
+        // Names 012's DevicePrintingMappings uses for the same ranges.
+        All = AllPages,
+        Range = SomePages
     }
 }

@@ -178,6 +178,8 @@ namespace Optima.Common.Enums
 		#region SMS
 
 		OptimaSms = 1020,
+		/// <summary>Name 012 SmsSendingService uses for OptimaSms.</summary>
+		SMS = OptimaSms,
 		#endregion
 
 		#region Klasy

@@ -121,6 +121,12 @@ namespace Optima.Common.Helpers
 			return obj.GetType().InvokeMember(methodName, BindingFlags.InvokeMethod | InstanceFlags, null, obj, args);
 		}
 
+		/// <summary>Calls the method as type declares it (e.g. a base type's private method) on obj.</summary>
+		public static object InvokeMethod(Type type, object obj, string methodName, params object[] args)
+		{
+			return type.InvokeMember(methodName, BindingFlags.InvokeMethod | InstanceFlags, null, obj, args);
+		}
+
 		/// <summary>Calls the explicit implementation of interfaceType's method on obj (declared by type).</summary>
 		public static object InvokeExplicitMethod(Type type, Type interfaceType, object obj, string methodName, object[] args)
 		{

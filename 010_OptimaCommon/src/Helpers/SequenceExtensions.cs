@@ -44,6 +44,25 @@ namespace Optima.Common.Helpers
 			return default(T);
 		}
 
+		/// <summary>Every element of an untyped collection that matches, in order.</summary>
+		public static T[] FindAll<T>(this IEnumerable items, Predicate<T> match)
+		{
+			return items.Cast<T>().Where(item => match(item)).ToArray();
+		}
+
+		/// <summary>Position of the first element of an untyped collection that matches, -1 when none.</summary>
+		public static int IndexOf<T>(this IEnumerable items, Predicate<T> match)
+		{
+			int index = 0;
+			foreach (T item in items)
+			{
+				if (match(item))
+					return index;
+				index++;
+			}
+			return -1;
+		}
+
 		/// <summary>The elements of an untyped array (e.g. Enum.GetValues) as T[].</summary>
 		public static T[] ToArray<T>(this Array array)
 		{

@@ -41,6 +41,11 @@ namespace Optima.Common.Licensing
         Place = FenvoVex,
         PlacePlus = FenvoVexPlus,
         KasaBankPlacPlus = KasaBankPlus,
+        Administrator = Admin,
+        CashBank = KasaBank,
+        CashBankPlus = KasaBankPlus,
+        KH = KsiegaHandlowa,
+        KHPlus = KsiegaHandlowaPlus,
         // Named by callers with no number and meaning none of the licences above: in order after the existing flags,
         // skipping 1 << 30 (AddMyLicence's mark). No key or module grants them.
         AktywnyFK = 1L << 32,

@@ -7,6 +7,8 @@ namespace Optima.Common.Licensing
     {
         Full    = 0,
         ReadOnly = 1,
-        None    = 2
+        None    = 2,
+        /// <summary>Name callers (013 Presenter) use for None.</summary>
+        NoLicense = None
     }
 }

@@ -63,7 +63,21 @@ namespace Optima.Common.Licensing
         DodatkowyCRM    = 25110,
         DodatkowyKH     = 25120,
         DodatkowyOW     = 25130,
-        DodatkowyST     = 25150
+        DodatkowyST     = 25150,
+        // HR key modules 013's LoginPresenter names with no number: in order after DodatkowyST (25141..25144 are the
+        // installation options, not reused here). No key here reports them.
+        ZarzadzanieKapitalemLudzkim = 25151,
+        RCP = 25152,
+        Platnik = 25153,
+        PracownikHR = 25154,
+        AnalitykaHRStandard = 25155,
+        AnalitykaHRPremium = 25156,
+        OfertyPracyHR = 25157,
+        AnalitykaHRWynagrodzenia = 25158,
+        SwiadczeniaPracownicze = 25159,
+        KwestionariuszeHR = 25160,
+        SzkoleniaBHP = 25161,
+        PlanyUrlopoweHR = 25162
     }
 
     /// <summary>

@@ -21,12 +21,13 @@ namespace DatabaseConnectionMappings
 
             return new DatabaseConnectionInfo(
                 databaseInfo.Server,
+                port: null,
                 connectionTimeout: defaultQueryMS,
-                queryTimeout: defaultQueryMS,
-                providerName: null,
-                type: databaseInfo.UseIntegratedLogin ? DatabaseConnectionType.NT : DatabaseConnectionType.SQL,
+                commandTimeout: defaultQueryMS,
+                serviceName: null,
+                connectionType: databaseInfo.UseIntegratedLogin ? DatabaseConnectionType.MsSqlWindows : DatabaseConnectionType.MsSql,
                 credentials: databaseInfo.CreateDatabaseCredentials(),
-                initialCatalog: databaseInfo.Database
+                databaseName: databaseInfo.Database
             );
         }
     }

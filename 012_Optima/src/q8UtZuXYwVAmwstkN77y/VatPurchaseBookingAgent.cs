@@ -16,7 +16,7 @@ using Optima.Common.Logic.Log;
 using ProgressLogging;
 using SuggestedInvoices;
 
-namespace q8UtZuXYwVAmwstkN77y
+namespace VatPurchaseBooking
 {
     /// <summary>
     /// Operacja masowego ksiegowania faktur kosztowych (VAT zakupu) za pomoca agenta AI.
@@ -372,12 +372,12 @@ namespace q8UtZuXYwVAmwstkN77y
             };
         }
 
-        private static l9GFonXBdubBLhGicd4o.RegisterInvoice ToRegisterInvoice(SuggestedInvoice invoice) => new l9GFonXBdubBLhGicd4o.RegisterInvoice
+        private static App.Invoices.RegisterInvoice ToRegisterInvoice(SuggestedInvoice invoice) => new App.Invoices.RegisterInvoice
         {
             Id = invoice.VaNId,
             Rejestr = invoice.Registry,
             KategoriaId = invoice.CategoryId,
-            Kategoria = invoice.YhrXad3dekl(),
+            Kategoria = invoice.Category,
             Rodzaj = invoice.Rodzaj,
             Waluta = invoice.Waluta,
             RodzajTransakcji = invoice.Export,

@@ -27,9 +27,9 @@ namespace Optima.Common.View.Analizy
             base.InitManager(manager);
             // The first key column becomes the analysis's main key column; a manager with no key
             // columns leaves it as it was.
-            if (manager.KolumnyKlucza.Length != 0)
+            if (manager.KeyColumns.Length != 0)
             {
-                Analisis.NazwaKolumnyKluczaGlownego = manager.KolumnyKlucza[0];
+                Analisis.NazwaKolumnyKluczaGlownego = manager.KeyColumns[0];
             }
         }
     }

@@ -103,6 +103,15 @@ namespace Optima.Common.View.Login
             return string.IsNullOrEmpty(logowaniePomijajacePodanieHasla) || int.Parse(logowaniePomijajacePodanieHasla) == 0;
         }
 
+        /// <summary>
+        /// A company database converted elsewhere (by the administrator) is busy: the login then waits for it,
+        /// showing its message through the log manager (OptimaAccess.Login/ChangeCompany take it from the service).
+        /// </summary>
+        private void SetBusyMessageForAdministrator()
+        {
+            loginService.logManager = Context.LogManager;
+        }
+
         private bool CheckFirmStateAndConfigureConversionAction(IFirm firm)
         {
             switch (firm.State)
@@ -577,7 +586,7 @@ namespace Optima.Common.View.Login
             else
             {
                 OptimaMessage message = Context.MessageManager.GetMessage(OptimaMessageId.OperatorSelectionMustBeConfirmed);
-                message.Format(Resources.LoginPresenter_Dostep_do_listy_operatorow_zostal_zablokowany_przez_administratora);
+                message.Format(Properties.Resources.LoginPresenter_Dostep_do_listy_operatorow_zostal_zablokowany_przez_administratora);
                 Context.MessageShower.ShowMessage(message);
             }
         }
@@ -750,7 +759,7 @@ namespace Optima.Common.View.Login
                 currentLicensePlan = null;
                 Log.Error(ex);
                 if (ex.Message.Contains("master..xp_HASPGetKeyInfo2"))
-                    View.ShowLicenseErrorLabel(Resources.NieZnalezionoSerweraKlucza);
+                    View.ShowLicenseErrorLabel(Properties.Resources.NieZnalezionoSerweraKlucza);
                 else
                     View.ShowLicenseErrorLabel(ex.Message);
                 return LicensePlan.NoKeyLicensing;

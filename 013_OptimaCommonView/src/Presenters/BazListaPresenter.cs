@@ -11,7 +11,6 @@ using OptimaModule = Optima.Common.Module;
 
 using CDNBase;
 using Optima.Common;
-using OP = Optima.Common.DataAccess.Nodes;
 using Optima.Base.Abstractions.License;
 
 namespace Optima.Common.View.Presenters
@@ -83,9 +82,9 @@ namespace Optima.Common.View.Presenters
 
                 return
                     this.DataContext.Where.Condition(base.CustomFilter)
-                          .And.Equals("Baz_Nieaktywna", 0, AppendIf.No, this.View.ShowInactiveItems)
-                          .And.Condition(filter.ToString(), AppendIf.Yes, this.View.CheckProhibitions)
-                          .And.Condition(_FilterString, AppendIf.Yes, this.View.CheckProhibitions).ToString();
+                          .And.Equals("Baz_Nieaktywna", 0, AppendIf.IsFalse, this.View.ShowInactiveItems)
+                          .And.Condition(filter.ToString(), AppendIf.IsTrue, this.View.CheckProhibitions)
+                          .And.Condition(_FilterString, AppendIf.IsTrue, this.View.CheckProhibitions).ToString();
             }
         }
 

@@ -31,7 +31,7 @@ namespace Optima.Common.View.Presenters
 
         protected override ActionMode GetCurrentActionMode()
         {
-            return this.View.IsReadOnlyMode();
+            return this.View.GetActionMode();
         }
 
         public void AcceptItem()

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Common;
 using Optima.Common.Helpers;
 

@@ -24,7 +24,7 @@ namespace Optima.Common.View.Presenters
         internal Presenter(T view, bool isMainPresenter)
         {
             this.view_ = view;
-            this.isMainPresenter_ = isMainPresenter;
+            this.isMainPresenter = isMainPresenter;
             // Null when the view is not procedural; ProcedureId then reports None and the licence
             // and permission checks are skipped.
             this.proceduralView_ = view as IProceduralView;
@@ -225,7 +225,7 @@ namespace Optima.Common.View.Presenters
 
         internal bool IsMainPresenter()
         {
-            return this.isMainPresenter_;
+            return this.isMainPresenter;
         }
 
         /// <summary>
@@ -269,7 +269,7 @@ namespace Optima.Common.View.Presenters
         }
 
         private readonly T view_;
-        private readonly bool isMainPresenter_;
+        protected readonly bool isMainPresenter;
         private readonly IProceduralView proceduralView_;
     }
 }

@@ -4,7 +4,7 @@ namespace Optima.Common.View.ViewResources {
     ///   is missing from the first commit: written with the names its callers read, the texts in CommonViewResources.resx.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class CommonViewResources {
+    public class CommonViewResources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -13,7 +13,7 @@ namespace Optima.Common.View.ViewResources {
         internal CommonViewResources() {
         }
         
-        internal static global::System.Resources.ResourceManager ResourceManager {
+        public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     resourceMan = new global::System.Resources.ResourceManager("Optima.Common.View.ViewResources.CommonViewResources", typeof(CommonViewResources).Assembly);
@@ -22,21 +22,21 @@ namespace Optima.Common.View.ViewResources {
             }
         }
         
-        internal static global::System.Globalization.CultureInfo Culture {
+        public static global::System.Globalization.CultureInfo Culture {
             get { return resourceCulture; }
             set { resourceCulture = value; }
         }
         
-        internal static string allFiles => ResourceManager.GetString("allFiles", resourceCulture);
+        public static string allFiles => ResourceManager.GetString("allFiles", resourceCulture);
         
-        internal static string brakW => ResourceManager.GetString("brakW", resourceCulture);
+        public static string brakW => ResourceManager.GetString("brakW", resourceCulture);
         
-        internal static string questionU => ResourceManager.GetString("questionU", resourceCulture);
+        public static string questionU => ResourceManager.GetString("questionU", resourceCulture);
         
-        internal static string IWDStatusZamkniecieMiesiaca_Otwarty => ResourceManager.GetString("IWDStatusZamkniecieMiesiaca_Otwarty", resourceCulture);
+        public static string IWDStatusZamkniecieMiesiaca_Otwarty => ResourceManager.GetString("IWDStatusZamkniecieMiesiaca_Otwarty", resourceCulture);
         
-        internal static string IWDStatusZamkniecieMiesiaca_Zamkniety => ResourceManager.GetString("IWDStatusZamkniecieMiesiaca_Zamkniety", resourceCulture);
+        public static string IWDStatusZamkniecieMiesiaca_Zamkniety => ResourceManager.GetString("IWDStatusZamkniecieMiesiaca_Zamkniety", resourceCulture);
         
-        internal static string LoginPresenter_AutoRCP_Aplikacja_RCP_zostanie_uruchomiona => ResourceManager.GetString("LoginPresenter_AutoRCP_Aplikacja_RCP_zostanie_uruchomiona", resourceCulture);
+        public static string LoginPresenter_AutoRCP_Aplikacja_RCP_zostanie_uruchomiona => ResourceManager.GetString("LoginPresenter_AutoRCP_Aplikacja_RCP_zostanie_uruchomiona", resourceCulture);
     }
 }

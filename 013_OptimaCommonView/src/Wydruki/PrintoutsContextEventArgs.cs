@@ -21,7 +21,7 @@ namespace Optima.Common.View.Wydruki
         private string[] keyColumns = new string[0];
         private string genRapNewReportInitObjects = string.Empty;
         private string genRapContextAttribute = string.Empty;
-        private WydrukTypOkna windowType = WydrukTypOkna.WidocznyCiagly;
+        private WydrukTypOkna windowType = WydrukTypOkna.Inne;
         private IList<string> genRapSecurityAccessibleAttributes;
         private IList<string> genRapSecurityForbiddenObjects;
         private IDictionary<string, string> genRapSecurityObligatoryFilters;
@@ -36,9 +36,9 @@ namespace Optima.Common.View.Wydruki
         public PrintoutsContextEventArgs(IPrintingView view)
           : base(view)
         {
-            // Only a view set to Raport selects the reports kind. Every other printout type falls
+            // Only a view set to the additional functions selects that kind. Every other printout type falls
             // back to Wydruki.
-            this.printoutsKinds = view.SelectedPrintoutType == RodzajWydruku.Raport ? RodzajeWydrukow.Raporty : RodzajeWydrukow.Wydruki;
+            this.printoutsKinds = view.SelectedPrintoutType == RodzajWydruku.FunkcjaDodatkowa ? RodzajeWydrukow.TylkoFunkcjeDodatkowe : RodzajeWydrukow.Wydruki;
             this.smsTemplateId = 0;
         }
 

@@ -251,6 +251,25 @@ namespace CDNBase
 
         public int UILCID { get; set; }
 
+        /// <summary>
+        /// The working day (Monday to Friday) Days working days from Date: the date itself if it is one and Days is 0,
+        /// otherwise searching back (Backward non-zero) or forward.
+        /// </summary>
+        public DateTime GetWorkingDay(DateTime Date, int Backward, int Days)
+        {
+            int step = Backward != 0 ? -1 : 1;
+            DateTime day = Date.Date;
+            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
+                day = day.AddDays(step);
+            for (int i = 0; i < Days; i++)
+            {
+                day = day.AddDays(step);
+                while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
+                    day = day.AddDays(step);
+            }
+            return day;
+        }
+
         public string UILanguage { get; set; }
 
         // The key (HASP) and the key server: no key exists here, so every answer refuses.
@@ -276,6 +295,12 @@ namespace CDNBase
         public string HASPKeyNumberEx
         {
             get { return string.Empty; }
+        }
+
+        /// <summary>The key's number as KSeF is told it: the same (no) key.</summary>
+        public string KSeFKeyNumber
+        {
+            get { return HASPKeyNumberEx; }
         }
 
         public int HASPOptions

@@ -1,4 +1,5 @@
 // The program's own COM library CDNBase, written from its .NET callers: application, login and database interfaces.
+using System;
 using System.Runtime.InteropServices;
 
 namespace CDNBase
@@ -39,6 +40,7 @@ namespace CDNBase
         void Create();
         void Restore(string FileName, int Replace);
         void RestoreStdPrintouts();
+        void RestoreStdAnalyses();
     }
 
     /// <summary>A company database registered in the configuration database (CDN.Bazy).</summary>
@@ -113,12 +115,14 @@ namespace CDNBase
         int FirstRun { get; }
         int UILCID { get; set; }
         string UILanguage { get; set; }
+        DateTime GetWorkingDay(DateTime Date, int Backward, int Days);
 
         string HASPServerCommandLine { get; set; }
         string HASPKeyServer { get; }
         int HASPKeyState { get; }
         string HASPErrorDesc { get; }
         string HASPKeyNumberEx { get; }
+        string KSeFKeyNumber { get; }
         int HASPOptions { get; }
         string HASPUserName { get; }
         IPeriod HASPKeySubscriptionPeriod { get; }

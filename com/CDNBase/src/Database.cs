@@ -220,6 +220,11 @@ namespace CDNBase
         {
         }
 
+        /// <summary>Puts the standard analyses back from the set the installation ships; none is installed with this build.</summary>
+        public void RestoreStdAnalyses()
+        {
+        }
+
         /// <summary>The identifier the server gives the configuration database.</summary>
         public string GUID
         {

@@ -365,6 +365,7 @@ namespace DevExpress.Utils
             var p = owner.PointToClient(screenPosition);
             Tip.Show(text, owner, p, autoPopDelay > 0 ? autoPopDelay : 5000);
             shownOn = owner;
+            activeController = this;
         }
         public void ShowHint(string toolTip) => ShowHint(new ToolTipControllerShowEventArgs { ToolTip = toolTip });
         public void ShowHint(string toolTip, Point screenPosition) => ShowHint(new ToolTipControllerShowEventArgs { ToolTip = toolTip }, screenPosition);
@@ -373,10 +374,19 @@ namespace DevExpress.Utils
         public void ShowHint(string toolTip, ToolTipLocation location, Point screenPosition) => ShowHint(new ToolTipControllerShowEventArgs { ToolTip = toolTip, ToolTipLocation = location }, screenPosition);
 
         private Control shownOn;
+        /// <summary>The controller whose hint is on screen.</summary>
+        private static ToolTipController activeController;
         public void HideHint()
         {
             if (toolTip != null && shownOn != null && !shownOn.IsDisposed) toolTip.Hide(shownOn);
             shownOn = null;
+            if (activeController == this) activeController = null;
+        }
+        /// <summary>Takes the hint window down; with destroy, its window is released too (made again on the next hint).</summary>
+        private void DestroyToolWindow(bool destroy)
+        {
+            HideHint();
+            if (destroy) { toolTip?.Dispose(); toolTip = null; }
         }
 
         public ToolTipControllerShowEventArgs CreateShowArgs() => new ToolTipControllerShowEventArgs();

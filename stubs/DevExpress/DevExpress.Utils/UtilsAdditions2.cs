@@ -237,7 +237,8 @@ namespace DevExpress.Skins.XtraForm
     {
         public FormCaptionButton(FormCaptionButtonKind kind) { Kind = kind; Action = (FormCaptionButtonAction)Enum.Parse(typeof(FormCaptionButtonAction), kind == FormCaptionButtonKind.Pin || kind == FormCaptionButtonKind.None ? "None" : kind.ToString()); }
         public FormCaptionButtonKind Kind { get; }
-        public FormCaptionButtonAction Action { get; set; }
+        private FormCaptionButtonAction action;
+        public FormCaptionButtonAction Action { get => action; set => action = value; }
         public bool Inactive { get; set; }
         /// <summary>Sets the action of a maximize/restore button from the window state.</summary>
         public void UpdateAction(IntPtr handle)
@@ -311,7 +312,8 @@ namespace DevExpress.Skins.XtraForm
         public FormCaptionButtonKind HotButton { get; protected set; }
         public FormCaptionButtonKind PressedButton { get; protected set; }
         public Rectangle CaptionBounds => new Rectangle(0, 0, Owner?.Width ?? 0, SystemInformation.CaptionHeight);
-        public Rectangle TextBounds { get; protected set; }
+        private Rectangle textBounds;
+        public Rectangle TextBounds { get => textBounds; protected set => textBounds = value; }
         public ObjectPainter ButtonPainter { get; } = new ObjectPainter();
         protected Rectangle GetCaptionClient(Rectangle caption) => caption;
         /// <summary>Repaints the non-client area (caption, frame) of a window.</summary>

@@ -64,6 +64,7 @@ namespace DevExpress.Data.Helpers
         /// <summary>The list-source row shown at a visible index (-1 past the end).</summary>
         public virtual int GetListSourceIndex(int index) => index >= 0 && index < rows.Count ? rows[index] : -1;
         public IEnumerable<int> GetRows() => rows;
+        internal List<int> RowList => rows;
     }
 
     /// <summary>A mapper over an explicit list of list-source rows: visible index start+i shows row visible[i].</summary>

@@ -16,7 +16,10 @@ namespace DevExpress.XtraEditors
     public partial class BaseEdit : BaseControl
     {
         private readonly RepositoryItem properties;
-        private object editValue, oldEditValue;
+        /// <summary>The value and the one before it (subclasses may set them silently).</summary>
+        protected object fEditValue, fOldEditValue;
+        /// <summary>Set while the editor is being disposed.</summary>
+        protected bool fDisposing;
         private bool isModified, lockEditValueChanged;
         private string errorText = string.Empty;
         private Image errorIcon;
@@ -40,7 +43,7 @@ namespace DevExpress.XtraEditors
 
         [Browsable(false)] public InplaceType InplaceType { get; set; } = InplaceType.Standalone;
         [Browsable(false)] public virtual bool IsEditorActive => ContainsFocus;
-        [Browsable(false)] public object OldEditValue => oldEditValue;
+        [Browsable(false)] public object OldEditValue => fOldEditValue;
         [Browsable(false)] public new BaseEditViewInfo ViewInfo => Properties.OwnerEdit == this ? CreateViewInfo() : null;
         protected virtual BaseEditViewInfo CreateViewInfo() => EditorRegistrationInfo.Default.Editors[EditorTypeName]?.CreateViewInfo(Properties) ?? new BaseEditViewInfo(Properties);
 
@@ -54,15 +57,15 @@ namespace DevExpress.XtraEditors
         [Bindable(true), RefreshProperties(RefreshProperties.All), DefaultValue(null), Localizable(true)]
         public virtual object EditValue
         {
-            get => editValue;
+            get => fEditValue;
             set
             {
-                if (CompareEditValue(editValue, value)) return;
-                var e = new ChangingEventArgs(editValue, value);
+                if (CompareEditValue(fEditValue, value)) return;
+                var e = new ChangingEventArgs(fEditValue, value);
                 OnEditValueChanging(e);
                 if (e.Cancel) { OnEditValueChangingCanceled(); return; }
-                oldEditValue = editValue;
-                editValue = e.NewValue;
+                fOldEditValue = fEditValue;
+                fEditValue = e.NewValue;
                 OnEditValueChanged();
             }
         }
@@ -70,7 +73,7 @@ namespace DevExpress.XtraEditors
         protected virtual bool CompareEditValue(object a, object b) => Equals(a, b) || (a == null || a is DBNull) && (b == null || b is DBNull) && (a == null) == (b == null);
 
         /// <summary>Sets the value without raising the change events.</summary>
-        protected void SetEditValueCore(object value) { oldEditValue = editValue; editValue = value; OnEditValueSetSilently(); }
+        protected void SetEditValueCore(object value) { fOldEditValue = fEditValue; fEditValue = value; OnEditValueSetSilently(); }
         protected virtual void OnEditValueSetSilently() { }
         protected virtual void OnEditValueChangingCanceled() { }
 
@@ -247,6 +250,7 @@ namespace DevExpress.XtraEditors
 
         protected override void Dispose(bool disposing)
         {
+            fDisposing = true;
             if (disposing) { errorProvider?.Dispose(); errorProvider = null; }
             base.Dispose(disposing);
         }

@@ -74,15 +74,17 @@ namespace DevExpress.XtraEditors
         protected override PopupBaseForm CreatePopupForm() => new PopupCalcEditForm(this);
     }
 
-    public partial class TimeEdit
+    public partial class TextEdit
     {
-        /// <summary>Steps the time up or down; true when it changed.</summary>
+        /// <summary>Steps the value up or down (as the Up/Down keys and spin buttons do); true when it was handled.</summary>
         protected virtual bool DoSpin(bool isUp)
         {
             var e = new SpinEventArgs(isUp);
             OnSpin(e);
             return e.Handled;
         }
+        /// <summary>Shows the edit value's text in the text box again.</summary>
+        protected void UpdateMaskBoxDisplayText() => UpdateDisplayText();
     }
 
     public partial class BaseEdit

@@ -10,7 +10,7 @@ namespace DevExpress.XtraEditors.Repository
     public partial class RepositoryItem
     {
         /// <summary>The brick a printed cell of this editor is: its display text, aligned and bordered as the cell asks.</summary>
-        public virtual IVisualBrick GetBrick(PrintCellHelperInfo info)
+        public virtual VisualBrick GetBrick(PrintCellHelperInfo info)
         {
             var sides = (info.PrintHorzLines ? BorderSide.Top | BorderSide.Bottom : BorderSide.None) | (info.PrintVertLines ? BorderSide.Left | BorderSide.Right : BorderSide.None);
             var appearance = info.Appearance;

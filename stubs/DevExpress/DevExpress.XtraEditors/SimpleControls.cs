@@ -432,6 +432,9 @@ namespace DevExpress.XtraEditors
         public event GroupCaptionCustomDrawEventHandler CustomDrawCaption;
 
         protected int CaptionHeight => showCaption ? CaptionFont.Height + 6 : 0;
+        /// <summary>Where the group's caption and client area lie (computed from the current size).</summary>
+        protected DevExpress.Utils.Drawing.GroupObjectInfoArgs ViewInfo =>
+            new DevExpress.Utils.Drawing.GroupObjectInfoArgs { Caption = Text, ShowCaption = showCaption, AppearanceCaption = AppearanceCaption, CaptionBounds = new Rectangle(0, 0, Width, CaptionHeight), ControlClientBounds = DisplayRectangle };
         protected internal int GetTextTopLine() => showCaption ? (CaptionHeight + CaptionFont.Height) / 2 : 0;
         protected internal int GetTextBottomLine() => GetTextTopLine() + CaptionFont.Height;
         protected internal int GetTextLeftLine() => 4 + (CaptionImageOptions.Image != null ? CaptionImageOptions.Image.Width + 4 : 0);

@@ -16,8 +16,33 @@ namespace DevExpress.XtraGrid
 {
     /// <summary>The grid: holds a data source, the views that present it and the repository of in-place editors.</summary>
     [ToolboxItem(true)]
-    public class GridControl : DevExpress.XtraEditors.Container.EditorContainer, ISupportInitialize
+    public class GridControl : DevExpress.XtraEditors.Container.EditorContainer, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
+        /// <summary>Printed as a table in the detail area: the main view's visible column captions, then one line per row
+        /// with the cells' display texts; the column widths are scaled to the page width.</summary>
+        void DevExpress.XtraPrinting.IBasePrintable.CreateArea(string areaName, DevExpress.XtraPrinting.IBrickGraphics graph)
+        {
+            if (areaName != "Detail" || !(mainView is ColumnView view) || graph == null) return;
+            var cols = view.VisibleColumns.Cast<GridColumn>().ToList();
+            if (cols.Count == 0) return;
+            float total = cols.Sum(c => (float)Math.Max(c.Width, 5));
+            float pageWidth = graph is DevExpress.XtraPrinting.BrickGraphics g && g.ClientPageSize.Width > 0 ? g.ClientPageSize.Width : total;
+            float scale = pageWidth / total, rowHeight = Font.Height + 6, y = 0;
+            void Line(Func<GridColumn, string> text, bool header)
+            {
+                float x = 0;
+                foreach (var c in cols)
+                {
+                    float w = Math.Max(c.Width, 5) * scale;
+                    var brick = new DevExpress.XtraPrinting.TextBrick(DevExpress.XtraPrinting.BorderSide.All, 1, Color.Gray, header ? Color.LightGray : Color.Transparent, Color.Black) { Text = text(c) ?? string.Empty };
+                    graph.DrawBrick(brick, new RectangleF(x, y, w, rowHeight));
+                    x += w;
+                }
+                y += rowHeight;
+            }
+            Line(c => c.GetCaption(), true);
+            for (int row = 0; row < view.RowCount; row++) Line(c => view.GetRowCellDisplayText(row, c), false);
+        }
         public const int InvalidRowHandle = int.MinValue;
         public const int NewItemRowHandle = int.MinValue + 1;
         public const int AutoFilterRowHandle = int.MinValue + 2;

@@ -68,7 +68,8 @@ namespace DevExpress.XtraTreeList
         [Browsable(false)] public TreeListAutoFilterNode AutoFilterNode => autoFilterNode ?? (autoFilterNode = new TreeListAutoFilterNode(new TreeListNodes(this)));
         protected bool IsIniting => IsLoading;
         protected bool IsUnboundLoad => unboundLoadCount > 0;
-        [Browsable(false)] public bool IsFocusedNodeDataModified { get; private set; }
+        private bool isFocusedNodeDataModified;
+        [Browsable(false)] public bool IsFocusedNodeDataModified { get => isFocusedNodeDataModified; private set => isFocusedNodeDataModified = value; }
         internal void SetFocusedNodeModified(bool value) => IsFocusedNodeDataModified = value;
         /// <summary>Whether a visible row is the auto filter row (there is none).</summary>
         protected bool IsFilterRow(int visibleIndex) => false;

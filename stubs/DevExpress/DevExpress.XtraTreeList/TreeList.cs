@@ -110,6 +110,21 @@ namespace DevExpress.XtraTreeList
         protected virtual TreeListVirtualDataHelper CreateVirtualDataHelper() => new TreeListVirtualDataHelper(this);
         protected internal TreeListVirtualDataHelper VirtualDataHelper => virtualDataHelper ?? (virtualDataHelper = CreateVirtualDataHelper());
 
+        /// <summary>While above zero, a change of the binding context does not reload the data source.</summary>
+        private int lockUpdateDataSource;
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            if (lockUpdateDataSource == 0 && dataSource != null && !IsLoading) RefreshDataSource();
+        }
+        /// <summary>Measures the columns again and redraws them.</summary>
+        private void RefreshColumnsDataInfo() => LayoutChanged();
+        /// <summary>Sorts the nodes again by the sorted columns.</summary>
+        private void RefreshSortColumns()
+        {
+            if (SortedColumns.Count > 0) Sort(nodes, true, true);
+        }
+
         protected virtual void DoDataSourceChanged()
         {
             if (IsLoading) return;

@@ -59,6 +59,15 @@ namespace Optima.Core.Abstractions
         void UnlockApplication();
         void LockApplication(int applicationLock);
     }
+
+    public static class OptimaApplicationExtensions
+    {
+        /// <summary>True when the application runs in CIV mode (Application.CIV non-zero), as IOptimaAccess.CIV reads it.</summary>
+        public static bool IsCivOn(this IOptimaApplication optimaApplication)
+        {
+            return optimaApplication.Application != null && optimaApplication.Application.CIV != 0;
+        }
+    }
 }
 
 namespace Optima.Core.COM

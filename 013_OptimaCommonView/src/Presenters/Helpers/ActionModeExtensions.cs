@@ -9,7 +9,7 @@ namespace Optima.Common.View.Presenters.Helpers
         /// Outside lookup mode the list edits; a lookup returns one item or a catalogue, depending
         /// on whether many may be accepted.
         /// </summary>
-        internal static ActionMode GetComListFormActionMode(this ILookupListView listView)
+        internal static ActionMode GetActionMode(this ILookupListView listView)
         {
             if (!listView.LookupMode)
             {
@@ -31,7 +31,7 @@ namespace Optima.Common.View.Presenters.Helpers
         /// <summary>
         /// Only window views map their edit mode; any other view mode opens as preview.
         /// </summary>
-        internal static ActionMode GetComEditorFormActionMode(this IEditView editView)
+        internal static ActionMode GetActionMode(this IEditView editView)
         {
             switch (editView.ViewMode)
             {

@@ -44,7 +44,7 @@ namespace Optima.Common.View.Presenters.ListEventArgs
         /// In lookup mode the edit view itself is saved; otherwise the separately passed savable
         /// view is used.
         /// </summary>
-        internal ISavableView LookupView { get { return (AddMode == ListAddMode.Lookup) ? EditView : _saveView; } }
+        internal ISavableView SavableView { get { return (AddMode == ListAddMode.Lookup) ? EditView : _saveView; } }
         public IEditCollectionItemView EditView
         {
             get { return (IEditCollectionItemView)base.EditView; }
@@ -103,7 +103,7 @@ namespace Optima.Common.View.Presenters.ListEventArgs
         /// <summary>
         /// Starts at -1 until a caller assigns a count.
         /// </summary>
-        internal int referenceCount { get { return _referenceCount; } set { _referenceCount = value; } }
+        internal int CollectionItemIndex { get { return _referenceCount; } set { _referenceCount = value; } }
         /// <summary>
         /// Kolekcja przekazywana do widoku edycji
         /// </summary>

@@ -18,6 +18,11 @@ namespace Optima.Common.View.Presenters.ListEventArgs
         /// <summary>
         /// Closed tells handlers whether the edit view was closed when the event was raised.
         /// </summary>
+        public ComListItemEditedEventArgs(ComListItemEditingEventArgs e, SavedEventArgs args)
+            : this(e.EditView, e.EditCause, e.EditMode, e.ListItem, e.Session, e.Collection, e.CollectionItem, e.Item, e.Parameter, args.ViewClosed)
+        {
+        }
+
         public ComListItemEditedEventArgs(IEditCollectionItemView editView, EditCause editCause, ListEditMode editMode, object listItem, IAdoSession session, ICollection collection, object collectionItem , object item, object parameter, bool closed)
             : base(editView, editCause, editMode, listItem, parameter, closed)
         {

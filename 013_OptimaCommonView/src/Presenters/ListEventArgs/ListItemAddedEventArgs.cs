@@ -36,6 +36,11 @@ namespace Optima.Common.View.Presenters.ListEventArgs
 
         private readonly object parameter;
 
+		public BasicListItemAddedEventArgs(BasicListItemAddingEventArgs e, SavedEventArgs args)
+			: this(e.EditView, e.AddCause, e.AddMode, e.ListItem, args.ViewClosed, e.AddingSerial, e.Parameter)
+		{
+		}
+
 		protected BasicListItemAddedEventArgs(IEditView editView, AddCause addCause, ListAddMode addMode, object listItem, bool viewClosed, bool addingSerial, object parameter)
 		{
 			this.editView = editView;
@@ -337,6 +342,11 @@ namespace Optima.Common.View.Presenters.ListEventArgs
 
 		private readonly object parameter;
 
+		public BasicListItemEditedEventArgs(BasicListItemEditingEventArgs e, SavedEventArgs args)
+			: this(e.EditView, e.EditCause, e.EditMode, e.ListItem, e.Parameter, args.ViewClosed)
+		{
+		}
+
 		public BasicListItemEditedEventArgs(IEditView editView, EditCause editCause, ListEditMode listEditMode, object listItem, object parameter, bool viewClosed)
 		{
 			this.editView = editView;
@@ -615,6 +625,11 @@ namespace Optima.Common.View.Presenters.ListEventArgs
 		/// -1 stands for no index. The constructor always overwrites it with the value passed in.
 		/// </summary>
 		private readonly int itemIndex = -1;
+
+		public ComListItemAddedEventArgs(ComListItemAddingEventArgs e, SavedEventArgs args)
+			: this(e.EditView, e.AddCause, e.AddMode, e.ListItem, e.Session, e.Collection, e.CollectionItem, e.Item, e.CollectionItemIndex, args.ViewClosed, e.AddingSerial, e.Parameter)
+		{
+		}
 
 		protected ComListItemAddedEventArgs(IEditCollectionItemView editView, AddCause addCause, ListAddMode addMode, object listItem, IAdoSession session, ICollection collection, object collectionItem, object item, int itemIndex, bool closed, bool addingSerial, object parameter)
 			: base(editView, addCause, addMode, listItem, closed, addingSerial, parameter)

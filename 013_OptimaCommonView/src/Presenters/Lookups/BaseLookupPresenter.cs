@@ -3,7 +3,7 @@ namespace Optima.Common.View.Presenters.Lookups
   using System;
   using System.Linq.Expressions;
   using CDNBase;
-  using Helpers;
+  using Optima.Common.Helpers;
   using View.Lookups;
 
   public class BaseLookupPresenter<T> : Presenter<T>, ILookupPresenter

@@ -11,6 +11,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		Config = 1,           // uruchomienie konfiguracji wydruków
 		GenRapConfig = 2,  // uruchomienie wydruków generatora raportów
 		ListPrintouts = 3,  // uruchomienie wydruków grupowych
-		AutomaticFunction = 4  // wydruk uruchamiany automatycznie bez interakcji z użytkownikiem
+		AutomaticFunction = 4,  // wydruk uruchamiany automatycznie bez interakcji z użytkownikiem
+		DocumentEdit = 5  // wydruk z formularza dokumentu (PrintoutEventArgs odświeża wtedy dane)
 	}
 }

@@ -112,21 +112,26 @@ namespace DevExpress.Data
         public bool IsDesc { get; }
     }
 
+    /// <summary>The list-source row of each visible index, as its mapper gives it (a mapper may answer a negative row for an
+    /// index it leaves out).</summary>
     public partial class VisibleListSourceRowCollection
     {
-        private readonly List<int> rows = new List<int>();
-        public int VisibleRowCount => rows.Count;
-        public int GetListSourceRow(int visibleIndex) => visibleIndex >= 0 && visibleIndex < rows.Count ? rows[visibleIndex] : -1;
-        public int GetVisibleIndex(int listSourceRow) => rows.IndexOf(listSourceRow);
-        internal void Reset(IEnumerable<int> order) { rows.Clear(); rows.AddRange(order); }
+        private DevExpress.Data.Helpers.VisibleToSourceRowsMapper _Mapper = new DevExpress.Data.Helpers.VisibleToSourceRowsMapper();
+        private List<int> Rows => _Mapper.RowList;
+        public int VisibleRowCount => _Mapper.Count;
+        public int GetListSourceRow(int visibleIndex) => visibleIndex >= 0 && visibleIndex < _Mapper.Count ? _Mapper.GetListSourceIndex(visibleIndex) : -1;
+        public int GetVisibleIndex(int listSourceRow) => Rows.IndexOf(listSourceRow);
+        internal void Reset(IEnumerable<int> order) => _Mapper = new DevExpress.Data.Helpers.VisibleToSourceRowsMapper(order);
         internal void Move(int from, int to)
         {
+            var rows = Rows;
             if (from < 0 || from >= rows.Count || to < 0 || to >= rows.Count || from == to) return;
             int row = rows[from]; rows.RemoveAt(from); rows.Insert(to, row);
         }
         public void ForceNonIdentity() { }
         /// <summary>A copy of the row order.</summary>
-        public VisibleListSourceRowCollection CloneThatWouldBeForSureModifiedAndOrForgottenBeforeAnythingHappensToOriginal() { var c = new VisibleListSourceRowCollection(); c.rows.AddRange(rows); return c; }
+        public VisibleListSourceRowCollection CloneThatWouldBeForSureModifiedAndOrForgottenBeforeAnythingHappensToOriginal() =>
+            new VisibleListSourceRowCollection { _Mapper = new DevExpress.Data.Helpers.VisibleToSourceRowsMapper(_Mapper.GetRows()) };
     }
 
     /// <summary>The rows of a list source (IList, DataTable/DataView, IListSource) with their column values.</summary>
@@ -213,7 +218,8 @@ namespace DevExpress.Data
     /// <summary>Rows in display order (sorted by the sort info); row handles are the visible indexes.</summary>
     public partial class BaseGridController : DataControllerBase
     {
-        private readonly VisibleListSourceRowCollection visibleRows = new VisibleListSourceRowCollection();
+        private VisibleListSourceRowCollection visibleListSourceRows = new VisibleListSourceRowCollection();
+        private VisibleListSourceRowCollection visibleRows => visibleListSourceRows;
         private DataColumnSortInfoCollection sortInfo = new DataColumnSortInfoCollection(null, 0);
         private string filterExpression = string.Empty;
         private int sortUpdateCount;
@@ -331,8 +337,10 @@ namespace DevExpress.Data
         /// <summary>The summary of a field over the visible rows; rows without a value count in Count and Average unless SummariesIgnoreNullValues.</summary>
         public object CalcSummary(SummaryItemType type, string fieldName)
         {
-            var values = Enumerable.Range(0, VisibleCount).Select(i => GetRowValue(i, fieldName)).Where(v => v != null && !(v is DBNull)).ToList();
-            int rows = SummariesIgnoreNullValues ? values.Count : VisibleCount;
+            // Visible rows the row mapper leaves out (a negative list-source row) do not count.
+            var counted = Enumerable.Range(0, VisibleCount).Where(i => visibleListSourceRows.GetListSourceRow(i) >= 0).ToList();
+            var values = counted.Select(i => GetRowValue(i, fieldName)).Where(v => v != null && !(v is DBNull)).ToList();
+            int rows = SummariesIgnoreNullValues ? values.Count : counted.Count;
             switch (type)
             {
                 case SummaryItemType.Count: return rows;

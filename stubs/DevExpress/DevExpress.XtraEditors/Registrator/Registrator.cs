@@ -123,7 +123,7 @@ namespace DevExpress.XtraEditors.Registrator
             Register("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit), typeof(PictureEditViewInfo), new PictureEditPainter(), EditImageIndexes.PictureEdit);
             Register("HyperLinkEdit", typeof(HyperLinkEdit), typeof(RepositoryItemHyperLinkEdit), typeof(HyperLinkEditViewInfo), new ButtonEditPainter(), EditImageIndexes.HyperLinkEdit);
             Register("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar), typeof(ProgressBarViewInfo), new ProgressBarPainter(), EditImageIndexes.ProgressBar);
-            Register("ColorEdit", typeof(ColorEdit), typeof(RepositoryItemColorEdit), typeof(ColorEditViewInfo), new ButtonEditPainter(), EditImageIndexes.ColorEdit);
+            Register("ColorEdit", typeof(ColorEdit), typeof(RepositoryItemColorEdit), typeof(ColorEditViewInfo), new ColorEditPainter(), EditImageIndexes.ColorEdit);
             Register("FontEdit", typeof(FontEdit), typeof(RepositoryItemFontEdit), typeof(ComboBoxViewInfo), new ButtonEditPainter(), EditImageIndexes.FontEdit);
             Register("ZoomTrackBarControl", typeof(ZoomTrackBarControl), typeof(RepositoryItemZoomTrackBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.ZoomTrackBar);
         }

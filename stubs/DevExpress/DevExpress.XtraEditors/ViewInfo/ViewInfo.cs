@@ -337,6 +337,8 @@ namespace DevExpress.XtraEditors.Drawing
     public partial class TextEditPainter : BaseEditPainter { }
     public partial class MemoEditPainter : TextEditPainter { }
     public partial class ButtonEditPainter : TextEditPainter { }
+    /// <summary>Paints a colour editor as a button editor (the swatch is the text box's back colour).</summary>
+    public partial class ColorEditPainter : ButtonEditPainter { }
     public partial class ImageComboBoxEditPainter : ButtonEditPainter { }
     public partial class LookUpEditPainter : ButtonEditPainter { public static void DrawListFocusRectangle(Graphics g, Rectangle r) => ControlPaint.DrawFocusRectangle(g, r); }
     public partial class CheckEditPainter : BaseEditPainter { }

@@ -136,6 +136,8 @@ namespace DevExpress.XtraTab
     /// <summary>The tab control: TabPages holds every page; the WinForms tab headers show the visible ones.</summary>
     public partial class XtraTabControl : TabControl, IXtraTab, ISupportInitialize
     {
+        /// <summary>Where the pages lie (the tab control's display rectangle).</summary>
+        protected DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo ViewInfo => new DevExpress.XtraTab.ViewInfo.BaseTabControlViewInfo(this);
         Control IXtraTab.OwnerControl => this;
         private readonly XtraTabPageCollection pages;
         private XtraTabPage lastSelected;
@@ -305,6 +307,13 @@ namespace DevExpress.XtraTab
 
 namespace DevExpress.XtraTab.ViewInfo
 {
+    /// <summary>The areas of a tab control.</summary>
+    public class BaseTabControlViewInfo
+    {
+        public BaseTabControlViewInfo(XtraTabControl owner) { Owner = owner; }
+        public XtraTabControl Owner { get; }
+        public System.Drawing.Rectangle PageClientBounds => Owner.DisplayRectangle;
+    }
     public enum XtraTabHitTest { None, PageHeader, PageHeaderButtons, PageClient, PageClientBounds, HeaderButtons }
 
     public partial class XtraTabHitInfo

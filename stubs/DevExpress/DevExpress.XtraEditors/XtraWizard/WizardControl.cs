@@ -437,10 +437,14 @@ namespace DevExpress.XtraWizard
         }
 
         public void BeginInit() => initCount++;
+        /// <summary>Ends the designer's initialisation: the first page is selected; the wizard is loaded (OnLoaded) once its
+        /// window exists, here when it already does, else when it is created.</summary>
         public void EndInit()
         {
             if (initCount == 0 || --initCount > 0) return;
-            OnLoaded();
+            if (selectedPage == null && Pages.Count > 0) ChangePage(Pages[0], Direction.Forward);
+            else UpdateButtons();
+            if (IsHandleCreated && !loaded) OnLoaded();
         }
         protected virtual void OnLoaded()
         {
@@ -451,7 +455,7 @@ namespace DevExpress.XtraWizard
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (!loaded) OnLoaded();
+            if (!loaded && !IsLoading) OnLoaded();
         }
     }
 

@@ -201,8 +201,16 @@ namespace DevExpress.XtraGrid.Columns
         public virtual int GroupIndex
         {
             get => groupIndex;
-            set { if (groupIndex == value) return; groupIndex = value; view?.ColumnGroupIndexChanged(); }
+            set
+            {
+                if (groupIndex == value) return;
+                if (groupIndex < 0 && value >= 0) sortedBeforeGrouping = sortOrder != ColumnSortOrder.None;
+                else if (value < 0) sortedBeforeGrouping = false;
+                groupIndex = value; view?.ColumnGroupIndexChanged();
+            }
         }
+        /// <summary>Whether the column was already sorted when it was grouped.</summary>
+        private bool sortedBeforeGrouping;
         internal void SetGroupIndexCore(int value) => groupIndex = value;
         public void Group() => GroupIndex = view?.GroupCount ?? 0;
         public void UnGroup() => GroupIndex = -1;

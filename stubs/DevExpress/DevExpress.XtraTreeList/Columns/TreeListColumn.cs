@@ -222,6 +222,9 @@ namespace DevExpress.XtraTreeList.Columns
         [DefaultValue(AutoFilterCondition.Default)] public virtual AutoFilterCondition AutoFilterCondition { get; set; }
         [DefaultValue(true)] public virtual bool AllowFilter { get; set; } = true;
         [DefaultValue(true)] public virtual bool AllowAutoFilter { get; set; } = true;
+        // Designer hooks of AutoFilterCondition (subclasses that override the property call them by reflection).
+        private bool ShouldSerializeAutoFilterCondition() => AutoFilterCondition != AutoFilterCondition.Default;
+        private void ResetAutoFilterCondition() => AutoFilterCondition = AutoFilterCondition.Default;
     }
 
     /// <summary>The tree's columns; adding or removing one tells the tree.</summary>

@@ -38,6 +38,9 @@ namespace DevExpress.XtraGrid.Views.Base
         [DefaultValue(true)] public virtual bool KeepFocusedRowOnUpdate { get => keepFocusedRowOnUpdate; set => Set(ref keepFocusedRowOnUpdate, value, nameof(KeepFocusedRowOnUpdate)); }
         [DefaultValue(false)] public virtual bool AutoFocusNewRow { get => autoFocusNewRow; set => Set(ref autoFocusNewRow, value, nameof(AutoFocusNewRow)); }
         [DefaultValue(EditorShowMode.Default)] public virtual EditorShowMode EditorShowMode { get => editorShowMode; set => Set(ref editorShowMode, value, nameof(EditorShowMode)); }
+        private DefaultBoolean allowAddRows = DefaultBoolean.Default, allowDeleteRows = DefaultBoolean.Default;
+        [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AllowAddRows { get => allowAddRows; set => Set(ref allowAddRows, value, nameof(AllowAddRows)); }
+        [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AllowDeleteRows { get => allowDeleteRows; set => Set(ref allowDeleteRows, value, nameof(AllowDeleteRows)); }
     }
 
     public class ColumnViewOptionsView : ViewBaseOptions

@@ -42,11 +42,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         private bool autoExpandAllGroups, allowFixedGroups, copyToClipboardWithColumnHeaders = true,
             smartVertScrollBar = true, allowPartialGroups, allowPixelScrolling;
         private GridEditingMode editingMode = GridEditingMode.Default;
-        private DefaultBoolean allowAddRows = DefaultBoolean.Default, allowDeleteRows = DefaultBoolean.Default;
         public GridOptionsBehavior() { }
         public GridOptionsBehavior(ColumnView view) { }
-        [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AllowAddRows { get => allowAddRows; set => Set(ref allowAddRows, value, nameof(AllowAddRows)); }
-        [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AllowDeleteRows { get => allowDeleteRows; set => Set(ref allowDeleteRows, value, nameof(AllowDeleteRows)); }
         [DefaultValue(false)] public virtual bool AutoExpandAllGroups { get => autoExpandAllGroups; set => Set(ref autoExpandAllGroups, value, nameof(AutoExpandAllGroups)); }
         [DefaultValue(GridEditingMode.Default)] public virtual GridEditingMode EditingMode { get => editingMode; set => Set(ref editingMode, value, nameof(EditingMode)); }
         [DefaultValue(true)] public virtual bool CopyToClipboardWithColumnHeaders { get => copyToClipboardWithColumnHeaders; set => Set(ref copyToClipboardWithColumnHeaders, value, nameof(CopyToClipboardWithColumnHeaders)); }

@@ -10,6 +10,10 @@ using InvoiceBooking;
 using KsefData;
 using TerminationRecommendation;
 using Workers;
+using VatPurchaseBooking;
+using VerifyContractorJobs;
+using KsefInvoices.Categorization;
+using KsefInvoiceQualification;
 
 namespace Optima.Common.Logic.AiAgent
 {

@@ -176,10 +176,36 @@ namespace Optima.Common.Logic.Analizy
             }
         }
 
+        /// <summary>Czy zalogowany operator ma analizę wśród ulubionych (CDN.AnlUlubione).</summary>
+        public bool UlubionaPrzezOperatora
+        {
+            get
+            {
+                if (ID == 0)
+                    return false;
+                return OptimaContext.Instance.Data.SqlUtils.GetSqlInt(
+                    "SELECT COUNT(*) FROM CDN.AnlUlubione WHERE AnU_Standardowa = @standardowa AND AnU_AnlID = @anlID AND AnU_OpeID = @opeID", true,
+                    new System.Data.SqlClient.SqlParameter("@standardowa", Standardowa ? 1 : 0),
+                    new System.Data.SqlClient.SqlParameter("@anlID", ID),
+                    new System.Data.SqlClient.SqlParameter("@opeID", OptimaContext.Instance.LoginData.OperatorId)) > 0;
+            }
+        }
+
         /// <summary>Zaznaczone rekordy przekazywane analizie (tabela cdn.WkrZaznaczenia2 pod ZazGUID).</summary>
         public IList<object> Zaznaczenia { get; set; }
 
         public string ZazGUID { get; set; }
+
+        /// <summary>Nazwa kolumny klucza głównego okna, z którego analiza jest wykonywana (pierwsza z kolumn kluczy menadżera).</summary>
+        public string NazwaKolumnyKluczaGlownego { get; set; }
+
+        private Optima.Common.Logic.DynamicParametersLanguage.ICallManager m_CallManager;
+
+        /// <summary>Wiąże analizę z menadżerem wywołań okna, z którego jest wykonywana.</summary>
+        public void AttatchManager(Optima.Common.Logic.DynamicParametersLanguage.ICallManager manager)
+        {
+            m_CallManager = manager;
+        }
 
         public void Zapisz()
         {

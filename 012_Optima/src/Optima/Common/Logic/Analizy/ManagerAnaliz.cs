@@ -10,7 +10,7 @@ namespace Optima.Common.Logic.Analizy
     /// okno listy je wykonuje. Written from its callers (013 AnalysesPresenter, PanelAnalizPresenter,
     /// AnalysisEventArgs); the printout counterpart is Wydruki.ManagerWydrukow.
     /// </summary>
-    public class ManagerAnaliz
+    public class ManagerAnaliz : IManager
     {
         private readonly CacheAnaliz m_Cache;
         private readonly IRepozytoriumAnaliz m_Repozytorium;
@@ -31,6 +31,11 @@ namespace Optima.Common.Logic.Analizy
 
         /// <summary>Klucze zaznaczonych wierszy listy.</summary>
         public IList<object> Zaznaczenia { get; set; }
+
+        /// <summary>Nazwy kolumn kluczy procedury (pierwsza - klucz główny), zapytanie o klucze i czy klucze są w bazie konfiguracyjnej.</summary>
+        public string[] KolumnyKlucza { get; set; } = new string[0];
+        public string ZapytanieOKlucze { get; set; } = string.Empty;
+        public bool KluczeWBazieKonfig { get; set; }
 
         /// <summary>Analizy startowe dostępne w miejscu wywołania (wczytywane raz do cache).</summary>
         public IList<PodlaczenieAnalizy> PodlaczeniaAnalizStartowych
@@ -84,6 +89,36 @@ namespace Optima.Common.Logic.Analizy
             ZmienneDynamiczne = new Dictionary<string, DynamicVariable>();
             new AnalizyWydrukiService(OptimaContext.Instance).LadujZmienneDynamiczneGlobalne(ZmienneDynamiczne,
                 AnalizyWydrukiService.DynamicVariableContext.Analyses, ProcID, KontID);
+        }
+
+        // IManager (the window manager's interface) under its own names.
+        string[] IManager.KeyColumns
+        {
+            get { return KolumnyKlucza; }
+            set { KolumnyKlucza = value; }
+        }
+
+        IList<object> IManager.Selections
+        {
+            get { return Zaznaczenia; }
+            set { Zaznaczenia = value; }
+        }
+
+        IDictionary<string, DynamicVariable> IManager.ZmienneDynamiczne
+        {
+            get { return ZmienneDynamiczne; }
+            set { ZmienneDynamiczne = value; }
+        }
+
+        /// <summary>Ustawia (lub dodaje) zmienną dynamiczną o nazwie, wartości, typie i zakresie podanej zmiennej.</summary>
+        public void UstawZmiennaDynamiczna(DynamicVariable zmiennaDynamiczna)
+        {
+            UstawZmiennaDynamiczna(zmiennaDynamiczna.Name, zmiennaDynamiczna.Value, zmiennaDynamiczna.ValueType, zmiennaDynamiczna.Range);
+        }
+
+        public void Refresh()
+        {
+            Odswiez();
         }
 
         /// <summary>Odświeża analizy miejsca wywołania: wczytają się ponownie przy następnym odczycie.</summary>

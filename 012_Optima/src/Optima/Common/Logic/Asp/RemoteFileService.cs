@@ -7,6 +7,7 @@ using RDPFileLib;
 
 namespace Optima.Common.Logic.Asp
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
     /// <summary>
     /// Every operation quietly does nothing, or returns false, while no RDPFile is set, except
     /// MoveToTemp, TempFileName and OpenRemoteDirectory.

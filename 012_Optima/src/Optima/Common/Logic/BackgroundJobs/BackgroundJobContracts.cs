@@ -14,7 +14,18 @@ namespace Optima.Common.Logic.BackgroundJobs
         System = 0,
         OperatorScopedStored = 1,
         OperatorScopedTransient = 2,
-        FirmScopedStored = 3
+        FirmScopedStored = 3,
+
+        /// <summary>
+        /// Names the job classes use for the kinds above: jobs that are retried for the operator who
+        /// queued them (UPO pickups, imports, printouts) are operator-scoped stored jobs; the
+        /// repeating check runs on the system pool.
+        /// </summary>
+        AlertUser = OperatorScopedStored,
+        Direct = OperatorScopedStored,
+        Long = OperatorScopedStored,
+        Client = OperatorScopedStored,
+        Cyclic = System
     }
 
     /// <summary>
@@ -40,7 +51,15 @@ namespace Optima.Common.Logic.BackgroundJobs
         QualifyKsefInvoice = 11,
         StoredJobsDiscovery = 12,
         TelemetryExport = 13,
-        TelemetryFlush = 14
+        TelemetryFlush = 14,
+        KSeFWorkModeCheck = 15,
+        ExportContractors = 16,
+
+        /// <summary>Names callers use for the types above.</summary>
+        JPKV7UPOPickupJob = JPKV7UPOPickup,
+        ZusDraUPOPickupJob = ZusDraUPOPickup,
+        JobsTimestampUpdater = CurrentJobsTimestampUpdate,
+        PrintoutGeneratorJob = DeclarationPrintout
     }
 
     /// <summary>

@@ -42,5 +42,44 @@ namespace Optima.Common.Logic.DataReaders
         {
             get { return DataProvider == null ? Filter : DataProvider.Where(Filter); }
         }
+
+        /// <summary>
+        /// The fluent query of the table readers (Select(..).FromDefaultSource().Where(..).GetSql*(..)) over this list's
+        /// FROM and mandatory WHERE parts, on the company database.
+        /// </summary>
+        public ISelectClause Select(string text)
+        {
+            return new ListQueryReader(this).Select(text);
+        }
+
+        public ISelectClause Select(params string[] columns)
+        {
+            return new ListQueryReader(this).Select(columns);
+        }
+
+        private sealed class ListQueryReader : DataReaderBase
+        {
+            private readonly AdaptingDataReaderBase list;
+
+            public ListQueryReader(AdaptingDataReaderBase list) : base(list.Context)
+            {
+                this.list = list;
+            }
+
+            protected override string From
+            {
+                get { return list.From; }
+            }
+
+            protected override string Filter
+            {
+                get { return list.MandatoryFilter; }
+            }
+
+            protected override bool UseConfigurationDatabase
+            {
+                get { return false; }
+            }
+        }
     }
 }

@@ -68,6 +68,19 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
             }
         }
 
+        /// <summary>
+        /// Value of a configuration variable (a key of the program's configuration) read like ConfigAccess reads it:
+        /// through the login's CDNKonfig.Konfiguracja object; an empty string without a login or name, or when the key
+        /// has no value.
+        /// </summary>
+        public object PobierzZmKonfig(string nazwa)
+        {
+            if (_login == null || string.IsNullOrEmpty(nazwa))
+                return string.Empty;
+            CDNKONFIGLib.IKonfiguracja konfiguracja = (CDNKONFIGLib.IKonfiguracja)_login.CreateObject("CDNKonfig.Konfiguracja");
+            return konfiguracja.get_Value(nazwa.Trim()) ?? string.Empty;
+        }
+
         /// <summary>Evaluates the expression given to the constructor.</summary>
         public object Evaluate(bool forFileName)
         {

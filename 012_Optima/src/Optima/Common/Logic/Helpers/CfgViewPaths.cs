@@ -1,5 +1,4 @@
 using Optima.Common.Helpers;
-using Optima.Common.Logic.ViewModel;
 using Optima.Common.Logic.ViewResources;
 
 namespace Optima.Common.Logic.Helpers

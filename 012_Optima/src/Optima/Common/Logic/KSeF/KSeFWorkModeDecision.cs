@@ -55,7 +55,7 @@ namespace Optima.Common.Logic.KSeF
         /// modes 3 and 4 and for outage window updates, and writes Previous with null stored as an
         /// empty string.
         /// </summary>
-        internal static KSeFWorkModeDecision Switch(
+        internal static KSeFWorkModeDecision For(
             KSeFWorkModeDecisionKind kind, int effectiveMode, string previous, DateTimeOffset? from, DateTimeOffset? to)
         {
             return new KSeFWorkModeDecision(kind, effectiveMode, previous, from, to);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 namespace Optima.Common.Logic.Services
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
 	/// <summary>
 	/// Klasa zwracajaca kolekcje (slownik) z przygotowanym interfejsem Combo Box'a dla wybranego typu.
 	/// </summary>

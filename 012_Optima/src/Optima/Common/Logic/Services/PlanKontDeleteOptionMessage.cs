@@ -2,6 +2,7 @@ using Optima.Common.Logic.Properties;
 
 namespace Optima.Common.Logic.Services
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
 	public class PlanKontDeleteOptionMessage
 	{
 		protected PlanKontDeleteOption deleteOption;

@@ -72,7 +72,7 @@ namespace Optima.Common.Logic.Sms
             // InvalidCastException.
             DynamicExpressionManager dynamicExpressionManager =
                 new DynamicExpressionManager(((IOptimaContext)this.dataContext).LoginData.Login, content,
-                dynamicVariables, optimaObject);
+                dynamicVariables, new OptimaObjectTypeInfoClass(optimaObject));
 
             try
             {

@@ -80,7 +80,7 @@ namespace Optima.Common.Logic.Telemetry
         {
             // In CIV mode the buffer lives in the roaming profile folder, otherwise in the local
             // one.
-            string folderPath = System.Environment.GetFolderPath(OptimaContext.CIV ? System.Environment.SpecialFolder.ApplicationData : System.Environment.SpecialFolder.LocalApplicationData);
+            string folderPath = System.Environment.GetFolderPath(OptimaContext.IsCivAccessGranted ? System.Environment.SpecialFolder.ApplicationData : System.Environment.SpecialFolder.LocalApplicationData);
             return System.IO.Path.Combine(folderPath, "Dalnerix", "Opt!ma", "Telemetry", "telemetry.db");
         }
 
@@ -89,7 +89,7 @@ namespace Optima.Common.Logic.Telemetry
         {
             get
             {
-                return !OptimaContext.CIV;
+                return !OptimaContext.IsCivAccessGranted;
             }
         }
 

@@ -10,7 +10,7 @@ namespace Optima.Common.Logic.Wydruki
     /// przekazuje wydrukowi (zmienne dynamiczne, zaznaczenia, filtry, klucze, typ okna, GenRap).
     /// Written from its callers (013 Wydruki presenters, 014 screens, Wydruk.4.cs, WydrMgr.cs, GenRap).
     /// </summary>
-    public class ManagerWydrukow
+    public class ManagerWydrukow : IManager
     {
         private readonly CacheWydrukow m_Cache;
         private readonly IRepozytoriumWydrukow m_Repozytorium;
@@ -33,12 +33,11 @@ namespace Optima.Common.Logic.Wydruki
             ZapytanieOKlucze = string.Empty;
             FiltrAplikacji = string.Empty;
             FiltrWymuszany = string.Empty;
-            SortowanieAplikacji = string.Empty;
             InfoDod = string.Empty;
             GenRapSecurityAccessibleAttributes = new List<string>();
             GenRapSecurityForbiddenObjects = new List<string>();
             GenRapSecurityObligatoryFilters = new Dictionary<string, string>();
-            GenRapNewReportInitObjects = new List<string>();
+            GenRapNewReportInitObjects = string.Empty;
             ResetujZmienneDynamiczne();
         }
 
@@ -61,13 +60,14 @@ namespace Optima.Common.Logic.Wydruki
         public WydrukTrybEdycji TrybEdycji { get; set; }
         public string FiltrAplikacji { get; set; }
         public string FiltrWymuszany { get; set; }
-        public string SortowanieAplikacji { get; set; }
+        /// <summary>Sortowanie okna listy (pola i kierunki), przekazywane wydrukom; null - bez sortowania okna.</summary>
+        public IList<PoleSortowaniaWydruku> SortowanieAplikacji { get; set; }
         public string InfoDod { get; set; }
 
         public IList<string> GenRapSecurityAccessibleAttributes { get; set; }
         public IList<string> GenRapSecurityForbiddenObjects { get; set; }
         public IDictionary<string, string> GenRapSecurityObligatoryFilters { get; set; }
-        public IList<string> GenRapNewReportInitObjects { get; set; }
+        public string GenRapNewReportInitObjects { get; set; }
         public int GenRapReportType { get; set; }
         public string GenRapContextAttribute { get; set; }
 
@@ -152,6 +152,37 @@ namespace Optima.Common.Logic.Wydruki
             ZmienneDynamiczne = new Dictionary<string, DynamicVariable>();
             new AnalizyWydrukiService(OptimaContext.Instance).LadujZmienneDynamiczneGlobalne(ZmienneDynamiczne,
                 AnalizyWydrukiService.DynamicVariableContext.Printouts, ProcID, KontID, ZrodloDanychFirmy);
+        }
+
+        // IManager (the window manager's interface) under its own names.
+        string[] IManager.KeyColumns
+        {
+            get { return KolumnyKlucza; }
+            set { KolumnyKlucza = value; }
+        }
+
+        IList<object> IManager.Selections
+        {
+            get { return Zaznaczenia; }
+            set { Zaznaczenia = value; }
+        }
+
+        IDictionary<string, DynamicVariable> IManager.ZmienneDynamiczne
+        {
+            get { return ZmienneDynamiczne; }
+            set { ZmienneDynamiczne = value; }
+        }
+
+        /// <summary>Ustawia (lub dodaje) zmienną dynamiczną o nazwie, wartości, typie i zakresie podanej zmiennej.</summary>
+        public void UstawZmiennaDynamiczna(DynamicVariable zmiennaDynamiczna)
+        {
+            UstawZmiennaDynamiczna(zmiennaDynamiczna.Name, zmiennaDynamiczna.Value, zmiennaDynamiczna.ValueType, zmiennaDynamiczna.Range);
+        }
+
+        /// <summary>Odświeża wydruki miejsca wywołania: wczytają się ponownie przy następnym odczycie.</summary>
+        public void Refresh()
+        {
+            ClearCacheNode();
         }
 
         /// <summary>Usuwa z cache wydruki miejsca wywołania (wczytają się przy następnym odczycie).</summary>

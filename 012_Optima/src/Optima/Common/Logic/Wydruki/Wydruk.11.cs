@@ -76,6 +76,12 @@ namespace Optima.Common.Logic.Wydruki
             set { showFilesEncryptedWithUserPasswordHandler = value; }
         }
 
+        /// <summary>Wiąże wydruk z menadżerem wywołań okna, z którego jest wykonywany (listy wyboru parametrów dynamicznych).</summary>
+        public void AttatchManager(ICallManager manager)
+        {
+            m_CallManager = manager;
+        }
+
         /// <summary>Przekazuje odbiorcy (ShowFilesEncryptedWithUserPasswordHandler) listę plików zaszyfrowanych hasłem użytkownika.</summary>
         public void RaiseShowFilesEncryptedWithUserPassword(ShowFilesEncryptedWithUserPasswordEventArgs e)
         {

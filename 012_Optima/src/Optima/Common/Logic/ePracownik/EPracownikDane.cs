@@ -7,6 +7,7 @@ using Optima.Common.Logic.Properties;
 
 namespace Optima.Common.Logic.ePracownik
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
     /// <summary>
     /// Holds the portal subscription state and sync schedule settings; the constructor always fills
     /// every property with a default so none starts as null.

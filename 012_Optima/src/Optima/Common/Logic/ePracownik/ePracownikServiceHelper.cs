@@ -10,6 +10,7 @@ using Optima.Common.Logic.Services;
 
 namespace Optima.Common.Logic.ePracownik
 {
+    using Resources = Optima.Common.Logic.Properties.Resources;
     /// <summary>
     /// Wraps calls to the portal web service; connection failures are logged and turned into the
     /// "service unavailable" message rather than thrown.

@@ -296,7 +296,7 @@ namespace Optima.Common.Logic.Wydruki.EMail
                     // further field is read.
                     if (template.Templatetype != (int)reader["MSz_Typ"])
                     {
-                        throw new System.InvalidOperationException(Resources.EMailTemplatesRepository_Niezgodny_typ_szablonu);
+                        throw new System.InvalidOperationException(Properties.Resources.EMailTemplatesRepository_Niezgodny_typ_szablonu);
                     }
                     if (full)
                     {

@@ -191,7 +191,7 @@ namespace Optima.Common.View.WinForms.Controls
         protected override void OnButtonClick(FlyoutPanelButtonClickEventArgs e)
         {
             base.OnButtonClick(e);
-            if (e.Button.IsCloseButton())
+            if (OpFlyoutPanelButtons.IsCloseButton(e.Button))
             {
                 // Recording the dismissal lets the persisted setting remember that the user closed
                 // the hint.

@@ -27,6 +27,7 @@ using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListCont
 using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
 using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Sublists {
 /// <summary>
 /// Komponent do automatycznej obsługi subList

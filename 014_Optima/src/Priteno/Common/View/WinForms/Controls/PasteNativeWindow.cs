@@ -19,6 +19,13 @@ namespace Priteno.Common.View.WinForms.Controls
             this.maskBox = maskBox;
         }
 
+        /// <summary>
+        /// The editors pass themselves: the paste arrives at their inner mask box, which is watched.
+        /// </summary>
+        public PasteNativeWindow(TextEdit edit) : this(edit.MaskBox)
+        {
+        }
+
         protected override void WndProc(ref Message m)
         {
             string originalText = String.Empty;

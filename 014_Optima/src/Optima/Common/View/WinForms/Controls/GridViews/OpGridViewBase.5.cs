@@ -847,7 +847,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 				ServerModeGridDataAdapter serverModeGridDataAdapter = this.DataSource as ServerModeGridDataAdapter;
 				if (serverModeGridDataAdapter != null)
 				{
-					array = serverModeGridDataAdapter.GetUniqueColumnValues(this.FocusedColumn.FieldName, -1, null, true);
+					array = serverModeGridDataAdapter.GetUniqueColumnValues(new DevExpress.Data.Filtering.OperandProperty(this.FocusedColumn.FieldName), -1, null, true);
 				}
 				else
 				{

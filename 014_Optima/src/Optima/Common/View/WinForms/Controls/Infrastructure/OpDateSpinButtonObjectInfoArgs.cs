@@ -4,6 +4,12 @@ using DevExpress.XtraEditors.Drawing;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 	public partial class OpDateSpinButtonObjectInfoArgs : SpinButtonObjectInfoArgs {
 		private OpDateEditViewInfo viewInfo;
+
+		public OpDateSpinButtonObjectInfoArgs(OpDateEditViewInfo viewInfo, DevExpress.XtraEditors.Controls.EditorButton button, DevExpress.Utils.AppearanceObject appearance, DevExpress.XtraEditors.Repository.SpinStyles spinStyle)
+			: base(null, button, appearance) {
+			this.viewInfo = viewInfo;
+			this.SpinStyle = spinStyle;
+		}
 		/// <summary>
 		/// Hides the base ViewInfo with the date-specific type. It is carried only through Assign
 		/// and the constructor.

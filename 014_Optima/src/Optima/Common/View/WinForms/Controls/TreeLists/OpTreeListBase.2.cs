@@ -607,7 +607,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
             if (tlColumn == null) return;
             // A total-summary cell whose column uses a non-standard SummaryMode is exported as
             // GetTotalSummaryValue rather than the footer text the library would compute.
-            if (e.SummaryItem != null && tlColumn is OpTreeListColumn o && o.SummaryMode != SummaryMode.Standard) {
+            if (e.SummaryItem != null && tlColumn is OpTreeListColumn o && o.SummaryMode != TreeListSummaryMode.AllNodes) {
                 e.Value = GetTotalSummaryValue(tlColumn);
                 e.Handled = true;
                 return;

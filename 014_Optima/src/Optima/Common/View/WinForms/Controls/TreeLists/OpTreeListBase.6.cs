@@ -733,7 +733,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             }
             else
             {
-                column.Format.FormatType = userColumnInfo.DisplayFormatType;
+                column.Format.FormatType = (DevExpress.Utils.FormatType)userColumnInfo.DisplayFormatType;
                 column.Format.FormatString = userColumnInfo.DisplayFormatString;
             }
         }
