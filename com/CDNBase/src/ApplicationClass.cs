@@ -258,16 +258,13 @@ namespace CDNBase
         public DateTime GetWorkingDay(DateTime Date, int Backward, int Days)
         {
             int step = Backward != 0 ? -1 : 1;
-            DateTime day = Date.Date;
-            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
-                day = day.AddDays(step);
-            for (int i = 0; i < Days; i++)
+            for (DateTime day = Date.Date; ; day = day.AddDays(step))
             {
-                day = day.AddDays(step);
-                while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
-                    day = day.AddDays(step);
+                if (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
+                    continue;
+                if (Days-- <= 0)
+                    return day;
             }
-            return day;
         }
 
         public string UILanguage { get; set; }
