@@ -56,8 +56,7 @@ namespace Optima.Core.KSeF.Services
 
     public interface IKSeFAuthenticationService
     {
-        /// <summary>Null when it cannot be told.</summary>
-        Task<bool?> IsAuthenticated();
+        Task<Optima.Results.Result> IsAuthenticated();
         Task ResetClient();
         Task ClearRefreshTokens();
     }

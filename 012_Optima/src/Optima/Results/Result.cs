@@ -36,6 +36,9 @@ namespace Optima.Results
 
         public IReadOnlyList<ResultMessage> Messages => messages;
 
+        /// <summary>The messages, as the callers of a failed result read them.</summary>
+        public IReadOnlyList<ResultMessage> Errors => messages;
+
         /// <summary>The messages joined in one text; null when there is none.</summary>
         public string ErrorMessage => messages.Count == 0 ? null : string.Join(Environment.NewLine, messages.Select(m => m.Message));
 

@@ -9,7 +9,11 @@ namespace Optima.Common.Logic.Wydruki
     {
         Cancel = 0,
         Save = 1,
-        SaveAs = 2
+        SaveAs = 2,
+
+        /// <summary>013's presenter names Save OK and SaveAs Apply ("Save as").</summary>
+        OK = Save,
+        Apply = SaveAs
     }
 
     /// <summary>

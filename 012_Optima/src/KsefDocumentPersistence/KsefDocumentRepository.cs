@@ -1,0 +1,66 @@
+using Dapper;
+using KsefApiHistory;
+using Optima.Core.Abstractions;
+using System;
+
+namespace KsefDocumentPersistence
+{
+    /// <summary>
+    /// Reads what the invoice qualification agent is given about a KSeF document (CDN.DokumentyKSeF): the seller's
+    /// tax id and how the seller's earlier KSeF documents were registered.
+    /// </summary>
+    internal class KsefDocumentRepository
+    {
+        private readonly IOptimaDbConnectionFactory _connectionFactory;
+
+        public KsefDocumentRepository(IOptimaDbConnectionFactory connectionFactory)
+        {
+            _connectionFactory = connectionFactory;
+        }
+
+        /// <summary>The document's tax id; null when the document does not exist.</summary>
+        public string GetNip(int ksefDocumentId)
+        {
+            using (var connection = _connectionFactory.CreateCompanyConnection())
+            {
+                return connection.QueryFirstOrDefault<string>(
+                    "SELECT ISNULL(DKF_NIP, '') FROM CDN.DokumentyKSeF WHERE DKF_DKFID = @KsefDocumentId",
+                    new { KsefDocumentId = ksefDocumentId });
+            }
+        }
+
+        /// <summary>
+        /// Earlier documents with the same tax id: how many became purchase invoices (DKF_TrNId) and how many
+        /// went to the VAT register (DKF_VaNId).
+        /// </summary>
+        public KsefInvoiceHistory GetHistory(int ksefDocumentId, string nip)
+        {
+            string sql = @"
+SELECT
+    SUM(CASE WHEN ISNULL(DKF_TrNId, 0) <> 0 THEN 1 ELSE 0 END) AS FzCount,
+    SUM(CASE WHEN ISNULL(DKF_VaNId, 0) <> 0 THEN 1 ELSE 0 END) AS RvCount
+FROM CDN.DokumentyKSeF
+WHERE DKF_NIP = @Nip AND DKF_DKFID <> @KsefDocumentId";
+
+            using (var connection = _connectionFactory.CreateCompanyConnection())
+            {
+                var row = connection.QueryFirstOrDefault<HistoryRow>(sql, new { Nip = nip, KsefDocumentId = ksefDocumentId });
+                return new KsefInvoiceHistory { FzCount = row?.FzCount ?? 0, RvCount = row?.RvCount ?? 0 };
+            }
+        }
+
+        /// <summary>
+        /// The e-invoice XML is kept by the KSeF import library (Optima.Core), which is not in this repository.
+        /// </summary>
+        public string GetInvoiceXml(int ksefDocumentId)
+        {
+            throw new NotSupportedException("The KSeF invoice XML store (Optima.Core KSeF import) is not in this build.");
+        }
+
+        private class HistoryRow
+        {
+            public int? FzCount { get; set; }
+            public int? RvCount { get; set; }
+        }
+    }
+}
