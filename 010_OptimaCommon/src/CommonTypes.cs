@@ -50,7 +50,12 @@ namespace Optima.Common
         All = Insert + Change + Delete + View + PrintoutArchive,
         None = 0,
         /// <summary>Edit is a change of the record.</summary>
-        Edit = Change
+        Edit = Change,
+        /// <summary>
+        /// Running the procedure (AI-assistant commands test it, LicensedCommandBase.IsEligible): named by its caller with
+        /// no number, so the next free bit; not part of All.
+        /// </summary>
+        NoExecute = 0x0020
     }
     /// <summary>
     /// Not a flags enum; values are discrete codes, and Przedstawiciel is the negative of
@@ -76,6 +81,13 @@ namespace Optima.Common
         Wspolpracownik = 0x000A,
         Collaborator = Wspolpracownik,
         PracownikZLiniiUmow = 0x000B,
+        // Names ViewIdForPodmiot uses: the bank list/form (BNa) and the tax office list/form are the kinds above; the
+        // operator list and the payer (contractor screens) are keys of their own beside Operator and Kontrahent,
+        // so numbers of their own, in order after the highest code.
+        BonusFirmowy = Bank,
+        UrzadSkarbowy = Urzad,
+        Operator2 = 0x000C,
+        PlatnikWYP = 0x000D,
     }
     /// <summary>
     /// Numbering starts at 1 and each later member adds one, so inserting a member mid-list

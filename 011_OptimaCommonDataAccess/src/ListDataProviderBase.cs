@@ -1046,11 +1046,11 @@ namespace Optima.Common.DataAccess
             string fullFilter = innerQueryUsed ? string.Empty : AppendMandatoryAndDynamicFilters(convertedFilterExpression);
             string convertedFieldName = innerQueryUsed ? fieldName : ReplaceFieldNamesWithExpressions(fieldName);
             convertedFieldName = ApplyFieldsExpressionAliasing(convertedFieldName);
-            string convertedSelectExpression = string.Format("DISTINCT {0}{1}", maxCount == -1 ? string.Empty : string.Format("TOP {0} ", maxCount), convertedFieldName);
             using (IDbConnection connection = CreateConnection())
             {
                 IDbCommand command = connection.CreateCommand();
-                command.CommandText = dataContext.Query.Select(convertedSelectExpression).From(fullFrom).Where(fullFilter).OrderBy(convertedFieldName).ToString();
+                // DISTINCT and the row limit through the context's query builder (TOP on MS SQL, LIMIT on PostgreSQL); -1 sets no limit.
+                command.CommandText = dataContext.Query.Select(convertedFieldName).Distinct().Top(maxCount).From(fullFrom).Where(fullFilter).OrderBy(convertedFieldName).ToString();
                 PrepareConnectionBeforeExecute(connection, command, true);
                 OperationLogData logSqlData = log.SqlStart("GetUniqueValues");
                 IDataReader reader = command.ExecuteReader(CommandBehavior.SingleResult | CommandBehavior.CloseConnection);
@@ -3348,10 +3348,11 @@ namespace Optima.Common.DataAccess
                     IDataReader reader = command.ExecuteReader(CommandBehavior.SingleRow | CommandBehavior.CloseConnection);
                     log.SqlFinish(logSqlData);
                     object[] values = ReadToArray(reader);
-                    int? keyRowCount = values[1] as int?;
+                    // COUNT and SUM come back as int on MS SQL and as bigint on PostgreSQL; SUM over no rows is NULL.
+                    int? keyRowCount = values[1] == null || values[1] is DBNull ? (int?)null : Convert.ToInt32(values[1]);
                     if (keyRowCount.HasValue && keyRowCount.Value > 0)
                     {
-                        return (int)values[0] - 1;
+                        return Convert.ToInt32(values[0]) - 1;
                     }
                 }
             }

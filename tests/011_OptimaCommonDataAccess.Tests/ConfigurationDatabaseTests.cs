@@ -21,8 +21,11 @@ namespace OptimaCommonDataAccess.Tests
         {
             var server = new NpgsqlConnectionStringBuilder(PgSqlServer.ConfigurationConnectionString);
             string loginKey = Path.Combine(new RegistryHelper().ApplicationRegistrySubPath, "Login");
+            object setting;
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(loginKey))
             {
+                // The workstation's own setting (the README's) is put back afterwards.
+                setting = key.GetValue("KonfigConnectStr");
                 key.SetValue("KonfigConnectStr", $"NETPGSQL:{server.Database},{server.Host},NT=0");
             }
             try
@@ -44,7 +47,10 @@ namespace OptimaCommonDataAccess.Tests
             {
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(loginKey, true))
                 {
-                    key?.DeleteValue("KonfigConnectStr", false);
+                    if (setting == null)
+                        key?.DeleteValue("KonfigConnectStr", false);
+                    else
+                        key?.SetValue("KonfigConnectStr", setting);
                 }
             }
         }

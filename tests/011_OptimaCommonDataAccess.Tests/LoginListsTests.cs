@@ -54,5 +54,34 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Equal(-1, System.Convert.ToInt32(all.GetFirstMatchingRow(new[] { "Baz_Nazwa", "Rozmiar" }, "Baz_Nazwa = 'Listy zakazana'", new string[0])["Rozmiar"]));
             Assert.Equal(12, System.Convert.ToInt32(all.GetFirstMatchingRow(new[] { "Baz_Nazwa", "Rozmiar" }, "Baz_Nazwa = 'Listy otwarta'", new string[0])["Rozmiar"]));
         }
+
+        [Fact]
+        public void CompanyList_GivesTheRowIndexTheGridFocusesOnPostgreSql()
+        {
+            using (var db = new NpgsqlConnection(PgSqlServer.ConfigurationConnectionString))
+            {
+                db.Open();
+                new NpgsqlCommand("INSERT INTO CDN.Bazy (Baz_Nazwa) VALUES ('Indeks A'), ('Indeks C'), ('Indeks B')", db).ExecuteNonQuery();
+            }
+            var companies = new BazListaDataProvider(CreateConfigurationContext());
+            DataRow row = companies.GetFirstMatchingRow(new[] { "Baz_BazId", "Baz_Nazwa" }, "Baz_Nazwa = 'Indeks C'", new string[0]);
+
+            // PostgreSQL counts in bigint: the preceding rows are still counted.
+            Assert.Equal(2, companies.GetRowIndex(row, "Baz_Nazwa LIKE 'Indeks%'", new[] { "Baz_Nazwa" }));
+        }
+
+        [Fact]
+        public void CompanyList_UniqueValuesAreLimitedOnPostgreSql()
+        {
+            using (var db = new NpgsqlConnection(PgSqlServer.ConfigurationConnectionString))
+            {
+                db.Open();
+                new NpgsqlCommand(@"INSERT INTO CDN.Bazy (Baz_Nazwa, Baz_Opis) VALUES ('Opis 1', 'Biuro'), ('Opis 2', 'Biuro'), ('Opis 3', 'Hurtownia'), ('Opis 4', 'Sklep')", db).ExecuteNonQuery();
+            }
+            var companies = new BazListaDataProvider(CreateConfigurationContext());
+
+            Assert.Equal(new object[] { "Biuro", "Hurtownia" }, companies.GetUniqueValues("Baz_Opis", "Baz_Nazwa LIKE 'Opis%'", 2));
+            Assert.Equal(3, companies.GetUniqueValues("Baz_Opis", "Baz_Nazwa LIKE 'Opis%'", -1).Length);
+        }
     }
 }

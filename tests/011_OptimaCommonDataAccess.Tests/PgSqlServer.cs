@@ -17,6 +17,9 @@ namespace OptimaCommonDataAccess.Tests
 
         public const string CompanyDatabase = "optima_011_tests";
 
+        /// <summary>A run right after another finds the last run's pooled sessions still closing: the drop ends them.</summary>
+        private const string DropForce = " WITH (FORCE)";
+
         private static readonly Lazy<string> company = new Lazy<string>(CreateCompanyDatabase);
 
         public const string ConfigurationDatabase = "optima_011_konfig";
@@ -31,7 +34,7 @@ namespace OptimaCommonDataAccess.Tests
             using (var admin = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(AdminConnectionString) { Pooling = false }.ConnectionString))
             {
                 admin.Open();
-                Execute(admin, "DROP DATABASE IF EXISTS " + ConfigurationDatabase);
+                Execute(admin, "DROP DATABASE IF EXISTS " + ConfigurationDatabase + DropForce);
                 Execute(admin, "CREATE DATABASE " + ConfigurationDatabase);
             }
             var builder = new NpgsqlConnectionStringBuilder(AdminConnectionString) { Database = ConfigurationDatabase, Pooling = false };
@@ -51,7 +54,7 @@ namespace OptimaCommonDataAccess.Tests
             using (var admin = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(AdminConnectionString) { Pooling = false }.ConnectionString))
             {
                 admin.Open();
-                Execute(admin, "DROP DATABASE IF EXISTS " + CompanyDatabase);
+                Execute(admin, "DROP DATABASE IF EXISTS " + CompanyDatabase + DropForce);
                 Execute(admin, "CREATE DATABASE " + CompanyDatabase);
             }
             var builder = new NpgsqlConnectionStringBuilder(AdminConnectionString) { Database = CompanyDatabase, Pooling = false };

@@ -5,6 +5,7 @@ using CDNBase;
 using Optima.Base.Abstractions.License;
 using Optima.Common;
 using Optima.Common.ApiIntegration;
+using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.SqlClient;
 using Optima.Common.DataAccess.SqlClient.PgSql;
 using Optima.Common.Exceptions;
@@ -14,6 +15,7 @@ using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Messages;
 using Optima.Common.View.Login;
+using Optima.Core.Abstractions;
 using Xunit;
 
 namespace OptimaCommonView.Tests
@@ -136,6 +138,28 @@ namespace OptimaCommonView.Tests
             Assert.Contains(nameof(FakeLoginView.OnLoginFailed), view.Calls);
             Assert.DoesNotContain(nameof(FakeLoginView.OnLoginSuccessful), view.Calls);
             Assert.NotEmpty(messages.Shown);
+        }
+
+        /// <summary>The login's new-key window: a bare view (the presenter asks nothing of it).</summary>
+        private sealed class KeyView : INowyKluczView
+        {
+            public event EventHandler Initialized { add { } remove { } }
+            public event EventHandler Load { add { } remove { } }
+            public event System.ComponentModel.CancelEventHandler ViewClosing { add { } remove { } }
+            public event EventHandler ViewClosed { add { } remove { } }
+            public event EventHandler Disposed { add { } remove { } }
+            public bool Visible => true;
+            public void Close() { }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void NewLicenceKeyIsNotAdded()
+        {
+            Context();
+            var presenter = new NowyKluczPresenter(new KeyView());
+
+            Assert.False(presenter.AddNewKey("localhost", "1234567", "CLIENT", "0000"));
         }
     }
 }

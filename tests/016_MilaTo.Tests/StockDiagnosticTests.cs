@@ -29,6 +29,8 @@ namespace MilaTo.Tests
             var host = new ServiceHost(new FakeStockDiagnosticService { Result = result }, address);
             host.AddServiceEndpoint(typeof(IStockDiagnosticService), new BasicHttpBinding(), "");
             host.Open();
+            // Mono's ServiceHost.Open leaves an ambient transaction on this thread, which later connections would enlist in.
+            System.Transactions.Transaction.Current = null;
             try { test(new EndpointAddress(address)); }
             finally { host.Abort(); }
         }

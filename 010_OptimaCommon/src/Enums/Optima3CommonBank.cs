@@ -40,6 +40,9 @@ namespace Optima.Common.Enums
 		RejestryPrzychodowe = Raport,
 		ZdarzeniaGospodarcze = Zdarzenie,
 		Zaplaty = Zapis,
+		// Names the account-number verifiers use: a payment event (BZd) and a cash/bank record (BZp).
+		Platnosc = Zdarzenie,
+		ZapisKB = Zapis,
 	}
 
 	/// <summary>

@@ -60,7 +60,7 @@ namespace Optima.Common.DataAccess.Handel
 			// hides the amount only when every flag is set. Otherwise any restriction row for the
 			// account and operator hides it.
 			if (Context.LicenseManager.HasLicense(License.DeklaracjaVAT) ||
-					(Context.LoginData.ReadOnlyMode && Context.LoginData.CurrentModules.Contains(Module.Deklaracje)))
+					(Context.LoginData.ReadOnlyMode && Context.LoginData.CurrentModules.Contains(Module.Detal)))
 			{
 				bnkBlokadaSql = string.Format("NOT EXISTS (SELECT * FROM cdn.BnkRachZakazy WHERE BRZ_BRaID = bnkzadl.BZd_BRaID AND BRZ_OpeID = {0} AND " +
 						"BRZ_RachL = 1 AND BRZ_RachP = 1 AND BRZ_RachZ = 1 AND BRZ_RachR = 1 AND BRZ_RachU = 1 AND " +

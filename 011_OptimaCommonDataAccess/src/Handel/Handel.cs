@@ -314,7 +314,7 @@ namespace Optima.Common.DataAccess.Handel
                 return
                     Context.LicenseManager.HasLicense(Optima.Common.Licensing.License.BasicBilling) ||
                     (Context.LoginData.ReadOnlyMode &&
-                     Context.LoginData.CurrentModules.Contains(Optima.Common.Module.Bills));
+                     Context.LoginData.CurrentModules.Contains(Optima.Common.Module.Serwis));
             }
         }
     }

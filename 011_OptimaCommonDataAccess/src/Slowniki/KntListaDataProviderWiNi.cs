@@ -343,7 +343,7 @@ ON KntRank.Knt_RankId = A.Knt_KntId";
 		    // && binds tighter than ||, so the CRM read-only condition is one alternative to the
 		    // offers license.
 		    return Context.LicenseManager.HasLicense(Licensing.License.LcOferty) ||
-		           Context.LoginData.ReadOnlyMode && Context.LoginData.CurrentModules.Contains(Module.Cdn_CRM);
+		           Context.LoginData.ReadOnlyMode && Context.LoginData.CurrentModules.Contains(Module.CRM);
 		}
 
 		/// <summary>

@@ -78,8 +78,8 @@ namespace AiAssistantCommands
 
             var checkPermission = new Func<ProcedureId, bool>(procedureId =>
                 licenseManager.HasLicense(procedureId) &&
-                Context.LoginData.HasPermission(procedureId, Optima.Common.Enums.Prohibitions.NoExecute) &&
-                Context.LoginData.HasPermission(procedureId, Optima.Common.Enums.Prohibitions.None));
+                Context.LoginData.HasPermission(procedureId, Prohibitions.NoExecute) &&
+                Context.LoginData.HasPermission(procedureId, Prohibitions.None));
 
             var checkLicense = new Func<License, bool>(license => licenseManager.HasLicense(license));
 

@@ -117,7 +117,7 @@ partial class PrintoutDocumentWriter : PrintoutsBase
         var param2 = new SqlParameter("@DekID", System.Data.SqlDbType.Int) { Value = dekId };
 
         var dokNagIds = _optimaContext.Data.SqlUtils.GetSqlList(query, false, param1, param2);
-        foreach (var dokNagId in dokNagIds.ToArray<int>())
+        foreach (var dokNagId in CollectionExtensions.ToArray<int>(dokNagIds))
         {
             RemovePrintoutFlagFromDokNag(dokNagId);
         }

@@ -74,7 +74,7 @@ namespace MapiInterop
         /// Serialized to the helper process over the config pipe, so every field here must be
         /// XML-serializable.
         /// </summary>
-        private Parameters _mapiParameters;
+        private Optima.Common.Logic.Mail.MapiParameters.Parameters _mapiParameters;
 
         /// <summary>
         /// Tworzy obiekt typu <see cref="MapiMailSender"/>
@@ -87,7 +87,7 @@ namespace MapiInterop
 
         private void InitializeMapiParameters(IntPtr parentHandle, String userName, String pwd)
         {
-            _mapiParameters = new Parameters();
+            _mapiParameters = new Optima.Common.Logic.Mail.MapiParameters.Parameters();
 
             _mapiParameters.SetParentHandle(parentHandle.ToInt64());
             _mapiParameters.LogonParameters.UserName = userName;
@@ -237,7 +237,7 @@ namespace MapiInterop
                 _mapiParameters.MailClientParameters = path;
 
                 //wyslij konfiguracje
-                Serialize(pipeConfigClient, typeof(Parameters), _mapiParameters);
+                Serialize(pipeConfigClient, typeof(Optima.Common.Logic.Mail.MapiParameters.Parameters), _mapiParameters);
 
                 //wyslij wiadomosc
                 Serialize(pipeMessageClient, typeof(Message), emailMessage);

@@ -26,7 +26,7 @@ namespace OutlookDelivery
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Naming", "CA1720:AvoidTypeNamesInParameters", MessageId = "2#")]
-        public bool SendViaOutlook(MailMessage mail, bool show, Parameters mapiParameters)
+        public bool SendViaOutlook(MailMessage mail, bool show, Optima.Common.Logic.Mail.MapiParameters.Parameters mapiParameters)
         {
             var mapiMessage = MapiMessageExtensions.ToMapiMessage(mail);
 

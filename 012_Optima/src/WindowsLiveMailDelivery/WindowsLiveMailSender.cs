@@ -9,7 +9,7 @@ namespace WindowsLiveMailDelivery
     internal class WindowsLiveMailSender
     {
 
-        public bool SendViaPickupDirectory(MailMessage mail, bool show, Parameters mapiParameters)
+        public bool SendViaPickupDirectory(MailMessage mail, bool show, Optima.Common.Logic.Mail.MapiParameters.Parameters mapiParameters)
         {
             // Throws ApplicationException when the store root, default account or Drafts folder
             // cannot be found.

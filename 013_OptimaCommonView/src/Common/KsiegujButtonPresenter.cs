@@ -3,6 +3,7 @@ using ADODB;
 using CDNBase;
 using CDNKPRR;
 using Optima.Common.Licensing;
+using License = Optima.Common.Licensing.License;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Helpers;
 using Optima.Common.Logic.Log;

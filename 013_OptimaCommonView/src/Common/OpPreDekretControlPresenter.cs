@@ -7,6 +7,7 @@ using CDNHeal;
 using Optima.Common.Logic.Resources;
 using Optima.Common.Helpers;
 using Optima.Common.View.Properties;
+using StatusRozrachunku = Optima.Common.Logic.Services.RozrachunkiUtils.StatusRozrachunku;
 
 namespace Optima.Common.View.Common
 {
@@ -283,9 +284,9 @@ namespace Optima.Common.View.Common
             // When the Polish naming setting is off, the short form uses the resource that the
             // Polish branch uses for the long form.
             if (typNazwyStronKsiegowych == (int)TypNazwyStron.PoPolsku)
-                return APrefix + (AShortName ? Resources.NazwaStronyWN_1_1 : Resources.NazwaStronyWN_2_1) + ASufix;
+                return APrefix + (AShortName ? Properties.Resources.NazwaStronyWN_1_1 : Properties.Resources.NazwaStronyWN_2_1) + ASufix;
             else
-                return APrefix + (AShortName ? Resources.NazwaStronyWN_2_1 : Resources.NazwaStronyWN_2_2) + ASufix;
+                return APrefix + (AShortName ? Properties.Resources.NazwaStronyWN_2_1 : Properties.Resources.NazwaStronyWN_2_2) + ASufix;
 
         }
         public string NazwaStronyMA(string APrefix, string ASufix, bool AShortName)
@@ -294,9 +295,9 @@ namespace Optima.Common.View.Common
             if (typNazwyStronKsiegowych == 0)
                 typNazwyStronKsiegowych = OptimaContext.Instance.ConfigAccess.GetIntValue("TypStronKsiegowych");
             if (typNazwyStronKsiegowych == (int)TypNazwyStron.PoPolsku)
-                return APrefix + (AShortName ? Resources.NazwaStronyMA_1_1 : Resources.NazwaStronyMA_2_1) + ASufix;
+                return APrefix + (AShortName ? Properties.Resources.NazwaStronyMA_1_1 : Properties.Resources.NazwaStronyMA_2_1) + ASufix;
             else
-                return APrefix + (AShortName ? Resources.NazwaStronyMA_2_1 : Resources.NazwaStronyMA_2_2) + ASufix;
+                return APrefix + (AShortName ? Properties.Resources.NazwaStronyMA_2_1 : Properties.Resources.NazwaStronyMA_2_2) + ASufix;
         }
         /// <summary>
         /// Zwraca true jezeli wybrana jest obsluga walut na karcie opcji w KSH
@@ -375,22 +376,7 @@ namespace Optima.Common.View.Common
             if (_pde != null)
                 return Convert.ToString(_pde.Lp);
             else
-                return Resources.predekretacji;
-        }
-
-        /// <summary>
-        /// Status rozrachunku elementu predekretu.
-        /// </summary>
-        public enum StatusRozrachunku
-        {
-            /// <summary>
-            /// The numeric values are cast straight from the row's status field, so they must not
-            /// be renumbered.
-            /// </summary>
-            Niepodlega = 0,
-            Nierozliczony = 1,
-            RozliczonyCzesciowo = 2,
-            RozliczonyCalkowicie = 3,
+                return Properties.Resources.predekretacji;
         }
     }
 }

@@ -50,7 +50,7 @@ namespace Optima.Common.View.Common
             // Mail sending and receiving is stopped before the backup and restarted afterwards; if
             // BackupFirm throws, the thread stays stopped.
             if(_mainView != null)
-                _mainView.Stop_MailSenderReciverThread(Resources.WizardHelper_Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
+                _mainView.Stop_MailSenderReciverThread(Properties.Resources.WizardHelper_Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
 
             // NIP and the key number stay empty when the configuration or application is
             // unavailable; the backup still runs.
@@ -89,7 +89,7 @@ namespace Optima.Common.View.Common
             var wiz = CreateFirmWizard();
 
             if (_mainView != null)
-                _mainView.Stop_MailSenderReciverThread(Resources.WizardHelper_Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
+                _mainView.Stop_MailSenderReciverThread(Properties.Resources.WizardHelper_Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
 
             string nip = "";
             string hasp = "";
@@ -134,7 +134,7 @@ namespace Optima.Common.View.Common
                     var wiz = CreateFirmWizard();
 
                     if (_mainView != null)
-                       _mainView.Stop_MailSenderReciverThread(Resources.WizardHelper_Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
+                       _mainView.Stop_MailSenderReciverThread(Properties.Resources.WizardHelper_Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
 
                     string nip = "";
                     string hasp = "";
@@ -164,7 +164,7 @@ namespace Optima.Common.View.Common
             }
             else // wersja Async
             {
-                _context.LogManager.StartOpenWait(Resources.WizardHelper_Aktualizowanie_bazy_danych_do_najnowszej_wersji,
+                _context.LogManager.StartOpenWait(Properties.Resources.WizardHelper_Aktualizowanie_bazy_danych_do_najnowszej_wersji,
                     () => _context.OptimaAccess.DoConvertCiv((IDatabase)firm), LogAdviseThreading.New);
             }
         }

@@ -35,8 +35,8 @@ namespace Optima.Common.View.DokumentyKSeF
             var certificateSelectionHelper = new CertificateSelectionHelper(_viewFactory);
             var result = certificateSelectionHelper.SelectCertificate(
                 null, 
-                Resources.Wybierz_certyfikat_z_listy,
-                Resources.Wybierz_certyfikat_podpis_KSeF
+                Properties.Resources.Wybierz_certyfikat_z_listy,
+                Properties.Resources.Wybierz_certyfikat_podpis_KSeF
                 );
             if (result != null)
                 thumbprint = result.Thumbprint;

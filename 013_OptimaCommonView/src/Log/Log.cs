@@ -579,8 +579,8 @@ namespace Optima.Common.View.Log
                 // summary; the root level is judged when none are open. Status therefore follows
                 // the innermost open level if any remain.
                 CloseDefaultLevel(LogCloseLevelType.ClosedSuccessfully, out _status);
-                _smallProgress.BeVk8pNTFd();
-                _largeProgress.BeVk8pNTFd();
+                _smallProgress.InternalOnEnd();
+                _largeProgress.InternalOnEnd();
                 OnStopped(EventArgs.Empty);
                 // The "interrupting" summaries of levels closed by RequestStop are replaced with
                 // the final "interrupted" text only now, once the log is really finished.

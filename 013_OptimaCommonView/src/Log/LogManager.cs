@@ -286,17 +286,17 @@ namespace Optima.Common.View.Log
 
         public ILog Start(string title)
         {
-            return new Logic.Log.Log(title, _context.MainThreadInvoker, _context, ProgressConfig);
+            return new Log(title, _context.MainThreadInvoker, _context, ProgressConfig);
         }
 
         public ILog Start(string title, LogLevel logLevel)
         {
-            return new Logic.Log.Log(title, _context.MainThreadInvoker, _context, logLevel);
+            return new Log(title, _context.MainThreadInvoker, _context, logLevel);
         }
 
         public ILog Start(OptimaMessageId optimaMessageId, params MessageParameter[] messageParameters)
         {
-            return new Logic.Log.Log(_context.MessageManager.GetMessage(optimaMessageId, messageParameters).MessageText, _context.MainThreadInvoker, _context, ProgressConfig);
+            return new Log(_context.MessageManager.GetMessage(optimaMessageId, messageParameters).MessageText, _context.MainThreadInvoker, _context, ProgressConfig);
         }
 
         #endregion
@@ -347,7 +347,7 @@ namespace Optima.Common.View.Log
 
         public IProgressEvents StartProgressEvents()
         {
-            return new COMProgress((Logic.Log.Log)Start(string.Empty), _context.MainThreadInvoker, _context);
+            return new COMProgress((Log)Start(string.Empty), _context.MainThreadInvoker, _context);
         }
 
         #endregion

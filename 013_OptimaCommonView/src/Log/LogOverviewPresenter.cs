@@ -35,7 +35,7 @@ namespace Optima.Common.View.Log
             // deleted.
             if (Context.OptimaAccess.UseDataFromTerminalClient)
             {
-                VirtualChannelHelper.ShowSaveFileDialog(ref fileName, $@"{Resources.LogOverviewPresenter_Pliki_log}|*.log|{CommonViewResources.allFiles}|*.*");
+                VirtualChannelHelper.ShowSaveFileDialog(ref fileName, $@"{Properties.Resources.LogOverviewPresenter_Pliki_log}|*.log|{CommonViewResources.allFiles}|*.*");
                 // An empty name means the save dialog was cancelled.
                 if (string.IsNullOrEmpty(fileName) == false)
                 {

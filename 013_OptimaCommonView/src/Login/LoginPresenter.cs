@@ -398,7 +398,7 @@ namespace Optima.Common.View.Login
                 catch (OptimaMessageException)
                 {
                     if (View.OperatorHasNoKnownPermissions && 
-                        Context.LoginData.WouldHavePermission(ProcedureId, ActionMode.Edit, NoPermissionAction.NoAction, new ModuleCollection(Module.ObsUpr), GetCurrentLicensePlan()))
+                        Context.LoginData.WouldHavePermission(ProcedureId, ActionMode.Edit, NoPermissionAction.NoAction, new ModuleCollection { Module.ObsUpr }, GetCurrentLicensePlan()))
                     {
                         checkPermissions = true;
                     }
@@ -899,7 +899,7 @@ namespace Optima.Common.View.Login
             if (!loginData.HasPermission(ProcedureId.ObsWybInneFirmy, ActionMode.Edit, NoPermissionAction.NoAction))
             {
                 if(View.OperatorHasNoKnownPermissions)
-                    return loginData.WouldHavePermission(ProcedureId.ObsWybInneFirmy, ActionMode.Edit, NoPermissionAction.NoAction, new ModuleCollection(Module.ObsUpr));
+                    return loginData.WouldHavePermission(ProcedureId.ObsWybInneFirmy, ActionMode.Edit, NoPermissionAction.NoAction, new ModuleCollection { Module.ObsUpr });
                 return false;
             }
             return true;

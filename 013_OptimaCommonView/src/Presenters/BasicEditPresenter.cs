@@ -26,7 +26,7 @@ namespace Optima.Common.View.Presenters
 
     protected override ActionMode GetCurrentActionMode()
     {
-      return View.ToActionMode();
+      return View.EditMode.ToActionMode();
     }
 
     private void view_Shown(object sender, EventArgs e)

@@ -253,7 +253,7 @@ namespace Optima.Common.View.Presenters
                 hasPerm = false;
 
             if (!hasPerm)
-                throw new OptimaMessageException(OptimaMessageId.InsufficientPermission, new MessageParameter(MessageParameters.ExpandChar, Resources.FormularzWykresu));
+                throw new OptimaMessageException(OptimaMessageId.InsufficientPermission, new MessageParameter(MessageParameters.ExpandChar, Properties.Resources.FormularzWykresu));
         }
     }
 }

@@ -5,7 +5,7 @@ using BooleanEditing;
 using Priteno.Common.View.WinForms;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
-using V6efuHnVEyol8rOT3EZ2;
+using Optima.Common.View.WinForms;
 
 using ControlOrderComparer = ControlSorting.ControlOrderComparer;
 using OpTabPage = Optima.Common.View.WinForms.Controls.OpTabPage;

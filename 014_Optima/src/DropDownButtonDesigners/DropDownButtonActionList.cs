@@ -13,7 +13,7 @@ namespace DropDownButtonDesigners
     /// Standard'owa obsługa <see cref="DesignerActionList"/> dla kontrolek wywodzących się z <see cref="OpDropDownButton"/>
     /// </summary>
     [Localizable(false)]
-    internal class DropDownButtonActionList : OpDropDownComboBoxDesignerActionList
+    internal class DropDownButtonActionList : DesignTimeBase
     {
         /// <summary>
         /// Konstruktor

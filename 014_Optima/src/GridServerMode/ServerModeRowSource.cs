@@ -29,7 +29,7 @@ namespace GridServerMode
         private IndexedLookup<object> objectHandles = new IndexedLookup<object>();
         private Dictionary<object, object> objectForValue = new Dictionary<object, object>();
         private Dictionary<bool, Dictionary<int, Dictionary<string, int>>> innerGroupValueIndexes = new Dictionary<bool, Dictionary<int, Dictionary<string, int>>>();
-        protected WfGridViewInternalServerModeList parentGridView;
+        protected GridControl2.ServerSQL parentGridView;
         private ICollection<ServerModeOrderDescriptor[]> groupingOrderByInfo = null;
         private GridSummaryExpressionConverter summaryConverter = null;
         private ServerModeGridGroupInfo serverModeGroupRoot = null;
@@ -61,7 +61,7 @@ namespace GridServerMode
 
         public ServerModeRowSource(IListDataProvider dataProvider,
                                    IServerModeListDataViewer listViewer,
-                                   WfGridViewInternalServerModeList parentGridView)
+                                   GridControl2.ServerSQL parentGridView)
         {
             this.dataProvider = dataProvider;
             summaryProvider = dataProvider as ISummaryProvider;
@@ -311,7 +311,7 @@ namespace GridServerMode
             if (sortChanged)
             {
                 groupingOrderByInfo = newColumnSortInfo;
-                parentGridView.GroupByFields = GridSortExpressionConverter.GetOrderByClause(newColumnSortInfo);
+                parentGridView.SortFields = GridSortExpressionConverter.GetOrderByClause(newColumnSortInfo);
                 parentGridView.CurrentColumns = sorting;
                 ApplyFilterExpression();
             }
@@ -327,7 +327,7 @@ namespace GridServerMode
 
                 if (groupListChanged)
                 {
-                    parentGridView.HiddenFields = GridSortExpressionConverter.GetOrderByClause(newColumnSortInfo, newGroupCount);
+                    parentGridView.InnerSortClause = GridSortExpressionConverter.GetOrderByClause(newColumnSortInfo, newGroupCount);
                     parentGridView.InnerSorting = groupMemberNames;
                 }
             }
@@ -592,7 +592,7 @@ namespace GridServerMode
         internal IList LoadAllRowsList()
         {
             var dataTable = new DataTable();
-            dataProvider.LoadAllData(dataTable, gridColumns, parentGridView.FilterExpression, parentGridView.GroupByFields, false);
+            dataProvider.LoadAllData(dataTable, gridColumns, parentGridView.FilterExpression, parentGridView.SortFields, false);
             return ((IListSource)dataTable).GetList();
         }
 
@@ -662,7 +662,7 @@ namespace GridServerMode
         /// </summary>
         internal DataRow FindFirstRow (string filter)
         {
-            var oRow = dataProvider.GetFirstMatchingRow(gridColumns, filter, parentGridView.GroupByFields);
+            var oRow = dataProvider.GetFirstMatchingRow(gridColumns, filter, parentGridView.SortFields);
 
             if (oRow != null)
             {
@@ -743,7 +743,7 @@ namespace GridServerMode
 
         protected virtual void LoadAllKeys(IndexedLookup<object> holder)
         {
-            var allKeys = dataProvider.GetAllKeys(parentGridView.FilterExpression, parentGridView.GroupByFields);
+            var allKeys = dataProvider.GetAllKeys(parentGridView.FilterExpression, parentGridView.SortFields);
             var isEqualHolders = !ReferenceEquals(objectHandles, holder) && objectHandles.Equals(holder);
 
             for (int i = 0; i < allKeys.Rows.Count; i++)
@@ -777,7 +777,7 @@ namespace GridServerMode
                 else return 0;
             }
 
-            var keys = dataProvider.GetKeyPage(firstRow, rowsRequested, parentGridView.FilterExpression, parentGridView.GroupByFields);
+            var keys = dataProvider.GetKeyPage(firstRow, rowsRequested, parentGridView.FilterExpression, parentGridView.SortFields);
 
             // When a different holder equals objectHandles, the keys are written into both.
             var isEqualHolders = !ReferenceEquals(objectHandles, holder) && objectHandles.Equals(holder);
@@ -794,7 +794,7 @@ namespace GridServerMode
         protected virtual void ApplyFilterExpression()
         {
             ClearSortedObjectCache();
-            objectHandles.SetColumnNames(parentGridView.GroupByFields);
+            objectHandles.SetColumnNames(parentGridView.SortFields);
         }
 
         #endregion
@@ -1042,7 +1042,7 @@ namespace GridServerMode
         {
             serverModeGroupRoot = new ServerModeGridGroupInfo();
 
-            if (parentGridView.ColumnFields.Length == 0)
+            if (parentGridView.GroupByClause.Length == 0)
             {
                 // Reading RowCount here can load the row count or the summaries when the count has
                 // been reset.
@@ -1056,11 +1056,11 @@ namespace GridServerMode
             {
                 var dataTable = new DataTable();
                 dataProvider.GetGroupInfo(dataTable,
-                                          parentGridView.ColumnFields,
+                                          parentGridView.GroupByClause,
                                           parentGridView.FilterExpression,
                                           parentGridView.InnerSortClause,
-                                          parentGridView.AggregateFields,
-                                          parentGridView.GroupCount,
+                                          parentGridView.InnerSorting,
+                                          parentGridView.SummaryExpressions,
                                           false);
 
                 int currentRow = 0;
@@ -1392,10 +1392,10 @@ namespace GridServerMode
                 if (expressions.Count > 0)
                 {
                     dataProvider.GetGroupInfo(dataTable,
-                                              parentGridView.ColumnFields,
+                                              parentGridView.GroupByClause,
                                               parentGridView.FilterExpression,
                                               parentGridView.InnerSortClause,
-                                              parentGridView.AggregateFields,
+                                              parentGridView.InnerSorting,
                                               expressions,
                                               true);
                 }

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using PropertyHelpers;
-using Operators = Optima.Common.View.WinForms.Controls.FilterFormatEdit.Operators;
 
 namespace OpGroupDesign {
     #region OpGroupDesigner

@@ -20,6 +20,8 @@ namespace DevExpress.Utils.Editors
 {
     /// <summary>Design-time editor of object-valued properties (no designer in the stand-in).</summary>
     public partial class UIObjectEditor : UITypeEditor { }
+    /// <summary>Design-time editor of a flags enum property (no designer in the stand-in).</summary>
+    public partial class AttributesEditor : UITypeEditor { }
     public partial class ObjectEditorTypeConverter : TypeConverter { }
 }
 

@@ -43,6 +43,8 @@ namespace DevExpress.Utils.Controls
             OnChanged(e);
         }
         protected void OnChanged(string option, object oldValue, object newValue) => RaiseOnChanged(new BaseOptionChangedEventArgs(option, oldValue, newValue));
+        /// <summary>Raises Changed for a boolean option that has just taken newValue.</summary>
+        protected void BooleanChanged(string option, bool newValue) => OnChanged(option, !newValue, newValue);
         protected virtual void OnChanged(BaseOptionChangedEventArgs e) => Changed?.Invoke(this, e);
 
         /// <summary>Copies the public read/write properties of the same type.</summary>

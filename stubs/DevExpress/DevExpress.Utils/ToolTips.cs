@@ -220,7 +220,7 @@ namespace DevExpress.Utils
         public int InitialDelay { get => initialDelay; set { initialDelay = value; if (toolTip != null) toolTip.InitialDelay = value; } }
         public int AutoPopDelay { get => autoPopDelay; set { autoPopDelay = value; if (toolTip != null) toolTip.AutoPopDelay = value; } }
         public int ReshowDelay { get => reshowDelay; set { reshowDelay = value; if (toolTip != null) toolTip.ReshowDelay = value; } }
-        public int KeepWhileHovered { get; set; }
+        public bool KeepWhileHovered { get; set; }
         public bool Rounded { get; set; }
         public int RoundRadius { get; set; }
         public bool ShowBeak { get; set; }

@@ -267,6 +267,7 @@ namespace DevExpress.Skins.XtraForm
         public void Add(FormCaptionButton button) => buttons.Add(button);
         public void Clear() => buttons.Clear();
         public FormCaptionButton GetButton(Point pt) => buttons.FirstOrDefault(b => b.Visible && b.Bounds.Contains(pt));
+        public FormCaptionButton GetButton(MouseEventArgs e) => GetButton(e.Location);
         public void Draw(GraphicsCache cache, ObjectPainter painter, bool useClip)
         {
             foreach (var b in buttons) if (b.Visible) { b.Cache = cache; painter?.DrawObject(b); }
@@ -323,7 +324,31 @@ namespace DevExpress.Skins.XtraForm
             try { NativeFrame.RedrawWindow(control.Handle, IntPtr.Zero, IntPtr.Zero, 0x0400 | 0x0001 | 0x0100); }
             catch (Exception) { control.Invalidate(); }
         }
-        protected virtual void CheckReady() { }
+        /// <summary>Whether the caption layout (button and text bounds) is computed; cleared, it is computed again.</summary>
+        protected bool IsReady { get; set; }
+        protected virtual void CheckReady() => IsReady = true;
+        /// <summary>The window handle of the painted form (zero before it is created).</summary>
+        protected IntPtr Handle => Owner != null && Owner.IsHandleCreated ? Owner.Handle : IntPtr.Zero;
+        /// <summary>Whether the painted form is the active window.</summary>
+        protected bool IsWindowActive => Owner is Form f && (Form.ActiveForm == f || f.IsMdiChild && f.MdiParent?.ActiveMdiChild == f);
+        /// <summary>Whether the form has a caption to draw.</summary>
+        protected bool IsDrawCaption => Owner is Form f && f.FormBorderStyle != FormBorderStyle.None;
+        /// <summary>Whether the painter draws the non-client area itself: the stand-in leaves the frame to the system.</summary>
+        protected virtual bool IsAllowNCDraw => false;
+        /// <summary>Whether caption-button mouse messages are handled here (only where the painter draws the frame).</summary>
+        protected bool IsAllowButtonMessages => IsAllowNCDraw;
+        /// <summary>The skin's margins of a maximized window (none with the system frame).</summary>
+        protected SkinPaddingEdges GetZoomedMargins() => new SkinPaddingEdges();
+        /// <summary>A screen point packed in a message's LParam, relative to the form's window bounds.</summary>
+        protected Point PointToFormBounds(IntPtr lParam)
+        {
+            long v = lParam.ToInt64();
+            var screen = new Point((short)(v & 0xFFFF), (short)((v >> 16) & 0xFFFF));
+            var origin = Owner == null ? Point.Empty : (Owner.Parent == null ? Owner.Location : Owner.Parent.PointToScreen(Owner.Location));
+            return new Point(screen.X - origin.X, screen.Y - origin.Y);
+        }
+        /// <summary>Repaints the caption buttons (the non-client area).</summary>
+        protected void RedrawButtons() => InvalidateNC(Owner);
         /// <summary>The draw state of a standard caption button: pressed, hot, disabled or normal.</summary>
         protected ObjectState CalcButtonState(FormCaptionButton button)
         {

@@ -195,6 +195,8 @@ namespace DevExpress.XtraBars
 
         public BarEditItem() { }
         public BarEditItem(BarManager manager) : this() { Manager = manager; }
+        /// <summary>Whether a click outside the item's open editor popup closes it (kept).</summary>
+        [DefaultValue(DefaultBoolean.Default)] public DefaultBoolean CloseOnMouseOuterClick { get; set; }
         public BarEditItem(BarManager manager, RepositoryItem edit) : this(manager) { Edit = edit; }
         protected internal override Type DefaultLinkType => typeof(BarEditItemLink);
 

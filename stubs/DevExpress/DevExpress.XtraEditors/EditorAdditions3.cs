@@ -16,7 +16,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public partial class CheckedListBoxItemCollection : IEnumerable<CheckedListBoxItem>
     {
-        IEnumerator<CheckedListBoxItem> IEnumerable<CheckedListBoxItem>.GetEnumerator() => List.Cast<CheckedListBoxItem>().GetEnumerator();
+        IEnumerator<CheckedListBoxItem> IEnumerable<CheckedListBoxItem>.GetEnumerator() => InnerList.Cast<CheckedListBoxItem>().GetEnumerator();
     }
 
     /// <summary>Asks whether an item of a checked combo's list may be checked.</summary>

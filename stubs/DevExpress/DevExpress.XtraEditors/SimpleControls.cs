@@ -528,7 +528,13 @@ namespace DevExpress.XtraEditors
         {
             LookAndFeel = new UserLookAndFeel(this);
             Appearance = new AppearanceObject();
-            Appearance.Changed += (s, e) => { if (Appearance.Options.UseFont) Font = Appearance.Font; if (Appearance.Options.UseBackColor && !Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor; };
+            Appearance.Changed += (s, e) => OnAppearance_Changed();
+        }
+        /// <summary>The form's appearance changed: its font and back colour are applied to the form.</summary>
+        protected void OnAppearance_Changed()
+        {
+            if (Appearance.Options.UseFont) Font = Appearance.Font;
+            if (Appearance.Options.UseBackColor && !Appearance.BackColor.IsEmpty) BackColor = Appearance.BackColor;
         }
         public UserLookAndFeel LookAndFeel { get; }
         public AppearanceObject Appearance { get; }

@@ -63,7 +63,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public event BeforeShowMenuEventHandler BeforeShowMenu { add => Events.AddHandler(beforeShowMenu, value); remove => Events.RemoveHandler(beforeShowMenu, value); }
         public event SpinEventHandler Spin { add => Events.AddHandler(spin, value); remove => Events.RemoveHandler(spin, value); }
-        protected internal virtual void RaiseBeforeShowMenu(BeforeShowMenuEventArgs e) => (Events[beforeShowMenu] as BeforeShowMenuEventHandler)?.Invoke(EventSender, e);
+        public virtual void RaiseBeforeShowMenu(BeforeShowMenuEventArgs e) => (Events[beforeShowMenu] as BeforeShowMenuEventHandler)?.Invoke(EventSender, e);
         protected internal virtual void RaiseSpin(SpinEventArgs e) => (Events[spin] as SpinEventHandler)?.Invoke(EventSender, e);
 
         /// <summary>Turns the typed text into a value: a number or date for those masks, else the text.</summary>
@@ -349,7 +349,7 @@ namespace DevExpress.XtraEditors
             var menu = CreateMenu();
             if (menu == null) return;
             if (ExtraMenu != null && ExtraMenu.Items.Count > 0)
-                foreach (DXMenuItem item in ExtraMenu.Items) menu.Items.Add(item);
+                foreach (DXMenuItem item in ExtraMenu.Items) if (!(item is DXMenuItemTextEdit)) menu.Items.Add(item);
             var e = new BeforeShowMenuEventArgs(menu, location);
             Properties.RaiseBeforeShowMenu(e);
             if (menu.Items.Count > 0) menu.ShowPopup(maskBox, e.Location);

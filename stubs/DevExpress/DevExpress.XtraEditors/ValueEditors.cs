@@ -243,13 +243,6 @@ namespace DevExpress.XtraEditors.Repository
             !string.IsNullOrEmpty(Caption) ? Caption : base.GetDisplayText(format, editValue);
     }
 
-    public partial class OpenLinkEventArgs : EventArgs
-    {
-        public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
-        public object EditValue { get; set; }
-        public bool Handled { get; set; }
-    }
-    public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
 
     public partial class QueryResultValueEventArgs : EventArgs
     {
@@ -811,4 +804,15 @@ namespace DevExpress.XtraEditors.Popup
             base.ShowPopupForm();
         }
     }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public partial class OpenLinkEventArgs : EventArgs
+    {
+        public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
+        public object EditValue { get; set; }
+        public bool Handled { get; set; }
+    }
+    public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
 }

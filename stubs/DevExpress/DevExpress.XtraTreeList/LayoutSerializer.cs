@@ -25,6 +25,8 @@ namespace DevExpress.XtraTreeList
         {
             var cols = doc.Root?.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == "Columns");
             if (cols == null) return;
+            var saved = doc.Root.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == "OptionsLayout.LayoutVersion")?.Value ?? string.Empty;
+            if (!tree.OnBeforeLoadLayout(saved)) return;
             tree.BeginUpdate();
             tree.BeginSort();
             try
@@ -43,6 +45,7 @@ namespace DevExpress.XtraTreeList
                 }
             }
             finally { tree.EndSort(); tree.EndUpdate(); }
+            if (saved != (tree.OptionsLayout.LayoutVersion ?? string.Empty)) tree.OnLayoutUpgrade(saved);
         }
 
         public static void Save(TreeList tree, string file) => Write(tree).Save(file);

@@ -28,6 +28,9 @@ namespace DevExpress.XtraTreeList
         [DefaultValue(true)] public virtual bool PopulateServiceColumns { get; set; }
         [DefaultValue(true)] public virtual bool ResizeNodes { get; set; } = true;
         [DefaultValue(true)] public virtual bool ImmediateEditor { get => immediateEditor; set => Set(ref immediateEditor, value, nameof(ImmediateEditor)); }
+        private bool allowIndeterminateCheckState;
+        /// <summary>Whether a node's check box also takes the indeterminate state (kept; the TreeView shows two states).</summary>
+        [DefaultValue(false)] public virtual bool AllowIndeterminateCheckState { get => allowIndeterminateCheckState; set => Set(ref allowIndeterminateCheckState, value, nameof(AllowIndeterminateCheckState)); }
     }
 
     public class TreeListOptionsView : BaseOptions

@@ -63,7 +63,7 @@ namespace DevExpress.XtraTreeList
         [DefaultValue(null)] public object SelectImageList { get; set; }
         [DefaultValue(null)] public object StateImageList { get; set; }
         [Browsable(false)] public List<TreeListColumn> SortedColumns => columns.Cast<TreeListColumn>().Where(c => c.SortOrder != System.Windows.Forms.SortOrder.None).OrderBy(c => c.SortIndex).ToList();
-        protected int FocusedRowIndex => FocusedVisibleIndex;
+        protected int FocusedRowIndex { get => GetVisibleIndexByNode(FocusedNode); set => FocusedNode = GetNodeByVisibleIndex(value); }
         /// <summary>The node of the auto filter row.</summary>
         [Browsable(false)] public TreeListAutoFilterNode AutoFilterNode => autoFilterNode ?? (autoFilterNode = new TreeListAutoFilterNode(new TreeListNodes(this)));
         protected bool IsIniting => IsLoading;

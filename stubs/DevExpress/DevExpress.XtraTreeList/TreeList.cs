@@ -111,11 +111,11 @@ namespace DevExpress.XtraTreeList
         protected internal TreeListVirtualDataHelper VirtualDataHelper => virtualDataHelper ?? (virtualDataHelper = CreateVirtualDataHelper());
 
         /// <summary>While above zero, a change of the binding context does not reload the data source.</summary>
-        private int lockUpdateDataSource;
+        protected int lockUpdate;
         protected override void OnBindingContextChanged(EventArgs e)
         {
             base.OnBindingContextChanged(e);
-            if (lockUpdateDataSource == 0 && dataSource != null && !IsLoading) RefreshDataSource();
+            if (lockUpdate == 0 && dataSource != null && !IsLoading) RefreshDataSource();
         }
         /// <summary>Measures the columns again and redraws them.</summary>
         private void RefreshColumnsDataInfo() => LayoutChanged();
@@ -410,6 +410,12 @@ namespace DevExpress.XtraTreeList
         {
             var column = ResolveColumn(columnID);
             var value = GetNodeValue(node, columnID);
+            if (column != null && Events[getNodeDisplayValue] != null)
+            {
+                var dv = new GetNodeDisplayValueEventArgs(column, node) { Value = value };
+                RaiseGetNodeDisplayValue(dv);
+                value = dv.Value;
+            }
             var text = column != null ? column.GetDisplayText(value) : Convert.ToString(value);
             var e = new CustomColumnDisplayTextEventArgs(column, node, value, text);
             RaiseCustomColumnDisplayText(e);

@@ -52,6 +52,8 @@ namespace Optima.Core.KSeF.Services
 {
     public interface IKSeFService
     {
+        /// <summary>The KSeF system's current availability (work mode, outage window) in the given environment.</summary>
+        Task<Optima.Core.KSeF.Availability.KSeFAvailabilityInfo> GetAvailability(Optima.Core.KSeF.Availability.KSeFAvailabilityEnvironment environment);
     }
 
     public interface IKSeFAuthenticationService

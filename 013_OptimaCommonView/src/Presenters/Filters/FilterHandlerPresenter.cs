@@ -216,7 +216,7 @@ namespace Optima.Common.View.Presenters.Filters
             {
                 // The user may delete the filter that cannot be used. Either way, the list then
                 // falls back to having no filter.
-                if (Context.MessageShower.ShowMessage(MessageType.Question, Resources.FilterHandlerPresenter_Uzycie_filtra_nie_jest_mozliwe, CommonViewResources.questionU, MessageButtons.YesNo) == ViewResult.OK)
+                if (Context.MessageShower.ShowMessage(MessageType.Question, Properties.Resources.FilterHandlerPresenter_Uzycie_filtra_nie_jest_mozliwe, CommonViewResources.questionU, MessageButtons.YesNo) == ViewResult.OK)
                     FilterManager.DeleteFilter(View.SelectedFilter);
             }
 

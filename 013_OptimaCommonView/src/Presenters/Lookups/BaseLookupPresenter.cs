@@ -229,6 +229,23 @@ namespace Optima.Common.View.Presenters.Lookups
       return result;
     }
 
+    /// <summary>
+    /// Sets the value whose display text matches (the setting twin of CheckSetValueByDisplayTextCore; declared nowhere
+    /// in the first commit, written from its two callers); a text that matches nothing goes to OnInvalidValueByDisplayText.
+    /// </summary>
+    protected virtual bool SetValueByDisplayTextCore(string text, bool allowChangeLookupState, bool fromDefaultValue)
+    {
+      object value;
+      if (!string.IsNullOrEmpty(text) && this.TryGetValueByDisplayText(text, out value, allowChangeLookupState, fromDefaultValue))
+      {
+        this.View.CurrentValue = this.ConvertValue(value);
+        return true;
+      }
+
+      this.OnInvalidValueByDisplayText(text);
+      return false;
+    }
+
     public void SetValueByKey(int key, bool fromBinding)
     {
       this.SetValueByKey(key, fromBinding, false);

@@ -543,7 +543,7 @@ namespace Optima.Common.View.Presenters.Lookups
                 // setting is restored. An exception in GetAllKeys would leave them switched off.
                 bool tmp = dataProvider.AllowAppendDynamicFilter;
                 dataProvider.AllowAppendDynamicFilter = false;
-                DataTable providerKeyTable = dataProvider.GetAllKeys(sourceFilterExpression);
+                DataTable providerKeyTable = dataProvider.GetAllKeys(sourceFilterExpression, null);
                 dataProvider.AllowAppendDynamicFilter = tmp;
                 if (providerKeyTable.Rows.Count == 0)
                 {
@@ -919,7 +919,7 @@ namespace Optima.Common.View.Presenters.Lookups
                 {
                     DataTable dataTable = new DataTable();
                     string filterExpression = DataContext.Where.Equals(View.DisplayField, View.DisplayValue).ToString();
-                    DataProvider.LoadAllData(dataTable, new string[] { DropDownLookupView.DescriptionField }, filterExpression);
+                    DataProvider.LoadAllData(dataTable, new string[] { DropDownLookupView.DescriptionField }, filterExpression, null);
 
                     // A description is set only for exactly one match. With zero or several
                     // matches it is cleared below.

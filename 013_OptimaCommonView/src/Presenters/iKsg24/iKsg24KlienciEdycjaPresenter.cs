@@ -21,14 +21,6 @@ namespace Optima.Common.View.Presenters.iKsg24
     /// </summary>
     public class iKsg24KlienciEdycjaPresenter : Presenter<IiKsg24KlienciEdycjaView>
     {
-        public enum AccountState
-        {
-            InActive,
-            WithoutDepartment,
-            WithDepartment,
-            Other
-        }
-
         public string Programy_DalnerixMojeBR_lub_DalnerixERPXT;
         public string Programy_DalnerixERPOptima;
 

@@ -1,18 +1,15 @@
 using Events;
 using GridViewContracts;
 using GroupExpansion;
-using i8qDucnyokE7o89R22MV;
 using Optima.Common.DataAccess;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.GridSupport;
 using PartialSummaryViews;
-using rxfAPunVxmbakVNAQ7Fg;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using UltM3DFiNRgmQgDl69tp;
 using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
 using IGroupKeepingSource = GroupKeeping.IGroupKeepingSource;
 using IRowSelectionViewer = RowSelection.IRowSelectionViewer;
@@ -188,7 +185,7 @@ namespace App.GridSelection
             return storedCurrentItem != null;
         }
 
-        public object GetCurrentItemKeyFromGridAdapter(object gridDataAdapter, object dataRow)
+        public object GetPropertyValue(object gridDataAdapter, object dataRow)
         {
             if (dataRow != null)
             {

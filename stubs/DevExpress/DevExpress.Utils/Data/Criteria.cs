@@ -7,6 +7,7 @@ using System.Linq;
 
 namespace DevExpress.Data.Filtering
 {
+    using DevExpress.Data.Filtering.Exceptions;
     public enum BinaryOperatorType { Equal, NotEqual, Greater, Less, LessOrEqual, GreaterOrEqual, Like, BitwiseAnd, BitwiseOr, BitwiseXor, Divide, Modulo, Multiply, Plus, Minus }
     public enum UnaryOperatorType { BitwiseNot, Plus, Minus, Not, IsNull }
     public enum GroupOperatorType { And, Or }
@@ -368,14 +369,6 @@ namespace DevExpress.Data.Filtering
         protected override CriteriaOperator CloneCommon() => new JoinOperand(JoinTypeName, Clone(Condition), AggregateType, Clone(AggregatedExpression));
     }
 
-    [Serializable]
-    public partial class CriteriaParserException : Exception
-    {
-        public CriteriaParserException(string message) : base(message) { }
-        public CriteriaParserException(string message, int line, int column) : base(message) { Line = line; Column = column; }
-        public int Line { get; }
-        public int Column { get; }
-    }
 
     /// <summary>The result of one node when a criteria tree is written out as text.</summary>
     public partial class CriteriaToStringVisitResult
@@ -920,5 +913,18 @@ namespace DevExpress.Data.Filtering
             catch (FormatException) { throw Error("Invalid number '" + s + "'"); }
             catch (OverflowException) { throw Error("Invalid number '" + s + "'"); }
         }
+    }
+}
+
+namespace DevExpress.Data.Filtering.Exceptions
+{
+    using System;
+    [Serializable]
+    public partial class CriteriaParserException : Exception
+    {
+        public CriteriaParserException(string message) : base(message) { }
+        public CriteriaParserException(string message, int line, int column) : base(message) { Line = line; Column = column; }
+        public int Line { get; }
+        public int Column { get; }
     }
 }

@@ -71,7 +71,18 @@ namespace DevExpress.Data
         public object SummaryValue { get; set; }
     }
     public enum SummaryMode { Mixed, AllRows, Selection, Standard }
+    /// <summary>The kind of data controller a view needs for its data source.</summary>
+    public enum DataControllerType { Regular, RegularNoCurrencyManager, ServerMode }
     public delegate void OperationCompleted(object arguments);
+
+    /// <summary>A list whose rows have detail lists (master-detail): per row, one detail list for each relation.</summary>
+    public interface IRelationList
+    {
+        int RelationCount { get; }
+        IList GetDetailList(int index, int relationIndex);
+        string GetRelationName(int index, int relationIndex);
+        bool IsMasterRowEmpty(int index, int relationIndex);
+    }
 
     public interface IListServer : IList
     {

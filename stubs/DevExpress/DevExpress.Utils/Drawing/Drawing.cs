@@ -248,7 +248,17 @@ namespace DevExpress.Utils.Drawing.Helpers
 
 namespace DevExpress.Utils.Drawing.Animation
 {
-    internal static class AnimationNamespace { }
+    using DevExpress.Utils.Drawing;
+    /// <summary>A control whose parts can be animated.</summary>
+    public interface ISupportXtraAnimation { }
+
+    /// <summary>The animations in progress; the stand-in runs none, so there is never a frame to draw.</summary>
+    public class XtraAnimator
+    {
+        public static XtraAnimator Current { get; } = new XtraAnimator();
+        /// <summary>Draws the running frame of an object's animation; false when none runs (the caller then draws it still).</summary>
+        public bool DrawFrame(GraphicsCache cache, ISupportXtraAnimation anim, object animId) => false;
+    }
 }
 
 namespace DevExpress.Utils.Paint

@@ -80,7 +80,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public partial class RadioGroupItemCollection : ItemCollectionBase
     {
-        public RadioGroupItem this[int index] => (RadioGroupItem)List[index];
+        public RadioGroupItem this[int index] { get => (RadioGroupItem)List[index]; set => List[index] = value; }
         public int Add(RadioGroupItem item) => List.Add(item);
         public void AddRange(RadioGroupItem[] items) { BeginUpdate(); try { foreach (var i in items) List.Add(i); } finally { EndUpdate(); } }
         public void Insert(int index, RadioGroupItem item) => List.Insert(index, item);

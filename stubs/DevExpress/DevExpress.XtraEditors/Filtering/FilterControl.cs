@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Helpers;
+using DevExpress.Data.Filtering.Exceptions;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;

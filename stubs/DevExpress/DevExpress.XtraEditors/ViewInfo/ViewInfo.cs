@@ -337,6 +337,8 @@ namespace DevExpress.XtraEditors.Drawing
     public partial class TextEditPainter : BaseEditPainter { }
     public partial class MemoEditPainter : TextEditPainter { }
     public partial class ButtonEditPainter : TextEditPainter { }
+    /// <summary>Paints a blob (popup text/memo/image) editor: as a button editor.</summary>
+    public partial class BlobBaseEditPainter : ButtonEditPainter { }
     /// <summary>Paints a colour editor as a button editor (the swatch is the text box's back colour).</summary>
     public partial class ColorEditPainter : ButtonEditPainter { }
     public partial class ImageComboBoxEditPainter : ButtonEditPainter { }
@@ -383,6 +385,8 @@ namespace DevExpress.XtraEditors.Drawing
                 (e.State & ObjectState.Pressed) != 0 ? System.Windows.Forms.VisualStyles.PushButtonState.Pressed : (e.State & ObjectState.Hot) != 0 ? System.Windows.Forms.VisualStyles.PushButtonState.Hot : System.Windows.Forms.VisualStyles.PushButtonState.Normal);
         }
     }
+    /// <summary>Paints editor buttons in the Windows XP theme (drawn as the other editor buttons).</summary>
+    public partial class WindowsXPEditorButtonPainter : EditorButtonPainter { }
     public partial class SkinEditorButtonPainter : EditorButtonPainter
     {
         public SkinEditorButtonPainter() { }

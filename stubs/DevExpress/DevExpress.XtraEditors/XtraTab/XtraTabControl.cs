@@ -81,6 +81,13 @@ namespace DevExpress.XtraTab
         public XtraTabPageCollection(XtraTabControl tabControl) { TabControl = tabControl; }
         public XtraTabControl TabControl { get; }
         public XtraTabPage this[int index] => (XtraTabPage)List[index];
+        /// <summary>The page's place among the visible pages (-1 when it is hidden or not in the collection).</summary>
+        public int GetVisibleIndex(XtraTabPage page)
+        {
+            int i = 0;
+            foreach (XtraTabPage p in List) { if (p == page) return p.PageVisible ? i : -1; if (p.PageVisible) i++; }
+            return -1;
+        }
         public XtraTabPage this[string name] { get { foreach (XtraTabPage p in List) if (p.Name == name) return p; return null; } }
         public event CollectionChangeEventHandler CollectionChanged;
 

@@ -13,7 +13,7 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNode
     {
         private readonly TreeList treeList;
-        private TreeListNodes owner;
+        protected TreeListNodes owner;
         private TreeListNodes nodes;
         private bool expanded, visible = true, hasChildren;
         private CheckState checkState = CheckState.Unchecked;
@@ -25,6 +25,9 @@ namespace DevExpress.XtraTreeList.Nodes
             this.owner = owner;
             treeList = owner?.TreeList;
         }
+
+        /// <summary>Tells the tree that this node changed (its NodeChanged event).</summary>
+        protected void Changed(NodeChangeTypeEnum changeType) => TreeList?.OnNodeChangedCore(this, changeType);
 
         #region place in the tree
         public int Id { get; protected internal set; }

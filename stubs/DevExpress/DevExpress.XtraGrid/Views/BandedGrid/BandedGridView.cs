@@ -37,8 +37,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         internal void OnBandChanged() => LayoutChanged();
         /// <summary>The view's state (the grid view's states and the band states).</summary>
         [Browsable(false)] public new BandedGridState State => (BandedGridState)StateInt;
-        /// <summary>The view's sort info as the data controller takes it.</summary>
-        protected object SortData => DataController.SortInfo;
     }
 
     public enum BandedGridState
@@ -88,6 +86,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         [Browsable(false)] public int Index => Collection?.IndexOf(this) ?? -1;
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)] public AppearanceObjectEx AppearanceHeader { get; }
         [Browsable(false)] public bool HasChildren => children != null && children.Count > 0;
+        /// <summary>Visible, and so are all its parent bands.</summary>
+        [Browsable(false)] public bool ReallyVisible => visible && (ParentBand == null || ParentBand.ReallyVisible);
         public override string ToString() => string.IsNullOrEmpty(caption) ? Name : caption;
     }
 

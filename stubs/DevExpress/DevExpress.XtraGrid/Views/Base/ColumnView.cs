@@ -20,7 +20,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public abstract class ColumnView : BaseView
+    public abstract partial class ColumnView : BaseView
     {
         /// <summary>What a saved layout of the view holds (columns included).</summary>
         public new DevExpress.Utils.OptionsLayoutGrid OptionsLayout => base.OptionsLayout as DevExpress.Utils.OptionsLayoutGrid;
@@ -212,7 +212,9 @@ namespace DevExpress.XtraGrid.Views.Base
             selectedSourceRows.Clear();
             var ds = DataSource;
             var member = ownDataSource == null ? GridControl?.DataMember ?? string.Empty : string.Empty;
-            DataController.DataSource = ds == null || string.IsNullOrEmpty(member) ? ds : ListBindingHelper.GetList(ds, member);
+            var source = ds == null || string.IsNullOrEmpty(member) ? ds : ListBindingHelper.GetList(ds, member);
+            CheckRequiredDataControllerType(source);
+            DataController.DataSource = source;
             boundList = DataController.ListSource;
             if (list != null && columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && !IsLoading) PopulateColumns();
             OnDataController_DataSourceChanged(DataController, EventArgs.Empty);
@@ -768,7 +770,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var col = focusedColumn;
             if (string.IsNullOrEmpty(text) || !CanIncrementalSearch(col)) return false;
             for (int h = 0; h < rows.Count; h++)
-                if ((GetRowCellDisplayText(h, col) ?? string.Empty).StartsWith(text, StringComparison.CurrentCultureIgnoreCase)) { FocusedRowHandle = h; return true; }
+                if ((GetRowCellDisplayText(h, col) ?? string.Empty).StartsWith(text, StringComparison.CurrentCultureIgnoreCase)) { FocusedRowHandle = h; IncrementalText = text; return true; }
             return false;
         }
         protected virtual string OnCreateLookupDisplayFilter(string text, string displayMember) =>

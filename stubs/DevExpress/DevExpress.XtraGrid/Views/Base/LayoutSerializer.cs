@@ -16,7 +16,8 @@ namespace DevExpress.XtraGrid.Views.Base
         private static XDocument Write(BaseView view)
         {
             var root = new XElement("XtraSerializer", new XAttribute("version", "1.0"), new XAttribute("application", "View"),
-                new XElement("property", new XAttribute("name", "OptionsLayout.LayoutVersion"), view.OptionsLayout.LayoutVersion ?? string.Empty));
+                new XElement("property", new XAttribute("name", "OptionsLayout.LayoutVersion"), view.OptionsLayout.LayoutVersion ?? string.Empty),
+                new XElement("property", new XAttribute("name", "ScaleFactor"), CurrentScale().ToString(System.Globalization.CultureInfo.InvariantCulture)));
             if (view is ColumnView cv)
             {
                 var cols = new XElement("property", new XAttribute("name", "Columns"));
@@ -37,6 +38,12 @@ namespace DevExpress.XtraGrid.Views.Base
             if (root == null) return;
             var version = root.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == "OptionsLayout.LayoutVersion")?.Value ?? string.Empty;
             var allow = new LayoutAllowEventArgs(version);
+            if (view.OptionsLayout is DevExpress.Utils.OptionsLayoutGrid grid
+                && float.TryParse(root.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == "ScaleFactor")?.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var saved) && saved > 0)
+            {
+                float ratio = saved / CurrentScale();
+                grid.LayoutScaleFactor = ratio == 1f ? (System.Drawing.SizeF?)null : new System.Drawing.SizeF(ratio, ratio);
+            }
             if (version != (view.OptionsLayout.LayoutVersion ?? string.Empty)) view.OnBeforeLoadLayout(allow);
             if (!allow.Allow) return;
             if (!(view is ColumnView cv)) return;
@@ -74,6 +81,13 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (filter != null) cv.ActiveFilterString = filter;
             }
             finally { cv.EndUpdate(); }
+        }
+
+        /// <summary>The screen scaling now (96 dpi = 1).</summary>
+        private static float CurrentScale()
+        {
+            try { using (var g = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero)) return g.DpiX / 96f; }
+            catch (System.Exception) { return 1f; }
         }
 
         public static void Save(BaseView view, string file) => Write(view).Save(file);

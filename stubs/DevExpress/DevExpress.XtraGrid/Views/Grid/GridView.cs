@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public class GridView : ColumnView
+    public partial class GridView : ColumnView
     {
         private readonly GridGroupSummaryItemCollection groupSummary;
         private GridOptionsCustomization optionsCustomization;
@@ -135,7 +135,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Whether the focused row may be left (its changes post and validate).</summary>
         protected bool CheckCanLeaveCurrentRow(bool raiseUpdateCurrentRow) => !raiseUpdateCurrentRow || UpdateCurrentRow();
         /// <summary>Whether the data controller works without the binding context's currency manager.</summary>
-        protected bool DisableCurrencyManager => false;
         /// <summary>The object under the mouse that the tool tip is about.</summary>
         protected object GetHintObjectInfo() => GridControl == null ? null : CalcHitInfo(GridControl.PointToClient(System.Windows.Forms.Control.MousePosition));
         /// <summary>Master-detail (no detail views are shown).</summary>
@@ -219,7 +218,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected virtual void OnRowMouseLeave(int rowHandle) { }
         protected virtual void OnSummaryCollectionChanged(object sender, CollectionChangeEventArgs e) => LayoutChanged();
         /// <summary>Pushes the sort and grouping to the data and re-sorts the rows.</summary>
-        protected virtual void SynchronizeSortingAndGrouping(bool force) => RefreshData();
+        protected virtual void SynchronizeSortingAndGrouping(bool force) { RefreshData(); appliedGroupCount = GroupCount; }
         protected virtual void OnDataManager_CustomSummaryEvent(object sender, DevExpress.Data.CustomSummaryEventArgs e) =>
             (Events[customSummaryCalculate] as DevExpress.Data.CustomSummaryEventHandler)?.Invoke(this, e);
         public virtual int FixedLineWidth { get; set; } = 2;

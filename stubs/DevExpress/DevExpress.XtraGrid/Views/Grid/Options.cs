@@ -37,6 +37,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsBehavior : ColumnViewOptionsBehavior
     {
+        private bool summariesIgnoreNullValues;
+        /// <summary>Whether summaries (Count, Average) skip rows without a value; the view's data controller takes it.</summary>
+        [DefaultValue(false)] public virtual bool SummariesIgnoreNullValues { get => summariesIgnoreNullValues; set { if (summariesIgnoreNullValues == value) return; summariesIgnoreNullValues = value; OnChanged(nameof(SummariesIgnoreNullValues), !value, value); } }
         /// <summary>Group summaries are aligned under their columns in the group row (kept).</summary>
         [DefaultValue(DefaultBoolean.Default)] public virtual DefaultBoolean AlignGroupSummaryInGroupRow { get; set; }
         private bool autoExpandAllGroups, allowFixedGroups, copyToClipboardWithColumnHeaders = true,
@@ -167,6 +170,8 @@ namespace DevExpress.Utils
     /// <summary>Which parts of a grid view's layout are saved and restored.</summary>
     public class OptionsLayoutGrid : DevExpress.Utils.OptionsLayoutBase
     {
+        /// <summary>The ratio of the screen scaling a restored layout was saved at to the current one (null: none restored, or saved at the same scaling).</summary>
+        [Browsable(false)] public System.Drawing.SizeF? LayoutScaleFactor { get; set; }
         public OptionsLayoutGrid() { Columns = new OptionsColumnLayout(); }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)] public virtual OptionsColumnLayout Columns { get; }
         [DefaultValue(true)] public virtual bool StoreAllOptions { get; set; }

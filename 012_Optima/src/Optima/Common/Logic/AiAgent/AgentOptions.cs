@@ -49,6 +49,23 @@ namespace Optima.Common.Logic.AiAgent
         public string QualifyKsefInvoiceAgentId { get; set; }
 
         /// <summary>
+        /// AiHub agent ids of the HR alert agents (contracts, health checks, tax, ZUS), the payment voice and
+        /// settlement agents and the client profile agent (KnownAiAgentExtensions.ResolveId).
+        /// </summary>
+        public string HrContractAlertsAgentId { get; set; }
+        public string HrHealthAlertsAgentId { get; set; }
+        public string HrTaxAlertsAgentId { get; set; }
+        public string HrZusAlertsAgentId { get; set; }
+        public string PaymentVoiceAgentId { get; set; }
+        public string PaymentSettlementAgentId { get; set; }
+        public string ClientProfileAgentId { get; set; }
+
+        /// <summary>
+        /// The AiHub tenant the terms of use are read for (AiAgentsTermsService).
+        /// </summary>
+        public string TenantSlug { get; set; }
+
+        /// <summary>
         /// Timeout for agent HTTP calls, in seconds; the default is 100.
         /// </summary>
         public int HttpTimeoutSeconds { get; set; }
@@ -91,6 +108,15 @@ namespace Optima.Common.Logic.AiAgent
             VerifyContractorAgentId = "optima-ksef-anti-fraud";
             CategorizeKsefDocumentAgentId = "optima-ksef-document-categorizer";
             QualifyKsefInvoiceAgentId = "optima-ksef-invoice-qualifier";
+            // Named as the termination agent is ("optima-" + the agent name its telemetry reports).
+            HrContractAlertsAgentId = "optima-hr-contract-alerts";
+            HrHealthAlertsAgentId = "optima-hr-health-alerts";
+            HrTaxAlertsAgentId = "optima-hr-tax-alerts";
+            HrZusAlertsAgentId = "optima-hr-zus-alerts";
+            PaymentVoiceAgentId = "optima-payment-voice";
+            PaymentSettlementAgentId = "optima-payment-settlement";
+            ClientProfileAgentId = "optima-client-profile";
+            TenantSlug = "optima";
             HttpTimeoutSeconds = 100;
             AuthTimeoutSeconds = 30;
             BookInvoiceBatchSize = 4;

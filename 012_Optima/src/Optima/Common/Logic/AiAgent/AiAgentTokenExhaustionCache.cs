@@ -118,7 +118,7 @@ namespace Optima.Common.Logic.AiAgent
             try
             {
                 String checkKey = availabilityCheckKey();
-                String currentValue = ConfigTextStore.TryGetRawUtc(checkKey);
+                String currentValue = AiAgentsMessageBoard.ReadText(checkKey);
                 DateTime? lastAttempt = parseUtc(currentValue);
                 // An unparsable or missing timestamp counts as no previous attempt, so the check
                 // proceeds to the claim.
@@ -136,7 +136,7 @@ namespace Optima.Common.Logic.AiAgent
                 String newValue = formatUtc(now);
                 // Compare-and-swap against the value just read: if another process wrote the key
                 // in between, this claim fails and only one process refreshes.
-                bool claimed = ConfigTextStore.TryCasRawUtc(checkKey, currentValue, newValue);
+                bool claimed = AiAgentsMessageBoard.PublishCompareAndSwap(checkKey, currentValue, newValue);
                 lock (Lock)
                 {
                     // A lost claim retries in a minute rather than fifteen, in case the winner
@@ -206,7 +206,7 @@ namespace Optima.Common.Logic.AiAgent
                 // Backdates the stored attempt so that, for other processes, the interval ends one
                 // minute from now. Example: now 10:00 gives 09:46, and 09:46 + 15 min = 10:01. The
                 // swap succeeds only if no one has overwritten this claim's token.
-                ConfigTextStore.TryCasRawUtc(availabilityCheckKey(), retryToken, formatUtc(now - RecheckInterval + RecheckRetryDelay));
+                AiAgentsMessageBoard.PublishCompareAndSwap(availabilityCheckKey(), retryToken, formatUtc(now - RecheckInterval + RecheckRetryDelay));
             }
             catch (Exception e)
             {
@@ -222,7 +222,7 @@ namespace Optima.Common.Logic.AiAgent
         {
             try
             {
-                return parseUtc(ConfigTextStore.TryGetRawUtc(exhaustedAtKey(agent)));
+                return parseUtc(AiAgentsMessageBoard.ReadText(exhaustedAtKey(agent)));
             }
             catch (Exception e)
             {
@@ -236,7 +236,7 @@ namespace Optima.Common.Logic.AiAgent
         {
             try
             {
-                ConfigTextStore.TrySetRawUtc(exhaustedAtKey(agent), formatUtc(DateTime.UtcNow));
+                AiAgentsMessageBoard.Publish(exhaustedAtKey(agent), formatUtc(DateTime.UtcNow));
             }
             catch (Exception e)
             {
@@ -257,9 +257,9 @@ namespace Optima.Common.Logic.AiAgent
         /// </summary>
         private static String formatUtc(DateTime value) => value.ToString("o", CultureInfo.InvariantCulture);
 
-        private static String availabilityCheckKey() => ConfigTextStore.PrefixKey("AI.TExhChk");
+        private static String availabilityCheckKey() => AiAgentsMessageBoard.BuildKey("AI.TExhChk");
 
-        private static String exhaustedAtKey(KnownAiAgent agent) => ConfigTextStore.PrefixKey("AI.TExhAt." + agent);
+        private static String exhaustedAtKey(KnownAiAgent agent) => AiAgentsMessageBoard.BuildKey("AI.TExhAt." + agent);
 
         /// <summary>Zapisz, że agent ma znów dostępne pule — tylko gdy ostatnio był widziany jako wyczerpany.</summary>
         public void MarkAvailable(KnownAiAgent agent)
@@ -298,7 +298,7 @@ namespace Optima.Common.Logic.AiAgent
                 }
                 publishObservation(states);
                 // Stamping the check key tells other processes the interval restarts now.
-                ConfigTextStore.TrySetRawUtc(availabilityCheckKey(), formatUtc(now));
+                AiAgentsMessageBoard.Publish(availabilityCheckKey(), formatUtc(now));
             }
             catch (Exception e)
             {
@@ -353,7 +353,7 @@ namespace Optima.Common.Logic.AiAgent
         }
 
         /// <summary>Klucz konfiguracyjny przechowujący wyczerpanie agenta <paramref name="a"/>.</summary>
-        private static String stateKey(KnownAiAgent a) => ConfigTextStore.PrefixKey("AI.TExh." + a);
+        private static String stateKey(KnownAiAgent a) => AiAgentsMessageBoard.BuildKey("AI.TExh." + a);
 
         /// <summary>Klucze konfiguracyjne stanu wszystkich agentów — budowane raz.</summary>
         private Dictionary<KnownAiAgent, String> getStateKeys()
@@ -449,7 +449,7 @@ namespace Optima.Common.Logic.AiAgent
         }
 
         /// <summary>Zapisuje wyczerpanie <b>danego agenta</b> pod jego kluczem.</summary>
-        private void persistState(KnownAiAgent a, bool v) => ConfigTextStore.TrySetRawUtc(getStateKeys()[a], v ? "true" : "false");
+        private void persistState(KnownAiAgent a, bool v) => AiAgentsMessageBoard.Publish(getStateKeys()[a], v ? "true" : "false");
 
         /// <summary>Wymuszenie wyczerpania z zewnątrz: własność <c>AiAgentsTokensExhaustedOverride</c> w app.config (<c>true</c>/<c>false</c>). Brak własności lub pusta wartość -> stan z Hub.</summary>
         private static bool? readExaustionOverride()

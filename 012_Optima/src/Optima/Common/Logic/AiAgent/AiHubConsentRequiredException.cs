@@ -16,6 +16,13 @@ namespace Optima.Common.Logic.AiAgent
         /// <summary>Wiadomość <c>error.message</c> z odpowiedzi Huba.</summary>
         public System.String HubMessage { get => hubMessage; }
 
+        private AiHubConsentRequiredException(AiAgentsTerms consent, System.String hubMessage)
+            : base(hubMessage)
+        {
+            this.consent = consent;
+            this.hubMessage = hubMessage;
+        }
+
         /// <summary>
         /// Tworzy wyjątek z treści odpowiedzi Huba, gdy zawiera błąd <see cref="ErrorCode"/>.
         /// <c>null</c> → odpowiedź nie jest tym błędem.

@@ -1,7 +1,4 @@
 using Optima.Common;
-using Optima.Common.ProcedureModules;
-using Optima.Common.Security;
-using Optima.Engine.ProfileManager;
 
 namespace Optima.Common.Logic.Analizy
 {

@@ -10,6 +10,7 @@ namespace Optima.Common.Logic.Helpers
 	using System.Security.Cryptography;
 	using System.Web.Security;
 	using Optima.Common;
+	using Optima.Common.Helpers;
 	using Optima.Common.Logic.ExternalApp;
 
 	#endregion
@@ -73,7 +74,7 @@ namespace Optima.Common.Logic.Helpers
 
 			// Jeżeli udało się zmienić hasło to wyślij pojedyncze żądanie do właściwej usługi Windows
 			if(soaPasswordChanged)
-				new WindowsServiceHelper().RestartService(_context);
+				new WindowsServiceHelper(WindowsServicesConstValues.SoaServiceName, WindowsServicesConstValues.SoaServiceDesc).RestartService(_context);
             
             return soaPasswordChanged;
 		}

@@ -30,7 +30,7 @@ namespace Optima.Common.Logic.Helpers
     {
       soaTimeout = 3;
       this.context = context;
-      windowsServiceHelper = new WindowsServiceHelper();
+      windowsServiceHelper = new WindowsServiceHelper(WindowsServicesConstValues.SoaServiceName, WindowsServicesConstValues.SoaServiceDesc);
     }
     /// <summary>
     /// Konto informacji, na którym pracuje SOA
@@ -140,7 +140,7 @@ namespace Optima.Common.Logic.Helpers
     private bool changePasswordForAllDatabases(int opeId, SecureString newPassword)
     {
       bool result = false;
-      List<object> allDatabases = context.Data.SqlUtils.GetSqlList("SELECT Baz_Dostep FROM cdn.Bazy");
+      List<object> allDatabases = context.Data.SqlUtils.GetSqlList("SELECT Baz_Dostep FROM cdn.Bazy", true);
       foreach (string dbName in allDatabases)
       {
         if (changePasswordInDatabase(opeId, newPassword, dbName))
@@ -279,7 +279,7 @@ namespace Optima.Common.Logic.Helpers
 
     private bool checkSameOpeInAllDatabases(int opeId)
     {
-      List<object> allDatabases = context.Data.SqlUtils.GetSqlList("SELECT Baz_Dostep FROM cdn.Bazy");
+      List<object> allDatabases = context.Data.SqlUtils.GetSqlList("SELECT Baz_Dostep FROM cdn.Bazy", true);
       return allDatabases.Cast<string>().Any(bazDostep => xlSameOpeInDatabase(opeId, bazDostep));
     }
 

@@ -504,7 +504,7 @@ namespace Optima.Common.Logic.Iwd
 
         private static string GetMachineCurrentIpAsHex()
         {
-            return Helpers.Machine.LocalIPAddress();
+            return Machine.LocalIPAddress();
         }
 
         private static string GetBiuroNIP(IApplication _application)

@@ -81,7 +81,7 @@ namespace Optima.Common.Logic.Iwd
 
         public bool DoJob(string externalLogFileName = "", string configDatabaseName = "")
         {
-            var session = _optimaContext.OptimaAccess.CreateSession(false, 0);
+            var session = _optimaContext.OptimaAccess.CreateSession();
             // Reads the exchange configuration of the company the session is logged into, matched
             // by its database ID.
             var firm = (OP_IMPEXPLib.IKonfBazy)session.CreateObject("CDN.KonfiguracjaBaz", $"UKn_BazID={session.Login.Firm.ID}");

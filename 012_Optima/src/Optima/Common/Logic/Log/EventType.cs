@@ -21,6 +21,15 @@ namespace Optima.Common.Logic.Log
         /// <summary>
         /// Zdarzenie o bledzie.
         /// </summary>
-        Error = 4
+        Error = 4,
+        // Names the view layer's log (013 Log/) uses. Its per-level counters hold exactly Error, Warning, Attention and
+        // Done and count every appended type, so each name it appends must be one of those four values: an
+        // information entry is Info, a level's start/end marker is the group header.
+        Information = Info,
+        Attention = Info,
+        Start = Group,
+        Done = Group,
+        // a debug entry (CustomerImportHelper) is an information entry
+        Debug = Info
     }
 }

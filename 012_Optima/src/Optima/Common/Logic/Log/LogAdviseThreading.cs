@@ -6,6 +6,14 @@ namespace Optima.Common.Logic.Log
     public enum LogAdviseThreading
     {
         MultiThread = 0,
-        SingleThread = 1
+        SingleThread = 1,
+        // Names the view layer's log, wait and COM progress (013 Log/) use: the action runs on another thread
+        // (thread pool, a new thread) or on the thread that shows the window.
+        AsynchronousInvoke = MultiThread,
+        Pool = MultiThread,
+        Threaded = MultiThread,
+        NewThread = MultiThread,
+        SynchronousInvoke = SingleThread,
+        OnShown = SingleThread
     }
 }

@@ -18,6 +18,12 @@ namespace Optima.Common.Logic.Log
         /// <summary>
         /// Przerwanie procesu.
         /// </summary>
-        Interrupt = 3
+        Interrupt = 3,
+        // Names the view layer's log (013 Log/) uses: a stage or progress action closed normally, or closed by
+        // an interruption (a stop, or the user's cancel).
+        ClosedSuccessfully = Normal,
+        ProgressActionDone = Normal,
+        Interrupted = Interrupt,
+        Adviliser = Interrupt
     }
 }

@@ -7,6 +7,11 @@ namespace Optima.Common.Logic.Log
     {
         All = 0,
         Warning = 1,
-        Error = 2
+        Error = 2,
+        // The progress log's detail levels the view layer (013) reads from OperatorParam.KonfigProgressLoga (cast)
+        // and compares by order: Default < Summary < HighDetail; 0 is the default.
+        Default = 0,
+        Summary = 1,
+        HighDetail = 2
     }
 }

@@ -17,6 +17,14 @@ namespace Optima.Common.Logic.Log
         /// AutoShowOverview are true.
         /// </summary>
         ForceShowOverwiew = 0x10 | AutoShowOverview,
-        Default = DialogMode | AllowUserStop | AutoShowOverview
+        Default = DialogMode | AllowUserStop | AutoShowOverview,
+        // Names the view layer's LogManager (013) uses. OverviewOK is the 0x10 bit that ForceShowOverwiew adds:
+        // the overview opens even when the log holds no error or warning.
+        Modal = DialogMode,
+        Stoppable = AllowUserStop,
+        WithOverview = AutoShowOverview,
+        OverviewOK = 0x10,
+        LogProgressOpenModal = DialogMode | AllowUserStop | ForceShowOverwiew,
+        LogProgressOpenModalNoOverviewOnSuccess = Default
     }
 }

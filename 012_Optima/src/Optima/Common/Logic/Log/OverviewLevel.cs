@@ -9,6 +9,9 @@ namespace Optima.Common.Logic.Log
             All = 0,
             OnlyWarningsAndErrors = 1,
             OnlyWarnings = 2,
-            OnlyErrors = 3
+            OnlyErrors = 3,
+            // The level the view layer (013 LogOverviewPresenter) sets for an operator who asked for a detailed
+            // progress log: every event is shown.
+            DetailLevel = All
     }
 }

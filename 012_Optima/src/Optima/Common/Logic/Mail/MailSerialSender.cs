@@ -157,7 +157,7 @@ namespace Optima.Common.Logic.Mail
         return;
 
       this._optimaContext.LogManager.StartOpenWait(
-        Resources.Email_wysylanieWiadomosci,
+        Properties.Resources.Email_wysylanieWiadomosci,
         delegate()
         {
           SendInternal();

@@ -77,17 +77,17 @@ namespace Optima.Common.Logic.OAuth2
             });
 
             // Unauthorized gets its own message id, separate from the generic URL failure below.
-            if (task1.Result.Status == HttpStatusCode.Unauthorized)
+            if (task1.Result.Status == ERequestStatus.Unauthorized)
             {
                 throw new OptimaMessageException(OptimaMessageId.OAuth2Unauthorized, new ApplicationException(task1.Result.Message));
             }
 
             // A 200 response without a usable login URL is treated like a failed request, but with
             // no inner exception.
-            if (task1.Result.Status != HttpStatusCode.OK || task1.Result.LoginUrlViewModel == null || string.IsNullOrWhiteSpace(task1.Result.LoginUrlViewModel.LoginUrl))
+            if (task1.Result.Status != ERequestStatus.Success || task1.Result.LoginUrlViewModel == null || string.IsNullOrWhiteSpace(task1.Result.LoginUrlViewModel.LoginUrl))
             {
                 Exception inner = null;
-                if (task1.Result.Status != HttpStatusCode.OK)
+                if (task1.Result.Status != ERequestStatus.Success)
                 {
                     inner = new ApplicationException(task1.Result.Status.ToString() + " " + task1.Result.Message);
                 }
@@ -120,7 +120,7 @@ namespace Optima.Common.Logic.OAuth2
             // wait for http connector worker
             wait.Wait(cts);
 
-            if (data.Status == HttpStatusCode.OK)
+            if (data.Status == ERequestStatus.Success)
             {
                 return (data.Tokens.AccessToken, data.Tokens.RefreshToken);
             }
@@ -142,7 +142,7 @@ namespace Optima.Common.Logic.OAuth2
             });
 
             // responsed
-            if (task2.Result.Status == HttpStatusCode.OK)
+            if (task2.Result.Status == ERequestStatus.Success)
             {
                 // Keeps the old refresh token when the server returns none, so a refresh never
                 // leaves the caller without one.
@@ -153,7 +153,7 @@ namespace Optima.Common.Logic.OAuth2
                 }
                 return (task2.Result.Tokens.AccessToken, newRefreshToken);
             }
-            else if (task2.Result.Status == HttpStatusCode.Unauthorized)
+            else if (task2.Result.Status == ERequestStatus.Unauthorized)
             {
                 throw new OptimaMessageException(OptimaMessageId.OAuth2Unauthorized, new ApplicationException(task2.Result.Message));
             }

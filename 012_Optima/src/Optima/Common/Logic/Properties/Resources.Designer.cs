@@ -973,6 +973,72 @@ namespace Optima.Common.Logic.Properties {
             }
         }
         
+        public static string KSeF_Stan_Awaria {
+            get {
+                return ResourceManager.GetString("KSeF_Stan_Awaria", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Stan_AwariaCalkowita {
+            get {
+                return ResourceManager.GetString("KSeF_Stan_AwariaCalkowita", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Stan_Dostepny {
+            get {
+                return ResourceManager.GetString("KSeF_Stan_Dostepny", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Stan_Nieustalony {
+            get {
+                return ResourceManager.GetString("KSeF_Stan_Nieustalony", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Stan_PraceSerwisowe {
+            get {
+                return ResourceManager.GetString("KSeF_Stan_PraceSerwisowe", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Tryb_AwariaCalkowita {
+            get {
+                return ResourceManager.GetString("KSeF_Tryb_AwariaCalkowita", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Tryb_AwariaKSeF {
+            get {
+                return ResourceManager.GetString("KSeF_Tryb_AwariaKSeF", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Tryb_Niedostepnosc {
+            get {
+                return ResourceManager.GetString("KSeF_Tryb_Niedostepnosc", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Tryb_Nieznany {
+            get {
+                return ResourceManager.GetString("KSeF_Tryb_Nieznany", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Tryb_Offline24 {
+            get {
+                return ResourceManager.GetString("KSeF_Tryb_Offline24", resourceCulture);
+            }
+        }
+        
+        public static string KSeF_Tryb_Online {
+            get {
+                return ResourceManager.GetString("KSeF_Tryb_Online", resourceCulture);
+            }
+        }
+        
         public static string KsiegowoscService_Istnieje_starsza_kopia_wydruku_dokumentu_w_bazie {
             get {
                 return ResourceManager.GetString("KsiegowoscService_Istnieje_starsza_kopia_wydruku_dokumentu_w_bazie", resourceCulture);

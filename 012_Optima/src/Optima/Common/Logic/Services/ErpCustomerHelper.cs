@@ -243,9 +243,9 @@ namespace Optima.Common.Logic.Services
 		private string GetLoginHash()
 		{
 			string hasp = _context.OptimaAccess.Application.HASPKeyNumberEx;
-			// The hash is produced only when the key state is HASP_SUCCESS; any other state raises
+			// The hash is produced only when the key state is Ok; any other state raises
 			// LicenseMissingError.
-			if (_context.OptimaAccess.Application.HASPKeyState != Optima.Logic.HASPAccess.HASPStatusCode.HASP_SUCCESS)
+			if ((Optima.Common.Licensing.HASPKeyState)_context.OptimaAccess.Application.HASPKeyState != Optima.Common.Licensing.HASPKeyState.Ok)
 			{
 				throw new OptimaMessageException(OptimaMessageId.LicenseMissingError);
 			}

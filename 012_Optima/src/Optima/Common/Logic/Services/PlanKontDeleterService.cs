@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using ADODB;
 using Optima.Common.Logic.Log;
-using Optima.Common.Logic.Plugins;
-using Optima.Common.Logic.Dictionaries;
 using Optima.Common.Logic.Properties;
 
 namespace Optima.Common.Logic.Services
@@ -79,7 +77,7 @@ namespace Optima.Common.Logic.Services
 			SummaryRS = null;
 
 			string strCmd = $"exec CDN.KasujPlanKont {(int)DeleteOption}, {OkresObrachunkowyId}, {OperatorId}";
-			SummaryRS = Context.Data.SqlUtils.GetSqlRecordset(strCmd);
+			SummaryRS = Context.Data.SqlUtils.GetSqlRecordset(strCmd, false);
 		}
 
 		public void ShowSummary()

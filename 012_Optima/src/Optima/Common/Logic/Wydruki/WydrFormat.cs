@@ -39,6 +39,7 @@ namespace Optima.Common.Logic.Wydruki
         private int m_sortujKopie;
         private int m_wysylanieMailaDostepne;
         private int m_wyslijMaila;
+        private int m_dostepnyPrzezSerwer;
         private int m_marginesL;
         private int m_marginesG;
         private int m_zrodloDanychFirmy;

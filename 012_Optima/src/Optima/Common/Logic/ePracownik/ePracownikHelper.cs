@@ -9,7 +9,6 @@ using Optima.Common.Enums;
 using Optima.Common.Helpers;
 
 using Optima.Common.Logic.ExternalApp;
-using Optima.Common.Services;
 
 namespace Optima.Common.Logic.ePracownik
 {

@@ -144,7 +144,7 @@ namespace Optima.Common.View.WinForms
                     return field + " IS NULL";
                 if (right != null && right.Value == null && binary.OperatorType == BinaryOperatorType.NotEqual)
                     return field + " IS NOT NULL";
-                bool badNumber;
+                bool badNumber = false;
                 string value = right != null
                     ? SerializeOperand(right, TypeOf(binary.LeftOperand), false, options.UseDataExpressionSyntax, out badNumber, true)
                     : Build(binary.RightOperand);

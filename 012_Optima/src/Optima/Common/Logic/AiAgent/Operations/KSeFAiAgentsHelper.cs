@@ -165,7 +165,7 @@ public static class KSeFAiAgentsHelper
             // Column names are joined straight into the SQL, so only the fixed names in this class
             // must be passed in.
             string cmdText = "UPDATE CDN.DokumentyKSeF SET " + text + " WHERE " + statusColumn + " = @inProgress";
-            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, fake: false, new SqlParameter("@inProgress", 4));
+            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@inProgress", 4));
         }
         catch (Exception ex)
         {
@@ -181,7 +181,7 @@ public static class KSeFAiAgentsHelper
             // Only changes the row while it is still InProgress, so a status a finished job has
             // already written is left as it is.
             string cmdText = "UPDATE CDN.DokumentyKSeF SET " + text + " WHERE " + statusColumn + " = @inProgress AND DKF_DKFID = @id";
-            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, fake: false, new SqlParameter("@inProgress", 4), new SqlParameter("@id", ksefDocumentId));
+            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@inProgress", 4), new SqlParameter("@id", ksefDocumentId));
         }
         catch (Exception ex)
         {
@@ -274,7 +274,7 @@ public static class KSeFAiAgentsHelper
     {
         try
         {
-            return OptimaContext.Instance.Data.SqlUtils.GetSqlInt("SELECT TOP 1 ISNULL(DKF_KatId, 0) FROM CDN.DokumentyKSeF WHERE DKF_DKFID = @id", fake: false, new SqlParameter("@id", ksefDocumentId)) != 0;
+            return OptimaContext.Instance.Data.SqlUtils.GetSqlInt("SELECT TOP 1 ISNULL(DKF_KatId, 0) FROM CDN.DokumentyKSeF WHERE DKF_DKFID = @id", false, new SqlParameter("@id", ksefDocumentId)) != 0;
         }
         catch (Exception ex)
         {
@@ -290,7 +290,7 @@ public static class KSeFAiAgentsHelper
             // Sets the status without checking its current value, so a second launch re-marks the
             // row and queues a job again.
             string cmdText = "UPDATE CDN.DokumentyKSeF SET " + statusColumn + " = @status WHERE DKF_DKFID = @id";
-            OptimaContext.Instance.Data.SqlUtils.ExecuteSqlQuery(cmdText, fake: false, new SqlParameter("@status", 4), new SqlParameter("@id", ksefDocumentId));
+            OptimaContext.Instance.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@status", 4), new SqlParameter("@id", ksefDocumentId));
             return true;
         }
         catch (Exception ex)

@@ -1,6 +1,5 @@
 using Optima.Common.View.WinForms.Controls;
 using System.Windows.Forms;
-using ContextType = Common.View.Logic.OptimaEnum.ContextType;
 
 namespace Optima.Common.View.WinForms.Common
 {
@@ -34,7 +33,8 @@ namespace Optima.Common.View.WinForms.Common
 
         public ContextHelper()
         {
-            c_localContext = (int)ContextType.LocalContext;
+            // The form's own (local) context: 0, as OpForm.ContextId gives for a form with one context.
+            c_localContext = 0;
         }
     }
 

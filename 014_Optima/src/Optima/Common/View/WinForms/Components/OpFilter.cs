@@ -11,6 +11,7 @@ using Optima.Common.View.Filters;
 using Optima.Common.View.Presenters.Filters;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Filters;
+using FilterChangedEventArgs = Optima.Common.View.Filters.FilterChangedEventArgs;
 
 namespace Optima.Common.View.WinForms.Components
 {
@@ -20,7 +21,7 @@ namespace Optima.Common.View.WinForms.Components
     /// <seealso cref="System.ComponentModel.Component" />
     /// <seealso cref="Optima.Common.View.Filters.IFilterHandlerView" />
     [ToolboxItem(false)]
-    public class OpFilter : System.ComponentModel.Component, IFilterHandlerView
+    public class OpFilter : System.ComponentModel.Component, IFilterHandlerView, IFilterView
     {
         #region Constructors
 

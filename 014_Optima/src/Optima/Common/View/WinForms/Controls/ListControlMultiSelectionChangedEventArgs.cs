@@ -32,7 +32,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// <param name="changeType">Rodzaj zmiany stanu zaznaczenia.</param>
         /// <param name="affectedRows">Identyfikatory zmienionych wierszy.</param>
         /// <exception cref="ArgumentException">Jeśli <paramref name="changeType"/> nie jest równy <see cref="ListControlMultiSelectionChangeType.Select"/> lub <see cref="ListControlMultiSelectionChangeType.Unselect"/>.</exception>
-        public ListControlMultiSelectionChangedEventArgs(ListControlMultiSelectionChangeType changeType, int[] affectedRows)
+        public ListControlMultiSelectionChangedEventArgs(ListControlMultiSelectionChangeType changeType, params int[] affectedRows)
         {
             // Only Select and Unselect may carry rows. The array is stored as given: it is not
             // copied, and null is not checked.

@@ -11,11 +11,11 @@ namespace Optima.Common.View.WinForms.Controls
     [ToolboxItem(true)]
     public class OpDropDownTextEdit : MemoExEdit
     {
-        static OpDropDownTextEdit() { AppInitialization.StaticInitHelper.Initialize(); OpDropDownTextEditRepositoryItem.Register(); }
+        static OpDropDownTextEdit() { new DevExpressInitializer().Initialize(); OpDropDownTextEditRepositoryItem.Register(); }
 
         public OpDropDownTextEdit()
         {
-            AppInitialization.StaticInitHelper.Initialize();
+            new DevExpressInitializer().Initialize();
         }
 
         public override string EditorTypeName { get { return "OpDropDownTextEdit"; } }

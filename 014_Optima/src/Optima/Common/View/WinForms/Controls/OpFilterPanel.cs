@@ -32,6 +32,7 @@ using OpCheckButtonUnreparentable = Priteno.Common.View.WinForms.Design.Controls
 using OpDropDownUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpDropDownUnreparentable;
 using OpLabelUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable;
 using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
+using FilterChangedEventArgs = Optima.Common.View.Filters.FilterChangedEventArgs;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>

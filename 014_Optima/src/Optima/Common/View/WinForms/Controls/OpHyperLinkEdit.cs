@@ -16,11 +16,11 @@ namespace Optima.Common.View.WinForms.Controls
     [ToolboxItem(true)]
     public class OpHyperLinkEdit : HyperLinkEdit
     {
-        static OpHyperLinkEdit() { AppInitialization.StaticInitHelper.Initialize(); OpHyperLinkEditRepositoryItem.Register();}
+        static OpHyperLinkEdit() { new DevExpressInitializer().Initialize(); OpHyperLinkEditRepositoryItem.Register();}
 
         public OpHyperLinkEdit()
         {
-            AppInitialization.StaticInitHelper.Initialize();
+            new DevExpressInitializer().Initialize();
             new PasteNativeWindow(this);
         }
 

@@ -11,11 +11,11 @@ namespace Optima.Common.View.WinForms.Controls
     [ToolboxItem(true)]
     public class OpPictureEdit : PictureEdit
     {
-        static OpPictureEdit() { AppInitialization.StaticInitHelper.Initialize(); OpPictureEditRepositoryItem.Register(); }
+        static OpPictureEdit() { new DevExpressInitializer().Initialize(); OpPictureEditRepositoryItem.Register(); }
 
         public OpPictureEdit()
         {
-            AppInitialization.StaticInitHelper.Initialize();
+            new DevExpressInitializer().Initialize();
         }
 
         public override string EditorTypeName { get { return "OpPictureEdit"; } }

@@ -1,3 +1,4 @@
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
 namespace Optima.Common.View.WinForms.Controls
 {

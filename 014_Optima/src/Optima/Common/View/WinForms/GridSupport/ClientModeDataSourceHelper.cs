@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms.GridSupport {
 
             var dsIndex = -1;
 
-            if(listSource.IsNullOrEmpty() || item == null) {
+            if(listSource == null || listSource.Count == 0 || item == null) {
                 return dsIndex;
             }
 

@@ -9,8 +9,6 @@ using DevExpress.Data.Filtering.Helpers;
 namespace Optima.Common.View.WinForms.GridSupport {
 	[Localizable(false)]
     public static class GridSortExpressionConverter {
-        static readonly DevExMsSqlWhereGenerator processor = new DevExMsSqlWhereGenerator();
-
         public static string[] GetOrderByClause(ICollection<ServerModeOrderDescriptor[]> sortInfo) {
             return sortInfo == null ? new string[0] : GetOrderByClause(sortInfo, sortInfo.Count);
         }
@@ -89,7 +87,7 @@ namespace Optima.Common.View.WinForms.GridSupport {
             // A null descriptor or expression yields an empty string, which the callers still add.
             if(descriptor == null || Equals(descriptor.SortExpression, null))
                 return string.Empty;
-            return ((BaseWhereGenerator)processor).Process(descriptor.SortExpression);
+            return DevExFilterConverter.GetWhereClauseWithFieldTypes(descriptor.SortExpression, null);
         }
     }
 }

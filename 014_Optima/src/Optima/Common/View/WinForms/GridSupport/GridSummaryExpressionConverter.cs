@@ -16,11 +16,6 @@ namespace Optima.Common.View.WinForms.GridSupport
     [Localizable(false)]
     public class GridSummaryExpressionConverter
     {
-        /// <summary>
-        /// Shared by all instances because SummaryDescriptorToString is static; it turns a
-        /// DevExpress criteria operator into SQL text.
-        /// </summary>
-        private static readonly DevExMsSqlWhereGenerator sqlWhereGenerator = new DevExMsSqlWhereGenerator();
         private readonly IDataProviderInfo providerInfo;
 
         /// <summary>
@@ -47,7 +42,7 @@ namespace Optima.Common.View.WinForms.GridSupport
             }
 
             CriteriaOperator criteriaOperator = summaryDescriptor.SummaryExpression;
-            return sqlWhereGenerator.Process(criteriaOperator);
+            return DevExFilterConverter.GetWhereClauseWithFieldTypes(criteriaOperator, null);
         }
 
         #region DataProviderCustomSummary... событие

@@ -175,6 +175,14 @@ namespace Optima.Common.View.WinForms.GridSupport {
             return dataProvider.GetUniqueValues(fieldName, condition, maxCount);
         }
 
+        /// <summary>
+        /// The grid's list-server form: values of the rows passing the grid's filter, or of all rows
+        /// with includeFilteredOut.
+        /// </summary>
+        public object[] GetUniqueColumnValues(CriteriaOperator expression, int maxCount, bool includeFilteredOut) {
+            return GetUniqueColumnValues(expression, maxCount, null, includeFilteredOut);
+        }
+
         public List<object> GetTotalSummary() {
             IPartialSummaryViewer md = viewer as IPartialSummaryViewer;
             if (md != null && md.CalcPartialSummaries) {
@@ -272,7 +280,7 @@ namespace Optima.Common.View.WinForms.GridSupport {
                         key = pageCache.FindKeyByValue(value);
                     } else {
                         string whereClause = GridFilterExpressionHelper.AddValueEqualityCheck(sqlCommand.FilterExpression, prop.Name, value);
-                        key = dataProvider.GetFirstMatchingKey(whereClause, sqlCommand.GroupByFields);
+                        key = dataProvider.GetFirstMatchingKey(whereClause, sqlCommand.SortFields);
                     }
                 }
             }
@@ -284,7 +292,7 @@ namespace Optima.Common.View.WinForms.GridSupport {
         public int LocateByExpression(CriteriaOperator expression, int startIndex, bool searchUp) {
 
             string whereClause = DevExFilterConverter.GetWhereClauseWithFieldTypes(expression, GetFieldTypes());
-            object key = dataProvider.GetFirstMatchingKey(whereClause, sqlCommand.GroupByFields);
+            object key = dataProvider.GetFirstMatchingKey(whereClause, sqlCommand.SortFields);
             var rowIndex = GetRowIndexByKey(key);
             return CheckInRange(rowIndex, startIndex, searchUp);//within range, or -1
         }
@@ -519,11 +527,11 @@ namespace Optima.Common.View.WinForms.GridSupport {
         #endregion
 
         internal string GetFilterExpressionText() {
-            return sqlCommand.GetFilterExpressionText();
+            return sqlCommand.CurrentColumn;
         }
 
         internal void SetFilterExpressionText(string text) {
-            sqlCommand.SetFilterExpressionText(text);
+            sqlCommand.CurrentColumn = text;
         }
 
         /// <summary>

@@ -20,6 +20,11 @@ using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;
 namespace Priteno.Common.View.WinForms.Controls
 {
+    // The view interface, its presenter, the accountancy kinds and IInitializer stand in 013 (Optima.Common.View.*).
+    using Common = Optima.Common.View.Common;
+    using Enums = Optima.Common.View.Enums;
+    using Presenters = Optima.Common.View.Presenters;
+
 	[ToolboxItem(true)]
 	[Designer(typeof(Optima.Common.View.WinForms.Design.Designers.OpDekretPControlDesigner))]
 	public class OpDekretPControl : OpUserControl, Common.IDekretPView, IView, IDisposable, ISessionView
@@ -56,7 +61,7 @@ namespace Priteno.Common.View.WinForms.Controls
             _dekret = null;
             _zapisKpr = null;
             _ryczalt = null;
-            _accountancyType = Enums.AccountancyType.KPR;
+            _accountancyType = Enums.AccountancyType.KPiR;
             _loaded = false;
             components = null;
             InitializeComponent();
@@ -92,7 +97,7 @@ namespace Priteno.Common.View.WinForms.Controls
             set
             {
                 _dekretId = value;
-                if (_accountancyType == Enums.AccountancyType.Dekret) _presenter.OnDekretIdChanged();
+                if (_accountancyType == Enums.AccountancyType.Kontowa) _presenter.OnDekretIdChanged();
             }
         }
 
@@ -108,7 +113,7 @@ namespace Priteno.Common.View.WinForms.Controls
             set
             {
                 _kprId = value;
-                if (_accountancyType == Enums.AccountancyType.KPR) _presenter.OnKprIdChanged();
+                if (_accountancyType == Enums.AccountancyType.KPiR) _presenter.OnKprIdChanged();
             }
         }
 
@@ -124,7 +129,7 @@ namespace Priteno.Common.View.WinForms.Controls
             set
             {
                 _rycId = value;
-                if (_accountancyType == Enums.AccountancyType.Ryczalt) _presenter.OnRycIdChanged();
+                if (_accountancyType == Enums.AccountancyType.Ryczaltowa) _presenter.OnRycIdChanged();
             }
         }
 
@@ -228,15 +233,15 @@ namespace Priteno.Common.View.WinForms.Controls
                 bool visible = false;
                 switch (_accountancyType)
                 {
-                    case Enums.AccountancyType.Dekret:
+                    case Enums.AccountancyType.Kontowa:
                         _previewViewId = ViewId.Dekret;
                         visible = _dekretId != 0;
                         break;
-                    case Enums.AccountancyType.KPR:
+                    case Enums.AccountancyType.KPiR:
                         _previewViewId = ViewId.KPR;
                         visible = _kprId != 0;
                         break;
-                    case Enums.AccountancyType.Ryczalt:
+                    case Enums.AccountancyType.Ryczaltowa:
                         _previewViewId = ViewId.Ryczalt;
                         visible = _rycId != 0;
                         break;
@@ -371,13 +376,13 @@ namespace Priteno.Common.View.WinForms.Controls
             IEditCollectionItemView editView = view as IEditCollectionItemView;
             switch (_accountancyType)
             {
-                case Enums.AccountancyType.Dekret:
+                case Enums.AccountancyType.Kontowa:
                     _presenter.OnDekretPreview(editView);
                     break;
-                case Enums.AccountancyType.KPR:
+                case Enums.AccountancyType.KPiR:
                     _presenter.OnKPIRPreview(editView);
                     break;
-                case Enums.AccountancyType.Ryczalt:
+                case Enums.AccountancyType.Ryczaltowa:
                     _presenter.OnRycPreview(editView);
                     break;
             }

@@ -258,7 +258,7 @@ namespace Priteno.Common.View.WinForms.Controls
             set
             {
                 base.Site = value;
-                this.ContainerControl = ContainerControlFinder.GetContainerControl(value);
+                this.ContainerControl = Optima.Common.View.WinForms.Components.ContainerControlFinder.GetContainerControl(value);
             }
         }
 

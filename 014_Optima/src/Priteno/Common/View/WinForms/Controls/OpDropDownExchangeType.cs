@@ -368,7 +368,7 @@ namespace Priteno.Common.View.WinForms.Controls {
 				base.Site = value;
 				// The container is found from the new site, and the control registers with it for
 				// initialization.
-				ContainerControl = ContainerControlFinder.GetContainerControl(value);
+				ContainerControl = Optima.Common.View.WinForms.Components.ContainerControlFinder.GetContainerControl(value);
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace Priteno.Common.View.WinForms.Controls
         {
             get
             {
-                return PritenoLayout.DefaultEditorMargin;
+                return Optima.Common.View.WinForms.Controls.OptimaLayout.DefaultEditorMargin;
             }
         }
 

@@ -30,8 +30,8 @@ namespace Optima.Common.View.WinForms.Controls
 			ReadOnlyChangedEventKey = new object();
 			RefreshFilteringEventKey = new object();
 			OpRadioButtonRepositoryItem.Register();
-			DefaultRegistrationInfo<Control, object>.Register(typeof(OpRadioButton), 0);
-			DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(typeof(OpRadioButton), DynamicVariableValueType.Boolean);
+			Infrastructure.DefaultRegistrationInfo<Control, object>.Register(typeof(OpRadioButton), 0);
+			Infrastructure.DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(typeof(OpRadioButton), DynamicVariableValueType.Boolean);
 		}
 
 		public OpRadioButton()
@@ -71,7 +71,7 @@ namespace Optima.Common.View.WinForms.Controls
 		{
 			get
 			{
-				return PritenoLayout.DefaultEditorMargin;
+				return Optima.Common.View.WinForms.Controls.OptimaLayout.DefaultEditorMargin;
 			}
 		}
 

@@ -39,8 +39,8 @@ namespace Optima.Common.View.WinForms.Controls
 			ReadOnlyChangedEventKey = new object();
 			RefreshFilteringEventKey = new object();
 			OpRadioGroupRepositoryItem.Register();
-			DefaultRegistrationInfo<Control, object>.Register(typeof(OpRadioGroup), 0);
-			DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(typeof(OpRadioGroup), DynamicVariableValueType.Boolean);
+			Infrastructure.DefaultRegistrationInfo<Control, object>.Register(typeof(OpRadioGroup), 0);
+			Infrastructure.DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(typeof(OpRadioGroup), DynamicVariableValueType.Boolean);
 		}
 
 		public OpRadioGroup()

@@ -1,3 +1,4 @@
+using Optima.Common.View;
 using System;
 using System.Windows.Forms;
 

@@ -1,3 +1,4 @@
+using Optima.Common.View;
 using System.Windows.Forms;
 using System;
 using System.ComponentModel;

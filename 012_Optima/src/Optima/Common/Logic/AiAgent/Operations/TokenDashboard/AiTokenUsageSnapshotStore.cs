@@ -18,7 +18,7 @@ namespace Optima.Common.Logic.AiAgent.Operations.TokenDashboard
                 {
                     // Built lazily under the lock; after ResetLicenseScopedState the next read
                     // builds it again rather than reusing the previous value.
-                    return _stateKey ?? (_stateKey = AiAgentKonfigText.BuildKey("AI.TokenUsage"));
+                    return _stateKey ?? (_stateKey = AiAgentsMessageBoard.BuildKey("AI.TokenUsage"));
                 }
             }
         }
@@ -31,7 +31,7 @@ namespace Optima.Common.Logic.AiAgent.Operations.TokenDashboard
         {
             try
             {
-                var raw = AiAgentKonfigText.ReadNonEmpty(StateKey);
+                var raw = AiAgentsMessageBoard.ReadText(StateKey);
                 if (string.IsNullOrWhiteSpace(raw))
                 {
                     return null;
@@ -109,7 +109,7 @@ namespace Optima.Common.Logic.AiAgent.Operations.TokenDashboard
                 HubRetrievedAt = usage.RetrievedAt,
                 Usage = usage
             };
-            AiAgentKonfigText.Write(StateKey, JsonConvert.SerializeObject(withRetrieved));
+            AiAgentsMessageBoard.Publish(StateKey, JsonConvert.SerializeObject(withRetrieved));
         }
     }
 

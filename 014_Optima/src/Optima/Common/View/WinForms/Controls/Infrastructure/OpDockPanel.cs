@@ -112,6 +112,21 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         }
 
         /// <summary>
+        /// The panel's default settings are its dock manager's layout (nothing is kept before SetManager).
+        /// </summary>
+        public void SaveDefaultSettings(IControlSettings settings)
+        {
+            if (opDockManager != null)
+                settings.Default = layoutHelper.SaveLayout(opDockManager.SaveLayoutToStream);
+        }
+
+        public void LoadDefaultSettings(IControlSettings settings)
+        {
+            if (opDockManager != null)
+                layoutHelper.RestoreLayout(opDockManager.RestoreLayoutFromStream, settings.Default);
+        }
+
+        /// <summary>
         /// Opt setter
         /// </summary>
         public void SetManager(OpDockManager manager)

@@ -9,6 +9,7 @@ using DevExpress.XtraEditors.Repository;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 using OpImageDropDownPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageDropDownPainter;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     [UserRepositoryItem("Register")]

@@ -14,6 +14,7 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Mask;
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	[UserRepositoryItem("Register")]

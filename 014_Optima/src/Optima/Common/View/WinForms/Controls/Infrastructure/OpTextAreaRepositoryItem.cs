@@ -6,6 +6,7 @@ using Optima.Common.Helpers;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 using OpTextAreaPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpTextAreaPainter;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	/// <summary>

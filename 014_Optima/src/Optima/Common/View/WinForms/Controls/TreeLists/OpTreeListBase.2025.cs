@@ -131,8 +131,8 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             {
                 isCheckBoxColumnVisible = value;
                 // The menu item is written only when its check state differs from the new value.
-                if (summariesForSelectedNodesMenuItem != null && summariesForSelectedNodesMenuItem.Checked != value)
-                    summariesForSelectedNodesMenuItem.Checked = value;
+                if (summariesForSelectedRowsMenuItem != null && summariesForSelectedRowsMenuItem.Checked != value)
+                    summariesForSelectedRowsMenuItem.Checked = value;
             }
         }
 

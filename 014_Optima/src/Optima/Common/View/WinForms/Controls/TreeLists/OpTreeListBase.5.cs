@@ -250,7 +250,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
         }
 
         protected void RaiseAfterRestoreLayout() {
-            EventHandler eh = (EventHandler)Events[afterRestoreLayoutEvent];
+            EventHandler eh = (EventHandler)Events[afterRestoreLayoutKey];
             if(eh != null) {
                 eh(this, System.EventArgs.Empty);
             }

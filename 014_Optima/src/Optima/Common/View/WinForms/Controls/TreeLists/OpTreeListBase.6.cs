@@ -309,7 +309,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                     // Cleared so the same saved layout is applied only once.
                     defaultSettingsValue = String.Empty;
 
-                    if (initializationIsCompleting)
+                    if (needToApplyVisibilityOnFocusSetting)
                     {
                         ApplyColumnVisibilityFromSettings();
                     }

@@ -134,6 +134,13 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         private DXMenuCheckItem autoFitMenuItem;
         private DXMenuCheckItem multiSelectMenuItem;
         private DXSubMenuItem additionalSubMenuItem;
+        private DXMenuCheckItem summariesForSelectedRowsMenuItem;
+        private DXSubMenuItem mailSerialSendingMenuItem;
+        private int restoringFocusCount;
+        private bool isLegacyMode;
+        private bool isMenuBuilt;
+        private bool needToApplyVisibilityOnFocusSetting;
+        private static readonly object auxiliaryEventKey;
         private DXMenuItem resetLayoutMenuItem;
         private bool isSummaryEnabled;
         private bool isLoadingSettings;

@@ -788,7 +788,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
       if (this.IsCurrentRowEditing) {
 
         GridColumn gridColumn = this.forceModifiedColumn ?? this.FocusedColumn;
-        if (Priteno.Common.View.WinForms.Common.ExceptionHelper.ShowInvalidValueMessage(e)) {
+        if (Optima.Common.View.WinForms.Common.ExceptionHelper.ShowInvalidValueMessage(e)) {
           this.SetColumnError (gridColumn, e.ErrorText, ErrorType.Default);
         }
         AddInvalidValue (gridColumn, e.Value);
@@ -818,7 +818,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
     protected override void RaiseInvalidRowException(InvalidRowExceptionEventArgs ex) {
       if (this.IsCurrentRowEditing) {
         if (keepInvalidValues || lockCurrentRowEditning || this.DisableAcceptRow) {
-          Priteno.Common.View.WinForms.Common.ExceptionHelper.OnInvalidRowException (ex);
+          Optima.Common.View.WinForms.Common.ExceptionHelper.OnInvalidRowException (ex);
           if(this.DisableAcceptRow) {
             this.DisableAcceptRow = false;
           }

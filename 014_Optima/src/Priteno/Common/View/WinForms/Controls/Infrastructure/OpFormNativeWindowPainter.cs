@@ -4,6 +4,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View;
 using Optima.Common;
 using OpForm = Optima.Common.View.WinForms.OpForm;
+using WinApi = Optima.Common.View.WinForms.WinApi;
 using OpFormCaptionCustomButtonSkinPainter = Optima.Common.View.WinForms.Controls.OpFormCaptionCustomButtonSkinPainter;
 using OpFormCustomCaptionButton = Optima.Common.View.WinForms.Controls.OpFormCustomCaptionButton;
 namespace Priteno.Common.View.WinForms.Controls.Infrastructure
@@ -497,9 +498,9 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
                 bounds.Top + borderSize.Height + 2, buttonSize.Width, buttonSize.Height);
             // The count always includes one button, plus one for each condition that holds, so it
             // is 1 to 4 and stays inside the four entries of preCalcedButtons.
-            int visibleButtons = 1 + BoolExtensions.ToInt(FormFrameExtensions.CanShowCaptionButtons(this.Form)) +
-                                 BoolExtensions.ToInt(FormFrameExtensions.HasVisibleCaptionButtons(this.Form)) +
-                                 BoolExtensions.ToInt(FormFrameExtensions.HasHelpButton(this.Form));
+            int visibleButtons = 1 + (FormFrameExtensions.CanShowCaptionButtons(this.Form) ? 1 : 0) +
+                                 (FormFrameExtensions.HasVisibleCaptionButtons(this.Form) ? 1 : 0) +
+                                 (FormFrameExtensions.HasHelpButton(this.Form) ? 1 : 0);
             for (int i = 0; i < visibleButtons; ++i)
             {
                 this.preCalcedButtons[i].Bounds = buttonsBounds;

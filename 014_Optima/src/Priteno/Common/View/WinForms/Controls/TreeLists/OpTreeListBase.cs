@@ -433,7 +433,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
                         // passed in its place.
                         RowFooterInfo rowFooterInfo = ViewInfo.GetRowFooterInfoByPoint(e.Point);
                         DXMenuItem copySummaryItem = new DXMenuItem(OpTreeListResources.CopySummary, (s, args) =>
-                            CopySummaryClick(rClick, rowFooterInfo == null? DevExpress.XtraTreeList.SummaryItemType.None : rowFooterInfo[rClick].ItemType));
+                            CopySummaryClick(rClick, rowFooterInfo == null? DevExpress.XtraTreeList.SummaryItemType.None : rowFooterInfo[rClick].ItemType, rowFooterInfo));
                         copySummaryItem.BeginGroup = true;
                         copySummaryItem.Enabled = rClick != null && rowFooterInfo != null && rowFooterInfo[rClick].ItemType != DevExpress.XtraTreeList.SummaryItemType.None;
                         menu.Items.Add(copySummaryItem);
@@ -567,6 +567,31 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
         }
         void AddClearFilterMenuItem(DXMenuItemCollection items) {
             InsertClearFilterMenuItem(items, -1);
+        }
+    
+
+        /// <summary>
+        /// Copies the text the column's footer shows (the row footer's when one is given, else the summary footer's);
+        /// nothing is copied for a column without a summary.
+        /// </summary>
+        private void CopySummaryClick(TreeListColumn column, DevExpress.XtraTreeList.SummaryItemType itemType, RowFooterInfo rowFooter = null)
+        {
+            if (column == null || itemType == DevExpress.XtraTreeList.SummaryItemType.None)
+                return;
+            FooterItem item = rowFooter != null ? rowFooter[column] : ViewInfo.SummaryFooterInfo.FooterItems.Cast<FooterItem>().FirstOrDefault(i => i.Column == column);
+            if (item != null)
+                Clipboard.SetDataObject(item.ItemText ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Copies a row footer's summaries, tab-separated in column order as CopyTotalSummariesToClipboard does for the
+        /// summary footer (an item without a summary leaves its place empty).
+        /// </summary>
+        private void CopyRowFooterSummaries(RowFooterInfo rowFooter)
+        {
+            if (rowFooter == null)
+                return;
+            Clipboard.SetDataObject(string.Join("\t", rowFooter.FooterItems.Select(i => i.ItemType != DevExpress.XtraTreeList.SummaryItemType.None ? i.ItemText : string.Empty)));
         }
     }
 }

@@ -11,6 +11,9 @@ using Optima.Common.View;
 using Optima.Common;
 namespace Priteno.Common.View.WinForms.Design.UI
 {
+    // The validation rules stand in Optima's Components namespace (Priteno's Components has no Validation).
+    using Components = Optima.Common.View.WinForms.Components;
+
     [Localizable(false)]
     public class OpListValidationRulesEditForm : XtraForm
     {

@@ -94,4 +94,46 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
             get { return 31; }
         }
     }
+
+    /// <summary>
+    /// Hour-count part of a duration mask (OpTimeSpanMaskFormatInfo puts it where no day part leads): the
+    /// whole hours of the span counted from DateTime.MinValue, so 30 hours is 30, not 6.
+    /// </summary>
+    public class OpDateTimeMaskFormatElementHxxx : DateTimeMaskFormatElementEditableTime
+    {
+        public OpDateTimeMaskFormatElementHxxx([Localizable(false)]string mask, DateTimeFormatInfo dateTimeFormatInfo) : base(mask, dateTimeFormatInfo) { }
+
+        public override DateTimeElementEditor CreateElementEditor(DateTimeMaskValueEnvelope editedDateTime)
+        {
+            // Hours are limited to 0-9999 (the day part's 416 days) with one to four digits, and this part does not spin.
+            return new OpDateTimeNonSpiningNumericRangeElementEditor(TotalHours(editedDateTime), 0, 9999, 1, 4);
+        }
+
+        public override DateTimeMaskValueEnvelope ApplyElement(int result, DateTimeMaskValueEnvelope editedDateTime)
+        {
+            // Keeps the current minutes and seconds and drops milliseconds.
+            TimeSpan span = new TimeSpan(result, editedDateTime.Minute, editedDateTime.Second);
+            return DateTimeMaskValueEnvelope.CreateFromDateTime(new DateTime(span.Ticks));
+        }
+
+        public override string Format(DateTimeMaskValueEnvelope formattedDateTime)
+        {
+            return TotalHours(formattedDateTime).ToString();
+        }
+
+        private static int TotalHours(DateTimeMaskValueEnvelope value)
+        {
+            return (int)(value.ToDateTime().Ticks / TimeSpan.TicksPerHour);
+        }
+
+        protected override long TicksPerPart
+        {
+            get { return TimeSpan.TicksPerHour; }
+        }
+
+        protected override int MaxParts
+        {
+            get { return 10000; }
+        }
+    }
 }

@@ -13,6 +13,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
     {
         private readonly bool swtichNumericUpDirection;
 
+        public OpTimeMaskManagerCore(string mask, bool isOperatorMask, System.Globalization.CultureInfo culture, bool allowNull, bool swtichNumericUpDirection)
+            : base(mask, isOperatorMask, culture, allowNull)
+        {
+            this.swtichNumericUpDirection = swtichNumericUpDirection;
+        }
+
         public override bool SpinDown()
         {
             bool res = base.SpinDown();
