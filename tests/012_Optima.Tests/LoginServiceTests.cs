@@ -42,9 +42,8 @@ namespace Optima.Tests012
             {
                 db.Open();
                 Execute(db, System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "src", "SqlClient", "PgSql", "KonfigSchema.sql")));
-                // The company's connection as LoginService reads it from the Firm's GUID (com's Firm gives Baz_GUID):
-                // the company tables stand in this same database.
-                Execute(db, $"INSERT INTO CDN.Bazy (Baz_Nazwa, Baz_GUID) VALUES ('Firma Demo', 'NETPGSQL:{DatabaseName},{builder.Host},NT=0')");
+                // The company's access string: its tables stand in this same database.
+                Execute(db, $"INSERT INTO CDN.Bazy (Baz_Nazwa, Baz_Dostep) VALUES ('Firma Demo', 'NETPGSQL:{DatabaseName},{builder.Host},NT=0')");
                 Execute(db, "UPDATE CDN.Operatorzy SET Ope_Startowa = (SELECT Baz_BazID FROM CDN.Bazy WHERE Baz_Nazwa = 'Firma Demo') WHERE Ope_Kod = 'ADMIN'");
             }
             return builder;

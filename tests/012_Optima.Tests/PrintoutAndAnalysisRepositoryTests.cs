@@ -1,5 +1,11 @@
 using System;
+using CDNBase;
+using Optima.Base.Abstractions.License;
+using Optima.Common;
+using Optima.Common.ApiIntegration;
+using Optima.Common.Licensing;
 using Optima.Common.Logic;
+using Optima.Core.Abstractions;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.Wydruki;
 using Xunit;
@@ -12,12 +18,42 @@ namespace Optima.Tests012
     /// </summary>
     public class PrintoutAndAnalysisRepositoryTests
     {
+        /// <summary>The core session before any sign-in (no operator: the repositories read only the mode and operator id).</summary>
+        private sealed class Core : IOptimaCoreLoginManager
+        {
+            public Application Application { get; } = new ApplicationClass();
+            public ILogin Login => null;
+            public bool IsLoggedIn => false;
+            public bool ApplicationLocked => true;
+            public bool Disposed => false;
+            public IOptimaConfiguration Configuration => null;
+            public LicensePlan CurrentLicensePlan => LicensePlan.Standard;
+            public event EventHandler<LicensePlanChangedEventArgs> LicensePlanChanged { add { } remove { } }
+            public void LoginOperator(string operatorName, string password, string company, byte[] modules) { }
+            public void ChangeCompany(string companyName, byte[] modules) { }
+            public void LoginDomain(string companyName, byte[] modules, bool noFirmLogin = false) { }
+            public void AuthorizeOperator(string operatorName, string password, byte[] modules) { }
+            public void ProvideLogin(ILogin login) { }
+            public void Logout() { }
+            public void UnlockApplication() { }
+            public void LockApplication(int applicationLock) { }
+            public void SetConfigDatabaseProperties(string a, string b, string c, string d, bool e) { }
+            public void SetCompanyDatabaseProperties(string a, string b, string c, string d, bool e) { }
+            public void ApplyLicensePlan(LicensePlan licensePlan) { }
+            public void Dispose() { }
+        }
+
         [Fact]
         public void StandardPrintoutSetsAndAnalysesAreAddedOnlyInSupervisorMode()
         {
             var context = OptimaContext.Instance;
             if (context.LoginData == null)
+            {
+                var access = new OptimaAccess();
+                access.CreateApplicationObject(new Core());
+                context.OptimaAccess = access;
                 context.LoginData = new LoginData(context);
+            }
 
             context.SupervisorMode = false;
             var printouts = new RepozytoriumWydrukow(new CacheWydrukow());

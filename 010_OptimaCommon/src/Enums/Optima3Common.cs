@@ -729,7 +729,9 @@ namespace Optima.Common.Enums
         /// </summary>
         PRJobs = 25,
 
-        ServiceStateJobs = 27
+        ServiceStateJobs = 27,
+        /// <summary>Name ePracownikHelper uses for the ePracownik HR-data job (its counterpart is the binary-data job).</summary>
+        NwsPracKadr = ePracownikDaneKadrowe
 	}
 
 	/// <summary>

@@ -188,7 +188,7 @@ namespace Optima.Common.View.Presenters
 			return new RowsDeletingManager(this.Context, this.View, deleteLanralioy, log, OnItemsDeleted, OnDeleteItemError, GetDeleteDescription);
 		}
 
-		internal string GetDecription(DataRow dataRow, object key, string parameterEntryFieldName)
+		internal string GetDeleteDescription(DataRow dataRow, object key, string parameterEntryFieldName)
 		{
 			if (!string.IsNullOrEmpty(parameterEntryFieldName))
 			{
@@ -196,12 +196,12 @@ namespace Optima.Common.View.Presenters
 				// loaded by key; a database error yields an empty description instead of stopping
 				// the delete.
 				if (dataRow.Table.Columns[parameterEntryFieldName] != null)
-					return dataRow[parameterEntryFieldName].ToStringWithNull();
+					return dataRow[parameterEntryFieldName].ToStringOrEmpty();
 				DataTable table = new DataTable();
 				try
 				{
 					this.DataProvider.LoadRows(table, new[] { parameterEntryFieldName }, new[] { key });
-					return (table.Rows.Count > 0) ? table.Rows[0][parameterEntryFieldName].ToStringWithNull() : string.Empty;
+					return (table.Rows.Count > 0) ? table.Rows[0][parameterEntryFieldName].ToStringOrEmpty() : string.Empty;
 				}
 				catch (DbException)
 				{

@@ -414,6 +414,7 @@ namespace DevExpress.XtraEditors
         protected internal VScrollBar VScrollBar { get; }
         private void UpdateScrollBar()
         {
+            if (VScrollBar == null) return; // a layout while the constructor is still adding the controls
             var img = picture.Image;
             bool scroll = img != null && picture.SizeMode != PictureBoxSizeMode.StretchImage && picture.SizeMode != PictureBoxSizeMode.Zoom && img.Height > ClientSize.Height;
             VScrollBar.Visible = scroll;

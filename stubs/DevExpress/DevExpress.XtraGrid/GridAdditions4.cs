@@ -29,8 +29,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Puts the last valid filter back (none: the filter is cleared).</summary>
         protected void RestoreActiveFilter() => ActiveFilterCriteria = lastValidCriteria;
 
-        /// <summary>The view's sort info as the data controller takes it.</summary>
-        protected object SortData => DataController.SortInfo;
+        /// <summary>The data controller's sort data (the culture its rows' texts are compared in).</summary>
+        protected object SortData => DataController.SortData;
 
         /// <summary>The kind of data controller the current data source needs (CreateDataController reads it).</summary>
         protected DataControllerType requireDataControllerType = DataControllerType.Regular;

@@ -30,6 +30,7 @@ namespace DevExpress.XtraGrid
             EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             BackgroundColor = SystemColors.Window;
             RowHeadersWidth = 24;
+            RowHeadersVisible = false; // no columns yet (see Rebuild)
         }
 
         private ColumnView View => grid.MainView as ColumnView;
@@ -44,10 +45,12 @@ namespace DevExpress.XtraGrid
                 var view = View;
                 Rows.Clear();
                 Columns.Clear();
+                // Mono's DataGridView fails to paint (ArgumentOutOfRange in RefreshScrollBars) when it shows row headers,
+                // has no column and is smaller than its headers: the indicator column is shown only beside columns.
+                RowHeadersVisible = false;
                 if (view == null) return;
                 var gv = view as GridView;
                 ColumnHeadersVisible = gv == null || gv.OptionsView.ShowColumnHeaders;
-                RowHeadersVisible = gv == null || gv.OptionsView.ShowIndicator;
                 MultiSelect = view.OptionsSelection.MultiSelect;
                 ReadOnly = !view.Editable;
                 AutoSizeColumnsMode = gv != null && gv.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
@@ -66,6 +69,7 @@ namespace DevExpress.XtraGrid
                     dc.Tag = col;
                     Columns.Add(dc);
                 }
+                RowHeadersVisible = Columns.Count > 0 && (gv == null || gv.OptionsView.ShowIndicator);
                 RowCount = Columns.Count > 0 ? view.RowCount : 0;
             }
             finally { syncing = false; }

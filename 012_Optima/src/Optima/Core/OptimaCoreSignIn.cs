@@ -207,8 +207,12 @@ namespace Optima.Core.COM
         private static object[] ModuleNumbers(byte[] modules)
         {
             var numbers = new List<object>();
+            // The bytes are ModuleCollection.ToByteArray's: slot i set to 1 for module i + 1 (one slot per Module name, a
+            // byte longer than FromByteArray takes back), so they are read here in that layout.
             if (modules != null)
-                numbers.AddRange(ModuleCollection.FromByteArray(modules).Select(module => (object)(int)module));
+                for (int i = 0; i < modules.Length; i++)
+                    if (modules[i] == 1)
+                        numbers.Add(i + 1);
             if (numbers.Count > MaxModules)
                 throw new InvalidOperationException(string.Format("At most {0} modules can be signed in to at once.", MaxModules));
             while (numbers.Count < MaxModules)

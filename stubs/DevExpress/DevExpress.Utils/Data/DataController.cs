@@ -246,6 +246,9 @@ namespace DevExpress.Data
         public bool IsNewItemRowEditing { get; protected set; }
         public bool IsCurrentRowEditing { get; protected set; }
         public DataColumnSortInfoCollection SortInfo => sortInfo;
+        private readonly SortRowsData sortData = new SortRowsData(System.Globalization.CultureInfo.CurrentCulture);
+        /// <summary>How the rows are compared when sorted (texts by the sort culture).</summary>
+        public BaseFilterData SortData => sortData;
         /// <summary>Null values are left out of Count and Average when set.</summary>
         public bool SummariesIgnoreNullValues { get; set; }
         /// <summary>The total summaries CalcSummary() computes.</summary>
@@ -302,7 +305,7 @@ namespace DevExpress.Data
                 {
                     foreach (var s in sorts)
                     {
-                        var c = Comparer.Default.Compare(Normalize(GetListSourceRowValue(a, s.ColumnInfo.Name)), Normalize(GetListSourceRowValue(b, s.ColumnInfo.Name)));
+                        var c = sortData.CompareValues(Normalize(GetListSourceRowValue(a, s.ColumnInfo.Name)), Normalize(GetListSourceRowValue(b, s.ColumnInfo.Name)));
                         if (c != 0) return s.SortOrder == ColumnSortOrder.Descending ? -c : c;
                     }
                     return a.CompareTo(b);
@@ -378,6 +381,27 @@ namespace DevExpress.Data
 
 namespace DevExpress.Data.Helpers
 {
+    /// <summary>The data a sort or filter pass works with: the culture texts are compared in.</summary>
+    public abstract partial class BaseFilterData
+    {
+        private System.Globalization.CultureInfo culture;
+        protected BaseFilterData(System.Globalization.CultureInfo culture) { this.culture = culture ?? System.Globalization.CultureInfo.CurrentCulture; }
+        protected System.Globalization.CultureInfo Culture => culture;
+        /// <summary>Orders two values: nulls first, texts by the culture's rules, other values by their own comparison.</summary>
+        public virtual int CompareValues(object a, object b)
+        {
+            if (a == null || b == null) return a == null ? (b == null ? 0 : -1) : 1;
+            if (a is string sa && b is string sb) return culture.CompareInfo.Compare(sa, sb, System.Globalization.CompareOptions.IgnoreCase);
+            return Comparer.Default.Compare(a, b);
+        }
+    }
+
+    /// <summary>The sort data of a data controller.</summary>
+    public sealed class SortRowsData : BaseFilterData
+    {
+        public SortRowsData(System.Globalization.CultureInfo culture) : base(culture) { }
+    }
+
     public partial class DataColumnSortInfo
     {
         public DataColumnSortInfo(DataColumnInfo columnInfo) : this(columnInfo, ColumnSortOrder.Ascending) { }

@@ -337,8 +337,19 @@ namespace DevExpress.XtraLayout
         public LayoutControlItem GetItemByControl(Control control) => Items.OfType<LayoutControlItem>().FirstOrDefault(i => i.Control == control);
         public BaseLayoutItem GetItemByName(string name) => Items.FirstOrDefault(i => i.Name == name);
         public void Clear() { Root.Clear(); }
-        public void ShowCustomizationForm() { }
-        public void HideCustomizationForm() { }
+        private Type customizationFormType = typeof(DevExpress.XtraLayout.Customization.CustomizationForm);
+        private Form customizationForm;
+        /// <summary>The customization form this control shows (a CustomizationForm of the caller's own).</summary>
+        protected void RegisterUserCustomizationForm(Type formType)
+        {
+            if (formType != null && typeof(DevExpress.XtraLayout.Customization.CustomizationForm).IsAssignableFrom(formType)) customizationFormType = formType;
+        }
+        public void ShowCustomizationForm()
+        {
+            if (customizationForm == null || customizationForm.IsDisposed) customizationForm = (Form)Activator.CreateInstance(customizationFormType);
+            customizationForm.Show(FindForm());
+        }
+        public void HideCustomizationForm() => customizationForm?.Hide();
         public void BestFit() => PerformLayout();
         /// <summary>Adds a captioned item with the control to the root group.</summary>
         public LayoutControlItem AddItem(string text, Control control) => Root.AddItem(text, control);

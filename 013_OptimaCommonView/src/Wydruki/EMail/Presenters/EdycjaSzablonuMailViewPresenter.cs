@@ -41,7 +41,7 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
             base.OnLoad();
             // Only a plain addition starts from a blank template. A clone loads the source item
             // first and is then reset to a new one below.
-            if (this.View.EditMode == EditMode.Addition && !this.View.Clone)
+            if (this.View.EditMode == EditMode.Add && !this.View.Clone)
             {
                 this._eMailTemplate = new EMailTemplate((IEMailTemplatesRepository)this.EMailTemplatesRepos, this._templateType);
                 this.SetLogInfo(this._eMailTemplate);

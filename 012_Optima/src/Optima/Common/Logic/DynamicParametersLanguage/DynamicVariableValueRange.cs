@@ -28,6 +28,18 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         Runtime = 1000,
         RuntimeFilters = Runtime + 1,
         RuntimeSortOrder = RuntimeFilters + 1,
-        RuntimeOther = 9999
+        RuntimeOther = 9999,
+        /// <summary>Zmienne użytkownika ustawiane na stanowisku (013 ComplexPresenter: CDN_Data1..3, CDN_Seria1..3, CDN_Tekst1..3).</summary>
+        Client = RuntimeOther + 1,
+        /// <summary>Parametry zapytań SQL użytkownika (013 ComplexPresenter: ProcID, KontID).</summary>
+        SqlUser = Client + 1,
+        /// <summary>Stałe (013 PanelAnalizPresenter).</summary>
+        Constant = SqlUser + 1,
+        // Where a variable source's variables are seen; 013's variable sources combine them with |, so each is a bit
+        // of its own above the ranges.
+        SelfContext = 0x10000,
+        TaskContext = 0x20000,
+        ParentContext = 0x40000,
+        GlobalContext = 0x80000
     }
 }

@@ -16,7 +16,18 @@ namespace Optima.Common.Logic.Filters
         /// <summary>
         /// Filtr z konstruktora.
         /// </summary>
-        FilterFromConstructor = 1
+        FilterFromConstructor = 1,
+
+        // Names 013/014 use: the text typed in the filter field is the simple filter; a saved filter is one built in
+        // the filter constructor, which the list labels as the complex (not simple) filter.
+        SimpleFilter = Simple,
+        SavedFilter = FilterFromConstructor,
+        Complex = FilterFromConstructor,
+
+        /// <summary>
+        /// Brak filtra (014 OpFilter before any filter is chosen).
+        /// </summary>
+        None = 2
     }
 
     /// <summary>

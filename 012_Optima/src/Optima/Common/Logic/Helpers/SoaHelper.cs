@@ -332,11 +332,11 @@ namespace Optima.Common.Logic.Helpers
       {
         string opeKod = context.Data.SqlUtils.GetSqlString("SELECT TOP 1 Ope_Kod FROM cdn.Operatorzy WHERE Ope_OpeId=" + opeId.ToString());
         StringBuilder msg = new StringBuilder();
-        msg.AppendFormat(Resources.SoaHelper_Operator_nie_ma_ustawionego_hasla, opeKod);
+        msg.AppendFormat(Properties.Resources.SoaHelper_Operator_nie_ma_ustawionego_hasla, opeKod);
         msg.AppendLine();
-        msg.AppendFormat(Resources.SoaHelper_nalezy_ustawic_haslo_dla_operatora, ErpResources.ErpName, opeKod);
+        msg.AppendFormat(Properties.Resources.SoaHelper_nalezy_ustawic_haslo_dla_operatora, ErpResources.ErpName, opeKod);
         msg.AppendLine();
-        msg.AppendLine(Resources.SoaHelper_Jezeli_haslo_nie_zostanie_wprowadzone_funkcje_automatyczne_nie_wykonaja_sie);
+        msg.AppendLine(Properties.Resources.SoaHelper_Jezeli_haslo_nie_zostanie_wprowadzone_funkcje_automatyczne_nie_wykonaja_sie);
 
         context.MessageShower.ShowMessage(OptimaMessageId.SoaCheckEmptyPasswordInfoEmptyPasswordInProhibited, msg.ToString());
       }

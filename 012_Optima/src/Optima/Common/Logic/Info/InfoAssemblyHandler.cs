@@ -114,7 +114,7 @@ public class InfoAssemblyHandler
             : null;
 
         var (firmConnectionBuilder, firmConnectionSecureInfo) = ConnectionInfoSource.NetConnectionPrefix.Instance()
-            .ParseConnectionString(OptimaContext.Instance.LoginData.Login.Firm.GUID);
+            .ParseConnectionString(Services.LoginService.GetCompanyAccess(OptimaContext.Instance.Data, OptimaContext.Instance.LoginData.Login.Firm.ID));
         var firmConnectionString = firmConnectionBuilder.ConnectionString;
         var firmCredential = firmConnectionSecureInfo.Credential is not null
             ? new SqlCredential(firmConnectionSecureInfo.Credential.UserId, firmConnectionSecureInfo.Credential.Password)

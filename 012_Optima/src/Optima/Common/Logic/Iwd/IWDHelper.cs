@@ -724,7 +724,7 @@ namespace Optima.Common.Logic.Iwd
 
         private static void StartWait(Action _action)
         {
-            optimaContext.LogManager.StartOpenWait(Resources.CfgUWD_PobieranieInformacjiZSerwera, _action, LogAdviseThreading.SingleThread);
+            optimaContext.LogManager.StartOpenWait(Properties.Resources.CfgUWD_PobieranieInformacjiZSerwera, _action, LogAdviseThreading.SingleThread);
         }
 
         public static string ReadSavedIwdPassword(OptimaContext _optimaContext)

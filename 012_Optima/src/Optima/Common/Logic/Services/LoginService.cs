@@ -956,20 +956,39 @@ WHERE BMO_OpeID = {0} AND BMO_BazID = {1}", loginData.OperatorId, companyId);
             OpDbConnectionStringBuilder companyConnectionStringBuilder;
             OpDbSecureConnectionInfo companyConnectionSecureInfo;
 
-            // This reads the company connection string from LoginInfo.Firm.GUID, so a company must
-            // already be open.
+            // This reads the open company's access string (CDN.Bazy.Baz_Dostep: NET:/NETPGSQL:...; the Firm's GUID is
+            // the company's identifier), so a company must already be open.
+            string companyAccess = GetCompanyAccess(dataContext, optimaAccess.LoginInfo.Firm.ID);
             if (optimaAccess.DatabaseType == DbServerType.PostgreSql)
             {
-                (companyConnectionStringBuilder, companyConnectionSecureInfo) = PgSqlProvider.PgSqlConnectionStringProvider.Instance().ParseConnectionString(optimaAccess.LoginInfo.Firm.GUID);
+                (companyConnectionStringBuilder, companyConnectionSecureInfo) = PgSqlProvider.PgSqlConnectionStringProvider.Instance().ParseConnectionString(companyAccess);
             }
             else
             {
-                (companyConnectionStringBuilder, companyConnectionSecureInfo) = ConnectionInfoSource.NetConnectionPrefix.Instance().ParseConnectionString(optimaAccess.LoginInfo.Firm.GUID);
+                (companyConnectionStringBuilder, companyConnectionSecureInfo) = ConnectionInfoSource.NetConnectionPrefix.Instance().ParseConnectionString(companyAccess);
             }
 
             dataContext.CompanyConnectionInfo = companyConnectionSecureInfo;
 
             OptimaContext.Instance.OptimaAccess.OptimaCoreLoginManager.SetCompanyDatabaseProperties(companyConnectionStringBuilder.InitialCatalog, companyConnectionStringBuilder.DataSource, companyConnectionSecureInfo.Credential?.UserId ?? string.Empty, companyConnectionSecureInfo.Credential?.Password?.ToInsecureString() ?? string.Empty, companyConnectionStringBuilder.IntegratedSecurity);
+        }
+
+        /// <summary>
+        /// The access string of a company (CDN.Bazy.Baz_Dostep) from the configuration database.
+        /// </summary>
+        internal static string GetCompanyAccess(IDataContext context, int companyId)
+        {
+            using (IDbConnection conn = context.CreateConfigConnection())
+            using (IDbCommand cmd = conn.CreateCommand())
+            {
+                IDbDataParameter companyParameter = cmd.CreateParameter();
+                companyParameter.ParameterName = "@companyId";
+                companyParameter.DbType = DbType.Int32;
+                companyParameter.Value = companyId;
+                cmd.Parameters.Add(companyParameter);
+                cmd.CommandText = @"SELECT Baz_Dostep FROM CDN.Bazy WHERE Baz_BazId = @companyId";
+                return Convert.ToString(cmd.ExecuteScalar());
+            }
         }
 
         /// <summary>

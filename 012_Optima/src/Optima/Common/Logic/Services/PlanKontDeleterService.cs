@@ -112,19 +112,19 @@ namespace Optima.Common.Logic.Services
 			while (!SummaryRS.EOF)
 			{
 				string numer = Convert.ToString(SummaryRS.Fields["Numer"].Value);
-				log.OpenLevel(String.Format(Resources.PlanKontDeleterService_Usuwam_konto_0, numer));
+				log.OpenLevel(String.Format(Properties.Resources.PlanKontDeleterService_Usuwam_konto_0, numer));
 				int error = Convert.ToInt32(SummaryRS.Fields["Error"].Value);
 				string errorMsg = Convert.ToString(SummaryRS.Fields["ErrorMsg"].Value);
 
 				string message = "";
 				if (error == 0)
 				{
-					message = String.Format(Resources.PlanKontDeleterService_Usunieto_konto_0, numer);
+					message = String.Format(Properties.Resources.PlanKontDeleterService_Usunieto_konto_0, numer);
 					log.Append(EventType.Info, message);
 				}
 				else
 				{
-					message = String.Format(Resources.PlanKontDeleterService_Wystapil_blad_podczas_usuwania_konta_0_Opis_1, numer, errorMsg);
+					message = String.Format(Properties.Resources.PlanKontDeleterService_Wystapil_blad_podczas_usuwania_konta_0_Opis_1, numer, errorMsg);
 					log.Append(EventType.Error, message);
 				}
 				log.CloseLevel(LogCloseLevelType.Normal);
@@ -142,7 +142,7 @@ namespace Optima.Common.Logic.Services
 		/// <param name="e">Parametr zdarzenia</param>
 		protected void ErrorHandling(object sender, AdviseExceptionEventArgs e)
 		{
-			Context.MessageShower.ShowMessage(Messages.MessageType.Error, e.Exception.Message);
+			Context.MessageShower.ShowMessage(Optima.Common.Messages.MessageType.Error, e.Exception.Message);
 			// Marks the error as handled so the log manager does not raise it again.
 			e.Handled = true;
 		}

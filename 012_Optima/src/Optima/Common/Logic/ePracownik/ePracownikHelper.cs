@@ -15,6 +15,16 @@ namespace Optima.Common.Logic.ePracownik
     public class ePracownikHelper
     {
         /// <summary>
+        /// Whose domain the ePracownik service runs on (EPracownikDane.DomenaTyp): 0 is the maker's domain
+        /// (EPracownikDane.Domena reads DomenaDalnerix for it), any other the company's own.
+        /// </summary>
+        public enum DomenaTypEnum
+        {
+            Dalnerix = 0,
+            Wlasna = 1
+        }
+
+        /// <summary>
         /// "#" marks the cache as never filled, so WersjaXl knows it still has to query; an empty
         /// string means XL was checked and not found.
         /// </summary>

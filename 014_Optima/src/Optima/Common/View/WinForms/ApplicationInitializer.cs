@@ -193,8 +193,8 @@ namespace Optima.Common.View.WinForms
 
 		protected virtual void InitView()
 		{
-			// On is kept when the setting is missing, is not an integer, or reading it throws.
-			FileLogLevel loggingLevel = FileLogLevel.On;
+			// Basic is kept when the setting is missing, is not an integer, or reading it throws.
+			FileLogLevel loggingLevel = FileLogLevel.Basic;
 			bool parsingResult = false;
 			Exception loggingParsingException = null;
 			try
@@ -205,21 +205,21 @@ namespace Optima.Common.View.WinForms
 
 				if (parsingResult)
 				{
-                    // 0 gives Off, 1 gives On and 2 gives Verbose. Any other integer, such as 5 or
-                    // -1, falls back to On.
+                    // 0 gives None, 1 gives Basic and 2 gives Debug. Any other integer, such as 5 or
+                    // -1, falls back to Basic.
                     switch (intLoggingLevel)
 					{
                         case 0:
-                            loggingLevel = FileLogLevel.Off;
+                            loggingLevel = FileLogLevel.None;
                             break;
                         case 1:
-                            loggingLevel = FileLogLevel.On;
+                            loggingLevel = FileLogLevel.Basic;
                             break;
                         case 2:
-                            loggingLevel = FileLogLevel.Verbose;
+                            loggingLevel = FileLogLevel.Debug;
                             break;
                         default:
-                            loggingLevel = FileLogLevel.On;
+                            loggingLevel = FileLogLevel.Basic;
                             break;
 					}
 				}

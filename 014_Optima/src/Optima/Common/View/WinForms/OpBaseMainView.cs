@@ -224,7 +224,7 @@ currentRibbonPage = null;
 		{
 			// MdiChildren is read once, so closing forms does not disturb the loop. Children are
 			// closed in reverse order of the array.
-			var children = MdiChildren.Reverse();
+			var children = System.Linq.Enumerable.Reverse(MdiChildren);
 
 			OnBeforeCloseChildren();
 			try
@@ -307,9 +307,9 @@ currentRibbonPage = null;
 				// A null argument clears the remembered child unconditionally; otherwise it is
 				// cleared only if it is that form. The value is reached by reflection, so failures
 				// are logged and swallowed.
-				if (ifItsThisForm == null || ifItsThisForm == ReflectionHelper.GetProperty(typeof(Form), this, "FormerlyActiveMdiChild"))
+				if (ifItsThisForm == null || ifItsThisForm == ReflectionHelper.GetProperty(this, "FormerlyActiveMdiChild"))
 				{
-					ReflectionHelper.SetProperty(typeof(Form), this, "FormerlyActiveMdiChild", null);
+					ReflectionHelper.SetProperty(this, "FormerlyActiveMdiChild", null);
 				}
 			}
 			catch (Exception e)

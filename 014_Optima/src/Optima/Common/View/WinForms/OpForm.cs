@@ -47,6 +47,21 @@ namespace Optima.Common.View.WinForms {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ViewContext Context { get; set; }
 
+		/// <summary>Makes the form an MDI child of the parent when that is an MDI container (the main window registering it).</summary>
+		public void SetMdiParent(Form parent) {
+			if (parent != null && parent.IsMdiContainer)
+				MdiParent = parent;
+		}
+
+		/// <summary>Re-applies the form's designer resources after a UI language change; size and position are kept.</summary>
+		public virtual void RefreshLanguage() {
+			var resources = new Properties.PlaceholderComponentResourceManager(GetType());
+			var oldBounds = Bounds;
+			resources.ApplyResources(this, "$this");
+			Bounds = oldBounds;
+			ControlHelper.ApplyResourcesToChildren(resources, this);
+		}
+
 		/// <summary>The view manager of the form's context; null while the form has no context.</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ViewManager ViewManager {

@@ -19,6 +19,7 @@ using log4net;
 using Optima.Common.View.WinForms.Exceptions;
 using Optima.Common.Exceptions;
 using Optima.Common.Messages;
+using ViewContextResources = Priteno.Common.View.WinForms.ViewResources.ViewContextResources;
 
 namespace Optima.Common.View.WinForms {
   /// <summary>

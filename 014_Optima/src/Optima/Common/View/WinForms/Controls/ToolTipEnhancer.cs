@@ -29,6 +29,12 @@ namespace Optima.Common.View.WinForms.Controls
             destroyToolWindow = (Action<ToolTipController, bool>)Delegate.CreateDelegate(typeof(Action<ToolTipController, bool>), ReflectionHelper.GetMethodInfo(typeof(ToolTipController), "DestroyToolWindow", new Type[] { typeof(bool) }));
         }
 
+        /// <summary>Enhances the tooltips of the default controller (the one every control uses unless given another).</summary>
+        public ToolTipEnhancer()
+            : this(ToolTipController.DefaultController)
+        {
+        }
+
         private ToolTipEnhancer(ToolTipController tooltipController)
         {
             toolTipController = tooltipController;

@@ -525,7 +525,7 @@ namespace Optima.Common.View.WinForms.Login {
                 ModuleCollection selectedModules = uxModulesPanel.ModuleCollection;
 
                 if (servisLoginAvailable && uxNoLicenceLoginCheckbox.Checked)
-                    selectedModules.Add(Module.KadryBeta);
+                    selectedModules.Add(Module.Serwis);
                 return selectedModules;
             }
         }
@@ -1012,7 +1012,7 @@ namespace Optima.Common.View.WinForms.Login {
             int imageWidth = errorIcon.Width + 4;
             if (check.Visible && check.Enabled && check.Checked && availableModulesRead) {
                 Module module = uxModulesPanel.GetModuleForCheckBox(check);
-                if (module != Module.Undefined && !avalaibleModules.Contains(module)) {
+                if (module != Module.None && !avalaibleModules.Contains(module)) {
                     IErrorControl errorToSetIcon = check;
                     errorToSetIcon.AppendErrorMessage(Properties.Resources.NoAvailableModuleLicensesInKey);
                     errorToSetIcon.ErrorIcon = errorIcon;
@@ -1177,7 +1177,7 @@ namespace Optima.Common.View.WinForms.Login {
         /// kept in moduleCheckBoxState, which enableCheckboxes uses later.
         /// </summary>
         private void uxModules_BeforeCheckModule(object sender, ModuleStateEventArgs e) {
-            if (e.Module != Module.Undefined) {
+            if (e.Module != Module.None) {
                 bool hasModuleInLicence = isContainsModuleFromLicenence(e.Module);
                 e.Enabled = e.Enabled && !uxNoLicenceLoginCheckbox.Checked && hasModuleInLicence;
                 e.Checked = e.Checked && !uxNoLicenceLoginCheckbox.Checked && hasModuleInLicence;
@@ -1449,7 +1449,7 @@ namespace Optima.Common.View.WinForms.Login {
             bool result = loginData.Modules.ContainsExaclty(a) || loginData.IsAdmin;
             if (loginData.SimpleVersion)
                 result = result && a.IsSimpleModule();
-            result = result && !(loginData.BlockFenvoVex && a.In(Module.FenvoVex, Module.FenvoVexBeta));
+            result = result && !(loginData.BlockFenvoVex && a.In(Module.FenvoVex, Module.FenvoVexPlus));
             return result;
         }
 
@@ -1569,9 +1569,9 @@ namespace Optima.Common.View.WinForms.Login {
                 Module.Handel,
                 Module.HandelPlus,
                 Module.FenvoVex,
-                Module.FenvoVexBeta,
-                Module.Crm,
-                Module.CrmPlus,
+                Module.FenvoVexPlus,
+                Module.CRM,
+                Module.CRMPlus,
                 Module.Serwis,
                 Module.ObiegDokumentow,
                 Module.KasaBank,
@@ -2110,7 +2110,7 @@ namespace Optima.Common.View.WinForms.Login {
             // uxModuleCRMPCheckbox
             // 
             resources.ApplyResources(this.uxModuleCRMPCheckbox, "uxModuleCRMPCheckbox");
-            this.uxModulesPanel.SetModule(this.uxModuleCRMPCheckbox, Module.CrmPlus);
+            this.uxModulesPanel.SetModule(this.uxModuleCRMPCheckbox, Module.CRMPlus);
             this.uxModuleCRMPCheckbox.Name = "uxModuleCRMPCheckbox";
             this.uxModuleCRMPCheckbox.Properties.AutoWidth = true;
             this.uxModuleCRMPCheckbox.Properties.Caption = resources.GetString("uxModuleCRMPCheckbox.Properties.Caption");
@@ -2174,7 +2174,7 @@ namespace Optima.Common.View.WinForms.Login {
             // uxModuleCRMCheckbox
             // 
             resources.ApplyResources(this.uxModuleCRMCheckbox, "uxModuleCRMCheckbox");
-            this.uxModulesPanel.SetModule(this.uxModuleCRMCheckbox, Module.Crm);
+            this.uxModulesPanel.SetModule(this.uxModuleCRMCheckbox, Module.CRM);
             this.uxModuleCRMCheckbox.Name = "uxModuleCRMCheckbox";
             this.uxModuleCRMCheckbox.Properties.AutoWidth = true;
             this.uxModuleCRMCheckbox.Properties.Caption = resources.GetString("uxModuleCRMCheckbox.Properties.Caption");
@@ -2222,7 +2222,7 @@ namespace Optima.Common.View.WinForms.Login {
             // uxModulePKPCheckbox
             // 
             resources.ApplyResources(this.uxModulePKPCheckbox, "uxModulePKPCheckbox");
-            this.uxModulesPanel.SetModule(this.uxModulePKPCheckbox, Module.FenvoVexBeta);
+            this.uxModulesPanel.SetModule(this.uxModulePKPCheckbox, Module.FenvoVexPlus);
             this.uxModulePKPCheckbox.Name = "uxModulePKPCheckbox";
             this.uxModulePKPCheckbox.Properties.AutoWidth = true;
             this.uxModulePKPCheckbox.Properties.Caption = resources.GetString("uxModulePKPCheckbox.Properties.Caption");

@@ -454,7 +454,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         internal CustomizableUnboundListDataHandler GetUnboundListDataHandler()
         {
-            return NZEFOtfl6Df;
+            return _unboundListCustomizationHandler;
         }
 
         internal bool IsSyncingCheckboxes()

@@ -72,7 +72,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 			// the base event, so CustomUnboundColumnData handlers never see these columns.
 			if (e.IsGetData && e.Row != null && e.Column is IUserColumn { IsUserColumn: true, Visible: true } && GridControl is ICustomizableUnboundListControl { CanCustomizeUnbound: true })
 			{
-				e.Value = GetBoundListViewer().GetCellValue(e.Column.FieldName, e.Row);
+				e.Value = GetUnboundListDataHandler().GetCellValue(e.Column.FieldName, e.Row);
 				UpdateUnboundColumnType(e.Column, e.Value);
 			}
 			else

@@ -69,6 +69,18 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             RefreshRow(rowHandle);
         }
 
+        /// <summary>
+        /// The key of the row's data through the grid's data adapter (client or server mode); null for a group row or a
+        /// grid bound to something else.
+        /// </summary>
+        public object GetRowKey(int rowHandle)
+        {
+            var adapter = GridControl != null ? GridControl.DataSource as IGridDataAdapter : null;
+            if (adapter == null || !IsDataRow(rowHandle))
+                return null;
+            return adapter.GetRowKeyByIndex(GetDataSourceRowIndex(rowHandle));
+        }
+
         #endregion
 
         #region ICustomMenuItemsControl

@@ -2548,7 +2548,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		private CustomizableUnboundListDataHandler GetUnboundDataHandler()
 		{
-			return MainView is OpGridViewBase focusedView ? focusedView.GetCustomizableUnboundListDataHandler() : null;
+			return MainView is OpGridViewBase focusedView ? focusedView.GetUnboundListDataHandler() : null;
 		}
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]

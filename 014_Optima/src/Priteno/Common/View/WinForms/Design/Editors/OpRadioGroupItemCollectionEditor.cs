@@ -17,7 +17,7 @@ namespace Priteno.Common.View.WinForms.Design.Editors
 
 		protected override Type CreateCollectionItemType()
 		{
-			return typeof(Priteno.Common.View.WinForms.Controls.OpRadioGroupItem);
+			return typeof(Optima.Common.View.WinForms.Controls.OpRadioGroupItem);
 		}
 	}
 }

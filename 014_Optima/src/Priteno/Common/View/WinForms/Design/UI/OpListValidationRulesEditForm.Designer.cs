@@ -100,10 +100,10 @@ namespace Priteno.Common.View.WinForms.Design.UI
         protected virtual void AddConditionValidationRuleToCache()
         {
             string controlName = GetSelectedComponentName();
-            Components.Validation.OpConditionValidationRule validationRule = null;
+            Components.Validation.Rule.OpConditionValidationRule validationRule = null;
             if (validationRulesCache.Contains(controlName))
             {
-                validationRule = validationRulesCache[controlName] as Components.Validation.OpConditionValidationRule;
+                validationRule = validationRulesCache[controlName] as Components.Validation.Rule.OpConditionValidationRule;
                 if (validationRule == null)
                 {
                     this.validationRulesCache.Remove(controlName);
@@ -339,7 +339,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
                 {
                     DevExpress.XtraEditors.DXErrorProvider.ValidationRuleBase rule = this.validationRulesCache[selectedControl]
                         as DevExpress.XtraEditors.DXErrorProvider.ValidationRuleBase;
-                    if (rule is Components.Validation.OpConditionValidationRule)
+                    if (rule is Components.Validation.Rule.OpConditionValidationRule)
                     {
                         this.condtionValidationCheck.Checked = true;
                         this.AddConditionValidationRuleToCache();
@@ -402,11 +402,11 @@ namespace Priteno.Common.View.WinForms.Design.UI
             return validationRule;
         }
 
-        protected virtual Components.Validation.OpConditionValidationRule CreateConditionValidationRule(
+        protected virtual Components.Validation.Rule.OpConditionValidationRule CreateConditionValidationRule(
             string componentName)
         {
-            Components.Validation.OpConditionValidationRule validationRule =
-                new Components.Validation.OpConditionValidationRule(
+            Components.Validation.Rule.OpConditionValidationRule validationRule =
+                new Components.Validation.Rule.OpConditionValidationRule(
                 componentName + "ValidationRule",
                 DevExpress.XtraEditors.DXErrorProvider.ConditionOperator.None);
             return validationRule;
