@@ -31,10 +31,16 @@ namespace KsefDocumentPersistence
 
         /// <summary>
         /// Earlier documents with the same tax id: how many became purchase invoices (DKF_TrNId) and how many
-        /// went to the VAT register (DKF_VaNId).
+        /// went to the VAT register (DKF_VaNId); none for a document without a tax id.
         /// </summary>
         public KsefInvoiceHistory GetHistory(int ksefDocumentId, string nip)
         {
+            // A document without a tax id has no seller to look back on (as KsefDataRepository's category history).
+            if (string.IsNullOrEmpty(nip))
+            {
+                return new KsefInvoiceHistory();
+            }
+
             string sql = @"
 SELECT
     SUM(CASE WHEN ISNULL(DKF_TrNId, 0) <> 0 THEN 1 ELSE 0 END) AS FzCount,
