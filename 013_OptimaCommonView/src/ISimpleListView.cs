@@ -13,5 +13,7 @@ namespace Optima.Common.View
 		void ReloadDataSource(object newDataSource, System.Func<object, object> keySelector, bool restoreSelection);
 		object CurrentItem { get; }
 		object DataSource { set;}
+		/// <summary>Refreshes the rows it shows (BasicListPresenter, when there is no new source).</summary>
+		void RefreshData();
 	}
 }

@@ -18,5 +18,9 @@ namespace Optima.Common.View
         /// Certificates from outside the system store that are offered in the list as well.
         /// </summary>
         List<X509Certificate2> ExternalSourceX509Certificates { get; set; }
+        /// <summary>
+        /// Where the offered certificates come from (the view picks the external or the store list by it).
+        /// </summary>
+        Optima.Common.Enums.CertificatesSource CertificatesSource { get; }
     }
 }

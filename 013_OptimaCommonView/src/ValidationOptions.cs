@@ -7,9 +7,10 @@ namespace Optima.Common.View
 	{
 		None = 0,
 		/// <summary>
-		/// Flags; the two options may be combined.
+		/// Flags; the options may be combined.
 		/// </summary>
 		WhenShouldSave = 1, // Zapisuj kiedy tylko walidacja zakończyła się powodzeniem
-		ShowInvalid = 2 // Podświetl obiekty, które nie są właściwie zmodyfikowane
+		ShowInvalid = 2, // Podświetl obiekty, które nie są właściwie zmodyfikowane
+		Forced = 4 // Waliduj także wtedy, gdy nie ma nic do zapisu (OpEditForm, OpConfigEditControl)
 	}
 }

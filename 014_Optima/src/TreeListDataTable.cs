@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.TreeLists;
+using Optima.Common.DataAccess;
+using Optima.Common.View.WinForms.Controls.TreeLists;
 
 /// <summary>
 /// Dziedziczy z DataTable. Implementuje interfejs ITreeListDataAdapter oraz metody GetNodeKey, GetRowByKey, InvertedKeys, 

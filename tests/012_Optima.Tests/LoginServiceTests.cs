@@ -139,5 +139,27 @@ namespace Optima.Tests012
             Assert.False(licences.HasAnyOfLicense(License.KsiegaHandlowa, License.KsiegaPodatkowa, License.KSeF));
             Assert.Equal(License.None, licences.GetCurrentLicenseCollection().LicenseSet);
         }
+
+        /// <summary>
+        /// An AI assistant command (recalculating an employee's absence limits through the payroll employee service) asks the licence manager
+        /// before it may run: signed in without a key, it is not eligible; run anyway without its parameters, it reports
+        /// failure before any database work.
+        /// </summary>
+        [Fact]
+        public void AiCommandIsNotEligibleWithoutLicenceAndFailsWithoutParameters()
+        {
+            var service = Start(out var context, out _);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
+            context.LicenseManager.SetUserLicenses(context.LoginData.CurrentModules);
+
+            var logic = typeof(OptimaContext).Assembly;
+            var command = Activator.CreateInstance(logic.GetType("RecalcAbsenceLimit.RecalcAbsenceLimitCommand", true), true);
+            Assert.False((bool)command.GetType().GetMethod("IsEligible").Invoke(command, null));
+
+            var parameters = new System.Collections.Generic.Dictionary<string, object> { { "pracownik_akronim", "KOWALSKI" } };
+            var result = command.GetType().GetMethod("Execute").Invoke(command, new object[] { parameters, "przeliczono", "nie przeliczono" });
+            Assert.False((bool)result.GetType().GetMethod("IsEnabled", Type.EmptyTypes).Invoke(result, null));
+        }
     }
 }

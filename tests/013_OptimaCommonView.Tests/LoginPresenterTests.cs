@@ -29,10 +29,10 @@ namespace OptimaCommonView.Tests
         /// <summary>The program's core session over the Application object, not logged in yet.</summary>
         private sealed class Core : IOptimaCoreLoginManager
         {
-            public Core(Application application) { Application = application; }
+            public Core(Application application, bool loggedIn) { Application = application; IsLoggedIn = loggedIn; }
             public Application Application { get; }
             public ILogin Login => null;
-            public bool IsLoggedIn => false;
+            public bool IsLoggedIn { get; }
             public bool ApplicationLocked => true;
             public bool Disposed => false;
             public IOptimaConfiguration Configuration => null;
@@ -85,7 +85,8 @@ namespace OptimaCommonView.Tests
 
         /// <summary>The program's context as the start builds it before the login window: the Application over the
         /// configuration database, the data context, the licence manager and an empty login.</summary>
-        private OptimaContext Context()
+        /// <param name="loggedIn">An operator is already in (the screens after the login window): the core session says so.</param>
+        internal static OptimaContext Context(IMessageShower messages, bool loggedIn = false)
         {
             var db = ConfigDatabase.Connection;
             var application = new ApplicationClass
@@ -93,7 +94,7 @@ namespace OptimaCommonView.Tests
                 KonfigConnectStr = $"Provider=Npgsql;Host={db.Host};Port={db.Port};Database={db.Database};Username={db.Username};Password={db.Password}"
             };
             var access = new OptimaAccess();
-            access.CreateApplicationObject(new Core(application));
+            access.CreateApplicationObject(new Core(application, loggedIn));
 
             var context = OptimaContext.Instance;
             context.OptimaAccess = access;
@@ -109,7 +110,7 @@ namespace OptimaCommonView.Tests
 
         private LoginPresenter OpenLogin(FakeLoginView view)
         {
-            Context();
+            Context(messages);
             var presenter = new LoginPresenter(view);
             view.Open();
             return presenter;
@@ -156,7 +157,7 @@ namespace OptimaCommonView.Tests
         [Fact]
         public void NewLicenceKeyIsNotAdded()
         {
-            Context();
+            Context(messages);
             var presenter = new NowyKluczPresenter(new KeyView());
 
             Assert.False(presenter.AddNewKey("localhost", "1234567", "CLIENT", "0000"));

@@ -273,6 +273,8 @@ namespace Optima.Common.Enums
 		Urzad = 1105,
 		Towar = 1106,
 		Przedstawiciel = 1114,
+		/// <summary>Name 012 KontrahentHelper uses for a contractor's contact person (cdn.KntOsoby: ConvertPrzedstawicielToKontrahent).</summary>
+		KntOsoba = Przedstawiciel,
 		Zaklad = 1152,
 		RejestracjaZgodFormaKontaktu = 1170,
 		RejestracjaZgodZrodlo = 1171,
@@ -658,6 +660,19 @@ namespace Optima.Common.Enums
         RODO_Print_Win = 473,
         RODO_Print_WordForWindows = 474,
         RODO_Print_XML = 475,
+        // Names 013/014 callers use for the actions above: print preview, printout, the register entry after a row's deletion.
+        Podglad = PodgladWydruku,
+        Wydruk = Wydrukowanie,
+        O = Usuniecie,
+        // Named by callers with no number: in order after the highest code.
+        DefineProgram = 476,
+        RUN = 477,
+        Uzytkownika = 478,
+        TrescSMS = 479,
+        ImportLubExport = 480,
+        Printout_Archived = 481,
+        REJESTR_OPERACJI_EKSPORT = 482,
+        ZmianaHaslaSQL = 483,
 
 	}
 

@@ -24,6 +24,8 @@ namespace Optima.Common.Enums
 		OdczytUproszczony = 9,
 		OdczytUproszczonyCaloscDokumentu = 10,
 		ZapisZDefiniowanymStanem = 11,
+		DodawanieRozliczenZBankowychZamowien = 12,
+		DodawanieNowychRozliczenZBankowychZamowien = 13,
 	}
 
 	/// <summary>
@@ -43,6 +45,10 @@ namespace Optima.Common.Enums
 		// Names the account-number verifiers use: a payment event (BZd) and a cash/bank record (BZp).
 		Platnosc = Zdarzenie,
 		ZapisKB = Zapis,
+		// Bank payment orders (named by callers with no number, no BRZ_ column: in order after the existing ones).
+		BankoweZamowieniaNaPlatnosc = 5,
+		BankoweZamowieniaPlatnosci = 6,
+		BankoweRozliczeniaZamowienZPlatnosciami = 7,
 	}
 
 	/// <summary>

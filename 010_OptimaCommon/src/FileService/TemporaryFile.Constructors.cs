@@ -5,7 +5,7 @@ namespace Optima.Common.FileService
 	public partial class TemporaryFile
 	{
 		/// <summary>A relative name is placed in the user's temporary folder.</summary>
-		private TemporaryFile(string fileName)
+		public TemporaryFile(string fileName)
 			: this(fileName, Path.GetTempPath())
 		{
 		}

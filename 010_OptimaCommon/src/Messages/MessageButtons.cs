@@ -35,6 +35,10 @@ namespace Optima.Common.Messages
         /// None is its own bit, 256, and is not zero. Zero is Default.
         /// </summary>
         None          = 256,
+        /// <summary>
+        /// The flag MessageView skips when it lays out buttons (the one bit of 1..256 that is no button).
+        /// </summary>
+        Details       = None,
         OK            = Ok
     }
 }

@@ -26,7 +26,7 @@ namespace KasaBankBzpReaders
 
         protected override IAdaptableDataProvider CreateDataProviderCore()
         {
-            return new BZpListaDataProvider(Context.Data, Context.Slowniki.KolumnyKP);
+            return new BZpListaDataProvider(Context.Data, Context.Slowniki.KpColumns);
         }
     }
 }

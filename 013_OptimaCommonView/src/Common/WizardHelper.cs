@@ -230,10 +230,10 @@ namespace Optima.Common.View.Common
 
             // The first entry is always logged; a second one with the other flag is added only
             // when a specific firm name was given.
-            _context.Data.SqlUtils.RejestrOperacjiDodaj(true, OptimaOperationType.DefineProgram, "Zarządzanie pamięcią", 4009, 0, "", false);
+            _context.Data.SqlUtils.RejestrOperacjiDodaj(true, OptimaOperationType.SerweBazyDanych, "Zarządzanie pamięcią", 4009, 0, "", false);
             if (!string.IsNullOrEmpty(firmName))
             {
-                _context.Data.SqlUtils.RejestrOperacjiDodaj(false, OptimaOperationType.DefineProgram, "Zarządzanie pamięcią", 4009, 0, "", false);
+                _context.Data.SqlUtils.RejestrOperacjiDodaj(false, OptimaOperationType.SerweBazyDanych, "Zarządzanie pamięcią", 4009, 0, "", false);
             }
         }
 
@@ -252,7 +252,7 @@ namespace Optima.Common.View.Common
                 opis = opis + ", baza firmowa: " + firmName;
             }
 
-            _context.Data.SqlUtils.RejestrOperacjiDodaj(true, OptimaOperationType.DefineProgram, opis, 4009, 0, "", false);
+            _context.Data.SqlUtils.RejestrOperacjiDodaj(true, OptimaOperationType.SerweBazyDanych, opis, 4009, 0, "", false);
         }
 
         private IFirmWizards CreateFirmWizard()

@@ -126,7 +126,7 @@ namespace Optima.Common.View.Logistyka
 			if (!magazynyDlaOperatora.IsNullOrEmpty())
 				filter += " AND (" + magazynyDlaOperatora + ")";
 
-			var magazyny = new SlownikiDataAccess(_context.Data).LoadDictionary("CDN.Magazyny", "Mag_MagId", "Mag_Symbol", filter: filter, order: "Mag_Symbol");
+			var magazyny = new SlownikiDataAccess(_context.Data).LoadDictionary("CDN.Magazyny", "Mag_MagId", "Mag_Symbol", selector: string.Empty, types: null, filter: filter, orderBy: "Mag_Symbol");
 			magazyny.SortByValue();
 
 			return magazyny;

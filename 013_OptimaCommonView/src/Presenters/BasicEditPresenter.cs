@@ -98,9 +98,9 @@ namespace Optima.Common.View.Presenters
         var result = true;
         if (ShouldSave)
         {
-          // The saving and saved notifications fire only during command execution; a handler can
-          // cancel the save through Cancel.
-          if (IsCommandExecution)
+          // The saving and saved notifications fire only from the main presenter (ComEditPresenter's
+          // inner one leaves them to ComEditPresenter); a handler can cancel the save through Cancel.
+          if (isMainPresenter)
           {
             var ea = new CancelEventArgs();
             View.OnSaving(ea);
@@ -112,7 +112,7 @@ namespace Optima.Common.View.Presenters
         }
 
         // Non-short-circuit & is used, but both operands are plain bools, so the result equals &&.
-        if (IsCommandExecution & result)
+        if (isMainPresenter & result)
           View.OnSaved(requestClose);
 
         return result;
@@ -152,10 +152,10 @@ namespace Optima.Common.View.Presenters
         if (m__savingLanralioy != null)
           m__savingLanralioy.Cancel();
 
-        if (IsCommandExecution)
+        if (isMainPresenter)
           View.OnCancelled();
       }
-      else if (IsCommandExecution)
+      else if (isMainPresenter)
         View.OnNotCancelled();
 
       return result;

@@ -163,29 +163,29 @@ namespace Optima.Common.View.Presenters
 				}
 
 				// A database is rejected when any module chosen at sign-in has 0 in its column.
-				// For example, choosing Kadry with BMO_ModulKP = 0 hides that database.
+				// For example, choosing KsiegaPodatkowa with BMO_ModulKP = 0 hides that database.
 				bool allow = true;
 				// Moduły wybrane na oknie logowania
 				// Jeżeli moduł zaznaczony 
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Kadry) && Convert.ToInt32(row["BMO_ModulKP"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Handel) && Convert.ToInt32(row["BMO_ModulKH"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Finanse) && Convert.ToInt32(row["BMO_ModulST"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KiG) && Convert.ToInt32(row["BMO_ModulFA"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Magazyn) && Convert.ToInt32(row["BMO_ModulHA"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Place) && Convert.ToInt32(row["BMO_ModulPK"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.PlacePlus) && Convert.ToInt32(row["BMO_ModulPKP"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.BI) && Convert.ToInt32(row["BMO_ModulANL"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KsiegaPodatkowa) && Convert.ToInt32(row["BMO_ModulKP"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KsiegaHandlowa) && Convert.ToInt32(row["BMO_ModulKH"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.SrodkiTrwale) && Convert.ToInt32(row["BMO_ModulST"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Faktury) && Convert.ToInt32(row["BMO_ModulFA"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Handel) && Convert.ToInt32(row["BMO_ModulHA"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.FenvoVex) && Convert.ToInt32(row["BMO_ModulPK"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.FenvoVexPlus) && Convert.ToInt32(row["BMO_ModulPKP"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Analizy) && Convert.ToInt32(row["BMO_ModulANL"]) == 0) allow = false;
 				// The full analysis menu is checked through its own login flag rather than through
 				// the module set.
 				if (logData.SelectedFullAnalisisMenu && Convert.ToInt32(row["BMO_ModulANLP"]) == 0) allow = false;
 				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.CRM) && Convert.ToInt32(row["BMO_ModulCRM"]) == 0) allow = false;
 				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.CRMPlus) && Convert.ToInt32(row["BMO_ModulCRMP"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KadryPlus) && Convert.ToInt32(row["BMO_ModulKHP"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Reports) && Convert.ToInt32(row["BMO_ModulSRW"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Budzety) && Convert.ToInt32(row["BMO_ModulOBD"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KB) && Convert.ToInt32(row["BMO_ModulKB"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KBPlus) && Convert.ToInt32(row["BMO_ModulKBP"]) == 0) allow = false;
-				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.HAPlus) && Convert.ToInt32(row["BMO_ModulHAP"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KsiegaHandlowaPlus) && Convert.ToInt32(row["BMO_ModulKHP"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.Serwis) && Convert.ToInt32(row["BMO_ModulSRW"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.ObiegDokumentow) && Convert.ToInt32(row["BMO_ModulOBD"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KasaBank) && Convert.ToInt32(row["BMO_ModulKB"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.KasaBankPlus) && Convert.ToInt32(row["BMO_ModulKBP"]) == 0) allow = false;
+				if (logData.ModulesSelectedOnLoginWindow.ContainsExaclty(OptimaModule.HandelPlus) && Convert.ToInt32(row["BMO_ModulHAP"]) == 0) allow = false;
 
 				if (!allow)
 					idsBaz.Add(Convert.ToInt32(row["BAZ_BazId"]));

@@ -17,6 +17,7 @@ using Optima.Common.View.Presenters.Analizy;
 using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.View.Presenters.Lanralioies;
 using Optima.Common.View.Presenters.Wydruki;
+using IVerifiable = CALREBEXBase.IVerifiable;
 
 namespace Optima.Common.View.Presenters
 {
@@ -313,12 +314,12 @@ namespace Optima.Common.View.Presenters
             {
                 if (View.Item is IInitializeRS)
                 {
-                    presenters.Add(new RecordsetDynamicVariablesSource((IInitializeRS) View.Item));
+                    presenters.Add(new IInitializeRSDynamicVariableSource((IInitializeRS) View.Item));
                 }
 
                 if (View.Item is IIdentity)
                 {
-                    presenters.Add(new ElementIdDynamicVariablesSource((IIdentity) View.Item));
+                    presenters.Add(new CurrentItemDynamicVariablesSource((IIdentity) View.Item));
                 }
             }
 
@@ -389,7 +390,7 @@ namespace Optima.Common.View.Presenters
         {
             base.SetAnalysesParameters(args);
             var filter = GetElementFilter();
-            args.Manager.UstawZmiennaDynamiczna(new DynamicVariable("FiltrApp", filter, DynamicVariableValueType.String, DynamicVariableValueRange.AllModules));
+            args.Manager.UstawZmiennaDynamiczna(new DynamicVariable("FiltrApp", filter, DynamicVariableValueType.String, DynamicVariableValueRange.GlobalApp));
         }
 
         protected override void SetPrintoutsParameters(SetPrintoutsParametersEventArgs args)
@@ -397,12 +398,12 @@ namespace Optima.Common.View.Presenters
             base.SetPrintoutsParameters(args);
             var filtr = GetElementFilter();
             args.Manager.FiltrAplikacji = filtr;
-            AddDynamicVariable(args.Manager, "Identyfikator", GetSessionItemKey(), DynamicVariableValueType.Id, DynamicVariableValueRange.AllModules);
+            AddDynamicVariable(args.Manager, "Identyfikator", GetSessionItemKey(), DynamicVariableValueType.Id, DynamicVariableValueRange.GlobalApp);
 
-            args.Manager.TypOkna = WydrukTypOkna.Element;
+            args.Manager.TypOkna = WydrukTypOkna.Formularz;
             // Maps presenter mode to printout mode. Anything that is neither adding nor change is
             // Preview.
-            args.Manager.TrybEdycji = IsAdding ? WydrukTrybEdycji.Dodawanie : (IsEditing ? WydrukTrybEdycji.Edycja : WydrukTrybEdycji.Podglad);
+            args.Manager.TrybEdycji = IsAdding ? WydrukTrybEdycji.Dodawanie : (IsEditing ? WydrukTrybEdycji.Edycja : WydrukTrybEdycji.Brak);
 
             // Fixed report type and context, which the printout manager expects for record
             // windows.
@@ -433,7 +434,7 @@ namespace Optima.Common.View.Presenters
             base.OnAfterPrintoutExcecution(args);
             // The copy library is reloaded only for procedure printouts that stored an electronic
             // copy. The CRM list is always reloaded.
-            if (args.Context == OptimaAppProceduraBrowse.WydrukProcedura && args.Printout.ZapisanoKopieEl)
+            if (args.Context == PrintoutContext.Printout && args.Printout.ZapisanoKopieEl)
             {
                 ReloadPrintoutCopyDocuments();
             }
@@ -523,7 +524,7 @@ namespace Optima.Common.View.Presenters
             
         }
 
-        protected virtual SearchStatePropertyMode SearchStatePropertyInAllInterfaces => SearchStatePropertyMode.FirstMatching;
+        protected virtual SearchStatePropertyMode SearchStatePropertyInAllInterfaces => SearchStatePropertyMode.Default;
 
         void Helper_UseStateManager()
         {
@@ -532,7 +533,7 @@ namespace Optima.Common.View.Presenters
             {
                 if(Helper_ShouldntUseStateManager(true))
                 {
-                    _stateManager = new StateManager(stateable, StateManager.SaveStateMethod.Reflection, searchStateProperty:SearchStatePropertyInAllInterfaces);
+                    _stateManager = new StateManager(stateable, StateManager.SaveStateMethod.FirstAndLastState, true, SearchStatePropertyInAllInterfaces);
                 }
             }
         }
@@ -548,15 +549,15 @@ namespace Optima.Common.View.Presenters
 		void HelperFillDynamicVariable (ManagerWydrukow manager, IOptimaObjectTypeInfo ooti)
 		{
 			if (ooti.Pesel != string.Empty) {
-				manager.UstawZmiennaDynamiczna (new DynamicVariable ("PeselPracownika", ooti.Pesel, DynamicVariableValueType.String, DynamicVariableValueRange.AllModules));
+				manager.UstawZmiennaDynamiczna (new DynamicVariable ("PeselPracownika", ooti.Pesel, DynamicVariableValueType.String, DynamicVariableValueRange.GlobalApp));
 			}
 
 			// Birth dates in year 1900 or earlier are treated as unset and not passed.
 			if (ooti.BirthDate.Year > 1900) {
-				manager.UstawZmiennaDynamiczna (new DynamicVariable ("DataUrodzeniaPracownika", ooti.BirthDate, DynamicVariableValueType.Date, DynamicVariableValueRange.AllModules));
+				manager.UstawZmiennaDynamiczna (new DynamicVariable ("DataUrodzeniaPracownika", ooti.BirthDate, DynamicVariableValueType.Date, DynamicVariableValueRange.GlobalApp));
 			}
 			if (ooti.PasswordForPrintout!= string.Empty) {
-				manager.UstawZmiennaDynamiczna (new DynamicVariable ("HasloPracownika", ooti.PasswordForPrintout, DynamicVariableValueType.String, DynamicVariableValueRange.AllModules));
+				manager.UstawZmiennaDynamiczna (new DynamicVariable ("HasloPracownika", ooti.PasswordForPrintout, DynamicVariableValueType.String, DynamicVariableValueRange.GlobalApp));
 			}
 
 

@@ -22,6 +22,7 @@ using Optima.Common.View.Presenters.Wydruki;
 using Optima.Common.log4netExtensions;
 using System.ServiceModel;
 using Optima.Common.Exceptions;
+using IVerifiable = CALREBEXBase.IVerifiable;
 
 namespace Optima.Common.View.Presenters
 {
@@ -258,7 +259,7 @@ namespace Optima.Common.View.Presenters
 		{
 			this.PrepareItemsToDelete( items );
 
-			using( var deleter = new ComListDeleter( this.Context, this.View, this.DeletingLanralioy, log, new Action<object[]>( OnItemsDeleted ), new Action<RowDeletingLanralioyErrorEventArgs>( OnDeleteItemError ), new Func<object, string>( GetDeleteDescription ) ) )
+			using( var deleter = new RowsDeletingManager( this.Context, this.View, this.DeletingLanralioy, log, new Action<object[]>( OnItemsDeleted ), new Action<RowDeletingLanralioyErrorEventArgs>( OnDeleteItemError ), new Func<object, string>( GetDeleteDescription ) ) )
 			{
 				// The deleter receives the dictionary keys, that is, the original list items in
 				// their distinct form, not the collection items.
@@ -549,8 +550,8 @@ namespace Optima.Common.View.Presenters
 				sessionView.Session = Session;
 				// A sub-view saves on its own only if this list always saves and SaveMode allows
 				// it for this sub-edit kind. Otherwise it never saves.
-				sessionView.SaveSession = View.SaveSession.Always() && SaveMode.CanSave( comListSubEditMode ) ? SaveSessionMode.Always : SaveSessionMode.Never;
-				sessionView.ManageSessionObjectState = comListSubEditMode == ComListSubEditMode.Other ? ManageSessionObjectStateMode.On : ManageSessionObjectStateMode.Off;
+				sessionView.SaveSession = View.SaveSession.Always() && SaveMode.CanSave( comListSubEditMode ) ? SaveSessionMode.Normal : SaveSessionMode.Never;
+				sessionView.ManageSessionObjectState = comListSubEditMode == ComListSubEditMode.Other ? ManageSessionObjectStateMode.TrackState : ManageSessionObjectStateMode.None;
 				// Sub-views that never save are registered with the list view, so their changes go
 				// out through the list's shared session.
 				if( !sessionView.SaveSession.Ever() )
@@ -890,7 +891,7 @@ namespace Optima.Common.View.Presenters
 			IList<IDynamicVariablesSource> sources = base.CreateDynamicVariablesSources();
 			if( View.Collection is IAdoCollection )
 			{
-				sources.Add( new CollectionDynamicVariablesSource( (IAdoCollection)View.Collection, View ) );
+				sources.Add( new COMListViewDynamicVariableSource( (IAdoCollection)View.Collection, View ) );
 			}
 
 			return sources;
@@ -1080,15 +1081,15 @@ namespace Optima.Common.View.Presenters
 		protected override void SetAnalysesParameters( SetAnalysesParametersEventArgs args )
 		{
 			base.SetAnalysesParameters( args );
-			args.Manager.UstawZmiennaDynamiczna( new DynamicVariable( "FiltrApp", GetFilterExpression(), DynamicVariableValueType.Text, DynamicVariableValueRange.Defined | DynamicVariableValueRange.Static ) );
+			args.Manager.UstawZmiennaDynamiczna( new DynamicVariable( "FiltrApp", GetFilterExpression(), DynamicVariableValueType.Text, DynamicVariableValueRange.GlobalApp ) );
 		}
 
 		protected override void SetPrintoutsParameters( SetPrintoutsParametersEventArgs args )
 		{
 			base.SetPrintoutsParameters( args );
 			args.Manager.FiltrAplikacji = GetFilterExpression();
-			args.Manager.TypOkna = WydrukTypOkna.Zestawienie;
-			args.Manager.TrybEdycji = WydrukTrybEdycji.Normalny;
+			args.Manager.TypOkna = WydrukTypOkna.Lista;
+			args.Manager.TrybEdycji = WydrukTrybEdycji.Brak;
 			args.Manager.GenRapReportType = 1;
 			args.Manager.GenRapContextAttribute = this.ProcedureId.ToString();
 		}

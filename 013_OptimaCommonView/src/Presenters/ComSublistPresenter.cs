@@ -38,9 +38,9 @@ namespace Optima.Common.View.Presenters
         public void RefreshNumeration()
         {
             // && binds tighter than ||. Collection-based renumbering runs when there is no data
-            // source, or when it is virtual and writable. Otherwise it refreshes by the ordering
+            // source, or when it is a writable DataTable. Otherwise it refreshes by the ordering
             // property, but only if it is writable.
-            if (DataSource == null || DataSource.VirtualMode && !DataSource.ReadOnly)
+            if (DataSourceHelper == null || DataSourceHelper.HasDataTable() && !DataSourceHelper.IsReadOnly)
             {
                 if (!string.IsNullOrEmpty(View.OrderingFieldName))
                 {
@@ -51,9 +51,9 @@ namespace Optima.Common.View.Presenters
                 }
             }              
             else
-                if (!DataSource.ReadOnly && !string.IsNullOrEmpty(View.OrderingProperty))
+                if (!DataSourceHelper.IsReadOnly && !string.IsNullOrEmpty(View.OrderingProperty))
                 {
-                    DataSource.Refresh(View.OrderingProperty);
+                    DataSourceHelper.RenumberByProperty(View.OrderingProperty);
                 }
         }
 
@@ -129,9 +129,9 @@ namespace Optima.Common.View.Presenters
         /// <remarks><preliminary/></remarks>
         protected override void OnItemsDeleted(object[] items)
         {
-            // In virtual mode the numbers are rebuilt over the collection before the base removes
+            // For a DataTable source the numbers are rebuilt over the collection before the base removes
             // the items. Otherwise the data source is refreshed after removal.
-            if (ShouldRenumerate() && DataSource.VirtualMode)
+            if (ShouldRenumerate() && DataSourceHelper.HasDataTable())
             {
                 if (!string.IsNullOrEmpty(View.OrderingFieldName))
                 {
@@ -142,16 +142,15 @@ namespace Optima.Common.View.Presenters
 
             base.OnItemsDeleted(items);
 
-            if (ShouldRenumerate() && !DataSource.VirtualMode)
+            if (ShouldRenumerate() && !DataSourceHelper.HasDataTable())
             {
                 if (!string.IsNullOrEmpty(View.OrderingProperty))
                 {
-                    DataSource.Refresh(View.OrderingProperty);
+                    DataSourceHelper.RenumberByProperty(View.OrderingProperty);
                 }
             }
-            // Computed after the base deletion. It holds the keys still mapped that are not among
-            // the deleted items.
-            object[] remainingItems = keyToIndex.Keys.Except(items).ToArray();
+            // The items asked for (PrepareItemsToDelete) that were not deleted.
+            object[] remainingItems = deletedItemsDict.Keys.Except(items).ToArray();
             View.OnItemsDeleted(new ComSublistItemsDeletedEventArgs(items, remainingItems));
         }
 
@@ -166,7 +165,7 @@ namespace Optima.Common.View.Presenters
 		private bool ShouldRenumerate()
 		{
 			// Numbers are maintained only when the view enables it and the source is writable.
-			return View.EnableAutoNumeration && !DataSource.ReadOnly;
+			return View.EnableAutoNumeration && !DataSourceHelper.IsReadOnly;
 		}
 
         /// <remarks><preliminary/></remarks>

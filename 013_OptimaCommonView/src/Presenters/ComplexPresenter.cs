@@ -386,7 +386,7 @@ namespace Optima.Common.View.Presenters
     /// <param name="args">Parametry zdarzenia</param>
     protected virtual void OnBeforePrintoutExcecution(PrintoutEventArgs args)
     {
-      PrintoutType printoutType = args.PrintoutType;
+      RodzajWydruku printoutType = args.PrintoutType;
       SetParameters(args.Manager);
     }
     /// <summary>
@@ -473,7 +473,7 @@ namespace Optima.Common.View.Presenters
       // This creates one source per edit view registered through IInitializer.Init. Views
       // registered after the sources are built are not included until
       // ReCreateDynamicVariablesSources runs again.
-      result.AddRange(this.dynamicParametersEditViews.Select(dpv => (IDynamicVariablesSource)new FromXmlDynamicParametersEditViewVariablesSource(dpv)));
+      result.AddRange(this.dynamicParametersEditViews.Select(dpv => (IDynamicVariablesSource)new IDynamicParametersEditViewDynamicVariablesSource(dpv)));
       return result;
     }
     /// <summary>

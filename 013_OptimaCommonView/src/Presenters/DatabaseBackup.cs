@@ -55,7 +55,7 @@ namespace Optima.Common.View.Presenters
 		/// </summary>
 		public void Create()
 		{
-			ILogger logManager = presenter.Context.LogManager;
+			ILogManager logManager = presenter.Context.LogManager;
 			IProgressEvents progressLog = logManager.StartProgressEvents();
 
 			// jeœli trzeba stworzyæ, asynchronicznie

@@ -58,7 +58,7 @@ namespace Optima.Common.View.Presenters
 		/// </summary>
 		public void Create()
 		{
-			ILogger logManager = presenter.Context.LogManager;
+			ILogManager logManager = presenter.Context.LogManager;
 			IProgressEvents progressLog = logManager.StartProgressEvents();
 
 			// jeżeli trzeba stworzyć, asynchronicznie

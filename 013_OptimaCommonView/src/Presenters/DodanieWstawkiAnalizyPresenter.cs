@@ -37,7 +37,7 @@ namespace Optima.Common.View.Presenters
             _repozytoriumWstawekAnaliz = new RepozytoriumAnaliz();
             ListaWstawekAnalizDataProvider dataProvider = new ListaWstawekAnalizDataProvider(DataContext);
             DataTable kluczePodstawoweAnaliz = new DataTable();
-            dataProvider.LoadAllData(kluczePodstawoweAnaliz);
+            dataProvider.LoadAllData(kluczePodstawoweAnaliz, new string[] { }, string.Empty, null);
             _wstawkaAnalizy = new List<WstawkaAnalizy>(kluczePodstawoweAnaliz.Rows.Count);
             KluczPodstawowyAnaliz kluczPodstawowy = null;
             foreach (DataRow row in kluczePodstawoweAnaliz.Rows)

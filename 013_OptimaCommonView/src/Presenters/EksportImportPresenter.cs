@@ -210,7 +210,7 @@ namespace Optima.Common.View.Presenters
             // The export or import runs on a background thread under the log, and the progress
             // window follows it.
             var log = Context.LogManager.Start(Eksport_lub_Import);
-            log.Advise(ImportExportProc, LogAdviseThreading.BackgroundThread);
+            log.Advise(ImportExportProc, LogAdviseThreading.MultiThread);
             Context.LogManager.OpenProgress(log, _parentForm);
         }
 
@@ -240,7 +240,7 @@ namespace Optima.Common.View.Presenters
             }
 
             // Closes the open log levels once the operation has finished.
-            log.CloseLevels(LogCloseLevelType.LogOnly);
+            log.CloseLevels(LogCloseLevelType.Normal, 0);
         }
     }
 }

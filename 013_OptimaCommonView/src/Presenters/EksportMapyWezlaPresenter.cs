@@ -63,7 +63,7 @@ namespace Optima.Common.View.Presenters
             log.Stopped += new EventHandler(log_Stopped);
 
             log.Advise(ExportMapProc);
-            Context.LogManager.OpenProgress(log, View, OpenProgressOptions.Stop | OpenProgressOptions.LogOnly);
+            Context.LogManager.OpenProgress(log, View, OpenProgressOptions.AllowUserStop);
         }
 
         private void log_Stopped(object sender, EventArgs e)

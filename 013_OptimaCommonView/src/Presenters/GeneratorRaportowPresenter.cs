@@ -222,8 +222,8 @@ namespace Optima.Common.View.Presenters
             UrzadzenieWydruku urzadzenie = new UrzadzenieWydruku();
             // Export starts with data-only XLS as the proposed format; the dialog may change it,
             // and cancelling stops the export.
-            UrzadzenieWydrukuFormatEksportu fmt = UrzadzenieWydrukuFormatEksportu.XlsDataOnly;
-            urzadzenie.TypUrzadzenia = UrzadzenieWydrukuTyp.PlikEksportu;
+            UrzadzenieWydrukuFormatEksportu fmt = UrzadzenieWydrukuFormatEksportu.ExcelDataOnly;
+            urzadzenie.TypUrzadzenia = UrzadzenieWydrukuTyp.PlikEksp;
             urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp = new UrzadzenieWydrukuParametryPlikuEksp();
             urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp.Format = fmt;
 
@@ -282,7 +282,7 @@ namespace Optima.Common.View.Presenters
                         DrukarkaInna();
                         break;
                     }
-                case UrzadzenieWydrukuTyp.PlikEksportu:
+                case UrzadzenieWydrukuTyp.PlikEksp:
                     {
                         EksportPlik();
                         break;

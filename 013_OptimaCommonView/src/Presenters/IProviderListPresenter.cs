@@ -5,7 +5,7 @@ namespace Optima.Common.View.Presenters {
 	/// <summary>
 	/// Prezenter listy opartej na dostawcy danych (IListDataProvider): dodawanie, klonowanie, edycja i usuwanie pozycji.
 	/// </summary>
-	public interface IProviderListPresenter : IPresenter {
+	public interface IProviderListPresenter : IListPresenterBase<ProviderListItemAddedEventArgs, ProviderListItemEditedEventArgs, ProviderListItemsDeletedEventArgs, ProviderListItemAddingEventArgs, ProviderListItemEditingEventArgs> {
 		event EventHandler<ProviderListItemAddedEventArgs> ItemAdded;
 		event EventHandler<ProviderListItemEditedEventArgs> ItemEdited;
 		event EventHandler<ProviderListItemsDeletedEventArgs> ItemsDeleted;

@@ -238,7 +238,7 @@ namespace Optima.Common.View.Presenters
                 newW.NieSprawdzajUprawnien = true;
 
                 if(newW.Standardowy != z.Standardowy)
-                    newW.Nazwa = newW.Nazwa + " (" + Resources.Copy + ")";
+                    newW.Nazwa = newW.Nazwa + " (" + Properties.Resources.Copy + ")";
                 newW.Standardowy = z.Standardowy;
 
                 newW.NieSprawdzajUprawnien = false;
@@ -272,7 +272,7 @@ namespace Optima.Common.View.Presenters
                 // before saving.
                 newZestaw.LadowanieDanych = true;
                 newZestaw.Standardowy = false;
-                newZestaw.Nazwa = newZestaw.Nazwa + " (" + Resources.Copy + ")";
+                newZestaw.Nazwa = newZestaw.Nazwa + " (" + Properties.Resources.Copy + ")";
                 newZestaw.LadowanieDanych = false;
 
                 newZestaw.Zapisz();
@@ -288,7 +288,7 @@ namespace Optima.Common.View.Presenters
                     newW.LadujDaneKompletne(false);
                     newW.SetID(0);
                     newW.NieSprawdzajUprawnien = true;
-                    newW.Nazwa = newW.Nazwa + " (" + Resources.Copy + ")";
+                    newW.Nazwa = newW.Nazwa + " (" + Properties.Resources.Copy + ")";
                     newW.Standardowy = false;
                     newW.NieSprawdzajUprawnien = false;
                     // Each copied printout is saved and attached to the new set in one call, so
@@ -373,13 +373,13 @@ namespace Optima.Common.View.Presenters
                     zw = null;
                 }
             
-            Wydruk w = new Wydruk(std, mPrintKinds == RodzajeWydrukow.FunkcjeDodatkowe?RodzajWydruku.FunkcjonalnoscDodatkowa:RodzajWydruku.OknoWydrukow, mRepository);
+            Wydruk w = new Wydruk(std, mPrintKinds == RodzajeWydrukow.FunkcjeDodatkowe?RodzajWydruku.FunkcjaDodatkowa:RodzajWydruku.RegularnyWydruk, mRepository);
             ewView.Init(w, mDynamicVariables, mCheckedIDs, zw, mRepository, -1, -1);
         }
 
         public void PrzygotowanieDoDodaniaZestawuWydrukow(IEdycjaZestawuWydrukowView ezView, bool std, int procID, int kontID)
         {
-            ZestawWydrukow z = new ZestawWydrukow(std,mPrintKinds == RodzajeWydrukow.FunkcjeDodatkowe? RodzajWydruku.FunkcjonalnoscDodatkowa : RodzajWydruku.OknoWydrukow, mRepository);
+            ZestawWydrukow z = new ZestawWydrukow(std,mPrintKinds == RodzajeWydrukow.FunkcjeDodatkowe? RodzajWydruku.FunkcjaDodatkowa : RodzajWydruku.RegularnyWydruk, mRepository);
             ezView.Init(mDynamicVariables, mCheckedIDs, procID, kontID, z, mRepository, mPrintKinds);
         }
 

@@ -119,20 +119,20 @@ namespace Optima.Common.View.Presenters
                 // filter is appended only when it is non-empty.
                 if (WyswietlajAnalizyStandardowe && WyswietlajAnalizyUzytkownika)
                 {
-                    return DataContext.Where.Condition("1=1").And.Condition(_customFilter, SqlColumnCondition.FilterConditionNotEmpty, _customFilter).ToString();
+                    return DataContext.Where.Condition("1=1").And.Condition(_customFilter, AppendIf.NotEmpty, _customFilter).ToString();
                 }
                 if (!WyswietlajAnalizyStandardowe && !WyswietlajAnalizyUzytkownika)
                 {
-                    return DataContext.Where.Condition("0=1").And.Condition(_customFilter, SqlColumnCondition.FilterConditionNotEmpty, _customFilter).ToString();
+                    return DataContext.Where.Condition("0=1").And.Condition(_customFilter, AppendIf.NotEmpty, _customFilter).ToString();
                 }
                 if (WyswietlajAnalizyStandardowe)
                 {
-                    return DataContext.Where.Equals("Anl_Standardowa", 1).And.Condition(_customFilter, SqlColumnCondition.FilterConditionNotEmpty, _customFilter).ToString();
+                    return DataContext.Where.Equals("Anl_Standardowa", 1).And.Condition(_customFilter, AppendIf.NotEmpty, _customFilter).ToString();
                 }
                 
                 if (WyswietlajAnalizyUzytkownika)
                 {
-                    return DataContext.Where.Equals("Anl_Standardowa", 0).And.Condition(_customFilter, SqlColumnCondition.FilterConditionNotEmpty, _customFilter).ToString();
+                    return DataContext.Where.Equals("Anl_Standardowa", 0).And.Condition(_customFilter, AppendIf.NotEmpty, _customFilter).ToString();
                 }
                 return "";
             }

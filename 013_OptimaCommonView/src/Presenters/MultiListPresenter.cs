@@ -671,8 +671,8 @@ namespace Optima.Common.View.Presenters
         protected override IList<IDynamicVariablesSource> CreateDynamicVariablesSources()
         {
             var result = base.CreateDynamicVariablesSources();
-            result.Add(new MultiListPresenterBindingSource(_dataProviders, View));
-            var filterSource = new MultiListPresenterFilterSource(View.ActiveFilterHandlerView as Optima.Common.Logic.DynamicParametersLanguage.IDynamicVariableSourceFactory);
+            result.Add(new MultiListViewDynamicVariableSource(_dataProviders, View));
+            var filterSource = new Optima.Common.Logic.DynamicParametersLanguage.CurrentDynamicVariableSource(View.ActiveFilterHandlerView as Optima.Common.Logic.DynamicParametersLanguage.IDynamicVariableSourceFactory);
             SetFilterDynamicVariablesSource(filterSource);
             result.Add(filterSource);
             return result;

@@ -129,17 +129,17 @@ namespace Optima.Common.View.Presenters
 
 				switch (parametr.ControlType)
 				{
-					case DynamicParameterControlType.DateTimePicker:
+					case DynamicParameterControlType.Date:
 						tekst += " " + parametr.DateTimeValue.ToString("yyyy-MM-dd");
 						tekstWizual += " " + parametr.DateTimeValue.ToString("yyyy-MM-dd");
 						break;
 
-					case DynamicParameterControlType.DateTimePickerTime:
+					case DynamicParameterControlType.Time:
 						tekst += " " + parametr.DateTimeValue.Hour + ":" + parametr.DateTimeValue.Minute + ":" + parametr.DateTimeValue.Second;
 						tekstWizual += " " + parametr.DateTimeValue.Hour + ":" + parametr.DateTimeValue.Minute + ":" + parametr.DateTimeValue.Second;
 						break;
 
-					case DynamicParameterControlType.DateTimePickerDatetime:
+					case DynamicParameterControlType.DateTime:
 						tekst += " " + string.Format("{0:yyyy-MM-dd} {1}:{2}:{3}", 
 							parametr.DateTimeValue, parametr.DateTimeValue.Hour, parametr.DateTimeValue.Minute, parametr.DateTimeValue.Second);
 						tekstWizual += " " + string.Format("{0:yyyy-MM-dd} {1}:{2}:{3}", 
@@ -159,14 +159,14 @@ namespace Optima.Common.View.Presenters
 						}
 						break;
 
-					case DynamicParameterControlType.MultiCheckComboBox:
-					case DynamicParameterControlType.MultiComboIntValueBoxControl:
-					case DynamicParameterControlType.MultiComboStringValueBoxControl:
+					case DynamicParameterControlType.LookupEdit:
+					case DynamicParameterControlType.LookupNum:
+					case DynamicParameterControlType.LookupText:
 						tekst += string.Format(" {0}|{1}", parametr.ComplexValueID, parametr.ComplexValueCode);
 						tekstWizual += string.Format(" {0}|{1}", parametr.ComplexValueID, parametr.ComplexValueCode);
 						break;
 					default:
-						if (parametr.ValueType == DynamicParameterValueType.Float)									
+						if (parametr.ValueType == DynamicParameterValueType.DecimalNumber)									
 						{
 							CultureInfo provider = new CultureInfo("en-US");
 							decimal kwota = Convert.ToDecimal(parametr.Value, provider);
@@ -247,29 +247,29 @@ namespace Optima.Common.View.Presenters
 				{
 					switch (key.Value.ValueType)
 					{
-						case DynamicParameterValueType.Bool:
+						case DynamicParameterValueType.Boolean:
 							args.Manager.AddParam(key.Value.Name, key.Value.BooleanValue);
 							break;
-						case DynamicParameterValueType.ComplexValue:
+						case DynamicParameterValueType.Complex:
 							args.Manager.AddParam(key.Value.Name, key.Value.ComplexValueID.ToString() + "|" + key.Value.ComplexValueCode);
 							break;
 						case DynamicParameterValueType.DateTime:
-						case DynamicParameterValueType.DateTimeDate:
-						case DynamicParameterValueType.DateTimeTime:
+						case DynamicParameterValueType.Date:
+						case DynamicParameterValueType.Time:
 							args.Manager.AddParam(key.Value.Name, key.Value.DateTimeValue);
 							break;
-						case DynamicParameterValueType.Float:
+						case DynamicParameterValueType.DecimalNumber:
 							decimal dec1;
 						dec1 = default(decimal);
 							decimal.TryParse(key.Value.Value.ToString(), out dec1);
 							args.Manager.AddParam(key.Value.Name, dec1);
 							break;
-						case DynamicParameterValueType.Int:
+						case DynamicParameterValueType.IntegerNumber:
 							int i24 = 0;
 							int.TryParse(key.Value.Value.ToString(), out i24);
 							args.Manager.AddParam(key.Value.Name, i24);
 							break;
-						case DynamicParameterValueType.String:
+						case DynamicParameterValueType.Text:
 							args.Manager.AddParam(key.Value.Name, key.Value.Value.ToString());
 							break;
 					}
@@ -302,7 +302,7 @@ namespace Optima.Common.View.Presenters
 
 		protected override void OnBeforePrintoutExcecution(PrintoutEventArgs args)
 		{
-			if (args.Context == PrintoutType.CASCADE_EXPORT_XLS)
+			if (args.Context == PrintoutContext.CascadeExportXls)
 			{
 				DataTable dtEksport = (DataTable)AktualnaAnaliza.Wynik;
 				DataTable dt = new DataTable();
@@ -368,7 +368,7 @@ namespace Optima.Common.View.Presenters
 
 			this.View.WylaczPrzyciskiHistorii();
 
-			if (AktualnaAnaliza.Typ == TypAnalizy.Tabela)
+			if (AktualnaAnaliza.Typ == TypAnalizy.ZapytanieSQL)
 			{
 				this.View.UstawTytulOkna(string.Format(Properties.Analizy_Resources.PrezentacjaWynikowAnalizPresenter_Prezentacja_wynikow_analizy_0, AktualnaAnaliza.Nazwa));
 				UstawPokazaniePrzyciskuWykres();
@@ -417,7 +417,7 @@ namespace Optima.Common.View.Presenters
 
 		private void UstawPokazaniePrzyciskuWykres()
 		{
-			if (AktualnaAnaliza.TypPrezentacji == TypPrezentacjiAnalizy.Wykres)
+			if (AktualnaAnaliza.TypPrezentacji == TypPrezentacjiAnalizy.TabelaPlusWykres)
 			{
 				this.View.PrezentacjaZWykresem(true);
 			}
@@ -635,7 +635,7 @@ namespace Optima.Common.View.Presenters
 			{
 				AktualnaAnaliza.Wykonaj(m_ZmienneDynamiczne, m_Zaznaczenia, analizaPrzesylajaca.ParametryDynamiczne,m_drFiltr);
 			}
-			if (AktualnaAnaliza.Typ == TypAnalizy.Tabela)
+			if (AktualnaAnaliza.Typ == TypAnalizy.ZapytanieSQL)
 			{
 				if (m_IndexAktualnejAnalizy >= 0)
 				{
@@ -698,7 +698,7 @@ namespace Optima.Common.View.Presenters
 			}
 			else
 			{
-				if (AktualnaAnaliza.Wykonana && AktualnaAnaliza.TypObslugiZaznaczen == TypObslugiZaznaczenAnaliz.nieRobicNic)
+				if (AktualnaAnaliza.Wykonana && AktualnaAnaliza.TypObslugiZaznaczen == TypObslugiZaznaczenAnaliz.Brak)
 				{
 					AktualnaAnaliza.OdswiezWynik();
 					this.View.WyczyscSerie();
@@ -732,7 +732,7 @@ namespace Optima.Common.View.Presenters
 				par.Value.SaveValueInRegistry("Analizy", AktualnaAnaliza.Standardowa, false, AktualnaAnaliza.ID);
 			}
 
-			if (AktualnaAnaliza.Typ == TypAnalizy.Tabela)
+			if (AktualnaAnaliza.Typ == TypAnalizy.ZapytanieSQL)
 			{
 				this.View.ZapiszUstawieniaOperatora(AktualnaAnaliza);
 				WykonajAnalize();
@@ -1091,7 +1091,7 @@ namespace Optima.Common.View.Presenters
 			if (m_dtWynik.Columns.Count < 1)  // jak nie mam danych to nie będę mógł znależć parametró...
 				return;
 
-			if (AktualnaAnaliza.TypPrezentacji == TypPrezentacjiAnalizy.Tabela)
+			if (AktualnaAnaliza.TypPrezentacji == TypPrezentacjiAnalizy.TylkoTabela)
 				return;
 
 			bool[] series = new bool[m_dtWynik.Columns.Count];

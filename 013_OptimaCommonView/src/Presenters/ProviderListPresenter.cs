@@ -4,6 +4,7 @@ namespace Optima.Common.View.Presenters
     using System.Collections.Generic;
     using System.Data;
     using Optima.Common.DataAccess;
+    using Optima.Common.DataAccess.Querying;
     using Optima.Common.DataAccess.Slowniki.Infrastructure;
     using Optima.Common.Exceptions;
     using Optima.Common.Helpers;
@@ -276,7 +277,7 @@ namespace Optima.Common.View.Presenters
             {
                 string staticFilter = (this.filterManager_ != null) ? this.filterManager_.ObligatoryFilterExpression : string.Empty;
 
-                ExpressionsComposer composer = this.DataContext.Where.Condition(staticFilter)
+                IFilterBuilder composer = this.DataContext.Where.Condition(staticFilter)
                     .And.Condition(this.View.StaticFilterExpression)
                     .And.Condition(this.View.CurrentFilterExpression)
                     .And.Condition(this.CustomFilter);
@@ -295,7 +296,7 @@ namespace Optima.Common.View.Presenters
             {
                 string mandatoryFilter = (this.dataProvider_ != null) ? this.dataProvider_.MandatoryFilter : string.Empty;
 
-                ExpressionsComposer composer = this.DataContext.Where.Condition(this.DynamicFilter)
+                IFilterBuilder composer = this.DataContext.Where.Condition(this.DynamicFilter)
                     .And.Condition(mandatoryFilter);
 
                 return composer.ToString();
@@ -423,11 +424,11 @@ namespace Optima.Common.View.Presenters
 
             if (this.dataProvider_ != null)
             {
-                dynamicVariables.Add(new IProviderListViewDynamicVariabledSource(this.dataProvider_, this.View));
+                dynamicVariables.Add(new ProviderListViewDynamicVariableSource(this.dataProvider_, this.View));
 
                 // The source is created even when the view has no FilterHandler; the cast then
                 // passes null.
-                FilterHandlerDynamicVariablesSource source = new FilterHandlerDynamicVariablesSource(this.View.FilterHandler as IDynamicVariableSourceFactory);
+                CurrentDynamicVariableSource source = new CurrentDynamicVariableSource(this.View.FilterHandler as IDynamicVariableSourceFactory);
 
                 this.SetFilterDynamicVariablesSource(source);
 

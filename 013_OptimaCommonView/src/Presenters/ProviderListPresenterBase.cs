@@ -256,8 +256,8 @@ namespace Optima.Common.View.Presenters
 
 			// Selected rows take priority; when none are selected and the key is a single column,
 			// the current row is used instead.
-			manager.Zaznaczenia = (View.SelectedItemsCount != 0) ? View.SelectedItemsKeys.ToList() : null;
-			if ((manager.Zaznaczenia == null || manager.Zaznaczenia.Count == 0)
+			manager.Selections = (View.SelectedItemsCount != 0) ? View.SelectedItemsKeys.ToList() : null;
+			if ((manager.Selections == null || manager.Selections.Count == 0)
 				&& GetDataProviderInfo() != null && GetDataProviderInfo().KeyFields != null && GetDataProviderInfo().KeyFields.Length == 1)
 			{
 				// A string key counts only when not empty and any other key only when not 0, so a
@@ -265,17 +265,17 @@ namespace Optima.Common.View.Presenters
 				if (this.View.CurrentRow != null && ((this.View.CurrentRow[GetDataProviderInfo().KeyFields[0]].GetType().Name == "String" && !string.IsNullOrEmpty(View.CurrentRow.GetStringOrDefault(GetDataProviderInfo().KeyFields[0]))) ||
 					(this.View.CurrentRow[GetDataProviderInfo().KeyFields[0]].GetType().Name != "String" && this.View.CurrentRow.GetIntOrDefault(GetDataProviderInfo().KeyFields[0]) != 0)))
 				{
-					manager.Zaznaczenia = new List<object>();
+					manager.Selections = new List<object>();
 					if (this.View.CurrentRow[GetDataProviderInfo().KeyFields[0]].GetType().Name == "String")
-						manager.Zaznaczenia.Add(View.CurrentRow.GetStringOrDefault(GetDataProviderInfo().KeyFields[0]));
+						manager.Selections.Add(View.CurrentRow.GetStringOrDefault(GetDataProviderInfo().KeyFields[0]));
 					else
-						manager.Zaznaczenia.Add(View.CurrentRow.GetIntOrDefault(GetDataProviderInfo().KeyFields[0]));
+						manager.Selections.Add(View.CurrentRow.GetIntOrDefault(GetDataProviderInfo().KeyFields[0]));
 				}
 			}
 			if (GetDataProviderInfo() != null)
 			{
 				manager.KluczeWBazieKonfig = GetDataProviderInfo().ConfigDB;
-				manager.KolumnyKlucza = GetDataProviderInfo().KeyFields;
+				manager.KeyColumns = GetDataProviderInfo().KeyFields;
 				// The all-keys query is built only for providers that support expressions; others
 				// get an empty string.
 				if (DataProvider as IExpressionProvider != null && ((IExpressionProvider)DataProvider).SupportsExpressions)
@@ -288,20 +288,20 @@ namespace Optima.Common.View.Presenters
 		protected override void SetAnalysesParameters(Analizy.SetAnalysesParametersEventArgs args)
 		{
 			base.SetAnalysesParameters(args);
-			args.Manager.UstawZmiennaDynamiczna(new DynamicVariable("FiltrApp", this.GetFilterParameter(), DynamicVariableValueType.String, DynamicVariableValueRange.Ogólnoprogramowa));
+			args.Manager.UstawZmiennaDynamiczna(new DynamicVariable("FiltrApp", this.GetFilterParameter(), DynamicVariableValueType.String, DynamicVariableValueRange.GlobalApp));
 		}
 
 		protected override void SetPrintoutsParameters(Wydruki.SetPrintoutsParametersEventArgs args)
 		{
 			base.SetPrintoutsParameters(args);
 			args.Manager.FiltrAplikacji = this.GetFilterParameter();
-			args.Manager.TypOkna = WydrukTypOkna.NieokreslonyAleZawierataBazaSKW;
+			args.Manager.TypOkna = WydrukTypOkna.Inne;
 			args.Manager.GenRapReportType = 1;
 			args.Manager.GenRapContextAttribute = this.ProcedureId.ToString(CultureInfo.InvariantCulture);
 
 			args.Manager.SortowanieAplikacji = this.CreateSorting();
 
-			args.Manager.UstawZmiennaDynamiczna(new DynamicVariable("CDN_FiltrKF", GetSimpleFilterParameter(), DynamicVariableValueType.String, DynamicVariableValueRange.Ogólnoprogramowa));
+			args.Manager.UstawZmiennaDynamiczna(new DynamicVariable("CDN_FiltrKF", GetSimpleFilterParameter(), DynamicVariableValueType.String, DynamicVariableValueRange.GlobalApp));
 		}
 
 		private List<PoleSortowaniaWydruku> CreateSorting()
@@ -469,9 +469,9 @@ namespace Optima.Common.View.Presenters
 			this.View.RefreshData();
 			this.View.OnDataChanged();
 
-			// Reads as: not cancelled, or cancelled while the edit view is in Modify mode; a
+			// Reads as: not cancelled, or cancelled while the edit view is in Normal (editable) mode; a
 			// cancelled edit in another mode does not move the selection.
-			if (!e.Cancelled || e.Cancelled && e.EditView.ViewMode == ViewMode.Modify)
+			if (!e.Cancelled || e.Cancelled && e.EditView.ViewMode == ViewMode.Normal)
 			{
 				object itemKey = GetEditedItemKey(e);
 				// Same rule as for added items: a null key or integer 0 skips selecting the row.

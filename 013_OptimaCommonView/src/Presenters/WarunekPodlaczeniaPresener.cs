@@ -97,14 +97,14 @@ namespace Optima.Common.View.Presenters
                 bool sukces = true;
                 if (m_PracujeNaPodlaczeniuStandardowegoZestawu)
                 {
-                    if (m_Repozytorium.ZablokujDoEdycjiWarunkuZestawu(m_PodlaczenieZestawuWydrukow, out komunikat) == false)
+                    if (m_Repozytorium.ZablokujDoEdycjiWarunkuZestawu(m_PodlaczenieZestawuWydrukow, out komunikat, false) == false)
                     {
                         sukces = false;
                     }
                 }
                 else
                 {
-                    if (m_Repozytorium.ZablokujDoEdycjiWarunkuWydruku(m_PodlaczenieWydruku, out komunikat) == false)
+                    if (m_Repozytorium.ZablokujDoEdycjiWarunkuWydruku(m_PodlaczenieWydruku, out komunikat, false) == false)
                     {
                         sukces = false;
                     }

@@ -89,7 +89,7 @@ namespace Optima.Common.View.Presenters
 
             this.View.WynikiTabela = tabela;
 
-            if (m_Rodzaj == RodzajWydruku.Wydruk)
+            if (m_Rodzaj == RodzajWydruku.RegularnyWydruk)
                 this.View.TytulOkna = string.Format(Properties.Resources.WyszukajWydrukPresenter_Znalezione_wydruki_i_zestawy_wydrukow_zawierajace_w_nazwie_ciag_0, m_SzukanyTekst);
             else
                 this.View.TytulOkna = string.Format(Properties.Resources.WyszukajWydrukPresenter_Znalezione_funkcje_dodatkowe_i_ich_zestawy_zawierajace_w_nazwie_ciag_0, m_SzukanyTekst);

@@ -69,7 +69,7 @@ namespace Optima.Common.View.Sms
             OptimaSms.ProcId = (int)ProcedureId.ZdarzeniePodmiotuZPlanerem;
             if (zdarzenieKB.Podmiot != null)
             {
-                if (zdarzenieKB.Podmiot.PodmiotTyp != (int)PodmiotyTyp.Kontrahent)
+                if (zdarzenieKB.Podmiot.PodmiotTyp != (int)PodmiotType.Kontrahent)
                 {
                     OptimaSms.Podmiot = zdarzenieKB.Podmiot;
                 }
@@ -84,7 +84,7 @@ namespace Optima.Common.View.Sms
                     OptimaSms.PodmiotAdresatID = currentIdResult.Id;
                 }
             }
-            OptimaSms.ObjType = (int)ObjectType.ZdarzenieKB;
+            OptimaSms.ObjType = (int)OptimaType.OptimaObjectType_ZdarzenieKB;
             OptimaSms.ObjId = zdarzenieKB.ID;
             OptimaSms.SzablonId = templateId;
             OptimaSms.Tresc = GetSmsContent(templateId, zdarzenieKB);
@@ -138,7 +138,7 @@ namespace Optima.Common.View.Sms
                 // Variable names are stored upper-cased, so the key is upper-cased to match.
                 string cyklIdName = "CrmCyklId".ToUpper();
                 // Add throws if the global set already holds this key.
-                globalDynamicVariables.Add(cyklIdName, new DynamicVariable(cyklIdName, crmKontakt.CyklId, DynamicVariableValueType.Int, DynamicVariableValueRange.Dokument));
+                globalDynamicVariables.Add(cyklIdName, new DynamicVariable(cyklIdName, crmKontakt.CyklId, DynamicVariableValueType.Int, DynamicVariableValueRange.Local));
             }
 
             return new TemplateHelper(context).ConvertTemplate(templateId, globalDynamicVariables, curent);

@@ -70,7 +70,7 @@ namespace ContainerGroupDesign
             f.Controls.Add(group);
             // Iterates a snapshot because removing from f.Controls while enumerating it would
             // break the loop.
-            foreach (Control c in f.Controls.ToArray<Control>())
+            foreach (Control c in CollectionExtensions.ToArray<Control>(f.Controls))
             {
                 if (c == group)
                 {
@@ -95,7 +95,7 @@ namespace ContainerGroupDesign
             if (group == null) return;
 
             // Snapshot again, since each Remove changes group.Controls during the move.
-            foreach (Control c in group.Controls.ToArray<Control>())
+            foreach (Control c in CollectionExtensions.ToArray<Control>(group.Controls))
             {
                 group.Controls.Remove(c);
                 f.Controls.Add(c);
@@ -124,7 +124,7 @@ namespace ContainerGroupDesign
         {
             var f = ParentComponent as Form;
             if (f == null) return null;
-            var controls = f.Controls.ToArray<Control>();
+            var controls = CollectionExtensions.ToArray<Control>(f.Controls);
             var groups = Array.FindAll(controls, c => c is OpGroup);
             // With zero or several groups, or any movable control left outside the group, there is
             // no unambiguous wrapper and null is returned.

@@ -8,6 +8,12 @@ namespace ContainerGroupDesigners
     {
         private readonly ContainerGroupDesigner designer;
 
+        public ContainerGroupActionList(ContainerGroupDesigner designer)
+            : base(designer.Component)
+        {
+            this.designer = designer;
+        }
+
         /// <summary>
         /// Exactly one item is offered at a time: ungroup when a container group exists, otherwise
         /// group for docking.

@@ -10,6 +10,7 @@ using Optima.Common.View.WinForms;
 using ControlOrderComparer = ControlSorting.ControlOrderComparer;
 using OpTabPage = Optima.Common.View.WinForms.Controls.OpTabPage;
 using StateOnChecked = Optima.Common.View.WinForms.Controls.Infrastructure.StateOnChecked;
+using Optima.Common.View.WinForms.Common;
 namespace ControlStateBinding
 {
     /// <summary>
@@ -121,7 +122,7 @@ namespace ControlStateBinding
 
                     case StateOnChecked.Visible:
                     case StateOnChecked.Hidden:
-                        item.Key.Visible2(state);
+                        item.Key.SetPageOrControlVisible(state);
                         break;
                 }
             }

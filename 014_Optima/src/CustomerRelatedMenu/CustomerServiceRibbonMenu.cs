@@ -1,4 +1,5 @@
 using DevExpress.XtraBars;
+using Optima.Common.View;
 using Priteno.Common.View;
 using Priteno.Common.View.WinForms;
 using Priteno.Common.View.WinForms.Components;
@@ -10,6 +11,7 @@ using System;
 using OpPopupMenu = Optima.Common.View.WinForms.Components.OpPopupMenu;
 using OpRibbon = Optima.Common.View.WinForms.Controls.OpRibbon;
 using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButton;
+using DesignModeCheck = Optima.Common.View.WinForms.DesignModeCheck;
 namespace CustomerRelatedMenu
 {
     /// <summary>

@@ -70,7 +70,7 @@ namespace DropDownButtonLookupDesigners
         {
             // Replaces the base grid lookup action list with one bound to this control, so the
             // smart-tag menu matches its type.
-            return new Optima.Common.View.WinForms.Design.Designers.ActionLists.OpDropDownButtonLookupDesignerActionList(_designedOpDropDownButtonLookupControl);
+            return new Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpDropDownButtonLookupDesignerActionList(_designedOpDropDownButtonLookupControl);
         }
 
         #endregion CreateDesignerActionList

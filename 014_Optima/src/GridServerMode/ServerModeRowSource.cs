@@ -698,7 +698,7 @@ namespace GridServerMode
         protected int GetKeyIndex(object handle, IndexedLookup<object> holder)
         {
             int rowIndex;
-            var wasInsertedBefore = holder.TryGetKeyByValue(handle, out rowIndex);
+            var wasInsertedBefore = holder.TryGetVisibleIndex(handle, out rowIndex);
 
             if (!wasInsertedBefore)
             {
@@ -794,7 +794,7 @@ namespace GridServerMode
         protected virtual void ApplyFilterExpression()
         {
             ClearSortedObjectCache();
-            objectHandles.SetColumnNames(parentGridView.SortFields);
+            objectHandles.ColumnNames = parentGridView.SortFields;
         }
 
         #endregion

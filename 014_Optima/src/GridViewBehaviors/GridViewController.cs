@@ -37,6 +37,10 @@ using OpOptionsColumn = Optima.Common.View.WinForms.Controls.GridViews.Options.C
 using OpTimeSpanEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpTimeSpanEditRepositoryItem;
 using SettingListColumnName = Optima.Common.View.WinForms.Settings.SettingItems.SettingListColumnName;
 using ViewExportType = Optima.Common.View.WinForms.Components.ViewExportType;
+using DesignModeCheck = Optima.Common.View.WinForms.DesignModeCheck;
+using OpGridViewBase = Optima.Common.View.WinForms.Controls.GridViews.OpGridViewBase;
+using OpGridViewResources = Optima.Common.View.WinForms.ViewResources.OpGridViewResources;
+using Optima.Common.Helpers;
 namespace GridViewBehaviors {
 	internal partial class GridViewController {
 		private readonly GridView gridView;
@@ -240,7 +244,7 @@ namespace GridViewBehaviors {
 			if (!cancelEventArgs.Cancel) {
 				this.ApplyGridLayout();
 				if (opgc != null) {
-					opgc.RaiseLayoutResetted();
+					opgc.RaiseLayoutReset();
 				}
 			}
 		}
@@ -277,6 +281,26 @@ namespace GridViewBehaviors {
 				}
 				this.applyLayoutStringOnFocused = false;
 				this.EnsureDefaultSort();
+			}
+		}
+
+		/// <summary>
+		/// The view's current layout as the layout string (the default-layout capture, GetLayoutToApply and
+		/// OpGridViewBase.GridLayout read it).
+		/// </summary>
+		internal string GetGridLayoutFromView() {
+			return this.layoutHelper.SaveLayout(s => this.gridView.SaveLayoutToStream(s, this.gridView.OptionsLayout));
+		}
+
+		/// <summary>
+		/// Restores the view from a layout string; IsRestoringLayout is true meanwhile.
+		/// </summary>
+		internal void SetGridLayout(string layout) {
+			this.layoutLoading = true;
+			try {
+				this.layoutHelper.RestoreLayout(s => this.ApplyLayoutPreservingAutoFilter(this.gridView.OptionsLayout, o => this.gridView.RestoreLayoutFromStream(s, o)), layout);
+			} finally {
+				this.layoutLoading = false;
 			}
 		}
 
@@ -700,13 +724,13 @@ namespace GridViewBehaviors {
 					// The flushes run in a fixed order: columns are repopulated, then the layout
 					// is recalculated, then the data is refreshed. The pending flags are cleared
 					// afterwards so the next outermost EndUpdate2 starts with none set.
-					if (this.GetPendingUpdates().GetIsSelected()) {
+					if (this.GetPendingUpdates().IsSelected) {
 						((DataControllerBase)this.gridView.DataController).RePopulateColumns();
 					}
-					if (this.GetPendingUpdates().GetRelayout()) {
+					if (this.GetPendingUpdates().Relayout) {
 						this.gridView.LayoutChanged();
 					}
-					if (this.GetPendingUpdates().GetReloadData()) {
+					if (this.GetPendingUpdates().ReloadData) {
 						this.gridView.RefreshData();
 					}
 					this.GetPendingUpdates().Clear();
@@ -732,8 +756,8 @@ namespace GridViewBehaviors {
 				this.defaultLayoutLoading = internals.IsWritingLayout();
 				this.summarySuppressed = internals.IsSummarySuppressed();
 				this.sortSuppressed = internals.IsSortSuppressed();
-				this.exportHandler.CloneFrom(internals.exportHandler);
-				this.printHandler.CloneFrom(internals.printHandler);
+				this.exportHandler.CopyStateFrom(internals.exportHandler);
+				this.printHandler.CopyStateFrom(internals.printHandler);
 			}
 		}
 
@@ -784,8 +808,8 @@ namespace GridViewBehaviors {
 					OpGridColumn column = p.Column as OpGridColumn;
 					// The header icon tooltip shows only when the hit point is inside the icon and
 					// the icon has text.
-					if (column != null && column.HeaderPopupIconLocation != System.Drawing.Rectangle.Empty && !string.IsNullOrEmpty(column.HeaderIcon.ToolTip) && !DesignModeCheck.DesignMode) {
-						if (GridDrawing.PtInRect(column.HeaderPopupIconLocation, p.HitPoint)) {
+					if (column != null && column.HeaderRectangle != System.Drawing.Rectangle.Empty && !string.IsNullOrEmpty(column.HeaderIcon.ToolTip) && !DesignModeCheck.DesignMode) {
+						if (GridDrawing.PtInRect(column.HeaderRectangle, p.HitPoint)) {
 							if (info == null) {
 								info = new ToolTipControlInfo();
 							}
@@ -873,7 +897,7 @@ namespace GridViewBehaviors {
 		private GridBand[] FindSingleVisibleBand() {
 			BandedGridView view = this.gridView as BandedGridView;
 			if (view != null) {
-				return Optima.Common.Helpers.CollectionExtensions.FindAll<GridBand>(view.Bands, o => o.Visible && o.Columns.VisibleColumnCount > 0);
+				return Optima.Common.Helpers.SequenceExtensions.FindAll<GridBand>(view.Bands, o => o.Visible && o.Columns.VisibleColumnCount > 0);
 			}
 			return new GridBand[0];
 		}

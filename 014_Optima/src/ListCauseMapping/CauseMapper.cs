@@ -49,7 +49,7 @@ namespace ListCauseMapping
             switch(args.AcceptCause)
             {
                 case ListControlAcceptCause.ControlEnterKey :
-                    return EditCause.CtrlEnterKey;
+                    return EditCause.ControlEnterKey;
 
                 case ListControlAcceptCause.DoubleClick :
                     return EditCause.DoubleClick;

@@ -1,4 +1,6 @@
 using System;
+using Optima.Common.DataAccess;
+using Optima.Common.View.Lookups;
 
 
 namespace ProviderLookup

@@ -44,7 +44,7 @@ namespace ServerMode
             var view = this.VisualClient as OpGridViewBase;
             if (view != null)
             {
-                var view_groups = view.GetCurrentColumnGrouping();
+                var view_groups = view.GetDataColumnSortInfos();
                 base.UpdateSortGroup(view_groups, lastGroup, lastSummary);
             }
             else

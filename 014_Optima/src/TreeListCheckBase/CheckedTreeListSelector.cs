@@ -5,6 +5,7 @@ using DevExpress.Utils;
 using Priteno.Common.View.WinForms.Controls.TreeLists;
 using TreeListChecking;
 
+using OpTreeListBase = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListBase;
 using ITreeListDataAdapter = Optima.Common.View.WinForms.Controls.TreeLists.ITreeListDataAdapter;
 using TreeListNodeCheckMode = Optima.Common.View.WinForms.Controls.TreeLists.TreeListNodeCheckMode;
 namespace TreeListCheckBase

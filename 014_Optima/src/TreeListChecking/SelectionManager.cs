@@ -9,8 +9,10 @@ using DevExpress.XtraTreeList.Columns;
 using Priteno.Common;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using Priteno.Common.View.WinForms.Controls.TreeLists;
+using TreeSelectionInfo = Optima.Common.View.Common.TreeSelectionInfo;
 using DevExpress.XtraTreeList.Data;
 
+using OpTreeListBase = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListBase;
 using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
 using TreeListNodeCheckMode = Optima.Common.View.WinForms.Controls.TreeLists.TreeListNodeCheckMode;
 using TreeListRestoreSelectionOperation = Optima.Common.View.WinForms.Controls.TreeLists.Operations.TreeListRestoreSelectionOperation;
@@ -20,7 +22,7 @@ namespace TreeListChecking
     /// Tracks ticked rows as a list of node keys. Outside inverted mode the list holds the ticked
     /// keys; in inverted mode it holds the unticked ones, so "all ticked" needs no entries.
     /// </summary>
-    internal class SelectionManager : WaCvAsnC4xVcabQy5mU4.ITreeSelectionView
+    internal class SelectionManager : TreeSelection.ITreeSelectionView
     {
         public SelectionManager(OpTreeListBase treeList, TreeListNodeCheckMode checkMode)
         {
@@ -318,7 +320,7 @@ namespace TreeListChecking
             }
             else
             {
-                var operation = new UOWl42npFM6hlXOtytvb.CheckedKeysCollector(treeList);
+                var operation = new CheckedKeysCollector(treeList);
                 treeList.NodesIterator.DoOperation(operation);
                 return new TreeSelectionInfo(
                     operation.CheckedKeys().ToArray(),
@@ -523,7 +525,7 @@ namespace TreeListChecking
             else if (checkMode == TreeListNodeCheckMode.Custom)
             {
                 var opNode = node as OpTreeListNode;
-                return opNode.F61nXIMiM7Q();
+                return opNode.GetAvailable();
             }
             else
                 return true;

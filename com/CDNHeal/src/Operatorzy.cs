@@ -134,3 +134,20 @@ namespace CDNHeal
         protected override ObiektBazy NowyObiekt() => new Operator();
     }
 }
+
+namespace CDNHeal
+{
+    /// <summary>Takes an operator's personal settings (the view settings string) in from another installation.</summary>
+    [ComVisible(true)]
+    public interface IPersonalizationSettingsImporter
+    {
+        void Import(int operatorID, string value);
+    }
+
+    /// <summary>Gives an operator's personal settings out as a string, for another installation.</summary>
+    [ComVisible(true)]
+    public interface IPersonalizationSettingsExporter
+    {
+        string Export(int operatorID);
+    }
+}

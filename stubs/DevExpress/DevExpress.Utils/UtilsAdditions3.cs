@@ -32,6 +32,12 @@ namespace DevExpress.Utils.Design
 {
     public enum SmartTagActionType { None, RefreshAfterExecute, CloseAfterExecute, RefreshBoundsAfterExecute }
 
+    /// <summary>The designer's property descriptors; there is no designer here, so the descriptors stay as the base filtering left them.</summary>
+    public static class DXPropertyDescriptor
+    {
+        public static void ConvertDescriptors(System.Collections.IDictionary properties, string[] skipProperties) { }
+    }
+
     /// <summary>Marks a property shown in the designer's smart tag (kept; no designer here).</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method, AllowMultiple = false)]
     public class SmartTagPropertyAttribute : Attribute

@@ -139,7 +139,11 @@ namespace DevExpress.XtraBars
         public void AddItems(BarItem[] items) => ItemLinks.AddRange(items);
         public void RemoveLink(BarItemLink link) => ItemLinks.Remove(link);
         public virtual void ClearLinks() => ItemLinks.Clear();
-        void ILinksOwner.OnLinksChanged() { if (Visible) RebuildItems(); }
+        private int updateCount;
+        /// <summary>Holds back rebuilding the open menu while its links change; EndUpdate rebuilds it once.</summary>
+        public void BeginUpdate() => updateCount++;
+        public void EndUpdate() { if (updateCount > 0 && --updateCount == 0 && Visible) RebuildItems(); }
+        void ILinksOwner.OnLinksChanged() { if (Visible && updateCount == 0) RebuildItems(); }
 
         protected override void Dispose(bool disposing)
         {

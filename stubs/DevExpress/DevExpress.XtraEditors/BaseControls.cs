@@ -72,7 +72,11 @@ namespace DevExpress.XtraEditors
             }
         }
         protected ToolTipController ActiveController => toolTipController ?? ToolTipController.DefaultController;
-        bool IToolTipControlClient.ShowToolTips => true;
+        private bool showToolTips = true;
+        /// <summary>Whether the control shows its tool tip.</summary>
+        [DefaultValue(true)]
+        public virtual bool ShowToolTips { get => showToolTips; set { if (showToolTips == value) return; showToolTips = value; UpdateToolTip(); } }
+        bool IToolTipControlClient.ShowToolTips => showToolTips;
         ToolTipControlInfo IToolTipControlClient.GetObjectInfo(Point point) => GetToolTipInfo(point);
 
         /// <summary>What the tool tip shows at a point of the control.</summary>
@@ -86,7 +90,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Sets the text the tool tip shows on this control and on the controls the stand-in puts inside it.</summary>
         protected internal void UpdateToolTip()
         {
-            var info = GetToolTipInfo(Point.Empty);
+            var info = showToolTips ? GetToolTipInfo(Point.Empty) : null;
             var text = info == null ? null : info.SuperTip != null && !info.SuperTip.IsEmpty ? info.SuperTip.ToString() : info.Text;
             var controller = ActiveController;
             controller.SetToolTip(this, text);

@@ -24,6 +24,38 @@ namespace DevExpress.XtraTreeList
         }
         internal void OnLayoutUpgrade(string savedVersion) => RaiseLayoutUpgrade(new LayoutUpgradeEventArgs(savedVersion));
 
+        private DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel;
+        /// <summary>The tree's look and feel (the skin its painters ask for).</summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel => lookAndFeel ?? (lookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(this));
+
+        private DevExpress.XtraTreeList.ViewInfo.TreeListAppearanceCollection appearance;
+        /// <summary>The tree's appearances; the rows' colours (and the empty area's back colour) are the TreeView's colours.</summary>
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+        public DevExpress.XtraTreeList.ViewInfo.TreeListAppearanceCollection Appearance
+        {
+            get
+            {
+                if (appearance == null)
+                {
+                    appearance = new DevExpress.XtraTreeList.ViewInfo.TreeListAppearanceCollection();
+                    appearance.Row.Changed += (s, e) => ApplyAppearance();
+                    appearance.Empty.Changed += (s, e) => ApplyAppearance();
+                }
+                return appearance;
+            }
+        }
+        private void ApplyAppearance()
+        {
+            var row = appearance.Row;
+            ViewHost.ForeColor = row.ForeColor.IsEmpty ? System.Drawing.SystemColors.WindowText : row.ForeColor;
+            ViewHost.BackColor = !row.BackColor.IsEmpty ? row.BackColor : !appearance.Empty.BackColor.IsEmpty ? appearance.Empty.BackColor : System.Drawing.SystemColors.Window;
+        }
+
+        /// <summary>The tool tip controller of the tree's cells (kept; the tree's own hints are the nodes' texts).</summary>
+        [System.ComponentModel.DefaultValue(null)]
+        public ToolTipController ToolTipController { get; set; }
+
         /// <summary>True once the tree has ended its first initialization (EndInit or ForceInitialize) and is not inside another.</summary>
         protected bool IsInitialized => loaded && initCount == 0;
 

@@ -9,6 +9,7 @@ using Optima.Common.Helpers;
 using Optima.Common.View;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.ListEventArgs;
+using DataRowExtensions = Optima.Common.Helpers.DataRowExtensions;
 
 namespace App.ListBinding
 {
@@ -52,17 +53,25 @@ namespace App.ListBinding
             return dataTable != null;
         }
 
+        /// <summary>
+        /// True when there is no source or its list cannot be changed (ComSublistPresenter then keeps no numbering).
+        /// </summary>
+        public bool IsReadOnly
+        {
+            get { return collection == null || collection.IsReadOnly; }
+        }
+
         public void OnItemAdding(ComListItemAddingEventArgs args)
         {
             pendingNewItem = args.CollectionItem;
             // Both values are used once, by OnAddingNew and OnTableNewRow, which clear them after
             // use.
-            pendingCollectionIndex = args.GetCollectionIndex();
+            pendingCollectionIndex = args.CollectionItemIndex;
         }
 
         public void OnItemAdded(ComListItemAddedEventArgs args)
         {
-            if (args.AddMode == ComListAddMode.Default)
+            if (args.AddMode == ListAddMode.Form)
             {
                 presenter.ReloadDataSource();
 
@@ -71,8 +80,8 @@ namespace App.ListBinding
                 {
                     // After a reload the table's row views are rebuilt, so the new row is found by
                     // the collection index it was stamped with and not by reference.
-                    index = CollectionExtensions.IndexOf<DataRowView>(collection,
-                        row => DataRowExtensions.GetCollectionIndex(row) == args.GetCollectionIndex());
+                    index = SequenceExtensions.IndexOf<DataRowView>(collection,
+                        row => DataRowExtensions.GetCollectionIndex(row) == args.ItemIndex);
                 }
                 else
                 {
@@ -103,7 +112,7 @@ namespace App.ListBinding
 
         public void OnItemEdited(ComListItemEditedEventArgs args)
         {
-            if (args.EditMode != ComListEditMode.Default)
+            if (args.EditMode != ListEditMode.Form)
             {
                 return;
             }
@@ -121,7 +130,7 @@ namespace App.ListBinding
 
         public void OnItemEditingChanged(ComListItemEditingEventArgs args)
         {
-            if (args.EditMode == ComListEditMode.Default)
+            if (args.EditMode == ListEditMode.Form)
             {
                 presenter.RefreshData();
                 return;

@@ -18,13 +18,13 @@ namespace Optima.Common.View.Presenters.Analizy
         {
             this.manager = manager;
             this.context = context;
-            // Warnings apply only to running or configuring, not to plain list display.
+            // The edited data is saved first only for running or configuring, not for plain list display.
             this.showWarning = context.In(AnalysisContext.Analysis, AnalysisContext.Config);
         }
 
         public ManagerAnaliz Manager { get { return manager; } }
 
-        internal bool ShowWarning { get { return showWarning; } }
+        internal bool ShouldSaveBeforeAnalysis { get { return showWarning; } }
 
         public AnalysisContext Context { get { return context; } }
     }

@@ -322,7 +322,7 @@ namespace Optima.Common.View.Presenters.Filters
         /// <returns>Gives the filter value.</returns>
         private string PrepareSimpleFilter(string filter)
         {
-            string[] filteredFields = View.FilteredFields;
+            string[] filteredFields = View.FilteredFields.ToArray();
 
             string[] expressions = FilterExpressionParser.ParseFilterExpression(filter);
 

@@ -29,13 +29,13 @@ namespace Optima.Common.View.Presenters.Helpers
         }
 
         /// <summary>
-        /// Only window views map their edit mode; any other view mode opens as preview.
+        /// Only normal (editable) views map their edit mode; read-only and locked views open as preview.
         /// </summary>
         internal static ActionMode GetActionMode(this IEditView editView)
         {
             switch (editView.ViewMode)
             {
-                case ViewMode.Window:
+                case ViewMode.Normal:
                     switch (editView.EditMode)
                     {
                         case EditMode.Add:

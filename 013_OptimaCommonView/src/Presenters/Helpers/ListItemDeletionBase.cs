@@ -120,7 +120,7 @@ namespace Optima.Common.View.Presenters.Helpers
             onError(e);
             if (doLogging)
             {
-                log.CloseLevel(LogCloseLevelType.NewLevel);
+                log.CloseLevel(LogCloseLevelType.Normal);
             }
         }
 
@@ -142,13 +142,13 @@ namespace Optima.Common.View.Presenters.Helpers
             if (addRejOper && e.Key is int && rejOperOpty != Optima.Common.Enums.OptimaType.None)
             {
                 context.Data.SqlUtils.RejestrOperacjiDodaj(rejOperTra,
-                    Optima.Common.Enums.OptimaOperationType.O, "", (int)rejOperOpty,(int)e.Key, getMasterKeyName(e.Key), false);
+                    Optima.Common.Enums.OptimaOperationType.Usuniecie, "", (int)rejOperOpty,(int)e.Key, getMasterKeyName(e.Key), false);
             }
 
             if (doLogging)
             {
-                log.Append(EventType.Ok, ProviderListResources.AfterDeleteMessage);
-                log.CloseLevel(LogCloseLevelType.NewLevel);
+                log.Append(EventType.Done, ProviderListResources.AfterDeleteMessage);
+                log.CloseLevel(LogCloseLevelType.Normal);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Optima.Common.View.Presenters.Helpers
             if (doLogging && log.StopRequested)
             {
                 // Closes all open log levels before recording that the user stopped the deletion.
-                log.CloseLevels(LogCloseLevelType.NewElement, 0);
+                log.CloseLevels(LogCloseLevelType.Interrupt, 0);
                 log.Append(EventType.Attention, Log.LogResources.UserCancelled);
                 e.Cancel = true;
             }

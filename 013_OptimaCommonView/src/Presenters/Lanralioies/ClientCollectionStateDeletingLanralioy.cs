@@ -26,7 +26,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             this.clientCollection = clientCollection;
             this.keyField = keyField;
 
-            this.state = new StateManager(clientCollection, StateManager.SaveStateMethod.Int32);
+            this.state = new StateManager(clientCollection, StateManager.SaveStateMethod.OnlyLastState);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         {
             useLog = false;
             useConfig = false;
-            optimaType = OptimaType.Text;
+            optimaType = OptimaType.None;
         }
         #endregion
     }

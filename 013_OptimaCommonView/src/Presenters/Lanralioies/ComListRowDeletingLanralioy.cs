@@ -33,7 +33,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         {
             useLog = false;
             useConfig = false;
-            optimaType = OptimaType.Text;
+            optimaType = OptimaType.None;
         }
         #endregion
     }

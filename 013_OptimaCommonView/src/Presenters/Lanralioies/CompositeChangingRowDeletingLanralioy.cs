@@ -95,7 +95,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             if (embededLanralioy == null)
             {
                 useLog = false;
-                optimaType = Optima.Common.Enums.OptimaType.Text;
+                optimaType = Optima.Common.Enums.OptimaType.None;
                 useConfig = false;
                 return;
             }

@@ -43,8 +43,8 @@ namespace Optima.Common.View.Presenters.RejestrOperacji
 
                 return this.DataContext.Where
                     .Condition(base.CustomFilter)
-                    .And.Condition("ROP_Data >= " + converter.ConvertValue(this.View.DataOd, false), AppendIf.AppendIfIsTrue, this.View.FiltrData)
-                    .And.Condition("ROP_Data <= " + converter.ConvertValue(this.View.DataDo, false), AppendIf.AppendIfIsTrue, this.View.FiltrData)
+                    .And.Condition("ROP_Data >= " + converter.ConvertValue(this.View.DataOd, false), AppendIf.IsTrue, this.View.FiltrData)
+                    .And.Condition("ROP_Data <= " + converter.ConvertValue(this.View.DataDo, false), AppendIf.IsTrue, this.View.FiltrData)
                     .ToString();
             }
         }

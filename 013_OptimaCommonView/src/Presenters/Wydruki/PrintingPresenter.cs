@@ -22,7 +22,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 	{
 		private readonly ManagerWydrukow managerWydrukow;
 		private readonly ManagerWydrukow managerWydrukow_Narzedzia;
-		private readonly EMailTemplatesRepository emailTemplateRepo = new EMailTemplatesRepository(TemplateType.WydrukiSms);
+		private readonly EMailTemplatesRepository emailTemplateRepo = new EMailTemplatesRepository(TemplateType.SmsTemplate);
 		private IScriptRunnerInitializer scriptRunnerInitializer;
 		private PrintoutEventArgs printoutEventArgs;
 
@@ -73,7 +73,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		private ManagerWydrukow getPrintoutManager()
 		{
 			// Any type other than Druk, SMS included, uses the tools manager.
-			if (this.View.SelectedPrintoutType != RodzajWydruku.Druk)
+			if (this.View.SelectedPrintoutType != RodzajWydruku.RegularnyWydruk)
 				return managerWydrukow_Narzedzia;
 			else
 				return managerWydrukow;
@@ -98,7 +98,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 
 		public void Refresh()
 		{
-			getPrintoutManager().Odswiez();
+			getPrintoutManager().Refresh();
 		}
 
 		public IScriptRunnerInitializer ScriptRunnerInitializer
@@ -144,7 +144,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		private void BeforePrintoutsExport(object sender, PrintoutsContextEventArgs e)
 		{
 			var manager = getPrintoutManager();
-			this.RaiseBeforeInvokePrintout(new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.DataDrukuPrzyOtwarciu));
+			this.RaiseBeforeInvokePrintout(new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak));
 		}
 
 		#endregion
@@ -168,7 +168,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			e.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.DataDrukuPrzyOtwarciu);
+				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(printoutEventArgs);
 
 				// Copied after BeforeInvokePrintout because handlers may fill the manager's key
@@ -198,7 +198,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			eventArgs.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(eventArgs.PrintoutsKinds), PrintoutContext.GenRapConfig, WydrukAutoAkcja.DataDrukuPrzyOtwarciu);
+				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(eventArgs.PrintoutsKinds), PrintoutContext.GenRapConfig, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(printoutEventArgs);
 
 				eventArgs.Cancel = printoutEventArgs.Cancel;
@@ -314,7 +314,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			Context.PrintoutsCache.Clear();
 
 			var manager = getPrintoutManager();
-			var args = new SetPrintoutsParametersEventArgs(manager, RodzajWydruku.SMS, PrintoutContext.Config);
+			var args = new SetPrintoutsParametersEventArgs(manager, RodzajWydruku.Sms, PrintoutContext.Config);
 			OnSetPrintoutsParameters(args);
 
 			e.InitManager(manager, scriptRunnerInitializer);
@@ -322,7 +322,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			e.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				var previewEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku.SMS, PrintoutContext.Config, WydrukAutoAkcja.DataDrukuPrzyOtwarciu);
+				var previewEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku.Sms, PrintoutContext.Config, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(previewEventArgs);
 
 				if (!previewEventArgs.Cancel)
@@ -349,7 +349,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			// Throws early when mail cannot be sent for the logged-in user, before any parameters
 			// are prepared.
-			if (e.Device != null && e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.Mail)
+			if (e.Device != null && e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)
 				MailService.CheckCanSendMail(Context.LoginData);
 
 			var manager = getPrintoutManager();
@@ -381,10 +381,10 @@ namespace Optima.Common.View.Presenters.Wydruki
 				if (!wydruk.DaneKompletneZaladowane)
 					wydruk.LadujDaneKompletne(false);
 
-				if (wydruk.TypObslugiZaznaczen != TypObslugiZaznaczenWydrukow.Nieistotne)
+				if (wydruk.TypObslugiZaznaczen != TypObslugiZaznaczenWydrukow.Brak)
 				{
 					// The message differs for printouts and for additional functions.
-					if (wydruk.Rodzaj == RodzajWydruku.Druk)
+					if (wydruk.Rodzaj == RodzajWydruku.RegularnyWydruk)
 						throw new OptimaMessageException(OptimaMessageId.DruknieObslugujeBrakZaznaczen);
 
 					throw new OptimaMessageException(OptimaMessageId.FunkcjaDodatkowaObslugujeBrakZaznaczen);
@@ -398,7 +398,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 
 		private void InvokePrintout(object sender, InvokePrintoutEventArgs e)
 		{
-			if (e.Device != null && e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.Mail)
+			if (e.Device != null && e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)
 				MailService.CheckCanSendMail(Context.LoginData);
 
 			var manager = getPrintoutManager();
@@ -428,7 +428,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 						e.Printout.Nazwa,
 						e.Printout.NazwaZestawu,
 						e.Device.TypUrzadzenia,
-						e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.Eksport ? UrzadzenieWydruku.NazwaFormatuEksportu(e.Device.ParametryUrzadzenia.ParametryPlikuEksp.Format) :
+						e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.PlikEksp ? UrzadzenieWydruku.NazwaFormatuEksportu(e.Device.ParametryUrzadzenia.ParametryPlikuEksp.Format) :
 							String.Empty);
 					var waitData = String.Empty;
 					if (e.Printout.Rodzaj == RodzajWydruku.FunkcjaDodatkowa)
@@ -460,7 +460,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 						// For the mail device, the printout only prepares the e-mails while it
 						// runs. They are sent in one step by WyslijPrzygotowaneEMaile after the
 						// wait window closes.
-						if (e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.Mail)
+						if (e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)
 							e.Printout.NieWysylajEMaili = true;
 
 						//Modul DNO GEN tym razem
@@ -468,9 +468,9 @@ namespace Optima.Common.View.Presenters.Wydruki
 						{
 							// These values are set after the parameter handlers have run, so their
 							// settings are not cleared by the reset.
-							manager.UstawZmiennaDynamiczna("CDN_TrybEdycji", Convert.ToInt32(manager.TrybEdycji), DynamicVariableValueType.Integer, DynamicVariableValueRange.Wydruki);
+							manager.UstawZmiennaDynamiczna("CDN_TrybEdycji", Convert.ToInt32(manager.TrybEdycji), DynamicVariableValueType.Integer, DynamicVariableValueRange.RuntimeOther);
 							// The auto action enum is stored as its integer value.
-							manager.UstawZmiennaDynamiczna("CDN_UruchomienieAutomatyczne", Convert.ToInt32(e.autoAkcja), DynamicVariableValueType.Integer, DynamicVariableValueRange.Wydruki);
+							manager.UstawZmiennaDynamiczna("CDN_UruchomienieAutomatyczne", Convert.ToInt32(e.autoAkcja), DynamicVariableValueType.Integer, DynamicVariableValueRange.RuntimeOther);
 						}
 
 						if (PrintoutCanBeAccidentLogged(e.Printout, e.Device, e.DynamicVariables))
@@ -486,7 +486,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 							e.Printout.Wykonaj(e.Device, manager.ZmienneDynamiczne, manager.Zaznaczenia, manager.SavePrintoutCopyManager, e.ScriptRunnerInitializer, View);
 						});
 
-						if (e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.Mail)
+						if (e.Device.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail)
 							e.Printout.WyslijPrzygotowaneEMaile(printoutEventArgs.CommunicationTemplateProcId);
 
 						// Runs after the mails have been sent. The warning needs all three
@@ -551,11 +551,11 @@ namespace Optima.Common.View.Presenters.Wydruki
 			switch (rodzaj)
 			{
 				case RodzajeWydrukow.Druk:
-					return RodzajWydruku.Druk;
+					return RodzajWydruku.RegularnyWydruk;
 				case RodzajeWydrukow.Narzedzia:
 					return RodzajWydruku.FunkcjaDodatkowa;
 				default:
-					return RodzajWydruku.Druk;
+					return RodzajWydruku.RegularnyWydruk;
 			}
 		}
 

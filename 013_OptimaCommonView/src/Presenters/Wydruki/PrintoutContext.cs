@@ -12,6 +12,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		GenRapConfig = 2,  // uruchomienie wydruków generatora raportów
 		ListPrintouts = 3,  // uruchomienie wydruków grupowych
 		AutomaticFunction = 4,  // wydruk uruchamiany automatycznie bez interakcji z użytkownikiem
-		DocumentEdit = 5  // wydruk z formularza dokumentu (PrintoutEventArgs odświeża wtedy dane)
+		DocumentEdit = 5,  // wydruk z formularza dokumentu (PrintoutEventArgs odświeża wtedy dane)
+		CascadeExportXls = 6  // eksport wyników analizy do arkusza (PrezentacjaWynikowAnalizPresenter składa wtedy tabelę)
 	}
 }

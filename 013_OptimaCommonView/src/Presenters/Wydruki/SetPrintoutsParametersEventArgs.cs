@@ -18,8 +18,8 @@ namespace Optima.Common.View.Presenters.Wydruki
         {
             this.manager = manager;
             this.rodzajWydruku = rodzajWydruku;
-            // Parameters are offered for every context except list printouts and automatic
-            // functions, which run without the parameter step.
+            // The edited data is saved first in every context except list printouts and automatic
+            // functions, which run without that step.
             parametersAvailable = context != PrintoutContext.ListPrintouts && context != PrintoutContext.AutomaticFunction;
             this.context = context;
         }
@@ -34,7 +34,7 @@ namespace Optima.Common.View.Presenters.Wydruki
             get { return manager; }
         }
 
-        internal bool ParametersAvailable
+        internal bool ShouldSaveBeforePrintout
         {
             get { return parametersAvailable; }
         }

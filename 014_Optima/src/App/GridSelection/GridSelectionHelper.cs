@@ -555,7 +555,7 @@ namespace App.GridSelection
                     if (myGv != null)
                     {
                         gridGroupKeeper = new GroupExpansionState(myGv, adapter);
-                        gridGroupKeeper.SaveGroupsAndSelection();
+                        gridGroupKeeper.SaveExpandedGroups();
                     }
                 }
                 if (myGv != null)
@@ -963,7 +963,7 @@ namespace App.GridSelection
             {
                 if (keyToRefresh != null)
                 {
-                    serverDataAdapter.RefreshRowByKey(keyToRefresh);
+                    serverDataAdapter.RefreshRow(keyToRefresh);
                 }
                 else
                 {

@@ -51,7 +51,7 @@ namespace App.MasterDetail
 
         // Subscriptions are made once, for the relation count at construction; detail views added
         // later get no handler.
-        masterViewer.DetailViews[i].FieldNamesChanged += delegate (object o, Optima.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e) { this.masterViewer_FieldNamesChanged(o, e, detailViewerIndex); };
+        masterViewer.DetailViews[i].FieldNamesChanged += delegate (object o, Priteno.Common.View.WinForms.Controls.DataViewerFieldNamesChangedEventArgs e) { this.masterViewer_FieldNamesChanged(o, e, detailViewerIndex); };
       }
     }
 

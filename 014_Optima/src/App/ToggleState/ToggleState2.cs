@@ -4,6 +4,8 @@ namespace App.ToggleState
   {
     private bool isHighlighted;
     private bool isSelected;
+    private bool relayout;
+    private bool reloadData;
 
 
     public ToggleState2()
@@ -24,18 +26,32 @@ namespace App.ToggleState
       set { isSelected = value; }
     }
 
+    public bool Relayout
+    {
+      get { return relayout; }
+      set { relayout = value; }
+    }
+
+    public bool ReloadData
+    {
+      get { return reloadData; }
+      set { reloadData = value; }
+    }
+
     /// <summary>
-    /// Active when either flag is set; Clear resets both, so it becomes inactive.
+    /// Active when any flag is set; Clear resets them all, so it becomes inactive.
     /// </summary>
     public bool IsActive
     {
-      get { return IsSelected || IsHighlighted; }
+      get { return IsSelected || IsHighlighted || Relayout || ReloadData; }
     }
 
     public void Clear()
     {
       IsHighlighted = false;
       IsSelected = false;
+      Relayout = false;
+      ReloadData = false;
     }
   }
 }

@@ -7,6 +7,7 @@ using DevExpress.XtraTreeList.Nodes;
 using Optima.Common.DataAccess;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.TreeLists;
+using TreeListViewers;
 
 using ISummaryCalculator = SummaryCalculation.ISummaryCalculator;
 using ITreeListColumnHandler = TreeListColumns.ITreeListColumnHandler;
@@ -80,10 +81,10 @@ namespace App.TreeLists
 			treeList.StartSorting += OnStartSorting; 
 			treeList.EndSorting += OnEndSorting; 
 
-			treeList.cfFn2kM8WlA(SaveFilterEditorCaret); 
+			treeList.AddBeforeFilterRowValueChangeHandler(SaveFilterEditorCaret); 
 			treeList.BeforeFilterNodes += OnBeforeFilterNodes; 
 			treeList.AfterFilterNodes += OnAfterFilterNodes; 
-			treeList.IEhn2A8rKkc(RestoreFilterEditorCaret); 
+			treeList.AddAfterFilterRowValueChangeHandler(RestoreFilterEditorCaret); 
 			treeList.FilterNode += OnFilterNode; 
 
 			viewer = treeList; 
@@ -669,7 +670,7 @@ namespace App.TreeLists
 						break; 
 					} 
 
-					if (!node.L4xnXumylxT())
+					if (!node.GetPendingChange())
 					{
 						keysToLoad.Add(node.Key); 
 					} 

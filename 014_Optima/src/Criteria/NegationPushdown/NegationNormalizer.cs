@@ -80,6 +80,12 @@ internal partial class NegationNormalizer : FilterCriteriaVisitors.CriteriaOpera
         return a != null;
     }
 
+    // A sign (Plus/Minus) is negated by flipping it; Visit(UnaryOperator) does the flip.
+    private bool IsNegatableUnary (DevExpress.Data.Filtering.UnaryOperator a) {
+        return a != null && (a.OperatorType == DevExpress.Data.Filtering.UnaryOperatorType.Plus
+            || a.OperatorType == DevExpress.Data.Filtering.UnaryOperatorType.Minus);
+    }
+
     private bool IsNegatableBinary (DevExpress.Data.Filtering.BinaryOperator a) {
         return a != null && binaryNegations.ContainsKey (a.OperatorType);
     }

@@ -46,6 +46,13 @@ namespace DevExpress.Utils
 {
     using DevExpress.Utils.Svg;
 
+    /// <summary>Vector images from their bytes (an .svg resource) and raster images from vector ones.</summary>
+    public static class SvgImageExtensions
+    {
+        public static SvgImage ToSvgImage(this byte[] data) => data;
+        public static Image ToImage(this SvgImage image) => image?.Render(null);
+    }
+
     public partial class SvgImageCollection : Component, IEnumerable
     {
         private readonly List<KeyValuePair<string, SvgImage>> items = new List<KeyValuePair<string, SvgImage>>();

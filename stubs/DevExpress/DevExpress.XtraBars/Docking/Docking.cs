@@ -14,6 +14,13 @@ using DevExpress.XtraBars.Docking.Helpers;
 
 namespace DevExpress.XtraBars.Docking
 {
+    /// <summary>The dock manager's placeholder control that keeps the docked panels' z-order among the form's controls.</summary>
+    [System.ComponentModel.ToolboxItem(false)]
+    public class ZIndexControl : System.Windows.Forms.Control
+    {
+        public ZIndexControl() { Size = System.Drawing.Size.Empty; }
+    }
+
     public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
     public enum DockVisibility { Visible, Hidden, AutoHide }
 

@@ -47,6 +47,13 @@ namespace DevExpress.XtraLayout
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
     public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize }
     public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize, CustomSize }
+    public enum TextAlignMode { AlignInLayoutControl, AlignInGroups, AlignInGroupsRecursive, AutoSize, CustomSize }
+    /// <summary>The layout control's switches for the user's customization (the form and the customization mode).</summary>
+    public interface ILayoutControl
+    {
+        bool EnableCustomizationForm { get; set; }
+        bool EnableCustomizationMode { get; set; }
+    }
 
     public abstract partial class BaseLayoutItem : Component
     {
@@ -283,11 +290,11 @@ namespace DevExpress.XtraLayout
         public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
     }
     public partial class OptionsFocus { public bool AllowFocusTabbedGroups { get; set; } = true; public bool AllowFocusGroups { get; set; } = true; }
-    public partial class OptionsItemText { public TextAlignModeGroup TextAlignMode { get; set; } public int TextToControlDistance { get; set; } = 5; }
+    public partial class OptionsItemText { public TextAlignMode TextAlignMode { get; set; } public int TextToControlDistance { get; set; } = 5; }
     public partial class OptionsView { public bool UseDefaultDragAndDropRendering { get; set; } = true; public bool AlwaysScrollActiveControlIntoView { get; set; } = true; }
 
     /// <summary>The layout control: holds the controls of its items and places them as its Root group lays them out.</summary>
-    public partial class LayoutControl : ContainerControl, ILayoutControlOwner, ISupportInitialize, DevExpress.XtraEditors.IStyleController
+    public partial class LayoutControl : ContainerControl, ILayoutControlOwner, ILayoutControl, ISupportInitialize, DevExpress.XtraEditors.IStyleController
     {
         private LayoutControlGroup root;
         private int updateCount;
@@ -344,8 +351,12 @@ namespace DevExpress.XtraLayout
         {
             if (formType != null && typeof(DevExpress.XtraLayout.Customization.CustomizationForm).IsAssignableFrom(formType)) customizationFormType = formType;
         }
+        private bool enableCustomizationForm = true, enableCustomizationMode = true;
+        bool ILayoutControl.EnableCustomizationForm { get => enableCustomizationForm; set { enableCustomizationForm = value; if (!value) HideCustomizationForm(); } }
+        bool ILayoutControl.EnableCustomizationMode { get => enableCustomizationMode; set { enableCustomizationMode = value; if (!value) HideCustomizationForm(); } }
         public void ShowCustomizationForm()
         {
+            if (!enableCustomizationForm || !enableCustomizationMode) return;
             if (customizationForm == null || customizationForm.IsDisposed) customizationForm = (Form)Activator.CreateInstance(customizationFormType);
             customizationForm.Show(FindForm());
         }

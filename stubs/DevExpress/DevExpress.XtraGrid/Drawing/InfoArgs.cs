@@ -19,3 +19,13 @@ namespace DevExpress.XtraGrid.Drawing
         public string DisplayText { get; set; }
     }
 }
+
+namespace DevExpress.XtraGrid.Drawing
+{
+    /// <summary>Drawing helpers of the grid's painters.</summary>
+    public static class GridDrawing
+    {
+        /// <summary>True when the point lies inside the rectangle.</summary>
+        public static bool PtInRect(System.Drawing.Rectangle bounds, System.Drawing.Point pt) => bounds.Contains(pt);
+    }
+}

@@ -131,6 +131,7 @@ namespace DevExpress.XtraTreeList.ViewInfo
         public DevExpress.Utils.AppearanceObject Empty { get; } = new DevExpress.Utils.AppearanceObject("Empty");
         public DevExpress.Utils.AppearanceObject Row { get; } = new DevExpress.Utils.AppearanceObject("Row");
         public DevExpress.Utils.AppearanceObject FocusedRow { get; } = new DevExpress.Utils.AppearanceObject("FocusedRow");
+        public DevExpress.Utils.AppearanceObject HideSelectionRow { get; } = new DevExpress.Utils.AppearanceObject("HideSelectionRow");
         public DevExpress.Utils.AppearanceObject FooterPanel { get; } = new DevExpress.Utils.AppearanceObject("FooterPanel");
     }
 

@@ -617,6 +617,9 @@ namespace Optima.Common.Logic
             }
         }
 
+        /// <summary>Name callers (014 MessageView, Apfino) use for IsCivAccessGranted.</summary>
+        public static bool CIV => IsCivAccessGranted;
+
         /// <summary>
         /// The comparison is on the upper-cased process name, so it matches regardless of the case
         /// of the executable name.

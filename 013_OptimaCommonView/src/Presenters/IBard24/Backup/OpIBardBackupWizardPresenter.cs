@@ -12,6 +12,7 @@ using Optima.Common.Logic.IBard24.Backup.Exceptions;
 using Optima.Common.Logic.IBard24.Backup.Helpers;
 using Optima.Common.Messages;
 using Optima.Common.View.IBard24.Backup;
+using JetBrains.Annotations;
 
 namespace Optima.Common.View.Presenters.IBard24.Backup
 {

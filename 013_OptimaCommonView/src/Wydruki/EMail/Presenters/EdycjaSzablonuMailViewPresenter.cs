@@ -43,13 +43,13 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
             // first and is then reset to a new one below.
             if (this.View.EditMode == EditMode.Add && !this.View.Clone)
             {
-                this._eMailTemplate = new EMailTemplate((IEMailTemplatesRepository)this.EMailTemplatesRepos, this._templateType);
+                this._eMailTemplate = new EMailTemplate(0, (IEMailTemplatesRepository)this.EMailTemplatesRepos, this._templateType);
                 this.SetLogInfo(this._eMailTemplate);
             }
             else
             {
                 this._eMailTemplate = new EMailTemplate((int)this.View.ItemKey, (IEMailTemplatesRepository)this.EMailTemplatesRepos, this._templateType);
-                this._eMailTemplate.LoadFullData(true);
+                this._eMailTemplate.LoadFullData();
                 if (this.View.LinkProcId.HasValue)
                 {
                     // This checks the default row shared by all operators (OpeID 0) for this
@@ -63,7 +63,7 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
             if (this.View.Clone)
             {
                 this._eMailTemplate.ID = 0;
-                this._eMailTemplate.Name = this._eMailTemplate.Name + " (" + Resources.Copy + ")";
+                this._eMailTemplate.Name = this._eMailTemplate.Name + " (" + Properties.Resources.Copy + ")";
                 this.SetLogInfo(this._eMailTemplate);
             }
             this.View.SetItem(this._eMailTemplate);

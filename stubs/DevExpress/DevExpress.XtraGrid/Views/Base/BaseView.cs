@@ -34,6 +34,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         #region grid
         [Browsable(false)] public GridControl GridControl { get => gridControl; set => SetGridControl(value); }
+        private DevExpress.LookAndFeel.UserLookAndFeel ownLookAndFeel;
+        /// <summary>The view's look and feel: its grid's (the view's own one while it has no grid).</summary>
+        [Browsable(false)]
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel => gridControl?.LookAndFeel ?? (ownLookAndFeel ?? (ownLookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(this)));
 
         protected internal virtual void SetGridControl(GridControl newControl)
         {

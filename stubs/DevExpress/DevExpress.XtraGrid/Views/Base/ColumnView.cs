@@ -832,14 +832,24 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (var h in GetSelectedRows()) { GetDataRowText(sb, h); sb.AppendLine(); }
             if (sb.Length > 0) Clipboard.SetText(sb.ToString());
         }
-        private void ExportText(string path, string separator)
+        private void ExportText(string path, string separator, bool values = false, Encoding encoding = null)
         {
-            using (var w = new StreamWriter(path, false, Encoding.UTF8))
+            using (var w = new StreamWriter(path, false, encoding ?? Encoding.UTF8))
             {
                 var cols = VisibleColumns.Cast<GridColumn>().ToList();
                 w.WriteLine(string.Join(separator, cols.Select(c => c.GetTextCaption())));
-                for (int h = 0; h < rows.Count; h++) w.WriteLine(string.Join(separator, cols.Select(c => GetRowCellDisplayText(h, c))));
+                for (int h = 0; h < rows.Count; h++)
+                    w.WriteLine(string.Join(separator, cols.Select(c => values ? Convert.ToString(GetRowCellValue(h, c)) : GetRowCellDisplayText(h, c))));
             }
+        }
+        /// <summary>Writes the rows to the file in the target's layout (text columns; CSV with its options' separator, and values or display texts).</summary>
+        public void Export(DevExpress.XtraPrinting.ExportTarget target, string filePath) => Export(target, filePath, null);
+        public void Export(DevExpress.XtraPrinting.ExportTarget target, string filePath, DevExpress.XtraPrinting.ExportOptionsBase options)
+        {
+            var csv = options as DevExpress.XtraPrinting.CsvExportOptions;
+            if (target == DevExpress.XtraPrinting.ExportTarget.Csv)
+                ExportText(filePath, csv?.Separator ?? ";", csv?.TextExportMode == DevExpress.XtraPrinting.TextExportMode.Value, csv?.Encoding);
+            else ExportText(filePath, "\t");
         }
         public void ExportToCsv(string filePath) => ExportText(filePath, ";");
         public void ExportToText(string filePath) => ExportText(filePath, "\t");

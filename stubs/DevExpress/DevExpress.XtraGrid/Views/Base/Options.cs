@@ -27,6 +27,10 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool editable = true, readOnly, autoPopulateColumns = true, allowIncrementalSearch, autoSelectAllInEditor = true, focusLeaveOnTab,
             keepFocusedRowOnUpdate = true, autoFocusNewRow;
         private EditorShowMode editorShowMode = EditorShowMode.Default;
+        public ColumnViewOptionsBehavior() { }
+        public ColumnViewOptionsBehavior(ColumnView view) { View = view; }
+        /// <summary>The view these options belong to (null for a free-standing set).</summary>
+        protected ColumnView View { get; }
         [DefaultValue(true)] public virtual bool Editable { get => editable; set => Set(ref editable, value, nameof(Editable)); }
         [DefaultValue(false)] public virtual bool ReadOnly { get => readOnly; set => Set(ref readOnly, value, nameof(ReadOnly)); }
         [DefaultValue(true)] public virtual bool AutoPopulateColumns { get => autoPopulateColumns; set => Set(ref autoPopulateColumns, value, nameof(AutoPopulateColumns)); }

@@ -46,7 +46,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             smartVertScrollBar = true, allowPartialGroups, allowPixelScrolling;
         private GridEditingMode editingMode = GridEditingMode.Default;
         public GridOptionsBehavior() { }
-        public GridOptionsBehavior(ColumnView view) { }
+        public GridOptionsBehavior(ColumnView view) : base(view) { }
+        /// <summary>The grid view these options belong to.</summary>
+        protected new GridView View => base.View as GridView;
         [DefaultValue(false)] public virtual bool AutoExpandAllGroups { get => autoExpandAllGroups; set => Set(ref autoExpandAllGroups, value, nameof(AutoExpandAllGroups)); }
         [DefaultValue(GridEditingMode.Default)] public virtual GridEditingMode EditingMode { get => editingMode; set => Set(ref editingMode, value, nameof(EditingMode)); }
         [DefaultValue(true)] public virtual bool CopyToClipboardWithColumnHeaders { get => copyToClipboardWithColumnHeaders; set => Set(ref copyToClipboardWithColumnHeaders, value, nameof(CopyToClipboardWithColumnHeaders)); }

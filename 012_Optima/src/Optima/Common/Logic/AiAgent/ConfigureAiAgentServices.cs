@@ -78,6 +78,10 @@ namespace Optima.Common.Logic.AiAgent
             // One gate shared by the whole process, so a purge claim excludes every caller.
             services.AddSingleton<ExclusiveGate>();
             services.AddSingleton<IAsyncStringWorker, AiHubSessionProvider>();
+            services.AddSingleton<AiAgentsAccessService>();
+            // The consent gate is resolved only when a terms check runs (no implementation of it is registered here).
+            services.AddSingleton(sp => new AiAgentsTermsService(sp.GetRequiredService<IHttpClientFactory>(), sp.GetRequiredService<AgentOptions>(),
+                () => sp.GetRequiredService<IAiHubConsentGate>()));
 
             services.AddHttpClient<IAiAgentClient, AgentClient>((sp, client) =>
             {

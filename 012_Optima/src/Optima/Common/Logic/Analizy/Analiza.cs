@@ -237,6 +237,155 @@ namespace Optima.Common.Logic.Analizy
             m_Repozytorium.UsunAnalize(this);
         }
 
+        private IDictionary<string, ParametrPrezentacji> m_ParametryPrezentacji;
+        private Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager m_Manager;
+
+        /// <summary>Wynik ostatniego wykonania analizy (Wykonaj).</summary>
+        public System.Data.DataTable Wynik { get; private set; }
+
+        /// <summary>Czy analiza została wykonana (Wynik jest aktualny).</summary>
+        public bool Wykonana { get; private set; }
+
+        /// <summary>Zmienne dynamiczne okna, z którego analiza jest wykonywana.</summary>
+        public IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> ZmienneDynamiczne { get; set; }
+
+        /// <summary>Parametry prezentacji wyniku (nazwy bez rozróżniania wielkości liter).</summary>
+        public IDictionary<string, ParametrPrezentacji> ParametryPrezentacji
+        {
+            get { return m_ParametryPrezentacji ?? (m_ParametryPrezentacji = new Dictionary<string, ParametrPrezentacji>(StringComparer.OrdinalIgnoreCase)); }
+        }
+
+        /// <summary>Parametry dynamiczne zapytania analizy (wyliczane przy pierwszym odczycie).</summary>
+        public IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter> ParametryDynamiczne
+        {
+            get
+            {
+                if (m_Manager == null)
+                    PrzeliczParametryDynamiczne();
+                return m_Manager.DynamicParameters;
+            }
+        }
+
+        /// <summary>
+        /// Wylicza parametry dynamiczne zapytania: ze zmiennych dynamicznych, z rejestru (obszar "Analizy") albo z wyrażeń.
+        /// </summary>
+        public void PrzeliczParametryDynamiczne()
+        {
+            m_Manager = new Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager(Zapytanie, ZmienneDynamiczne, Zaznaczenia);
+            m_Manager.RecomputeDynamicParameters(true, "Analizy", Standardowa, false, ID);
+        }
+
+        /// <summary>Wylicza ponownie wartości parametrów prezentacji z bieżących parametrów dynamicznych.</summary>
+        public void PrzeliczParametryPrezentacji()
+        {
+            var parametry = ParametryDynamiczne;
+            foreach (var nazwa in ParametryPrezentacji.Keys.ToList())
+            {
+                var parametr = ParametryPrezentacji[nazwa];
+                ParametryPrezentacji[nazwa] = new ParametrPrezentacji(parametr.Nazwa, parametr.Wartosc, parametry);
+            }
+        }
+
+        /// <summary>Tekst zapytania, które Wykonaj uruchomi dla podanych zmiennych i zaznaczeń.</summary>
+        public string PrzygotujTest(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia)
+        {
+            ZmienneDynamiczne = zmienneDynamiczne;
+            Zaznaczenia = zaznaczenia ?? new List<object>();
+            PrzeliczParametryDynamiczne();
+            return m_Manager.Compute(Zapytanie, m_Manager.DynamicParameters, ZmienneDynamiczne, Zaznaczenia);
+        }
+
+        /// <summary>
+        /// Wykonuje zapytanie analizy w bazie firmowej: parametry dynamiczne zapytania biorą wartości ze zmiennych
+        /// dynamicznych (albo z rejestru, albo z wyrażeń); zaznaczenia idą do wyliczenia wyrażenia jako zaznaczone ID.
+        /// </summary>
+        public void Wykonaj(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia)
+        {
+            Uruchom(PrzygotujTest(zmienneDynamiczne, zaznaczenia));
+        }
+
+        /// <summary>
+        /// Jak Wykonaj, z wartościami parametrów przekazanymi przez analizę nadrzędną; wiersz filtra (wiersz wyniku analizy
+        /// nadrzędnej) podaje swoje kolumny jako zmienne dynamiczne.
+        /// </summary>
+        public void Wykonaj(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia,
+            IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter> parametryPrzesylajace, System.Data.DataRow filtr)
+        {
+            var zmienne = new Dictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable>();
+            if (zmienneDynamiczne != null)
+                foreach (var z in zmienneDynamiczne)
+                    zmienne[z.Key] = z.Value;
+            if (filtr != null)
+                foreach (System.Data.DataColumn kolumna in filtr.Table.Columns)
+                    zmienne[kolumna.ColumnName.ToUpper()] = new Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable(kolumna.ColumnName, filtr[kolumna],
+                        Optima.Common.Logic.DynamicParametersLanguage.DynamicVariableValueType.Text);
+            ZmienneDynamiczne = zmienne;
+            Zaznaczenia = zaznaczenia ?? new List<object>();
+            PrzeliczParametryDynamiczne();
+            if (parametryPrzesylajace != null)
+                m_Manager.SetDynamicParametersValues(parametryPrzesylajace);
+            Uruchom(m_Manager.Compute(Zapytanie, m_Manager.DynamicParameters, ZmienneDynamiczne, Zaznaczenia));
+        }
+
+        /// <summary>Wykonuje analizę ponownie z ostatnimi zmiennymi i zaznaczeniami.</summary>
+        public void WykonajTest()
+        {
+            Wykonaj(ZmienneDynamiczne, Zaznaczenia);
+        }
+
+        /// <summary>Odświeża wynik: to samo zapytanie z bieżącymi wartościami parametrów.</summary>
+        public void OdswiezWynik()
+        {
+            if (m_Manager == null)
+                PrzeliczParametryDynamiczne();
+            Uruchom(m_Manager.Compute(Zapytanie, m_Manager.DynamicParameters, ZmienneDynamiczne, Zaznaczenia));
+        }
+
+        /// <summary>Zapomina wynik i wyliczone parametry.</summary>
+        public void ResetujDane()
+        {
+            Wynik = null;
+            Wykonana = false;
+            m_Manager = null;
+        }
+
+        /// <summary>Odłącza menadżera wywołań okna.</summary>
+        public void DisposeCallManager()
+        {
+            m_CallManager = null;
+        }
+
+        /// <summary>Zapisuje układ (Layout) analizy.</summary>
+        public void ZapiszLayout()
+        {
+            m_Repozytorium.ZapiszLayoutAnalizy(this);
+        }
+
+        private void Uruchom(string sql)
+        {
+            Wynik = TimeOut > 0
+                ? OptimaContext.Instance.Data.SqlUtils.GetSqlDataTable(sql, false, TimeOut)
+                : OptimaContext.Instance.Data.SqlUtils.GetSqlDataTable(sql, false);
+            Wykonana = true;
+        }
+
+        /// <summary>Podanalizy podłączone pod analizę.</summary>
+        public IList<PodlaczenieAnalizy> PodlaczeniaPodAnaliz
+        {
+            get { return PodlaczeniaPodAnalizBezSprawdzaniaWarunku; }
+        }
+
+        /// <summary>Podanaliza oznaczona jako domyślna (albo pierwsza), null gdy nie ma podanaliz.</summary>
+        public Analiza PodAnalizaDomyslna
+        {
+            get
+            {
+                var podlaczenia = PodlaczeniaPodAnaliz;
+                var domyslne = podlaczenia.FirstOrDefault(p => p.Domyslna) ?? podlaczenia.FirstOrDefault();
+                return domyslne == null ? null : domyslne.Analiza;
+            }
+        }
+
         public IList<PodlaczenieAnalizy> PodlaczeniaPodAnalizBezSprawdzaniaWarunku
         {
             get { return m_Repozytorium.LadujPodAnalizy(this); }

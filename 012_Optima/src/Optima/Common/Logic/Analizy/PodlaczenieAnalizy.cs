@@ -40,6 +40,20 @@ namespace Optima.Common.Logic.Analizy
 
         public int UlubienieID { get; set; }
 
+        /// <summary>Wczytuje dane podłączenia (warunek, kolejność, domyślność), o ile jeszcze ich nie ma.</summary>
+        public void LadujDane()
+        {
+            Wczytaj();
+        }
+
+        /// <summary>Wczytuje dane podłączenia; ponownie = także gdy już są wczytane.</summary>
+        public void LadujDane(bool ponownie)
+        {
+            if (ponownie)
+                m_Wczytane = false;
+            Wczytaj();
+        }
+
         private void Wczytaj()
         {
             if (m_Wczytane || m_Repozytorium == null || Analiza == null || Analiza.ID == 0)

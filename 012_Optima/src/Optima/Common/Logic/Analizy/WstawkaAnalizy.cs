@@ -45,6 +45,11 @@ namespace Optima.Common.Logic.Analizy
 
         public int ID { get; set; }
 
+        public void SetID(int id)
+        {
+            ID = id;
+        }
+
         public bool LadowanieDanych { get; set; }
 
         private bool MoznaWczytac

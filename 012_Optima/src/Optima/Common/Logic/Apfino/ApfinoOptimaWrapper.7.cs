@@ -291,7 +291,7 @@ namespace Optima.Common.Logic.Apfino
             }
             else
             {
-                ExchangeKeyGet();
+                LoadCurrentConnectionDetails();
             }
 
             if (_mockAccountType == MockAccountType.RealWork)

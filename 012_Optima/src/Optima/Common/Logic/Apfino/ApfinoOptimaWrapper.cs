@@ -1062,7 +1062,7 @@ namespace Optima.Common.Logic.Apfino
                 {
                     try
                     {
-                        retValue = GetRegistrationDebtcollectionConsents(_applicationId, out timeoutOccurred);
+                        retValue = GetRegistrationDebtcollectionConsentsSafe(_applicationId, out timeoutOccurred);
                     }
                     catch (Exception e)
                     {
@@ -1079,7 +1079,7 @@ namespace Optima.Common.Logic.Apfino
             }
             else
             {
-                retValue = GetRegistrationDebtcollectionConsents(_applicationId, out timeoutOccurred);
+                retValue = GetRegistrationDebtcollectionConsentsSafe(_applicationId, out timeoutOccurred);
             }
 
             _timeoutOccurred = timeoutOccurred;

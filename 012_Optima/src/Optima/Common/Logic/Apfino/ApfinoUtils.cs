@@ -52,12 +52,25 @@ namespace Optima.Common.Logic.Apfino
 	public class IdentificableWihName
 	{
 		public string ID;
-		public string acronym;
+		public string Name;
+
+		public IdentificableWihName()
+		{
+		}
 
 		public IdentificableWihName(string _ID, string _acronym)
 		{
 			ID = _ID;
-			acronym = _acronym;
+			Name = _acronym;
+		}
+
+		/// <summary>
+		/// A payment sent to Apfino, identified by the row id the service returns in its packages and named by
+		/// its document number.
+		/// </summary>
+		public static explicit operator IdentificableWihName(Payment _payment)
+		{
+			return new IdentificableWihName(_payment.PaymentId, _payment.DocumentNumber);
 		}
 	}
 
@@ -66,13 +79,13 @@ namespace Optima.Common.Logic.Apfino
 	/// </summary>
 	public class CounterpartyWithAcronym
 	{
-		public Counterparty counterparty;
-		public string acronym;
+		public Counterparty Counterparty;
+		public string Acronym;
 
 		public CounterpartyWithAcronym(Counterparty _counterparty, string _acronym)
 		{
-			counterparty = _counterparty;
-			acronym = _acronym;
+			Counterparty = _counterparty;
+			Acronym = _acronym;
 		}
 	}
 

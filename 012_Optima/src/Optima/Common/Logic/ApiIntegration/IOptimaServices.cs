@@ -28,5 +28,15 @@ namespace Optima.Common.Logic.ApiIntegration
         /// Tworzy nowy zakres usług.
         /// </summary>
         OptimaServiceScope CreateScope();
+
+        /// <summary>
+        /// Regulamin Agentów AI (akceptacja dla bieżącej licencji).
+        /// </summary>
+        Optima.Common.Logic.AiAgent.AiAgentsTermsService AiAgentsTermsService { get; }
+
+        /// <summary>
+        /// Dostęp do Agentów AI (promocja, pakiet tokenów).
+        /// </summary>
+        Optima.Common.Logic.AiAgent.AiAgentsAccessService AiAgentsAccessService { get; }
     }
 }

@@ -269,6 +269,10 @@ namespace Optima.Common.Logic.ApiIntegration
             _optimaApplication.LockApplication(applicationLock);
         }
 
+        public Optima.Common.Logic.AiAgent.AiAgentsTermsService AiAgentsTermsService => GetService<Optima.Common.Logic.AiAgent.AiAgentsTermsService>();
+
+        public Optima.Common.Logic.AiAgent.AiAgentsAccessService AiAgentsAccessService => GetService<Optima.Common.Logic.AiAgent.AiAgentsAccessService>();
+
         /// <summary>
         /// Creates a scoped instance of <see cref="OptimaServiceScope"/>.
         /// </summary>

@@ -89,6 +89,12 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         /// <summary>Nazwa tak, jak ją zapisano w deklaracji.</summary>
         public string OrgName { get; private set; }
 
+        /// <summary>
+        /// Identyfikator parametru; filtr pyta użytkownika o parametry, których ID to "x" (deklaracja go nie niesie:
+        /// ustawia go ten, kto oznacza parametr jako czekający na wartość).
+        /// </summary>
+        public string ID { get; set; }
+
         /// <summary>Etykieta pola ('&amp;' wskazuje klawisz skrótu).</summary>
         public string Prompt { get; set; }
 

@@ -59,7 +59,12 @@ namespace Optima.Common.Logic.Filters
         /// <summary>
         /// Obowiązkowy.
         /// </summary>
-        Obligatory = 4
+        Obligatory = 4,
+
+        /// <summary>
+        /// Obowiązkowy (nazwa, której używa KonstruktorFiltraPresenter).
+        /// </summary>
+        ObligatoryFilter = Obligatory
     }
 
     /// <summary>

@@ -175,6 +175,20 @@ namespace Optima.Common.Logic.Services
             }
         }
 
+        /// <summary>
+        /// Labels of the contractor statuses by Knt_Export value (the transaction kinds 0..11 that VaN_Export also holds).
+        /// </summary>
+        public IDictionary<int, string> StatusyKontrahenta
+        {
+            get
+            {
+                var ret = new Dictionary<int, string>();
+                for (int i = 0; i <= 11; i++)
+                    ret.Add(i, SlownikiServiceResources.ResourceManager.GetString("StatusKontrahenta" + i, SlownikiServiceResources.Culture));
+                return ret;
+            }
+        }
+
         public IDictionary<int, string> TypyNbRodzajProcedurJPK_V7
         {
             get

@@ -12,6 +12,12 @@ namespace Optima.Common.Logic.Wydruki
         Send = 3,
         SaveOrSend = 4,
         Saved = 5,
-        Sent = 6
+        Sent = 6,
+        // SMS actions 014's SmsFromContext sets and reads (named with no number: in order after Sent).
+        WyslijDoPodmiotu = 7,
+        WyslijIArchiwizuj = 8,
+        WyslijDoKlienta = 9,
+        WyslijDoSiebie = 10,
+        Archiwum = 11
     }
 }

@@ -422,7 +422,12 @@ namespace Optima.Common.Logic.Wydruki
         /// <summary>
         /// Inne.
         /// </summary>
-        Inne = 3
+        Inne = 3,
+
+        /// <summary>
+        /// Wydruk modułu DNO (funkcja dodatkowa uruchamiana w trybie edycji); nazwany przez wywołujących bez numeru.
+        /// </summary>
+        DNO = 4
     }
 
     /// <summary>

@@ -146,6 +146,23 @@ namespace Optima.Common.Logic.Wydruki
             }
         }
 
+        /// <summary>Dodaje zmienną dynamiczną (lokalną) o typie wartości: liczba całkowita, dziesiętna, data, znacznik albo tekst.</summary>
+        public void AddParam(string name, object value)
+        {
+            DynamicVariableValueType typ;
+            if (value is int || value is short || value is long)
+                typ = DynamicVariableValueType.IntegerNumber;
+            else if (value is decimal || value is double || value is float)
+                typ = DynamicVariableValueType.DecimalNumber;
+            else if (value is System.DateTime)
+                typ = DynamicVariableValueType.Date;
+            else if (value is bool)
+                typ = DynamicVariableValueType.Boolean;
+            else
+                typ = DynamicVariableValueType.Text;
+            UstawZmiennaDynamiczna(name, value, typ, DynamicVariableValueRange.Local);
+        }
+
         /// <summary>Przywraca same zmienne globalne.</summary>
         public void ResetujZmienneDynamiczne()
         {

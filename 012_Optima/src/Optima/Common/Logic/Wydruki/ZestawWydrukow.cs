@@ -53,6 +53,11 @@ namespace Optima.Common.Logic.Wydruki
 
         public int ID { get; set; }
 
+        public void SetID(int id)
+        {
+            ID = id;
+        }
+
         /// <summary>Prawda, gdy repozytorium właśnie wpisuje dane zestawu (wtedy nic nie jest doczytywane).</summary>
         public bool LadowanieDanych { get; set; }
 

@@ -32,7 +32,7 @@ namespace Optima.Common.View.Login
             // change leaves it running.
             if (result)
             {
-                new WindowsServiceHelper().RestartService(Context);
+                new WindowsServiceHelper(WindowsServicesConstValues.SoaServiceName, WindowsServicesConstValues.SoaServiceDesc).RestartService(Context);
             }
             return result;
         }

@@ -66,10 +66,10 @@ namespace Optima.Common.View.WinForms
 
         public void ConvertDatabase(object _mainView, IFirm firm, string _title, string _mailReceivingCloseTitle)
         {
-            this.Text = string.Format(Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa, firm.Name);
+            this.Text = string.Format(Priteno.Common.View.WinForms.Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa, firm.Name);
 
-            _title = Properties.Wizardy.Aktualizowanie_bazy_danych_do_najnowszej_wersji;
-            _mailReceivingCloseTitle = Properties.Wizardy.Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail;
+            _title = Priteno.Common.View.WinForms.Properties.Wizardy.Aktualizowanie_bazy_danych_do_najnowszej_wersji;
+            _mailReceivingCloseTitle = Priteno.Common.View.WinForms.Properties.Wizardy.Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail;
 
             MainView = _mainView;
 
@@ -133,7 +133,7 @@ namespace Optima.Common.View.WinForms
             // Presenter.Name.
             Presenter.Firma = Presenter.Application[_name];
 
-            this.Text = string.Format(Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa, Presenter.Firma.Name);
+            this.Text = string.Format(Priteno.Common.View.WinForms.Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa, Presenter.Firma.Name);
 
             // Open returns when the wizard closes. The backup runs only if the Finish button set
             // Finished, so Cancel creates nothing.
@@ -150,7 +150,7 @@ namespace Optima.Common.View.WinForms
             Presenter.Nip = _nip;
             Presenter.HaspKeyNumber = _HASPKeyNumberEx;
 
-            this.Text = Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa_config;
+            this.Text = Priteno.Common.View.WinForms.Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa_config;
 
             Open(MainView);
 
@@ -166,7 +166,7 @@ namespace Optima.Common.View.WinForms
 
             MainView = _mainView;
 
-            StartStopMailThread?.Stop_MailSenderReciverThread(Properties.Wizardy.Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
+            StartStopMailThread?.Stop_MailSenderReciverThread(Priteno.Common.View.WinForms.Properties.Wizardy.Zamykanie_procesu_wysylania_odbierania_wiadomosci_e_mail);
 
             string nip = "";
             string HASPKeyNumberEx = "";
@@ -185,7 +185,7 @@ namespace Optima.Common.View.WinForms
 
         public void BackupFirm(object _mainView, string _name)
         {
-            this.Text = string.Format(Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa, _name);
+            this.Text = string.Format(Priteno.Common.View.WinForms.Properties.Wizardy.Tworzenie_kopii_bezpieczenstwa, _name);
 
             MainView = _mainView;
 

@@ -19,6 +19,8 @@ using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Settings.Global;
 
 using ListEventArgs = Optima.Common.View.Presenters.ListEventArgs;
+using IFirm = CDNBase.IFirm;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms
 {
     /// <summary>

@@ -6,6 +6,7 @@ namespace Optima.Common.View.WinForms
     using System.Windows.Forms;
     using DevExpress.XtraEditors.Controls;
     using Helpers;
+    using Optima.Common.Helpers;
     using Optima.Common.Messages;
     using Optima.Common.View.WinForms.Common;
     using Optima.Common.View.WinForms.Controls;

@@ -16,9 +16,8 @@ namespace Optima.Common.View.WinForms
         {
             String fileName = null;
 
-            // A null UseDataFromTerminalClient also counts as true here, so only an explicit false
-            // takes the local dialog path.
-            if (context.OptimaAccess.Application.UseDataFromTerminalClient != false)
+            // The application's flag is a COM BOOL: only 0 (false) takes the local dialog path.
+            if (context.OptimaAccess.Application.UseDataFromTerminalClient.Condition())
             {
                 RDPFile rdpFile = new RDPFile();
                 var dialogResult = rdpFile.ShowOpenFileDialogWithTitle(out fileName, fileFilter, "", windowTitle);

@@ -14,6 +14,8 @@
  using DevExpress.Utils;
  using DevExpress.XtraEditors;
  using Optima.ERP;
+ using Optima.Common.View.WinForms.ViewResources;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 
  namespace Optima.Common.View.WinForms
  {
@@ -144,7 +146,7 @@
                  case MessageType.Info:
                      xIcon.ImageBase = SystemIcons.Information.ToBitmap();
                      break;
-                 case MessageType.InfoQuestion:
+                 case MessageType.Question:
                      xIcon.ImageBase = SystemIcons.Question.ToBitmap();
                      break;
                  default:
@@ -304,7 +306,7 @@
                      return Optima.Common.View.WinForms.ViewResources.MessageViewResources.DefaultWarning;
                  case MessageType.Info:
                      return Optima.Common.View.WinForms.ViewResources.MessageViewResources.DefaultInfo;
-                 case MessageType.InfoQuestion:
+                 case MessageType.Question:
                      return Optima.Common.View.WinForms.ViewResources.MessageViewResources.DefaultQuestion;
                  default:
                      return String.Empty;

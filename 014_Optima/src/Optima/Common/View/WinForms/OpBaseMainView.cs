@@ -604,6 +604,22 @@ currentRibbonPage = null;
 			SaveLanguageToSettings();
 		}
 
+		/// <summary>
+		/// Saves the operator's own settings of the main window into the collection (also used to keep the state before the
+		/// first operator load in initSettings). The base window keeps nothing beyond what DefaultFormSettingsManager saves;
+		/// a product's main window stores its own parts here.
+		/// </summary>
+		protected virtual void SaveSettingsForViewSettingsCollection(ViewSettingsCollection settings)
+		{
+		}
+
+		/// <summary>
+		/// Applies the operator's own settings of the main window saved by SaveSettingsForViewSettingsCollection.
+		/// </summary>
+		protected virtual void LoadSettingsFromViewSettingsCollection(ViewSettingsCollection settings)
+		{
+		}
+
 		/// <inheritdoc/>
 		public virtual void LoadViewSettings(IViewSettings viewSettings)
 		{
@@ -1220,7 +1236,7 @@ currentRibbonPage = null;
 			if (LanguageChangeHelper != null && MdiChildren.Length != 0)
 			{
 				if (LanguageChangeHelper.AskToCloseChildrenOnLanguageChange
-					&& Context.ViewManager.ShowMessage(MessageType.Question, Resources.OpBaseMainView_Zmiana_jezyka) != DialogResult.Yes)
+					&& Context.ViewManager.ShowMessage(MessageType.Question, Properties.Resources.OpBaseMainView_Zmiana_jezyka) != DialogResult.Yes)
 				{
 					IsLanguageChanging = false;
 					return false;

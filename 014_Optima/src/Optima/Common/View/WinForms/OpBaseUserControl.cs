@@ -60,7 +60,7 @@ namespace Optima.Common.View.WinForms {
 			get {
 				// Looked up from the type's attribute once and then cached. If the lookup yields
 				// no value, reading Value throws.
-				return (this.procedureId ?? (this.procedureId = AttributeHelper.GetProcedureId(this.GetType()))).Value;
+				return (this.procedureId ?? (this.procedureId = ViewAttributeHelper.GetProcedureId(this.GetType()))).Value;
 			}
 		}
 

@@ -20,6 +20,7 @@ using Optima.Common.View.WinForms.Settings;
 using Optima.Common.View.WinForms.Settings.Common;
 using Optima.Common.View.WinForms.Settings.Global;
 using Optima.Common.View.WinForms.Settings.View;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 
 namespace Optima.Common.View.WinForms
 {
@@ -396,7 +397,7 @@ namespace Optima.Common.View.WinForms
             }
             else
             {
-                viewMode = ViewMode.View;
+                viewMode = ViewMode.ReadOnly;
                 EnableReadOnlyControls();
             }
         }
@@ -412,7 +413,7 @@ namespace Optima.Common.View.WinForms
 
             // blokada zagladu na zakladke
             this.LockRecursive(false, exceptions, false);
-            viewMode = ViewMode.New;
+            viewMode = ViewMode.Normal;
         }
 
         protected virtual void EnableReadOnlyControls()

@@ -39,6 +39,8 @@ using Optima.Common.View.WinForms.RejestrOperacji;
 using Optima.Common.Messages;
 using DevExpress.Images;
 using log4net;
+using ListCustomizationResources = Priteno.Common.View.WinForms.ViewResources.ListCustomizationResources;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 
 namespace Optima.Common.View.WinForms
 {
@@ -151,8 +153,8 @@ namespace Optima.Common.View.WinForms
                 {
                     case EditMode.Add:
                         return !WasSaved || IsDirty;
-                    case EditMode.Edit:
-                    case EditMode.ReadOnly:
+                    case EditMode.Change:
+                    case EditMode.Preview:
                         return IsDirty;
                 }
 
@@ -344,7 +346,7 @@ namespace Optima.Common.View.WinForms
             // A locked form stops automatic validation on focus changes.
             if (lockForm) AutoValidate = AutoValidate.Disable;
             base.DisableEditing(lockForm);
-            EditMode = EditMode.ReadOnly;
+            EditMode = EditMode.Preview;
         }
 
         public override void EnableEditing(IEnumerable<Control> exceptions)
@@ -356,7 +358,7 @@ namespace Optima.Common.View.WinForms
             {
                 AutoValidate = AutoValidate.EnableAllowFocusChange;
                 base.EnableEditing(exceptions);
-                EditMode = EditMode.Edit;
+                EditMode = EditMode.Change;
             }
         }
 
@@ -521,7 +523,7 @@ namespace Optima.Common.View.WinForms
         public virtual void OnNotCancelled()
         {
             validationLocker.UnLockValidation();
-            editSerialResult = EditSerial.NotSelected;
+            editSerialResult = EditSerial.None;
             RaiseNotCancelled();
         }
 
@@ -566,10 +568,10 @@ namespace Optima.Common.View.WinForms
         public bool ValidateInput(ValidationOptions options)
         {
             // With nothing to save, validation is skipped and the input counts as valid unless
-            // AlwaysValidate is set.
-            if (options.ContainsFlag(ValidationOptions.AlwaysValidate) || ShouldSave)
+            // Forced is set.
+            if (options.ContainsFlag(ValidationOptions.Forced) || ShouldSave)
             {
-                return options.ContainsFlag(ValidationOptions.ShowInvalidControl) ? ValidateInputShowInvalid() : ValidateInput();
+                return options.ContainsFlag(ValidationOptions.ShowInvalid) ? ValidateInputShowInvalid() : ValidateInput();
             }
 
             return true;
@@ -581,7 +583,7 @@ namespace Optima.Common.View.WinForms
 
         void ICanTrackChanges.Register(IChangeTracker tracker)
         {
-            changeTracker.RegisterTracker(tracker);
+            changeTracker.AddTracker(tracker);
         }
 
         void ICanTrackSession.Register(IChangeableSessionView sessionView)
@@ -620,7 +622,7 @@ namespace Optima.Common.View.WinForms
             if (CommandLineParameter.IsId)
             {
                 ItemKey = CommandLineParameter.Parameter;
-                EditMode = EditMode.Edit;
+                EditMode = EditMode.Change;
             }
         }
 
@@ -629,7 +631,7 @@ namespace Optima.Common.View.WinForms
             // From here until a save or cancel completes, closing the window is turned into a
             // cancel request.
             allowClose = false;
-            changeTracker.RegisterTracker(uxChangeTrackingProvider);
+            changeTracker.AddTracker(uxChangeTrackingProvider);
             bindingManager.BindingError += OnBindingError;
             CreateCustomizableQueryProviders();
             base.Initialize();
@@ -953,7 +955,7 @@ namespace Optima.Common.View.WinForms
             COMException comException = e.Exception.GetComException();
             string msg = (comException ?? e.Exception).Message;
             OptimaMessage message = null;
-            if (!comException.IsReadCOMPropertyException())
+            if (!ExceptionExtensions.IsReadCOMPropertyException(comException))
             {
                 if (comException != null)
                 {
@@ -1106,7 +1108,7 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         protected virtual string GetTitleFormat(FormSex sex, bool adding)
         {
-            if (editMode == EditMode.ReadOnly)
+            if (editMode == EditMode.Preview)
                 return OpEditFormResources.Preview;
 
             switch (sex)
@@ -1429,6 +1431,43 @@ namespace Optima.Common.View.WinForms
         }
 
         /// <summary>
+        /// The names of the controls from the form down to the focused one, kept between serial additions.
+        /// </summary>
+        [Browsable(false)]
+        public ActiveControlInfo ActiveControlInfo
+        {
+            get
+            {
+                var names = new List<string>();
+                for (Control control = ActiveControl; control != null; control = (control as ContainerControl)?.ActiveControl)
+                    names.Add(control.Name);
+                return new ActiveControlInfo(names.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Focuses the control the names lead to, as far as this form holds them.
+        /// </summary>
+        public void ActivateControls(ActiveControlInfo activeControlInfo)
+        {
+            Control control = this;
+            foreach (string name in activeControlInfo.ControlNames ?? new string[0])
+            {
+                Control[] found = control.Controls.Find(name, true);
+                if (found.Length == 0)
+                    break;
+                control = found[0];
+            }
+            if (control != this)
+                control.Select();
+        }
+
+        public void OnComError(COMException comException)
+        {
+            ViewManager.ShowMessage(comException);
+        }
+
+        /// <summary>
         /// The buttons have CausesValidation off, so Validate(true) commits the focused editor
         /// explicitly. The direction is then recorded and the form leaves through the cancel path;
         /// the caller reads EditSerialResult after the close.
@@ -1438,7 +1477,7 @@ namespace Optima.Common.View.WinForms
             if (AllowEditSerial)
             {
                 Validate(true);
-                editSerialResult = (object)e.Item == (object)uxEditPrevRibbonButton ? EditSerial.Previous : EditSerial.Next;
+                editSerialResult = (object)e.Item == (object)uxEditPrevRibbonButton ? EditSerial.Prev : EditSerial.Next;
                 OnCancel();
             }
         }

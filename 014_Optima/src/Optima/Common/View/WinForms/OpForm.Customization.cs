@@ -17,18 +17,25 @@ using Optima.Common.View.WinForms.Settings.Customization;
 using Optima.Common.View.WinForms.Settings.Customization.ListCustomization;
 using Optima.Common.View.WinForms.Settings.SettingItems;
 using Priteno.Common.View.WinForms.Controls;
+using Optima.Common.Helpers;
+using Optima.Common.View.Presenters;
+using ViewLoading;
+using CancellableLookups;
 
 namespace Optima.Common.View.WinForms {
-	public partial class OpForm : ICustomizableView, IComplexView, IContextualView {
+	public partial class OpForm : ICustomizableView, IComplexView, IContextualView, ICanSupportInitializeView, ILoadSensitiveInitialableView, IExtendedInitialableView, ICancellableLookup {
+		// The child views (printing, analyses, lookups...) that register to be initialised with the form, as in OpConfigUserControl.
+		private readonly InitialableViewList viewInitializer = new InitialableViewList();
 		private readonly Dictionary<Control, InheritanceMode> controlModeTypes = new Dictionary<Control, InheritanceMode>();
 		private readonly List<Control> hiddenByCustomization = new List<Control>();
 		private CommandLineParameter commandLineParameter;
 		private FormSex sex;
+		private bool wasCustomized;
 
 		#region Properties
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ViewId ViewId {
+		public virtual ViewId ViewId {
 			get { return ViewAttributeHelper.GetViewId(this, true); }
 		}
 
@@ -68,7 +75,13 @@ namespace Optima.Common.View.WinForms {
 
 		[Browsable(false)]
 		public virtual bool IsCustomized {
-			get { return this.hiddenByCustomization.Count > 0; }
+			get { return this.wasCustomized || this.hiddenByCustomization.Count > 0; }
+		}
+
+		/// <summary>Marks the form customized once a customization list applied to it (ribbon items) names anything.</summary>
+		protected void SetWasCustomized(List<string> items) {
+			if (items != null && items.Count > 0)
+				this.wasCustomized = true;
 		}
 
 		/// <summary>Whether the form lets the operator switch its display mode.</summary>
@@ -134,6 +147,49 @@ namespace Optima.Common.View.WinForms {
 		protected virtual void OnSexChanged() {
 		}
 
+		#region ICancellableLookup (the form as the container of its lookups, as OpConfigUserControl)
+
+		private static readonly object NotCancelledEventKey = new object();
+		private readonly Dictionary<object, bool> lookupValid = new Dictionary<object, bool>();
+
+		/// <summary>Set while the form is being cancelled or closed: its lookups then skip validating their values.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool Cancelling { get; protected set; }
+
+		/// <summary>A cancel was not carried out: the lookups validate again.</summary>
+		protected void RaiseNotCancelled() {
+			((EventHandler)this.Events[NotCancelledEventKey])?.Invoke(this, EventArgs.Empty);
+			this.Cancelling = false;
+		}
+
+		IDictionary<object, bool> ICancellableLookup.LookupValid {
+			get { return this.lookupValid; }
+		}
+
+		bool ICancellableLookup.Cancelling {
+			get { return this.Cancelling; }
+		}
+
+		event EventHandler ICancellableLookup.NotCancelled {
+			add { this.Events.AddHandler(NotCancelledEventKey, value); }
+			remove { this.Events.RemoveHandler(NotCancelledEventKey, value); }
+		}
+
+		void ICancellableLookup.RaiseNotCancelled() {
+			RaiseNotCancelled();
+		}
+
+		bool ICancellableLookup.IsFocusing {
+			get { return true; }
+			set { }
+		}
+
+		bool ICancellableLookup.IsClosed {
+			get { return this.IsClosed || this.IsDisposed; }
+		}
+
+		#endregion
+
 		/// <summary>Whether closing stops while a lookup holds an invalid value.</summary>
 		internal virtual bool CancelClosingOnInvalidLookup() {
 			return true;
@@ -178,16 +234,28 @@ namespace Optima.Common.View.WinForms {
 
 		#region ICustomizableView
 
+		/// <summary>The operator is customizing the form now (between BeforeCustomization and AfterCustomization).</summary>
+		[Browsable(false)]
+		public bool IsCustomizing { get; private set; }
+
+		/// <summary>Customization settings are being applied to the form now.</summary>
+		[Browsable(false)]
+		public bool IsCustomizationApplying { get; private set; }
+
 		public virtual void BeforeCustomization() {
+			this.IsCustomizing = true;
 		}
 
 		public virtual void AfterCustomization(bool settingsApplyCalled) {
+			this.IsCustomizing = false;
 		}
 
 		public virtual void BeforeCustomizationApply() {
+			this.IsCustomizationApplying = true;
 		}
 
 		public virtual void AfterCustomizationApply() {
+			this.IsCustomizationApplying = false;
 		}
 
 		public virtual List<Control> ControlsExcludedFromCustomization() {
@@ -299,5 +367,32 @@ namespace Optima.Common.View.WinForms {
 		private IEnumerable<IColumnChoice> ColumnChoiceControls() {
 			return new ControlRecursiveTraverser(this).GetControls().OfType<IColumnChoice>();
 		}
+
+		#region Initialization of registered views
+
+		public void Register(IInitialableView view) {
+			viewInitializer.Add(view);
+		}
+
+		bool ILoadSensitiveInitialableView.InitializeBeforeLoad {
+			get { return true; }
+		}
+
+		bool ILoadSensitiveInitialableView.InitializeAfterLoad {
+			get { return true; }
+		}
+
+		void IInitialableView.Init(IInitializer initializer) {
+			if (initializer.BeforeLoad)
+				viewInitializer.GetPreLoadViews().ForEach(o => o.Init(initializer));
+			else
+				viewInitializer.GetPostLoadViews().ForEach(o => o.Init(initializer));
+		}
+
+		IList<IInitialableView> IExtendedInitialableView.InitializationList {
+			get { return viewInitializer; }
+		}
+
+		#endregion
 	}
 }

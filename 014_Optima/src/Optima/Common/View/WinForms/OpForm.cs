@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,7 +19,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Settings;
 
 namespace Optima.Common.View.WinForms {
-	public partial class OpForm : RibbonForm, IView, IPresentableView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView {
+	public partial class OpForm : RibbonForm, IView, IPresentableView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView, IStatusMessageElement, IOpForm {
 		private const int WM_SYSCOMMAND = 0x112;
 		private const int SC_MAXIMIZE = 0xF030;
 		private const int SC_RESTORE = 0xF120;
@@ -118,6 +119,74 @@ namespace Optima.Common.View.WinForms {
 			get { return this.uxStatusMessageProvider; }
 		}
 
+		/// <summary>The scale the form has been scaled by so far (1 x 1 until it is scaled); its user controls follow it.</summary>
+		[Browsable(false)]
+		public SizeF ScaleFactor { get; private set; } = new SizeF(1f, 1f);
+
+		/// <summary>While set, the user controls on the form postpone their own rescaling.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool ScalingSuspended { get; set; }
+
+		/// <summary>The form's own id, written to the logs of its saves and serial edits.</summary>
+		[Browsable(false)]
+		public Guid Guid { get; } = Guid.NewGuid();
+
+		/// <summary>Whether the window that opened the form is activated again when it closes (serial edits turn it off between forms).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool AllowReactivateParent { get; set; } = true;
+
+		/// <summary>Only Ctrl is held (Ctrl with Shift or Alt reads false), as in OpBaseUserControl.</summary>
+		protected bool IsControlPressed {
+			get { return Control.ModifierKeys == Keys.Control; }
+		}
+
+		/// <summary>Only Shift is held.</summary>
+		protected bool IsShiftPressed {
+			get { return Control.ModifierKeys == Keys.Shift; }
+		}
+
+		/// <summary>While set, moving the focus through the form's controls does not expand or switch their containers.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool IsFocusMoveLocked { get; set; }
+
+		/// <summary>Whether the window's size and position are saved in single window mode too.</summary>
+		[DefaultValue(false)]
+		public bool SaveSettingsInSingleWindowMode { get; set; }
+
+		/// <summary>Set for a form maximized without a border: no saved size or position is applied to it.</summary>
+		internal bool maximizedBorderless;
+
+		/// <summary>The status text of the focused control (IStatusMessageElement, for the main window's status bar).</summary>
+		[Browsable(false)]
+		public string StatusMessage {
+			get { return this.uxStatusMessageProvider.CurrentStatusMessage; }
+		}
+
+		public event EventHandler StatusMessageChanged {
+			add { this.uxStatusMessageProvider.StatusMessageChanged += value; }
+			remove { this.uxStatusMessageProvider.StatusMessageChanged -= value; }
+		}
+
+		/// <summary>Maximizes the form (an MDI child fills the main window's panel).</summary>
+		public void Maximize() {
+			this.WindowState = FormWindowState.Maximized;
+		}
+
+		/// <summary>The view the form was opened from (set by the view manager when it shows the form over a parent).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ViewId CallerViewId { get; set; }
+
+		/// <summary>The form this one was opened over (set with CallerViewId).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public OpForm CallerView { get; set; }
+
+		/// <summary>The form's own ribbon (an OpRibbon, IRibbonView.Ribbon), which the main window merges.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public new OpRibbon Ribbon {
+			get { return (OpRibbon)base.Ribbon; }
+			set { base.Ribbon = value; }
+		}
+
 		/// <summary>Whether Esc closes the form.</summary>
 		protected virtual bool CloseOnEscape {
 			get { return true; }
@@ -169,7 +238,11 @@ namespace Optima.Common.View.WinForms {
 			((EventHandler)this.Events[ViewClosedEventKey])?.Invoke(this, EventArgs.Empty);
 		}
 
+		/// <summary>The settings last loaded into the form (null while none were stored for it).</summary>
+		protected IViewSettings viewSettings;
+
 		public virtual void LoadViewSettings(IViewSettings viewSettings) {
+			this.viewSettings = viewSettings;
 		}
 
 		public virtual void SaveViewSettings(IViewSettings viewSettings) {
@@ -231,6 +304,11 @@ namespace Optima.Common.View.WinForms {
 			base.OnFormClosed(e);
 			this.IsClosed = true;
 			RaiseViewClosed();
+		}
+
+		protected override void ScaleControl(SizeF factor, BoundsSpecified specified) {
+			base.ScaleControl(factor, specified);
+			this.ScaleFactor = new SizeF(this.ScaleFactor.Width * factor.Width, this.ScaleFactor.Height * factor.Height);
 		}
 
 		protected override void OnResizeEnd(EventArgs e) {
@@ -367,6 +445,27 @@ namespace Optima.Common.View.WinForms {
 
 		ViewResult IPresentableView.ShowModalDialog(IView parent) {
 			return ShowModalOver(parent as Form).ToViewResult();
+		}
+
+		/// <summary>Shows the message of the id (with the text as its parameter); true when answered OK or Yes.</summary>
+		public bool ShowOptimaMessage(OptimaMessageId optimaMessageId, string messageTxt = "") {
+			DialogResult result = string.IsNullOrEmpty(messageTxt)
+				? this.ViewManager.ShowMessage(optimaMessageId)
+				: this.ViewManager.ShowMessage(optimaMessageId, messageTxt);
+			return result == DialogResult.OK || result == DialogResult.Yes;
+		}
+
+		/// <summary>Shows the message of the id with its parameters (MessageParameter items by name); true when answered OK or Yes.</summary>
+		public bool ShowOptimaMessage(OptimaMessageId optimaMessageId, params object[] parameters) {
+			DialogResult result = parameters != null && parameters.Length > 0 && Array.TrueForAll(parameters, p => p is MessageParameter)
+				? this.ViewManager.ShowMessage(optimaMessageId, Array.ConvertAll(parameters, p => (MessageParameter)p))
+				: this.ViewManager.ShowMessage(optimaMessageId, parameters);
+			return result == DialogResult.OK || result == DialogResult.Yes;
+		}
+
+		/// <summary>Shows the form modally over the parent form (through the view manager when the form has a context).</summary>
+		public DialogResult ShowModal(Form parent) {
+			return ShowModalOver(parent);
 		}
 
 		private DialogResult ShowModalOver(Form parent) {

@@ -1,3 +1,4 @@
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -39,6 +39,7 @@ namespace Optima.Common.View.WinForms {
     using Optima.Common.DataAccess.Slowniki.Infrastructure;
     using SilentCleaning;
     using Grid.Models;
+    using ListCustomizationResources = Priteno.Common.View.WinForms.ViewResources.ListCustomizationResources;
 
     /// <summary>
     /// List window that forwards add, edit, clone, preview and delete requests from its list
@@ -259,23 +260,37 @@ namespace Optima.Common.View.WinForms {
         #region Batch operations support. IListView, IComListView, IProviderListView members.
 
         public void AddNewItem() {
-            OnAddNewItem(AddCause.Normal);
+            OnAddNewItem(AddCause.Other);
         }
 
         public void EditCurrentItem() {
-            OnEditItem(EditCause.Normal);
+            OnEditItem(EditCause.Other);
         }
 
         public void EditItem(object item) {
-            OnEditItem(EditCause.Method, item, false);
+            OnEditItem(EditCause.Other, item, false);
         }
 
         public void CloneCurrentItem() {
-            OnCloneItem(AddCause.Normal);
+            OnCloneItem(AddCause.Other);
         }
 
         protected virtual ListParameters CreateListParameters() {
             return new ListParameters();
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ListParameters ListParameters {
+            get { return listParameters; }
+        }
+
+        public void OnComError(System.Runtime.InteropServices.COMException exception) {
+            ViewManager.ShowMessage(exception);
+        }
+
+        void ISupportLogView.RedirectMessages(Optima.Common.Logic.Log.ILog log) {
+            this.ViewManager.RedirectMessages(log);
         }
 
         public override void RefreshData() {
@@ -368,6 +383,10 @@ namespace Optima.Common.View.WinForms {
                 ? new[] { customizableControl.CustomizationName }
                 : new string[0];
         }
+
+        /// <summary>Whether the operator may customize the list (its columns and query); the provider's own rule applies on top.</summary>
+        [DefaultValue(true)]
+        public bool AllowListCustomization { get; set; } = true;
 
         bool ICustomizableProviderListView.AllowProviderCustomization {
             get {
@@ -859,8 +878,8 @@ namespace Optima.Common.View.WinForms {
                     PrintableControl = null;
                     ExportableComponent = null;
                     DisplayModeChangableControl = null;
-                    if (this.listControl is Extensions2.IMailSerialSendingView) {
-                        Extensions2.IMailSerialSendingView singleGrid = (Extensions2.IMailSerialSendingView)(this.listControl);
+                    if (this.listControl is MailSerialSending.IMailSerialSendingView) {
+                        MailSerialSending.IMailSerialSendingView singleGrid = (MailSerialSending.IMailSerialSendingView)(this.listControl);
                         singleGrid.BeforeSetMenuItemAvailability -= singleGrid_BeforeSetMenuItemAvailability;
                         singleGrid.MailSerialSendingClick -= OpSingleTbGrid_MailSerialSendingClick;
                     }
@@ -895,8 +914,8 @@ namespace Optima.Common.View.WinForms {
                     listControl.AddingSerialEnabled = !addingSerialDisabled;
                     listControl.PreviewEnabled = !custom_Printing_PreviewDisabled;
 
-                    if (this.listControl is Extensions2.IMailSerialSendingView) {
-                        Extensions2.IMailSerialSendingView singleGrid = (Extensions2.IMailSerialSendingView)(this.listControl);
+                    if (this.listControl is MailSerialSending.IMailSerialSendingView) {
+                        MailSerialSending.IMailSerialSendingView singleGrid = (MailSerialSending.IMailSerialSendingView)(this.listControl);
                         singleGrid.BeforeSetMenuItemAvailability += singleGrid_BeforeSetMenuItemAvailability;
                         singleGrid.MailSerialSendingClick += OpSingleTbGrid_MailSerialSendingClick;
                     }
@@ -1046,8 +1065,8 @@ namespace Optima.Common.View.WinForms {
                 if (itemManipulationLanralioy != null) {
                     itemManipulationLanralioy.ListControl = listControl;
                 }
-                if (this.listControl is Extensions2.IMailSerialSendingView) {
-                    Extensions2.IMailSerialSendingView singleGrid = (Extensions2.IMailSerialSendingView)(this.listControl);
+                if (this.listControl is MailSerialSending.IMailSerialSendingView) {
+                    MailSerialSending.IMailSerialSendingView singleGrid = (MailSerialSending.IMailSerialSendingView)(this.listControl);
                     singleGrid.MailSerialSendingAccessible = uxPrinting.MailSerialSendingAccessible && uxPrinting.CanStartMailSerialSend();
                     singleGrid.MailSerialSendingRepresentativeAccessible = uxPrinting.MailSerialSendingRepresentativeAccessible && uxPrinting.CanStartMailSerialSend();
                 }
@@ -1385,7 +1404,7 @@ namespace Optima.Common.View.WinForms {
             if (GetAddingSerialDisabled(checkButtonDisabled)) {
                 return;
             }
-            OnAddNewItem(AddCause.Serial);
+            OnAddNewItem(AddCause.AddSerial);
         }
 
         protected virtual void OnCloneItem(AddCause cause) {
@@ -1533,7 +1552,7 @@ namespace Optima.Common.View.WinForms {
         }
 
         public override string GetUiName() {
-            return uiNameProvider.CreatePresenterName(presenterBase, ProcedureId);
+            return uiNameProvider.GetProcedureUiName(presenterBase, ProcedureId);
         }
 
         protected override bool SupportDisplayModeChange {
@@ -1683,19 +1702,19 @@ namespace Optima.Common.View.WinForms {
 
         /// <summary>
         /// Ctrl takes precedence over Shift. Ctrl clones the current item, Shift adds with the
-        /// NewClone cause, and a plain click adds normally.
+        /// ButtonWithShiftKey cause, and a plain click adds normally.
         /// </summary>
         private void AddClickHandler(object sender, EventArgs e) {
             if (IsControlPressed) {
                 OnCloneItem(AddCause.Button);
             }
             else {
-                OnAddNewItem(IsShiftPressed ? AddCause.NewClone : AddCause.Button);
+                OnAddNewItem(IsShiftPressed ? AddCause.ButtonWithShiftKey : AddCause.Button);
             }
         }
 
         private void EditClickHandler(object sender, EventArgs e) {
-            OnEditItem(IsShiftPressed ? EditCause.EditClone : EditCause.Button);
+            OnEditItem(IsShiftPressed ? EditCause.ButtonWithShiftKey : EditCause.Button);
         }
 
         private void DeleteClickHandler(object sender, EventArgs e) {
@@ -1717,7 +1736,7 @@ namespace Optima.Common.View.WinForms {
         }
 
         private void HandlerAddNewItem(object sender, ListControlAddNewItemArgs e) {
-            OnAddNewItem(ListCauseMapping.CauseMapper.MapAddNewItemCause(e));
+            OnAddNewItem(ListCauseMapping.CauseMapper.ConvertToAddCause(e));
         }
 
         private void HandlerAddSerial(object sender, ListControlAddSerialArgs e) {
@@ -1862,12 +1881,12 @@ namespace Optima.Common.View.WinForms {
         /// </summary>
         void ICanTrackChanges.Register(IChangeTracker tracker) {
             if (tracker.TrackChangesOnList) {
-                changeTracker.Register(tracker);
+                changeTracker.AddTracker(tracker);
             }
         }
 
         protected void RegisterCustomChangeTracker(IChangeTracker tracker) {
-            changeTracker.Register(tracker);
+            changeTracker.AddTracker(tracker);
         }
 
         #endregion

@@ -26,6 +26,7 @@ using DevExpress.Utils.Extensions;
 // ReSharper disable once CheckNamespace
 using OpListViewExport = Priteno.Common.View.WinForms.Components.OpListViewExport;
 using RibbonItemAdditionalSettingsHelper = Priteno.Common.View.WinForms.Settings.Common.RibbonItemAdditionalSettingsHelper;
+using License = Optima.Common.Licensing.License;
 namespace Optima.Common.View.WinForms
 {
 	/// <summary>
@@ -158,6 +159,12 @@ namespace Optima.Common.View.WinForms
 		}
 
 		/// <summary>
+		/// The control whose display mode follows the form's (a list form's list control).
+		/// </summary>
+		[Browsable(false)]
+		protected Control DisplayModeChangableControl { get; set; }
+
+		/// <summary>
 		/// Komponent exportujacy
 		/// </summary>
 		[Browsable(false)]
@@ -190,6 +197,20 @@ namespace Optima.Common.View.WinForms
 		#endregion
 
 		#region Methods
+
+		/// <summary>The program runs read-only (the key allows reading only): buttons that change data stay out.</summary>
+		protected virtual bool IsReadOnlyMode()
+		{
+			var loginData = OptimaContext.Instance.LoginData;
+			return loginData != null && loginData.ReadOnlyMode;
+		}
+
+		/// <summary>The program runs on a demo key.</summary>
+		protected virtual bool IsDemoMode()
+		{
+			var loginData = OptimaContext.Instance.LoginData;
+			return loginData != null && loginData.DemoMode;
+		}
 
 		/// <summary>
 		/// Dodanie standardowych pozycji do paska Ribbon oraz powiązanych z nimi funkcjonalności
@@ -305,7 +326,7 @@ namespace Optima.Common.View.WinForms
 			var licenseService = new Licencja(optimaContext);
 			var crmButton = licenseService.ExtendedCrmLubExtendedCrmPlus;
 			var haMagButton = licenseService.ExtendedFa || licenseService.CrmLubCrmPlus;
-			var obdButton = licenseService.OBD;
+			var obdButton = licenseService.HasObdLicense;
 			var serviceButton = licenseService.Serwis;
 			var discountButton = licenseService.ExtendedFa || licenseService.CrmLubCrmPlus;
 
@@ -776,6 +797,16 @@ namespace Optima.Common.View.WinForms
 		}
 
 		#region Customization
+
+		/// <summary>Runs when the form's ribbon is merged into the main window's (the form shown inside the main window's panel).</summary>
+		protected virtual void FormEnteredPanel()
+		{
+		}
+
+		/// <summary>Runs when the form's ribbon leaves the main window's ribbon.</summary>
+		protected virtual void FormExitedFromPanel()
+		{
+		}
 
 		private void uxRibbon_MergedParentChanging(object sender, EventArgs e)
 		{

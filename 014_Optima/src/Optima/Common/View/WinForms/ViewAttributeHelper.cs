@@ -21,5 +21,13 @@ namespace Optima.Common.View.WinForms {
                                 .Select(attr => attr.Id)
                                 .FirstOrDefault();
     }
+
+    /// <summary>
+    /// The procedure of a view type from its ProcedureAttribute (inherited ones included); null when it has none.
+    /// </summary>
+    public static Optima.Common.ProcedureId? GetProcedureId(Type viewType) {
+      var attribute = (ProcedureAttribute)System.Attribute.GetCustomAttribute(viewType, typeof(ProcedureAttribute), true);
+      return attribute != null ? attribute.ProcedureId : (Optima.Common.ProcedureId?)null;
+    }
   }
 }

@@ -124,6 +124,16 @@ namespace Optima.Common.View.WinForms {
 			return ShowMessage(message);
 		}
 
+		/// <summary>As ShowMessage(errorCode, forcedMessage), with the given details as the message's advanced part.</summary>
+		public DialogResult ShowMessage(int errorCode, string forcedMessage, string details) {
+			OptimaMessage message = this.context.MessageManager.GetMessage(errorCode);
+			if (!string.IsNullOrEmpty(forcedMessage))
+				message.ForceMessageString(forcedMessage);
+			if (!string.IsNullOrEmpty(details))
+				message.Advanced = details;
+			return ShowMessage(message);
+		}
+
 		public DialogResult ShowQuestion(string question, out bool rememberAnswer) {
 			return ShowQuestion(question, out rememberAnswer, null, MessageButtons.YesNo, MessageButtons.None);
 		}
@@ -175,10 +185,24 @@ namespace Optima.Common.View.WinForms {
 
 		/// <summary>Shows the view as a modal dialog over the parent (the root view when none is given).</summary>
 		public DialogResult ShowModal(Form parent, Form view) {
+			if (parent != null && view is OpForm opForm && opForm.CallerView == null && opForm.CallerViewId == default(ViewId)) {
+				opForm.CallerViewId = ViewAttributeHelper.GetViewId(parent);
+				opForm.CallerView = parent as OpForm;
+			}
 			IWin32Window owner = parent ?? this.RootView as Form;
 			if (owner is Form ownerForm && (ownerForm.IsDisposed || !ownerForm.Visible))
 				owner = null;
 			return view.ShowDialog(owner);
+		}
+
+		/// <summary>Shows the view modally over the main window.</summary>
+		public DialogResult ShowModal(Form view) {
+			return ShowModal((Form)null, view);
+		}
+
+		/// <summary>Shows the view modally over the form that holds the parent control (a configuration panel, a lookup).</summary>
+		public DialogResult ShowModal(Control parent, Form view) {
+			return ShowModal(parent != null ? parent.FindForm() : null, view);
 		}
 
 		/// <summary>Shows the view as a modal dialog over the parent.</summary>

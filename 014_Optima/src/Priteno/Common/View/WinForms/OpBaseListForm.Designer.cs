@@ -11,6 +11,7 @@ namespace Priteno.Common.View.WinForms
 
         private System.ComponentModel.IContainer components = null;
         private Optima.Common.View.WinForms.Components.OpDockManager uxListDockManager;
+        private Optima.Common.View.WinForms.Components.OpFormDockingSupport uxFormDockingSupport;
 
         #endregion Fields
 
@@ -41,6 +42,7 @@ namespace Priteno.Common.View.WinForms
         {
             components = new System.ComponentModel.Container();
             this.uxListDockManager = new Optima.Common.View.WinForms.Components.OpDockManager(components);
+            this.uxFormDockingSupport = new Optima.Common.View.WinForms.Components.OpFormDockingSupport(components);
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();

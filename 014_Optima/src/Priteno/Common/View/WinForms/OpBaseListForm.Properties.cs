@@ -5,6 +5,7 @@ using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Properties;
 
 using OpDockManager = Optima.Common.View.WinForms.Components.OpDockManager;
+using DesignModeCheck = Optima.Common.View.WinForms.DesignModeCheck;
 namespace Priteno.Common.View.WinForms
 {
     /// <summary>
@@ -142,7 +143,7 @@ namespace Priteno.Common.View.WinForms
 			// Docked on the right and auto-hidden, so the panel stays collapsed at the edge until
 			// the user opens it.
 			var panel = ListDockManager.AddPanel(DevExpress.XtraBars.Docking.DockingStyle.Right);
-			panel.Text = Resources.OpBaseListForm_DetailsPanel_Caption;
+			panel.Text = Optima.Common.View.WinForms.Properties.Resources.OpBaseListForm_DetailsPanel_Caption;
 			panel.Visibility = DevExpress.XtraBars.Docking.DockVisibility.AutoHide;
 			DetailsPanel = panel;
 			// SetupDetails runs only after DetailsPanel is assigned, so overrides can read it.

@@ -5,6 +5,7 @@ using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Properties;
 
+using Optima.Common.View.Presenters;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpFormWithHeader = Optima.Common.View.WinForms.OpFormWithHeader;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;

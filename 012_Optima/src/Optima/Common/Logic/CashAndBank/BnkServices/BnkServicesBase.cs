@@ -200,11 +200,11 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// <param name="handlers">Grupa handlerów używanych przy wyborze certyfikatu</param>
         /// <param name="_sessionToken">Token sesji</param>
         /// <returns>Zwraca uzupełniony obiekt klasy <see cref="LoginData"/> lub null, gdy operacja została przerwana</returns>
-        protected LoginData SetBnkLoginData(IRachunek register, string endpointAddress, BnkServiceID bnkServiceID, BnkServicesHandlersGroup handlers, string _sessionToken = "")
+        protected BnkService.LoginData SetBnkLoginData(IRachunek register, string endpointAddress, BnkServiceID bnkServiceID, BnkServicesHandlersGroup handlers, string _sessionToken = "")
         {
             // Each bank has its own login routine. Each returns false when the operator cancels,
             // and this method then returns null.
-            LoginData loginData = new LoginData();
+            BnkService.LoginData loginData = new BnkService.LoginData();
             switch (bnkServiceID)
             {
                 case BnkServiceID.CitiConnect:
@@ -250,9 +250,9 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             return loginData;
         }
 
-        protected LoginData SetBnkLoginDataForGetAccounts(IRachunek register, IBnkFormatWym exchangeFormat, string endpointAddress, BnkServiceID bnkServiceID, BnkServicesHandlersGroup handlers, ref Dictionary<int, string> transportCertificateThumbprints, string sessionToken = "")
+        protected BnkService.LoginData SetBnkLoginDataForGetAccounts(IRachunek register, IBnkFormatWym exchangeFormat, string endpointAddress, BnkServiceID bnkServiceID, BnkServicesHandlersGroup handlers, ref Dictionary<int, string> transportCertificateThumbprints, string sessionToken = "")
         {
-            LoginData loginData = new LoginData();
+            BnkService.LoginData loginData = new BnkService.LoginData();
             // These three services have no separate account-listing login, so they use the regular
             // login.
             if (bnkServiceID == BnkServiceID.CitiConnect || bnkServiceID == BnkServiceID.Santander2 || bnkServiceID == BnkServiceID.PKOBP)

@@ -119,7 +119,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
               _sqlFilter,
               "",
               PaymentType.All,
-              PaymentsTransferDateType.Date,
+              PaymentsTransferDateType.Other,
               SplitPayMode.All,
               _context,
               _log);
@@ -142,7 +142,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
               _RSZaznaczenia,
               _sqlFilter,
               _expSqlOrder,
-              PaymentType.Normal,
+              PaymentType.NormalOrZUS,
               _expRodzajDatyPrzelewu,
               SplitPayMode.NotSplitPayOnly,
               _context,
@@ -166,7 +166,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
               _RSZaznaczenia,
               _sqlFilter,
               _expSqlOrder,
-              PaymentType.Normal,
+              PaymentType.NormalOrZUS,
               PaymentsTransferDateType.Today,
               SplitPayMode.NotSplitPayOnly,
               _context,
@@ -210,7 +210,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
               _sqlFilter,
               "",
               PaymentType.All,
-              PaymentsTransferDateType.Date,
+              PaymentsTransferDateType.Other,
               SplitPayMode.All,
               _context,
               _log);
@@ -228,7 +228,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             // Only rows with toVerify = 1 from a Send-loaded table are checked, and contractors
             // with a foreign NIP are skipped.
             var errorList = new List<AccountNumberVerificationError>();
-            var writeLog = (workMode == WorkMode.Interactive) && _log != null;
+            var writeLog = (workMode == WorkMode.Normal) && _log != null;
 
             if (writeLog && _log != null)
                 _log.OpenLevel(Optima.Common.Logic.Resources.CashAndBankResources.bzd_WeryfNrRach_Weryfikacja_numerów_rachunków_w_Wykazie_podatników_VAT);
@@ -425,18 +425,18 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                     customerUtils.CzyObowiazujeLimitKwotyPrzyWeryfikacjiNumeruRachunku ?
                         string.Format(
 @"toVerify = CASE WHEN (BZd_SplitPay = 0 AND BZd_Kierunek = {0} AND BZd_PodmiotTyp = {1} AND IsNull(BZd_RachunekNr, '') <> '' AND BZd_Stan = {2} AND BZd_Rozliczono <> {3} AND BRa_Typ = {4} AND (BZd_DokumentTyp*BZd_DokumentID = 0 AND BZd_KwotaSys > {5} OR BZd_DokumentTyp*BZd_DokumentID <> 0 AND (SELECT SUM(A1.BZd_KwotaSys) FROM cdn.BnkZdarzenia A1 WHERE A1.BZd_DokumentTyp = A.BZd_DokumentTyp AND A1.BZd_DokumentID = A.BZd_DokumentID) > {5}) AND (IsNull(K.Knt_Nip, '') <> '' AND (ISNUMERIC(K.Knt_Nip) = 1 OR LEN(K.Knt_Nip) > 2 AND SUBSTRING(K.Knt_Nip, 0, 2) = 'PL'))) THEN 1 ELSE 0 END",
-                            (int)CashDirection.Outflow,
+                            (int)KierunekKB.Rozchod,
                             (int)PodmiotType.Kontrahent,
-                            (int)BnkStatus.DoRealizacji,
+                            (int)StanZdarzenia.DoRealizacji,
                             (int)BnkIsSettled.NotSettled,
                             2,
                             limitKwotowyAsString)
                     :
                         string.Format(
 @"toVerify = CASE WHEN (BZd_SplitPay = 0 AND BZd_Kierunek = {0} AND BZd_PodmiotTyp = {1} AND IsNull(BZd_RachunekNr, '') <> '' AND BZd_Stan = {2} AND BZd_Rozliczono <> {3} AND BRa_Typ = {4} AND (IsNull(K.Knt_Nip, '') <> '' AND (ISNUMERIC(K.Knt_Nip) = 1 OR LEN(K.Knt_Nip) > 2 AND SUBSTRING(K.Knt_Nip, 0, 2) = 'PL'))) THEN 1 ELSE 0 END",
-                            (int)CashDirection.Outflow,
+                            (int)KierunekKB.Rozchod,
                             (int)PodmiotType.Kontrahent,
-                            (int)BnkStatus.DoRealizacji,
+                            (int)StanZdarzenia.DoRealizacji,
                             (int)BnkIsSettled.NotSettled,
                             2);
 
@@ -549,7 +549,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                             _expFilterWithANDs = _expFilterWithANDs + " AND " + sql;
                         }
                     }
-                    else if (paymentsType == PaymentType.Normal)
+                    else if (paymentsType == PaymentType.NormalOrZUS)
                     {
                         var sql = "(BZd_PodmiotTyp <> " + podmiotTyp + " OR (BZd_PodmiotTyp = " + podmiotTyp + " AND (" + ifIsInstitution + " AND BZd_Waluta <> '' OR " + zasilajPodatkowyString + ")))";
 
@@ -682,11 +682,11 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
                         sqlString += " A.BZd_PodmiotTyp, A.BZd_PodmiotID, A.BZd_Waluta, A.BZd_RachunekNr, A.BZd_PrzelewSEPA";
 
-                        if (_expRodzajDatyPrzelewu == PaymentsTransferDateType.Termin)
+                        if (_expRodzajDatyPrzelewu == PaymentsTransferDateType.DueDate)
                         {
                             sqlString += ", A.BZd_Termin";
                         }
-                        else if (_expRodzajDatyPrzelewu == PaymentsTransferDateType.Realization)
+                        else if (_expRodzajDatyPrzelewu == PaymentsTransferDateType.RealizationDate)
                         {
                             sqlString += ", A.BZd_DataReal";
                         }
@@ -856,13 +856,13 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             // Any other kind falls back to the due date.
             switch (_expRodzajDatyPrzelewu)
             {
-                case PaymentsTransferDateType.Termin:
+                case PaymentsTransferDateType.DueDate:
                     return Convert.ToDateTime(_dr["BZd_Termin"]);
-                case PaymentsTransferDateType.Realization:
+                case PaymentsTransferDateType.RealizationDate:
                     return Convert.ToDateTime(_dr["BZd_DataReal"]);
                 case PaymentsTransferDateType.Today:
                     return DateTime.Today;
-                case PaymentsTransferDateType.Date:
+                case PaymentsTransferDateType.Other:
                     return _expDataPrzelewu;
                 default:
                     return Convert.ToDateTime(_dr["BZd_Termin"]);
@@ -944,11 +944,11 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 var zasilajPodatkowy = Convert.ToInt32(dr1["Urz_TypUrzeduPodmiotu"]);
                 _urzStandardowy = Convert.ToInt32(dr1["Urz_Standardowy"]);
 
-                _us = zasilajPodatkowy == (int)TaxSTransferJed.TaxSO;
-                _zus = zasilajPodatkowy == (int)TaxSTransferJed.TaxZUS && _isING;
-                _typPodmiotuToZUS = zasilajPodatkowy == (int)TaxSTransferJed.TaxZUS;
-                _ic = zasilajPodatkowy == (int)TaxSTransferJed.TaxIC;
-                _uc = zasilajPodatkowy == (int)TaxSTransferJed.TaxUC;
+                _us = zasilajPodatkowy == (int)TypUrzeduPodmiotu.Skarbowy;
+                _zus = zasilajPodatkowy == (int)TypUrzeduPodmiotu.Zus && _isING;
+                _typPodmiotuToZUS = zasilajPodatkowy == (int)TypUrzeduPodmiotu.Zus;
+                _ic = zasilajPodatkowy == (int)TypUrzeduPodmiotu.IzbaCelna;
+                _uc = zasilajPodatkowy == (int)TypUrzeduPodmiotu.UrzadCelny;
             }
 
             return retval;
@@ -978,7 +978,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
             int stan = Convert.ToInt32(_dr["BZd_Stan"]);
 
-            if (stan == (int)BnkStatus.Bufor)
+            if (stan == (int)StanZdarzenia.Bufor)
             {
                 if (log != null)
                 {
@@ -990,7 +990,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 return false;
             }
             // Any status from Accepted upward counts as already sent.
-            if (stan >= (int)BnkStatus.Accepted)
+            if (stan >= (int)StanZdarzenia.WyslaneDoBanku)
             {
                 if (log != null)
                 {
@@ -1002,7 +1002,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 return false;
             }
 
-            if (Convert.ToInt32(_dr["BZd_Kierunek"]) != (int)CashDirection.Outflow)
+            if (Convert.ToInt32(_dr["BZd_Kierunek"]) != (int)KierunekKB.Rozchod)
             {
                 if (log != null)
                 {
@@ -1070,7 +1070,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                     if (!walutowy && !sepa)
                     {
                         bool splitPay = Convert.ToInt32(_dr["BZd_SplitPay"]) != 0;
-                        if (_expPaymentsType == PaymentType.NormalOnly || _expPaymentsType == PaymentType.Normal)
+                        if (_expPaymentsType == PaymentType.NormalOnly || _expPaymentsType == PaymentType.NormalOrZUS)
                         {
                             if (splitPay && _expSplitPay == SplitPayMode.NotSplitPayOnly
                               || !splitPay && _expSplitPay == SplitPayMode.SplitPayOnly)
@@ -1271,7 +1271,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             parameters[3] = new SqlParameter("@SplitPayMaxDate", SqlDbType.DateTime);
             parameters[3].Value = dateMax;
             parameters[4] = new SqlParameter("@DoRealizacji", SqlDbType.Int);
-            parameters[4].Value = (int)BnkStatus.DoRealizacji;
+            parameters[4].Value = (int)StanZdarzenia.DoRealizacji;
             parameters[5] = new SqlParameter("@NiePodlega", SqlDbType.Int);
             parameters[5].Value = (int)BnkIsSettled.NotSettled;
             parameters[6] = new SqlParameter("@RachunekID", SqlDbType.Int);
@@ -1648,7 +1648,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 parameters[1] = new SqlParameter("@CofnijDoRealizacjiPrzelewyPaczkiBezBZdID", SqlDbType.Int);
                 parameters[1].Value = _cofnijDoRealizacjiPrzelewyPaczkiBezBZdID;
                 parameters[2] = new SqlParameter("@DoRealizacji", SqlDbType.Int);
-                parameters[2].Value = (int)BnkStatus.DoRealizacji;
+                parameters[2].Value = (int)StanZdarzenia.DoRealizacji;
                 parameters[3] = new SqlParameter("@CdcKomunikat", SqlDbType.NVarChar);
                 parameters[3].Value = _CDCKomunikat;
                 string sqlString =
@@ -2203,8 +2203,8 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 var _BZpDataDokStr = _BZpDataDok.Year.ToString() + "-" + _BZpDataDok.Month.ToString("00") + "-" + _BZpDataDok.Day.ToString("00");
                 _Kierunek = Convert.ToInt32(dr["BZp_Kierunek"]);
                 _BZpKwota = Convert.ToDecimal(dr["BZp_Kwota"]);
-                _Przychod = _Kierunek == (int)CashDirection.Inflow ? _BZpKwota : decimal.Zero;
-                _Rozchod = _Kierunek == (int)CashDirection.Outflow ? _BZpKwota : decimal.Zero;
+                _Przychod = _Kierunek == (int)KierunekKB.Przychod ? _BZpKwota : decimal.Zero;
+                _Rozchod = _Kierunek == (int)KierunekKB.Rozchod ? _BZpKwota : decimal.Zero;
                 _Waluta = Convert.ToString(dr["BZp_Waluta"]);
                 // Stored entries keep an empty currency for the system currency. It is replaced
                 // here so it compares equal to the statement's currency symbol.

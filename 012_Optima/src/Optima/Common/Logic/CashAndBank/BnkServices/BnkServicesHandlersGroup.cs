@@ -1,4 +1,3 @@
-using Optima.Common.Logic.CashAndBank.BnkServices.PKOBP;
 
 namespace Optima.Common.Logic.CashAndBank.BnkServices
 {

@@ -111,7 +111,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 		/// Fills _loginData with Citi credentials and certificates; certificates stored on the bank
 		/// come first, and the user is asked for each one still missing. Always returns true.
 		/// </summary>
-		public static bool SetBnkLoginData(OptimaContext _context, OP_KASBOLib.IRachunek _rachunek, Optima.Common.SelectCertificateThumbprintFromCertStoreDelegate selectCertificateThumbprintFromCertStoreHandler, Optima.Common.SelectCertificateFilePathDelegate selectCertificateFilePathHandler, ref BnkService.LoginData _loginData)
+		public static bool SetBnkLoginData(OptimaContext _context, OP_KASBOLib.IRachunek _rachunek, Optima.Common.Logic.SelectCertificateThumbprintFromCertStoreDelegate selectCertificateThumbprintFromCertStoreHandler, Optima.Common.Logic.SelectCertificateFilePathDelegate selectCertificateFilePathHandler, ref BnkService.LoginData _loginData)
 		{
 			string cmnCertThumbprint = string.Empty, signCertThumbprint = string.Empty, encryptCertContent = string.Empty, decryptCertThumbprint = string.Empty, verifySignatureCertContent = string.Empty;
 
@@ -119,21 +119,21 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			{
 				foreach (BankCertyfikat cert in _rachunek.Bank.Certyfikaty)
 				{
-					if (cert.TypOperacji == (int)CDCTypOperacji.SSL)
+					if (cert.TypOperacji == (int)Optima.Common.Enums.TypOperacjiCertyfikatu.SSL)
 					{
 						cmnCertThumbprint = cert.Thumbprint;
 					}
-					else if (cert.TypOperacji == (int)CDCTypOperacji.Podpis)
+					else if (cert.TypOperacji == (int)Optima.Common.Enums.TypOperacjiCertyfikatu.CitiClientSignAndDecrypt)
 					{
 						// Citi uses one client certificate for both signing and decrypting, so
 						// both thumbprints take the same value.
 						decryptCertThumbprint = signCertThumbprint = cert.Thumbprint;
 					}
-					else if (cert.TypOperacji == (int)CDCTypOperacji.Szyfrowanie)
+					else if (cert.TypOperacji == (int)Optima.Common.Enums.TypOperacjiCertyfikatu.CitiBankEncrypt)
 					{
 						encryptCertContent = cert.Content;
 					}
-					else if (cert.TypOperacji == (int)CDCTypOperacji.WeryfikacjaBanku)
+					else if (cert.TypOperacji == (int)Optima.Common.Enums.TypOperacjiCertyfikatu.CitiBankVerifySignature)
 					{
 						verifySignatureCertContent = cert.Content;
 					}

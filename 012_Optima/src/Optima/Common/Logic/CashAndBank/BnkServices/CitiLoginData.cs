@@ -13,7 +13,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 	{
     public string endpointAddress;
 		
-		private LoginData loginData;
+		private BnkService.LoginData loginData;
 		public string clientID
 		{
 			get
@@ -60,7 +60,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
 		public bool valid;
 
-		public CitiLoginData(string _endpointAddress, LoginData _loginData, string _token)
+		public CitiLoginData(string _endpointAddress, BnkService.LoginData _loginData, string _token)
 		{
 			// valid is set both at the start and the end of the constructor.
 			valid = true;

@@ -354,13 +354,13 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             // Any unknown date type falls back to the payment deadline.
             switch (_expRodzajDatyPrzelewu)
             {
-                case PaymentsTransferDateType.PaymentDeadline:
+                case PaymentsTransferDateType.DueDate:
                     return _zdarzenieKB.Termin;
-                case PaymentsTransferDateType.PaymentDate:
+                case PaymentsTransferDateType.RealizationDate:
                     return _zdarzenieKB.DataReal;
-                case PaymentsTransferDateType.CurrentDate:
+                case PaymentsTransferDateType.Today:
                     return DateTime.Today;
-                case PaymentsTransferDateType.Own:
+                case PaymentsTransferDateType.Other:
                     return _expDataPrzelewu;
                 default:
                     return _zdarzenieKB.Termin;
@@ -636,7 +636,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         #region Metody wykorzystywane przez serwisy bankowe
 
         public static bool SetCmnBnkLoginData(OptimaContext _context, IRachunek _rachunek, SelectCertificateThumbprintFromCertStoreDelegate certificateSelectorHandler,
-            ref LoginData _loginData)
+            ref BnkService.LoginData _loginData)
         {
             Boolean interakcjaZOp = false;
 
@@ -686,7 +686,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             IRachunek _rachunek, IBnkFormatWym _format,
             SelectCertificateThumbprintFromCertStoreDelegate certificateSelectorHandler, 
             ref Dictionary<int, String> _transportCertificateThumbprints,
-            ref LoginData _loginData)
+            ref BnkService.LoginData _loginData)
         {
             ComponentsCommonTools componentsCommonTools = new ComponentsCommonTools(_context);
 
@@ -752,7 +752,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             return thumbprintCertyfikatu;
         }
 
-        private static void UstawDaneLogowania(IRachunek _rachunek, LoginData _loginData, IBankSposobLogowania sposobLogowania, string thumbprintCertyfikatu)
+        private static void UstawDaneLogowania(IRachunek _rachunek, BnkService.LoginData _loginData, IBankSposobLogowania sposobLogowania, string thumbprintCertyfikatu)
         {
             if (_loginData.LoginType == BnkService.LoginType.Certificate)
             {

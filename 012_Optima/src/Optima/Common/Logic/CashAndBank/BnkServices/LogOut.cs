@@ -4,7 +4,6 @@ using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Resources;
 
 using OP_KASBOLib;
-using Dalnerix.Optima.Devices.Interfaces;
 
 using Optima.Core.Abstractions;
 using LogHelper = Optima.Common.Logic.Log.LogHelper;

@@ -172,7 +172,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// The signature declaration has to be fetched before the PIN prompt, because for software
         /// certificates it decides which prompt is shown and it travels with the login request.
         /// </summary>
-        private static bool LoginPkoBp(String _endpointAddress, OptimaContext _context, IBnkService _bnkService, CertificateType _signingCertificateType, LoginData _loginData, GetPinDelegate getPinHandler, GetUserSignatureDeclarationAcceptancePinDelegate getUserSignatureDeclarationAcceptancePinHandler, LogFilesSavingMode _saveLogFiles, String _exchangeAndLogFilesFolder)
+        private static bool LoginPkoBp(String _endpointAddress, OptimaContext _context, IBnkService _bnkService, CertificateType _signingCertificateType, BnkService.LoginData _loginData, GetPinDelegate getPinHandler, GetUserSignatureDeclarationAcceptancePinDelegate getUserSignatureDeclarationAcceptancePinHandler, LogFilesSavingMode _saveLogFiles, String _exchangeAndLogFilesFolder)
         {
             BnkServicesBase bnkServicesBase = new BnkServicesBase(_context);
 
@@ -222,7 +222,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// Sends the declaration request with the current logging settings; throws when the request
         /// does not reach the bank.
         /// </summary>
-        private static SignatureStatementDeclarationResponse GetSignatureStatementDeclaration(String _endpointAddress, OptimaContext _context, IBnkService _bnkService, CertificateType _signingCertificateType, SignatureStatementDeclarationType _signatureStatementDeclarationType, LoginData _loginData, BnkServicesBase currBnkServicesBase)
+        private static SignatureStatementDeclarationResponse GetSignatureStatementDeclaration(String _endpointAddress, OptimaContext _context, IBnkService _bnkService, CertificateType _signingCertificateType, SignatureStatementDeclarationType _signatureStatementDeclarationType, BnkService.LoginData _loginData, BnkServicesBase currBnkServicesBase)
         {
             var request = new SignatureStatementDeclarationRequest
             {

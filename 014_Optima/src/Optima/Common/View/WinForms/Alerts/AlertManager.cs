@@ -253,7 +253,7 @@ namespace Optima.Common.View.WinForms.Alerts
 			int height = alertControl.AlertFormList.Sum(alertForm => alertForm.Height);
 			// Pop-up window heights are read through reflection of a member named "AlertWindow",
 			// so this depends on that name in the alert library.
-			int popupHeight = alertControl.HtmlPopupList.Sum(htmlPopup => ((AlertHtmlPopup.AlertHtmlContentWindow)ReflectionHelper.GetProperty(typeof(AlertHtmlPopup), htmlPopup, "AlertWindow")).Height);
+			int popupHeight = alertControl.HtmlPopupList.Sum(htmlPopup => ((AlertHtmlPopup.AlertHtmlContentWindow)ReflectionHelper.GetProperty(htmlPopup, "AlertWindow")).Height);
 
 			// For example, two pop-ups of 100 and 80 give 100 + 80 + 5 = 185.
 			int alertsHeight = height + popupHeight + 5; // Bottom margin

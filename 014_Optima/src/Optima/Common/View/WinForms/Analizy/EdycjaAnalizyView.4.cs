@@ -30,7 +30,7 @@ using Optima.Common.View.WinForms.Helpers;
 using PrezentacjaWynikowAnalizView = Priteno.Common.View.WinForms.Analizy.PrezentacjaWynikowAnalizView;
 namespace Optima.Common.View.WinForms.Analizy
 {
-	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView, IEditView, IProceduralView, IView, System.IDisposable, global::Optima.Common.Logic.IChangeableSessionView, ISessionView, ISavableView, IExtendedInitialableView, IInitialableView, IComplexView, IAfterLoadView, IIdentifiedView, ISupportLogView, IContextualView, ICanTrackSession, IValidatingView, IEditByKeyView
+	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView, IEditView, IProceduralView, IView, System.IDisposable, IChangeableSessionView, ISessionView, ISavableView, IExtendedInitialableView, IInitialableView, IComplexView, IAfterLoadView, IIdentifiedView, ISupportLogView, IContextualView, ICanTrackSession, IValidatingView, IEditByKeyView
 	{
 		private void OnTextVariablesWizardClick(object sender, System.EventArgs e)
 		{
@@ -191,7 +191,7 @@ namespace Optima.Common.View.WinForms.Analizy
 				return contractId;
 			}
 		}
-		public int ParentAnalysisId
+		public int NadAnlId
 		{
 			get
 			{

@@ -146,7 +146,7 @@ namespace Optima.Common.View.WinForms.Common
         {
             // Sets the private field named "modified" inside the WinForms Binding by reflection,
             // so this depends on that internal field name.
-            Helpers.ReflectionHelper.SetField(typeof(Binding), binding, "modified", value);
+            global::Optima.Common.Helpers.ReflectionHelper.SetField(typeof(Binding), binding, "modified", value);
         }
     }
 }

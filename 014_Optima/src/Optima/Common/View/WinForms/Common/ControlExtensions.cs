@@ -277,7 +277,7 @@ namespace Optima.Common.View.WinForms.Common
 
                 if (control.Created)
                 {
-                    control.DataBindings.ForEach<Binding>(binding =>
+                    control.DataBindings.Cast<Binding>().ForEach(binding =>
                     {
                         if (!binding.IsBinding && binding.ControlUpdateMode != ControlUpdateMode.Never)
                         {

@@ -85,7 +85,7 @@ namespace Optima.Common.View.WinForms.Common
                     try
                     {
                         // Mode and key are set before Initialize so it runs against them.
-                        inspector.EditMode = EditMode.View;
+                        inspector.EditMode = EditMode.Preview;
                         // Composite keys are reduced to their Id before being used as ItemKey.
                         object keyAsTypIdId = key;
                         if (keyAsTypIdId is TypAndId)

@@ -13,6 +13,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
 
+using OpAnalysesBIResources = Priteno.Common.View.WinForms.ViewResources.OpAnalysesBIResources;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

@@ -16,6 +16,7 @@ using Optima.Common.View.WinForms.Design.Editors;
 using Optima.Common.View.WinForms.ViewResources;
 using ValidationRulesDesigners;
 
+using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

@@ -339,8 +339,8 @@ namespace Optima.Common.View.WinForms.Components
             if (crmEventsItem == null)
             {
                 crmEventsItem = new OpRibbonButton();
-                crmEventsItem.Caption = ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_CrmEventsBarItem_Caption;
-                crmEventsItem.Description = ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_CrmEventsBarItem_Description;
+                crmEventsItem.Caption = Priteno.Common.View.WinForms.ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_CrmEventsBarItem_Caption;
+                crmEventsItem.Description = Priteno.Common.View.WinForms.ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_CrmEventsBarItem_Description;
                 crmEventsItem.Name = "uxCrmEventsItem";
 
                 crmEventsItem.ItemClick += CrmEventsItem_ItemClick;
@@ -361,8 +361,8 @@ namespace Optima.Common.View.WinForms.Components
             if (eMailsItem == null)
             {
                 eMailsItem = new OpRibbonButton();
-                eMailsItem.Caption = ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_eMail_Caption;
-                eMailsItem.Description = ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_eMail_Description;
+                eMailsItem.Caption = Priteno.Common.View.WinForms.ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_eMail_Caption;
+                eMailsItem.Description = Priteno.Common.View.WinForms.ViewResources.OpCustomerRelatedItemsResources.OpCrmItems_eMail_Description;
                 eMailsItem.Name = "uxEMailsItem";
 
                 eMailsItem.ItemClick += eMailsItem_ItemClick;

@@ -13,6 +13,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Filters;
 using FilterChangedEventArgs = Optima.Common.View.Filters.FilterChangedEventArgs;
 
+using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms.Components
 {
     /// <summary>

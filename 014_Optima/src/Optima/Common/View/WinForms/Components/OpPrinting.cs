@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using Optima.Common.Helpers;
 using Optima.Common.Logic;
+using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Mail;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.Logic.Wydruki.EMail;

@@ -1,3 +1,4 @@
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using Optima.Common.View.WinForms.Forms;

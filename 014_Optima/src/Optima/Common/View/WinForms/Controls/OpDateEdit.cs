@@ -69,7 +69,7 @@ namespace Optima.Common.View.WinForms.Controls
             else
                 fOldEditValue = fEditValue = this.Properties.NullDate;
 
-            new Infrastructure.PasteNativeWindow(this);
+            new Priteno.Common.View.WinForms.Controls.PasteNativeWindow(this);
         }
         #endregion
         #region base edit override

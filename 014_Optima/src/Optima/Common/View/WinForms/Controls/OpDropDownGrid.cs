@@ -950,7 +950,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 		protected override void ScrollEditValue(int delta)
 		{
-			Properties.JaMFiCeSDAR();
+			Properties.AssureDataSourceInitialized();
 			base.ScrollEditValue(delta);
 		}
 

@@ -33,6 +33,7 @@ using OpDropDownUnreparentable = Priteno.Common.View.WinForms.Design.Controls.Op
 using OpLabelUnreparentable = Priteno.Common.View.WinForms.Design.Controls.OpLabelUnreparentable;
 using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 using FilterChangedEventArgs = Optima.Common.View.Filters.FilterChangedEventArgs;
+using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
@@ -533,7 +534,7 @@ namespace Optima.Common.View.WinForms.Controls
 
                     if (value)
                     {
-                        base.Text = ViewResources.OpFilterPanelResources.FilterIsActive;
+                        base.Text = Priteno.Common.View.WinForms.ViewResources.OpFilterPanelResources.FilterIsActive;
                     }
                     else
                     {
@@ -543,7 +544,7 @@ namespace Optima.Common.View.WinForms.Controls
                         }
                         else
                         {
-                            base.Text = ViewResources.OpFilterPanelResources.FilterIsNotActive;
+                            base.Text = Priteno.Common.View.WinForms.ViewResources.OpFilterPanelResources.FilterIsNotActive;
                         }
                     }
                 }
@@ -1035,8 +1036,8 @@ namespace Optima.Common.View.WinForms.Controls
             if (Button != null)
             {
                 string info = isCollapsedInfo
-                                    ? ViewResources.OpFilterPanelResources.ExpandSpur
-                                    : ViewResources.OpFilterPanelResources.CollapseSpur;
+                                    ? Priteno.Common.View.WinForms.ViewResources.OpFilterPanelResources.ExpandSpur
+                                    : Priteno.Common.View.WinForms.ViewResources.OpFilterPanelResources.CollapseSpur;
                 Button.ToolTip = info;
                 // The hint becomes the caption only when the filter is inactive and the panel can
                 // collapse.
@@ -1377,8 +1378,8 @@ namespace Optima.Common.View.WinForms.Controls
         {
             // The customization text shows whether the filter is active.
             return isActive
-                       ? ViewResources.OpFilterPanelResources.FilterIsActive
-                       : ViewResources.OpFilterPanelResources.FilterIsNotActive;
+                       ? Priteno.Common.View.WinForms.ViewResources.OpFilterPanelResources.FilterIsActive
+                       : Priteno.Common.View.WinForms.ViewResources.OpFilterPanelResources.FilterIsNotActive;
         }
 
         private void CollapseListControlDown()

@@ -29,6 +29,8 @@ using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.I
 using OpSkinGroupObjectPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpSkinGroupObjectPainter;
 using OpWindowsXPGroupObjectPainter = Priteno.Common.View.WinForms.Controls.Infrastructure.OpWindowsXPGroupObjectPainter;
 using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
+using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
@@ -2317,7 +2319,7 @@ namespace Optima.Common.View.WinForms.Controls
             // before drawing resumes.
             var isFlowLayoutPanelParent = value != Visible
                 && Parent != null
-                && Optima.Common.Helpers.CollectionExtensions.Find<Control>(Parent.Controls, c => c is OpGroup group && group.EnlargeToMaximumPossibleSizeEnabled) != null;
+                && Optima.Common.Helpers.SequenceExtensions.Find<Control>(Parent.Controls, c => c is OpGroup group && group.EnlargeToMaximumPossibleSizeEnabled) != null;
             if (isFlowLayoutPanelParent && Parent != null && !drawingSuspender.IsSuspended(Parent))
             {
                 drawingSuspender.Suspend(Parent, false);

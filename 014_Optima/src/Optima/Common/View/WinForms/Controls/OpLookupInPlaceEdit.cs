@@ -51,11 +51,11 @@ namespace Optima.Common.View.WinForms.Controls
 
 			// Typed text is resolved through the lookup unless the passed value is used as is. A
 			// code that is not found, or is inactive, marks the editor invalid.
-			if (e.Value is string && !Properties.IsUsePassedValue())
+			if (e.Value is string && !Properties.GetAcceptNonExistingValues())
 			{
 				LookupInPlaceValue value = new LookupInPlaceValue(e.Value.ToString());
-				Properties.LocateEditValue(value);
-				Properties.AssignValue(value);
+				Properties.ApplyLookupValue(value);
+				Properties.ApplyValueToLookup(value);
 				m_IsValid = value.Valid && !value.Inactive;
 				result = value.ConvertedValue;
 			}
@@ -82,13 +82,13 @@ namespace Optima.Common.View.WinForms.Controls
 				)
 			{
 				e.Handled = true;
-				if (Properties.CanPerformLookup) Properties.PerformLookup();
+				if (Properties.CanPerformLookup) Properties.PerformLookupFromOwner();
 			}
 			// Tab and Shift+Tab are never overridden, so focus still moves. The override lasts
 			// only for the base call.
-			Properties.SetOverriddenKeys(e.KeyData != Keys.Tab && e.KeyData != (Keys.Shift | Keys.Tab) ? e.KeyData : Keys.None);
+			Properties.SetLookupKeyCode(e.KeyData != Keys.Tab && e.KeyData != (Keys.Shift | Keys.Tab) ? e.KeyData : Keys.None);
 			base.OnEditorKeyDown(e);
-			Properties.SetOverriddenKeys(Keys.None);
+			Properties.SetLookupKeyCode(Keys.None);
 		}
 	}
 }

@@ -32,9 +32,9 @@ using CDNBase;
 using Optima.Common.Logic.Asp;
 
 using IInnerControlHost = InnerControls.IInnerControlHost;
-using OpPopupButton = Priteno.Common.View.WinForms.Controls.OpPopupButton;
 using OpPopupContainer = Priteno.Common.View.WinForms.Controls.OpPopupContainer;
 using HaMagFilePickerResources = Priteno.Common.View.WinForms.ViewResources.HaMagFilePickerResources;
+using OpPopupButton = Priteno.Common.View.WinForms.Controls.OpPopupButton;
 namespace Optima.Common.View.WinForms.Controls
 {
     [ToolboxItem(true)]
@@ -2151,7 +2151,7 @@ namespace Optima.Common.View.WinForms.Controls
         {
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpMultiSourceFilePicker));
             this.uxOpenButton = new Optima.Common.View.WinForms.Controls.OpButton();
-            this.uxFilePath = new Optima.Common.View.WinForms.Controls.OpPopupButton();
+            this.uxFilePath = new Priteno.Common.View.WinForms.Controls.OpPopupButton();
             this.uxFileStorageGroup = new Optima.Common.View.WinForms.Controls.OpRadioGroup();
             this.uxLocalDisk = new Optima.Common.View.WinForms.Controls.OpRadioGroupItem();
             this.uxIBard24 = new Optima.Common.View.WinForms.Controls.OpRadioGroupItem();

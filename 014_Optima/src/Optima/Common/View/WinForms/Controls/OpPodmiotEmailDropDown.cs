@@ -1,3 +1,4 @@
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

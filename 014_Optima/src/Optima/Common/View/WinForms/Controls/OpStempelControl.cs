@@ -1,3 +1,4 @@
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using OpStempelControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpStempelControlDesigner;
 namespace Optima.Common.View.WinForms.Controls {
   using System;

@@ -114,7 +114,7 @@ namespace Optima.Common.View.WinForms.Controls
             // This matches the DefaultValue attribute on PersistenceMode, so the designer
             // serializes the mode only when it is changed.
             this.PersistenceMode = ControlSettingPersistenceMode.Never;
-            new Optima.Common.View.WinForms.Controls.Infrastructure.PasteNativeWindow(this);
+            new Priteno.Common.View.WinForms.Controls.PasteNativeWindow(this);
         }
         
         /// <summary>

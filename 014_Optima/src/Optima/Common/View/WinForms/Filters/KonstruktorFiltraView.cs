@@ -26,6 +26,8 @@ using System.Data.Common;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using FilterChangedEventArgs = DevExpress.XtraEditors.FilterChangedEventArgs;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 
 namespace Optima.Common.View.WinForms.Filters
 {

@@ -302,20 +302,20 @@ namespace Optima.Common.View.WinForms.Filters
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ListaFiltrowView));
-            this.uxBrowseQueue = new Controls.OpListGrid();
-            this.uxBrowseQueue_GridView = new Controls.GridViews.OpGridListView();
-            this.uxBrowseQueue_Nazwa = new Controls.OpGridColumn();
-            this.uxBrowseQueue_Typ = new Controls.OpGridColumn();
-            this.uxBrowseQueue_Stanowisko = new Controls.OpGridColumn();
-            this.uxBrowseQueue_Domyslny = new Controls.OpGridColumn();
-            this.opCheckBoxRepositoryItem1 = new Controls.Infrastructure.OpCheckBoxRepositoryItem();
-            this.uxChange = new Controls.OpButton();
-            this.uxDelete = new Controls.OpButton();
-            this.uxRibbonPageGroup = new Controls.Ribbon.OpRibbonPageGroup();
+            this.uxBrowseQueue = new WinForms.Controls.OpListGrid();
+            this.uxBrowseQueue_GridView = new WinForms.Controls.GridViews.OpGridListView();
+            this.uxBrowseQueue_Nazwa = new WinForms.Controls.OpGridColumn();
+            this.uxBrowseQueue_Typ = new WinForms.Controls.OpGridColumn();
+            this.uxBrowseQueue_Stanowisko = new WinForms.Controls.OpGridColumn();
+            this.uxBrowseQueue_Domyslny = new WinForms.Controls.OpGridColumn();
+            this.opCheckBoxRepositoryItem1 = new WinForms.Controls.Infrastructure.OpCheckBoxRepositoryItem();
+            this.uxChange = new WinForms.Controls.OpButton();
+            this.uxDelete = new WinForms.Controls.OpButton();
+            this.uxRibbonPageGroup = new WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.uxRibbonImageList = new Components.OpImageListFromGlobalResource();
-            this.uxInsert = new Controls.OpButton();
-            this.uxCloseButton = new Controls.OpButton();
-            this.uxSelectButton = new Controls.OpButton();
+            this.uxInsert = new WinForms.Controls.OpButton();
+            this.uxCloseButton = new WinForms.Controls.OpButton();
+            this.uxSelectButton = new WinForms.Controls.OpButton();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();
@@ -501,14 +501,14 @@ namespace Optima.Common.View.WinForms.Filters
 
         private System.ComponentModel.IContainer components;
         private OpListGrid uxBrowseQueue;
-        private Controls.GridViews.OpGridListView uxBrowseQueue_GridView;
+        private WinForms.Controls.GridViews.OpGridListView uxBrowseQueue_GridView;
         private OpGridColumn uxBrowseQueue_Nazwa;
         private OpGridColumn uxBrowseQueue_Typ;
         private OpGridColumn uxBrowseQueue_Stanowisko;
         private OpButton uxChange;
         private OpButton uxDelete;
         private OpGridColumn uxBrowseQueue_Domyslny;
-        private Controls.Ribbon.OpRibbonPageGroup uxRibbonPageGroup;
+        private WinForms.Controls.Ribbon.OpRibbonPageGroup uxRibbonPageGroup;
         private Components.OpImageListFromGlobalResource uxRibbonImageList;
         private OpButton uxInsert;
         protected OpButton uxCloseButton;

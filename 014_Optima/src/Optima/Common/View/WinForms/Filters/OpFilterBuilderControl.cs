@@ -42,8 +42,8 @@ namespace Optima.Common.View.WinForms.Filters
             InitializeComponent();
 
             #region uxMultiColumnDropDown
-            OpMultiColumnDropDownColumnInfo firstColumnInfo = new OpMultiColumnDropDownColumnInfo("Name", 50, Resources.OpFilterBuilder_FirstColumnName);
-            OpMultiColumnDropDownColumnInfo secondColumnInfo = new OpMultiColumnDropDownColumnInfo("Description", 100, Resources.OpFilterBuilder_SecondColumnName);
+            OpMultiColumnDropDownColumnInfo firstColumnInfo = new OpMultiColumnDropDownColumnInfo("Name", 50, WinForms.Properties.Resources.OpFilterBuilder_FirstColumnName);
+            OpMultiColumnDropDownColumnInfo secondColumnInfo = new OpMultiColumnDropDownColumnInfo("Description", 100, WinForms.Properties.Resources.OpFilterBuilder_SecondColumnName);
             this.uxMultiColumnDropDown = new OpMultiColumnDropDown();
             this.uxMultiColumnDropDown.Properties.Columns.Add(firstColumnInfo);
             this.uxMultiColumnDropDown.Properties.Columns.Add(secondColumnInfo);
@@ -98,7 +98,7 @@ namespace Optima.Common.View.WinForms.Filters
                     if (column.Type.NotNullType == typeof(DateTime))
                     {
                         //Użyj specjalizowanego repository item dla dat
-                        itemRepository = new Controls.Infrastructure.OpDateEditRepositoryItem();
+                        itemRepository = new WinForms.Controls.Infrastructure.OpDateEditRepositoryItem();
                     }
                         
                     else if (column.Type.NotNullType == typeof(string))
@@ -213,7 +213,7 @@ namespace Optima.Common.View.WinForms.Filters
 
                 EditorButton myButton = new EditorButton();
                 myButton.Kind = ButtonPredefines.Ellipsis;
-                myButton.ToolTip = Resources.OpFilterBuilder_AdvancedOption; ;
+                myButton.ToolTip = WinForms.Properties.Resources.OpFilterBuilder_AdvancedOption; ;
                 // The tag identifies this button in Btn_ButtonClick; other buttons on the same
                 // editor are ignored there.
                 myButton.Tag = "uxAdvancedButton";

@@ -126,7 +126,7 @@ namespace Optima.Common.View.WinForms.Filters
             {
                 this.filter = value;
                 // The dialog title includes the filter name, so the value must not be null.
-                this.Text = string.Format( Resources.UstalParametryFiltraView_Ustawienie_parametrow_filtra_0, this.filter.Name );
+                this.Text = string.Format( WinForms.Properties.Resources.UstalParametryFiltraView_Ustawienie_parametrow_filtra_0, this.filter.Name );
             }
         }
 
@@ -915,7 +915,7 @@ namespace Optima.Common.View.WinForms.Filters
             {
                 using (var op = new OpenFileDialog())
                 {
-                    op.Title = Resources.Wybierz_plik;
+                    op.Title = WinForms.Properties.Resources.Wybierz_plik;
                     op.Filter = _param.FileDirFilters;
                     // Existence of the chosen file is enforced only in File mode.
                     op.CheckFileExists = _param.FileDirDialogMode == DynamicParameterFileDirDialogMode.File;

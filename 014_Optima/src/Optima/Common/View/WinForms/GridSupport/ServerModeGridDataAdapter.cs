@@ -91,7 +91,7 @@ namespace Optima.Common.View.WinForms.GridSupport {
 
             if (detailCache != null) {
                 DataRow row = pageCache.LoadRowByKey(key);
-                detailCache.Remove(row);
+                detailCache.ClearDetailsInCache(row);
             }
        }
 
@@ -160,7 +160,7 @@ namespace Optima.Common.View.WinForms.GridSupport {
         }
 
         public List<ListSourceGroupInfo> GetGroupInfo(ListSourceGroupInfo parentGroup) {
-            return pageCache.GetGroupInfo(parentGroup);
+            return pageCache.GetOuterGroups(parentGroup);
         }
 
         /// <summary>

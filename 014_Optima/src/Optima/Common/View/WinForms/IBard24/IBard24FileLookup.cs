@@ -23,9 +23,9 @@ namespace Optima.Common.View.WinForms.IBard24
         /// <param name="fileViewer">Wskazuje, czy będzie prezentowany podgląd plików, czy odpowiednio tylko katalogów</param>
         public string GetSelectedPath(IOpForm parentForm, bool fileViewer)
         {
-            // fileViewer true maps to SelectFile and false to SelectFolder; neither case passes a
+            // fileViewer true maps to OpenFile and false to ChooseDirectory; neither case passes a
             // default file name.
-            return GetSelectedPath(parentForm, string.Empty, fileViewer ? FilePickerMode.SelectFile : FilePickerMode.SelectFolder);
+            return GetSelectedPath(parentForm, string.Empty, fileViewer ? FilePickerMode.OpenFile : FilePickerMode.ChooseDirectory);
         }
 
         /// <summary>

@@ -128,7 +128,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
 
     public void OnEditItem(EditCause cause, object item)
     {
-      PerformEdit(cause, EditMode.View, item);
+      PerformEdit(cause, EditMode.Preview, item);
     }
 
     public void OnPreviewItem(EditCause cause, object item)
@@ -405,7 +405,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
     {
       // Stepping always starts from an open edit form, so a serial edit is forced into Form mode
       // regardless of the delegate.
-      return cause == EditCause.SerialEdit || getEditModeDelegate == null
+      return cause == EditCause.EditSerial || getEditModeDelegate == null
         ? ListEditMode.Form
         : getEditModeDelegate(cause);
     }
@@ -447,7 +447,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
           {
             // A serial edit keeps its args after returning. PerformEditSerial reads them to decide
             // parent reactivation and clears them itself.
-            if (cause != EditCause.SerialEdit)
+            if (cause != EditCause.EditSerial)
             {
               currentItemEditingEventArgs = default(TItemEditingEventArgs);
             }
@@ -489,7 +489,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
             form?.Dispose();
           }
 
-          if (cause != EditCause.SerialEdit)
+          if (cause != EditCause.EditSerial)
           {
             currentItemEditingEventArgs = default(TItemEditingEventArgs);
           }
@@ -538,7 +538,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
       {
         form.EditMode = mode;
       }
-      SubscribeForEditSerialSupport(form, args.EditCause == EditCause.SerialEdit);
+      SubscribeForEditSerialSupport(form, args.EditCause == EditCause.EditSerial);
 
       OnFormStartEditing(form, mode, false);
 
@@ -639,7 +639,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
       try
       {
         editFormActiveControlInfo = f.ActiveControlInfo;
-        View.OnEditItem(EditCause.SerialEdit, item);
+        View.OnEditItem(EditCause.EditSerial, item);
         // Reactivation is allowed only if the next edit did not take over with a form, because it
         // was cancelled or ran in place. If no args were recorded, for example CanEdit was false,
         // it stays off.

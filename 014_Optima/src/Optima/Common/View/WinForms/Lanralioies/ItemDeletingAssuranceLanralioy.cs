@@ -50,20 +50,20 @@ namespace Optima.Common.View.WinForms.Lanralioies
             public object[] GetItemsToDelete(IListControl listControl, out bool log, bool askUser)
             {
                 var items = listControl.GetSelectedItems(true);
-                DeleteManyItems deleteManyItems = DeleteManyItems.DisableToSerialMode;
+                DeleteManyItems deleteManyItems = DeleteManyItems.WhenNotBlocked;
                 if (allowDeleteManyItems != null)
                 {
                     deleteManyItems = allowDeleteManyItems();
                 }
 
-                if (deleteManyItems != DeleteManyItems.Disable &&
+                if (deleteManyItems != DeleteManyItems.Never &&
                     items != null && items.Length > 0)
                 {
                     log = true;
 
-                    // Only DisableToSerialMode checks the operator block. When blocked, no
+                    // Only WhenNotBlocked checks the operator block. When blocked, no
                     // fallback to the current record is tried.
-                    if (deleteManyItems == DeleteManyItems.DisableToSerialMode && GetIsSeryjneUsuwanieBlokowane())
+                    if (deleteManyItems == DeleteManyItems.WhenNotBlocked && GetIsSeryjneUsuwanieBlokowane())
                     {
                         OnManyItemsDeletionBlocked();
                     }

@@ -7,6 +7,7 @@ using Optima.Common.View.Login;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.ViewResources;
 using SmartAssembly.Attributes;
+using KeyManagerLoginViewResources = Priteno.Common.View.WinForms.ViewResources.KeyManagerLoginViewResources;
 
 namespace Optima.Common.View.WinForms.Login
 {

@@ -12,6 +12,7 @@ using Optima.Common.View.Login;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.Messages;
 using SmartAssembly.Attributes;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 
 namespace Optima.Common.View.WinForms.Login
 {
@@ -480,7 +481,7 @@ namespace Optima.Common.View.WinForms.Login
                 uxMedium.Text = "";
                 uxMedium.Appearance.BackColor= System.Drawing.Color.Green;
 
-                uxStrong.Text = Optima.Common.View.WinForms.Properties.Resources.ZmienHasloView_mocne;
+                uxStrong.Text = Priteno.Common.View.WinForms.Properties.Resources.ZmienHasloView_mocne;
                 uxStrong.Appearance.BackColor = System.Drawing.Color.Green;
             }
             else
@@ -492,7 +493,7 @@ namespace Optima.Common.View.WinForms.Login
                     uxWeak.Text = "";
                     uxWeak.Appearance.BackColor = System.Drawing.Color.Yellow;
 
-                    uxMedium.Text = Optima.Common.View.WinForms.Properties.Resources.ZmienHasloView_srednie;
+                    uxMedium.Text = Priteno.Common.View.WinForms.Properties.Resources.ZmienHasloView_srednie;
                     uxMedium.Appearance.BackColor = System.Drawing.Color.Yellow;
 
                     uxStrong.Text ="";
@@ -500,7 +501,7 @@ namespace Optima.Common.View.WinForms.Login
                 }
                 else
                 {
-                    uxWeak.Text = Optima.Common.View.WinForms.Properties.Resources.ZmienHasloView_slabe;
+                    uxWeak.Text = Priteno.Common.View.WinForms.Properties.Resources.ZmienHasloView_slabe;
                     uxWeak.Appearance.BackColor = System.Drawing.Color.Red;
 
                     uxMedium.Text = "";
@@ -537,7 +538,7 @@ namespace Optima.Common.View.WinForms.Login
                 if (string.IsNullOrEmpty(uxNowe_haslo.Text))
                 {
                     uxNowe_haslo.Focus();
-                    _presenter.Context.MessageShower.ShowMessage(MessageType.Error, Optima.Common.View.WinForms.Properties.Resources.ZmienHasloView_Administrator_zabronil_uzywania_pustych_hasel);
+                    _presenter.Context.MessageShower.ShowMessage(MessageType.Error, Priteno.Common.View.WinForms.Properties.Resources.ZmienHasloView_Administrator_zabronil_uzywania_pustych_hasel);
                     return false;
                 }
                 
@@ -667,7 +668,7 @@ namespace Optima.Common.View.WinForms.Login
             {
                 if (_procGuardianValue > 0)
                 {
-                    reason = Optima.Common.View.WinForms.Properties.Resources.ZmienHasloView_Administrator_zabronil_uzywania_pustych_hasel;
+                    reason = Priteno.Common.View.WinForms.Properties.Resources.ZmienHasloView_Administrator_zabronil_uzywania_pustych_hasel;
                     return false;
                 }
             }

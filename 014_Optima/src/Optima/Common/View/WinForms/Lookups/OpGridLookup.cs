@@ -658,7 +658,7 @@ namespace Optima.Common.View.WinForms.Lookups
         private void ValueEditor_ItemAccepted(object sender, DropDownGridItemAcceptedEventArgs e)
         {
             // Acceptance caused by form validation skips the presenter's pre-accept step.
-            if (e.Cause != DropDownGridItemAcceptationCause.FormValidation)
+            if (e.Cause != DropDownGridItemAcceptationCause.Validation)
                 GridLookupPresenter.BeforeAcceptGridItem();
 
             var keyValue = DropDownEditor.EditValue as int?;
@@ -1096,7 +1096,7 @@ namespace Optima.Common.View.WinForms.Lookups
             get
             {
                 // In design mode the display value is always empty and assignments are ignored.
-                if (!Optima.Common.View.WinForms.Constants.DesignModeCheck.DesignMode)
+                if (!Optima.Common.View.WinForms.DesignModeCheck.DesignMode)
                 {
                     if (DropDownEditor != null)
                     {
@@ -1116,7 +1116,7 @@ namespace Optima.Common.View.WinForms.Lookups
             }
             set
             {
-                if (!Optima.Common.View.WinForms.Constants.DesignModeCheck.DesignMode)
+                if (!Optima.Common.View.WinForms.DesignModeCheck.DesignMode)
                 {
                     // Acts only when the text or the key actually differs, which avoids
                     // re-resolving a value already shown.

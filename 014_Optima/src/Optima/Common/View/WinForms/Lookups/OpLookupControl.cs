@@ -27,6 +27,7 @@ using Optima.Common.View.WinForms.Design.Designers;
 using LookupEventArgs = Priteno.Common.View.WinForms.Lookups.LookupEventArgs;
 using RefreshFilteringEventArgs = Priteno.Common.View.WinForms.Controls.RefreshFilteringEventArgs;
 using GetDescriptionDelegate = Optima.Common.View.Lookups.GetDescriptionDelegate;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Lookups
 {
     /// <summary>
@@ -2634,10 +2635,10 @@ namespace Optima.Common.View.WinForms.Lookups
             uxLookupButton.Margin = new Padding(3, 0, 3, 3);
             uxLookupButton.Name = "uxLookupButton";
             uxLookupButton.Size = new Size(100, 22);
-            uxStatusMessageProvider.SetStatusMessage(uxLookupButton, Resources.OpLookupControl_Wybor_z_listy);
+            uxStatusMessageProvider.SetStatusMessage(uxLookupButton, Properties.Resources.OpLookupControl_Wybor_z_listy);
             uxLookupButton.TabIndex = 0;
             uxLookupButton.Text = "Lookup";
-            uxLookupButton.ToolTip = Resources.OpLookupControl_Wybor_z_listy;
+            uxLookupButton.ToolTip = Properties.Resources.OpLookupControl_Wybor_z_listy;
             uxLookupButton.ToolTipIconType = ToolTipIconType.Hand;
             uxFlowLayoutPanel.Controls.Add(uxLookupButton);
             // Index 0 keeps the lookup button first in the panel.
@@ -2649,7 +2650,7 @@ namespace Optima.Common.View.WinForms.Lookups
         {
             uxFlowLayoutPanel.SuspendLayout();
             uxPreviewButton = new OpInnerButton();
-            uxPreviewButton.ImageSerialized = Resources.Lupa16;
+            uxPreviewButton.ImageSerialized = Properties.Resources.Lupa16;
             // The preview button starts with the enabled and visible state stored before it
             // existed.
             uxPreviewButton.IsAlwaysEnabled = previewButtonEnabled;

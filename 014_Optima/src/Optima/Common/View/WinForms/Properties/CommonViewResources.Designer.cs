@@ -49,5 +49,9 @@ namespace Optima.Common.View.WinForms.ViewResources {
 		internal static string SublistAddInPlace {
 			get { return ResourceManager.GetString("SublistAddInPlace", resourceCulture); }
 		}
+
+		internal static string NowyKluczView_ContactPartnerInfoLabel {
+			get { return ResourceManager.GetString("NowyKluczView_ContactPartnerInfoLabel", resourceCulture); }
+		}
 	}
 }

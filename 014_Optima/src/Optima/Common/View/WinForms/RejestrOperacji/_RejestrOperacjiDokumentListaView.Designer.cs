@@ -34,22 +34,22 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 		private void InitializeComponent()
 		{
 			var resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(RejestrOperacjiDokumentListaView));
-			this.uxRejestrOperacjiDokument = new Common.View.WinForms.Controls.OpListGrid();
-			this.uxRejestrOperacjiDokument_GridView = new Common.View.WinForms.Controls.GridViews.OpGridListView();
-			this.uxDataOperacji = new Common.View.WinForms.Controls.OpGridColumn();
-			this.uxNazwaDokumentu = new Common.View.WinForms.Controls.OpGridColumn();
-			this.uxRodzajOperacji = new Common.View.WinForms.Controls.OpGridColumn();
-			this.uxOperator = new Common.View.WinForms.Controls.OpGridColumn();
-			this.uxOpis = new Common.View.WinForms.Controls.OpGridColumn();
-			this.uxStatusDropDownRepositoryItem = new Common.View.WinForms.Controls.Infrastructure.OpDropDownRepositoryItem();
-			this.uxDataWyslaniaPuescRepositoryItem = new Common.View.WinForms.Controls.Infrastructure.OpDateEditRepositoryItem();
-			this.uxInsert = new Common.View.WinForms.Controls.OpButton();
-			this.uxChange = new Common.View.WinForms.Controls.OpButton();
-			this.uxDelete = new Common.View.WinForms.Controls.OpButton();
-			this.uxTrackingProvider = new Common.View.WinForms.Components.OpChangeTrackingProvider();
-			this.ToDate = new Common.View.WinForms.Controls.Inner.OpInnerToDateEdit();
-			this.FromDate = new Common.View.WinForms.Controls.Inner.OpInnerDateEdit();
-			this.uxImageList = new Common.View.WinForms.Components.OpImageListFromGlobalResource();
+			this.uxRejestrOperacjiDokument = new global::Optima.Common.View.WinForms.Controls.OpListGrid();
+			this.uxRejestrOperacjiDokument_GridView = new global::Optima.Common.View.WinForms.Controls.GridViews.OpGridListView();
+			this.uxDataOperacji = new global::Optima.Common.View.WinForms.Controls.OpGridColumn();
+			this.uxNazwaDokumentu = new global::Optima.Common.View.WinForms.Controls.OpGridColumn();
+			this.uxRodzajOperacji = new global::Optima.Common.View.WinForms.Controls.OpGridColumn();
+			this.uxOperator = new global::Optima.Common.View.WinForms.Controls.OpGridColumn();
+			this.uxOpis = new global::Optima.Common.View.WinForms.Controls.OpGridColumn();
+			this.uxStatusDropDownRepositoryItem = new global::Optima.Common.View.WinForms.Controls.Infrastructure.OpDropDownRepositoryItem();
+			this.uxDataWyslaniaPuescRepositoryItem = new global::Optima.Common.View.WinForms.Controls.Infrastructure.OpDateEditRepositoryItem();
+			this.uxInsert = new global::Optima.Common.View.WinForms.Controls.OpButton();
+			this.uxChange = new global::Optima.Common.View.WinForms.Controls.OpButton();
+			this.uxDelete = new global::Optima.Common.View.WinForms.Controls.OpButton();
+			this.uxTrackingProvider = new global::Optima.Common.View.WinForms.Components.OpChangeTrackingProvider();
+			this.ToDate = new global::Optima.Common.View.WinForms.Controls.Inner.OpInnerToDateEdit();
+			this.FromDate = new global::Optima.Common.View.WinForms.Controls.Inner.OpInnerDateEdit();
+			this.uxImageList = new global::Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource();
 			((System.ComponentModel.ISupportInitialize)(this.uxBarItemDisabler)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();

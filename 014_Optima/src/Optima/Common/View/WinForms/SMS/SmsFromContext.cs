@@ -4,13 +4,13 @@ using Optima.Common.Logic;
 using Optima.Common.View.Presenters.Wydruki;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Messages;
-using OptimaLanguageTranslation;
 using Optima.Common.View.WinForms.ViewResources;
 using FenleTro;
 using CDNBase;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Sms;
 using SmsSending;
+using SmsSender = SmsSending.SmsSender;
 
 namespace Optima.Common.View.WinForms.SMS
 {
@@ -54,7 +54,7 @@ namespace Optima.Common.View.WinForms.SMS
             int? newPodTyp = null)
         {
             OpEditForm form = (OpEditForm)_context.ViewManager.CreateView(ViewId.WysylanieSMS);
-            form.EditMode = EditMode.Create;
+            form.EditMode = EditMode.Add;
 
             ISmsFormExtraData extraData = ((IContainingSmsFormExtraData)form).SmsFormExtraData;
             extraData.AddressTo = telefonNo;
@@ -179,7 +179,7 @@ namespace Optima.Common.View.WinForms.SMS
                     ((OpMultiListForm)_parent).SelectedItemsKeys;
 
                 SmsSender sender = new SmsSender(OptimaContext.Instance);
-                sender.Send(_parent, objects, tekst, smsForm.SmsFormExtraData);
+                sender.SendSms(_parent, objects, tekst, smsForm.SmsFormExtraData);
             }
         }
 

@@ -12,6 +12,7 @@ using Optima.Common.View.Wydruki;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Wydruki.EMail;
 using System.Collections.Generic;
+using Optima.Common.Logic.Wydruki;
 using Optima.Common.Logic.Wydruki.EMail;
 
 namespace Optima.Common.View.WinForms.SMS
@@ -137,9 +138,9 @@ namespace Optima.Common.View.WinForms.SMS
 		/// These are interface members with no backing field. They always return an empty string
 		/// and ignore writes.
 		/// </summary>
-		public string ReservedText1 { get { return ""; } set { } }
-		public string ReservedText2 { get { return ""; } set { } }
-		public string ReservedText3 { get { return ""; } set { } }
+		public string Do { get { return ""; } set { } }
+		public string Dw { get { return ""; } set { } }
+		public string Udw { get { return ""; } set { } }
 
 		public void CheckReadonlyMode()
 		{

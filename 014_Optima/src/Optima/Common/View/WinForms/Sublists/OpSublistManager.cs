@@ -1438,6 +1438,15 @@ protected override void Dispose(bool disposing) {
 protected IComListPresenter Presenter { get { return presenter; } }
 
 /// <summary>
+/// ComplexPresenter.InitSublist attaches the sublist's presenter. ManageCollectionState set before
+/// that (in the designer) is handed on to it, as a later set would be.
+/// </summary>
+public void AttachPresenter(IComListPresenter presenter) {
+  this.presenter = presenter;
+  if (presenter != null) presenter.ManageCollectionState = manageCollectionState;
+}
+
+/// <summary>
 /// Zezwól manipulować item (dodawać, usuwać, edytować, klonować)
 /// </summary>
 protected virtual bool AllowItemManipulation { get { return true; } }

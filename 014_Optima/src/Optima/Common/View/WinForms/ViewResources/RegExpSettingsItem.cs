@@ -1,7 +1,7 @@
 using Optima.Common.View.WinForms.Settings.Customization;
 using System;
 
-namespace Optima.Common.View.WinForms.ViewResources
+namespace Optima.Common.View.WinForms.Settings.Additional
 {
 	/// <summary>
 	/// Pairs a pattern with a name and description and packs all three into a single settings

@@ -12,6 +12,7 @@ using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.Wydruki;
 using Optima.Common.View.Presenters;
+using Optima.Printing.Parameters;
 
 namespace Optima.Common.View.WinForms.Wydruki
 {

@@ -17,7 +17,7 @@ namespace Optima.Common.View.WinForms.Wydruki
     [Procedure(ProcedureId._4204_EdycjaWydruku)]
     public partial class EdycjaWydrukuView : OpEditForm, IEdycjaWydrukuView
     {
-        private View.Wydruki.PrintoutsContextEventArgs printoutContext;
+        private Optima.Common.View.Wydruki.PrintoutsContextEventArgs printoutContext;
 
         /// <summary>
         /// Overwritten with args.ApplicationFilter by the context constructor. The empty default
@@ -166,7 +166,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// </summary>
         /// <param name="context">Kontekst widoku.</param>
         /// <param name="args">Argumenty kontekstu wydruków</param>
-        public EdycjaWydrukuView(ViewContext context, View.Wydruki.PrintoutsContextEventArgs args,
+        public EdycjaWydrukuView(ViewContext context, Optima.Common.View.Wydruki.PrintoutsContextEventArgs args,
             Optima.Common.Logic.Wydruki.IPrintView PrintView) :
             base(context)
         {

@@ -182,7 +182,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             wydrukiTreeList.OdswiezWezel(wezel);
         }
 
-        public void RefreshTree()
+        public void OdswiezDrzewo()
         {
             wydrukiTreeList.LoadTree();
         }

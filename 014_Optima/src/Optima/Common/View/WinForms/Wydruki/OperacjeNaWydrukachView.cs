@@ -165,7 +165,7 @@ namespace Optima.Common.View.WinForms.Wydruki
       get { return uxStandardowe.Checked; }
     }
 
-    public bool UseUserReports
+    public bool Uzytkownika
     {
       get { return uxUzytkownka.Checked; }
     }
@@ -181,7 +181,7 @@ namespace Optima.Common.View.WinForms.Wydruki
       get { return uxCrystal.Checked; }
     }
 
-    public bool IncludeXml
+    public bool UwzgledniajXml
     {
       get { return uxXml.Checked; }
     }

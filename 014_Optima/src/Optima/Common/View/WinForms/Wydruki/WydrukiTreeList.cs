@@ -60,7 +60,6 @@ namespace Optima.Common.View.WinForms.Wydruki
         bool isEditOpen = false;
         // The second guard: the editors whose cancel handler is OnEditorCancelled (isEditOpen has its own handlers)
         bool isEditOpen2 = false;
-        bool isEditOpen2 = false;
 
         DXMenuItem menuNew;
         DXMenuItem menuEdit;

@@ -1692,5 +1692,29 @@ namespace Optima.Common.View.WinForms.iKsg24
     }
 
     #endregion Private Nested Classes
+
+    #region Private Nested Types
+
+    // LoadMode and ScrollDirection: missing from the first commit (the iKsiegowosc24 copy of this view holds
+    // the same two enums under other member names); written from this file's uses, with that copy's values.
+    private enum LoadMode
+    {
+      New = 1,
+      Additional = 2,
+      Refresh = 4
+    }
+
+    private enum ScrollDirection
+    {
+      None = 0,
+      UpArrowKey = 1,
+      DownArrowKey = 2,
+      PageUpKey = 3,
+      PageDownKey = 4,
+      LastItemOnScrollBar = 8,
+      ThreadZoneResize = 9
+    }
+
+    #endregion Private Nested Types
   }
 }

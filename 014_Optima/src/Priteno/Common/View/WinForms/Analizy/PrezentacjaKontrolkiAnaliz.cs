@@ -18,6 +18,8 @@ using Priteno.Common.View.WinForms.Properties;
 using RDPFileLib;
 using Padding = DevExpress.XtraLayout.Utils.Padding;
 
+using Optima.Common.Logic.DynamicParametersLanguage;
+using Optima.Common.View;
 using OpDropDown = Optima.Common.View.WinForms.Controls.OpDropDown;
 using OpRadioGroup = Optima.Common.View.WinForms.Controls.OpRadioGroup;
 using OpRadioGroupItem = Optima.Common.View.WinForms.Controls.OpRadioGroupItem;

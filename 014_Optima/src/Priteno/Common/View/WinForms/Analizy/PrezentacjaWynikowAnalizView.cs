@@ -37,12 +37,17 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
+using Optima.Common.Logic;
+using Optima.Common.Logic.DynamicParametersLanguage;
+using Optima.Common.View;
+using Presenters = Optima.Common.View.Presenters;
 using CallManager = Optima.Common.View.WinForms.CallManager;
 using EdycjaZapytaniaAnalizyTestView = Optima.Common.View.WinForms.Analizy.EdycjaZapytaniaAnalizyTestView;
 using IViewSettings = Optima.Common.View.WinForms.Settings.IViewSettings;
 using LayoutHelper = Optima.Common.View.WinForms.Settings.Common.LayoutHelper;
 using OpChartControl = Optima.Common.View.WinForms.Controls.OpChartControl;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;
+using ParametrPrezentacji = Optima.Common.Logic.Analizy.ParametrPrezentacji;
 namespace Priteno.Common.View.WinForms.Analizy
 {
     #region ViewAttribute
@@ -135,7 +140,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             test = false;
             zapTestowe = null;
             m_PrezentacjaWynikowAnalizPresenter = 
-                new Priteno.Common.View.Presenters.PrezentacjaWynikowAnalizPresenter(this);
+                new Presenters.PrezentacjaWynikowAnalizPresenter(this);
             m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza = analiza;
             m_PrezentacjaWynikowAnalizPresenter.m_ZmienneDynamiczne = zmienneDynamiczne;
             m_PrezentacjaWynikowAnalizPresenter.m_Zaznaczenia = zaznaczenia;
@@ -181,7 +186,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             test = true;
             zapTestowe = zapytanieTestowe;
             m_PrezentacjaWynikowAnalizPresenter = 
-                new Priteno.Common.View.Presenters.PrezentacjaWynikowAnalizPresenter(this);
+                new Presenters.PrezentacjaWynikowAnalizPresenter(this);
             m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza = analiza;
             m_PrezentacjaWynikowAnalizPresenter.m_ZmienneDynamiczne = zmienneDynamiczne;
             m_PrezentacjaWynikowAnalizPresenter.m_Zaznaczenia = zaznaczenia;

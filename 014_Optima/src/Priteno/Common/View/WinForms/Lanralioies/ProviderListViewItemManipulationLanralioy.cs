@@ -1,6 +1,9 @@
 using System;
 using System.Windows.Forms;
 
+using Optima.Common.View;
+using Optima.Common.View.Presenters;
+using Optima.Common.View.WinForms.Lanralioies;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using ItemDeletingAssuranceLanralioy = Optima.Common.View.WinForms.Lanralioies.ItemDeletingAssuranceLanralioy;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;

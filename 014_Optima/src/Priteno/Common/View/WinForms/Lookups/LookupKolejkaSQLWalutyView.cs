@@ -10,6 +10,9 @@ using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Linq;
 
+using Optima.Common;
+using Optima.Common.View;
+using Optima.Common.View.Presenters.Lookups;
 using LookupKolejkaSQLView = Optima.Common.View.WinForms.Lookups.LookupKolejkaSQLView;
 using ViewAttribute = Optima.Common.View.WinForms.ViewAttribute;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;
@@ -51,12 +54,12 @@ namespace Priteno.Common.View.WinForms.Lookups
             _bold = items;
         }
 
-        protected new Priteno.Common.View.Presenters.Lookups.LookupKolejkaSQLWalutyPresenter Presenter
+        protected new Optima.Common.View.Presenters.Lookups.LookupKolejkaSQLWalutyPresenter Presenter
         {
             get { return (LookupKolejkaSQLWalutyPresenter)base.Presenter; }
         }
 
-        protected override Priteno.Common.View.Presenters.Lookups.LookupKolejkaSQLPresenter CreatePresenter()
+        protected override Optima.Common.View.Presenters.Lookups.LookupKolejkaSQLPresenter CreatePresenter()
         {
             return new LookupKolejkaSQLWalutyPresenter(this);
         }

@@ -39,6 +39,7 @@ using CopyAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Even
 using Directon = Optima.Common.View.WinForms.Scheduler.Directon;
 using DrawingSuspender = Optima.Common.View.WinForms.Common.DrawingSuspender;
 using IControlSettings = Optima.Common.View.WinForms.Settings.View.IControlSettings;
+using IManagedByRollableControl = Optima.Common.View.WinForms.Controls.IManagedByRollableControl;
 using IDateControl = Optima.Common.View.WinForms.Controls.IDateControl;
 using IOpInnerSchedulerControlOwner = Optima.Common.View.WinForms.Scheduler.IOpInnerSchedulerControlOwner;
 using IPersistDefaultSettings = Optima.Common.View.WinForms.Settings.View.IPersistDefaultSettings;

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace Optima.Common.View.WinForms.Common.Converters
 {
@@ -6,6 +7,17 @@ namespace Optima.Common.View.WinForms.Common.Converters
     {
         readonly Func<DateTime> partProvider;
         readonly DateTimePartType part;
+
+        /// <summary>
+        /// Only the control-to-object direction is converted: the control's value is merged with
+        /// the part of the object's current value that the control does not edit.
+        /// </summary>
+        public DateTimePartConverter(Binding binding, Func<DateTime> partProvider, DateTimePartType part)
+            : base(binding, dt => Change(dt, partProvider, part), null)
+        {
+            this.partProvider = partProvider;
+            this.part = part;
+        }
 
         static DateTime Change(DateTime dt, Func<DateTime> partProvider, DateTimePartType part)
         {

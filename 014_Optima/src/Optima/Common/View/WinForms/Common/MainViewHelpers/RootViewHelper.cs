@@ -113,7 +113,7 @@ namespace Optima.Common.View.WinForms.Common.MainViewHelpers
             {
                 MakeToolFloating(dialog);
             }
-            if (dialog.CanCustomize())
+            if (dialog.CanCustomizeNow)
             {
                 DWM.RemoveFromAeroGlass(dialog);
             }

@@ -177,7 +177,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews {
         /// initialization completes with the summary in place.
         /// </summary>
         public override void EndInit() {
-            if (!this.DesignModeCheck.DesignMode && OptionsView.ShowFooter && OptionsView.OverrideFirstSummary) {
+            if (!Optima.Common.View.WinForms.DesignModeCheck.DesignMode && OptionsView.ShowFooter && OptionsView.OverrideFirstSummary) {
                 // Every column must be an OpGridColumn, because the foreach cast throws
                 // InvalidCastException on any other column type.
                 foreach (OpGridColumn c in this.Columns) {

@@ -345,8 +345,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         [Browsable(false)]
         public string GridLayout
         {
-            get { return behaviorHandler.GetLayout(); }
-            set { behaviorHandler.SetLayout(value); }
+            get { return behaviorHandler.GetGridLayoutFromView(); }
+            set { behaviorHandler.SetGridLayout(value); }
         }
 
         GridViewController IGridViewFacade.Handler
@@ -617,7 +617,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         public bool NeedsRefreshOnResume
         {
-            get { return behaviorHandler.GetPendingUpdates().HasPendingChanges(); }
+            get { return behaviorHandler.GetPendingUpdates().IsActive; }
         }
 
         #endregion

@@ -537,14 +537,14 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                 // Removing a handle clears an exception. In inverted mode that makes the row
                 // selected again, so the reported change type follows the mode rather than the
                 // branch taken.
-                changeType = invertedSelectionMode ? ListControlMultiSelectionChangeType.SelectAll : ListControlMultiSelectionChangeType.UnselectAll;
+                changeType = invertedSelectionMode ? ListControlMultiSelectionChangeType.SelectAll : ListControlMultiSelectionChangeType.ClearAll;
             }
             else
             {
                 SetRowSelected(CurrentRow, false, false);
                 // Mirrors the branch above: the change type for this row depends on
                 // invertedSelectionMode.
-                changeType = invertedSelectionMode ? ListControlMultiSelectionChangeType.UnselectAll : ListControlMultiSelectionChangeType.SelectAll;
+                changeType = invertedSelectionMode ? ListControlMultiSelectionChangeType.ClearAll : ListControlMultiSelectionChangeType.SelectAll;
             }
 
             RaiseMultiSelectionChanged(new ListControlMultiSelectionChangedEventArgs(changeType, CurrentRow));
@@ -638,7 +638,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                     }
                     else
                     {
-                        behaviorHandler.GetPendingUpdates().UXDap5yVDS4(true);
+                        behaviorHandler.GetPendingUpdates().IsSelected = true;
                     }
                 }
 

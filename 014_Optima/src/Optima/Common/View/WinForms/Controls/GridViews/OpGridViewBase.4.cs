@@ -547,7 +547,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         protected override void RaiseRowUpdated(DevExpress.XtraGrid.Views.Base.RowObjectEventArgs e)
         {
             // The provider cache is cleared before base, so RowUpdated handlers read fresh data.
-            GetDataProvider().ClearCache();
+            GetUnboundListDataHandler().ClearCache();
             base.RaiseRowUpdated(e);
         }
 

@@ -173,7 +173,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 							string value;
 							if (flag)
 							{
-								value = (this.GetUnboundValueAccessor().GetCellValue(text, row) as string);
+								value = (this.GetUnboundListDataHandler().GetCellValue(text, row) as string);
 							}
 							else
 							{
@@ -757,7 +757,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 				try
 				{
 					bool flag = false;
-					if (changeSelection && !this.IsUpdating())
+					if (changeSelection && !this.FilterRowVisible)
 					{
 						flag = true;
 						this.RaiseSelectionChanging(true);
@@ -857,6 +857,29 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 			}
 			opDropDown.Properties.DataSource = array;
 			opDropDown.Properties.ShowEmptyItem = !array.Any(new Func<object, bool>(OpGridViewBase.ColumnDelegateCache.IsNullOrEmptyValue ?? (OpGridViewBase.ColumnDelegateCache.IsNullOrEmptyValue = new Func<object, bool>(OpGridViewBase.ColumnDelegateCache.Instance.IsBlankValue))));
+		}
+
+		// The sort menu item's context: the column grouped at the clicked group row's level.
+		private sealed class ColumnSortMenuContext
+		{
+			public GridColumn Column;
+
+			public void UngroupColumn(object sender, EventArgs e)
+			{
+				Column.GroupIndex = -1;
+			}
+		}
+
+		// The filter popup's cached blank-value test.
+		private sealed class ColumnDelegateCache
+		{
+			public static readonly ColumnDelegateCache Instance = new ColumnDelegateCache();
+			public static Func<object, bool> IsNullOrEmptyValue;
+
+			public bool IsBlankValue(object value)
+			{
+				return value == null || value is DBNull || (value is string text && text.Length == 0);
+			}
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews {
 			public GridHitInfo HitInfo => hitInfo;
 
 			public object CellValue => cellValue;
-			public string CellDisplayText => XsFxRuSans4;
+			public string CellDisplayText => cellDisplayText;
 			/// <summary>
 			/// Cursor and UseCustomCursor are separate fields, so setting Cursor leaves
 			/// UseCustomCursor unchanged.

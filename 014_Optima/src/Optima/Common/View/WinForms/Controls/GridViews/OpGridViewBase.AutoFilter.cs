@@ -274,7 +274,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 				return;
 			}
 
-			EventHandler<ListRowStyleEventArgs> handler = (EventHandler<ListRowStyleEventArgs>)Events[rowStyleEventKey];
+			EventHandler<ListRowStyleEventArgs> handler = (EventHandler<ListRowStyleEventArgs>)Events[EventRowStyle];
 			if (handler != null)
 			{
 				handler(this, e);
@@ -296,11 +296,11 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		/// <param name="e">argumenty</param>
 		protected override void RaiseLayoutUpgrade(DevExpress.Utils.LayoutUpgradeEventArgs e)
 		{
-			// The base upgrade runs only when the behavior handler did not synchronize. Provider
-			// data source notifications are suppressed first.
-			if (!behaviorHandler.SynchronizeDataController())
+			// The base upgrade runs only while the behavior handler is not restoring a layout. The
+			// column visible indexes are restored first.
+			if (!behaviorHandler.IsRestoringLayout())
 			{
-				behaviorHandler.PreventProviderDataSourceChangedNotification();
+				behaviorHandler.RestoreColumnVisibleIndexes();
 				base.RaiseLayoutUpgrade(e);
 			}
 		}
@@ -366,12 +366,12 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 			{
 				if (hitTest == GridHitTest.FooterCell)
 				{
-					behaviorHandler.AddCutEditMenuItem(menu, column, false);
+					behaviorHandler.UpdateSummaryMenuItems(menu, column, false);
 					this.AddCopySummaryMenuItem(e, menu);
 				}
 				else if (hitTest == GridHitTest.GroupFooter)
 				{
-					behaviorHandler.AddCutEditMenuItem(menu, column, true);
+					behaviorHandler.UpdateSummaryMenuItems(menu, column, true);
 					AddSummaryMenuItems(e, menu);
 				}
 				else if ((hitTest == GridHitTest.RowCell || hitTest == GridHitTest.Row) && !this.IsFilterRow(e.HitInfo.RowHandle))
@@ -458,7 +458,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		protected override void SynchronizeDataController()
 		{
 			// Without a behavior handler the base synchronization always runs.
-			if (behaviorHandler == null || !behaviorHandler.SynchronizeDataController())
+			if (behaviorHandler == null || !behaviorHandler.IsRestoringLayout())
 			{
 				base.SynchronizeDataController();
 			}
@@ -508,7 +508,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		protected override void InitializeDataController()
 		{
 			if (behaviorHandler != null)
-				behaviorHandler.CreateOrRefreshDataAdapter();
+				behaviorHandler.DisableKeepFocusedRowOnUpdate();
 
 			base.InitializeDataController();
 		}
@@ -518,15 +518,15 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		/// </summary>
 		protected override void RecreateDataController()
 		{
-			// The adapter is destroyed before the controller is recreated and refreshed after it,
-			// so it never points at the old controller.
+			// The handler is told before and after the controller is recreated, so it carries its
+			// state across the swap.
 			if (behaviorHandler != null)
-				behaviorHandler.DestroyDataAdapter();
+				behaviorHandler.BeforeDataControllerChange();
 
 			base.RecreateDataController();
 
 			if (behaviorHandler != null)
-				behaviorHandler.RefreshDataAdapter();
+				behaviorHandler.AfterDataControllerChange();
 		}
 
 		/// <summary>
@@ -629,7 +629,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		{
 			if (clearSortMenuItem == null)
 			{
-				clearSortMenuItem = new DevExpress.Utils.Menu.DXMenuItem(OpGridViewResources.UnselectAll, new EventHandler(UnselectAll));
+				clearSortMenuItem = new DevExpress.Utils.Menu.DXMenuItem(OpGridViewResources.UnselectAll, new EventHandler(OnCheckboxUnselectAllClicked));
 				clearSortMenuItem.Shortcut = Shortcut.CtrlO;
 			}
 			return clearSortMenuItem;

@@ -31,11 +31,11 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             // For columns the behavior handler reads from the unbound controller data source,
             // callers get the display text instead of the stored value. The inDisplayText check
             // keeps this branch from being taken while display text is being produced.
-            if (!inDisplayText && behaviorHandler.ReadFromUnboundControllerDataSource(column))
+            if (!inDisplayText && behaviorHandler.CanExportDisplayText(column))
                 return GetRowCellDisplayText(rowHandle, column);
 
             var value = base.GetRowCellValue(rowHandle, fieldName);
-            value = behaviorHandler.ReadValue(value, rowHandle, column, inDisplayText);
+            value = behaviorHandler.GetExportCellValue(value, rowHandle, column, inDisplayText);
             return value;
         }
                 
@@ -125,7 +125,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         public object ConvertRowToItem(object row)
         {
-            return behaviorHandler.ConvertRowToDataView(row);
+            return behaviorHandler.UnwrapDataRowView(row);
         }
 
         public void RefreshSummaries(bool forceRecalc)
@@ -162,19 +162,19 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         public virtual void SaveDefaultLayout()
         {
-            behaviorHandler.SaveDefaultLayout();
+            behaviorHandler.EnsureLayoutCaptured();
         }
 
         public virtual void RestoreDefaultLayout()
         {
-            behaviorHandler.RestoreDefaultLayout();
+            behaviorHandler.ApplyGridLayout();
         }
 
         public bool IsDefaultLayoutSaved
         {
             // False while no behavior handler is set, so the property can be read before
             // initialization.
-            get { return behaviorHandler != null && behaviorHandler.IsDefaultLayoutSaved(); }
+            get { return behaviorHandler != null && behaviorHandler.IsLayoutInitialized(); }
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                 }
 
                 bool isFound = false;
-                StringHelper stringHelper = new Helpers.StringHelper();
+                StringHelper stringHelper = new Optima.Common.Helpers.StringHelper();
                 string parsedPattern = stringHelper.ParsePattern(text);
                 string foundText = string.Empty;
                 OpGridColumn foundColumn = null;
@@ -328,9 +328,9 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         public override void LayoutChanged()
         {
-            // While the handler locks auto-filter adjustment, the base layout pass is skipped
-            // entirely and the locker's current row is cleared instead.
-            if (behaviorHandler == null || !behaviorHandler.LockAdjustAutoFilterFunction())
+            // During a handler update the base layout pass is skipped entirely and the change is
+            // recorded on its pending updates instead.
+            if (behaviorHandler == null || !behaviorHandler.IsUpdating())
             {
                 // A row chosen while the view was hidden is kept in pendingCurrentRow. It is
                 // applied here once the view is visible and the handle is still valid, and it is
@@ -346,7 +346,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             }
             else
             {
-                behaviorHandler.GetAutoFilterLocker().ClearCurrentRow(true);
+                behaviorHandler.GetPendingUpdates().Relayout = true;
             }
         }
 
@@ -414,13 +414,13 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                         }
                         if (column.SortFieldNames != null && column.SortFieldNames.Length > 0)
                         {
-                            foreach (string field in column.SortFieldNames)
+                            foreach (string @field in column.SortFieldNames)
                             {
-                                if (!string.IsNullOrEmpty(field) && !result.Contains(field))
+                                if (!string.IsNullOrEmpty(@field) && !result.Contains(@field))
                                 {
                                     // Sort field names may carry a direction, which is cut here
                                     // because only the field itself has to be fetched.
-                                    string sortField = Optima.Common.DataAccess.SortExpressionHelper.CutSortDirection(field);
+                                    string sortField = Optima.Common.DataAccess.SortExpressionHelper.CutSortDirection(@field);
                                     result.Add(sortField);
                                 }
                             }
@@ -431,11 +431,11 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                         }
                         if (column.StyleFieldNames != null)
                         {
-                            foreach (string field in column.StyleFieldNames)
+                            foreach (string @field in column.StyleFieldNames)
                             {
-                                if (!string.IsNullOrEmpty(field))
+                                if (!string.IsNullOrEmpty(@field))
                                 {
-                                    result.AddIfNotContains(field);
+                                    result.AddIfNotContains(@field);
                                 }
                             }
                         }
@@ -454,9 +454,9 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                     }
                     // Required fields are added for every column, including hidden and unbound
                     // ones.
-                    foreach (string field in  column.RequiredFields)
+                    foreach (string @field in  column.RequiredFields)
                     {
-                        result.AddIfNotContains(field);
+                        result.AddIfNotContains(@field);
                     }
                 }
                 foreach (GridGroupSummaryItem summaryItem in GroupSummary)
@@ -577,7 +577,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool HasCurrentItem
         {
-            get { return behaviorHandler.IsValidDataRow(CurrentRow); }
+            get { return behaviorHandler.IsDataRowHandle(CurrentRow); }
         }
 
         [Browsable(false)]

@@ -87,10 +87,10 @@ namespace Optima.Common.View.WinForms.Controls.Helpers
                         switch (format)
                         {
                             case AttributeFormat.List:
-                            case AttributeFormat.String:
+                            case AttributeFormat.Text:
                                 ReflectionHelper.SetProperty(e.Row, valueFieldName, e.Value);
                                 break;
-                            case AttributeFormat.Decimal:
+                            case AttributeFormat.Number:
                                 // Decimals are stored as invariant text with four decimals, e.g.
                                 // 1234.5 becomes "1234.5000", which the invariant parse below
                                 // reads back.
@@ -108,10 +108,10 @@ namespace Optima.Common.View.WinForms.Controls.Helpers
                         switch (format)
                         {
                             case AttributeFormat.List:
-                            case AttributeFormat.String:
+                            case AttributeFormat.Text:
                                 e.Value = ReflectionHelper.GetProperty(e.Row, valueFieldName);
                                 break;
-                            case AttributeFormat.Decimal:
+                            case AttributeFormat.Number:
                                 var textValue = ReflectionHelper.GetProperty(e.Row, valueFieldName).ToString();
                                 decimal value;
 
@@ -127,7 +127,7 @@ namespace Optima.Common.View.WinForms.Controls.Helpers
                                 // Empty text leaves the cell without a date instead of converting.
                                 if (!string.IsNullOrEmpty(textDateValue))
                                 {
-                                    e.Value = textDateValue.ToDateTimeFromClarion();
+                                    e.Value = int.Parse(textDateValue, CultureInfo.InvariantCulture).ToDateTimeFromClarion();
                                 }
                                 break;
                             case AttributeFormat.Binary:
@@ -199,11 +199,11 @@ namespace Optima.Common.View.WinForms.Controls.Helpers
             {
                 switch (format)
                 {
-                    case AttributeFormat.String:
+                    case AttributeFormat.Text:
                         repositoryItem = new OpTextBoxRepositoryItem() { MaxLength = 100};
                         break;
 
-                    case AttributeFormat.Decimal:
+                    case AttributeFormat.Number:
                         // Four decimal places match the "f4" storage. The minimum mirrors the
                         // largest value the mask allows.
                         repositoryItem = new OpSpinRepositoryItem()
@@ -259,7 +259,7 @@ namespace Optima.Common.View.WinForms.Controls.Helpers
         {
             // Refetches when the cached list is missing or empty, so an empty result is not kept
             // for good.
-            if (!_listValues.ContainsKey(type) || CollectionExtensions.IsNullOrEmpty(_listValues[type]))
+            if (!_listValues.ContainsKey(type) || _listValues[type] == null || _listValues[type].Length == 0)
             {
                 _listValues[type] = AttributeHelper.GetValues(type);
             }

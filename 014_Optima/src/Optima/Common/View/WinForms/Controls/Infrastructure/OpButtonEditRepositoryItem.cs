@@ -9,6 +9,7 @@ using DevExpress.XtraEditors.Repository;
 using Optima.Common.Helpers;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 	/// <summary>
 	/// Button editor item that trims the end of typed text and raises AfterEditValueChanged once

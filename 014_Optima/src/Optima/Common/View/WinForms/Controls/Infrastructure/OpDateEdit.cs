@@ -15,6 +15,7 @@ using DevExpress.XtraEditors.Mask;
 using DevExpress.Utils;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     [UserRepositoryItem("Register")]

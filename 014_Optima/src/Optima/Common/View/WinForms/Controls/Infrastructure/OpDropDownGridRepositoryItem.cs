@@ -28,6 +28,7 @@ using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
 using OpDropDownGridViewInfo = Priteno.Common.View.WinForms.Controls.Infrastructure.OpDropDownGridViewInfo;
 using OpGridLookupControl2 = BZKEYhFifgiTh4mvEsZp.OpGridLookupControl2;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <remarks>
@@ -395,8 +396,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
                     // reassigning the current view does not subscribe again.
                     if (!ReferenceEquals(view, base.View))
                     {
-                        view.AddRowKeyRequested(new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeyAccessorInvoke));
-                        view.AddRowKeyChanging(new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeySetterInvoke));
+                        view.RowKeyRequested += new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeyAccessorInvoke);
+                        view.RowKeyChanging += new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeySetterInvoke);
                     }
                 }
 
@@ -655,14 +656,14 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             ServerModeSortDataController controller = Controller as ServerModeSortDataController;
             if (controller != null)
             {
-                controller.LockDataSource(true);
+                controller.SetSuppressRowFocus(true);
             }
 
             base.ActivateDataSource();
 
             if (controller != null)
             {
-                controller.LockDataSource(false);
+                controller.SetSuppressRowFocus(false);
             }
         }
 
@@ -671,14 +672,14 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             ServerModeSortDataController controller = Controller as ServerModeSortDataController;
             if (controller != null)
             {
-                controller.LockDataSource(true);
+                controller.SetSuppressRowFocus(true);
             }
 
             base.ActivateGridDataSource();
 
             if (controller != null)
             {
-                controller.LockDataSource(false);
+                controller.SetSuppressRowFocus(false);
             }
         }
 
@@ -741,8 +742,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             if (!_whereCreateViewInstance && !DesignModeCheck.DesignMode)
                 return null;
             OpGridLookupListView result = new OpGridLookupListView(Grid);
-            result.AddRowKeyRequested(new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeyAccessorInvoke));
-            result.AddRowKeyChanging(new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeySetterInvoke));
+            result.RowKeyRequested += new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeyAccessorInvoke);
+            result.RowKeyChanging += new EventHandler<RowKeyEventArgs>(DropDownEditorListView_KeySetterInvoke);
             return result;
         }
 

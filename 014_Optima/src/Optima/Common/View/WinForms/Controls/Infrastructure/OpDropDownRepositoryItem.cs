@@ -17,6 +17,9 @@ using Optima.Common.View.ViewResources;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 using OpDropDownDataSource = Priteno.Common.View.WinForms.Controls.Infrastructure.OpDropDownDataSource;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
+using Optima.Common.Proxy;
+using Optima.Common.Helpers;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>
@@ -699,8 +702,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
                     _dropDownDataSource = OpDropDownDataSource.Create((DataView)value, 0, 1, InactiveProperty, InactiveValue);
                 else if (value is System.Collections.IDictionary)
                     _dropDownDataSource = OpDropDownDataSource.Create((System.Collections.IDictionary)value, InactiveProperty, InactiveValue);
-                else if (value is ICollection<Common.Helpers.IComplexValue>)
-                    _dropDownDataSource = OpDropDownDataSource.Create((ICollection<Common.Helpers.IComplexValue>)value);
+                else if (value is ICollection<Optima.Common.Helpers.IComplexValue>)
+                    _dropDownDataSource = OpDropDownDataSource.Create((ICollection<Optima.Common.Helpers.IComplexValue>)value);
                 else if (value is System.Collections.ICollection)
                     Items.AddRange((System.Collections.ICollection)value);
                 else

@@ -6,6 +6,7 @@ using Optima.Common.View.WinForms.Controls.Inner.Infrastructure;
 
 using OpPopupButtonRepositoryItem = Priteno.Common.View.WinForms.Controls.Infrastructure.OpPopupButtonRepositoryItem;
 using OpRadioButtonRepositoryItem = Priteno.Common.View.WinForms.Controls.Infrastructure.OpRadioButtonRepositoryItem;
+using OpRadioGroupRepositoryItem = Priteno.Common.View.WinForms.Controls.Infrastructure.OpRadioGroupRepositoryItem;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
     /// <summary>

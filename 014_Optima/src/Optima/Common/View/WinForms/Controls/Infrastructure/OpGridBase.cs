@@ -454,7 +454,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 		/// </summary>
 		//-------------------------------------------------------------------------
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public object CurrentKey => selectionBridge.GetItemKey(DataSource, CurrentItem);
+		public object CurrentKey => selectionBridge.GetPropertyValue(DataSource, CurrentItem);
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool HasSelectedItems => selectionBridge.HasSelection(base.FocusedView);
@@ -755,8 +755,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 				// While suspended, the refresh is only recorded. keepSelection is combined with
 				// AND across calls, so one queued call with false makes the deferred refresh drop
 				// the selection.
-				GetPendingRefreshState().SetIsLocked(true); // please refresh
-				GetPendingRefreshState().SetIsEnabled(GetPendingRefreshState().GetIsEnabled() && keepSelection); // keepSelection
+				GetPendingRefreshState().IsLocked = true; // please refresh
+				GetPendingRefreshState().IsEnabled = GetPendingRefreshState().IsEnabled && keepSelection; // keepSelection
 			}
 		}
 		#endregion
@@ -1773,10 +1773,10 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 				// Deferred reload requests merge: keepPosition and keepSelection combine with AND,
 				// ignoreVisible with OR. The most restrictive call wins, and one forced call
 				// forces the whole replay.
-				GetPendingRefreshState().SetIsSorted(true); // refresh all
-				GetPendingRefreshState().SetIsVisible(GetPendingRefreshState().GetIsVisible() && keepPosition); // keep position of the rows
-				GetPendingRefreshState().SetIsEnabled(GetPendingRefreshState().GetIsEnabled() && keepSelection); // keep selection of the rows
-				GetPendingRefreshState().SetIsReadOnly(GetPendingRefreshState().GetIsReadOnly() || ignoreVisible); // ignore visibility
+				GetPendingRefreshState().IsSorted = true; // refresh all
+				GetPendingRefreshState().IsVisible = GetPendingRefreshState().IsVisible && keepPosition; // keep position of the rows
+				GetPendingRefreshState().IsEnabled = GetPendingRefreshState().IsEnabled && keepSelection; // keep selection of the rows
+				GetPendingRefreshState().IsReadOnly = GetPendingRefreshState().IsReadOnly || ignoreVisible; // ignore visibility
 			}
 		}
 
@@ -1830,8 +1830,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 				{
 					// While suspended, per-row refreshes queue each key once. A later reset
 					// request turns on selection reset for all queued keys.
-					GetPendingRefreshState().GetItems().AddIfNotContains(key); // different keys
-					GetPendingRefreshState().SetIsDirty(GetPendingRefreshState().GetIsDirty() || resetSelection); // resetSelection
+					GetPendingRefreshState().Items.AddIfNotContains(key); // different keys
+					GetPendingRefreshState().IsDirty = GetPendingRefreshState().IsDirty || resetSelection; // resetSelection
 				}
 				else
 				{
@@ -1999,34 +1999,34 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 					// The adapter keeps its selection only when no full reload and no plain
 					// refresh are queued, or when the view refreshes by itself on resume.
 					// Otherwise the reload or refresh that follows deals with selection.
-					var resumeDataLoad = GetPendingRefreshState().GetIsSorted() || GetPendingRefreshState().GetIsLocked(); // refresh all || please refresh
+					var resumeDataLoad = GetPendingRefreshState().IsSorted || GetPendingRefreshState().IsLocked; // refresh all || please refresh
 					// The adapter resumes before any queued reload runs, so the reload reads from
 					// a live adapter. The view resumes last, at the end of this block.
 					ResumeAdapterDataLoad(keepSelection: !resumeDataLoad || NeedsRefreshOnResume());
 					// Queued work runs in priority order: a full reload wins over a plain refresh,
 					// and a plain refresh wins over per-key row refreshes. Only the highest one
 					// runs.
-					if (GetPendingRefreshState().GetIsSorted()) // refresh all
+					if (GetPendingRefreshState().IsSorted) // refresh all
 					{
 						PerformReloadDataSource(
-							GetPendingRefreshState().GetIsVisible(), // keep position of the rows
-							GetPendingRefreshState().GetIsEnabled(), // keep selection of the rows
-							GetPendingRefreshState().GetIsReadOnly() // ignore visibility
+							GetPendingRefreshState().IsVisible, // keep position of the rows
+							GetPendingRefreshState().IsEnabled, // keep selection of the rows
+							GetPendingRefreshState().IsReadOnly // ignore visibility
 						);
 					}
 					else if (!NeedsRefreshOnResume())
 					{
-						if (GetPendingRefreshState().GetIsLocked()) // please refresh
+						if (GetPendingRefreshState().IsLocked) // please refresh
 						{
-							RefreshData(GetPendingRefreshState().GetIsEnabled()); // keep selection
+							RefreshData(GetPendingRefreshState().IsEnabled); // keep selection
 						}
-						else if (GetPendingRefreshState().GetItems().Count > 0) // different keys
+						else if (GetPendingRefreshState().Items.Count > 0) // different keys
 						{
 							// The count is already zero here, so each RefreshRowByKey runs at once
 							// instead of being queued again.
-							foreach (var key in GetPendingRefreshState().GetItems())
+							foreach (var key in GetPendingRefreshState().Items)
 							{
-								RefreshRowByKey(key, GetPendingRefreshState().GetIsDirty()); // reset selection
+								RefreshRowByKey(key, GetPendingRefreshState().IsDirty); // reset selection
 							}
 						}
 					}

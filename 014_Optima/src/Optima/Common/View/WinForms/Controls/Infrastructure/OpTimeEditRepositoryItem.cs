@@ -10,6 +10,7 @@ using DevExpress.XtraEditors.Repository;
 using Optima.Common.Helpers;
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 	/// <summary>
 	/// Time editor item that keeps the time of day within MinValue..MaxValue and, when null input

@@ -22,6 +22,7 @@ using Optima.Common.Helpers;
 #endregion
 
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	/// <summary>

@@ -870,7 +870,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         /// </summary>
         protected object ConvertDataSource(object dataSource)
         {
-            var listDataProvider = dataSource as Common.DataAccess.IListDataProvider;
+            var listDataProvider = dataSource as Optima.Common.DataAccess.IListDataProvider;
             if (listDataProvider != null && schemaChangedHandler != null)
                 listDataProvider.SchemaChanged += schemaChangedHandler;
 

@@ -11,6 +11,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 
 using OpTreeListOptionsSelectionBase = Priteno.Common.View.WinForms.Controls.TreeLists.Options.OpTreeListOptionsSelectionBase;
+using TreeListColumn = DevExpress.XtraTreeList.Columns.TreeListColumn;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
 	/// <summary>

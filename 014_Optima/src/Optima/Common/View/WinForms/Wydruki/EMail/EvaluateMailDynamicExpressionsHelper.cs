@@ -1,3 +1,4 @@
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using System.Collections.Generic;
 using Optima.Common.Logic;
 using DevExpress.XtraEditors;

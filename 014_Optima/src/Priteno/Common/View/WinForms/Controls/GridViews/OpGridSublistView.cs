@@ -1013,12 +1013,12 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
       // Column choice is skipped under KeepEditor so that the column focused by the caller is
       // kept.
       if (this.KeepEditor == false) {
-        if(this.OptionsBehavior.ColumnChooseModeOnStartEditing == Infrastructure.ColumnChooseModeOnStartEditing.Default) {
+        if(this.OptionsBehavior.ColumnChooseModeOnStartEditing == Optima.Common.View.WinForms.Controls.Infrastructure.ColumnChooseModeOnStartEditing.Default) {
           if(this.IsNewItemRow(this.FocusedRowHandle))
             this.DoMoveFirstColumn();
-        } else if(this.OptionsBehavior.ColumnChooseModeOnStartEditing == Infrastructure.ColumnChooseModeOnStartEditing.ChoosenColumn && this.FocusedColumnOnStartEditing != null) {
+        } else if(this.OptionsBehavior.ColumnChooseModeOnStartEditing == Optima.Common.View.WinForms.Controls.Infrastructure.ColumnChooseModeOnStartEditing.ChoosenColumn && this.FocusedColumnOnStartEditing != null) {
           this.FocusedColumn = this.FocusedColumnOnStartEditing;
-        } else if(this.OptionsBehavior.ColumnChooseModeOnStartEditing == Infrastructure.ColumnChooseModeOnStartEditing.FirstEditableColumn) {
+        } else if(this.OptionsBehavior.ColumnChooseModeOnStartEditing == Optima.Common.View.WinForms.Controls.Infrastructure.ColumnChooseModeOnStartEditing.FirstEditableColumn) {
           this.DoMoveFirstColumn();
         }
       }
@@ -1428,7 +1428,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
     }
 
     protected override Optima.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs CreateMenuEventArgs (DXPopupMenu menu) {
-      return new Infrastructure.MenuEventArgs(menu, this.GetAddNewItemMenuItem(),
+      return new Optima.Common.View.WinForms.Controls.Infrastructure.MenuEventArgs(menu, this.GetAddNewItemMenuItem(),
         this.GetAddSerialMenuItem(), this.GetEditItemMenuItem(), this.GetDeleteSelectedItemsMenuItem(), null);
     }
 

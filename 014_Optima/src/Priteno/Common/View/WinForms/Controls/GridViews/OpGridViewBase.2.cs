@@ -163,7 +163,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
 				if (DataController is ServerMode.ServerModeSortDataController)
 				{
-					(DataController as ServerMode.ServerModeSortDataController).SetDataSourceChanging(value);
+					(DataController as ServerMode.ServerModeSortDataController).SetSuppressRowFocus(value);
 				}
 			}
 		}
@@ -486,7 +486,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		{
 			if ((behaviorHandler != null) && (behaviorHandler.IsSortSuppressed() == false))
 			{
-				behaviorHandler.UpdateOptionsAllowHide();
+				behaviorHandler.HideReallyVisibleColumn();
 			}
 		}
 

@@ -269,7 +269,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             GridMenuItemClick += OnGridMenuItemClick;
             // DXErrorProvider.GetErrorIcon is a static event, so it keeps this view reachable.
             // Dispose removes the handler.
-            DXErrorProvider.GetErrorIcon += DXErrorProvider_GetErrorIcon;
+            DXErrorProvider.GetErrorIcon += ApplyCustomErrorIcon;
             CustomRowCellEdit += ShowFilterRowDropdown;
             CustomRowCellEditForEditing += ReplaceFilterRowTextBox;
             MouseLeave += OnGridMouseLeave;
@@ -283,7 +283,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             if (disposing)
             {
                 // Removes the static subscription so a disposed view is not kept alive.
-                DXErrorProvider.GetErrorIcon -= DXErrorProvider_GetErrorIcon;
+                DXErrorProvider.GetErrorIcon -= ApplyCustomErrorIcon;
             }
 
             base.Dispose(disposing);

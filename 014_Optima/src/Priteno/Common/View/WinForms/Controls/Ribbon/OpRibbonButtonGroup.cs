@@ -18,6 +18,7 @@ using Optima.Common;
 using IEnabledSupport = Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure.IEnabledSupport;
 using IGlobalResourceGlyph = Optima.Common.View.WinForms.Controls.IGlobalResourceGlyph;
 using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;
+using ContainerItemMenuAdapter = ContainerMenuAdapters.ContainerItemMenuAdapter;
 namespace Priteno.Common.View.WinForms.Controls.Ribbon
 {
 	/// <summary>

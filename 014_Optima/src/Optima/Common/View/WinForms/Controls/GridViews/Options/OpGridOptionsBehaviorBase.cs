@@ -59,7 +59,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options {
 			get { return allowGroupSummaries; }
 			// Turning group summaries off also hides group footers. Turning them back on does not
 			// restore the previous GroupFooterShowMode.
-			set { allowGroupSummaries = value; if (!allowGroupSummaries) { View.OptionsView.GroupFooterShowMode = GroupFooterShowMode.Hidden; } }
+			set { allowGroupSummaries = value; if (!allowGroupSummaries) { this.View.OptionsView.GroupFooterShowMode = GroupFooterShowMode.Hidden; } }
 		}
 
 		/// <summary>

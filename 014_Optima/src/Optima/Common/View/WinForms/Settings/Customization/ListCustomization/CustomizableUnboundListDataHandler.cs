@@ -380,7 +380,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
             }
             else
             {
-                DataColumn[] columns = dataTable.Columns.ToArray<DataColumn>();
+                DataColumn[] columns = dataTable.Columns.Cast<DataColumn>().ToArray();
                 _predefinedNonCustomizableFields = columns.Select(column => column.ColumnName).ToArray();
                 _predefinedFirstRowValues = null;
             }
@@ -395,7 +395,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
             }
             else
             {
-                DataColumn[] columns = dataView.Table.Columns.ToArray<DataColumn>();
+                DataColumn[] columns = dataView.Table.Columns.Cast<DataColumn>().ToArray();
                 _predefinedNonCustomizableFields = columns.Select(column => column.ColumnName).ToArray();
                 _predefinedFirstRowValues = null;
             }

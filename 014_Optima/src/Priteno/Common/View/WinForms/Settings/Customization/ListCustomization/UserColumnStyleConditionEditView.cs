@@ -8,6 +8,7 @@ using DevExpress.XtraEditors.Repository;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Infrastructure;
 
+using ColumnInfo = Optima.Common.DataAccess.DataBase.ColumnInfo;
 using OpBasicFilterBuilderControl = Optima.Common.View.WinForms.Controls.OpBasicFilterBuilderControl;
 using OpDateEditRepositoryItem = Optima.Common.View.WinForms.Controls.Infrastructure.OpDateEditRepositoryItem;
 using OpEditForm = Optima.Common.View.WinForms.OpEditForm;
