@@ -9,6 +9,8 @@ namespace OptimaCommonView.Tests
     /// The company list of the login window hides the companies whose per-operator module settings (CDN.BazModulyOperatora)
     /// lack a module chosen at sign-in: BazListaPresenter.DBIdsModulesFilter over the configuration database.
     /// </summary>
+    // Signs in through the shared OptimaAccess as LoginPresenterTests do: not beside them.
+    [Collection("OptimaAccess sign-in")]
     public class BazListaPresenterTests
     {
         [Fact]

@@ -24,6 +24,7 @@ namespace OptimaCommonView.Tests
     /// The login window's rules, through LoginPresenter over the configuration database: the key server does not
     /// exist here (the program's Application object answers every key question with a refusal).
     /// </summary>
+    [Collection("OptimaAccess sign-in")]
     public class LoginPresenterTests
     {
         /// <summary>The program's core session over the Application object, not logged in yet.</summary>

@@ -23,7 +23,7 @@ namespace Optima.Common.View.AutoTest
 			// jeśli trzeba stworzyć, asynchronicznie
 			if(progressLog != null)
 			{
-				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, false);
+				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, 0);
 				
 				// The work runs inside the progress callback once the progress window opens.
 				progressLog.Advise((o) => { presenter.Firma.AdviseProgress(o); CreateBase(); });
@@ -33,7 +33,7 @@ namespace Optima.Common.View.AutoTest
 			// jeśli to jest autotest, synchronicznie
 			else
 			{
-				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, false);
+				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, 0);
 
 				CreateBase();
 			}

@@ -174,7 +174,7 @@ namespace Optima.Common.View.Presenters
             get
             {
                 bool r = false;
-                Optima.Common.View.Presenters.IBackupSheet v = View as Optima.Common.View.Presenters.IBackupSheet;
+                IBackupSheet v = View as IBackupSheet;
                 if (v != null)
                 {
                     r = v.WizardBackupConfig;

@@ -1110,7 +1110,7 @@ namespace Optima.Common.View.Presenters
             get
             {
                 string bkp = "C:\\";
-                object o = Optima.Common.Helpers.RegistryKeyEx.GetValueNoEx(Microsoft.Win32.Registry.CurrentUser, ERPBackupRegistryPathKey, "Database folder");
+                object o = RegistryKeyEx.GetValueNoEx(Microsoft.Win32.Registry.CurrentUser, ERPBackupRegistryPathKey, "Database folder");
                 bkp = (o != null) ? o.ToString() : "C:\\";
                 if (bkp.Length > 0 && bkp[bkp.Length - 1] != '\\')
                     bkp += @"\";
@@ -1123,7 +1123,7 @@ namespace Optima.Common.View.Presenters
                     try
                     {
                         string dir = Path.GetDirectoryName(value);
-                        Optima.Common.Helpers.RegistryKeyEx.SetValueNoEx(Microsoft.Win32.Registry.CurrentUser, ERPBackupRegistryPathKey, "Database folder", dir);                        
+                        RegistryKeyEx.SetValueNoEx(Microsoft.Win32.Registry.CurrentUser, ERPBackupRegistryPathKey, "Database folder", dir);                        
                     }
                     catch (Exception)
                     {

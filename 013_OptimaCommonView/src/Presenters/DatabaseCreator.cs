@@ -37,13 +37,13 @@ namespace Optima.Common.View.Presenters
 			if (progressLog != null)
 			{
 				// The company is registered before creation, so OnError must unregister it.
-				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, false);
+				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, 0);
 				progressLog.Advise((o) => { presenter.Firma.AdviseProgress(o); CreateBase(); });
 				presenter.Context.LogManager.OpenProgress(progressLog);
 			}
 			else
 			{
-				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, false);
+				presenter.Firma = presenter.Application.RegisterFirm(presenter.FirmName, 0);
 				CreateBase();
 			}
 		}

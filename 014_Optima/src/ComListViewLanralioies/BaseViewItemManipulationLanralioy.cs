@@ -101,7 +101,7 @@ namespace ComListViewLanralioies
                     // The form is created here only when no handler supplied an edit view in the
                     // adding event; it is stored on args so later steps and handlers see the same
                     // form.
-                    args.EditView = form = this.CreateForm(Optima.Common.View.EditMode.Inserting, default(Optima.Common.View.Presenters.ListEventArgs.EditCause?), args.AddCause, item);
+                    args.EditView = form = this.CreateForm(Optima.Common.View.EditMode.Add, default(Optima.Common.View.Presenters.ListEventArgs.EditCause?), args.AddCause, item);
                     try
                     {
                         this.OnFormAddingInit(form, args.AddingSerial, context);

@@ -24,7 +24,7 @@ namespace SmsSending
         {
             // Runs the whole send synchronously inside the wait display.
             this.context.LogManager.StartOpenWait(Resources.Wysyłanie_wiadomości_SMS,
-                () => this.SendSmsItems(view, items, template, extraData), Optima.Common.Logic.Log.LogAdviseThreading.Sync);
+                () => this.SendSmsItems(view, items, template, extraData), Optima.Common.Logic.Log.LogAdviseThreading.SynchronousInvoke);
         }
 
         private void SendSmsItems(IView view, object[] items, string template, ISmsFormExtraData extraData)

@@ -16,6 +16,7 @@ using OpTreeListBase = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeList
 using OpTreeListNode = Optima.Common.View.WinForms.Controls.TreeLists.OpTreeListNode;
 using TreeListNodeCheckMode = Optima.Common.View.WinForms.Controls.TreeLists.TreeListNodeCheckMode;
 using TreeListRestoreSelectionOperation = Optima.Common.View.WinForms.Controls.TreeLists.Operations.TreeListRestoreSelectionOperation;
+using TreeListRestoreLayoutOperation = Optima.Common.View.WinForms.Controls.TreeLists.TreeListRestoreLayoutOperation;
 namespace TreeListChecking
 {
     /// <summary>

@@ -57,7 +57,8 @@ namespace DevExpress.XtraTreeList
         public bool InColumn => HitInfoType == HitInfoType.Column || HitInfoType == HitInfoType.ColumnButton;
         public bool InColumnPanel => InColumn || HitInfoType == HitInfoType.ColumnPanel;
         public bool InFilterPanel => HitInfoType == HitInfoType.FilterPanel;
-        public TreeListHitTest HitTest => new TreeListHitTest { HitInfoType = HitInfoType, Node = Node, Column = Column, MousePoint = MousePoint };
+        public TreeListHitTest HitTest => new TreeListHitTest { HitInfoType = HitInfoType, Node = Node, Column = Column, MousePoint = MousePoint,
+            ColumnInfo = Column != null && (HitInfoType == HitInfoType.Column || HitInfoType == HitInfoType.ColumnButton) ? new DevExpress.XtraTreeList.ViewInfo.ColumnInfo(Column) { Bounds = Bounds } : null };
     }
 
     /// <summary>Columns in the order they are shown.</summary>

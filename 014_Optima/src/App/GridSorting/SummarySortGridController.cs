@@ -20,7 +20,7 @@ namespace App.GridSorting
       {
         // The group count is kept from the caller while the columns are replaced, so the two
         // should stay consistent.
-        var desiredSortInfo = myGridViewBase.GetDesiredSortInfo();
+        var desiredSortInfo = myGridViewBase.GetDataColumnSortInfos();
         base.UpdateSortGroup(desiredSortInfo, groupCount, summarySortInfo);
       }
       else

@@ -917,22 +917,22 @@ namespace App.TreeLists
 			switch (summaryType)
 			{
 				case DevExpress.XtraTreeList.SummaryItemType.Average:
-					return Optima.Common.DataAccess.AggregationForSummaryExpression.Avg;
+					return Optima.Common.DataAccess.AggregationForSummaryExpression.Average;
 				case DevExpress.XtraTreeList.SummaryItemType.Count:
 					return Optima.Common.DataAccess.AggregationForSummaryExpression.Count;
 				case DevExpress.XtraTreeList.SummaryItemType.Custom:
-					return Optima.Common.DataAccess.AggregationForSummaryExpression.None;
+					return Optima.Common.DataAccess.AggregationForSummaryExpression.Default;
 				case DevExpress.XtraTreeList.SummaryItemType.Max:
 					return Optima.Common.DataAccess.AggregationForSummaryExpression.Max;
 				case DevExpress.XtraTreeList.SummaryItemType.Min:
 					return Optima.Common.DataAccess.AggregationForSummaryExpression.Min;
 				case DevExpress.XtraTreeList.SummaryItemType.None:
-					return Optima.Common.DataAccess.AggregationForSummaryExpression.None;
+					return Optima.Common.DataAccess.AggregationForSummaryExpression.Default;
 				case DevExpress.XtraTreeList.SummaryItemType.Sum:
 					return Optima.Common.DataAccess.AggregationForSummaryExpression.Sum;
 			} 
 
-			return Optima.Common.DataAccess.AggregationForSummaryExpression.None; 
+			return Optima.Common.DataAccess.AggregationForSummaryExpression.Default; 
 		} 
 
 		string GetStartsWithExpression(string fieldName, string searchText)

@@ -553,7 +553,9 @@ namespace DevExpress.XtraBars.Ribbon
         void IDXMenuManager.DisposeManager() { }
         public void SetPopupContextMenu(Control control, PopupMenuBase menu) => manager.SetPopupContextMenu(control, menu);
         public PopupMenuBase GetPopupContextMenu(Control control) => manager.GetPopupContextMenu(control);
-        ToolTipControlInfo IToolTipControlClient.GetObjectInfo(Point point) => ViewInfo.GetToolTipInfo(point);
+        ToolTipControlInfo IToolTipControlClient.GetObjectInfo(Point point) => GetObjectInfo(point);
+        /// <summary>The tool tip of the ribbon's element under the point.</summary>
+        public ToolTipControlInfo GetObjectInfo(Point point) => ViewInfo.GetToolTipInfo(point);
         bool IToolTipControlClient.ShowToolTips => true;
         #endregion
 

@@ -171,13 +171,22 @@ namespace DevExpress.XtraTreeList
         public TreeListNode Node { get; set; }
         public TreeListColumn Column { get; set; }
         public Point MousePoint { get; set; }
-        public object ColumnInfo { get; set; }
+        /// <summary>The header hit (its column), or null.</summary>
+        public DevExpress.XtraTreeList.ViewInfo.ColumnInfo ColumnInfo { get; set; }
         public object FooterItem { get; set; }
     }
 }
 
 namespace DevExpress.XtraTreeList.ViewInfo
 {
+    /// <summary>A column header of the tree.</summary>
+    public class ColumnInfo
+    {
+        public ColumnInfo(TreeListColumn column) { Column = column; }
+        public TreeListColumn Column { get; }
+        public Rectangle Bounds { get; set; }
+    }
+
     /// <summary>A cell of the tree: its node, column and bounds.</summary>
     public class CellInfo
     {

@@ -1140,7 +1140,7 @@ namespace Optima.Common.Logic.Services
             if (_printView != null)
                 return _printView;
             IPrintView result = null;
-            string typ = "Optima.Common.View.WinForms.Wydruki.PrintViewCOMImplementation, Common.View.WinForms";
+            string typ = "Optima.Common.View.WinForms.Wydruki.PrintViewCOMImplementation, Optima.Common.View.WinForms"; // the assembly name 014 builds under
             Type props = Type.GetType(typ);
             if (props == null)
             {

@@ -20,7 +20,7 @@ namespace Optima.Common.View.WinForms.Analizy
 {
   [Procedure(ProcedureId.DodanieOdwolaniaDoParametruDynamicznego)]
   [View(ViewId.DodanieOdwolaniaDoParametruDynamicznegoView)]
-  public class DodanieOdwolaniaDoParametruDynamicznegoView : OpEditForm, IDodanieOdwolaniaDoParametruDynamicznegoView
+  public class DodanieOdwolaniaDoParametruDynamicznegoView : OpEditForm, IDodanieOdwolaniaDoParametruDynamicznegoView, IWstawEdytujTekst
   {
     #region -- Presenter --
 

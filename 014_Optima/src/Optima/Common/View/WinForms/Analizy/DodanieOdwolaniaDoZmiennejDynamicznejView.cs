@@ -22,7 +22,7 @@ namespace Optima.Common.View.WinForms.Analizy
 {
     [Procedure(ProcedureId.ZmienneDynamiczne)]
     [View(ViewId.DodanieOdwolaniaDoZmiennejDynamicznej)]
-    public class DodanieOdwolaniaDoZmiennejDynamicznejView : OpEditForm, IDodanieOdwolaniaDoZmiennejDynamicznejView
+    public class DodanieOdwolaniaDoZmiennejDynamicznejView : OpEditForm, IDodanieOdwolaniaDoZmiennejDynamicznejView, IWstawEdytujTekst
     {
         DodanieOdwolaniaDoZmiennejDynamicznejPresenter _presenter;
         IDictionary<string, DynamicVariable> _zmienneDynamiczne;

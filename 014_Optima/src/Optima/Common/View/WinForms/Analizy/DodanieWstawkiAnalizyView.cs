@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms.Analizy
 {
     [Procedure(ProcedureId.AnalizyUkladajKarteWraz)]
     [View(ViewId.DodanieWstawkiAnalizyView)]
-    public class DodanieWstawkiAnalizyView : OpEditForm, IDodanieWstawkiAnalizyView
+    public class DodanieWstawkiAnalizyView : OpEditForm, IDodanieWstawkiAnalizyView, IWstawEdytujTekst
     {
         #region Fields
 

@@ -152,5 +152,15 @@ namespace Optima.Common.View.WinForms
             foreach (var control in values.Keys.ToList())
                 ResetValue(control);
         }
+
+        /// <summary>
+        /// Hands each held control to releaseControl (e.g. to detach the provider's handlers), then resets them as Dispose() does.
+        /// </summary>
+        public void Dispose(Action<TControl> releaseControl)
+        {
+            foreach (var control in values.Keys.ToList())
+                releaseControl(control);
+            Dispose();
+        }
     }
 }

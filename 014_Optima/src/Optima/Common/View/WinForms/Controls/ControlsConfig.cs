@@ -21,7 +21,7 @@ namespace Optima.Common.View.WinForms.Controls
             get
             {
                 // Always false in the designer, where there is no database context to ask.
-                return !DesignModeCheck.DesignMode && OptimaContext.Instance.OptimaAccess.DatabaseType == Optima.Common.Enums.DbServerType.PostgreSQL;
+                return !DesignModeCheck.DesignMode && OptimaContext.Instance.OptimaAccess.DatabaseType == Optima.Common.Enums.DbServerType.PostgreSql;
             }
         }
     }

@@ -1327,7 +1327,7 @@ namespace Optima.Common.View.WinForms.Controls
 
       // opUxDefaultFilesGrid
       
-      this.opUxDefaultFilesGrid.ContainerControl = (Control)this;
+      this.opUxDefaultFilesGrid.ContainerControl = this;
       this.opUxDefaultFilesGrid.Dock = DockStyle.Fill;
       this.opUxDefaultFilesGrid.Location = new Point(0, 0);
       this.opUxDefaultFilesGrid.MainView = this.opUxDefaultFilesGridView;

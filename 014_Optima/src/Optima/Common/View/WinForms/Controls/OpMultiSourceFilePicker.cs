@@ -477,12 +477,12 @@ namespace Optima.Common.View.WinForms.Controls
 
         private string GetModeToolTip()
         {
-            return Mode == FilePickerMode.OpenDirectory ? OpFilePickerResources.ChooseDirectoryButtonTooltip : OpFilePickerResources.FileButtonTooltip;
+            return Mode == FilePickerMode.ChooseDirectory ? OpFilePickerResources.ChooseDirectoryButtonTooltip : OpFilePickerResources.FileButtonTooltip;
         }
 
         private string GetEditorTooltip()
         {
-            return Mode == FilePickerMode.OpenDirectory ? OpFilePickerResources.ChooseDirectoryEditTooltip : OpFilePickerResources.FileEditTooltip;
+            return Mode == FilePickerMode.ChooseDirectory ? OpFilePickerResources.ChooseDirectoryEditTooltip : OpFilePickerResources.FileEditTooltip;
         }
 
         private CommonDialog GetNewFileDialog()
@@ -867,7 +867,7 @@ namespace Optima.Common.View.WinForms.Controls
                     InitializeSaveFile(SaveFileDialog);
                     break;
 
-                case FilePickerMode.OpenDirectory:
+                case FilePickerMode.ChooseDirectory:
                     InitializeFolderBrowserDialog(FolderBrowserDialog);
                     break;
             }
@@ -1302,7 +1302,7 @@ namespace Optima.Common.View.WinForms.Controls
                 }
                 else
                 {
-                    bool chooseDirectory = (_mode == FilePickerMode.OpenDirectory);
+                    bool chooseDirectory = (_mode == FilePickerMode.ChooseDirectory);
                     dirPathOut = chooseDirectory ? val : dirPathOut ?? String.Empty;
                     // In SaveFile mode a bare file name, whose folder part is empty, is accepted
                     // without a directory check.
@@ -2066,7 +2066,7 @@ namespace Optima.Common.View.WinForms.Controls
                     == DialogResult.OK ? pathToSearch : String.Empty;
                     break;
 
-                case FilePickerMode.OpenDirectory:
+                case FilePickerMode.ChooseDirectory:
                     pathToSearch = this.rdpFile.FolderBrowserDialog(ref pathToSearch)
                     == DialogResult.OK ? pathToSearch : String.Empty;
                     break;
@@ -2259,7 +2259,7 @@ namespace Optima.Common.View.WinForms.Controls
                     break;
                 }
 
-                if (Mode == FilePickerMode.OpenDirectory)
+                if (Mode == FilePickerMode.ChooseDirectory)
                 {
                     // The parent of the dropped item is taken even when the item is a folder, so
                     // dropping "C:\a\b" selects "C:\a".
@@ -2906,7 +2906,7 @@ namespace Optima.Common.View.WinForms.Controls
 
             if (string.IsNullOrEmpty(this.SelectedPath)) return;
 
-            if (this.Mode != FilePickerMode.OpenDirectory) return;
+            if (this.Mode != FilePickerMode.ChooseDirectory) return;
 
             if (IBard24Mode) return;
 
@@ -3029,7 +3029,7 @@ namespace Optima.Common.View.WinForms.Controls
         public IIBard24WinFormsSupport IBard24Support
         {
             // Created on first use and bound to the MainParentForm of that moment.
-            get { return _iBard24Support ?? (_iBard24Support = new IBard24WinFormsSupport(MainParentForm)); }
+            get { return _iBard24Support ?? (_iBard24Support = new IBard24WinFormsSupport(MainParentForm, OptimaContext.Instance)); }
         }
 
         string IBard24StartupFolder

@@ -88,7 +88,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 			DefaultRegistrationInfo<Control, object>.Register(typeof(OpSpin), 0.0M);
 			DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(
-				typeof(OpSpin), DynamicVariableValueType.DecimalValue);
+				typeof(OpSpin), DynamicVariableValueType.DecimalNumber);
 		}
 
 		public OpSpin()

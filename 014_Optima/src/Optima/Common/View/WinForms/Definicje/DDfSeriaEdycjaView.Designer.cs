@@ -19,7 +19,7 @@ namespace Optima.Common.View.WinForms.Definicje
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(DDfSeriaEdycjaView));
-            Optima.Common.View.WinForms.Components.Validation.OpUniqueFieldValidationRule opUniqueFieldValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpUniqueFieldValidationRule();
+            Optima.Common.View.WinForms.Components.Validation.Rule.OpUniqueFieldValidationRule opUniqueFieldValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.Rule.OpUniqueFieldValidationRule();
             this.uxPanel = new Optima.Common.View.WinForms.Controls.OpPanel();
             this.uxDescription = new Optima.Common.View.WinForms.Controls.OpTextBox();
             this._rgBindingSource = new Optima.Common.View.WinForms.Components.OpBindingSource(this.components);

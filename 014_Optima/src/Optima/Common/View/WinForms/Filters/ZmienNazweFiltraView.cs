@@ -59,7 +59,7 @@ public class ZmienNazweFiltraView : OpEditForm, IZmienNazweFiltraView
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(ZmienNazweFiltraView));
-            Optima.Common.View.WinForms.Components.Validation.OpCompareAgainstControlValidationRule opCompareAgainstControlValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpCompareAgainstControlValidationRule();
+            Optima.Common.View.WinForms.Components.Validation.Rule.OpCompareAgainstControlValidationRule opCompareAgainstControlValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.Rule.OpCompareAgainstControlValidationRule();
             this.uxSStaraNazwa = new Optima.Common.View.WinForms.Controls.OpTextBox();
             this.uxSheet1 = new Optima.Common.View.WinForms.Controls.OpTabControl();
             this.uxTab1 = new Optima.Common.View.WinForms.Controls.OpTabPage();

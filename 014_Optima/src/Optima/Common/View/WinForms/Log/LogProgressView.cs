@@ -110,7 +110,7 @@ namespace Optima.Common.View.WinForms.Log
 			// Parents may reactivate unless the run was user-cancellable and the overview should
 			// still be shown; the same choice is copied to every modal ancestor, and
 			// OnBeforeDispose sets them back to true.
-			AllowReactivateParent = !options.ContainsFlag(OpenProgressOptions.UserCancellable) || !presenter.Context.LogManager.ShouldShowOverview(Log);
+			AllowReactivateParent = !options.ContainsFlag(OpenProgressOptions.AllowUserStop) || !presenter.Context.LogManager.ShouldShowOverview(Log);
 			presenterParents.ForEach(a => a.AllowReactivateParent = this.AllowReactivateParent);
 		}
 

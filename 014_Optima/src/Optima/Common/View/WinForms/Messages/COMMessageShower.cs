@@ -43,7 +43,8 @@ namespace Optima.Common.View.WinForms.Messages
 			// placeholders.
 			OptimaMessage message = OptimaMessageManager.GetMessage((OptimaMessageId)Number).Format(Text);
 
-			using (var view = new MessageView(ViewContext, message, false)
+			// The message's parts go to the view as ViewManager.ShowMessage(OptimaMessage) passes them.
+			using (var view = new MessageView(ViewContext, message.MessageText, string.Empty, message.Cause, message.Solution, message.Advanced, message.Type, message.Buttons, message.DefaultButton, false)
 			{
 				StartPosition = FormStartPosition.CenterScreen
 			})

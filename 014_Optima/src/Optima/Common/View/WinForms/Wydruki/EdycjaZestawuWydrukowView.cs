@@ -153,7 +153,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             uxStatusMessageProvider.SetStatusMessage(this, Properties.Wydruki_Resources.Edycja_zestawu_wydruków);
             Text = Properties.Wydruki_Resources.Edycja_zestawu_wydruków;
-            Icon = "iPrint32";
+            Icon = global::Optima.Common.View.WinForms.Properties.Resources.iPrint32;
 
             if (item.ID == 0)
                 Text = Properties.Wydruki_Resources.Dodaj_zestaw_wydruków;
@@ -189,7 +189,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             uxStatusMessageProvider.SetStatusMessage(this, Properties.Wydruki_Resources.Edycja_zestawu_funkcji_dodatkowych);
             Text = Properties.Wydruki_Resources.Edycja_zestawu_funkcji_dodatkowych;
-            Icon = "iRpttoo32";
+            Icon = global::Optima.Common.View.WinForms.Properties.Resources.iRpttoo32;
 
             if (item.ID == 0)
                 Text = Properties.Wydruki_Resources.Dodaj_zestaw_funkcji_dodatkowych;

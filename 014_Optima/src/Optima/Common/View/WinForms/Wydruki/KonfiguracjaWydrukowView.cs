@@ -167,7 +167,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// </summary>
         public void UstawOknoWydrukow()
         {
-            Icon = "iPrint32";
+            Icon = global::Optima.Common.View.WinForms.Properties.Resources.iPrint32;
             this.Text = Wydruki_Resources.Konfiguracja_wydruków;
             uxStatusMessageProvider.SetStatusMessage(this, Wydruki_Resources.Konfiguracja_wydruków);
 
@@ -205,7 +205,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// </summary>
         public void UstawOknoFunkcjiDodatkowych()
         {
-            Icon = "iRpttoo32";
+            Icon = global::Optima.Common.View.WinForms.Properties.Resources.iRpttoo32;
             this.Text = Wydruki_Resources.Konfiguracja_funkcji_dodatkowych;
 
             uxStatusMessageProvider.SetStatusMessage(this, Wydruki_Resources.Konfiguracja_funkcji_dodatkowych);

@@ -114,7 +114,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         #region IListaWydrukow Members
         public void UstawOknoWydrukow() //od razu ustawiona lista wydrukow
         {
-            this.Icon = "iPrint32";
+            this.Icon = global::Optima.Common.View.WinForms.Properties.Resources.iPrint32;
             this.Text = Wydruki_Resources.Lista_wydruków;
             uxStatusMessageProvider.SetStatusMessage(this, Wydruki_Resources.Konfiguracja_wydruków);
             uxPodlaczone.ToolTip = Wydruki_Resources.Pokazuj_tylko_wypełnione_konteksty_i_procedury_na_tym_panelu;
@@ -139,7 +139,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         }
         public void UstawOknoFunkcjiDodatkowych()
         {
-            this.Icon = "iRpttoo32";
+            this.Icon = global::Optima.Common.View.WinForms.Properties.Resources.iRpttoo32;
             this.Text = Wydruki_Resources.Lista_funkcji_dodatkowych;
             uxStatusMessageProvider.SetStatusMessage(this, Wydruki_Resources.Konfiguracja_funkcji_dodatkowych);
             uxPodlaczone.ToolTip = Wydruki_Resources.Pokazuj_tylko_wypełnione_konteksty_i_procedury_na_tym_panelu;

@@ -2,6 +2,7 @@
 // (no interface or presenter of it exists either). Written from its name (choosing the password of a
 // PDF printout, Wydruk.PdfPassword in 012): the operator types the password twice; OK only when they match.
 using System;
+using Optima.Common.Messages;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 

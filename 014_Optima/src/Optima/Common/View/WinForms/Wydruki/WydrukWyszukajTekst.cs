@@ -47,9 +47,9 @@ namespace Optima.Common.View.WinForms.Wydruki
             repozytoriumWydrukow = new RepozytoriumWydrukow();
             this.rodzaj = rodzaj;
 
-            // Any kind other than WYDRUK gets the additional-functions title, so a new kind would
+            // Any kind other than RegularnyWydruk gets the additional-functions title, so a new kind would
             // show that title too.
-            if (this.rodzaj == RodzajWydruku.WYDRUK)
+            if (this.rodzaj == RodzajWydruku.RegularnyWydruk)
                 this.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Znajdź_wydruki__zestawy_wydruków;
             else this.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Znajdź_funkcje_dodatkowe;
         }

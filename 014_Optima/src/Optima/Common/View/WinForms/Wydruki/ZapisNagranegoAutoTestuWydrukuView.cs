@@ -3,6 +3,7 @@
 // ZapisNagranegoAutoTestuWydrukuPresenter, which proposes the name and file name on load and saves the
 // recorded test (Zapisz) or runs it (Uruchom). The file is written in the folder the operator picks.
 using System;
+using Optima.Common.Messages;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;

@@ -143,7 +143,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.ClientSize = new System.Drawing.Size(822, 412);
             this.Controls.Add(this.uxLabel);
             this.Controls.Add(this.uxListGrid);
-            this.Icon = "i000optima32";
+            this.Icon = global::Optima.Common.View.WinForms.Properties.Resources.i000optima32;
             this.Name = "ZaszyfrowaneWydrukiListaView";
             this.Text = "Lista wydruków zaszyfrowanych hasłem użytkownika";
             this.Controls.SetChildIndex(this.uxRibbon, 0);

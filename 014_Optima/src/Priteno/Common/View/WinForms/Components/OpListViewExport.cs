@@ -37,6 +37,8 @@ using OpRibbonButton = Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonButto
 using OpRibbonForm = Optima.Common.View.WinForms.OpRibbonForm;
 using ViewExportType = Optima.Common.View.WinForms.Components.ViewExportType;
 using PritenoContext = Optima.Common.Logic.OptimaContext;
+using PritenoMessage = Optima.Common.Logic.Messages.OptimaMessage;
+using PritenoMessageId = Optima.Common.OptimaMessageId;
 namespace Priteno.Common.View.WinForms.Components
 {
 	/// <summary>
@@ -532,14 +534,14 @@ namespace Priteno.Common.View.WinForms.Components
 			PritenoContext.Instance.LogManager.StartOpenWait(
 				OpListViewExportResources.ExportProgress,
 				() => ExportToXls(filePath, destinationFilePath, selectedOnly, toIBard24),
-				LogAdviseThreading.Asynch 
+				LogAdviseThreading.AsynchronousInvoke 
 				);
 
 			// Zapis rejestratora
 			OptimaOperationType operationType = GetOperationType(ListExportType.Data);
 			string operationMessage = GetExportMessage(filePath, destinationFilePath);
 			_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
-				_ribbonForm.PritenoObjectType, _ribbonForm.PritenoObjectId, _ribbonForm.PritenoObjectName, false);
+				_ribbonForm.OptimaObjectType, _ribbonForm.OptimaObjectId, _ribbonForm.OptimaObjectName, false);
 			// Opening is offered after the registry entry has been written.
 			RunFileAfterExport(filePath, destinationFilePath, toIBard24);
 		}
@@ -593,7 +595,7 @@ namespace Priteno.Common.View.WinForms.Components
 
 		void PokarzPlikPoEksporcieWBardzie(string filePath, string destinationFilePath)
 		{
-			new IBard24WinFormsSupport(_ribbonForm).SaveFile(filePath, destinationFilePath, true);
+			new IBard24WinFormsSupport(_ribbonForm, PritenoContext.Instance).SaveFile(filePath, destinationFilePath, true);
 		}
 
 		void UstawieniaTransferuPlikowPrzezRDP(string filePath, string destinationFilePath)
@@ -621,13 +623,13 @@ namespace Priteno.Common.View.WinForms.Components
 				PritenoContext.Instance.LogManager.StartOpenWait(
 					OpListViewExportResources.ExportProgress,
 					() => ExportToClipboard(selectedOnly),
-					LogAdviseThreading.Asynch
+					LogAdviseThreading.AsynchronousInvoke
 					);
 
 				// Zapis rejestratora
 				OptimaOperationType operationType = GetOperationType(ListExportType.Clipboard);
 				_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, string.Empty,
-					_ribbonForm.PritenoObjectType, _ribbonForm.PritenoObjectId, _ribbonForm.PritenoObjectName, false);
+					_ribbonForm.OptimaObjectType, _ribbonForm.OptimaObjectId, _ribbonForm.OptimaObjectName, false);
 			}
 		}
 
@@ -675,14 +677,14 @@ namespace Priteno.Common.View.WinForms.Components
 				PritenoContext.Instance.LogManager.StartOpenWait(
 					OpListViewExportResources.ExportProgress,
 					() => ExportViewToDisk(exportType, filePath, destinationFilePath, selectedOnly, toIBard24),
-					LogAdviseThreading.Asynch
+					LogAdviseThreading.AsynchronousInvoke
 					);
 
 				// Zapis rejestratora
 				OptimaOperationType operationType = GetOperationType(exportType);
 				string operationMessage = GetExportMessage(filePath, destinationFilePath);
 				_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
-					_ribbonForm.PritenoObjectType, _ribbonForm.PritenoObjectId, _ribbonForm.PritenoObjectName, false);
+					_ribbonForm.OptimaObjectType, _ribbonForm.OptimaObjectId, _ribbonForm.OptimaObjectName, false);
 				RunFileAfterExport(filePath, destinationFilePath, toIBard24);
 			}
 		}
@@ -724,7 +726,7 @@ namespace Priteno.Common.View.WinForms.Components
 				destinationFilePath = new IBard24FileLookup().GetSelectedPath(
 					_ribbonForm,
 					_ribbonForm.XlsExportName + "." + GetExportFileExtension(exportType),
-					FilePickerMode.Save);
+					FilePickerMode.SaveFile);
 
 				// The export is written to a local temporary file first. destinationFilePath holds
 				// the path chosen in iBard24, which receives the file afterwards.

@@ -1,3 +1,4 @@
+using Optima.Common.View;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpCheckBox = Optima.Common.View.WinForms.Controls.OpCheckBox;

@@ -718,8 +718,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string GridLayout
         {
-            get { return this.handler.GetCurrentLayout(); }
-            set { handler.SetLayout(value); }
+            get { return this.handler.GetGridLayoutFromView(); }
+            set { handler.SetGridLayout(value); }
         }
 
         GridViewController IGridViewFacade.Handler
@@ -1032,7 +1032,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/NeedsRefreshOnResume/*"/>
         public bool NeedsRefreshOnResume
         {
-            get { return this.handler.GetPendingUpdates().NeedsResync; }
+            get { return this.handler.GetPendingUpdates().IsActive; }
         }
 
 
@@ -1549,7 +1549,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/GetItem/*"/>
         public object GetItem(int rowHandle)
         {
-            return handler.GetRow(rowHandle);
+            return handler.GetDataRow(rowHandle);
         }
 
         /// <include file='..\Common.Xml\GridsCommon.xml' path="doc/ConvertRowToItem/*"/>
@@ -1684,7 +1684,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             // not run.
             if (this.handler != null && this.handler.IsUpdating())
             {
-                this.handler.GetPendingUpdates().SetLayoutChanged(true);
+                this.handler.GetPendingUpdates().Relayout = true;
                 return;
             }
 
@@ -1871,7 +1871,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         /// <returns></returns>
         protected override GridOptionsClipboard CreateOptionsClipboard()
         {
-            return new Optima.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsClipboard();
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsClipboard();
         }
 
         /// <summary>
@@ -1889,7 +1889,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         /// <returns></returns>
         protected override GridOptionsDetail CreateOptionsDetail()
         {
-            return new Optima.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsDetail();
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsDetail();
         }
 
         /// <summary>
@@ -1898,7 +1898,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         /// <returns></returns>
         protected override GridOptionsEditForm CreateOptionsEditForm()
         {
-            return new Optima.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsEditForm();
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Options.Banded.OpBandedGridOptionsEditForm();
         }
 
         /// <summary>
@@ -2872,7 +2872,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         {
             if (this.handler != null && !this.handler.IsSortSuppressed())
             {
-                this.handler.CheckLastVisibleColumn();
+                this.handler.HideReallyVisibleColumn();
             }
         }
 
@@ -3717,7 +3717,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                 // The changing flag is forwarded only to a server-mode controller.
                 ServerModeSortDataController dataController = DataController as ServerModeSortDataController;
                 if (dataController != null)
-                    dataController.SetListChanging(value);
+                    dataController.SetSuppressRowFocus(value);
             }
         }
 

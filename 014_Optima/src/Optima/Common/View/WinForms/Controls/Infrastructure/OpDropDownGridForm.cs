@@ -53,7 +53,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
                 OpDropDownGrid grid2 = base.OwnerEdit as OpDropDownGrid;
                 if (grid2 != null)
                 {
-                    grid2.CancelAutoComplete();
+                    grid2.DeleteSelectedText();
                 }
             }
         }

@@ -984,7 +984,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         internal OpDropDownItemType GetItemType(object item)
         {
             OpDropDownEntry staticItem = item as OpDropDownEntry;
-            return staticItem != null ? staticItem.Type : OpDropDownItemType.Common;
+            return staticItem != null ? staticItem.Type : OpDropDownItemType.Custom;
         }
 
         internal void BeginParseSelection()

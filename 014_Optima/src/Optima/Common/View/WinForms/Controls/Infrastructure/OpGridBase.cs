@@ -2254,8 +2254,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 
 		protected override ViewPrintWrapper CreateViewPrintWrapper()
 		{
-			// The print wrapper is told to handle filter changes during printing.
-			return new OpViewPrintWrapper(this.DefaultView, handleFilterChanging: true);
+			// The grid's own view gets the root print wrapper.
+			return new OpViewPrintWrapper(this.DefaultView, isRootWrapper: true);
 		}
 
 		//-------------------------------------------------------------------------
@@ -2697,7 +2697,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 			// The auto-filter row flag is stored under the view's own name even for the main view,
 			// separately from the layout key.
 			if (view.LayoutStoreShowAutoFilterRow)
-				settings[view.Name + ".ViewShowAutoFilterRow"] = view.ViewShowAutoFilterRow.ToStringInvariant();
+				settings[view.Name + ".ViewShowAutoFilterRow"] = view.ViewShowAutoFilterRow.ToString();
 		}
 
 		//-------------------------------------------------------------------------

@@ -380,7 +380,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             if (value is TimeSpan)
                 timeSpan = (TimeSpan)value;
             if (value is string)
-                timeSpan = ((string)value).Parse();
+                timeSpan = TimeSpan.Parse((string)value);
             else
             {
                 DateTime dateTime = GetDateTimeValue(value);

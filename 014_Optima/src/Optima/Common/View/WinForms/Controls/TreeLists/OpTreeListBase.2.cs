@@ -427,7 +427,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
                 // Nodes are checked without per-node events so that a single Select event carrying
                 // all the node ids is raised afterwards. That event is raised even when no node
                 // matched.
-                GetMultiSelectionHelper().AddCheckedNodesWithoutEvent(addedNodes);
+                GetMultiSelectionHelper().SelectNodes(addedNodes);
                 var last = addedNodes.LastOrDefault();
                 if (last != null) {
                     // The last affected node becomes the cached focused item; when nothing
@@ -443,7 +443,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
                 var removedNodes = GetNodesForKeys(items);
                 // Unchecking mirrors AddItemsToSelection: no per-node events, then one Unselect
                 // event listing all the node ids.
-                GetMultiSelectionHelper().RemoveCheckedNodesWithoutEvent(removedNodes);
+                GetMultiSelectionHelper().UnselectNodes(removedNodes);
                 var last = removedNodes.LastOrDefault();
                 if (last != null) {
                     cachedFocusedItem = GetNodeKey(last);

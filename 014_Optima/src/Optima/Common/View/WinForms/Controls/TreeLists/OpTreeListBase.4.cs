@@ -338,13 +338,13 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                 var summaryMode = ((OpTreeListColumn)col).SummaryMode;
                 if (summaryMode == TreeListSummaryMode.LeafForSelectedAndBranchForTotal)
                 {
-                    summaryMode = isCheckBoxColumnVisible ? TreeListSummaryMode.Leaf : TreeListSummaryMode.Branch;
+                    summaryMode = isCheckBoxColumnVisible ? TreeListSummaryMode.LeafOnly : TreeListSummaryMode.BranchOnly;
                 }
                 // A data source that calculates its own summaries replaces the built-in operations
                 // entirely.
-                if (DataSource is Summaries2.ISummaryCalculator)
+                if (DataSource is SummaryCalculation.ISummaryCalculator)
                 {
-                    return (DataSource as Summaries2.ISummaryCalculator).GetSummaryValue(nodes, col.FieldName, item, summaryMode);
+                    return (DataSource as SummaryCalculation.ISummaryCalculator).GetSummaryValue(nodes, col.FieldName, item, summaryMode);
                 }
                 TreeListOperationCalcSummary operation = null;
 

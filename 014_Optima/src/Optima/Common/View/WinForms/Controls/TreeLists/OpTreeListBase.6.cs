@@ -66,7 +66,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
             handler.TreeList = this;
             DXMenuItem mItemInclusive = new DXMenuItem(OpPrintingResources.PersonalizedMail);
             DXMenuItem mItemExclusive = new DXMenuItem(OpPrintingResources.NonPersonalizedMail);
-            mItemInclusive.Click += handler.SendPersonalizedMail;
+            mItemInclusive.Click += handler.Click_SendSerial;
             mItemExclusive.Click += handler.SendNonPersonalizedMail;
 
             subMenu.Items.Add(mItemInclusive);
@@ -761,7 +761,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
                 }
 
                 OpForm parent = this.FindForm() as OpForm;
-                settingsPersistence.OpenLink(linkText, parent);
+                settingsPersistence.HandleLink(linkText, parent);
             }
         }
 
@@ -1087,7 +1087,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
 
             // The summary cache is reset first; otherwise the footer would be recalculated from
             // the cached totals.
-            ViewInfo.ResetSummaryCache();
+            ViewInfo.ClearCellCache();
             ViewInfo.CalcSummaryFooterInfo();
 
             Refresh();

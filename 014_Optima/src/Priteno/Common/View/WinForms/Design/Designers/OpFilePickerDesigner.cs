@@ -43,21 +43,21 @@ namespace Priteno.Common.View.WinForms.Design.Designers
         {
             base.PreFilterProperties(properties);
 
-            if (innerControl.Mode != FilePickerMode.GetFolder)
+            if (innerControl.Mode != FilePickerMode.ChooseDirectory)
             {
                 // Tylko dla foldera
                 properties.Remove("ShowNewFolderButton");
                 properties.Remove("RootFolder");
             }
 
-            if (innerControl.Mode != FilePickerMode.Open)
+            if (innerControl.Mode != FilePickerMode.OpenFile)
             {
                 // Tylko dla Open
                 properties.Remove("ShowReadOnly");
                 properties.Remove("ReadOnlyChecked");
             }
 
-            if (innerControl.Mode != FilePickerMode.Save)
+            if (innerControl.Mode != FilePickerMode.SaveFile)
             {
                 // Tylko dla Save
                 properties.Remove("CreatePrompt");
@@ -66,7 +66,7 @@ namespace Priteno.Common.View.WinForms.Design.Designers
 
             // Any mode other than Open or Save drops all file-dialog properties, including
             // ShowOnlyLastPathPart.
-            if (innerControl.Mode != FilePickerMode.Save && innerControl.Mode != FilePickerMode.Open)
+            if (innerControl.Mode != FilePickerMode.SaveFile && innerControl.Mode != FilePickerMode.OpenFile)
             {
                 // Tylko dla File
                 properties.Remove("AddExtension");

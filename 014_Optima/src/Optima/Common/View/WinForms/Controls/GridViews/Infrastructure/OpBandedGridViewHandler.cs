@@ -129,7 +129,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
             e.Handled = false;
             if (!ogrid.AddingEnabled)
                 return;
-            ListControlAddNewItemArgs e1 = new ListControlAddNewItemArgs(e.Shift ? ListControlAddCause.ShiftP : ListControlAddCause.P);
+            ListControlAddNewItemArgs e1 = new ListControlAddNewItemArgs(e.Shift ? ListControlAddCause.InsertShiftKey : ListControlAddCause.InsertKey);
             sublist.RaiseAddNewItem(e1);
             e.Handled = true;
         }
@@ -235,8 +235,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
 
         private ListControlAcceptCause GetListControlAcceptCause(System.Windows.Forms.KeyEventArgs a)
         {
-            // Control takes precedence over Shift: with both held, the cause is CtrlEnter.
-            return a.Control ? ListControlAcceptCause.CtrlEnter : (a.Shift ? ListControlAcceptCause.ShiftEnter : ListControlAcceptCause.Enter);
+            // Control takes precedence over Shift: with both held, the cause is ControlEnterKey.
+            return a.Control ? ListControlAcceptCause.ControlEnterKey : (a.Shift ? ListControlAcceptCause.ShiftEnterKey : ListControlAcceptCause.EnterKey);
         }
 
         public override bool ProcessKey(System.Windows.Forms.KeyEventArgs e)

@@ -56,7 +56,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
                     }
                     else
                     {
-                        if (((OpTreeListNode)node).HasValue())
+                        if (((OpTreeListNode)node).GetPendingChange())
                         {
                             vi.EditValue = node.GetValue((int)e.Column.AbsoluteIndex);
                             if (BaseEdit.StringStartsWidth(vi.DisplayText.ToLower(), str))

@@ -467,7 +467,7 @@ namespace Priteno.Common.View.WinForms.Controls.TreeLists.Infrastructure
             if (_treeList.FocusedNode != null && !_treeList.IsFilterNode(_treeList.FocusedNode) && _treeList.CanAcceptItem)
             {
                 _treeList.SelectItem(_treeList.FocusedNode);
-                _treeList.OnItemAccepted(e.Control ? ListControlAcceptCause.CtrlEnter : ListControlAcceptCause.Enter);
+                _treeList.OnItemAccepted(e.Control ? ListControlAcceptCause.ControlEnterKey : ListControlAcceptCause.EnterKey);
                 e.Handled = true;
             }
         }
