@@ -6,6 +6,7 @@ using Priteno.Common.View.WinForms.Components;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Controls.Ribbon;
 using Priteno.Common.View.WinForms.Properties;
+using Resources = Optima.Common.View.WinForms.Properties.Resources;
 using System;
 
 using OpPopupMenu = Optima.Common.View.WinForms.Components.OpPopupMenu;

@@ -21,5 +21,11 @@ namespace Optima.Designer.Panels
         internal bool GetLocked() => locked;
 
         internal void SetLocked(bool value) => locked = value;
+
+        /// <summary>
+        /// Locked panels stand for controls an OpFilterPanel manages (ControlConversionHelper): in design their
+        /// customization name takes the name of the group that holds them, as the filter panel's name in the view.
+        /// </summary>
+        internal bool IgnoreControlsNestingForCustomization() => locked;
     }
 }

@@ -268,7 +268,7 @@ namespace Optima.Common.View.WinForms
             this.firmDestinationFilePicker.Filter = Optima.Common.View.WinForms.Properties.Resources.wizardy_baz_danych_file_filter;
             this.configDestinationFilePicker.Filter = Optima.Common.View.WinForms.Properties.Resources.wizardy_baz_danych_file_filter;
 
-            label_NoErpBaseInfo.Text = String.Format(Optima.Common.View.WinForms.Priteno.Common.View.WinForms.Properties.Wizardy.NoErpDatabase, presenter.ErpName);
+            label_NoErpBaseInfo.Text = String.Format(global::Priteno.Common.View.WinForms.Properties.Wizardy.NoErpDatabase, presenter.ErpName);
 
             ibardLink1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(linkLabel1_LinkClicked);
             ibardLink2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(linkLabel1_LinkClicked);
@@ -799,7 +799,7 @@ namespace Optima.Common.View.WinForms
             // User name and password can only be typed when SQL Server sign-in is chosen.
             text_serverPassword.ReadOnly = text_serverUserName.ReadOnly = !presenter.NoTrustedConnection;
 
-            label_configServerErpName.Text = string.Format(Optima.Common.View.WinForms.Priteno.Common.View.WinForms.Properties.Wizardy.EnterDatabaseServerName, presenter.ErpName);          
+            label_configServerErpName.Text = string.Format(global::Priteno.Common.View.WinForms.Properties.Wizardy.EnterDatabaseServerName, presenter.ErpName);          
         }
 
         /// <summary>
@@ -1057,7 +1057,7 @@ namespace Optima.Common.View.WinForms
         {
             if (this.page_ConfigServer == page)
             {
-                if (setServerNamesResult == false) toolTipController.ShowHint(Optima.Common.View.WinForms.Priteno.Common.View.WinForms.Properties.Wizardy.WaitingForServerNames, drop_configServerServerNames, DevExpress.Utils.ToolTipLocation.LeftBottom);
+                if (setServerNamesResult == false) toolTipController.ShowHint(global::Priteno.Common.View.WinForms.Properties.Wizardy.WaitingForServerNames, drop_configServerServerNames, DevExpress.Utils.ToolTipLocation.LeftBottom);
             }
             else toolTipController.HideHint();
         }
@@ -1289,7 +1289,7 @@ namespace Optima.Common.View.WinForms
             {
                 var result = DestinationFileExists(control, isConfig);
 
-                SetTextError(control, Optima.Common.View.WinForms.Priteno.Common.View.WinForms.Properties.Wizardy.FileExists, result);
+                SetTextError(control, global::Priteno.Common.View.WinForms.Properties.Wizardy.FileExists, result);
             }
         }
 

@@ -514,4 +514,13 @@ namespace Optima.Common.View.WinForms
         }
         #endregion
     }
+
+    /// <summary>
+    /// The firm's converted state the backup calls pass on (declared nowhere in the first commit; written from
+    /// its callers here, which pass Converted; BackupFirm/BackupConfig take it as an int and do not read it).
+    /// </summary>
+    public enum ConvertFirmContent
+    {
+        Converted = 1
+    }
 }

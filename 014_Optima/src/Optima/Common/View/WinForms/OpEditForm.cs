@@ -1459,7 +1459,10 @@ namespace Optima.Common.View.WinForms
                 control = found[0];
             }
             if (control != this)
+            {
+                HasActiveControlState = true;
                 control.Select();
+            }
         }
 
         public void OnComError(COMException comException)

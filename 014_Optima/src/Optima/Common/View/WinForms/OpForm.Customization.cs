@@ -312,7 +312,7 @@ namespace Optima.Common.View.WinForms {
 
 		public virtual void ApplyAllowShowColumnSettings(SettingColumnCollection collection) {
 			foreach (IColumnChoice list in ColumnChoiceControls()) {
-				SettingListControlName setting = collection.GetItemByName(list.CustomizationName);
+				Settings.SettingItems.SettingListControlName setting = collection.GetItemByName(list.CustomizationName);
 				if (setting != null) {
 					list.ApplyAllowShowColumnSetting(setting);
 				}
@@ -321,7 +321,7 @@ namespace Optima.Common.View.WinForms {
 
 		public virtual void ApplyColumnVisibilitySettings(SettingColumnCollection collection, bool changed) {
 			foreach (IColumnChoice list in ColumnChoiceControls()) {
-				SettingListControlName setting = collection.GetItemByName(list.CustomizationName);
+				Settings.SettingItems.SettingListControlName setting = collection.GetItemByName(list.CustomizationName);
 				if (setting != null) {
 					list.ApplyColumnVisibilitySetting(setting, changed);
 				}

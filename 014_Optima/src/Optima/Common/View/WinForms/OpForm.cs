@@ -472,6 +472,32 @@ namespace Optima.Common.View.WinForms {
 			return this.ViewManager != null ? this.ViewManager.ShowModal(parent, this) : ShowDialog(parent);
 		}
 
+		/// <summary>The form is the active window: the active MDI child of its MDI parent, else the application's active form.</summary>
+		[Browsable(false)]
+		public bool IsActive {
+			get { return this.IsMdiChild ? this.MdiParent != null && this.MdiParent.ActiveMdiChild == this : Form.ActiveForm == this; }
+		}
+
+		/// <summary>Set once the focused control carried over from an earlier form (OpEditForm.ActivateControls) is restored:
+		/// the form's controls then leave the focus where it is (OpTabControl does not focus its first control).</summary>
+		[Browsable(false)]
+		public bool HasActiveControlState { get; protected set; }
+
+		/// <summary>Whether the form may be put back to its default size; the wizards and dialogs of fixed layout turn it off
+		/// (their designers, ParametryDynamiczneWydrukow). Nothing in the first commit reads it besides them.</summary>
+		[DefaultValue(true)]
+		public bool AllowResizeToDefaultFormSize { get; set; } = true;
+
+		private readonly HashSet<Control> collapsingGroups = new HashSet<Control>();
+
+		/// <summary>An OpGroup registers itself while it rolls up or down (true) and again when the rolling is over (false); the form keeps the set of rolling groups.</summary>
+		public void RegisterCollapsing(Control group, bool collapsing) {
+			if (collapsing)
+				this.collapsingGroups.Add(group);
+			else
+				this.collapsingGroups.Remove(group);
+		}
+
 		#endregion
 	}
 }

@@ -260,6 +260,17 @@ namespace Optima.Common.View.WinForms {
 			return GetModalChildren(form, false).Any(f => f != form);
 		}
 
+		/// <summary>Some open window of the program was opened from the form: the form owns it or is its caller view.</summary>
+		public bool IsParentView(Form form) {
+			if (form == null)
+				return false;
+			foreach (Form open in Application.OpenForms) {
+				if (open != form && !open.IsDisposed && (open.Owner == form || (open as OpForm)?.CallerView == form))
+					return true;
+			}
+			return false;
+		}
+
 		/// <summary>A window no other window of the program owns (beside the root view).</summary>
 		public bool IsRootForm(Form form) {
 			return form.Owner == null || form.Owner == this.RootView as Form;

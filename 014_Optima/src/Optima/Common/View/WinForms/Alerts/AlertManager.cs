@@ -392,7 +392,7 @@ namespace Optima.Common.View.WinForms.Alerts
 		{
 			htmlImages?.Dispose();
 			alertControl?.Dispose();
-			mdiContainerHelper?.Dispose();
+			((IDisposable)mdiContainerHelper)?.Dispose(); // MdiContainerHelper implements Dispose explicitly
 		}
 	}
 }

@@ -88,7 +88,7 @@ namespace Optima.Common.View.WinForms.Analizy
     {
       List<string> listaParametrow = new List<string>();
       #region Wyszukiwanie parametrów dynamicznych
-      Analiza analiza = new Analiza(false);
+      Analiza analiza = new Analiza(false, 0, new RepozytoriumAnaliz());
       analiza.Zapytanie = _tekstAnalizy;
       foreach (var para in analiza.ParametryDynamiczne)
         if (para.Value.OrgName != "EOL")

@@ -292,34 +292,34 @@ namespace Optima.Common.View.WinForms.Analizy
                     case TypeOfValueEnum.Global:
                         DodajZmienna(zmienna, global);
                         break;
-                    case TypeOfValueEnum.GlobalApplication:
+                    case TypeOfValueEnum.GlobalApp:
                         DodajZmienna(zmienna, global_aplikacja);
                         break;
-                    case TypeOfValueEnum.GlobalDatabase:
+                    case TypeOfValueEnum.GlobalDB:
                         DodajZmienna(zmienna, global_bd);
                         break;
-                    case TypeOfValueEnum.GlobalCompany:
+                    case TypeOfValueEnum.GlobalFirmStempel:
                         DodajZmienna(zmienna, global_pieczatka);
                         break;
-                    case TypeOfValueEnum.GlobalBookkeeping:
+                    case TypeOfValueEnum.GlobalKsg:
                         DodajZmienna(zmienna, global_ksiegowość);
                         break;
-                    case TypeOfValueEnum.GlobalLogin:
+                    case TypeOfValueEnum.GlobalLogon:
                         DodajZmienna(zmienna, global_logowanie);
                         break;
-                    case TypeOfValueEnum.Other:
+                    case TypeOfValueEnum.GlobalOther:
                         DodajZmienna(zmienna, global_inne);
                         break;
-                    case TypeOfValueEnum.GlobalKadry:
+                    case TypeOfValueEnum.GlobalPla:
                         DodajZmienna(zmienna, global_prace);
                         break;
                     case TypeOfValueEnum.Local:
                         DodajZmienna(zmienna, local);
                         break;
-                    case TypeOfValueEnum.LocalSpecifiedProcedure:
+                    case TypeOfValueEnum.LocalDedicated:
                         DodajZmienna(zmienna, local_ded);
                         break;
-                    case TypeOfValueEnum.LocalRecordSetField:
+                    case TypeOfValueEnum.LocalDedicatedRecBuf:
                         DodajZmienna(zmienna, local_rs);
                         break;
                     case TypeOfValueEnum.LocalOther:
@@ -328,16 +328,16 @@ namespace Optima.Common.View.WinForms.Analizy
                     case TypeOfValueEnum.LocalPredefined:
                         DodajZmienna(zmienna, local_predefiowoane);
                         break;
-                    case TypeOfValueEnum.Dynamic:
+                    case TypeOfValueEnum.Runtime:
                         DodajZmienna(zmienna, dymamic);
                         break;
-                    case TypeOfValueEnum.DynamicFilterList:
+                    case TypeOfValueEnum.RuntimeFilters:
                         DodajZmienna(zmienna, dymamic_filtry);
                         break;
-                    case TypeOfValueEnum.DynamicOther:
+                    case TypeOfValueEnum.RuntimeOther:
                         DodajZmienna(zmienna, dymamic_inny);
                         break;
-                    case TypeOfValueEnum.DynamicSortList:
+                    case TypeOfValueEnum.RuntimeSortOrder:
                         DodajZmienna(zmienna, dymamic_sort);
                         break;
                 }
@@ -1172,9 +1172,9 @@ namespace Optima.Common.View.WinForms.Analizy
         private TypWezla GetTypWezla(TreeListNode node)
         {
             if (node == null)
-                return TypWezla.Error;
+                return TypWezla.None;
             if (node.Tag is DrzewoAnalizRoot)
-                return TypWezla.Folder;
+                return TypWezla.Root;
             else if ((node.Tag is DrzewoAnalizProcedura))
                 return TypWezla.Procedura;
             else if ((node.Tag is DrzewoAnalizKontekst))
@@ -1182,7 +1182,7 @@ namespace Optima.Common.View.WinForms.Analizy
             else if ((node.Tag is PodlaczenieAnalizy))
                 return TypWezla.Analiza;
             else
-                return TypWezla.Error;
+                return TypWezla.None;
         }
 
         private int GetProcID(TreeListNode node)
@@ -1308,7 +1308,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void IsEditable(TreeListNode node)
         {
-            if (GetTypWezla(node) == TypWezla.Error)
+            if (GetTypWezla(node) == TypWezla.None)
             {
                 uxEdytuj.Enabled = false;
                 uxDodaj.Enabled = false;
@@ -1477,7 +1477,7 @@ namespace Optima.Common.View.WinForms.Analizy
             }
             // Restoring the standard analyses is offered only on the Folder root, which exists
             // only in the full view.
-            if (GetTypWezla(node) == TypWezla.Folder)
+            if (GetTypWezla(node) == TypWezla.Root)
                 uxTreeStandardRefresh.Enabled = true;
             else
                 uxTreeStandardRefresh.Enabled = false;
@@ -2085,7 +2085,7 @@ namespace Optima.Common.View.WinForms.Analizy
             IList<PodlaczenieAnalizy> ls=null;
             switch (GetTypWezla(uxTree.FocusedNode))
             {
-                case TypWezla.Folder:
+                case TypWezla.Root:
                     RepozytoriumAnaliz rep = new RepozytoriumAnaliz();
                     DrzewoAnalizRoot roooot = rep.LadujWezelRoota(false, false);
                     ls = roooot.PodlaczeniaAnaliz;

@@ -51,14 +51,14 @@ namespace Optima.Common.View.WinForms.Analizy
             {
                 hideExpressionTextBox.Visible = true;
                 hideButton.Visible = true;
-                labelDescription.Visible = true;
+                hideLabel.Visible = true;
                 dynamicParameter.Hidden = true;
             }
             else
             {
                 hideExpressionTextBox.Visible = false;
                 hideButton.Visible = false;
-                labelDescription.Visible = false;
+                hideLabel.Visible = false;
                 // Unchecking also clears the hide expression, so a hidden-state expression is not
                 // left behind once the option is turned off.
                 hideExpressionTextBox.Text = "";
@@ -192,15 +192,15 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void OnWizardPageChanging(object sender, WizardPageChangingEventArgs e)
         {
-            if (wizardControl1.SelectedPage == welcomePage && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == welcomePage && e.Direction == Direction.Forward)
             {
                 backButton.Enabled = true;
             }
-            if (wizardControl1.SelectedPage == namePage && e.Direction == Direction.Backward)
+            if (uxWizardControl1.SelectedPage == namePage && e.Direction == Direction.Backward)
             {
                 backButton.Enabled = false;
             }
-            if (wizardControl1.SelectedPage == namePage && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == namePage && e.Direction == Direction.Forward)
             {
                 if (string.IsNullOrEmpty(nameTextBox.Text))
                 {
@@ -239,7 +239,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
             }
 
-            if (wizardControl1.SelectedPage == promptPage && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == promptPage && e.Direction == Direction.Forward)
             {
                 if (string.IsNullOrEmpty(previewTextBox.Text))
                 {
@@ -264,12 +264,12 @@ namespace Optima.Common.View.WinForms.Analizy
                 nextButton.Enabled = true;
             }
 
-            if (wizardControl1.SelectedPage == optionsPage2 && e.Direction == Direction.Backward)
+            if (uxWizardControl1.SelectedPage == optionsPage2 && e.Direction == Direction.Backward)
             {
                 nextButton.Enabled = false;
             }
 
-            if (wizardControl1.SelectedPage == lastPage)
+            if (uxWizardControl1.SelectedPage == lastPage)
             {
                 if (e.Direction == Direction.Forward)
                 {
@@ -280,7 +280,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
             }
 
-            if (wizardControl1.SelectedPage == completionPage)
+            if (uxWizardControl1.SelectedPage == completionPage)
             {
                 // Going back from the completion page regenerates the source from the parameter,
                 // which discards any hand edits made to the completion text. It also makes the
@@ -293,7 +293,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
             }
 
-            if (wizardControl1.SelectedPage == optionsPage2 && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == optionsPage2 && e.Direction == Direction.Forward)
             {
                 // Maps each typeRadioGroup index to its settings page. Indexes 0 and 1 share
                 // quantityPage, and index 4 skips ahead to branchPage. This mapping differs from
@@ -343,7 +343,7 @@ namespace Optima.Common.View.WinForms.Analizy
             // bypassed here. From any of them, Back returns to the type choice and Next goes
             // straight to branchPage. The test uses SelectedPage, the page being left, so the
             // e.Page set by the switch above does not trigger it.
-            if (!(wizardControl1.SelectedPage != quantityPage && wizardControl1.SelectedPage != sizePage && wizardControl1.SelectedPage != datePage && wizardControl1.SelectedPage != checkPage && wizardControl1.SelectedPage != notePage && wizardControl1.SelectedPage != lookupPage && wizardControl1.SelectedPage != comboPage) || wizardControl1.SelectedPage == optionsPage)
+            if (!(uxWizardControl1.SelectedPage != quantityPage && uxWizardControl1.SelectedPage != sizePage && uxWizardControl1.SelectedPage != datePage && uxWizardControl1.SelectedPage != checkPage && uxWizardControl1.SelectedPage != notePage && uxWizardControl1.SelectedPage != lookupPage && uxWizardControl1.SelectedPage != comboPage) || uxWizardControl1.SelectedPage == optionsPage)
             {
                 if (e.Direction == Direction.Backward)
                 {
@@ -357,7 +357,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             // Back from branchPage must return to the page that matches the chosen type. Index 4
             // (BooleanChoice) has no page of its own, so it goes back to the type choice.
-            if (wizardControl1.SelectedPage == branchPage && e.Direction == Direction.Backward)
+            if (uxWizardControl1.SelectedPage == branchPage && e.Direction == Direction.Backward)
             {
                 if (typeRadioGroup.SelectedIndex == 4)
                     e.Page = this.optionsPage2;
@@ -386,12 +386,12 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void OnPreviousClick(object sender, EventArgs e)
         {
-            this.wizardControl1.SetPreviousPage();
+            this.uxWizardControl1.SetPreviousPage();
         }
 
         private void OnNextClick(object sender, EventArgs e)
         {
-            this.wizardControl1.SetNextPage();
+            this.uxWizardControl1.SetNextPage();
         }
 
         private void RefreshSource()
@@ -412,7 +412,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 // -1 is the cleared state. Next is blocked only while the type page is shown, and
                 // the source and editor are not rebuilt.
                 case -1:
-                    if (wizardControl1.SelectedPage == optionsPage2)
+                    if (uxWizardControl1.SelectedPage == optionsPage2)
                         optionsPage2.AllowNext = false;
                     break;
                 case 0:

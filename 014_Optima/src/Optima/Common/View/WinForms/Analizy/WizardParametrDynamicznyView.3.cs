@@ -46,7 +46,7 @@ namespace Optima.Common.View.WinForms.Analizy
             switch (parametrDynamiczny.ControlType)
             {
                 //Wygenerowanie kontrolki - Checkbox logiczny
-                case DynamicParametersLanguage.DynamicParameterControlType.CheckBoxLogic:
+                case DynamicParameterControlType.CheckBox:
                     promptLabel.Visible = false;
                     var Checkbox = new Optima.Common.View.WinForms.Controls.OpCheckBox();
                     valueEditor = Checkbox;
@@ -54,11 +54,11 @@ namespace Optima.Common.View.WinForms.Analizy
                     Checkbox.DataBindings.Add(new System.Windows.Forms.Binding("Text", parametrDynamiczny, "Prompt") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     Checkbox.DataBindings.Add(new System.Windows.Forms.Binding("ToolTip", parametrDynamiczny, "Tip") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     Checkbox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", parametrDynamiczny, "BooleanValue") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
-                    Checkbox.Properties.CheckStateChanged += new EventHandler(Kontrolka_Validated);
+                    Checkbox.Properties.CheckStateChanged += new EventHandler(OnSourceRefresh);
                     break;
 
                 //Wygenerowanie kontrolki - radioboton
-                case DynamicParametersLanguage.DynamicParameterControlType.RadioButton:
+                case DynamicParameterControlType.Option:
 
                     promptLabel.Visible = true;
                     var radioButton = new Optima.Common.View.WinForms.Controls.OpRadioGroup();
@@ -66,7 +66,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
                     radioButton.DataBindings.Add(new System.Windows.Forms.Binding("Text", parametrDynamiczny, "Prompt") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     radioButton.DataBindings.Add(new System.Windows.Forms.Binding("ToolTip", parametrDynamiczny, "Tip") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
-                    WygenerujRadio();
+                    FillRadioGroupItems();
                     // The radio group binds SelectedIndex, so Value must be an integer. Null or a
                     // non-numeric value is reset to 0, which selects the first option. For
                     // example, "abc" becomes 0.
@@ -81,31 +81,31 @@ namespace Optima.Common.View.WinForms.Analizy
                     // Format and Parse convert between the stored Value and the radio index in
                     // both directions.
                     Binding b = new System.Windows.Forms.Binding("SelectedIndex", parametrDynamiczny, "Value") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged };
-                    b.Format += radioBindingFormat_Format;
-                    b.Parse += radioBindingFormat_Parse;
+                    b.Format += FormatRadioGroupIndex;
+                    b.Parse += ParseRadioGroupValue;
                     radioButton.DataBindings.Add(b);
                     radioButton.SelectedIndexChanged += new EventHandler(OnRadioValueChanged);
                     break;
 
                 //Wygenerowanie kontrolki - lista
-                case DynamicParametersLanguage.DynamicParameterControlType.ComboBox:
+                case DynamicParameterControlType.DropDown:
                     promptLabel.Visible = true;
                     var comboBox = new Optima.Common.View.WinForms.Controls.OpDropDown();
                     valueEditor = comboBox;
 
                     comboBox.DataBindings.Add(new System.Windows.Forms.Binding("ToolTip", parametrDynamiczny, "Tip") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
-                    comboBox.SelectedIndexChanged += new EventHandler(comboBox_SelectedIndexChanged);
+                    comboBox.SelectedIndexChanged += new EventHandler(OnDropDownSelectionChanged);
                     // The combo carries the form's current parameter in Tag for its
                     // SelectedIndexChanged handler.
                     comboBox.Tag = dynamicParameter;
 
-                    Wygenerujkombo();
+                    BindDropDownItems();
                     // The validation handler is attached after the items are generated.
-                    comboBox.SelectedIndexChanged += new EventHandler(Kontrolka_Validated);
+                    comboBox.SelectedIndexChanged += new EventHandler(OnSourceRefresh);
                     break;
 
                 //Wygenerowanie kontrolki - edycja ciągu znaków
-                case DynamicParametersLanguage.DynamicParameterControlType.TextEdit:
+                case DynamicParameterControlType.TextBox:
                     promptLabel.Visible = true;
                     var txtBoxEdit = new Optima.Common.View.WinForms.Controls.OpTextBox();
                     valueEditor = txtBoxEdit;
@@ -115,11 +115,11 @@ namespace Optima.Common.View.WinForms.Analizy
                     txtBoxEdit.Properties.MaxLength = parametrDynamiczny.Size;
                     if (parametrDynamiczny.UpperCase)
                         txtBoxEdit.Properties.CharacterCasing = CharacterCasing.Upper;
-                    txtBoxEdit.Validated += new EventHandler(Kontrolka_Validated);
+                    txtBoxEdit.Validated += new EventHandler(OnSourceRefresh);
                     break;
 
                 //Wygenerowanie kontrolki - edycja tekstowa, edit wielowierszowy
-                case DynamicParametersLanguage.DynamicParameterControlType.MemoEdit:
+                case DynamicParameterControlType.TextBoxM:
                     promptLabel.Visible = true;
                     var txtMemoEdit = new Optima.Common.View.WinForms.Controls.OpTextArea();
                     valueEditor = txtMemoEdit;
@@ -134,13 +134,13 @@ namespace Optima.Common.View.WinForms.Analizy
                         txtMemoEdit.Properties.CharacterCasing = CharacterCasing.Upper;
                     txtMemoEdit.Height = 75;
                     txtMemoEdit.Width = 400;
-                    txtMemoEdit.Validated += new EventHandler(Kontrolka_Validated);
+                    txtMemoEdit.Validated += new EventHandler(OnSourceRefresh);
                     txtMemoEdit.GotFocus += OnTextAreaGotFocus;
                     txtMemoEdit.LostFocus += OnTextAreaLostFocus;
                     break;
 
                 //Wygenerowanie kontrolki - Callab
-                case DynamicParametersLanguage.DynamicParameterControlType.CallCompFullName:
+                case DynamicParameterControlType.CallCompFullName:
                     promptLabel.Visible = false;
                     // A fresh CallManager is created on every build. The previous one is disposed
                     // first, so repeated rebuilds do not accumulate managers.
@@ -168,7 +168,7 @@ namespace Optima.Common.View.WinForms.Analizy
                     callTextBox.Validated += new EventHandler(Kontrolka_ValidatedAsync);
                     break;
                 //Wygenerowanie kontrolki - SpinEdit - Number
-                case DynamicParametersLanguage.DynamicParameterControlType.Number:
+                case DynamicParameterControlType.Spin:
                     promptLabel.Visible = true;
                     var txtSpinEdit = new Optima.Common.View.WinForms.Controls.OpSpin();
                     valueEditor = txtSpinEdit;
@@ -177,18 +177,18 @@ namespace Optima.Common.View.WinForms.Analizy
                     // Format and Parse convert between the stored Value and the spin editor's
                     // numeric value.
                     Binding d = new System.Windows.Forms.Binding("Value", parametrDynamiczny, "Value") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged };
-                    d.Format += bindingFormat_Format;
-                    d.Parse += bindingFormat_Parse;
+                    d.Format += FormatValueAsInvariant;
+                    d.Parse += ParseDecimalValue;
                     txtSpinEdit.DataBindings.Add(d);
 
                     // Int parameters accept only whole numbers. Other value types keep the spin
                     // editor's default setting.
-                    if (parametrDynamiczny.ValueType == DynamicParameterValueType.Int)
+                    if (parametrDynamiczny.ValueType == DynamicParameterValueType.IntegerNumber)
                         txtSpinEdit.Properties.IsFloatValue = false;
 
-                    txtSpinEdit.Validated += new EventHandler(Kontrolka_Validated);
+                    txtSpinEdit.Validated += new EventHandler(OnSourceRefresh);
                     break;
-                case DynamicParametersLanguage.DynamicParameterControlType.Date:
+                case DynamicParameterControlType.Date:
                     promptLabel.Visible = true;
                     var dateEdit = new Optima.Common.View.WinForms.Controls.OpDateEdit();
                     valueEditor = dateEdit;
@@ -196,9 +196,9 @@ namespace Optima.Common.View.WinForms.Analizy
                     dateEdit.DataBindings.Add(new System.Windows.Forms.Binding("ToolTip", parametrDynamiczny, "Tip") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     dateEdit.DataBindings.Add(new System.Windows.Forms.Binding("DateTime", parametrDynamiczny, "DateTimeValue") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     dateEdit.Properties.ValidateOnEnterKey = true;
-                    dateEdit.Validated += new EventHandler(Kontrolka_Validated);
+                    dateEdit.Validated += new EventHandler(OnSourceRefresh);
                     break;
-                case DynamicParametersLanguage.DynamicParameterControlType.Time:
+                case DynamicParameterControlType.Time:
                     promptLabel.Visible = true;
                     var timeEdit = new Optima.Common.View.WinForms.Controls.OpTimeEdit();
                     valueEditor = timeEdit;
@@ -206,9 +206,9 @@ namespace Optima.Common.View.WinForms.Analizy
                     timeEdit.DataBindings.Add(new System.Windows.Forms.Binding("ToolTip", parametrDynamiczny, "Tip") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     timeEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", parametrDynamiczny, "DateTimeValue") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     timeEdit.Properties.ValidateOnEnterKey = true;
-                    timeEdit.Validated += new EventHandler(Kontrolka_Validated);
+                    timeEdit.Validated += new EventHandler(OnSourceRefresh);
                     break;
-                case DynamicParametersLanguage.DynamicParameterControlType.DateTime:
+                case DynamicParameterControlType.DateTime:
                     promptLabel.Visible = true;
                     var dateTimeEdit = new Optima.Common.View.WinForms.Controls.OpTimeEdit();
                     valueEditor = dateTimeEdit;
@@ -216,7 +216,7 @@ namespace Optima.Common.View.WinForms.Analizy
                     dateTimeEdit.DataBindings.Add(new System.Windows.Forms.Binding("ToolTip", parametrDynamiczny, "Tip") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     dateTimeEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", parametrDynamiczny, "DateTimeValue") { DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged });
                     dateTimeEdit.Properties.ValidateOnEnterKey = true;
-                    dateTimeEdit.Validated += new EventHandler(Kontrolka_Validated);
+                    dateTimeEdit.Validated += new EventHandler(OnSourceRefresh);
 
                     // The value is displayed and edited in short date form "d", while the input
                     // mask uses "G".
@@ -263,12 +263,12 @@ namespace Optima.Common.View.WinForms.Analizy
 
                 // The check box shows its prompt as its own text with the label hidden, so its
                 // width follows the label's width.
-                if (parametrDynamiczny.ControlType == DynamicParameterControlType.CheckBoxLogic)
+                if (parametrDynamiczny.ControlType == DynamicParameterControlType.CheckBox)
                     valueEditor.Width = promptLabel.Width + 20;
                 valueEditor.Name = "genControl";
                 valueEditor.TabIndex = 22;
                 // The radio group is forced to a single 22 px row.
-                if (parametrDynamiczny.ControlType == DynamicParameterControlType.RadioButton)
+                if (parametrDynamiczny.ControlType == DynamicParameterControlType.Option)
                     valueEditor.Height = 22;
             }
         }
@@ -371,7 +371,7 @@ namespace Optima.Common.View.WinForms.Analizy
             }
 
             // The editor is rebuilt so the new length and casing take effect.
-            TypKontrolki_Wybor();
+            OnControlTypeChanged(this, EventArgs.Empty);
         }
 
         private void OnExpressionTextChanged(object sender, EventArgs e)
@@ -379,13 +379,13 @@ namespace Optima.Common.View.WinForms.Analizy
             // Typing an expression caches it and moves every preset list to its custom entry (date
             // 6, time 2, extra 6). The list selection then matches a hand-written expression and
             // no longer claims a preset.
-            cachedExpression = VKsxaf9Anon.Text;
+            cachedExpression = uxWartoscPoczatkowa.Text;
             dynamicParameter.ValueExpression = cachedExpression;
             datePresetListBox.SelectedIndex = 6;
 
             timePresetListBox.SelectedIndex = 2;
             extraPresetListBox.SelectedIndex = 6;
-            TypKontrolki_Wybor();
+            OnControlTypeChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -402,13 +402,13 @@ namespace Optima.Common.View.WinForms.Analizy
                 // stored as a fixed value, not as an expression.
                 case 0: // empty
 
-                    if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Date
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.Date
                         && savedValue != null)
                     {
                         dynamicParameter.Value = savedValue;
                         dynamicParameter.ValueExpression = null;
                     }
-                    else if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Date && savedValue == null)
+                    else if (dynamicParameter.ControlType == DynamicParameterControlType.Date && savedValue == null)
                     {
                         DynamicExpression dynamicTypeExpression
                          = new DynamicExpression(null, "{Today()}", new System.Collections.Generic.Dictionary<string, DynamicVariable>());
@@ -435,7 +435,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 // today's evaluated value is wrapped in braces, so the parameter still holds an
                 // expression.
                 case 6:
-                    if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Date)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.Date)
                     {
                         if (String.IsNullOrEmpty(cachedExpression))
                         {
@@ -453,14 +453,14 @@ namespace Optima.Common.View.WinForms.Analizy
             // first, then Source is rebuilt from it and parsed, and only after that is
             // DateTimeValue read into the editor. Reading it earlier would push the previous date
             // into the control.
-            if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Date)
+            if (dynamicParameter.ControlType == DynamicParameterControlType.Date)
             {
-                VKsxaf9Anon.Text = dynamicParameter.ValueExpression;
+                uxWartoscPoczatkowa.Text = dynamicParameter.ValueExpression;
                 dynamicParameter.Source = dynamicParameter.MakeSource();
                 if (!string.IsNullOrEmpty(dynamicParameter.Source))
                     dynamicParameter.ParseSource();
                 (valueEditor as OpDateEdit).DateTime = dynamicParameter.DateTimeValue;
-                TypKontrolki_Wybor();
+                OnControlTypeChanged(this, EventArgs.Empty);
             }
         }
 
@@ -523,13 +523,13 @@ namespace Optima.Common.View.WinForms.Analizy
                 // nothing saved, the current clock value is stored once as a fixed value.
                 case 0: // empty
 
-                    if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Time
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.Time
                         && savedValue != null)
                     {
                         dynamicParameter.Value = savedValue;
                         dynamicParameter.ValueExpression = null;
                     }
-                    else if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Time && savedValue == null)
+                    else if (dynamicParameter.ControlType == DynamicParameterControlType.Time && savedValue == null)
                     {
                         DynamicExpression dynamicTypeExpression
                          = new DynamicExpression(null, "{Clock()}", new System.Collections.Generic.Dictionary<string, DynamicVariable>());
@@ -543,7 +543,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 // The custom preset reuses the cached expression, or the current clock value
                 // wrapped in braces when none is cached.
                 case 2:
-                    if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Time)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.Time)
                     {
                         if (String.IsNullOrEmpty(cachedExpression))
                         {
@@ -560,14 +560,14 @@ namespace Optima.Common.View.WinForms.Analizy
             // Only Time parameters are resynced here, in the same order as for dates. The
             // expression is shown, Source is rebuilt and parsed, and then DateTimeValue goes into
             // the time editor.
-            if (dynamicParameter.ControlType == DynamicParametersLanguage.DynamicParameterControlType.Time)
+            if (dynamicParameter.ControlType == DynamicParameterControlType.Time)
             {
-                VKsxaf9Anon.Text = dynamicParameter.ValueExpression;
+                uxWartoscPoczatkowa.Text = dynamicParameter.ValueExpression;
                 dynamicParameter.Source = dynamicParameter.MakeSource();
                 if (!string.IsNullOrEmpty(dynamicParameter.Source))
                     dynamicParameter.ParseSource();
                 (valueEditor as OpTimeEdit).EditValue = dynamicParameter.DateTimeValue;
-                TypKontrolki_Wybor();
+                OnControlTypeChanged(this, EventArgs.Empty);
             }
         }
         #endregion Methods

@@ -139,7 +139,7 @@ namespace Optima.Common.View.WinForms.Analizy
             {
                 // 'własne'
                 case 0:
-                    if (dynamicParameter.ControlType == DynamicParameterControlType.TimeEdit)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.Time)
                     {
                         if (this.savedValue == null)
                         {
@@ -191,7 +191,7 @@ namespace Optima.Common.View.WinForms.Analizy
                     // Index 6 restores the custom expression kept in cachedExpression. If there is
                     // none, it falls back to the current moment as a fixed value rather than
                     // leaving an empty expression.
-                    if (dynamicParameter.ControlType == DynamicParameterControlType.TimeEdit)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.Time)
                     {
                         // Gdy nie podano wyrażenia kliknięcia - bieżąca data
                         if (string.IsNullOrEmpty(this.cachedExpression))
@@ -211,7 +211,7 @@ namespace Optima.Common.View.WinForms.Analizy
             // Only a TimeEdit editor shows the result. Source is rebuilt from the new expression
             // and parsed only when non-empty, so DateTimeValue is refreshed before it is pushed
             // into the editor.
-            if (dynamicParameter.ControlType == DynamicParameterControlType.TimeEdit)
+            if (dynamicParameter.ControlType == DynamicParameterControlType.Time)
             {
                 this.txTimeExpression.Text = this.dynamicParameter.ValueExpression;
                 this.dynamicParameter.Source = this.dynamicParameter.MakeSource();
@@ -334,7 +334,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 // Powtórzony nagłówek
                 nagowek.EditValue = nagowek.OldEditValue;
                 index.EditValue = index.OldEditValue;
-                this.Context.ViewManager.ShowMessage(Messages.MessageType.Warning, Properties.Analizy_Resources.WizardParametrDynamicznyView_Elementy_nie_moga_sie_powtarzac);
+                this.Context.ViewManager.ShowMessage(global::Optima.Common.Messages.MessageType.Warning, Properties.Analizy_Resources.WizardParametrDynamicznyView_Elementy_nie_moga_sie_powtarzac);
             }
         }
 
@@ -667,11 +667,11 @@ SELECT Id = 12, Kod = 'grudzień'";
                 }
                 catch (System.Data.Common.DbException dbex)
                 {
-                    this.Context.ViewManager.ShowMessage(Messages.MessageType.Warning, String.Format(Optima.Common.View.WinForms.Properties.Analizy_Resources.Nie_można_utworzyć_generycznej_listy_LookU_Błąd_SQL, dbex.Message));
+                    this.Context.ViewManager.ShowMessage(global::Optima.Common.Messages.MessageType.Warning, String.Format(Optima.Common.View.WinForms.Properties.Analizy_Resources.Nie_można_utworzyć_generycznej_listy_LookU_Błąd_SQL, dbex.Message));
                 }
                 catch (Exception ex)
                 {
-                    this.Context.ViewManager.ShowMessage(Messages.MessageType.Warning, String.Format(Optima.Common.View.WinForms.Properties.Analizy_Resources.Nie_można_utworzyć_generycznej_listy_LookUp_Błąd, ex.Message));
+                    this.Context.ViewManager.ShowMessage(global::Optima.Common.Messages.MessageType.Warning, String.Format(Optima.Common.View.WinForms.Properties.Analizy_Resources.Nie_można_utworzyć_generycznej_listy_LookUp_Błąd, ex.Message));
                 }
             }
             else if (komponent)

@@ -317,8 +317,8 @@ namespace Optima.Common.View.WinForms.Analizy
             dynamicParameter.DecimalPrecision = Convert.ToInt32(i);
             // Precision zero turns the parameter into an Integer. Any other precision makes it
             // Decimal, and that switches the spin between whole and floating values.
-            if (i == 0) dynamicParameter.ValueType = (DynamicParameterValueType)DynamicParameterValueType.Integer;
-            else dynamicParameter.ValueType = (DynamicParameterValueType)DynamicParameterValueType.Decimal;
+            if (i == 0) dynamicParameter.ValueType = (DynamicParameterValueType)DynamicParameterValueType.IntegerNumber;
+            else dynamicParameter.ValueType = (DynamicParameterValueType)DynamicParameterValueType.DecimalNumber;
             // A Size of zero or less leaves the existing mask and float setting untouched.
             if (dynamicParameter.Size > 0)
             {
@@ -329,7 +329,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 // precision 2 gives "####0.00", and Size 7 with precision 0 gives "######0".
                 for (int count = 0; count < dynamicParameter.Size - dynamicParameter.DecimalPrecision - 1; count++) mask += "#";
                 mask += "0";
-                if (dynamicParameter.ValueType != DynamicParameterValueType.Integer)
+                if (dynamicParameter.ValueType != DynamicParameterValueType.IntegerNumber)
                 {
                     mask += ".";
                     for (int c = 0; c < dynamicParameter.DecimalPrecision; c++) mask += "0";

@@ -318,13 +318,13 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaWspolne,
             this.uxWizardPageWartoscPoczatkowa,
             this.completionWizardPage1});
-            this.uxWizardControl1.SelectedPageChanged += new DevExpress.XtraWizard.WizardPageChangedEventHandler(this.uxWizardControl1_SelectedPageChanged);
-            this.uxWizardControl1.SelectedPageChanging += new DevExpress.XtraWizard.WizardPageChangingEventHandler(this.uxWizardControl1_SelectedPageChanging);
-            this.uxWizardControl1.CancelClick += new System.ComponentModel.CancelEventHandler(this.uxWizardControl1_CancelClick);
-            this.uxWizardControl1.FinishClick += new System.ComponentModel.CancelEventHandler(this.uxWizardControl1_FinishClick);
-            this.uxWizardControl1.NextClick += new DevExpress.XtraWizard.WizardCommandButtonClickEventHandler(this.uxWizardControl1_NextClick);
+            this.uxWizardControl1.SelectedPageChanged += new DevExpress.XtraWizard.WizardPageChangedEventHandler(this.OnWizardPageChanged);
+            this.uxWizardControl1.SelectedPageChanging += new DevExpress.XtraWizard.WizardPageChangingEventHandler(this.OnWizardPageChanging);
+            this.uxWizardControl1.CancelClick += new System.ComponentModel.CancelEventHandler(this.OnCancelled);
+            this.uxWizardControl1.FinishClick += new System.ComponentModel.CancelEventHandler(this.CompleteWizard);
+            this.uxWizardControl1.NextClick += new DevExpress.XtraWizard.WizardCommandButtonClickEventHandler(this.OnCommandButtonClick);
             this.uxWizardControl1.HelpClick += new DevExpress.XtraWizard.WizardButtonClickEventHandler(this.uxWizardControl1_HelpClick);
-            this.uxWizardControl1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardControl1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // welcomeWizardPage1
             // 
@@ -348,7 +348,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageNazwa.Controls.Add(this.uxNazwaParametru);
             resources.ApplyResources(this.uxWizardPageNazwa, "wp_krok1_Nazwa");
             this.uxWizardPageNazwa.Name = "wp_krok1_Nazwa";
-            this.uxWizardPageNazwa.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageNazwa.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // opLabel25
             // 
@@ -367,9 +367,9 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxNazwaParametru, "uxNazwaParametru");
             this.uxNazwaParametru.MenuManager = this.uxRibbon;
             this.uxNazwaParametru.Name = "uxNazwaParametru";
-            this.uxNazwaParametru.Properties.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxNazwaParametru.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxNazwaParametru.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxNazwaParametru.Properties.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxNazwaParametru.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxNazwaParametru.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // completionWizardPage1
             // 
@@ -377,7 +377,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.completionWizardPage1.AllowCancel = false;
             resources.ApplyResources(this.completionWizardPage1, "completionWizardPage1");
             this.completionWizardPage1.Name = "completionWizardPage1";
-            this.completionWizardPage1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.completionWizardPage1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // uxWizardPageTekst
             // 
@@ -388,7 +388,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageTekst.Controls.Add(this.opLabel2);
             resources.ApplyResources(this.uxWizardPageTekst, "wp_krok2_Prompt");
             this.uxWizardPageTekst.Name = "wp_krok2_Prompt";
-            this.uxWizardPageTekst.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageTekst.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // opLabel27
             // 
@@ -400,8 +400,8 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxPromptParametru, "uxPromptParametru");
             this.uxPromptParametru.MenuManager = this.uxRibbon;
             this.uxPromptParametru.Name = "uxPromptParametru";
-            this.uxPromptParametru.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxPromptParametru.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxPromptParametru.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxPromptParametru.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel2
             // 
@@ -417,7 +417,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageTyp.Controls.Add(this.opGroup1);
             resources.ApplyResources(this.uxWizardPageTyp, "wp_krok3_Typ");
             this.uxWizardPageTyp.Name = "wp_krok3_Typ";
-            this.uxWizardPageTyp.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageTyp.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // opGroup1
             // 
@@ -443,7 +443,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.opRadioGroupItem6,
             this.opRadioGroupItemCzas,
             this.opRadioGroupItemDataCzas});
-            this.uxTypParametruRadio.SelectedIndexChanged += new System.EventHandler(this.uxTypParametruRadio_SelectedIndexChanged);
+            this.uxTypParametruRadio.SelectedIndexChanged += new System.EventHandler(this.OnControlTypeChanged);
             // 
             // opRadioGroupItemText
             // 
@@ -499,13 +499,13 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaText.Controls.Add(this.opLabel3);
             resources.ApplyResources(this.uxWizardPageUstawieniaText, "wp_krok4_UstawieniaText");
             this.uxWizardPageUstawieniaText.Name = "wp_krok4_UstawieniaText";
-            this.uxWizardPageUstawieniaText.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaText.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // codeButton
             // 
             resources.ApplyResources(this.codeButton, "uxEdytujWarunekWielkieLitery");
             this.codeButton.Name = "uxEdytujWarunekWielkieLitery";
-            this.codeButton.Click += new System.EventHandler(this.uxWarunekZablokujButton_Click);
+            this.codeButton.Click += new System.EventHandler(this.OnOpenExpressionBuilder);
             // 
             // uxWzorzecTekst
             // 
@@ -526,8 +526,8 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.codeTextBox, "uxWarunekWielkieLitery");
             this.codeTextBox.MenuManager = this.uxRibbon;
             this.codeTextBox.Name = "uxWarunekWielkieLitery";
-            this.codeTextBox.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.codeTextBox.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.codeTextBox.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.codeTextBox.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // maxLengthSpin
             // 
@@ -548,15 +548,15 @@ namespace Optima.Common.View.WinForms.Analizy
             0,
             0,
             0});
-            this.maxLengthSpin.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.maxLengthSpin.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.maxLengthSpin.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.maxLengthSpin.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // upperCaseCheckBox
             // 
             resources.ApplyResources(this.upperCaseCheckBox, "uxTylkoWielkieLitery");
             this.upperCaseCheckBox.Name = "uxTylkoWielkieLitery";
             this.upperCaseCheckBox.Properties.Caption = resources.GetString("uxTylkoWielkieLitery.Properties.Caption");
-            this.upperCaseCheckBox.CheckStateChanged += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.upperCaseCheckBox.CheckStateChanged += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel5
             // 
@@ -593,7 +593,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaSpin.Controls.Add(this.opLabel6);
             resources.ApplyResources(this.uxWizardPageUstawieniaSpin, "wp_krok4_UstawieniaSpin");
             this.uxWizardPageUstawieniaSpin.Name = "wp_krok4_UstawieniaSpin";
-            this.uxWizardPageUstawieniaSpin.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaSpin.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // uxWzorzecLiczba
             // 
@@ -607,7 +607,7 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.GetString("uxWzorzecLiczba.Properties.Items1"),
             resources.GetString("uxWzorzecLiczba.Properties.Items2"),
             resources.GetString("uxWzorzecLiczba.Properties.Items3")});
-            this.uxWzorzecLiczba.SelectedIndexChanged += new System.EventHandler(this.uxWzorzecLiczba_SelectedIndexChanged);
+            this.uxWzorzecLiczba.SelectedIndexChanged += new System.EventHandler(this.ApplyPresetValues);
             // 
             // opLabel11
             // 
@@ -619,14 +619,14 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxOgraniczZakres, "uxOgraniczZakres");
             this.uxOgraniczZakres.Name = "uxOgraniczZakres";
             this.uxOgraniczZakres.Properties.Caption = resources.GetString("uxOgraniczZakres.Properties.Caption");
-            this.uxOgraniczZakres.CheckStateChanged += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxOgraniczZakres.CheckStateChanged += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxUjemneWartosci
             // 
             resources.ApplyResources(this.uxUjemneWartosci, "uxUjemneWartosci");
             this.uxUjemneWartosci.Name = "uxUjemneWartosci";
             this.uxUjemneWartosci.Properties.Caption = resources.GetString("uxUjemneWartosci.Properties.Caption");
-            this.uxUjemneWartosci.CheckStateChanged += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxUjemneWartosci.CheckStateChanged += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxKrok
             // 
@@ -635,8 +635,8 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxKrok.Name = "uxKrok";
             this.uxKrok.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.uxKrok.Leave += new System.EventHandler(this.uxKrok_Leave);
-            this.uxKrok.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxKrok.Leave += new System.EventHandler(this.ApplySpinLimits);
+            this.uxKrok.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel10
             // 
@@ -650,8 +650,8 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxMaksymalna.Name = "uxMaksymalna";
             this.uxMaksymalna.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.uxMaksymalna.Leave += new System.EventHandler(this.uxKrok_Leave);
-            this.uxMaksymalna.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxMaksymalna.Leave += new System.EventHandler(this.ApplySpinLimits);
+            this.uxMaksymalna.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxMaksymalnaLabel
             // 
@@ -665,8 +665,8 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxMinimalna.Name = "uxMinimalna";
             this.uxMinimalna.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.uxMinimalna.Leave += new System.EventHandler(this.uxKrok_Leave);
-            this.uxMinimalna.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxMinimalna.Leave += new System.EventHandler(this.ApplySpinLimits);
+            this.uxMinimalna.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxMinimalnaLabel
             // 
@@ -687,9 +687,9 @@ namespace Optima.Common.View.WinForms.Analizy
             0,
             0,
             0});
-            this.uxPrecyzja.EditValueChanged += new System.EventHandler(this.uxPrecyzja_EditValueChanged);
-            this.uxPrecyzja.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxPrecyzja.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxPrecyzja.EditValueChanged += new System.EventHandler(this.UpdateEditMask);
+            this.uxPrecyzja.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxPrecyzja.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel7
             // 
@@ -715,8 +715,8 @@ namespace Optima.Common.View.WinForms.Analizy
             0,
             0,
             0});
-            this.uxRozmiarLiczba.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxRozmiarLiczba.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxRozmiarLiczba.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxRozmiarLiczba.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel6
             // 
@@ -730,7 +730,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaData.Controls.Add(this.datePresetListBox);
             resources.ApplyResources(this.uxWizardPageUstawieniaData, "wp_krok4_UstawieniaData");
             this.uxWizardPageUstawieniaData.Name = "wp_krok4_UstawieniaData";
-            this.uxWizardPageUstawieniaData.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaData.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // datePresetListBox
             // 
@@ -769,7 +769,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaOpcje.Controls.Add(this.opLabel12);
             resources.ApplyResources(this.uxWizardPageUstawieniaOpcje, "wp_krok4_UstawieniaOpcje");
             this.uxWizardPageUstawieniaOpcje.Name = "wp_krok4_UstawieniaOpcje";
-            this.uxWizardPageUstawieniaOpcje.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaOpcje.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // uxWzorzecOpcje
             // 
@@ -892,7 +892,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaDropDown.Controls.Add(this.uxSQLDropDown);
             resources.ApplyResources(this.uxWizardPageUstawieniaDropDown, "wp_krok4_UstawieniaDropDown");
             this.uxWizardPageUstawieniaDropDown.Name = "wp_krok4_UstawieniaDropDown";
-            this.uxWizardPageUstawieniaDropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaDropDown.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // uxWzorzecSQLDropDown
             // 
@@ -943,7 +943,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaLookUp.Controls.Add(this.uxListaLookUp);
             resources.ApplyResources(this.uxWizardPageUstawieniaLookUp, "wp_krok4_UstawieniaLookUp");
             this.uxWizardPageUstawieniaLookUp.Name = "wp_krok4_UstawieniaLookUp";
-            this.uxWizardPageUstawieniaLookUp.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaLookUp.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // uxListaCOMParametr3Tekst
             // 
@@ -1083,15 +1083,15 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageUstawieniaWspolne.Controls.Add(this.uxUkryjParametr);
             resources.ApplyResources(this.uxWizardPageUstawieniaWspolne, "wp_krok5_UstawieniaWspolne");
             this.uxWizardPageUstawieniaWspolne.Name = "wp_krok5_UstawieniaWspolne";
-            this.uxWizardPageUstawieniaWspolne.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageUstawieniaWspolne.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // uxKomunikatBledu
             // 
             resources.ApplyResources(this.uxKomunikatBledu, "uxKomunikatBledu");
             this.uxKomunikatBledu.MenuManager = this.uxRibbon;
             this.uxKomunikatBledu.Name = "uxKomunikatBledu";
-            this.uxKomunikatBledu.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxKomunikatBledu.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxKomunikatBledu.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxKomunikatBledu.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxLabelKomunikatBledu
             // 
@@ -1112,43 +1112,43 @@ namespace Optima.Common.View.WinForms.Analizy
             // 
             resources.ApplyResources(this.uxWarunekZablokujButton, "uxWarunekZablokujButton");
             this.uxWarunekZablokujButton.Name = "uxWarunekZablokujButton";
-            this.uxWarunekZablokujButton.Click += new System.EventHandler(this.uxWarunekZablokujButton_Click);
+            this.uxWarunekZablokujButton.Click += new System.EventHandler(this.OnOpenExpressionBuilder);
             // 
             // uxWarunekZablokuj
             // 
             resources.ApplyResources(this.uxWarunekZablokuj, "uxWarunekZablokuj");
             this.uxWarunekZablokuj.MenuManager = this.uxRibbon;
             this.uxWarunekZablokuj.Name = "uxWarunekZablokuj";
-            this.uxWarunekZablokuj.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxWarunekZablokuj.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxWarunekZablokuj.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxWarunekZablokuj.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxWarunekUkryjButton
             // 
             resources.ApplyResources(this.uxWarunekUkryjButton, "uxWarunekUkryjButton");
             this.uxWarunekUkryjButton.Name = "uxWarunekUkryjButton";
-            this.uxWarunekUkryjButton.Click += new System.EventHandler(this.uxWarunekZablokujButton_Click);
+            this.uxWarunekUkryjButton.Click += new System.EventHandler(this.OnOpenExpressionBuilder);
             // 
             // uxWarunekUkryj
             // 
             resources.ApplyResources(this.uxWarunekUkryj, "uxWarunekUkryj");
             this.uxWarunekUkryj.MenuManager = this.uxRibbon;
             this.uxWarunekUkryj.Name = "uxWarunekUkryj";
-            this.uxWarunekUkryj.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxWarunekUkryj.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxWarunekUkryj.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxWarunekUkryj.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxEdytujWarunekPoprawnosci
             // 
             resources.ApplyResources(this.uxEdytujWarunekPoprawnosci, "uxEdytujWarunekPoprawnosci");
             this.uxEdytujWarunekPoprawnosci.Name = "uxEdytujWarunekPoprawnosci";
-            this.uxEdytujWarunekPoprawnosci.Click += new System.EventHandler(this.uxWarunekZablokujButton_Click);
+            this.uxEdytujWarunekPoprawnosci.Click += new System.EventHandler(this.OnOpenExpressionBuilder);
             // 
             // uxWarunekPoprawnosci
             // 
             resources.ApplyResources(this.uxWarunekPoprawnosci, "uxWarunekPoprawnosci");
             this.uxWarunekPoprawnosci.MenuManager = this.uxRibbon;
             this.uxWarunekPoprawnosci.Name = "uxWarunekPoprawnosci";
-            this.uxWarunekPoprawnosci.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxWarunekPoprawnosci.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxWarunekPoprawnosci.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxWarunekPoprawnosci.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel21
             // 
@@ -1160,8 +1160,8 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxOpisWDymku, "uxOpisWDymku");
             this.uxOpisWDymku.MenuManager = this.uxRibbon;
             this.uxOpisWDymku.Name = "uxOpisWDymku";
-            this.uxOpisWDymku.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxOpisWDymku.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxOpisWDymku.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxOpisWDymku.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel20
             // 
@@ -1173,8 +1173,8 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxOpisNaPasku, "uxOpisNaPasku");
             this.uxOpisNaPasku.MenuManager = this.uxRibbon;
             this.uxOpisNaPasku.Name = "uxOpisNaPasku";
-            this.uxOpisNaPasku.Leave += new System.EventHandler(this.uxNazwaParametru_Validated);
-            this.uxOpisNaPasku.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxOpisNaPasku.Leave += new System.EventHandler(this.OnSourceRefresh);
+            this.uxOpisNaPasku.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel19
             // 
@@ -1186,14 +1186,14 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxZablokujParametr, "uxZablokujParametr");
             this.uxZablokujParametr.Name = "uxZablokujParametr";
             this.uxZablokujParametr.Properties.Caption = resources.GetString("uxZablokujParametr.Properties.Caption");
-            this.uxZablokujParametr.CheckStateChanged += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxZablokujParametr.CheckStateChanged += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxUkryjParametr
             // 
             resources.ApplyResources(this.uxUkryjParametr, "uxUkryjParametr");
             this.uxUkryjParametr.Name = "uxUkryjParametr";
             this.uxUkryjParametr.Properties.Caption = resources.GetString("uxUkryjParametr.Properties.Caption");
-            this.uxUkryjParametr.CheckStateChanged += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxUkryjParametr.CheckStateChanged += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxWizardPageWartoscPoczatkowa
             // 
@@ -1207,7 +1207,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardPageWartoscPoczatkowa.Controls.Add(this.opLabel24);
             resources.ApplyResources(this.uxWizardPageWartoscPoczatkowa, "wp_krok6_WartoscPoczatkowa");
             this.uxWizardPageWartoscPoczatkowa.Name = "wp_krok6_WartoscPoczatkowa";
-            this.uxWizardPageWartoscPoczatkowa.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.uxWizardPageWartoscPoczatkowa.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // opLabel29
             // 
@@ -1224,13 +1224,13 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxZapamietywanieWRejestrze, "uxZapamietywanieWRejestrze");
             this.uxZapamietywanieWRejestrze.Name = "uxZapamietywanieWRejestrze";
             this.uxZapamietywanieWRejestrze.Properties.Caption = resources.GetString("uxZapamietywanieWRejestrze.Properties.Caption");
-            this.uxZapamietywanieWRejestrze.CheckStateChanged += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxZapamietywanieWRejestrze.CheckStateChanged += new System.EventHandler(this.OnSourceRefresh);
             // 
             // uxEdytujWartoscPoczatkowa
             // 
             resources.ApplyResources(this.uxEdytujWartoscPoczatkowa, "uxEdytujWartoscPoczatkowa");
             this.uxEdytujWartoscPoczatkowa.Name = "uxEdytujWartoscPoczatkowa";
-            this.uxEdytujWartoscPoczatkowa.Click += new System.EventHandler(this.uxWarunekZablokujButton_Click);
+            this.uxEdytujWartoscPoczatkowa.Click += new System.EventHandler(this.OnOpenExpressionBuilder);
             // 
             // uxWartoscPoczatkowa
             // 
@@ -1238,7 +1238,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWartoscPoczatkowa.MenuManager = this.uxRibbon;
             this.uxWartoscPoczatkowa.Name = "uxWartoscPoczatkowa";
             this.uxWartoscPoczatkowa.Leave += new System.EventHandler(this.OnExpressionTextChanged);
-            this.uxWartoscPoczatkowa.Validated += new System.EventHandler(this.uxNazwaParametru_Validated);
+            this.uxWartoscPoczatkowa.Validated += new System.EventHandler(this.OnSourceRefresh);
             // 
             // opLabel24
             // 
@@ -1296,7 +1296,7 @@ namespace Optima.Common.View.WinForms.Analizy
             // 
             resources.ApplyResources(this.promptLabel, "uxKontrolkaLabel");
             this.promptLabel.Name = "uxKontrolkaLabel";
-            this.promptLabel.SizeChanged += new System.EventHandler(this.uxKontrolkaLabel_SizeChanged);
+            this.promptLabel.SizeChanged += new System.EventHandler(this.UpdateEditorLayout);
             // 
             // uxZrodloParametru
             // 
@@ -1311,21 +1311,21 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxKoniec, "uxKoniec");
             this.uxKoniec.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxKoniec.ImageOptions.Image")));
             this.uxKoniec.Name = "uxKoniec";
-            this.uxKoniec.Click += new System.EventHandler(this.uxKoniec_Click);
+            this.uxKoniec.Click += new System.EventHandler(this.OnCancelButtonClick);
             // 
             // uxPoprzedniaStrona
             // 
             resources.ApplyResources(this.uxPoprzedniaStrona, "uxPoprzedniaStrona");
             this.uxPoprzedniaStrona.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxPoprzedniaStrona.ImageOptions.Image")));
             this.uxPoprzedniaStrona.Name = "uxPoprzedniaStrona";
-            this.uxPoprzedniaStrona.Click += new System.EventHandler(this.uxPoprzedniaStrona_Click);
+            this.uxPoprzedniaStrona.Click += new System.EventHandler(this.OnPreviousClick);
             // 
             // uxNastepnaStrona
             // 
             resources.ApplyResources(this.uxNastepnaStrona, "uxNastepnaStrona");
             this.uxNastepnaStrona.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxNastepnaStrona.ImageOptions.Image")));
             this.uxNastepnaStrona.Name = "uxNastepnaStrona";
-            this.uxNastepnaStrona.Click += new System.EventHandler(this.uxNastepnaStrona_Click);
+            this.uxNastepnaStrona.Click += new System.EventHandler(this.OnNextClick);
             // 
             // WizardParametrDynamicznyView
             // 
@@ -1335,8 +1335,8 @@ namespace Optima.Common.View.WinForms.Analizy
             this.Controls.Add(this.editorGroup);
             this.Controls.Add(this.uxWizardControl1);
             this.Name = "WizardParametrDynamicznyView";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.WizardParametrDynamicznyView_FormClosing);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.WizardParametrDynamicznyView_KeyDown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosingConfirm);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             this.Controls.SetChildIndex(this.uxWizardControl1, 0);
             this.Controls.SetChildIndex(this.editorGroup, 0);
             this.Controls.SetChildIndex(this.uxRibbon, 0);

@@ -129,15 +129,15 @@ namespace Optima.Common.View.WinForms.Common
             formatTypeNamesDict.Add(FormatTypeResources.Telephone, FormatType.Telephone);
             formatTypeNamesDict.Add(FormatTypeResources.Email, FormatType.Email);
             formatTypeNamesDict.Add(FormatTypeResources.WWW, FormatType.WWW);
-            // DateTime, Month, Date and Time all map to DateTimeAdvancingCaret.
+            // AdvancedDate, AdvancedTime, Date and Time (the parser's MaskType) all map to DateTimeAdvancingCaret.
             maskTypes = new Dictionary<MaskType, DevExpress.XtraEditors.Mask.MaskType>();
-            maskTypes.Add(MaskType.DateTime, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
-            maskTypes.Add(MaskType.Month, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
+            maskTypes.Add(MaskType.AdvancedDate, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
+            maskTypes.Add(MaskType.AdvancedTime, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
             maskTypes.Add(MaskType.Custom, DevExpress.XtraEditors.Mask.MaskType.Custom);
             maskTypes.Add(MaskType.Date, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
-            maskTypes.Add(MaskType.Text, DevExpress.XtraEditors.Mask.MaskType.None);
+            maskTypes.Add(MaskType.None, DevExpress.XtraEditors.Mask.MaskType.None);
             maskTypes.Add(MaskType.Numeric, DevExpress.XtraEditors.Mask.MaskType.Numeric);
-            maskTypes.Add(MaskType.RegularExpression, DevExpress.XtraEditors.Mask.MaskType.RegEx);
+            maskTypes.Add(MaskType.Regex, DevExpress.XtraEditors.Mask.MaskType.RegEx);
             maskTypes.Add(MaskType.Regular, DevExpress.XtraEditors.Mask.MaskType.Regular);
             maskTypes.Add(MaskType.Simple, DevExpress.XtraEditors.Mask.MaskType.Simple);
             maskTypes.Add(MaskType.Time, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);

@@ -554,7 +554,7 @@ namespace Optima.Common.View.WinForms.Components
 		private void ShowSmsTemplatesConfiguration()
 		{
 			PrintoutsContextEventArgs args = new PrintoutsContextEventArgs(this);
-			ListaSzablonowMailView view = new ListaSzablonowMailView(Context, args, TemplateType.WydrukiSms);
+			ListaSzablonowMailView view = new ListaSzablonowMailView(Context, args, TemplateType.SmsTemplate);
 			view.ViewClosed += (s, e) => AfterSmsTemplatesConfig?.Invoke(this, EventArgs.Empty);
 			Context.ViewManager.ShowModal(Form, view);
 		}

@@ -79,9 +79,9 @@ namespace Optima.Common.View.WinForms.Components
 
             // PageInfo.NumberOfTotal fills {0} with the current page and {1} with the page count,
             // for example 3/10.
-            string pageNumberStr = ViewResources.PageNumber + ": {0}/{1}";
+            string pageNumberStr = ViewResources.OpPrintingSystemResources.PageNumber + ": {0}/{1}";
             DateTime dataNaWydrukach = OptimaContext.Instance.OptimaAccess.GlobalVariables.DataNaWydrukach;
-            string printoutDateStr = ViewResources.PrintoutDate + ": " + dataNaWydrukach.ToShortDateString();
+            string printoutDateStr = ViewResources.OpPrintingSystemResources.PrintoutDate + ": " + dataNaWydrukach.ToShortDateString();
 
             // Both rows use the date text's height so they line up.
             float height = graph.MeasureString(printoutDateStr).Height;

@@ -1702,7 +1702,7 @@ namespace Optima.Common.View.WinForms.Controls
 
     public string UploadRemoteFile(string remotePath)
     {
-      var remoteFileService  = new RemoteFileService();
+      var remoteFileService  = new RemoteFileService(RdpFileChecking);
       return remoteFileService.Download(remotePath);
     }
     private string RemoteDesktopPath(string currentPath, RDPFileLib.RDPFile remote)

@@ -1275,7 +1275,7 @@ namespace Optima.Common.View.WinForms.Controls
         {
             if (collapseButton != null)
             {
-                collapseButton.ToolTip = isCollapsedInfo ? Resources.OpGroup_Unroll : Resources.OpGroup_Roll;
+                collapseButton.ToolTip = isCollapsedInfo ? Optima.Common.View.WinForms.Properties.Resources.OpGroup_Unroll : Optima.Common.View.WinForms.Properties.Resources.OpGroup_Roll;
             }
         }
 
@@ -2168,9 +2168,9 @@ namespace Optima.Common.View.WinForms.Controls
                 // The arrow is chosen from IsCollapsed compared with the roll direction, so a
                 // bottom-up group shows the opposite image.
                 if (a)
-                    collapseButton.ImageFromLocalResources = Resources.nbCollapse;
+                    collapseButton.ImageFromLocalResources = Optima.Common.View.WinForms.Properties.Resources.nbCollapse;
                 else
-                    collapseButton.ImageFromLocalResources = Resources.nbExpand;
+                    collapseButton.ImageFromLocalResources = Optima.Common.View.WinForms.Properties.Resources.nbExpand;
             }
         }
 

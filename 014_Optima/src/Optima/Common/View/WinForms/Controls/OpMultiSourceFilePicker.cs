@@ -3016,7 +3016,7 @@ namespace Optima.Common.View.WinForms.Controls
             // it as a warning without rejecting the path.
             if (IBard24Support.FileExists(filename, parentFolder))
             {
-                errorInfo = string.Format(Resources.OpMultiSourceFilePicker_Plik_o_nazwie_0_juz_znajduje_sie_w_katalogu_1, filename, parentFolder);
+                errorInfo = string.Format(Optima.Common.View.WinForms.Properties.Resources.OpMultiSourceFilePicker_Plik_o_nazwie_0_juz_znajduje_sie_w_katalogu_1, filename, parentFolder);
                 return true;
             }
 

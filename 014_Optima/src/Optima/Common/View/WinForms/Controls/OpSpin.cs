@@ -188,7 +188,7 @@ namespace Optima.Common.View.WinForms.Controls
 			{
 				// The path is kept for serialization, and the displayed image is resolved from it.
 				_imageRemotePath = value;
-				base.BackgroundImage = _imageRemotePath.GetImage();
+				base.BackgroundImage = ResourceManager.GetImage(_imageRemotePath);
 			}
 		}
 

@@ -7,7 +7,7 @@ namespace Optima.Common.View.WinForms.Controls
 {
   public class OpVoivodeshipDropDown : OpDropDown
   {
-    private readonly string toolTip = ViewResources.Województwo;
+    private readonly string toolTip = ViewResources.CommonViewResources.Województwo;
 
     public OpVoivodeshipDropDown()
     {

@@ -660,6 +660,13 @@ namespace Optima.Common.View.WinForms.GridSupport
     /// </summary>
     public class GridDataRowPropertyDescriptor : PropertyDescriptor
     {
+        public GridDataRowPropertyDescriptor(string fieldName, Type propertyType)
+            : base(fieldName, null)
+        {
+            this.fieldName = fieldName;
+            this.propertyType = propertyType;
+        }
+
         public override bool CanResetValue(object component)
         {
             return false;

@@ -120,7 +120,7 @@ namespace Optima.Common.View.WinForms.Lookups
             readOnlyChangedEventKey = new object();
             afterEditValueChangedEventKey = new object();
             DefaultRegistrationInfo<Control, object>.Register(typeof(OpLookupControl), 0);
-            DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(typeof(OpLookupControl), DynamicVariableValueType.Default);
+            DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register(typeof(OpLookupControl), DynamicVariableValueType.None);
         }
 
         /// <summary>

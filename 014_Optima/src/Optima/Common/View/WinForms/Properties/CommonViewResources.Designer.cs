@@ -38,6 +38,10 @@ namespace Optima.Common.View.WinForms.ViewResources {
 			get { return ResourceManager.GetString("Powiat", resourceCulture); }
 		}
 
+		internal static string Województwo {
+			get { return ResourceManager.GetString("Województwo", resourceCulture); }
+		}
+
 		internal static string Search {
 			get { return ResourceManager.GetString("Search", resourceCulture); }
 		}
@@ -52,6 +56,18 @@ namespace Optima.Common.View.WinForms.ViewResources {
 
 		internal static string NowyKluczView_ContactPartnerInfoLabel {
 			get { return ResourceManager.GetString("NowyKluczView_ContactPartnerInfoLabel", resourceCulture); }
+		}
+
+		internal static string AllItems {
+			get { return ResourceManager.GetString("AllItems", resourceCulture); }
+		}
+
+		internal static string OpCustomerRelatedItems_RibbonPageGroupText {
+			get { return ResourceManager.GetString("OpCustomerRelatedItems_RibbonPageGroupText", resourceCulture); }
+		}
+
+		internal static string OpRibbonForm_AddCustomerRelatedItemsRibbonButtons_OnlyCRM_Caption {
+			get { return ResourceManager.GetString("OpRibbonForm_AddCustomerRelatedItemsRibbonButtons_OnlyCRM_Caption", resourceCulture); }
 		}
 	}
 }

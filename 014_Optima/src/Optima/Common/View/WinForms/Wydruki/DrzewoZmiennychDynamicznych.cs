@@ -144,11 +144,11 @@ namespace Optima.Common.View.WinForms.Wydruki
             // not listed here leaves the type empty and the value unset.
             switch (Zmienna.ValueType)
             {
-                case DynamicVariableValueType.BoolValue:
+                case DynamicVariableValueType.Boolean:
                     TypStr = Optima.Common.View.WinForms.Properties.Analizy_Resources.zmienna_logiczna;
                     przelewy.SetValue(this.wartoscColumn, Zmienna.BooleanValue);
                     break;
-                case DynamicVariableValueType.ComplexValue:
+                case DynamicVariableValueType.Complex:
                     TypStr = Optima.Common.View.WinForms.Properties.Analizy_Resources.zmienna_zlozona;
                     przelewy.SetValue(this.wartoscColumn, Zmienna.ComplexValueCode);
                     break;
@@ -156,7 +156,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     przelewy.SetValue(this.wartoscColumn, Zmienna.DateTimeValue);
                     TypStr = Optima.Common.View.WinForms.Properties.Analizy_Resources.data;
                     break;
-                case DynamicVariableValueType.DecimalValue:
+                case DynamicVariableValueType.DecimalNumber:
                     przelewy.SetValue(this.wartoscColumn, Zmienna.Value);
                     TypStr = Optima.Common.View.WinForms.Properties.Analizy_Resources.liczba;
                     break;
@@ -164,13 +164,13 @@ namespace Optima.Common.View.WinForms.Wydruki
                     przelewy.SetValue(this.wartoscColumn, Zmienna.Value);
                     TypStr = Optima.Common.View.WinForms.Properties.Analizy_Resources.liczba;
                     break;
-                case DynamicVariableValueType.NullValue:
+                case DynamicVariableValueType.None:
                     // A variable of null type still shows its value as text when it has one.
                     // Otherwise the cell is empty.
                     przelewy.SetValue(this.wartoscColumn, Zmienna.Value != null ? Zmienna.Value.ToString() : string.Empty);
                     TypStr = "-";
                     break;
-                case DynamicVariableValueType.TextValue:
+                case DynamicVariableValueType.Text:
                     string tekst = "";
                     if (Zmienna.Value != null)
                         tekst = Zmienna.Value.ToString();
@@ -348,25 +348,25 @@ namespace Optima.Common.View.WinForms.Wydruki
                             if(!tylkoRuntime)
                                 DodajZmienna(za, globalneWPliku);
                             break;
-                        case DynamicVariableValueRange.Aplication:
+                        case DynamicVariableValueRange.GlobalApp:
                             DodajZmienna(za, GLOBALNEKategoriaAplikacja);
                             break;
-                        case DynamicVariableValueRange.DatabaseGlobal:
+                        case DynamicVariableValueRange.GlobalDB:
                             DodajZmienna(za, GLOBALNEKategoriaBaza);
                             break;
-                        case DynamicVariableValueRange.Stamp:
+                        case DynamicVariableValueRange.GlobalFirmStempel:
                             DodajZmienna(za, GLOBALNEKategoriaPieczatka);
                             break;
-                        case DynamicVariableValueRange.Accounting:
+                        case DynamicVariableValueRange.GlobalKsg:
                             DodajZmienna(za, GLOBALNEKategoriaKsiegowosc);
                             break;
-                        case DynamicVariableValueRange.Login:
+                        case DynamicVariableValueRange.GlobalLogon:
                             DodajZmienna(za, GLOBALNEKategoriaLogowanie);
                             break;
                         case DynamicVariableValueRange.GlobalOther:
                             DodajZmienna(za, GLOBALNEKategoriaInne);
                             break;
-                        case DynamicVariableValueRange.FenvoVexPanel:
+                        case DynamicVariableValueRange.GlobalPla:
                             DodajZmienna(za, GLOBALNEKategoriaKadry);
                             break;
                         case DynamicVariableValueRange.Config_SmallRange:
@@ -376,27 +376,27 @@ namespace Optima.Common.View.WinForms.Wydruki
                         case DynamicVariableValueRange.LocalOther:
                             DodajZmienna(za, LOKALNEKategriaInne);
                             break;
-                        case DynamicVariableValueRange.LocalDedicate:
+                        case DynamicVariableValueRange.LocalDedicated:
                             DodajZmienna(za, LOKALNEKategriaDedykowane);
                             break;
                         case DynamicVariableValueRange.LocalPredefined:
                             DodajZmienna(za, LOKALNEKategriaPredefiniowane);
                             break;
-                        case DynamicVariableValueRange.LocalPredefinedRecordsetFields:
+                        case DynamicVariableValueRange.LocalDedicatedRecBuf:
                             DodajZmienna(za, LOKALNEKategriaDedykowaneRs);
                             break;
                         // This range goes directly under the computed root, not under one of its
                         // subcategories.
-                        case DynamicVariableValueRange.LocalDynamicFilterOther:
+                        case DynamicVariableValueRange.Runtime:
                             DodajZmienna(za, obliczaneDynamiczne);
                             break;
-                        case DynamicVariableValueRange.LocalDynamicFilterFilters:
+                        case DynamicVariableValueRange.RuntimeFilters:
                             DodajZmienna(za, obliczaneDynamiczneFiltry);
                             break;
-                        case DynamicVariableValueRange.LocalDynamicOther:
+                        case DynamicVariableValueRange.RuntimeOther:
                             DodajZmienna(za, obliczaneDynamiczneInne);
                             break;
-                        case DynamicVariableValueRange.LocalDynamicFilterSort:
+                        case DynamicVariableValueRange.RuntimeSortOrder:
                             DodajZmienna(za, obliczaneDynamiczneSortowanie);
                             break;
                     }

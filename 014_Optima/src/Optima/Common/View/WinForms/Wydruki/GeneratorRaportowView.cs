@@ -486,7 +486,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.uxUsun = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxEdytuj = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxDodaj = new Optima.Common.View.WinForms.Controls.OpButton();
-            this.uxDrukuj = new Optima.Common.View.WinForms.Controls.OpDropDownButton();
+            this.uxDrukuj = new OpDropDownButton();
             this.uxDrukujGRListMenu = new Optima.Common.View.WinForms.Components.OpPopupMenu();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();

@@ -598,8 +598,8 @@ namespace Optima.Common.View.WinForms.Wydruki
             UrzadzenieWydruku urzadzenieWydruku = null;
             // The screen is preferred. Otherwise the first supported device is used. With none,
             // null is passed to Wykonaj.
-            if (wyd.ObslugiwaneTypyUrzadzen().Contains(UrzadzenieWydrukuTyp.Ekran))
-                urzadzenieWydruku = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Ekran);
+            if (wyd.ObslugiwaneTypyUrzadzen().Contains(UrzadzenieWydrukuTyp.Podglad))
+                urzadzenieWydruku = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Podglad);
             else if (wyd.ObslugiwaneTypyUrzadzen().Count > 0)
                 urzadzenieWydruku = new UrzadzenieWydruku(wyd.ObslugiwaneTypyUrzadzen().First());
             

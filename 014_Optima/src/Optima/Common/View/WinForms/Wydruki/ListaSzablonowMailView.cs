@@ -94,7 +94,7 @@ namespace Optima.Common.View.WinForms.Wydruki
       AttachPresenter(presenter);
       // Zmieniamy text okna w zależności od parametru template
       
-      if (template == TemplateType.Email)
+      if (template == TemplateType.EmailTemplate)
       {
         uxStatusMessageProvider.SetStatusMessage(this, Wydruki_Resources.ListaSzablonowMailView_Lista_szablonow_e_mail);
         this.Text = Wydruki_Resources.ListaSzablonowMailView_Lista_szablonow_e_mail;
@@ -223,7 +223,7 @@ namespace Optima.Common.View.WinForms.Wydruki
     protected override ViewId GetEditViewId(GetEditViewIdEventArgs e)
     {
       // This overrides the EditViewId set in the designer, so SMS templates open the SMS editor.
-      return presenter.Template == TemplateType.Email ? ViewId.EdycjaSzablonuMailWindowsFormsView : ViewId.EdycjaSzablonuSmsWindowsFormsView;
+      return presenter.Template == TemplateType.EmailTemplate ? ViewId.EdycjaSzablonuMailWindowsFormsView : ViewId.EdycjaSzablonuSmsWindowsFormsView;
     }
 
 

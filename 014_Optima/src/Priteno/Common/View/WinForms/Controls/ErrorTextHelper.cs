@@ -144,7 +144,7 @@ namespace Priteno.Common.View.WinForms.Controls
 			{
 				if (copyError == null)
 				{
-					var item = new DXMenuItem(Priteno.Common.View.WinForms.ViewResources.OpEditFormResources.CopyErrorText, copyError_Click, Priteno.Common.View.WinForms.Properties.Resources.CopyError16)
+					var item = new DXMenuItem(Priteno.Common.View.WinForms.ViewResources.OpEditFormResources.CopyErrorText, copyError_Click, Optima.Common.View.WinForms.Properties.Resources.CopyError16)
 					{
 						Shortcut = Shortcut.CtrlShiftC
 					};

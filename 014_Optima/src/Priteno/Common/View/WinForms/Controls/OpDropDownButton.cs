@@ -47,7 +47,7 @@ namespace Priteno.Common.View.WinForms.Controls
 			_suppressClickEventOnOtherAction = false;
 			_spacePressed = false;
 			_readOnlySuffixBackup = string.Empty;
-			_tooltipArrowButtonBackup = Resources.OpDropDownButton_ArrowButtonToolTip;
+			_tooltipArrowButtonBackup = Optima.Common.View.WinForms.Properties.Resources.OpDropDownButton_ArrowButtonToolTip;
 			_locked = false;
 			_accessibleObject = null;
 			_arrowButtonAutoSize = false;

@@ -313,9 +313,9 @@ namespace GHDPMlaxqsZG5PxcekD7
     {
         public static void ApplyLookupType(OpLookupInPlace target, LookupType type)
         {
-            // NotSetType leaves the target untouched. Every other type overwrites all visible
+            // None (no type set) leaves the target untouched. Every other type overwrites all visible
             // column properties, even ones already set.
-            if (type != LookupType.NotSetType)
+            if (type != LookupType.None)
                 foreach (string name in LookupConfig.LookupRegistry.GetVisibleColumnNames())
                 {
                     CopyProperty(target, name, LookupConfig.LookupRegistry.GetLookupValue(type, name));

@@ -74,7 +74,7 @@ namespace Optima.Common.View.WinForms.Common.MainViewHelpers
                     MessageType.Information,
                     $"Procedure: {procedureId} (id: {(int)procedureId}){Environment.NewLine}" +
                     $"View: {ViewAttributeHelper.GetViewId((Control)control)}{Environment.NewLine}" +
-                    $"Context Id: {contextualView?.ContextId ?? ContextId.Undefined}{Environment.NewLine}" +
+                    $"Context Id: {contextualView?.ContextId.ToString() ?? "Undefined"}{Environment.NewLine}" +
                     $"Help Procedure Id: {view.HelpProcedureId}{Environment.NewLine}" +
                     $"Help Context Id: {view.HelpContextId}",
                     "Help information"

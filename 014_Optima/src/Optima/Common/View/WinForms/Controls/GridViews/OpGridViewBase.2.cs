@@ -686,7 +686,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                                     // explicitly, it holds DateTime values (unbound or bound), or
                                     // its caption starts with one of the two resource captions.
                                     // The caption check ignores case and culture.
-                                    if (gridColumn.OptionsColumn.MoveToLastRowWhenAscSorting == DefaultBoolean.True || ((gridColumn.UnboundType == UnboundColumnType.DateTime || (gridColumn.UnboundType == UnboundColumnType.Bound && gridColumn.ColumnType == typeof(DateTime))) || !string.IsNullOrEmpty(gridColumn.Caption) && (gridColumn.Caption.StartsWith(Resources.ColumnCaption_Lp, StringComparison.InvariantCultureIgnoreCase) || gridColumn.Caption.StartsWith(Resources.ColumnCaption_Numer_dokumentu, StringComparison.InvariantCultureIgnoreCase))))
+                                    if (gridColumn.OptionsColumn.MoveToLastRowWhenAscSorting == DefaultBoolean.True || ((gridColumn.UnboundType == UnboundColumnType.DateTime || (gridColumn.UnboundType == UnboundColumnType.Bound && gridColumn.ColumnType == typeof(DateTime))) || !string.IsNullOrEmpty(gridColumn.Caption) && (gridColumn.Caption.StartsWith(Optima.Common.View.WinForms.Properties.Resources.ColumnCaption_Lp, StringComparison.InvariantCultureIgnoreCase) || gridColumn.Caption.StartsWith(Optima.Common.View.WinForms.Properties.Resources.ColumnCaption_Numer_dokumentu, StringComparison.InvariantCultureIgnoreCase))))
                                     {
                                         // An explicit DefaultBoolean.False overrides the date and
                                         // caption heuristics. Default leaves the decision to them.

@@ -174,7 +174,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                     // icons will appear.
                     if (DesignModeCheck.DesignMode)
                     {
-                        args.Image = Resources._000optima16;
+                        args.Image = Optima.Common.View.WinForms.Properties.Resources._000optima16;
                     }
                 }
                 cursorImage = args.Image;
@@ -332,8 +332,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         {
             var dxMenu = new DXMenuItem(ViewResources.OpGridViewResources.CopySummary, (o, ea) =>
             {
-                GridSummaryItem gridSummaryItem = args.HitInfo.Column.SummaryItem;
-                string textResult = CalcSummaryColumnResult(gridSummaryItem);
+                // The text of the column's own (total) summary item.
+                string textResult = GetColumnSummaryText(args.HitInfo.Column);
                 Clipboard.SetText(textResult);
             });
             // The separator is drawn only when the menu already has items. The cast requires
@@ -353,8 +353,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
             {
                 // A column without a summary type yields nothing to copy, so the click is ignored.
                 if (args.HitInfo.Column.SummaryItem.SummaryType == SummaryItemType.None) return;
-                GridSummaryItem gridSummaryItem = args.HitInfo.Column.SummaryItem;
-                string textResult = CalcSummaryColumnResult(gridSummaryItem);
+                // The text of the column's own (total) summary item.
+                string textResult = GetColumnSummaryText(args.HitInfo.Column);
                 Clipboard.SetText(textResult);
             });
             menuCopy.BeginGroup = true;

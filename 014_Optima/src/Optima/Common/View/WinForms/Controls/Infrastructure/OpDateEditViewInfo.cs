@@ -167,7 +167,7 @@ SpinStyles.Horizontal && dateSpinButtonPainter != null && !(dateSpinButtonPainte
 
             EditorButtonObjectInfoArgs hotSpin;
 
-            if (!Item.Enabled(currentSpin.Button) || this.State == ObjectState.Disabled)
+            if (!Item.enabledButtonTest(currentSpin.Button) || this.State == ObjectState.Disabled)
             {
                 // The pair's own State is disabled together with the down half.
                 currentSpin.DownButtonInfo.State = currentSpin.State = ObjectState.Disabled;

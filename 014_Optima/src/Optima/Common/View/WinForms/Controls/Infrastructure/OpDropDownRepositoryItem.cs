@@ -102,7 +102,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         private static readonly object EventNewItem = new object();
 
         private readonly OpDropDownEntry _newItem = new OpDropDownEntry(OpDropDownItemType.New, ViewResources.OpDropDown.NewItemText, null);
-        private readonly OpDropDownEntry _allItem = new OpDropDownEntry(OpDropDownItemType.All, CommonViewResources.AllItems, null);
+        private readonly OpDropDownEntry _allItem = new OpDropDownEntry(OpDropDownItemType.All, ViewResources.CommonViewResources.AllItems, null);
         private readonly OpDropDownEntry _emptyItem = new OpDropDownEntry(OpDropDownItemType.Empty, string.Empty, null);
         private readonly ErrorTextHelper _errorTextHelper;
 
@@ -445,12 +445,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         /// </summary>
         private bool ShouldSerializeAllItemText()
         {
-            return AllItemText != CommonViewResources.AllItems;
+            return AllItemText != ViewResources.CommonViewResources.AllItems;
         }
 
         private void ResetAllItemText()
         {
-            AllItemText = CommonViewResources.AllItems;
+            AllItemText = ViewResources.CommonViewResources.AllItems;
         }
 
         private bool ShouldSerializeNewItemText()
@@ -1416,7 +1416,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
                     typeof(OpDropDown),
                     typeof(OpDropDownRepositoryItem),
                     typeof(OpDropDownViewInfo),
-                    new Painters.OpButtonEditPainter(),
+                    new OpButtonEditPainter(),
                     true,
                     DevExpress.XtraEditors.Registrator.EditImageIndexes.ComboBoxEdit,
                     typeof(DevExpress.Accessibility.ComboBoxEditAccessible)

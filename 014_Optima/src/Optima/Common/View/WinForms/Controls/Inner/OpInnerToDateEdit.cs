@@ -11,7 +11,7 @@ namespace Optima.Common.View.WinForms.Controls.Inner
         /// </summary>
         static OpInnerToDateEdit()
         {
-            Infrastructure.DefaultRegistrationInfo<Control, object>
+            Optima.Common.View.WinForms.Controls.Infrastructure.DefaultRegistrationInfo<Control, object>
                 .Register(typeof(OpInnerToDateEdit), DateTimeExtensions.ToRangeNullDateTime);
         }
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using DevExpress.XtraBars;
 using BarItemMenuAdapters;
+using ContainerMenuAdapters;
 using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;

@@ -6,6 +6,7 @@ using Optima.Common.View.WinForms.Controls.Ribbon.Infrastructure;
 using Optima.Common.View.WinForms.Design.Editors;
 using DevExpress.XtraBars;
 using BarItemMenuAdapters;
+using ContainerMenuAdapters;
 using MenuConverters;
 
 using IMenuConverterFactory = MenuConverters.IMenuConverterFactory;

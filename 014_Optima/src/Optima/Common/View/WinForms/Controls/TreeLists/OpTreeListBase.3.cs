@@ -38,8 +38,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         /// </summary>
         object ICustomizableUnboundListViewer.GetPrevVisibleRow(object row)
         {
-            var matcher = new PrevRowMatcher { owner = this, dataRecord = row };
-            var node = FindNode(matcher.MatchesDataRecord);
+            var node = FindNode(n => Equals(GetDataRecordByNode(n), row));
             var prevNode = node?.PrevVisibleNode;
             return prevNode == null ? null : GetDataRecordByNode(prevNode);
         }
@@ -48,8 +47,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
         /// </summary>
         object ICustomizableUnboundListViewer.GetNextVisibleRow(object row)
         {
-            var matcher = new NextRowMatcher { owner = this, dataRecord = row };
-            var node = FindNode(matcher.MatchesRecordByNode);
+            var node = FindNode(n => Equals(GetDataRecordByNode(n), row));
             var nextNode = node?.NextVisibleNode;
             return nextNode == null ? null : GetDataRecordByNode(nextNode);
         }

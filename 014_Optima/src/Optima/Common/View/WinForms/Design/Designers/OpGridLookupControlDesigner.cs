@@ -7,6 +7,7 @@ using Optima.Common.View.WinForms.Lookups;
 
 using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 using OpGridLookupDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList;
+using Optima.Common.View.WinForms.Design.Helpers;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

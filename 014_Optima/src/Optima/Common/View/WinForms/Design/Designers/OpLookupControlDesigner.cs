@@ -8,6 +8,7 @@ using Optima.Common.View.WinForms.Lookups;
 
 using OpBaseUserControlDesigner = Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner;
 using OpLookupDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpLookupDesignerActionList;
+using Optima.Common.View.WinForms.Design.Helpers;
 namespace Optima.Common.View.WinForms.Design.Designers
 {
     /// <summary>

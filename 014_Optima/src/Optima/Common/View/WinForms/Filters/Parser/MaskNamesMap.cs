@@ -25,15 +25,16 @@ namespace Optima.Common.View.WinForms.Filters.Parser;
 		static MaskNamesMap()
 		{
 			map = new Dictionary<Logic.Filters.Parser.MaskType, DevExpress.XtraEditors.Mask.MaskType>();
-			map.Add(Logic.Filters.Parser.MaskType.IntegerMask,  DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
-			map.Add(Logic.Filters.Parser.MaskType.BigIntMask, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
-			map.Add(Logic.Filters.Parser.MaskType.NumericMask7, DevExpress.XtraEditors.Mask.MaskType.Custom);			
-			map.Add(Logic.Filters.Parser.MaskType.DecimalMask, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);			
-			map.Add(Logic.Filters.Parser.MaskType.DoubleMask, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
-			map.Add(Logic.Filters.Parser.MaskType.DateMask, DevExpress.XtraEditors.Mask.MaskType.None);
-			map.Add(Logic.Filters.Parser.MaskType.TimeMask, DevExpress.XtraEditors.Mask.MaskType.Numeric);
-			map.Add(Logic.Filters.Parser.MaskType.DateTimeMask, DevExpress.XtraEditors.Mask.MaskType.RegEx);
-			map.Add(Logic.Filters.Parser.MaskType.DateTimeMask2, DevExpress.XtraEditors.Mask.MaskType.Regular);
-			map.Add(Logic.Filters.Parser.MaskType.TimeSpanMask, DevExpress.XtraEditors.Mask.MaskType.Simple);
+			// One entry per member of Logic.Filters.Parser.MaskType; the four date/time kinds all use the advancing caret.
+			map.Add(Logic.Filters.Parser.MaskType.None, DevExpress.XtraEditors.Mask.MaskType.None);
+			map.Add(Logic.Filters.Parser.MaskType.Date, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
+			map.Add(Logic.Filters.Parser.MaskType.AdvancedDate, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
+			map.Add(Logic.Filters.Parser.MaskType.Time, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
+			map.Add(Logic.Filters.Parser.MaskType.AdvancedTime, DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret);
+			map.Add(Logic.Filters.Parser.MaskType.Numeric, DevExpress.XtraEditors.Mask.MaskType.Numeric);
+			map.Add(Logic.Filters.Parser.MaskType.Regex, DevExpress.XtraEditors.Mask.MaskType.RegEx);
+			map.Add(Logic.Filters.Parser.MaskType.Regular, DevExpress.XtraEditors.Mask.MaskType.Regular);
+			map.Add(Logic.Filters.Parser.MaskType.Simple, DevExpress.XtraEditors.Mask.MaskType.Simple);
+			map.Add(Logic.Filters.Parser.MaskType.Custom, DevExpress.XtraEditors.Mask.MaskType.Custom);
 		}
 	}

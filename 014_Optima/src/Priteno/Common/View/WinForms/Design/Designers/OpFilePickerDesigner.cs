@@ -10,6 +10,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View;
 using Optima.Common;
 using OpFilePicker = Optima.Common.View.WinForms.Controls.OpFilePicker;
+using Optima.Common.View.WinForms.Design.Helpers;
 namespace Priteno.Common.View.WinForms.Design.Designers
 {
     /// <summary>
@@ -92,7 +93,7 @@ namespace Priteno.Common.View.WinForms.Design.Designers
                 System.Collections.IList snapLines = base.SnapLines;
                 // Adds the snap lines of txtPath, so other controls can align with the text box
                 // inside the picker.
-                SnaplineHelper.AddSnaplinesForChildControl(snapLines, innerControl, innerControl.txtPath);
+                SnaplineHelper.AddSnaplinesForChildControl(snapLines, innerControl, innerControl.Popup);
                 return snapLines;
             }
         }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using DevExpress.Utils.Design;
 using Priteno.Common.View.WinForms.Controls;
 
 using Optima.Common.View.WinForms.Design.Designers;

@@ -54,7 +54,7 @@ namespace Optima.Common.View.WinForms.Components.Validation.Rule
 
 					if (value.IsNumeric() && emptyValue.IsNumeric())
 					{
-						result &= !value.NumericValuesEquals(emptyValue);
+						result &= !CommonExtensions.NumericValuesEquals(value, emptyValue);
 					}
 					else
 					{
