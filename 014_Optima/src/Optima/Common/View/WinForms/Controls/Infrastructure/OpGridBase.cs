@@ -63,7 +63,7 @@ using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListCont
 using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
 using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 using OpImageFromGlobalResourceManager = Priteno.Common.View.WinForms.Controls.Infrastructure.OpImageFromGlobalResourceManager;
-using SettingListControlName = Optima.Common.View.WinForms.Settings.Additional.SettingListControlName;
+using SettingListControlName = Optima.Common.View.WinForms.Settings.SettingItems.SettingListControlName;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	//---------------------------------------------------------------------

@@ -38,7 +38,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using IMailSerialSendingView = MailSerialSending.IMailSerialSendingView;
-using SettingListControlName = Optima.Common.View.WinForms.Settings.Additional.SettingListControlName;
+using SettingListControlName = Optima.Common.View.WinForms.Settings.SettingItems.SettingListControlName;
 namespace Optima.Common.View.WinForms.Controls.TreeLists
 {
     public abstract partial class OpTreeListBase : TreeList, IPersistDefaultSettings, ISettingVersionDependent, IGlobalResourceBackgroundImage, ITreeListControl, IListControl, IReadOnlySupport,

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SettingListControlName = Optima.Common.View.WinForms.Settings.SettingItems.SettingListControlName;
 
 namespace Optima.Common.View.WinForms.Settings.Additional
 {
