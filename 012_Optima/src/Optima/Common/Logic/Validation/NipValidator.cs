@@ -1,4 +1,5 @@
 using Optima.Common.Helpers;
+using Optima.Common.Logic.Helpers;
 
 namespace Optima.Common.Logic.Validation
 {
@@ -30,17 +31,12 @@ namespace Optima.Common.Logic.Validation
         {
             if (string.IsNullOrEmpty(nip))
                 return true;
-            string value = StringHelper.RemoveHyphensAndWhitespace(nip);
-            if (value.Length != 10)
+            if (!NipHelper.IsNipFormat(nip))
                 return false;
+            string value = StringHelper.RemoveHyphensAndWhitespace(nip);
             int sum = 0;
-            for (int i = 0; i < 10; i++)
-            {
-                if (!char.IsDigit(value[i]))
-                    return false;
-                if (i < 9)
-                    sum += (value[i] - '0') * Weights[i];
-            }
+            for (int i = 0; i < 9; i++)
+                sum += (value[i] - '0') * Weights[i];
             int check = sum % 11;
             return check != 10 && check == value[9] - '0';
         }
