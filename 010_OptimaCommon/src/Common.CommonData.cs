@@ -128,6 +128,12 @@ namespace Optima.Common
         Arch = 50,
         ObsUpr = 51,
         Unknown = 52,
+        // Module codes of 014's Priteno login module panel (OpCheckBoxModuleExtensionProvider) with no number: in order
+        // after the existing ones, each its own value (none is plainly an existing module).
+        COMM = 53, GR = 54, HR = 55, FUND = 56, AST = 57, PM = 58, ASM = 59, RM = 60,
+        MRPJ = 61, MRSS = 62, MRSK = 63, FN = 64, MG = 65, FK = 66, FS = 67, FT = 68,
+        FV = 69, FB = 70, MP = 71, CL = 72, OT = 73, CF = 74, DK = 75, SL = 76,
+        SN = 77, EV = 78, BL = 79, CU = 80, RF = 81, MRP = 82, KP = 83,
     }
 
     /// <summary>

@@ -15,6 +15,8 @@ namespace Optima.Common
     {
         bool IsLoggedIn { get; }
         bool CIV { get; }
+        /// <summary>Name JPK callers use for CIV.</summary>
+        bool IsCivAccessGranted { get; }
         bool UseDataFromTerminalClient { get; }
         bool BRMode { get; }
         bool Beta { get; }

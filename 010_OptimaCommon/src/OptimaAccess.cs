@@ -61,6 +61,8 @@ namespace Optima.Common
         /// <summary>
         /// Czy uruchomiony Optima.exe jako serwis CIV
         /// </summary>
+        public bool IsCivAccessGranted => CIV;
+
         public bool CIV
         {
             get

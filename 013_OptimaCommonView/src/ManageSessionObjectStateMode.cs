@@ -7,6 +7,7 @@ namespace Optima.Common.View
         /// </summary>
         None,
         TrackDirty,
-        TrackState
+        TrackState,
+        Lists // what a list form (014 OpListForm) always reports
     }
 }

@@ -8,6 +8,7 @@ namespace Optima.Common.View
 		Normal = 0,
 		ReadOnly = 1,
 		Locked = 2,
+		AddNew = 3, // a view opened to add a record (014's validation checks read-only controls then)
 		// the names the 014 forms use
 		ReadOnlyNoEdit = Locked,
 		CanEdit = Normal

@@ -56,7 +56,7 @@ namespace CrystalDecisions.CrystalReports.Engine
         public FormulaFieldDefinitions FormulaFields { get; private set; }
     }
 
-    public class Table
+    public class Table : IDisposable
     {
         public Table()
         {
@@ -74,13 +74,17 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             LogOnInfo = logOnInfo;
         }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class Tables : List<Table>
     {
     }
 
-    public class Database
+    public class Database : IDisposable
     {
         public Database()
         {
@@ -88,6 +92,11 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
 
         public Tables Tables { get; private set; }
+
+        public void Dispose()
+        {
+            Tables.Clear();
+        }
     }
 
     public class ParameterField

@@ -23,6 +23,7 @@ namespace genrap.ccw.server
         public string PrintToFilePath { get; set; }
         public int EditMode { get; set; }
         public int EditInProgress => 0;
+        public int ViewInProgress => 0;
         public int EditReturnCode => 0;
         public int ReportSaved => 0;
         public string DeviceName { get; set; }

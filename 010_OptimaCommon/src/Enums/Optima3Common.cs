@@ -673,6 +673,8 @@ namespace Optima.Common.Enums
         Printout_Archived = 481,
         REJESTR_OPERACJI_EKSPORT = 482,
         ZmianaHaslaSQL = 483,
+        OrdsJpkSaveToFile = 484,
+        OrdsJpkOpenFile = 485,
 
 	}
 

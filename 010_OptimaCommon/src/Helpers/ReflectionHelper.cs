@@ -24,6 +24,12 @@ namespace Optima.Common.Helpers
 			return obj;
 		}
 
+		/// <summary>Reads the property as type declares it (e.g. a base type's non-public property) on obj.</summary>
+		public static object GetProperty(Type type, object obj, string propertyName)
+		{
+			return GetPropertyInfo(type, propertyName).GetValue(obj, null);
+		}
+
 		public static void SetProperty(this object obj, string propertyName, object value)
 		{
 			int dot = propertyName.LastIndexOf('.');

@@ -103,6 +103,17 @@ namespace Optima.Common.Helpers
 			return string.Equals(NormalizePath(path), NormalizePath(other), StringComparison.OrdinalIgnoreCase);
 		}
 
+		/// <summary>Index of the last digit in the text, -1 when it has none (e.g. "12,50 zł" gives 4).</summary>
+		public static int GetLastDigitIndex(this string text)
+		{
+			if (text == null)
+				return -1;
+			for (int i = text.Length - 1; i >= 0; i--)
+				if (char.IsDigit(text[i]))
+					return i;
+			return -1;
+		}
+
 		public static string RemoveLastChar(this string text)
 		{
 			return string.IsNullOrEmpty(text) ? text : text.Substring(0, text.Length - 1);

@@ -390,5 +390,7 @@ namespace Optima.Common
 		ZapisacZmianyPersonalizacjiWydrukowZmianaStruktury = 40346,
 		ZestawWydrukowJestOtwartyDoEdycjiPrzez = 40347,
 		ZnajdzTekstEdycjaAnalizy_NieZnalezionoTekst = 40348,
+		// Named later by 014's callers (the next free numbers).
+		MessageOtworzycPlikZeEksportem = 40349,
 	}
 }

@@ -302,6 +302,12 @@ namespace Optima.Common.DataAccess.Querying
 			return getSqlDataSet(query, configDB, timeout, parameters);
 		}
 
+		/// <summary>The query runs against the company database.</summary>
+		public Recordset GetSqlRecordset(string query)
+		{
+			return getSqlRecordset(query, false, 0);
+		}
+
 		public Recordset GetSqlRecordset(string query, Boolean configDB)
 		{
 			return getSqlRecordset(query, configDB, 0);

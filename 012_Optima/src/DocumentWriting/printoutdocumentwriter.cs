@@ -109,6 +109,23 @@ partial class PrintoutDocumentWriter : PrintoutsBase
         }
     }
 
+    /// <summary>
+    /// Stores the printout file as a new document of the document library (OBD), marked as the declaration's
+    /// printout (its title, the printout kind and period as attributes), in a session of its own.
+    /// </summary>
+    public void AddAttachmentToDok(PrintoutRecords.PrintoutRecord printout, string path, DateTime dataOd, DateTime dataDo, int dekType, int dekId)
+    {
+        using (var sessItem = _optimaContext.OptimaAccess.CreateSession() as IDisposable)
+        {
+            var session = (IAdoSession)sessItem;
+            IDokNag dokNag = (IDokNag)((CDNBase.ICollection)session.CreateObject("CDN.DokNagColl", null)).AddNew(null);
+            SetDokNagWithDekInfo(dokNag, printout.ObdTitle, dekType, dekId);
+            AddAttachmentToDoc(dokNag, path);
+            SetWydrukMetadata(dokNag, printout.KindName, dataOd, dataDo);
+            session.Save();
+        }
+    }
+
     public void ClearPrintoutFlags(int dekType, int dekId)
     {
         const string query = @"SELECT DoN_DoNID FROM cdn.DokNag WHERE DoN_WydrukiBrDekTyp = @DekType AND DoN_WydrukiBrDekID = @DekID";

@@ -7,6 +7,7 @@ namespace Optima.Common.View.Common
         /// </summary>
         OpenFile,
         SaveFile,
-        ChooseDirectory
+        ChooseDirectory,
+        Both // open or save (a dynamic parameter's FileDialog, 014 PrezentacjaKontrolkiAnaliz)
     }
 }

@@ -21,6 +21,15 @@ namespace Optima.Common.View.Common
         protected KontoDictionary kontoDictionary = null;
         protected long? okresObrachunkowyID = null;
         protected int typNazwyStronKsiegowych = 0;
+
+        /// <summary>
+        /// The sublist works on the draft's Elementy collection set by AttachPreDekret, with no data source.
+        /// </summary>
+        public OpPreDekretControlPresenter(IDokumentKsiegowany dokumentKsiegowany, IComSublistView view)
+            : base(view, (GetDataSourceDelegate)null)
+        {
+            this.dokumentKsiegowany = dokumentKsiegowany;
+        }
         /// <summary>
         /// The account dictionary is rebuilt on every attach so account names follow the accounting
         /// period of the draft being attached.

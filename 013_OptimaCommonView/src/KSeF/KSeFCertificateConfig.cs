@@ -370,7 +370,7 @@ namespace Optima.Common.View.KSeF
         /// </summary>
         public async Task<bool> TestConnection()
         {
-            return await KSeFAuthenticationService.IsAuthenticated(error: true);
+            return await KSeFAuthenticationService.IsAuthenticated(throwException: true);
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace Optima.Common.View.Logistyka
 			}
 			var ibard24Support = view.IBard24Support;
 
-			var fileIbardNotExistMessage = Resources.Plik_który_chcesz_wyświetlić_znajduje_się_na_IBARD_Zaloguj_się_do_swojego_konta;
+			var fileIbardNotExistMessage = Optima.Common.Logic.Properties.Resources.Plik_który_chcesz_wyświetlić_znajduje_się_na_IBARD_Zaloguj_się_do_swojego_konta;
 
 			if (!ibard24Support.IBard24Initialize(fileIbardNotExistMessage, ""))
 			{

@@ -58,10 +58,9 @@ namespace Optima.Common.View.Presenters
     {
       get
       {
-        // The inactive-flag condition is appended only when the view's show-inactive state matches
-        // the ShowChecked rule, so the class filter always applies but the inactive one is
-        // conditional.
-        return DataProvider.ReplaceFieldNamesWithExpressions(DataContext.Where.Condition(base.CustomFilter).And.Equals(m__klasaColumnName, (int)View.CurrentOptimaType).And.Equals(m__nieaktywnaColumnName, 0, Querying.AppendIf.ShowChecked, View.ShowInactiveItems).ToString());
+        // The inactive-flag condition is appended only when the view does not show inactive items,
+        // so the class filter always applies but the inactive one is conditional.
+        return DataProvider.ReplaceFieldNamesWithExpressions(DataContext.Where.Condition(base.CustomFilter).And.Equals(m__klasaColumnName, (int)View.CurrentOptimaType).And.Equals(m__nieaktywnaColumnName, 0, Optima.Common.DataAccess.Querying.AppendIf.IsFalse, View.ShowInactiveItems).ToString());
       }
     }
 

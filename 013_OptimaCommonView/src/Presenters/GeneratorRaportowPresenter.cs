@@ -380,9 +380,9 @@ namespace Optima.Common.View.Presenters
                 // On a list window a new report defaults to printing the checked records; on any
                 // other window it prints all records.
                 if (this.View.TypOkna == WydrukTypOkna.Lista)
-                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.Zaznaczone;
+                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.KlauzulaIn;
                 else
-                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.Wszystkie;
+                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.Brak;
             }
 
             // Standard is set again after copying because PobierzUstawieniaZ may have taken it
@@ -485,7 +485,7 @@ namespace Optima.Common.View.Presenters
         private void WszystkiePodczasDodawania(Optima.Common.Logic.Wydruki.Wydruk wydrukDlaKtorego, Optima.Common.Logic.Wydruki.Wydruk wydruk, bool standard)
         {
             // znalezienie zestawu pasujących do wydruku
-            System.Collections.Generic.List<ZestawWydrukow> wszystkie = FIDaneWydruku.LadujListeZestawowPodlaczonychDoProcedury(this.FIIdProcedury, standard, RodzajWydruku.GenRap);
+            System.Collections.Generic.List<ZestawWydrukow> wszystkie = FIDaneWydruku.LadujListeZestawowPodlaczonychDoProcedury(this.FIIdProcedury, standard, RodzajWydruku.RegularnyWydruk);
 
             // These fields carry the state across to ZapisanoJako, which the view calls later
             // after the "Save as" dialog; a second call before then overwrites them.

@@ -379,7 +379,7 @@ namespace Optima.Common.View.Presenters
 
         public void PrzygotowanieDoDodaniaZestawuWydrukow(IEdycjaZestawuWydrukowView ezView, bool std, int procID, int kontID)
         {
-            ZestawWydrukow z = new ZestawWydrukow(std,mPrintKinds == RodzajeWydrukow.FunkcjeDodatkowe? RodzajWydruku.FunkcjaDodatkowa : RodzajWydruku.RegularnyWydruk, mRepository);
+            ZestawWydrukow z = new ZestawWydrukow(std, 0, mRepository) { Rodzaj = mPrintKinds == RodzajeWydrukow.FunkcjeDodatkowe? RodzajWydruku.FunkcjaDodatkowa : RodzajWydruku.RegularnyWydruk };
             ezView.Init(mDynamicVariables, mCheckedIDs, procID, kontID, z, mRepository, mPrintKinds);
         }
 

@@ -159,7 +159,7 @@ namespace Optima.Common.View.Presenters
 						}
 						break;
 
-					case DynamicParameterControlType.LookupEdit:
+					case DynamicParameterControlType.DropDown:
 					case DynamicParameterControlType.LookupNum:
 					case DynamicParameterControlType.LookupText:
 						tekst += string.Format(" {0}|{1}", parametr.ComplexValueID, parametr.ComplexValueCode);

@@ -11,6 +11,8 @@ namespace Optima.Common.View.Presenters {
 		Wydruk = 4,
 		ListaZestawWydrukow = 5,
 		ListaWydrukNiepodlaczony = 6,
+		PodlaczenieZestawuWydrukow = 7, // a set attached under root/procedure/context (014 WydrukiTreeList)
+		WydrukNiepodlaczony = 8, // a printout in no set, under ListaWydrukNiepodlaczony
 		None = 100
 	}
 }

@@ -171,6 +171,13 @@ namespace GridViewBehaviors {
 			}
 		}
 
+		/// <summary>Raised when a layout of another version than the current one is loaded (HandleLayoutAllow).</summary>
+		internal event EventHandler LayoutSaved;
+
+		private void RaiseLayoutSaved() {
+			this.LayoutSaved?.Invoke(this, EventArgs.Empty);
+		}
+
 		internal void HandleLayoutAllow(LayoutAllowEventArgs e) {
 			if (e.Allow) {
 				// LayoutSaved is raised only when the stored layout version differs from the

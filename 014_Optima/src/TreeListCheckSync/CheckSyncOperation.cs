@@ -153,9 +153,9 @@ namespace TreeListCheckSync
 
         private bool ShouldCheckNode(OpTreeListNode node)
         {
-            // None and Custom modes leave child check boxes to other code, and nodes without a key
-            // collector are skipped.
-            return (((this.GetCheckMode() != TreeListNodeCheckMode.None) && (this.GetCheckMode() != TreeListNodeCheckMode.Custom)) && node.IsKeyCollectorUsed());
+            // Standard and Custom modes leave child check boxes to other code, and nodes without a
+            // key (not bound to the server-mode source) are skipped.
+            return (((this.GetCheckMode() != TreeListNodeCheckMode.Standard) && (this.GetCheckMode() != TreeListNodeCheckMode.Custom)) && node != null && node.Key != null);
         }
     }
 }

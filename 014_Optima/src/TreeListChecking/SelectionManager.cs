@@ -40,6 +40,15 @@ namespace TreeListChecking
             treeList.AfterCollapse += new NodeEventHandler(OnAfterCollapse);
         }
 
+        /// <summary>
+        /// OptionsSelection.CheckBoxAllowSelectInvisibleNodes: nodes hidden by the filter stay selectable, so they
+        /// count among all nodes (as they do while the selection is locked).
+        /// </summary>
+        public void SetAllowSelectInvisibleNodes(bool allow)
+        {
+            allowSelectInvisibleNodes = allow;
+        }
+
         public bool GetSelectionLocked()
         {
             return selectionLocked;
@@ -806,9 +815,9 @@ namespace TreeListChecking
 
         private int GetTotalNodesCount()
         {
-            // While locked, counts include filtered-out nodes, because the stored keys can refer
-            // to rows that are hidden.
-            return GetSelectionLocked() ? treeList.UnfilteredNodesCount : treeList.NodesCount;
+            // While locked, or when invisible nodes may be selected, counts include filtered-out
+            // nodes, because the stored keys can refer to rows that are hidden.
+            return GetSelectionLocked() || allowSelectInvisibleNodes ? treeList.UnfilteredNodesCount : treeList.NodesCount;
         }
 
         private OpTreeListBase treeList;
@@ -821,5 +830,6 @@ namespace TreeListChecking
         protected int focusedIndex = -1;
         protected TreeListColumn savedColumn = null;
         private bool selectionLocked = false;
+        private bool allowSelectInvisibleNodes = false;
     }
 }

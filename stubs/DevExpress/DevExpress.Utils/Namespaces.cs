@@ -101,6 +101,19 @@ namespace DevExpress.Utils.Commands
 namespace DevExpress.Utils.Controls
 {
     public enum NeedKeyType { Default, Enter, Escape, Tab, Arrows }
+
+    /// <summary>Text of an options object: its browsable properties whose values differ from their defaults, as "Name = value" pairs.</summary>
+    public static class OptionsHelper
+    {
+        public static string GetObjectText(object obj)
+        {
+            if (obj == null) return string.Empty;
+            var parts = new System.Collections.Generic.List<string>();
+            foreach (System.ComponentModel.PropertyDescriptor p in System.ComponentModel.TypeDescriptor.GetProperties(obj))
+                if (p.IsBrowsable && p.ShouldSerializeValue(obj)) parts.Add(p.Name + " = " + p.Converter.ConvertToString(p.GetValue(obj)));
+            return string.Join(", ", parts);
+        }
+    }
 }
 
 namespace DevExpress.Utils.Frames { internal static class FramesNamespace { } }

@@ -38,6 +38,21 @@ namespace DevExpress.Utils.Design
         public static void ConvertDescriptors(System.Collections.IDictionary properties, string[] skipProperties) { }
     }
 
+    /// <summary>Opens the property's type editor for a component from a designer verb and sets the value the editor hands back.</summary>
+    public static class EditorContextHelper
+    {
+        public static object EditValue(System.ComponentModel.Design.ComponentDesigner designer, object component, string propertyName)
+        {
+            var property = System.ComponentModel.TypeDescriptor.GetProperties(component)[propertyName];
+            var editor = property?.GetEditor(typeof(System.Drawing.Design.UITypeEditor)) as System.Drawing.Design.UITypeEditor;
+            if (editor == null) return null;
+            var value = property.GetValue(component);
+            var edited = editor.EditValue(null, designer?.Component?.Site, value);
+            if (!property.IsReadOnly && !Equals(edited, value)) property.SetValue(component, edited);
+            return edited;
+        }
+    }
+
     /// <summary>Marks a property shown in the designer's smart tag (kept; no designer here).</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method, AllowMultiple = false)]
     public class SmartTagPropertyAttribute : Attribute

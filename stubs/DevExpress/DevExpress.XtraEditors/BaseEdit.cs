@@ -44,7 +44,19 @@ namespace DevExpress.XtraEditors
         [Browsable(false)] public InplaceType InplaceType { get; set; } = InplaceType.Standalone;
         [Browsable(false)] public virtual bool IsEditorActive => ContainsFocus;
         [Browsable(false)] public object OldEditValue => fOldEditValue;
-        [Browsable(false)] public new BaseEditViewInfo ViewInfo => Properties.OwnerEdit == this ? CreateViewInfo() : null;
+        /// <summary>The editor's view info with its current value and bounds (the text box's bounds as the mask box's).</summary>
+        [Browsable(false)] public new BaseEditViewInfo ViewInfo
+        {
+            get
+            {
+                if (Properties.OwnerEdit != this) return null;
+                var info = CreateViewInfo();
+                info.Bounds = info.ClientRect = ClientRectangle;
+                info.MaskBoxRect = this is TextEdit t && t.MaskBox != null ? t.MaskBox.Bounds : ClientRectangle;
+                info.EditValue = EditValue; info.Focused = Focused;
+                return info;
+            }
+        }
         protected virtual BaseEditViewInfo CreateViewInfo() => EditorRegistrationInfo.Default.Editors[EditorTypeName]?.CreateViewInfo(Properties) ?? new BaseEditViewInfo(Properties);
 
         [DefaultValue(false)]

@@ -505,6 +505,8 @@ namespace DevExpress.XtraEditors
             get { try { return Convert.ToInt32(EditValue); } catch (Exception) { return Properties.Minimum; } }
             set => EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value));
         }
+        /// <summary>The position under the WinForms bar's name (callers set both).</summary>
+        [Browsable(false)] public int Value { get => Position; set => Position = value; }
         public event EventHandler PositionChanged;
         public void Increment(int value) => Position += value;
         public void PerformStep() => Position += Properties.Step;

@@ -520,9 +520,14 @@ namespace DevExpress.XtraEditors
         [DefaultValue(true)] public bool ShowIcon { get => form.ShowIcon; set => form.ShowIcon = value; }
     }
 
+    /// <summary>A record navigator (first/previous/next/last buttons) under a data control.</summary>
+    public partial class ControlNavigator : Control { }
+
     /// <summary>A form with the DevExpress look-and-feel settings.</summary>
     public partial class XtraForm : Form, ISupportLookAndFeel
     {
+        /// <summary>The form's own background image (the one the designer stores).</summary>
+        [Browsable(false)] public Image BackgroundImageStore { get => base.BackgroundImage; set => base.BackgroundImage = value; }
         bool ISupportLookAndFeel.IgnoreChildren => false;
         public XtraForm()
         {

@@ -225,6 +225,8 @@ namespace DevExpress.XtraGrid
         protected virtual void RemoveFromDefaultTooltipController() => ToolTipController?.SetToolTip(this, null);
         protected virtual DevExpress.XtraGrid.Printing.ViewPrintWrapper CreateViewPrintWrapper() => new DevExpress.XtraGrid.Printing.ViewPrintWrapper(DefaultView, true);
         [DefaultValue(false)] public bool UseEmbeddedNavigator { get; set; }
+        /// <summary>The record navigator under the grid (its settings are kept; it is not shown).</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)] public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; } = new DevExpress.XtraEditors.ControlNavigator();
         [DefaultValue(true)] public bool ShowOnlyPredefinedDetails { get; set; } = true;
         [DefaultValue(false)] public bool UseDisabledStatePainter { get; set; }
         [DefaultValue(null)] public DevExpress.Utils.ToolTipController ToolTipController { get; set; }

@@ -8,6 +8,16 @@ namespace lGNx8FXusS5eTnDGnp6
     public enum ConnectionTarget
     {
         OptimaLogin,
-        SaLogin
+        SaLogin,
+
+        // The kind of an accounting office client's declaration printout (WydrukTyp of cdn.DeklaracjeWydruki), as
+        // PrintoutQuery/PrintoutParameterBuilder name it. The procedure is not in the repo: the numbers are not
+        // confirmed (Brak 0, the others in the order PrintoutQuery checks them).
+        Brak = 0,
+        ZapisWKsiegach = 1,
+        Deklaracja = 2,
+        RejestrSprzedazyVAT = 3,
+        RejestrZakupuVAT = 4,
+        PodstawyDeklaracji = 5
     }
 }

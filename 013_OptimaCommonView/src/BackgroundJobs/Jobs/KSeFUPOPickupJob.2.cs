@@ -41,7 +41,7 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
             bool IsOk = false;
             try
             {
-                KSeFCertificateConfig kSeFCertificateConfig = new KSeFCertificateConfig(null);
+                KSeFCertificateConfig kSeFCertificateConfig = new KSeFCertificateConfig(null, false);
                 // The async check is run on the thread pool and blocked on with Result. A throw
                 // surfaces here wrapped in an AggregateException and is logged, leaving IsOk
                 // false.
@@ -77,7 +77,7 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
                     // two calendar days are picked up, because GETDATE is cast to a date. Older
                     // invoices are never queried again.
                     string _sql = "SELECT TrN_TrNId FROM CDN.TraNag WHERE TrN_KSeFStatusId = 1 AND TrN_Bufor = 0 AND TrN_KSeFSessionReferenceNumber IS NOT NULL AND TrN_DataDok >= CAST(DATEADD(day, -2, GETDATE()) AS date)"; 
-                    _SessionReferenceNumberByFaktur = context.OptimaContext.Data.SqlUtils.GetSqlList(_sql)?.ToArray();
+                    _SessionReferenceNumberByFaktur = context.OptimaContext.Data.SqlUtils.GetSqlList(_sql, false)?.ToArray();
                 }
                 catch (Exception ex)
                 {

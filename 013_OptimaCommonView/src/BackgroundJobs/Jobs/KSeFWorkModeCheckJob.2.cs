@@ -10,6 +10,7 @@ using Optima.Common.View.Alerts;
 using Optima.Common.View.Properties;
 
 using Optima.Common.Logic.KSeF;
+using Optima.Core.KSeF.Availability;
 
 namespace Optima.Common.View.BackgroundJobs.Jobs
 {

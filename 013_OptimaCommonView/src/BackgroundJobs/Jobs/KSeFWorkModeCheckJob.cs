@@ -15,7 +15,7 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
                 TimeSpan interval = default(TimeSpan);
                 // A test override can replace the interval; without it the check runs every 300
                 // seconds (5 minutes), starting 15 seconds after start-up.
-                return Optima.Common.Logic.KSeF.KSeFAvailabilityTestOverride.TryGetCheckInterval(ref interval)
+                return Optima.Common.Logic.KSeF.KSeFAvailabilityTestOverride.TryGetCheckInterval(out interval)
                     ? (int)interval.TotalSeconds
                     : 300;
             }

@@ -1,7 +1,4 @@
-using Optima.Results.DataContracts.Kontrahenci;
-using Optima.Results.DataContracts.Payments;
 using Optima.Common.View.KSeF;
-using Optima.Results.DataContracts.Criterion;
 
 
 namespace Optima.Common.View.Presenters.KSeF

@@ -1,7 +1,4 @@
 using Optima.Common.View.KSeF;
-using Optima.Results.DataContracts.Criterion;
-using Optima.Results.DataContracts.Kontrahenci;
-using Optima.Results.DataContracts.Payments;
 namespace Optima.Common.View.Presenters.KSeF
 {
     /// <summary>

@@ -15,6 +15,7 @@ namespace Optima.Common.View.Presenters.ListEventArgs
 		MenuItem = 6,
 		ButtonWithShiftKey = 7,
 		ShowHidden = 8,
-		EditSerial = 9
+		EditSerial = 9,
+		InPlace = 10 // edit started in place in the grid (014's provider list edits with it)
 	}
 }

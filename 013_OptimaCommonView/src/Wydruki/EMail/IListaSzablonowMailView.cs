@@ -1,7 +1,7 @@
 using Optima.Common.View.Presenters;
 
 namespace Optima.Common.View.Wydruki.EMail {
-    public interface IListaSzablonowMailView : IProviderListView
+    public interface IListaSzablonowMailView : IProviderListView, ILookupListView
     {
         bool LinkMode { get; set; }
 

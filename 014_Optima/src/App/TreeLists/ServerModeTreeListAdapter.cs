@@ -546,7 +546,7 @@ namespace App.TreeLists
 					{
 						column.OptionsFilter.AllowFilter = false; 
 						column.OptionsFilter.AllowAutoFilter = false; 
-						column.AllowIncrementalSearch = false; 
+						column.OptionsColumn.AllowIncrementalSearch = false; 
 
 						if (column.SortFieldNames == null || column.SortFieldNames.Length == 0)
 						{
@@ -569,7 +569,7 @@ namespace App.TreeLists
 					{ 
 						column.OptionsFilter.AllowFilter = false; 
 						column.OptionsFilter.AllowAutoFilter = false; 
-						column.AllowIncrementalSearch = false; 
+						column.OptionsColumn.AllowIncrementalSearch = false; 
 
 						if (column.SortFieldNames == null || column.SortFieldNames.Length == 0)
 						{

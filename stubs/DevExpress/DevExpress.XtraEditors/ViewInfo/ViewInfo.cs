@@ -105,7 +105,20 @@ namespace DevExpress.XtraEditors.ViewInfo
         public Rectangle TextRect { get; set; }
         public new virtual Color GetSystemColor(Color color) => color;
     }
-    public partial class MemoEditViewInfo : TextEditViewInfo { public MemoEditViewInfo(RepositoryItem item) : base(item) { } }
+    /// <summary>A view info whose height follows its content at a given width.</summary>
+    public interface IHeightAdaptable { int CalcHeight(DevExpress.Utils.Drawing.GraphicsCache cache, int width); }
+
+    public partial class MemoEditViewInfo : TextEditViewInfo, IHeightAdaptable
+    {
+        public MemoEditViewInfo(RepositoryItem item) : base(item) { }
+        /// <summary>Height of the memo's text wrapped at the width, in the editor's font.</summary>
+        public virtual int CalcHeight(DevExpress.Utils.Drawing.GraphicsCache cache, int width)
+        {
+            var text = DisplayText ?? Item?.GetDisplayText(EditValue) ?? string.Empty;
+            var font = OwnerEdit?.Font ?? (Item?.Appearance ?? PaintAppearance).GetFont();
+            return (int)Math.Ceiling(cache.Graphics.MeasureString(text.Length == 0 ? "W" : text, font, Math.Max(width, 1)).Height);
+        }
+    }
 
     public partial class ButtonEditViewInfo : TextEditViewInfo
     {

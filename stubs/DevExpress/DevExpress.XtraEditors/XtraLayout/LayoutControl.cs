@@ -81,7 +81,10 @@ namespace DevExpress.XtraLayout
         public string CustomizationFormText { get; set; }
         public object Tag { get; set; }
         public LayoutControlGroup Parent { get; internal set; }
-        public virtual LayoutControl Owner => Parent?.Owner;
+        private LayoutControl owner;
+        /// <summary>The layout control the item lies in: the one set on it (a root group, or a group built in code) or its parent group's.</summary>
+        public LayoutControl Owner { get => owner ?? Parent?.Owner; set { owner = value; OnOwnerChanged(); } }
+        internal virtual void OnOwnerChanged() { }
         public Size MinSize { get; set; }
         public Size MaxSize { get; set; }
         public SizeConstraintsType SizeConstraintsType { get; set; }
@@ -200,14 +203,20 @@ namespace DevExpress.XtraLayout
     /// <summary>A group of items laid out one under another (LayoutMode Vertical) or side by side.</summary>
     public partial class LayoutControlGroup : BaseLayoutItem
     {
-        private LayoutControl owner;
         public LayoutControlGroup() { Items = new LayoutGroupItemCollection(this); }
         public LayoutGroupItemCollection Items { get; }
         public int Count => Items.Count;
         public BaseLayoutItem this[int index] => Items[index];
         public void Remove(BaseLayoutItem item) => Items.Remove(item);
-        public override LayoutControl Owner => owner ?? Parent?.Owner;
-        internal void SetOwner(LayoutControl layout) => owner = layout;
+        internal void SetOwner(LayoutControl layout) => Owner = layout;
+        /// <summary>The group's items' controls go onto the layout control it now lies in.</summary>
+        internal override void OnOwnerChanged()
+        {
+            var layout = Owner;
+            if (layout == null) return;
+            foreach (var item in LayoutControl.Flatten(this)) if (item is LayoutControlItem lci) layout.AttachControl(lci.Control);
+            layout.RequestLayout();
+        }
         public bool GroupBordersVisible { get; set; } = true;
         public LayoutType DefaultLayoutType { get; set; } = LayoutType.Vertical;
         public bool EnableIndentsWithoutBorders { get; set; }
@@ -326,7 +335,7 @@ namespace DevExpress.XtraLayout
         protected virtual LayoutControlImplementor CreateILayoutControlImplementorCore() => new LayoutControlImplementor(this);
         public bool AllowCustomizationMenu { get => Implementor.AllowCustomizationMenu; set => Implementor.AllowCustomizationMenu = value; }
 
-        private static IEnumerable<BaseLayoutItem> Flatten(LayoutControlGroup group)
+        internal static IEnumerable<BaseLayoutItem> Flatten(LayoutControlGroup group)
         {
             foreach (BaseLayoutItem item in group.Items)
             {

@@ -1,5 +1,6 @@
 // Stands in for DevExpress.XtraTreeList.Menu: the tree's context menus (DXPopupMenu shown over the tree).
 using DevExpress.Utils.Menu;
+using DevExpress.XtraTreeList.Localization;
 
 namespace DevExpress.XtraTreeList.Menu
 {
@@ -14,6 +15,7 @@ namespace DevExpress.XtraTreeList.Menu
         public virtual void Init(TreeListHitInfo hitInfo) { HitInfo = hitInfo; Items.Clear(); CreateItems(); }
         public void Init(TreeListHitTest hitTest) => Init(new TreeListHitInfo { HitInfoType = hitTest?.HitInfoType ?? HitInfoType.None, Node = hitTest?.Node, Column = hitTest?.Column, MousePoint = hitTest?.MousePoint ?? System.Drawing.Point.Empty });
         public void Init(DevExpress.XtraTreeList.Nodes.TreeListNode node) => Init(new TreeListHitInfo { HitInfoType = HitInfoType.Cell, Node = node });
+        public void Init(DevExpress.XtraTreeList.Columns.TreeListColumn column) => Init(new TreeListHitInfo { HitInfoType = HitInfoType.Column, Column = column });
         /// <summary>The node the menu was opened on.</summary>
         public DevExpress.XtraTreeList.Nodes.TreeListNode Node => HitInfo?.Node;
         public TreeListHitInfo HitInfo { get; private set; }
@@ -36,7 +38,24 @@ namespace DevExpress.XtraTreeList.Menu
         public TreeListColumnMenu(TreeList treeList) : base(treeList) { }
         /// <summary>The column the menu was opened on.</summary>
         public DevExpress.XtraTreeList.Columns.TreeListColumn Column => HitInfo?.Column;
-        protected virtual void OnMenuItemClick(object sender, System.EventArgs e) { }
+        /// <summary>Sort ascending/descending, best fit of the column and of all columns (each item's tag is its string id).</summary>
+        protected override void CreateItems()
+        {
+            foreach (var id in new[] { TreeListStringId.MenuColumnSortAscending, TreeListStringId.MenuColumnSortDescending, TreeListStringId.MenuColumnBestFit, TreeListStringId.MenuColumnBestFitAllColumns })
+            {
+                var item = CreateMenuItem(id, null, id == TreeListStringId.MenuColumnBestFit, id == TreeListStringId.MenuColumnBestFitAllColumns || Column != null);
+                item.Click += OnMenuItemClick;
+                Items.Add(item);
+            }
+        }
+        protected virtual void OnMenuItemClick(object sender, System.EventArgs e)
+        {
+            var id = (sender as DXMenuItem)?.Tag as TreeListStringId?;
+            if (id == TreeListStringId.MenuColumnSortAscending && Column != null) Column.SortOrder = System.Windows.Forms.SortOrder.Ascending;
+            else if (id == TreeListStringId.MenuColumnSortDescending && Column != null) Column.SortOrder = System.Windows.Forms.SortOrder.Descending;
+            else if (id == TreeListStringId.MenuColumnBestFit) Column?.BestFit();
+            else if (id == TreeListStringId.MenuColumnBestFitAllColumns) TreeList?.BestFitColumns();
+        }
         public override TreeListMenuType MenuType => TreeListMenuType.Column;
     }
 

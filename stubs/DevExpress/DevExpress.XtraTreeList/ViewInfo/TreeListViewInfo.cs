@@ -18,6 +18,8 @@ namespace DevExpress.XtraTreeList.ViewInfo
         public List<RowInfo> RowsInfo => rowsInfo;
         public TreeListViewRects ViewRects => new TreeListViewRects(TreeList);
         public int RowHeight => TreeList.ViewHost.ItemHeight;
+        /// <summary>How many rows fit fully in the tree's client area.</summary>
+        public int VisibleRowCount => TreeList.ViewHost.VisibleCount;
         public TreeListResourceInfo RC { get; }
         public RowFooterInfo SummaryFooterInfo { get; }
         public TreeListAppearanceCollection PaintAppearance { get; } = new TreeListAppearanceCollection();

@@ -419,7 +419,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
 
         public void Finish()
         {
-            Context.LogManager.StartOpenWait(Common.View.ViewResources.OpIBardBackupWizardResources.SaveWait, () =>
+            Context.LogManager.StartOpenWait(ViewResources.OpIBardBackupWizardResources.SaveWait, () =>
             {
                 SaveDefaultSchedule();
                 AddBackupTasks();
@@ -436,7 +436,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
             {
                 string configDbServer = Context.OptimaAccess?.ConfigDatabase?.Server;
                 string configDb = Context.OptimaAccess?.ConfigDatabase?.Database;
-                AddBackupTask(configDbServer, configDb, Common.View.ViewResources.OpIBardBackupWizardResources.ConfigDbName);
+                AddBackupTask(configDbServer, configDb, ViewResources.OpIBardBackupWizardResources.ConfigDbName);
             }
 
             foreach (int firmId in unsavedBackupTasks)
@@ -486,7 +486,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
             catch (Exception exc)
             {
                 var sb = new StringBuilder();
-                sb.Append(string.Format(Common.View.ViewResources.OpIBardBackupWizardResources.AddBackupTaskError, dbName,
+                sb.Append(string.Format(ViewResources.OpIBardBackupWizardResources.AddBackupTaskError, dbName,
                     serverName));
                 sb.Append(Environment.NewLine);
                 sb.Append(Environment.NewLine);

@@ -112,7 +112,7 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
             this._eMailTemplate.Dw = this.View.Dw;
             this._eMailTemplate.Udw = this.View.Udw;
             if (this.View.AddAndLink && this.View.LinkProcId.HasValue)
-                this._eMailTemplate.SaveAndLink(this.View.LinkProcId.Value);
+                this.EMailTemplatesRepos.SaveAndLinkTemplate(this._eMailTemplate, this.View.LinkProcId.Value);
             else
                 this._eMailTemplate.Save();
             // The ID is read back after the save, so the default-template SQL below uses the id of
@@ -150,12 +150,12 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
         public string TextCounterDescription(string message)
         {
             int length = message.Length;
-            string str = Resources.EdycjaSzablonuMailViewPresenter_wiele_znakow;
+            string str = Properties.Resources.EdycjaSzablonuMailViewPresenter_wiele_znakow;
             if (length == 1)
-                str = Resources.EdycjaSzablonuMailViewPresenter_znak;
+                str = Properties.Resources.EdycjaSzablonuMailViewPresenter_znak;
             else if (length > 1 && length < 5)
-                str = Resources.EdycjaSzablonuMailViewPresenter_znaki;
-            return string.Format(Resources.EdycjaSzablonuMailViewPresenter_Szablon_zawiera_0_1, (object)length, (object)str);
+                str = Properties.Resources.EdycjaSzablonuMailViewPresenter_znaki;
+            return string.Format(Properties.Resources.EdycjaSzablonuMailViewPresenter_Szablon_zawiera_0_1, (object)length, (object)str);
         }
     }
 }

@@ -169,6 +169,8 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void OnEndInit() { }
         internal void OnGridLoadCompleteInternal() => OnGridLoadComplete();
         protected virtual void OnGridLoadComplete() { }
+        /// <summary>Called by a view once its set-up has loaded (a view's EndInit).</summary>
+        protected virtual void OnLoaded() { }
         [Browsable(false)] public bool IsLoading => initCount > 0 || (gridControl != null && gridControl.IsLoading);
         [Browsable(false)] public bool IsDesignMode => gridControl != null && gridControl.Site != null && gridControl.Site.DesignMode;
         #endregion

@@ -65,6 +65,16 @@ namespace Optima.Common.Logic.Analizy
         /// <summary>Prawda, gdy repozytorium właśnie wpisuje dane analizy (wtedy nic nie jest doczytywane).</summary>
         public bool LadowanieDanych { get; set; }
 
+        /// <summary>Czy dane kompletne są już w obiekcie (wtedy odczyty nie doczytują ich z repozytorium).</summary>
+        public bool DaneKompletneZaladowane
+        {
+            get { return m_Kompletne; }
+            set { m_Kompletne = value; }
+        }
+
+        /// <summary>Czy analiza jest otwarta do edycji (okno edycji analizy).</summary>
+        public bool TrybEdycji { get; set; }
+
         public IRepozytoriumAnaliz Repozytorium
         {
             get { return m_Repozytorium; }
@@ -296,19 +306,10 @@ namespace Optima.Common.Logic.Analizy
         }
 
         /// <summary>
-        /// Wykonuje zapytanie analizy w bazie firmowej: parametry dynamiczne zapytania biorą wartości ze zmiennych
-        /// dynamicznych (albo z rejestru, albo z wyrażeń); zaznaczenia idą do wyliczenia wyrażenia jako zaznaczone ID.
+        /// Tekst zapytania, które Wykonaj z analizą nadrzędną uruchomi: parametry przesyłające i wiersz filtra
+        /// (wiersz wyniku analizy nadrzędnej) jak w Wykonaj; bez nich jak PrzygotujTest(zmienne, zaznaczenia).
         /// </summary>
-        public void Wykonaj(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia)
-        {
-            Uruchom(PrzygotujTest(zmienneDynamiczne, zaznaczenia));
-        }
-
-        /// <summary>
-        /// Jak Wykonaj, z wartościami parametrów przekazanymi przez analizę nadrzędną; wiersz filtra (wiersz wyniku analizy
-        /// nadrzędnej) podaje swoje kolumny jako zmienne dynamiczne.
-        /// </summary>
-        public void Wykonaj(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia,
+        public string PrzygotujTest(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia,
             IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter> parametryPrzesylajace, System.Data.DataRow filtr)
         {
             var zmienne = new Dictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable>();
@@ -324,13 +325,42 @@ namespace Optima.Common.Logic.Analizy
             PrzeliczParametryDynamiczne();
             if (parametryPrzesylajace != null)
                 m_Manager.SetDynamicParametersValues(parametryPrzesylajace);
-            Uruchom(m_Manager.Compute(Zapytanie, m_Manager.DynamicParameters, ZmienneDynamiczne, Zaznaczenia));
+            return m_Manager.Compute(Zapytanie, m_Manager.DynamicParameters, ZmienneDynamiczne, Zaznaczenia);
         }
 
-        /// <summary>Wykonuje analizę ponownie z ostatnimi zmiennymi i zaznaczeniami.</summary>
-        public void WykonajTest()
+        /// <summary>Zapytanie zatwierdzone w oknie testu (po ręcznych zmianach); WykonajTest uruchamia je zamiast wyliczonego.</summary>
+        public string ZapytanieTestowe { get; set; }
+
+        /// <summary>
+        /// Wykonuje zapytanie analizy w bazie firmowej: parametry dynamiczne zapytania biorą wartości ze zmiennych
+        /// dynamicznych (albo z rejestru, albo z wyrażeń); zaznaczenia idą do wyliczenia wyrażenia jako zaznaczone ID.
+        /// </summary>
+        public void Wykonaj(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia)
         {
-            Wykonaj(ZmienneDynamiczne, Zaznaczenia);
+            Uruchom(PrzygotujTest(zmienneDynamiczne, zaznaczenia));
+        }
+
+        /// <summary>
+        /// Jak Wykonaj, z wartościami parametrów przekazanymi przez analizę nadrzędną; wiersz filtra (wiersz wyniku analizy
+        /// nadrzędnej) podaje swoje kolumny jako zmienne dynamiczne.
+        /// </summary>
+        public void Wykonaj(IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicVariable> zmienneDynamiczne, IList<object> zaznaczenia,
+            IDictionary<string, Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter> parametryPrzesylajace, System.Data.DataRow filtr)
+        {
+            Uruchom(PrzygotujTest(zmienneDynamiczne, zaznaczenia, parametryPrzesylajace, filtr));
+        }
+
+        /// <summary>
+        /// Wykonuje zapytanie testowe (ZapytanieTestowe), a gdy go nie ma, analizę ponownie z ostatnimi zmiennymi
+        /// i zaznaczeniami; zwraca wynik.
+        /// </summary>
+        public object WykonajTest()
+        {
+            if (string.IsNullOrEmpty(ZapytanieTestowe))
+                Wykonaj(ZmienneDynamiczne, Zaznaczenia);
+            else
+                Uruchom(ZapytanieTestowe);
+            return Wynik;
         }
 
         /// <summary>Odświeża wynik: to samo zapytanie z bieżącymi wartościami parametrów.</summary>
@@ -369,10 +399,22 @@ namespace Optima.Common.Logic.Analizy
             Wykonana = true;
         }
 
-        /// <summary>Podanalizy podłączone pod analizę.</summary>
+        private IList<PodlaczenieAnalizy> m_PodlaczeniaPodAnaliz;
+
+        /// <summary>Podanalizy podłączone pod analizę (wczytane przez WczytajPodlaczeniaPodAnaliz, inaczej z repozytorium).</summary>
         public IList<PodlaczenieAnalizy> PodlaczeniaPodAnaliz
         {
-            get { return PodlaczeniaPodAnalizBezSprawdzaniaWarunku; }
+            get { return m_PodlaczeniaPodAnaliz ?? PodlaczeniaPodAnalizBezSprawdzaniaWarunku; }
+        }
+
+        /// <summary>Wczytuje podłączenia podanaliz z repozytorium (wraz z kompletnymi danymi podanaliz) i zapamiętuje je.</summary>
+        public void WczytajPodlaczeniaPodAnaliz()
+        {
+            var podlaczenia = PodlaczeniaPodAnalizBezSprawdzaniaWarunku;
+            foreach (var podlaczenie in podlaczenia)
+                if (podlaczenie.Analiza != null && podlaczenie.Analiza.ID != 0)
+                    podlaczenie.Analiza.LadujDaneKompletne();
+            m_PodlaczeniaPodAnaliz = podlaczenia;
         }
 
         /// <summary>Podanaliza oznaczona jako domyślna (albo pierwsza), null gdy nie ma podanaliz.</summary>

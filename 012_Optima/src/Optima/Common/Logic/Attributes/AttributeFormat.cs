@@ -13,6 +13,10 @@ namespace Optima.Common.Logic.Attributes
         Number = 2,
         List = 3,
         Date = 4,
-        Binary = 5
+        Binary = 5,
+        /// <summary>
+        /// Long text: lists show its formatted field (as Binary) and it is not edited in place.
+        /// </summary>
+        Memo = 6
     }
 }

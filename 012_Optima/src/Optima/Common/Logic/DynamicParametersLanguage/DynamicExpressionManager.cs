@@ -401,6 +401,12 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
 				/// <param name="dynamicParameters"></param>
 				/// <param name="dynamicVariables"></param>
 				/// <returns></returns>
+				public string Compute(string src, IDictionary<string, DynamicParameter> dynamicParameters, IDictionary<string, DynamicVariable> dynamicVariables, OptimaObjectTypeInfoClass _ooti)
+				{
+						// Z zaznaczeniami samego menadżera (CheckedIDs), jak wyrażenia liczone w ComputeHtmlString.
+						return this.Compute(src, dynamicParameters, dynamicVariables, _ooti, this.CheckedIDs);
+				}
+
 				public string Compute(string src, IDictionary<string, DynamicParameter> dynamicParameters, IDictionary<string, DynamicVariable> dynamicVariables, OptimaObjectTypeInfoClass _ooti, IList<object> checkedIDs)
 				{
 						this.DynamicVariables = dynamicVariables;

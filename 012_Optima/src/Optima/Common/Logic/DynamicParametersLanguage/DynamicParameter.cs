@@ -686,7 +686,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
             return -1;
         }
 
-        private static List<string> SplitOutside(string text, char separator)
+        internal static List<string> SplitOutside(string text, char separator)
         {
             List<string> parts = new List<string>();
             int start = 0;

@@ -28,16 +28,8 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         FileDialogClient,
         DirDialogClient,
 
-        // Kinds the parameter wizard (014 WizardParametrDynamicznyView) offers, one value each.
-        NumberValue,
-        DecimalValue,
-        StringValue,
-        DateValue,
-        BooleanChoice,
-        ListOfValues,
-        SQLValue,
-        LookupEdit,
-        DateTimeValue,
-        TimeValue
+        // 013's PrezentacjaWynikowAnalizPresenter still names this one (its third "ID|Code" case, with LookupNum and
+        // LookupText); nothing produces it.
+        LookupEdit
     }
 }

@@ -37,6 +37,96 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         /// <summary>Kod wybranej pozycji.</summary>
         public string Code { get; set; }
 
+        /// <summary>Pierwszy parametr procedury (np. nazwa listy GENERICLOOKUP, klasa COM: uc).</summary>
+        public string Param1 { get { return ParamPart(0); } }
+
+        /// <summary>Drugi parametr procedury.</summary>
+        public string Param2 { get { return ParamPart(1); } }
+
+        /// <summary>Trzeci parametr procedury.</summary>
+        public string Param3 { get { return ParamPart(2); } }
+
+        [NonSerialized]
+        private CallLookupList m_CallLookup;
+
+        /// <summary>
+        /// Wiąże listę wyboru z menadżerem wywołań okna. Lista powstaje jak w LookupResolver: "*COM*" daje
+        /// CallLookupCOM, inaczej lista zarejestrowana w CallRegistry pod nazwą procedury (z modułem/zapytaniem
+        /// w Init); gdy jej nie ma, zwykła CallLookupList z tych samych trzech parametrów.
+        /// </summary>
+        public void AttatchManager(ICallManager manager)
+        {
+            CallLookup.AttatchManager(manager);
+        }
+
+        /// <summary>Ustala pozycję po kodzie (a gdy go nie ma, po ID); false, gdy nie znaleziono.</summary>
+        public bool ActionInit(string code, int id)
+        {
+            return Wynik(CallLookup.ActionInit(code, id));
+        }
+
+        /// <summary>Przyjmuje wpisany kod; nieznany kod otwiera listę do wyboru.</summary>
+        public bool ActionAcceptCode(string code)
+        {
+            return Wynik(CallLookup.ActionAcceptCode(code));
+        }
+
+        /// <summary>Otwiera listę do wyboru; false, gdy wybór anulowano.</summary>
+        public bool ActionSelectItem(string code, int id)
+        {
+            return Wynik(CallLookup.ActionSelectItem(code, id));
+        }
+
+        private bool Wynik(bool znaleziono)
+        {
+            if (znaleziono)
+            {
+                ID = m_CallLookup.ID;
+                Code = m_CallLookup.Code;
+            }
+            return znaleziono;
+        }
+
+        private CallLookupList CallLookup
+        {
+            get
+            {
+                if (m_CallLookup == null)
+                {
+                    if (ProcDll == "*COM*")
+                    {
+                        try
+                        {
+                            m_CallLookup = new CallLookupCOM(ProcName, Param1, Param2, Param3);
+                        }
+                        catch (Exception)
+                        {
+                            m_CallLookup = new CallLookupList(Param1, Param2, Param3);
+                        }
+                    }
+                    else
+                    {
+                        try
+                        {
+                            m_CallLookup = CallRegistry.Instance.GetCallLookup((ProcName ?? string.Empty).ToUpper()).Invoke(Param1, Param2, Param3);
+                            m_CallLookup.Init(new string[] { ProcDll });
+                        }
+                        catch (ArgumentException)
+                        {
+                            m_CallLookup = new CallLookupList(Param1, Param2, Param3);
+                        }
+                    }
+                }
+                return m_CallLookup;
+            }
+        }
+
+        private string ParamPart(int index)
+        {
+            var parts = DynamicParameter.SplitOutside(Param ?? string.Empty, ',');
+            return index < parts.Count ? parts[index].Trim() : string.Empty;
+        }
+
         private void Parse(string s)
         {
             s = s.Trim();
@@ -64,6 +154,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
                 ProcName = proc;
                 Param = string.Empty;
             }
+            m_CallLookup = null;
         }
 
         public override string ToString()

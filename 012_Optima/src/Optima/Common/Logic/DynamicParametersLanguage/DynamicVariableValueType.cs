@@ -1,7 +1,7 @@
 namespace Optima.Common.Logic.DynamicParametersLanguage
 {
     /// <summary>
-    /// A smaller set than the parameter value types: no Time or DateTime members.
+    /// A smaller set than the parameter value types: times and date-times are the date kind (Time, DateTime = Date).
     /// </summary>
     public enum DynamicVariableValueType
     {
@@ -33,6 +33,10 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         Logical = Boolean,
         ComplextDynamicValue = Complex,
         Id = Complex,
+        // 014's control registrations: a time editor gives the date kind (as OpTimeSpanEdit), a drop-down its item
+        // key, an ID (as OpLookupInPlaceEdit), which fills the parameter's ComplexValueID.
+        Time = Date,
+        Process = IntegerNumber,
 
         // 013's parameter lists mark a variable standing for several parameters with this kind.
         MixedParameter

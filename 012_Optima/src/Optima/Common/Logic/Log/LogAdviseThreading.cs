@@ -14,6 +14,10 @@ namespace Optima.Common.Logic.Log
         Threaded = MultiThread,
         NewThread = MultiThread,
         SynchronousInvoke = SingleThread,
-        OnShown = SingleThread
+        OnShown = SingleThread,
+        // 014's BackupSheet (both copies) converts the CIV database under a wait window with an explicit mode, not
+        // the wait's default (thread pool): the conversion runs on the calling thread, beside the COM firm object.
+        OptimaClient = SingleThread,
+        Short = SingleThread
     }
 }

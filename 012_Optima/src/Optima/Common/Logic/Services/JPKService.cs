@@ -116,7 +116,7 @@ namespace Optima.Common.Logic.Services
 				// property. With no matching declaration the files go directly into the company
 				// directory without a period subfolder.
 				string sql = String.Format("select DkN_RokMiesiac FROM CDN.DeklNag WHERE DKN_DKNID = {0}", _dknId);
-				Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql);
+				Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql, false);
 				if (rs != null && rs.RecordCount > 0)
 				{
 					rs.MoveFirst();
@@ -152,7 +152,7 @@ namespace Optima.Common.Logic.Services
 			// pobranie xml (jpk) z bazy danych
 
 			sql = string.Format("SELECT JPK_XML FROM CDN.PlikiJPK WHERE JPK_JPKID = {0}", currentKey);
-			byte[] file = (byte[])_context.Data.SqlUtils.GetSql(sql);
+			byte[] file = (byte[])_context.Data.SqlUtils.GetSql(sql, false);
 			if (UseRdp)
 			{
 				//RDP
@@ -209,7 +209,7 @@ namespace Optima.Common.Logic.Services
 		{
 			bool result = false;
 			string sql = string.Format("SELECT JPK_Path, DATALENGTH(JPK_XML) as xmlSize FROM CDN.PlikiJPK WHERE JPK_JPKID = {0}", id);
-			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql);
+			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql, false);
 			if (rs != null && rs.RecordCount > 0)
 			{
 				rs.MoveFirst();
@@ -300,7 +300,7 @@ namespace Optima.Common.Logic.Services
 				return;
 
 			string sql = string.Format("SELECT JPK_Path, JPK_Typ, JPK_XML FROM CDN.PlikiJPK WHERE JPK_JPKID = {0}", ObjectExtensions2.ToInt(currentKey));
-			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql);
+			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql, false);
 			if (rs != null && rs.RecordCount > 0)
 			{
 				rs.MoveFirst();
@@ -329,7 +329,7 @@ namespace Optima.Common.Logic.Services
 					// message is shown.
 					if (UseRdp && !_rdpFile.FileExist(ExcelPath) && !_rdpFile.FileExist(Path) && doc.Length == 0)
 					{
-						_context.MessageShower.ShowMessage(Messages.MessageType.Information, Properties.Resources.JPKService_Sciezka_odnosi_sie_do_pliku_znajdujacego_sie_lokalnie_na_innym_stanowisku);
+						_context.MessageShower.ShowMessage(Optima.Common.Messages.MessageType.Information, Properties.Resources.JPKService_Sciezka_odnosi_sie_do_pliku_znajdujacego_sie_lokalnie_na_innym_stanowisku);
 						return;
 					}
 					if (doc.Length == 0)
@@ -433,7 +433,7 @@ namespace Optima.Common.Logic.Services
 			string where = fileID == null ? string.Format("JPK_Path = '{0}'", xmlFileName?.Replace("'", "''")) : string.Format("JPK_JPKID = {0}", ObjectExtensions2.ToInt(fileID));
 
 			string sql = string.Format("SELECT JPK_JPKID, JPK_Nazwa FROM CDN.PlikiJPK WHERE {0}", where);
-			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql);
+			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql, false);
 			if (rs != null && rs.RecordCount > 0)
 			{
 				rs.MoveFirst();
@@ -454,7 +454,7 @@ namespace Optima.Common.Logic.Services
 			string where = fileID == null ? string.Format("JPK_Path = '{0}'", xmlFileName?.Replace("'", "''")) : string.Format("JPK_JPKID = {0}", ObjectExtensions2.ToInt(fileID));
 
 			string sql = string.Format("SELECT JPK_JPKID, JPK_Nazwa FROM CDN.PlikiJPK WHERE {0}", where);
-			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql);
+			Recordset rs = _context.Data.SqlUtils.GetSqlRecordset(sql, false);
 			if (rs != null && rs.RecordCount > 0)
 			{
 				rs.MoveFirst();
@@ -639,6 +639,16 @@ namespace Optima.Common.Logic.Services
 			JPKProp_InitCompanyProperties();
 
 			GenerujVAT_InitConfigRest();
+		}
+
+		/// <summary>
+		/// The rest of the configuration every run shares (after the export and company properties): the CIV mode
+		/// and a cleared stop request.
+		/// </summary>
+		private void GenerujVAT_InitConfigRest()
+		{
+			_config.Civ = _context.OptimaAccess.CIV;
+			_config.StopRequested = false;
 		}
 
 		private void GenerujVAT_InitConfig()
@@ -956,7 +966,7 @@ namespace Optima.Common.Logic.Services
 		{
 			var _warunek_grupy = _context.Data.Where.Condition()
 				.And.Equals("IsNull(Gru_Flaga,0)", 0)
-				.And.Equals("Gru_typ", _typGrupy, whenVal: _typGrupy != -1)
+				.And.Equals("Gru_typ", _typGrupy, AppendIf.IsTrue, _typGrupy != -1)
 				.And.Condition($@"exists (select * from CDN.GrupaZakazy where Grz_GruId = Gru_GruId and Grz_OpeId = {OperatorId})");
 			return _warunek_grupy.ToString();
 		}

@@ -772,6 +772,14 @@ namespace Optima.Common.Logic.Wydruki {
         }
 
         /// <summary>
+        /// Listy obsługiwanych urządzeń dla tego wydruku, bez urządzeń dodawanych na życzenie (ePracownik, eTeczka,
+        /// eSklep, BI Point).
+        /// </summary>
+        public System.Collections.Generic.IList<UrzadzenieWydrukuTyp> ObslugiwaneTypyUrzadzen() {
+            return ObslugiwaneTypyUrzadzen(false, false, false, false);
+        }
+
+        /// <summary>
         /// Listy obsługiwanych urządzeń dla tego wydruku.
         /// </summary>
         /// <param name="_addEPracownikDevice">Czy urządzenie EPracownik powinno zostać dodane do listy dostępnych urządzeń</param>

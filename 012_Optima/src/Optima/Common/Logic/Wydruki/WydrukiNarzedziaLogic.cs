@@ -131,6 +131,18 @@ namespace Optima.Common.Logic.Wydruki
         }
 
         /// <summary>
+        /// Czy wzorzec nazwy pliku wynikowego nadaje się na nazwę pliku: tekst poza zmiennymi ({...}, wyliczanymi przy
+        /// wydruku) nie zawiera żadnego ze znaków \ / : * ? " &lt; &gt; |. Pusty wzorzec jest poprawny.
+        /// </summary>
+        public static bool WalidujWzorzecNazwyPlikuWynikowegoWydruku(string wzorzec)
+        {
+            if (string.IsNullOrEmpty(wzorzec))
+                return true;
+            string poza = System.Text.RegularExpressions.Regex.Replace(wzorzec, @"\{[^{}]*\}", string.Empty);
+            return poza.IndexOfAny(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' }) < 0;
+        }
+
+        /// <summary>
         /// Log4netHelper wykonania wydruków z poziomem z ustawienia LogowaniePoziomPlik (tak jak WydrFormat):
         /// 2 - szczegółowy, inna wartość lub błąd odczytu - 0.
         /// </summary>

@@ -51,6 +51,12 @@ namespace Optima.Common.Logic.Wydruki
 
         public bool Standardowy { get; set; }
 
+        /// <summary>Wyłącza sprawdzanie uprawnień przy zmianach (jak Wydruk.NieSprawdzajUprawnien).</summary>
+        public bool NieSprawdzajUprawnien { get; set; }
+
+        /// <summary>Czy zestaw jest otwarty do edycji (jak Wydruk.TrybEdycji).</summary>
+        public bool TrybEdycji { get; set; }
+
         public int ID { get; set; }
 
         public void SetID(int id)

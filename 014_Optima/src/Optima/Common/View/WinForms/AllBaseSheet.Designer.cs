@@ -559,7 +559,7 @@ namespace Optima.Common.View.WinForms
             // 
             this.sourceFilePicker.Appearance.Options.UseBackColor = true;
             this.sourceFilePicker.ContainerControl = this;
-            this.sourceFilePicker.ContextMode = Optima.Common.View.WinForms.Settings.View.ControlSettingContextMode.MultipleConnections;
+            this.sourceFilePicker.ContextMode = (int)Optima.Common.View.WinForms.Settings.View.ControlSettingContextMode.MultipleConnections;
             this.sourceFilePicker.DefaultPath = "";
             resources.ApplyResources(this.sourceFilePicker, "sourceFilePicker");
             this.sourceFilePicker.Name = "sourceFilePicker";
@@ -965,7 +965,7 @@ namespace Optima.Common.View.WinForms
             this.firmDestinationFilePicker.Appearance.Options.UseBackColor = true;
             this.firmDestinationFilePicker.CheckFileExists = DevExpress.Utils.DefaultBoolean.False;
             this.firmDestinationFilePicker.ContainerControl = this;
-            this.firmDestinationFilePicker.ContextMode = Optima.Common.View.WinForms.Settings.View.ControlSettingContextMode.MultipleConnections;
+            this.firmDestinationFilePicker.ContextMode = (int)Optima.Common.View.WinForms.Settings.View.ControlSettingContextMode.MultipleConnections;
             this.firmDestinationFilePicker.DefaultPath = "";
             resources.ApplyResources(this.firmDestinationFilePicker, "firmDestinationFilePicker");
             this.firmDestinationFilePicker.Name = "firmDestinationFilePicker";
@@ -1018,7 +1018,7 @@ namespace Optima.Common.View.WinForms
             this.configDestinationFilePicker.Appearance.Options.UseBackColor = true;
             this.configDestinationFilePicker.CheckFileExists = DevExpress.Utils.DefaultBoolean.False;
             this.configDestinationFilePicker.ContainerControl = this;
-            this.configDestinationFilePicker.ContextMode = Optima.Common.View.WinForms.Settings.View.ControlSettingContextMode.MultipleConnections;
+            this.configDestinationFilePicker.ContextMode = (int)Optima.Common.View.WinForms.Settings.View.ControlSettingContextMode.MultipleConnections;
             this.configDestinationFilePicker.DefaultPath = "";
             resources.ApplyResources(this.configDestinationFilePicker, "configDestinationFilePicker");
             this.configDestinationFilePicker.Name = "configDestinationFilePicker";

@@ -15,7 +15,6 @@ using Optima.Common.View.WinForms.Controls;
 using ERP;
 
 using Optima.Common.View.WinForms.Forms;
-using FireBirdCDM.Implementation;
 using DevExpress.XtraEditors.Repository;
 using IFenleTro;
 using DevExpress.XtraEditors.DXErrorProvider;

@@ -488,6 +488,30 @@ namespace Optima.Common.View.WinForms {
 		[DefaultValue(true)]
 		public bool AllowResizeToDefaultFormSize { get; set; } = true;
 
+		/// <summary>The form's main tab control, set by the designers (MlLogger follows its page changes).</summary>
+		[DefaultValue(null)]
+		public virtual OpTabControl TabControl { get; set; }
+
+		/// <summary>The user customization mode (InheritanceMode) the designers give single controls of the form.</summary>
+		protected readonly OpUserCustomizationModeProvider uxUserCustomizationModeProvider = new OpUserCustomizationModeProvider();
+
+		/// <summary>Tells the user that the form is larger than the main window's MDI panel (RootViewHelper shows it once per
+		/// operator): a hint at the right end of the caption for 10 seconds.</summary>
+		public void ShowSizeInfo() {
+			var args = new DevExpress.Utils.SuperToolTipSetupArgs();
+			args.Contents.Text = ViewResources.OpFormResources.SizeInfo;
+			args.Contents.Icon = SystemIcons.Information;
+			var tip = new DevExpress.Utils.SuperToolTip();
+			tip.Setup(args);
+			int border = (this.Width - this.ClientSize.Width) / 2;
+			var info = new DevExpress.Utils.ToolTipControlInfo {
+				Object = new object(), SuperTip = tip, ImmediateToolTip = true,
+				ToolTipType = DevExpress.Utils.ToolTipType.SuperTip, ToolTipLocation = DevExpress.Utils.ToolTipLocation.RightTop,
+				ToolTipPosition = PointToScreen(new Point(this.Width - border, -(this.Height - this.ClientSize.Height - border)))
+			};
+			new DevExpress.Utils.ToolTipController { AutoPopDelay = 10000 }.ShowHint(info);
+		}
+
 		private readonly HashSet<Control> collapsingGroups = new HashSet<Control>();
 
 		/// <summary>An OpGroup registers itself while it rolls up or down (true) and again when the rolling is over (false); the form keeps the set of rolling groups.</summary>

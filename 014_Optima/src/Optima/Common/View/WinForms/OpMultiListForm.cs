@@ -34,7 +34,7 @@ namespace Optima.Common.View.WinForms
         [DefaultValue(null)]
         [Category("List")]
         [Description("Zakładki z listami; aktywna jest lista wybranej zakładki")]
-        public OpTabControl TabControl
+        public override OpTabControl TabControl
         {
             get { return tabControl; }
             set
@@ -42,6 +42,7 @@ namespace Optima.Common.View.WinForms
                 if (tabControl != null)
                     tabControl.SelectedPageChanged -= TabControl_SelectedPageChanged;
                 tabControl = value;
+                base.TabControl = value;
                 if (tabControl != null)
                     tabControl.SelectedPageChanged += TabControl_SelectedPageChanged;
             }

@@ -648,6 +648,10 @@ namespace Optima.Common.View.WinForms
 
 		#endregion
 
+		/// <summary>Whether the designer shows the form's ribbon (a design-time choice; it changes nothing at run time).</summary>
+		[DefaultValue(false)]
+		public bool ShowRibbonInDesignMode { get; set; }
+
 		#region Export
 
 		/// <summary>

@@ -24,6 +24,11 @@ namespace Optima.Common.View.WinForms {
 		private readonly IGlobalSettingsRepository globalSettingsRepository = new GlobalSettingsRepositoryFake();
 		private ILog redirectLog;
 
+		/// <summary>The view context the manager opens its views with.</summary>
+		public ViewContext ViewContext {
+			get { return context; }
+		}
+
 		public ViewManager(ViewContext context, IRootView rootView, ViewTypeRegistry viewTypeRegistry, IViewSettingsRepository viewSettingsRepository, IAdditionalSettingsRepository additionalSettingsRepository, OptimaContext optimaContext) {
 			this.context = context;
 			this.RootView = rootView;

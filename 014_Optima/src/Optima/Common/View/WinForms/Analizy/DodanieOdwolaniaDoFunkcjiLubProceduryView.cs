@@ -238,7 +238,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
                 // When nothing was preselected, the first list entry is chosen. The bracketed
                 // resource text is what the control shows for an empty value.
-                if (uxFunkcjeSystemowe.Text == "" || uxFunkcjeSystemowe.Text == null || uxFunkcjeSystemowe.Text == "[" + Resources.Wartosc_jest_pusta + "]")
+                if (uxFunkcjeSystemowe.Text == "" || uxFunkcjeSystemowe.Text == null || uxFunkcjeSystemowe.Text == "[" + Properties.Resources.Wartosc_jest_pusta + "]")
                     uxFunkcjeSystemowe.Text = lookUpEditDataTable.Rows[0]["Nazwa"].ToString();
             }
             catch (Exception)

@@ -105,9 +105,9 @@ namespace Optima.Common.View.WinForms.Analizy
             {
                 string standardowaTxt;
                 if (wstawka.Standardowa)
-                    standardowaTxt = Resources.StandardowaUpper;
+                    standardowaTxt = Properties.Resources.StandardowaUpper;
                 else
-                    standardowaTxt = Resources.UzytkownikaUpper;
+                    standardowaTxt = Properties.Resources.UzytkownikaUpper;
                 tabela.Rows.Add(wstawka.Nazwa, standardowaTxt);
             }
             try

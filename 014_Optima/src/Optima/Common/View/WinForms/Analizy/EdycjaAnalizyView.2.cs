@@ -22,7 +22,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 displayTabPage.PageVisible = false;
 
                 KeyUp += OnFormKeyUp;
-                itemsListGrid.AddNewItem += AddNewRow;
+                itemsListGrid.AddNewItem += AddOperatorRow;
                 itemsListGrid.DeleteSelectedItems += DeleteSelectedRow;
                 itemsListGrid.EditItem += ShowRowEditor;
 
@@ -33,7 +33,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 definitionTextArea.GotFocus += OnDefinitionGotFocus;
                 footerTextArea.GotFocus += OnBasicConditionGotFocus;
 
-                BuildQueryContextMenu(queryTextArea);
+                TextAreaMenu_Re(queryTextArea);
                 BuildAnalysisContextMenu(definitionTextArea);
                 BuildConditionContextMenu();
 
@@ -127,20 +127,20 @@ namespace Optima.Common.View.WinForms.Analizy
                 scopeRadioButton1.DataBindings.Add(bindingTypzestawienie);
 
                 formulaButtonEdit.DataBindings.Add("Text", analysis, "ExpNazwaPliku");
-                WyjscieDoPlikuTak.DataBindings.Add("Checked", analysis, "ExpDolaczDoPliku");
+                uxDopisuj.DataBindings.Add("Checked", analysis, "ExpDolaczDoPliku");
                 ownerButtonEdit.DataBindings.Add("Text", analysis, "ExpSzablon");
 
                 // Four radio buttons share ExpFormat, each with its own Format handler returning
                 // true only for its own value. For example, Xml checks formatRadioButton1 and
                 // unchecks the others.
                 var bindingFormatExportu = new Binding("Checked", analysis, "ExpFormat");
-                bindingFormatExportu.Format += ExportFormatToFlag;
+                bindingFormatExportu.Format += uxQweryImage_Dragging;
                 bindingFormatExportu.Parse += CheckedFlagToExportFormat;
                 sourceRadioButton.DataBindings.Add(bindingFormatExportu);
                 var bindingFormatExportuPdf = new Binding("Checked", analysis, "ExpFormat");
                 bindingFormatExportuPdf.Format += ExportFormatToCheckedFlag;
                 bindingFormatExportuPdf.Parse += ParseCheckedToFormat3;
-                WyjscieDoFormatuExcel.DataBindings.Add(bindingFormatExportuPdf);
+                uxFormatExcel.DataBindings.Add(bindingFormatExportuPdf);
                 var bindingFormatExportuExcel = new Binding("Checked", analysis, "ExpFormat");
                 bindingFormatExportuExcel.Format += FormatIsFormat4;
                 bindingFormatExportuExcel.Parse += ParseCheckedToFormat4;
@@ -249,9 +249,9 @@ namespace Optima.Common.View.WinForms.Analizy
             periodTextBox.Properties.ReadOnly = true;
             noteTextArea.Properties.ReadOnly = true;
             formulaButtonEdit.ReadOnly = true;
-            WyjscieDoPlikuTak.ReadOnly = true;
+            uxDopisuj.ReadOnly = true;
             sourceRadioButton.ReadOnly = true;
-            WyjscieDoFormatuExcel.ReadOnly = true;
+            uxFormatExcel.ReadOnly = true;
             formatRadioButton2.ReadOnly = true;
             formatRadioButton1.ReadOnly = true;
             ownerButtonEdit.ReadOnly = true;
@@ -396,9 +396,9 @@ namespace Optima.Common.View.WinForms.Analizy
             alignRadioButton1.Properties.ReadOnly = false;
             countSpin.Properties.ReadOnly = false;
             formulaButtonEdit.ReadOnly = false;
-            WyjscieDoPlikuTak.ReadOnly = false;
+            uxDopisuj.ReadOnly = false;
             sourceRadioButton.ReadOnly = false;
-            WyjscieDoFormatuExcel.ReadOnly = false;
+            uxFormatExcel.ReadOnly = false;
             formatRadioButton2.ReadOnly = false;
             formatRadioButton1.ReadOnly = false;
             ownerButtonEdit.ReadOnly = false;
@@ -527,7 +527,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         void ParseCheckedToFormat2(object sender, ConvertEventArgs e)
         {
-            if ((bool)(e.Value)) e.Value = FormatEksportuWynikowAnalizy.Xml;
+            if ((bool)(e.Value)) e.Value = FormatEksportuWynikowAnalizy.XML;
         }
 
         /// <summary>
@@ -536,27 +536,27 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         void FormatIsFormat2(object sender, ConvertEventArgs e)
         {
-            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.Xml) e.Value = true;
+            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.XML) e.Value = true;
             else e.Value = false;
         }
 
         void ParseCheckedToFormat4(object sender, ConvertEventArgs e)
         {
-            if ((bool)(e.Value)) e.Value = FormatEksportuWynikowAnalizy.Excel;
+            if ((bool)(e.Value)) e.Value = FormatEksportuWynikowAnalizy.WMF;
         }
 
         void FormatIsFormat4(object sender, ConvertEventArgs e)
         {
-            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.Excel) e.Value = true;
+            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.WMF) e.Value = true;
             else e.Value = false;
         }
 
         /// <summary>
-        /// Bound to WyjscieDoFormatuExcel; when checked it writes Pdf to ExpFormat.
+        /// Bound to uxFormatExcel; when checked it writes Excel to ExpFormat.
         /// </summary>
         void ParseCheckedToFormat3(object sender, ConvertEventArgs e)
         {
-            if ((bool)(e.Value)) e.Value = FormatEksportuWynikowAnalizy.Pdf;
+            if ((bool)(e.Value)) e.Value = FormatEksportuWynikowAnalizy.Excel;
         }
     }
 

@@ -20,15 +20,45 @@ namespace Optima.Common.View.WinForms.Analizy
 {
 	public partial class EdycjaAnalizyView : OpEditForm, IEdycjaAnalizyView
 	{
+		// Context-menu items built by TextAreaMenu_Re, BuildAnalysisContextMenu and BuildConditionContextMenu.
+		private MenuItem btnWstawSzablonWyboruPlikuKatalogu_RE;
+		private MenuItem btnWstawSzablonWyboruPlikuKatalogu_ST;
+		private MenuItem menuItem1611SzablonSQL_RE;
+		private MenuItem menuItem161SzablonOffline_RE;
+		private MenuItem menuItem166EdytujDeklaracjeZmiennejTekstowej_RE;
+		private MenuItem menuItem166EdytujDeklaracjeZmiennejTekstowej_ST;
+		private MenuItem menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE;
+		private MenuItem menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST;
+		private MenuItem menuItem16EdytujParametrGraficzny_St;
+		private MenuItem menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE;
+		private MenuItem menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST;
+		private MenuItem menuItem16_Wstaw_zmienna_warunku;
+		private MenuItem menuItem17EdytujFunkcjeSystemowa_RE;
+		private MenuItem menuItem17EdytujWstawkeTekstowa_RE;
+		private MenuItem menuItem17EdytujWstawkeTekstowa_ST;
+		private MenuItem menuItem17WstawFunkcje_RE;
+		private MenuItem menuItem17WstawWyrazenie_RE;
+		private MenuItem menuItem19EdytujWyrazenie_RE;
+		private MenuItem menuItem19EdytujWyrazenie_ST;
+		private MenuItem menuItem27Wstaw_Pusta_Linie_RE;
+		private MenuItem menuItem27Wstaw_Pusta_Linie_ST;
+		private MenuItem menuItem28Wstaw_Parametr_RE;
+		private MenuItem menuItem29OdwolanieDoParametruDynamicznego_RE;
+		private MenuItem menuItem29OdwolanieDoParametruDynamicznego_ST;
+		private MenuItem menuItem30OdwolanieDoZmiennejDynamicznej_RE;
+		private MenuItem menuItem30OdwolanieDoZmiennejDynamicznej_ST;
+		private MenuItem menuItem30Wstaw_Parametr_ST;
+		private MenuItem menuItemZnajdz_RE;
+		private MenuItem menuItemZnajdz_ST;
 
         #region TragetContrlSorceImage
 
         /// <summary>
-        /// Binding converter from export format to switch state: only ToXRay turns the switch on.
+        /// Binding converter from export format to switch state: only Excel turns the switch on.
         /// </summary>
         private void ExportFormatToCheckedFlag(object sender, ConvertEventArgs e)
         {
-            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.ToXRay) e.Value = true;
+            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.Excel) e.Value = true;
             else e.Value = false;
         }
 
@@ -37,15 +67,15 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void CheckedFlagToExportFormat(object sender, ConvertEventArgs e)
         {
-            if((bool)e.Value)  e.Value = FormatEksportuWynikowAnalizy.ToQWeryCube;
+            if((bool)e.Value)  e.Value = FormatEksportuWynikowAnalizy.Comma;
         }
         /// <summary>
-        /// Converter for the second switch: on only for ToQWeryCube, so the two switches follow
+        /// Converter for the second switch: on only for Comma, so the two switches follow
         /// different formats.
         /// </summary>
         private void uxQweryImage_Dragging(object sender, ConvertEventArgs e)
         {
-            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.ToQWeryCube) e.Value = true;
+            if ((FormatEksportuWynikowAnalizy)e.Value == FormatEksportuWynikowAnalizy.Comma) e.Value = true;
             else e.Value = false;
         }
 
@@ -55,21 +85,21 @@ namespace Optima.Common.View.WinForms.Analizy
         #region Wykorzystaj do filtru
 
         /// <summary>
-        /// Inverted pair: switch off means Kartotekowa, switch on means Rejestrowa.
+        /// Inverted pair: switch off means ZapytanieSQL, switch on means WywolanieProcedury.
         /// </summary>
         private void FlagToAnalysisTypeInverted(object sender, ConvertEventArgs e)
         {
-            if (!(bool)e.Value) e.Value = TypAnalizy.Kartotekowa;
-            else e.Value = TypAnalizy.Rejestrowa;
+            if (!(bool)e.Value) e.Value = TypAnalizy.ZapytanieSQL;
+            else e.Value = TypAnalizy.WywolanieProcedury;
 
         }
 
         /// <summary>
-        /// Reverse of the converter above. Any type other than Kartotekowa shows as on.
+        /// Reverse of the converter above. Any type other than ZapytanieSQL shows as on.
         /// </summary>
         private void AnalysisTypeOneToInvertedFlag(object sender, ConvertEventArgs e)
         {
-            if ((TypAnalizy)e.Value == TypAnalizy.Kartotekowa) e.Value = false;
+            if ((TypAnalizy)e.Value == TypAnalizy.ZapytanieSQL) e.Value = false;
             else e.Value = true;
         }
 
@@ -79,21 +109,21 @@ namespace Optima.Common.View.WinForms.Analizy
         #region TypTekstu
 
         /// <summary>
-        /// Direct pair: switch on means Kartotekowa, off means Rejestrowa.
+        /// Direct pair: switch on means ZapytanieSQL, off means WywolanieProcedury.
         /// </summary>
         private void FlagToAnalysisType(object sender, ConvertEventArgs e)
         {
-            if ((bool)e.Value) e.Value = TypAnalizy.Kartotekowa;
-            else e.Value = TypAnalizy.Rejestrowa;
+            if ((bool)e.Value) e.Value = TypAnalizy.ZapytanieSQL;
+            else e.Value = TypAnalizy.WywolanieProcedury;
         }
 
 
         /// <summary>
-        /// Any type other than Kartotekowa shows as off.
+        /// Any type other than ZapytanieSQL shows as off.
         /// </summary>
         private void AnalysisTypeOneToFlag(object sender, ConvertEventArgs e)
         {
-            if ((TypAnalizy)e.Value == TypAnalizy.Kartotekowa) e.Value = true;
+            if ((TypAnalizy)e.Value == TypAnalizy.ZapytanieSQL) e.Value = true;
             else e.Value = false;
         }
 
@@ -102,38 +132,38 @@ namespace Optima.Common.View.WinForms.Analizy
         #region Prezentacja Danych AV
 
         /// <summary>
-        /// Inverted pair: switch off means Tabela, switch on means Tekst.
+        /// Inverted pair: switch off means TylkoTabela, switch on means TabelaPlusWykres.
         /// </summary>
         private void FlagToPresentationTypeInverted(object sender, ConvertEventArgs e)
         {
-            if (!(bool)e.Value) e.Value = TypPrezentacjiAnalizy.Tabela;
-            else e.Value = TypPrezentacjiAnalizy.Tekst;
+            if (!(bool)e.Value) e.Value = TypPrezentacjiAnalizy.TylkoTabela;
+            else e.Value = TypPrezentacjiAnalizy.TabelaPlusWykres;
         }
 
         /// <summary>
-        /// Any presentation type other than Tabela shows as on.
+        /// Any presentation type other than TylkoTabela shows as on.
         /// </summary>
         private void PresentationTypeOneToInvertedFlag(object sender, ConvertEventArgs e)
         {
-            if ((TypPrezentacjiAnalizy)e.Value == TypPrezentacjiAnalizy.Tabela) e.Value = false;
+            if ((TypPrezentacjiAnalizy)e.Value == TypPrezentacjiAnalizy.TylkoTabela) e.Value = false;
             else e.Value = true;
         }
 
         /// <summary>
-        /// Direct pair: switch on means Tabela, off means Tekst.
+        /// Direct pair: switch on means TylkoTabela, off means TabelaPlusWykres.
         /// </summary>
         private void FlagToPresentationType(object sender, ConvertEventArgs e)
         {
-            if ((bool)e.Value) e.Value = TypPrezentacjiAnalizy.Tabela;
-            else e.Value = TypPrezentacjiAnalizy.Tekst;
+            if ((bool)e.Value) e.Value = TypPrezentacjiAnalizy.TylkoTabela;
+            else e.Value = TypPrezentacjiAnalizy.TabelaPlusWykres;
         }
 
         /// <summary>
-        /// Any presentation type other than Tabela shows as off.
+        /// Any presentation type other than TylkoTabela shows as off.
         /// </summary>
         private void PresentationTypeOneToFlag(object sender, ConvertEventArgs e)
         {
-            if ((TypPrezentacjiAnalizy)e.Value == TypPrezentacjiAnalizy.Tabela) e.Value = true;
+            if ((TypPrezentacjiAnalizy)e.Value == TypPrezentacjiAnalizy.TylkoTabela) e.Value = true;
             else e.Value = false;
         }
 
@@ -150,19 +180,19 @@ namespace Optima.Common.View.WinForms.Analizy
 		private void TextAreaMenu_Re(Controls.OpTextArea opTextArea)
 		{
 			// Editing items are enabled only when the analysis list is not standard, or when
-			// PSPBialoczarne is set. Find and find-next stay outside this rule.
-			bool uprawnienia = parListaAnaliz.Standardowa == false || PSPBialoczarne == true;
+			// supervisorMode is set. Find and find-next stay outside this rule.
+			bool uprawnienia = analysis.Standardowa == false || supervisorMode == true;
 			// Each call creates its own ContextMenu, so items are never shared between text areas.
 			ContextMenu contextMenu1 = new ContextMenu();
 			opTextArea.ContextMenu = contextMenu1;
 			menuItem28Wstaw_Parametr_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_parametru_dynamicznego);
 			menuItem28Wstaw_Parametr_RE.Shortcut = Shortcut.CtrlP;
-			menuItem28Wstaw_Parametr_RE.Click += new EventHandler(OnInsertDynamicParameterClick);
+			menuItem28Wstaw_Parametr_RE.Click += new EventHandler(OnDynamicParameterWizardClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem28Wstaw_Parametr_RE);
 
 			menuItem29OdwolanieDoParametruDynamicznego_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_parametru_dynamicznego);
 			menuItem29OdwolanieDoParametruDynamicznego_RE.Shortcut = Shortcut.CtrlO;
-			menuItem29OdwolanieDoParametruDynamicznego_RE.Click += new EventHandler(OnInsertDynamicParameterReferenceClick);
+			menuItem29OdwolanieDoParametruDynamicznego_RE.Click += new EventHandler(OnDynamicParameterReferenceClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem29OdwolanieDoParametruDynamicznego_RE);
 
 			menuItem30OdwolanieDoZmiennejDynamicznej_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_dynamicznej);
@@ -171,32 +201,32 @@ namespace Optima.Common.View.WinForms.Analizy
 			opTextArea.ContextMenu.MenuItems.Add(menuItem30OdwolanieDoZmiennejDynamicznej_RE);
 
 			btnWstawSzablonWyboruPlikuKatalogu_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_wyboru_plikukatalogu);
-			btnWstawSzablonWyboruPlikuKatalogu_RE.Click += new EventHandler(OnInsertFileOrFolderTemplateClick);
+			btnWstawSzablonWyboruPlikuKatalogu_RE.Click += new EventHandler(OnInsertFileDialogClick);
 			opTextArea.ContextMenu.MenuItems.Add(btnWstawSzablonWyboruPlikuKatalogu_RE);
 
 			menuItem27Wstaw_Pusta_Linie_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_pustą_linię);
 			menuItem27Wstaw_Pusta_Linie_RE.Shortcut = Shortcut.CtrlShiftL;
-			menuItem27Wstaw_Pusta_Linie_RE.Click += new EventHandler(OnInsertEmptyLineClick);
+			menuItem27Wstaw_Pusta_Linie_RE.Click += new EventHandler(OnInsertEndOfLineClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem27Wstaw_Pusta_Linie_RE);
 
 			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_tekstu_do_wyświetlenia);
 			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE.Shortcut = Shortcut.CtrlShiftB;
-			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE.Click += new EventHandler(OnInsertDisplayTextTemplateClick);
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE.Click += new EventHandler(OnInsertDisplayTextClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE);
 
 			menuItem19EdytujWyrazenie_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wyrażenie);
 			menuItem19EdytujWyrazenie_RE.Shortcut = Shortcut.CtrlShiftW;
-			menuItem19EdytujWyrazenie_RE.Click += new EventHandler(OnInsertExpressionClick);
+			menuItem19EdytujWyrazenie_RE.Click += new EventHandler(OnExpressionWizardClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem19EdytujWyrazenie_RE);
 
 			menuItem17EdytujFunkcjeSystemowa_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_funkcję_systemową);
 			menuItem17EdytujFunkcjeSystemowa_RE.Shortcut = Shortcut.CtrlShiftN;
-			menuItem17EdytujFunkcjeSystemowa_RE.Click += new EventHandler(OnInsertSystemFunctionClick);
+			menuItem17EdytujFunkcjeSystemowa_RE.Click += new EventHandler(OnCallFunctionOrProcedureClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem17EdytujFunkcjeSystemowa_RE);
 
 			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_zmiennej_tekstowej);
 			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE.Shortcut = Shortcut.CtrlShiftT;
-			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE.Click += new EventHandler(OnInsertTextVariableDeclarationClick);
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_RE.Click += new EventHandler(OnTextVariablesWizardClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem166EdytujDeklaracjeZmiennejTekstowej_RE);
 
 			menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_tekstowej);
@@ -265,7 +295,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			opTextArea.ContextMenu.MenuItems.Add(menuItemZnajdz_RE);
 			// Find-next starts disabled while no search term has been entered. This method never
 			// turns it back on.
-			if (zmiennaFind_RE == "") menuItemZnajdz_RE.Enabled = false;
+			if (queryText == "") menuItemZnajdz_RE.Enabled = false;
 		}
 		#endregion
 
@@ -277,8 +307,8 @@ namespace Optima.Common.View.WinForms.Analizy
 		/// </summary>
 		private void BuildAnalysisContextMenu(Controls.OpTextArea opTextArea)
 		{
-			// Same permission rule as the RE menu: not standard, or PSPBialoczarne.
-			bool uprawnienia = parListaAnaliz.Standardowa == false || PSPBialoczarne == true;
+			// Same permission rule as the RE menu: not standard, or supervisorMode.
+			bool uprawnienia = analysis.Standardowa == false || supervisorMode == true;
 
 			ContextMenu contextMenu1 = new ContextMenu();
 			opTextArea.ContextMenu = contextMenu1;
@@ -290,12 +320,12 @@ namespace Optima.Common.View.WinForms.Analizy
 			opTextArea.ContextMenu.MenuItems.Add(menuItem01);
 			menuItem30Wstaw_Parametr_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_parametru_dynamicznego);
 			menuItem30Wstaw_Parametr_ST.Shortcut = Shortcut.CtrlP;
-			menuItem30Wstaw_Parametr_ST.Click += new EventHandler(OnInsertDynamicParameterClick);
+			menuItem30Wstaw_Parametr_ST.Click += new EventHandler(OnDynamicParameterWizardClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem30Wstaw_Parametr_ST);
 
 			menuItem29OdwolanieDoParametruDynamicznego_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_parametru_dynamicznego);
 			menuItem29OdwolanieDoParametruDynamicznego_ST.Shortcut = Shortcut.CtrlO;
-			menuItem29OdwolanieDoParametruDynamicznego_ST.Click += new EventHandler(OnInsertDynamicParameterReferenceClick);
+			menuItem29OdwolanieDoParametruDynamicznego_ST.Click += new EventHandler(OnDynamicParameterReferenceClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem29OdwolanieDoParametruDynamicznego_ST);
 
 			menuItem30OdwolanieDoZmiennejDynamicznej_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_dynamicznej);
@@ -305,30 +335,30 @@ namespace Optima.Common.View.WinForms.Analizy
 
 
 			btnWstawSzablonWyboruPlikuKatalogu_ST = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_wyboru_plikukatalogu);
-			btnWstawSzablonWyboruPlikuKatalogu_ST.Click += new EventHandler(OnInsertFileOrFolderTemplateClick);
+			btnWstawSzablonWyboruPlikuKatalogu_ST.Click += new EventHandler(OnInsertFileDialogClick);
 			opTextArea.ContextMenu.MenuItems.Add(btnWstawSzablonWyboruPlikuKatalogu_ST);
 
 			
 
 			menuItem27Wstaw_Pusta_Linie_ST = new MenuItem(ParametryDynamiczne_Resources.Wstaw_pustą_linię);
 			menuItem27Wstaw_Pusta_Linie_ST.Shortcut = Shortcut.CtrlShiftL;
-			menuItem27Wstaw_Pusta_Linie_ST.Click += new EventHandler(OnInsertEmptyLineClick);
+			menuItem27Wstaw_Pusta_Linie_ST.Click += new EventHandler(OnInsertEndOfLineClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem27Wstaw_Pusta_Linie_ST);
 
 			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST = new MenuItem(ParametryDynamiczne_Resources.Wstaw_szablon_tekstu_do_wyświetlenia);
 			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST.Shortcut = Shortcut.CtrlShiftB;
-			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST.Click += new EventHandler(OnInsertDisplayTextTemplateClick);
+			menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST.Click += new EventHandler(OnInsertDisplayTextClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST);
 
 
 			menuItem19EdytujWyrazenie_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wyrażenie);
 			menuItem19EdytujWyrazenie_ST.Shortcut = Shortcut.CtrlShiftW;
-			menuItem19EdytujWyrazenie_ST.Click += new EventHandler(OnInsertExpressionClick);
+			menuItem19EdytujWyrazenie_ST.Click += new EventHandler(OnExpressionWizardClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem19EdytujWyrazenie_ST);
 
 			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_deklarację_zmiennej_tekstowej);
 			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST.Shortcut= Shortcut.CtrlShiftT;
-			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST.Click += new EventHandler(OnInsertTextVariableDeclarationClick);
+			menuItem166EdytujDeklaracjeZmiennejTekstowej_ST.Click += new EventHandler(OnTextVariablesWizardClick);
 			opTextArea.ContextMenu.MenuItems.Add(menuItem166EdytujDeklaracjeZmiennejTekstowej_ST);
 
 			menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_odwołanie_do_zmiennej_tekstowej);
@@ -373,7 +403,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			menuItemZnajdz_ST.Name = "znajdzNastepny";
 			opTextArea.ContextMenu.MenuItems.Add(menuItemZnajdz_ST);
 			// This reads the RE search term too, so both menus follow one shared term.
-			if (zmiennaFind_RE == "") menuItemZnajdz_ST.Enabled = false;
+			if (queryText == "") menuItemZnajdz_ST.Enabled = false;
 
 		}
         #endregion
@@ -386,25 +416,25 @@ namespace Optima.Common.View.WinForms.Analizy
         private void BuildConditionContextMenu()
         {
             var contextMenu1 = new ContextMenu();
-            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu = contextMenu1;
+            footerTextArea.ContextMenu = contextMenu1;
 
             menuItem16_Wstaw_zmienna_warunku = new MenuItem(ParametryDynamiczne_Resources.Wstaw_zmienną_warunku);
             menuItem16_Wstaw_zmienna_warunku.Shortcut = Shortcut.CtrlZ;
             menuItem16_Wstaw_zmienna_warunku.Click += ShowDynamicVariableReferenceDialog;
-            menuItem16_Wstaw_zmienna_warunku.Tag = WarunekWykonaniaKomponentuBoolTextBox;
-            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu.MenuItems.Add(menuItem16_Wstaw_zmienna_warunku);
+            menuItem16_Wstaw_zmienna_warunku.Tag = footerTextArea;
+            footerTextArea.ContextMenu.MenuItems.Add(menuItem16_Wstaw_zmienna_warunku);
 
             menuItem17WstawWyrazenie_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_wyrażenie);
             menuItem17WstawWyrazenie_RE.Shortcut = Shortcut.CtrlW;
-            menuItem17WstawWyrazenie_RE.Click += OnInsertExpressionClick;
-            menuItem17WstawWyrazenie_RE.Tag = WarunekWykonaniaKomponentuBoolTextBox;
-            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu.MenuItems.Add(menuItem17WstawWyrazenie_RE);
+            menuItem17WstawWyrazenie_RE.Click += OnExpressionWizardClick;
+            menuItem17WstawWyrazenie_RE.Tag = footerTextArea;
+            footerTextArea.ContextMenu.MenuItems.Add(menuItem17WstawWyrazenie_RE);
 
             menuItem17WstawFunkcje_RE = new MenuItem(ParametryDynamiczne_Resources.Wstawedytuj_funkcję_systemową);
             menuItem17WstawFunkcje_RE.Shortcut = Shortcut.CtrlF;
-            menuItem17WstawFunkcje_RE.Click += OnInsertSystemFunctionClick;
-            menuItem17WstawFunkcje_RE.Tag = WarunekWykonaniaKomponentuBoolTextBox;
-            WarunekWykonaniaKomponentuBoolTextBox.ContextMenu.MenuItems.Add(menuItem17WstawFunkcje_RE);
+            menuItem17WstawFunkcje_RE.Click += OnCallFunctionOrProcedureClick;
+            menuItem17WstawFunkcje_RE.Tag = footerTextArea;
+            footerTextArea.ContextMenu.MenuItems.Add(menuItem17WstawFunkcje_RE);
         }
 
         #region EkranInicjalizujaceZmienneMenuEvent
@@ -420,7 +450,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
 			var item = changedItem2.Text;
 			((Controls.OpTextArea)changedItem2.OwnerEdit).Focus();
-			var form = new DodanieOdwolaniaDoZmiennejDynamicznejView(Context, mistrzAnalizy, false);
+			var form = new DodanieOdwolaniaDoZmiennejDynamicznejView(Context, dynamicVariables, false);
 			form.ZaznaczonyTekst(item, changedItem2.SelectionStart, changedItem2.SelectionLength);
 			// The dialog may widen or move the selection to cover an existing reference. The box's
 			// selection is updated to match before the dialog is shown.
@@ -431,11 +461,11 @@ namespace Optima.Common.View.WinForms.Analizy
 		}
 
 		/// <summary>
-		/// The result always goes into uxGlownyTextArea, whichever area opened the menu.
+		/// The result goes into textEdit, the area that last got focus (the one that opened the menu).
 		/// </summary>
 		private void WywolajDialogWstawianiaKlikEvent(object o, EventArgs eventArgs)
 		{
-			ApplyInsertedText(uxGlownyTextArea, (DodanieOdwolaniaDoZmiennejDynamicznejView)o);
+			ApplyInsertedText(textEdit, (DodanieOdwolaniaDoZmiennejDynamicznejView)o);
 		}
 		#endregion
 
@@ -448,7 +478,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void OnFindClick(object sender, EventArgs e)
 		{
-			Znajdz_Menu();
+			ShowFindTextDialog();
 		}
 
 		/// <summary>
@@ -465,13 +495,13 @@ namespace Optima.Common.View.WinForms.Analizy
 			tb.Text = tb.Text.Insert(index, wstaw_co);
 			// Focus moves to the tab control and then back, so the box really takes focus and
 			// shows the new caret.
-			uxGlownyZakladki.Focus();
+			uxTabControl.Focus();
 			tb.Focus();
 			// Setting Text resets the caret, so it is placed again here.
 			tb.SelectionStart = index + wstaw_co.Length;
 			tb.SelectionLength = 0;
-			// Scrolling uses the main text area, not tb.
-			uxGlownyTextArea.ScrollToCaret();
+			// Scrolling uses textEdit, the area that last got focus.
+			textEdit.ScrollToCaret();
 		}
 
 		/// <summary>
@@ -481,7 +511,7 @@ namespace Optima.Common.View.WinForms.Analizy
 		private void ApplyInsertedText(Controls.OpTextArea opTextArea, IWstawEdytujTekst wstawka)
 		{
 			opTextArea.Text = wstawka.TekstWyjsciowy;
-			uxGlownyZakladki.Focus();
+			uxTabControl.Focus();
 			opTextArea.Focus();
 			// Length is cleared before the start is moved, so no stale selection stretches to the
 			// new position.
@@ -505,7 +535,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			var changedItem1 = (ContextMenu)changedItem.Parent;
 			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
 			((Controls.OpTextArea)changedItem2.OwnerEdit).Focus();
-			var form = new DodanieParametruGraficznegoView(Context, mistrzAnalizy, parametryGraficzne);
+			var form = new DodanieParametruGraficznegoView(Context, dynamicVariables, selections);
 			form.ZaznaczonyTekst(changedItem2.Text, changedItem2.SelectionStart, changedItem2.SelectionLength);
 			// The handler is wrapped by SavedFilter.OnSavedAndClosed, so it runs only on that
 			// event rather than on every save.
@@ -517,7 +547,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void OnGraphicParameterSaved(object o, EventArgs eventArgs)
 		{
-			ApplyInsertedText(uxGlownyTextArea, (DodanieParametruGraficznegoView)o);
+			ApplyInsertedText(textEdit, (DodanieParametruGraficznegoView)o);
 		}
 		#endregion
 
@@ -531,7 +561,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			var changedItem1 = (ContextMenu)changedItem.Parent;
 			var changedItem2 = (TextBoxMaskBox)changedItem1.SourceControl;
 			changedItem2.OwnerEdit.Focus();
-			var form = new DodanieWstawkiAnalizyView(Context, mistrzAnalizy);
+			var form = new DodanieWstawkiAnalizyView(Context, dynamicVariables);
 			form.ZaznaczonyTekst(changedItem2.Text, changedItem2.SelectionStart, changedItem2.SelectionLength);
 			form.Saved += SavedFilter.OnSavedAndClosed(OnTextBlockSaved);
 			changedItem2.SelectionStart = form.PoczatekZaznaczenia;
@@ -541,7 +571,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void OnTextBlockSaved(object o, EventArgs eventArgs)
 		{
-			ApplyInsertedText(uxGlownyTextArea, (DodanieWstawkiAnalizyView)o);
+			ApplyInsertedText(textEdit, (DodanieWstawkiAnalizyView)o);
 		}
 		#endregion
 
@@ -579,7 +609,7 @@ namespace Optima.Common.View.WinForms.Analizy
         #region EdytujOdwolanieDoZmiennejTekstowej_RE
         /// <summary>
         /// This dialog is built from Context alone, unlike the dynamic-variable one, which also
-        /// takes mistrzAnalizy.
+        /// takes dynamicVariables.
         /// </summary>
         private void OnInsertTextVariableReferenceClick(object sender, EventArgs e)
 		{
@@ -598,7 +628,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void OnTextVariableReferenceSaved(object o, EventArgs eventArgs)
 		{
-			ApplyInsertedText(uxGlownyTextArea, (IWstawEdytujTekst)o);
+			ApplyInsertedText(textEdit, (IWstawEdytujTekst)o);
 		}
         #endregion
         #endregion

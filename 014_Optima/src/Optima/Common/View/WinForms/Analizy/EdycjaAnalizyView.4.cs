@@ -105,7 +105,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			TextBoxMaskBox maskBox = (TextBoxMaskBox)menu.SourceControl;
 			TextBox textBox = maskBox;
 			// The doubled escaped backslashes put two backslashes into the inserted text.
-			InsertTextAtSelection(textBox, "@PAR ?@Fs255(File, Open, '" + Resources.Pliki_tekstowe + " (*.txt)|*.txt|" + Resources.Wszystkie_pliki + " (*.*)|*.*', *.txt)|Plik|&Plik:c:\\\\autoexec.bat@? PAR@");
+			InsertTextAtSelection(textBox, "@PAR ?@Fs255(File, Open, '" + Properties.Resources.Pliki_tekstowe + " (*.txt)|*.txt|" + Properties.Resources.Wszystkie_pliki + " (*.*)|*.*', *.txt)|Plik|&Plik:c:\\\\autoexec.bat@? PAR@");
 		}
 		private void OnInsertEndOfLineClick(object sender, System.EventArgs e)
 		{
@@ -288,13 +288,13 @@ namespace Optima.Common.View.WinForms.Analizy
 			// edited or deleted.
 			if (view.FocusedValue == null || view.FocusedRowHandle < 0)
 			{
-				editButton.Enabled = false;
-				deleteRowButton.Enabled = false;
+				uxEdytujBlokade.Enabled = false;
+				uxUsunBlokade.Enabled = false;
 			}
 			else
 			{
-				editButton.Enabled = true;
-				deleteRowButton.Enabled = true;
+				uxEdytujBlokade.Enabled = true;
+				uxUsunBlokade.Enabled = true;
 			}
 		}
 		private void OnOperatorCellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
@@ -367,7 +367,7 @@ namespace Optima.Common.View.WinForms.Analizy
 		}
 		private void OnTxtFormatChecked(object sender, System.EventArgs e)
 		{
-			txtOptionsControl.Enabled = sourceRadioButton.Checked;
+			uxDopisuj.Enabled = sourceRadioButton.Checked;
 			formulaButtonEdit.Text = Path.ChangeExtension(formulaButtonEdit.Text, "txt");
 
 		}
@@ -388,7 +388,7 @@ namespace Optima.Common.View.WinForms.Analizy
 			formulaButtonEdit.Text = nameTextBox.Text;
 			if (sourceRadioButton.Checked)
 				formulaButtonEdit.Text += ".txt";
-			if (xlsRadioButton.Checked)
+			if (uxFormatExcel.Checked)
 				formulaButtonEdit.Text += ".xls";
 			if (formatRadioButton2.Checked)
 				formulaButtonEdit.Text += ".wmf";
@@ -550,7 +550,7 @@ namespace Optima.Common.View.WinForms.Analizy
 				if (Clone)
 					OnZmianaWezlaEvent(new ZmianaWezlaEventArgs(true));
 				else
-					OnZmianaWezlaEvent(new ZmianaWezlaEventArgs((this.EditMode == EditMode.Inserting), false));
+					OnZmianaWezlaEvent(new ZmianaWezlaEventArgs((this.EditMode == EditMode.Add), false));
 			}
 		}
 		private void Szukaj()

@@ -137,17 +137,17 @@ namespace Optima.Common.View.WinForms.Analizy
 			{
 				case 0:
 					{
-						analysis.TypObslugiZaznaczen = global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.PojedynczySlownik;
+						analysis.TypObslugiZaznaczen = global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.Brak;
 						break;
 					}
 				case 1:
 					{
-						analysis.TypObslugiZaznaczen = global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.DuzePrzedzialyWartosci;
+						analysis.TypObslugiZaznaczen = global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.TabelaTymczasowa;
 						break;
 					}
 				case 2:
 					{
-						analysis.TypObslugiZaznaczen = global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.KombinacjePojedynczychWartosci;
+						analysis.TypObslugiZaznaczen = global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.KlauzulaIn;
 						break;
 					}
 			}
@@ -155,15 +155,15 @@ namespace Optima.Common.View.WinForms.Analizy
 
 		private void RefreshSelectionMode()
 		{
-			if (analysis.TypObslugiZaznaczen == global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.PojedynczySlownik)
+			if (analysis.TypObslugiZaznaczen == global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.Brak)
 			{
 				rangeRadioGroup.SelectedIndex = 0;
 			}
-			if (analysis.TypObslugiZaznaczen == global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.DuzePrzedzialyWartosci)
+			if (analysis.TypObslugiZaznaczen == global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.TabelaTymczasowa)
 			{
 				rangeRadioGroup.SelectedIndex = 1;
 			}
-			if (analysis.TypObslugiZaznaczen == global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.KombinacjePojedynczychWartosci)
+			if (analysis.TypObslugiZaznaczen == global::Optima.Common.Logic.Analizy.TypObslugiZaznaczenAnaliz.KlauzulaIn)
 			{
 				rangeRadioGroup.SelectedIndex = 2;
 			}

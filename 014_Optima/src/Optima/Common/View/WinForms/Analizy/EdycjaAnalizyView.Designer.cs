@@ -235,7 +235,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxZapisz.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxZapisz.ImageOptions.Image")));
             this.uxZapisz.Name = "uxZapisz";
-            this.uxZapisz.Click += new System.EventHandler(this.uxZapisz_Click);
+            this.uxZapisz.Click += new System.EventHandler(this.OnSaveClick);
             // 
             // uxAnuluj
             // 
@@ -243,7 +243,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxAnuluj.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxAnuluj.ImageOptions.Image")));
             this.uxAnuluj.Name = "uxAnuluj";
-            this.uxAnuluj.Click += new System.EventHandler(this.AbortClick);
+            this.uxAnuluj.Click += new System.EventHandler(this.OnCancelClick);
             // 
             // uxTabControl
             // 
@@ -342,7 +342,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxEdytujBlokade.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxEdytujBlokade.ImageOptions.Image")));
             this.uxEdytujBlokade.Name = "uxEdytujBlokade";
-            this.uxEdytujBlokade.Click += new System.EventHandler(this.uxEdytujBlokade_Click);
+            this.uxEdytujBlokade.Click += new System.EventHandler(this.OnShowEditorClick);
             // 
             // uxDodajBlokade
             // 
@@ -350,7 +350,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxDodajBlokade.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxDodajBlokade.ImageOptions.Image")));
             this.uxDodajBlokade.Name = "uxDodajBlokade";
-            this.uxDodajBlokade.Click += new System.EventHandler(this.uxDodajBlokade_Click);
+            this.uxDodajBlokade.Click += new System.EventHandler(this.OnAddRowClick);
             // 
             // uxUsunBlokade
             // 
@@ -358,7 +358,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxUsunBlokade.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxUsunBlokade.ImageOptions.Image")));
             this.uxUsunBlokade.Name = "uxUsunBlokade";
-            this.uxUsunBlokade.Click += new System.EventHandler(this.uxUsunBlokade_Click);
+            this.uxUsunBlokade.Click += new System.EventHandler(this.OnDeleteRowClick);
             // 
             // uxBlokady
             // 
@@ -390,7 +390,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxBlokady_View.OptionsMenu.ShowGroupSortSummaryItems = false;
             this.uxBlokady_View.OptionsSelection.CheckBoxMultiSelect = false;
             this.uxBlokady_View.OptionsView.GroupFooterShowMode = DevExpress.XtraGrid.Views.Grid.GroupFooterShowMode.Hidden;
-            this.uxBlokady_View.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.uxBlokady_View_CellValueChanged);
+            this.uxBlokady_View.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.OnCellValueChanged);
             // 
             // uxBlokady_Nazwa
             // 
@@ -432,7 +432,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxTimeOut_Okreslony.Properties.Caption = resources.GetString("uxTimeOut_Okreslony.Properties.Caption");
             this.uxTimeOut_Okreslony.Properties.RadioGroupIndex = 3;
             this.uxTimeOut_Okreslony.TabStop = false;
-            this.uxTimeOut_Okreslony.CheckedChanged += new System.EventHandler(this.uxTimeOut_Okreslony_CheckedChanged);
+            this.uxTimeOut_Okreslony.CheckedChanged += new System.EventHandler(this.OnFileNameOptionOneChecked);
             // 
             // uxTimeOut_Nieokreslony
             // 
@@ -497,7 +497,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.opRadioGroupItem3,
             this.opRadioGroupItem4,
             this.opRadioGroupItem5});
-            this.uxZaznaczeniaGroup.SelectedIndexChanged += new System.EventHandler(this.uxZaznaczeniaGroup_SelectedIndexChanged);
+            this.uxZaznaczeniaGroup.SelectedIndexChanged += new System.EventHandler(this.OnSelectionModeChanged);
             // 
             // opRadioGroupItem3
             // 
@@ -626,7 +626,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxTypProcedura.Properties.Caption = resources.GetString("uxTypProcedura.Properties.Caption");
             this.uxTypProcedura.Properties.RadioGroupIndex = 1;
             this.uxTypProcedura.TabStop = false;
-            this.uxTypProcedura.CheckedChanged += new System.EventHandler(this.uxTypProcedura_CheckedChanged);
+            this.uxTypProcedura.CheckedChanged += new System.EventHandler(this.OnTypeCheckedChanged);
             // 
             // uxNazwa
             // 
@@ -635,7 +635,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxNazwa.Name = "uxNazwa";
             this.uxNazwa.Properties.MaxLength = 50;
             this.uxValidationProvider.SetRequired(this.uxNazwa, true);
-            this.uxNazwa.EditValueChanged += new System.EventHandler(this.uxNazwa_EditValueChanged);
+            this.uxNazwa.EditValueChanged += new System.EventHandler(this.UpdateFileNameWithExtensions);
             // 
             // uxNazwa_Label
             // 
@@ -693,7 +693,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxFormatXML.Properties.Caption = resources.GetString("uxFormatXML.Properties.Caption");
             this.uxFormatXML.Properties.RadioGroupIndex = 4;
             this.uxFormatXML.TabStop = false;
-            this.uxFormatXML.CheckedChanged += new System.EventHandler(this.uxFormatXML_CheckedChanged);
+            this.uxFormatXML.CheckedChanged += new System.EventHandler(this.OnXmlFormatChecked);
             // 
             // uxFormatComa
             // 
@@ -703,7 +703,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxFormatComa.Properties.Caption = resources.GetString("uxFormatComa.Properties.Caption");
             this.uxFormatComa.Properties.RadioGroupIndex = 4;
             this.uxFormatComa.TabStop = false;
-            this.uxFormatComa.CheckedChanged += new System.EventHandler(this.uxFormatComa_CheckedChanged);
+            this.uxFormatComa.CheckedChanged += new System.EventHandler(this.OnTxtFormatChecked);
             // 
             // uxFormat_Szablon
             // 
@@ -726,7 +726,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxFormatWMF.Properties.Caption = resources.GetString("uxFormatWMF.Properties.Caption");
             this.uxFormatWMF.Properties.RadioGroupIndex = 4;
             this.uxFormatWMF.TabStop = false;
-            this.uxFormatWMF.CheckedChanged += new System.EventHandler(this.uxFormatWMF_CheckedChanged);
+            this.uxFormatWMF.CheckedChanged += new System.EventHandler(this.SetWmfExtension);
             // 
             // uxFormatExcel
             // 
@@ -735,7 +735,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxFormatExcel.Name = "uxFormatExcel";
             this.uxFormatExcel.Properties.Caption = resources.GetString("uxFormatExcel.Properties.Caption");
             this.uxFormatExcel.Properties.RadioGroupIndex = 4;
-            this.uxFormatExcel.CheckedChanged += new System.EventHandler(this.uxFormatExcel_CheckedChanged);
+            this.uxFormatExcel.CheckedChanged += new System.EventHandler(this.SetXlsExtension);
             // 
             // uxDopisuj
             // 
@@ -748,7 +748,7 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxEmail_CheckBox, "uxEmail_CheckBox");
             this.uxEmail_CheckBox.Name = "uxEmail_CheckBox";
             this.uxEmail_CheckBox.Properties.Caption = resources.GetString("uxEmail_CheckBox.Properties.Caption");
-            this.uxEmail_CheckBox.CheckedChanged += new System.EventHandler(this.uxEmail_CheckBox_CheckedChanged);
+            this.uxEmail_CheckBox.CheckedChanged += new System.EventHandler(this.OnFileNameOptionFourChecked);
             // 
             // uxProgram
             // 
@@ -763,14 +763,14 @@ namespace Optima.Common.View.WinForms.Analizy
             resources.ApplyResources(this.uxProgram_CheckBox, "uxProgram_CheckBox");
             this.uxProgram_CheckBox.Name = "uxProgram_CheckBox";
             this.uxProgram_CheckBox.Properties.Caption = resources.GetString("uxProgram_CheckBox.Properties.Caption");
-            this.uxProgram_CheckBox.CheckedChanged += new System.EventHandler(this.uxProgram_CheckBox_CheckedChanged);
+            this.uxProgram_CheckBox.CheckedChanged += new System.EventHandler(this.OnFileNameOptionThreeChecked);
             // 
             // uxKatalog_CheckBox
             // 
             resources.ApplyResources(this.uxKatalog_CheckBox, "uxKatalog_CheckBox");
             this.uxKatalog_CheckBox.Name = "uxKatalog_CheckBox";
             this.uxKatalog_CheckBox.Properties.Caption = resources.GetString("uxKatalog_CheckBox.Properties.Caption");
-            this.uxKatalog_CheckBox.CheckedChanged += new System.EventHandler(this.uxKatalog_CheckBox_CheckedChanged);
+            this.uxKatalog_CheckBox.CheckedChanged += new System.EventHandler(this.OnFileNameOptionTwoChecked);
             // 
             // uxEmail
             // 
@@ -841,7 +841,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxTest.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxTest.ImageOptions.Image")));
             this.uxTest.Name = "uxTest";
-            this.uxTest.Click += new System.EventHandler(this.uxTest_Click);
+            this.uxTest.Click += new System.EventHandler(this.OnCopyAnalysisClick);
             // 
             // uxZabezpiecz
             // 
@@ -849,7 +849,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxZabezpiecz.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxZabezpiecz.ImageOptions.Image")));
             this.uxZabezpiecz.Name = "uxZabezpiecz";
-            this.uxZabezpiecz.Click += new System.EventHandler(this.uxZabezpiecz_Click);
+            this.uxZabezpiecz.Click += new System.EventHandler(this.OnProtectEditClick);
             // 
             // uxZnajdz
             // 
@@ -857,7 +857,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxZnajdz.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxZnajdz.ImageOptions.Image")));
             this.uxZnajdz.Name = "uxZnajdz";
-            this.uxZnajdz.Click += new System.EventHandler(this.uxZnajdz_Click);
+            this.uxZnajdz.Click += new System.EventHandler(this.OnFindTextClick);
             // 
             // uxWizardWykresu
             // 
@@ -865,7 +865,7 @@ namespace Optima.Common.View.WinForms.Analizy
 
             this.uxWizardWykresu.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxWizardWykresu.ImageOptions.Image")));
             this.uxWizardWykresu.Name = "uxWizardWykresu";
-            this.uxWizardWykresu.Click += new System.EventHandler(this.uxWizardWykresu_Click);
+            this.uxWizardWykresu.Click += new System.EventHandler(this.EditChartDesign);
             // 
             // uxIdZrodla
             // 
@@ -909,7 +909,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.Controls.Add(this.uxZapisz);
             this.Name = "EdycjaAnalizyView";
             this.SupportAnalyses = false;
-            this.SupportPrinting = Optima.Common.View.WinForms.Access.PrintingModes.None;
+            this.SupportPrinting = Optima.Common.View.PrintingModes.None;
             this.TabControl = this.uxTabControl;
             this.Controls.SetChildIndex(this.uxCancelButton, 0);
             this.Controls.SetChildIndex(this.uxSaveButton, 0);

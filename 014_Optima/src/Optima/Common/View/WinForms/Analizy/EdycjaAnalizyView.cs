@@ -114,7 +114,6 @@ namespace Optima.Common.View.WinForms.Analizy
         private OpRadioButton alignRadioButton3;
         private OpButton upButton;
         private OpButton downButton;
-        private OpButton editButton;
         private OpListGrid itemsListGrid;
         private OpGridListView itemsGridView;
         private OpGridColumn itemsGridColumn;
@@ -184,7 +183,7 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             // An ID of 0 marks an analysis that has not been stored yet, so the window opens in
             // adding mode. Any other ID opens it on existing data.
-            if (a.ID == 0) EditMode = EditMode.AddingNew; else EditMode = EditMode.InitialData;
+            if (a.ID == 0) EditMode = EditMode.Add; else EditMode = EditMode.Change;
             analysis = a;
             dynamicVariables = zmienneDynamiczne;
             selections = zaznaczenia;
@@ -212,7 +211,7 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             // The operator name fills the placeholder in the resource format string. This warning
             // only informs and returns nothing, unlike OstrzezenieBlokadaEdycji.
-            this.ViewManager.ShowMessage(Common.Messages.MessageType.Warning, string.Format(Analizy_Resources.Analiza_została_zablokowana_do_edycji_przez_operatora_Może_go_edytować_ten_operator_lub_administrator, Operator));
+            this.ViewManager.ShowMessage(global::Optima.Common.Messages.MessageType.Warning, string.Format(Analizy_Resources.Analiza_została_zablokowana_do_edycji_przez_operatora_Może_go_edytować_ten_operator_lub_administrator, Operator));
         }
 
         /// <summary>
@@ -221,7 +220,7 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         public bool OstrzezenieBlokadaEdycji(string Operator)
         {
-            DialogResult Wynik = this.ViewManager.ShowMessage(Common.Messages.MessageType.Question, string.Format(Analizy_Resources.Analiza_została_zablokowana_do_edycji_przez_operatora_Administrator_może_go_edytować_ale_operator_nie_będzie_mógł_zapisać_wprowadzanych_teraz_zmian, Operator));
+            DialogResult Wynik = this.ViewManager.ShowMessage(global::Optima.Common.Messages.MessageType.Question, string.Format(Analizy_Resources.Analiza_została_zablokowana_do_edycji_przez_operatora_Administrator_może_go_edytować_ale_operator_nie_będzie_mógł_zapisać_wprowadzanych_teraz_zmian, Operator));
             // Only OK or Yes counts as consent. No, Cancel or closing the message box all return
             // false.
             if (Wynik == System.Windows.Forms.DialogResult.OK || Wynik == System.Windows.Forms.DialogResult.Yes) return true;

@@ -2296,7 +2296,7 @@ namespace Optima.Common.View.WinForms.Analizy
             // prepared.
             a.LadujDaneKompletne();
             a.WczytajPodlaczeniaPodAnaliz();
-            using (Optima.Common.View.WinForms.Kompilator.EdycjaZapytaniaAnalizyTestView form = new Optima.Common.View.WinForms.Kompilator.EdycjaZapytaniaAnalizyTestView(this.Context))
+            using (EdycjaZapytaniaAnalizyTestView form = new EdycjaZapytaniaAnalizyTestView(this.Context))
             {
                 a.AttatchManager(pfManager);
                 form.Zapytanie = a.PrzygotujTest(zmienne, wartoscizaznaczenia, null, null);

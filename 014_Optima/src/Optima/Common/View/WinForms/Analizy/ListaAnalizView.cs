@@ -217,7 +217,7 @@ namespace Optima.Common.View.WinForms.Analizy
 		/// <param name="e"></param>
 		private void uxList_RowStyle(object sender, ListRowStyleEventArgs e)
 		{
-			var row = Common.DataRowHelper.ConvertToDataRow(e.Item);
+			var row = (System.Data.DataRow)Common.DataRowHelper.ConvertToDataRow(e.Item);
 			// The flag is read by position, so the first column of the row must be the standard
 			// marker, where 1 means standard.
 			bool analizaStandardowa = Convert.ToInt32(row[0]) == 1;

@@ -47,21 +47,21 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void OnHiddenCheckedChanged(object sender, EventArgs e)
         {
-            if (checkBox.Checked)
+            if (uxUkryjParametr.Checked)
             {
-                hideExpressionTextBox.Visible = true;
-                hideButton.Visible = true;
-                hideLabel.Visible = true;
+                uxWarunekUkryj.Visible = true;
+                uxWarunekUkryjButton.Visible = true;
+                uxWarunekUkryjLabel.Visible = true;
                 dynamicParameter.Hidden = true;
             }
             else
             {
-                hideExpressionTextBox.Visible = false;
-                hideButton.Visible = false;
-                hideLabel.Visible = false;
+                uxWarunekUkryj.Visible = false;
+                uxWarunekUkryjButton.Visible = false;
+                uxWarunekUkryjLabel.Visible = false;
                 // Unchecking also clears the hide expression, so a hidden-state expression is not
                 // left behind once the option is turned off.
-                hideExpressionTextBox.Text = "";
+                uxWarunekUkryj.Text = "";
                 dynamicParameter.Hidden = false;
             }
         }
@@ -70,7 +70,7 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             // The source is regenerated on every keystroke so the definition text follows the
             // name.
-            dynamicParameter.Name = nameTextBox.Text;
+            dynamicParameter.Name = uxNazwaParametru.Text;
             OnSourceRefresh(sender, e);
         }
 
@@ -117,7 +117,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private void CompleteWizard(object sender, CancelEventArgs e)
         {
             hasChanges = true;
-            this.emptyText = completionTextArea.Text;
+            this.emptyText = uxZrodloParametru.Text;
             dynamicParameter.Source = emptyText;
             lastEventHandler(this, new EventArgs());
             this.Close();
@@ -132,7 +132,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private void OnCompletePageFinish(object sender, EventArgs e)
         {
             hasChanges = true;
-            this.emptyText = completionTextArea.Text;
+            this.emptyText = uxZrodloParametru.Text;
             dynamicParameter.Source = emptyText;
             lastEventHandler(this, new EventArgs());
             this.Close();
@@ -178,41 +178,41 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
                 else
                 {
-                    if (dynamicParameter.ControlType == DynamicParameterControlType.LookupEdit)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.LookupText || dynamicParameter.ControlType == DynamicParameterControlType.LookupNum)
                     {
                         valueEditor.Location = new System.Drawing.Point(generateButton.Width + 20, 30);
                     }
                     else
                         valueEditor.Location = new System.Drawing.Point(5, 30);
                 }
-                if (dynamicParameter.ControlType == DynamicParameterControlType.BooleanChoice)
+                if (dynamicParameter.ControlType == DynamicParameterControlType.CheckBox)
                     valueEditor.Width = promptLabel.Width + 20;
             }
         }
 
         private void OnWizardPageChanging(object sender, WizardPageChangingEventArgs e)
         {
-            if (uxWizardControl1.SelectedPage == welcomePage && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == welcomeWizardPage1 && e.Direction == Direction.Forward)
             {
-                backButton.Enabled = true;
+                uxPoprzedniaStrona.Enabled = true;
             }
-            if (uxWizardControl1.SelectedPage == namePage && e.Direction == Direction.Backward)
+            if (uxWizardControl1.SelectedPage == uxWizardPageNazwa && e.Direction == Direction.Backward)
             {
-                backButton.Enabled = false;
+                uxPoprzedniaStrona.Enabled = false;
             }
-            if (uxWizardControl1.SelectedPage == namePage && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == uxWizardPageNazwa && e.Direction == Direction.Forward)
             {
-                if (string.IsNullOrEmpty(nameTextBox.Text))
+                if (string.IsNullOrEmpty(uxNazwaParametru.Text))
                 {
                     // Pointing e.Page at the current page keeps the wizard on the name step.
-                    e.Page = namePage;
+                    e.Page = uxWizardPageNazwa;
                     this.Context.ViewManager.ShowMessage(OptimaMessageId.MissingParameters);
                     return;
                 }
 
-                if (HasForbiddenCharacters(nameTextBox.Text, 0))
+                if (HasForbiddenCharacters(uxNazwaParametru.Text, 0))
                 {
-                    e.Page = namePage;
+                    e.Page = uxWizardPageNazwa;
                     return;
                 }
 
@@ -222,16 +222,16 @@ namespace Optima.Common.View.WinForms.Analizy
                 if (dynamicParameter.Prompt == "")
                 {
                     string s = dynamicParameter.OrgName;
-                    if (string.IsNullOrEmpty(s)) s = nameTextBox.Text;
+                    if (string.IsNullOrEmpty(s)) s = uxNazwaParametru.Text;
 
                     if (dynamicParameter.Prompt.Contains("&") || s.Contains("&"))
                     {
-                        previewTextBox.Text = s;
+                        uxPromptParametru.Text = s;
                         dynamicParameter.Prompt = s;
                     }
                     else
                     {
-                        previewTextBox.Text = "&" + s;
+                        uxPromptParametru.Text = "&" + s;
                         dynamicParameter.Prompt = "&" + s;
                     }
 
@@ -239,144 +239,144 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
             }
 
-            if (uxWizardControl1.SelectedPage == promptPage && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == uxWizardPageTekst && e.Direction == Direction.Forward)
             {
-                if (string.IsNullOrEmpty(previewTextBox.Text))
+                if (string.IsNullOrEmpty(uxPromptParametru.Text))
                 {
                     this.Context.ViewManager.ShowMessage(OptimaMessageId.EmptyDescription);
-                    e.Page = promptPage;
+                    e.Page = uxWizardPageTekst;
                     return;
                 }
 
-                if (HasForbiddenCharacters(previewTextBox.Text, 1))
+                if (HasForbiddenCharacters(uxPromptParametru.Text, 1))
                 {
-                    e.Page = promptPage;
+                    e.Page = uxWizardPageTekst;
                     return;
                 }
 
                 // If no type is chosen yet, the first one (index 0) is selected so the next step
                 // always has a selection.
-                if (typeRadioGroup.SelectedIndex == -1)
+                if (uxTypParametruRadio.SelectedIndex == -1)
                 {
-                    typeRadioGroup.SelectedIndex = 0;
+                    uxTypParametruRadio.SelectedIndex = 0;
                 }
 
-                nextButton.Enabled = true;
+                uxNastepnaStrona.Enabled = true;
             }
 
-            if (uxWizardControl1.SelectedPage == optionsPage2 && e.Direction == Direction.Backward)
+            if (uxWizardControl1.SelectedPage == uxWizardPageTyp && e.Direction == Direction.Backward)
             {
-                nextButton.Enabled = false;
+                uxNastepnaStrona.Enabled = false;
             }
 
-            if (uxWizardControl1.SelectedPage == lastPage)
+            if (uxWizardControl1.SelectedPage == uxWizardPageWartoscPoczatkowa)
             {
                 if (e.Direction == Direction.Forward)
                 {
                     // The completion text can be edited only on the last step. Clear is disabled
                     // there so it cannot wipe those edits.
-                    completionTextArea.Properties.ReadOnly = false;
-                    clearButton.Enabled = false;
+                    uxZrodloParametru.Properties.ReadOnly = false;
+                    uxKoniec.Enabled = false;
                 }
             }
 
-            if (uxWizardControl1.SelectedPage == completionPage)
+            if (uxWizardControl1.SelectedPage == completionWizardPage1)
             {
                 // Going back from the completion page regenerates the source from the parameter,
                 // which discards any hand edits made to the completion text. It also makes the
                 // text read-only again.
                 if (e.Direction == Direction.Backward)
                 {
-                    completionTextArea.Properties.ReadOnly = true;
+                    uxZrodloParametru.Properties.ReadOnly = true;
                     RefreshSource();
-                    clearButton.Enabled = true;
+                    uxKoniec.Enabled = true;
                 }
             }
 
-            if (uxWizardControl1.SelectedPage == optionsPage2 && e.Direction == Direction.Forward)
+            if (uxWizardControl1.SelectedPage == uxWizardPageTyp && e.Direction == Direction.Forward)
             {
-                // Maps each typeRadioGroup index to its settings page. Indexes 0 and 1 share
-                // quantityPage, and index 4 skips ahead to branchPage. This mapping differs from
-                // the index-to-ControlType mapping in OnControlTypeChanged, so a reorder must
-                // change both places.
-                switch (typeRadioGroup.SelectedIndex)
+                // Maps each uxTypParametruRadio index to its settings page. Indexes 0 and 1 share
+                // uxWizardPageUstawieniaText (TextBox, TextBoxM), and index 4 (CheckBox) skips ahead to
+                // uxWizardPageUstawieniaWspolne. The index-to-ControlType mapping in OnControlTypeChanged
+                // follows the same order, so a reorder must change both places.
+                switch (uxTypParametruRadio.SelectedIndex)
                 {
                     case 0:
                     case 1:
-                        e.Page = this.quantityPage;
+                        e.Page = this.uxWizardPageUstawieniaText;
                         break;
                     case 2:
-                        e.Page = this.sizePage;
+                        e.Page = this.uxWizardPageUstawieniaSpin;
                         // Entering the text-size page caps the size at 15, in both the spinner and
                         // the parameter. For example, 40 becomes 15, while 10 is left alone.
-                        if (sizeSpin.Value > 15)
+                        if (uxRozmiarLiczba.Value > 15)
                         {
-                            sizeSpin.Value = 15;
+                            uxRozmiarLiczba.Value = 15;
                             dynamicParameter.Size = 15;
                         }
                         break;
                     case 3:
-                        e.Page = this.datePage;
+                        e.Page = this.uxWizardPageUstawieniaData;
                         break;
                     case 4:
-                        e.Page = this.branchPage;
+                        e.Page = this.uxWizardPageUstawieniaWspolne;
                         break;
                     case 5:
-                        e.Page = this.checkPage;
+                        e.Page = this.uxWizardPageUstawieniaOpcje;
                         break;
                     case 6:
-                        e.Page = this.notePage;
+                        e.Page = this.uxWizardPageUstawieniaDropDown;
                         break;
                     case 7:
-                        e.Page = this.lookupPage;
+                        e.Page = this.uxWizardPageUstawieniaLookUp;
                         break;
                     case 8:
-                        e.Page = this.comboPage;
+                        e.Page = this.uxWizardPageUstawieniaCzas;
                         break;
                     case 9:
-                        e.Page = this.optionsPage;
+                        e.Page = this.uxWizardPageUstawieniaDataCzas;
                         break;
                 }
             }
 
             // The type-specific pages are alternatives rather than a sequence, so linear order is
             // bypassed here. From any of them, Back returns to the type choice and Next goes
-            // straight to branchPage. The test uses SelectedPage, the page being left, so the
+            // straight to uxWizardPageUstawieniaWspolne. The test uses SelectedPage, the page being left, so the
             // e.Page set by the switch above does not trigger it.
-            if (!(uxWizardControl1.SelectedPage != quantityPage && uxWizardControl1.SelectedPage != sizePage && uxWizardControl1.SelectedPage != datePage && uxWizardControl1.SelectedPage != checkPage && uxWizardControl1.SelectedPage != notePage && uxWizardControl1.SelectedPage != lookupPage && uxWizardControl1.SelectedPage != comboPage) || uxWizardControl1.SelectedPage == optionsPage)
+            if (!(uxWizardControl1.SelectedPage != uxWizardPageUstawieniaText && uxWizardControl1.SelectedPage != uxWizardPageUstawieniaSpin && uxWizardControl1.SelectedPage != uxWizardPageUstawieniaData && uxWizardControl1.SelectedPage != uxWizardPageUstawieniaOpcje && uxWizardControl1.SelectedPage != uxWizardPageUstawieniaDropDown && uxWizardControl1.SelectedPage != uxWizardPageUstawieniaLookUp && uxWizardControl1.SelectedPage != uxWizardPageUstawieniaCzas) || uxWizardControl1.SelectedPage == uxWizardPageUstawieniaDataCzas)
             {
                 if (e.Direction == Direction.Backward)
                 {
-                    e.Page = optionsPage2;
+                    e.Page = uxWizardPageTyp;
                 }
                 if (e.Direction == Direction.Forward)
                 {
-                    e.Page = branchPage;
+                    e.Page = uxWizardPageUstawieniaWspolne;
                 }
             }
 
-            // Back from branchPage must return to the page that matches the chosen type. Index 4
-            // (BooleanChoice) has no page of its own, so it goes back to the type choice.
-            if (uxWizardControl1.SelectedPage == branchPage && e.Direction == Direction.Backward)
+            // Back from uxWizardPageUstawieniaWspolne must return to the page that matches the chosen type. Index 4
+            // (CheckBox) has no page of its own, so it goes back to the type choice.
+            if (uxWizardControl1.SelectedPage == uxWizardPageUstawieniaWspolne && e.Direction == Direction.Backward)
             {
-                if (typeRadioGroup.SelectedIndex == 4)
-                    e.Page = this.optionsPage2;
-                if (typeRadioGroup.SelectedIndex == 0 || typeRadioGroup.SelectedIndex == 1)
-                    e.Page = this.quantityPage;
-                if (typeRadioGroup.SelectedIndex == 2)
-                    e.Page = this.sizePage;
-                if (typeRadioGroup.SelectedIndex == 3)
-                    e.Page = this.datePage;
-                if (typeRadioGroup.SelectedIndex == 5)
-                    e.Page = this.checkPage;
-                if (typeRadioGroup.SelectedIndex == 6)
-                    e.Page = this.notePage;
-                if (typeRadioGroup.SelectedIndex == 7)
-                    e.Page = this.lookupPage;
-                if (typeRadioGroup.SelectedIndex == 8)
-                    e.Page = this.comboPage;
-                if (typeRadioGroup.SelectedIndex == 9)
-                    e.Page = this.optionsPage;
+                if (uxTypParametruRadio.SelectedIndex == 4)
+                    e.Page = this.uxWizardPageTyp;
+                if (uxTypParametruRadio.SelectedIndex == 0 || uxTypParametruRadio.SelectedIndex == 1)
+                    e.Page = this.uxWizardPageUstawieniaText;
+                if (uxTypParametruRadio.SelectedIndex == 2)
+                    e.Page = this.uxWizardPageUstawieniaSpin;
+                if (uxTypParametruRadio.SelectedIndex == 3)
+                    e.Page = this.uxWizardPageUstawieniaData;
+                if (uxTypParametruRadio.SelectedIndex == 5)
+                    e.Page = this.uxWizardPageUstawieniaOpcje;
+                if (uxTypParametruRadio.SelectedIndex == 6)
+                    e.Page = this.uxWizardPageUstawieniaDropDown;
+                if (uxTypParametruRadio.SelectedIndex == 7)
+                    e.Page = this.uxWizardPageUstawieniaLookUp;
+                if (uxTypParametruRadio.SelectedIndex == 8)
+                    e.Page = this.uxWizardPageUstawieniaCzas;
+                if (uxTypParametruRadio.SelectedIndex == 9)
+                    e.Page = this.uxWizardPageUstawieniaDataCzas;
             }
         }
 
@@ -397,7 +397,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private void RefreshSource()
         {
             this.emptyText = dynamicParameter.MakeSource();
-            this.completionTextArea.Text = this.emptyText;
+            this.uxZrodloParametru.Text = this.emptyText;
         }
 
         private void OnSourceRefresh(object sender, EventArgs e)
@@ -407,25 +407,25 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private void OnControlTypeChanged(object sender, EventArgs e)
         {
-            switch (this.typeRadioGroup.SelectedIndex)
+            switch (this.uxTypParametruRadio.SelectedIndex)
             {
                 // -1 is the cleared state. Next is blocked only while the type page is shown, and
                 // the source and editor are not rebuilt.
                 case -1:
-                    if (uxWizardControl1.SelectedPage == optionsPage2)
-                        optionsPage2.AllowNext = false;
+                    if (uxWizardControl1.SelectedPage == uxWizardPageTyp)
+                        uxWizardPageTyp.AllowNext = false;
                     break;
                 case 0:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.NumberValue;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.TextBox;
                     break;
                 case 1:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.DecimalValue;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.TextBoxM;
                     break;
                 case 2:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.StringValue;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.Spin;
                     break;
                 case 3:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.DateValue;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.Date;
                     // A DateTime still at its default value is treated as unset and replaced with
                     // the current time. The same rule applies to cases 8 and 9.
                     if (this.dynamicParameter.DateTimeValue == new DateTime())
@@ -434,20 +434,20 @@ namespace Optima.Common.View.WinForms.Analizy
                     }
                     break;
                 case 4:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.BooleanChoice;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.CheckBox;
                     break;
                 case 5:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.ListOfValues;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.Option;
                     break;
                 case 6:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.SQLValue;
-                    noteTextArea.Text = this.dynamicParameter.SQLQuery;
-                    if (string.IsNullOrEmpty(noteTextArea.Text))
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.DropDown;
+                    uxSQLDropDown.Text = this.dynamicParameter.SQLQuery;
+                    if (string.IsNullOrEmpty(uxSQLDropDown.Text))
                     {
                         // An empty query gets a minimal two-column query, which is also stored in
                         // the parameter so the generated source includes it.
-                        noteTextArea.Text = "SELECT ID = 1, Kod = ''";
-                        this.dynamicParameter.SQLQuery = this.noteTextArea.Text;
+                        uxSQLDropDown.Text = "SELECT ID = 1, Kod = ''";
+                        this.dynamicParameter.SQLQuery = this.uxSQLDropDown.Text;
                     }
                     // The source is regenerated and parsed back so the drop-down items follow the
                     // current query. A failure is only shown to the user, and the source and
@@ -469,48 +469,48 @@ namespace Optima.Common.View.WinForms.Analizy
                     // which fills the COM fields and selects lookup option 1 by default.
                     bool comImport = (dynamicParameter.Lookup != null) && (dynamicParameter.Lookup.ProcDll == "*COM*");
 
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.LookupEdit;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.LookupText;
                     // The name is compared in upper case, so any casing of GenericLookup matches.
                     // Param2 and Param3 count as checked for any value other than "0".
                     if (dynamicParameter.Lookup != null && dynamicParameter.Lookup.ProcName.ToUpper() == "GENERICLOOKUP")
                     {
-                        lookupProcDllBox.Text = dynamicParameter.Lookup.ProcDll;
-                        commentTextBox.Text = dynamicParameter.Lookup.Param1;
-                        lookupParam2Check.Checked = dynamicParameter.Lookup.Param2 != "0";
-                        lookupParam3Check.Checked = dynamicParameter.Lookup.Param3 != "0";
+                        uxListaGenerycznaTekstSQL.Text = dynamicParameter.Lookup.ProcDll;
+                        uxListaGenerycznaTytulTekst.Text = dynamicParameter.Lookup.Param1;
+                        uxListaGenerycznaCheckKonfiguracyjna.Checked = dynamicParameter.Lookup.Param2 != "0";
+                        uxListaGenerycznaCheckUkryjKol.Checked = dynamicParameter.Lookup.Param3 != "0";
                     }
                     else if (comImport)
                     {
-                        comProcNameBox.Text = dynamicParameter.Lookup.ProcName;
-                        comParam1Box.Text = dynamicParameter.Lookup.Param1;
-                        comParam2Box.Text = dynamicParameter.Lookup.Param2;
-                        comParam3Box.Text = dynamicParameter.Lookup.Param3;
+                        uxListaCOMclsidTekst.Text = dynamicParameter.Lookup.ProcName;
+                        uxListaCOMParametr1Tekst.Text = dynamicParameter.Lookup.Param1;
+                        uxListaCOMParametr2Tekst.Text = dynamicParameter.Lookup.Param2;
+                        uxListaCOMParametr3Tekst.Text = dynamicParameter.Lookup.Param3;
                     }
 
                     // A default lookup kind is chosen only when none is selected yet, so a choice
                     // the user made earlier is kept.
-                    if (this.lookUpEdit1.SelectedIndex == -1)
-                        this.lookUpEdit1.SelectedIndex = comImport ? 1 : 0;
+                    if (this.uxListaLookUp.SelectedIndex == -1)
+                        this.uxListaLookUp.SelectedIndex = comImport ? 1 : 0;
 
                     BuildLookupFromSelection(null, null);
 
                     break;
                 case 8:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.DateTimeValue;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.Time;
                     if (this.dynamicParameter.DateTimeValue == new DateTime())
                     {
                         this.dynamicParameter.DateTimeValue = DateTime.Now;
                     }
                     break;
                 case 9:
-                    this.dynamicParameter.ControlType = DynamicParameterControlType.TimeValue;
+                    this.dynamicParameter.ControlType = DynamicParameterControlType.DateTime;
                     if (this.dynamicParameter.DateTimeValue == new DateTime())
                     {
                         this.dynamicParameter.DateTimeValue = DateTime.Now;
                     }
                     break;
             }
-            if (this.typeRadioGroup.SelectedIndex >= 0)
+            if (this.uxTypParametruRadio.SelectedIndex >= 0)
             {
                 RefreshSource();
                 BuildEditor(dynamicParameter);
@@ -522,38 +522,39 @@ namespace Optima.Common.View.WinForms.Analizy
             // Resetting to -1 first makes the assignment below always a change of value, even when
             // the group already held that index. A ControlType with no matching case leaves the
             // index at -1.
-            typeRadioGroup.SelectedIndex = -1;
+            uxTypParametruRadio.SelectedIndex = -1;
             switch (dynamicParameter.ControlType)
             {
-                case DynamicParameterControlType.NumberValue:
-                    this.typeRadioGroup.SelectedIndex = 0;
+                case DynamicParameterControlType.TextBox:
+                    this.uxTypParametruRadio.SelectedIndex = 0;
                     break;
-                case DynamicParameterControlType.DecimalValue:
-                    this.typeRadioGroup.SelectedIndex = 1;
+                case DynamicParameterControlType.TextBoxM:
+                    this.uxTypParametruRadio.SelectedIndex = 1;
                     break;
-                case DynamicParameterControlType.StringValue:
-                    this.typeRadioGroup.SelectedIndex = 2;
+                case DynamicParameterControlType.Spin:
+                    this.uxTypParametruRadio.SelectedIndex = 2;
                     break;
-                case DynamicParameterControlType.DateValue:
-                    this.typeRadioGroup.SelectedIndex = 3;
+                case DynamicParameterControlType.Date:
+                    this.uxTypParametruRadio.SelectedIndex = 3;
                     break;
-                case DynamicParameterControlType.BooleanChoice:
-                    this.typeRadioGroup.SelectedIndex = 4;
+                case DynamicParameterControlType.CheckBox:
+                    this.uxTypParametruRadio.SelectedIndex = 4;
                     break;
-                case DynamicParameterControlType.ListOfValues:
-                    this.typeRadioGroup.SelectedIndex = 5;
+                case DynamicParameterControlType.Option:
+                    this.uxTypParametruRadio.SelectedIndex = 5;
                     break;
-                case DynamicParameterControlType.SQLValue:
-                    this.typeRadioGroup.SelectedIndex = 6;
+                case DynamicParameterControlType.DropDown:
+                    this.uxTypParametruRadio.SelectedIndex = 6;
                     break;
-                case DynamicParameterControlType.LookupEdit:
-                    this.typeRadioGroup.SelectedIndex = 7;
+                case DynamicParameterControlType.LookupText:
+                case DynamicParameterControlType.LookupNum:
+                    this.uxTypParametruRadio.SelectedIndex = 7;
                     break;
-                case DynamicParameterControlType.DateTimeValue:
-                    this.typeRadioGroup.SelectedIndex = 8;
+                case DynamicParameterControlType.Time:
+                    this.uxTypParametruRadio.SelectedIndex = 8;
                     break;
-                case DynamicParameterControlType.TimeValue:
-                    this.typeRadioGroup.SelectedIndex = 9;
+                case DynamicParameterControlType.DateTime:
+                    this.uxTypParametruRadio.SelectedIndex = 9;
                     break;
             }
         }

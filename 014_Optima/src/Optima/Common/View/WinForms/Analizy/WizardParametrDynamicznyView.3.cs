@@ -34,7 +34,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 valueEditor = null;
             }
 
-            // The lookup button exists only for CallCompFullName. It is cleared here as well, so
+            // The lookup button exists only for the lookup types (LookupText, LookupNum). It is cleared here as well, so
             // switching to another type drops it together with its Click handler.
             if (generateButton != null)
             {
@@ -140,7 +140,8 @@ namespace Optima.Common.View.WinForms.Analizy
                     break;
 
                 //Wygenerowanie kontrolki - Callab
-                case DynamicParameterControlType.CallCompFullName:
+                case DynamicParameterControlType.LookupText:
+                case DynamicParameterControlType.LookupNum:
                     promptLabel.Visible = false;
                     // A fresh CallManager is created on every build. The previous one is disposed
                     // first, so repeated rebuilds do not accumulate managers.
@@ -164,8 +165,8 @@ namespace Optima.Common.View.WinForms.Analizy
                     // Codes in the lookup box are always entered upper case, independent of the
                     // UpperCase setting.
                     callTextBox.Properties.CharacterCasing = CharacterCasing.Upper;
-                    callButton.Click += new EventHandler(przepisanieDanychDoForm_ClickAsync);
-                    callTextBox.Validated += new EventHandler(Kontrolka_ValidatedAsync);
+                    callButton.Click += new EventHandler(SelectLookupItem);
+                    callTextBox.Validated += new EventHandler(ValidateLookupCode);
                     break;
                 //Wygenerowanie kontrolki - SpinEdit - Number
                 case DynamicParameterControlType.Spin:
@@ -255,7 +256,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 {
                     valueEditor.Location = new System.Drawing.Point((promptLabel.Size.Width) + 20, 30);
                 }
-                else if(parametrDynamiczny.ControlType == DynamicParameterControlType.CallCompFullName)
+                else if(parametrDynamiczny.ControlType == DynamicParameterControlType.LookupText || parametrDynamiczny.ControlType == DynamicParameterControlType.LookupNum)
                 {
                     valueEditor.Location = new System.Drawing.Point(generateButton.Width + 20, 30);
                 }

@@ -24,7 +24,7 @@ namespace Optima.Common.View.WinForms.Analizy
         private void ApplyExpressionSelection()
         {
             // Ustawienie źródła parametru wyrażenie
-            if (this.dynamicParameter.ValueType == DynamicParameterValueType.Expression)
+            if (this.dynamicParameter.ValueType == DynamicParameterValueType.Time)
             {
 
                 // Źródło jest określone
@@ -53,7 +53,7 @@ namespace Optima.Common.View.WinForms.Analizy
                 }
 
                 // Nie określone - pusta wartość
-                if (this.dynamicParameter.ValueType == DynamicParameterValueType.Expression && string.IsNullOrEmpty(this.dynamicParameter.ValueExpression))
+                if (this.dynamicParameter.ValueType == DynamicParameterValueType.Time && string.IsNullOrEmpty(this.dynamicParameter.ValueExpression))
                 {
                     // The value is kept only when non-null, so it can be restored later and an
                     // earlier one is not lost. Index 0 means no expression.
@@ -213,12 +213,12 @@ namespace Optima.Common.View.WinForms.Analizy
             // into the editor.
             if (dynamicParameter.ControlType == DynamicParameterControlType.Time)
             {
-                this.txTimeExpression.Text = this.dynamicParameter.ValueExpression;
+                this.uxWartoscPoczatkowa.Text = this.dynamicParameter.ValueExpression;
                 this.dynamicParameter.Source = this.dynamicParameter.MakeSource();
                 if (!string.IsNullOrEmpty(this.dynamicParameter.Source)) this.dynamicParameter.ParseSource();
                 ((OpTimeEdit)this.valueEditor).EditValue = this.dynamicParameter.DateTimeValue;
 
-                this.wartoscAKcja();
+                this.RefreshSource();
             }
         }
 
@@ -240,28 +240,28 @@ namespace Optima.Common.View.WinForms.Analizy
                 {
                     if (i == 1)
                     {
-                        this.opColumn1.Text = entry.Key;
-                        this.opIndex1.Text = Convert.ToString(entry.Value);
+                        this.uxTekstOpcja1.Text = entry.Key;
+                        this.uxWartoscOpcja1.Text = Convert.ToString(entry.Value);
                     }
                     if (i == 2)
                     {
-                        this.opColumn2.Text = entry.Key;
-                        this.opIndex2.Text = Convert.ToString(entry.Value);
+                        this.uxTekstOpcja2.Text = entry.Key;
+                        this.uxWartoscOpcja2.Text = Convert.ToString(entry.Value);
                     }
                     if (i == 3)
                     {
-                        this.opColumn3.Text = entry.Key;
-                        this.opIndex3.Text = Convert.ToString(entry.Value);
+                        this.uxTekstOpcja3.Text = entry.Key;
+                        this.uxWartoscOpcja3.Text = Convert.ToString(entry.Value);
                     }
                     if (i == 4)
                     {
-                        this.opColumn4.Text = entry.Key;
-                        this.opIndex4.Text = Convert.ToString(entry.Value);
+                        this.uxTekstOpcja4.Text = entry.Key;
+                        this.uxWartoscOpcja4.Text = Convert.ToString(entry.Value);
                     }
                     if (i == 5)
                     {
-                        this.opColumn5.Text = entry.Key;
-                        this.opIndex5.Text = Convert.ToString(entry.Value);
+                        this.uxTekstOpcja5.Text = entry.Key;
+                        this.uxWartoscOpcja5.Text = Convert.ToString(entry.Value);
                     }
                     i++;
                 }
@@ -277,26 +277,26 @@ namespace Optima.Common.View.WinForms.Analizy
             Dictionary<string, dynamic> nagl = new Dictionary<string, dynamic>();
 
             // Nagłówek 1
-            this.AddOptionPair(nagl, this.opColumn1, this.opIndex1, 1);
+            this.AddOptionPair(nagl, this.uxTekstOpcja1, this.uxWartoscOpcja1, 1);
 
             // Nagłówek 2
-            this.AddOptionPair(nagl, this.opColumn2, this.opIndex2, 2);
+            this.AddOptionPair(nagl, this.uxTekstOpcja2, this.uxWartoscOpcja2, 2);
 
             // Nagłówek 3
-            this.AddOptionPair(nagl, this.opColumn3, this.opIndex3, 3);
+            this.AddOptionPair(nagl, this.uxTekstOpcja3, this.uxWartoscOpcja3, 3);
 
             // Nagłówek 4
-            this.AddOptionPair(nagl, this.opColumn4, this.opIndex4, 4);
+            this.AddOptionPair(nagl, this.uxTekstOpcja4, this.uxWartoscOpcja4, 4);
 
             // Nagłówek 5
-            this.AddOptionPair(nagl, this.opColumn5, this.opIndex5, 5);
+            this.AddOptionPair(nagl, this.uxTekstOpcja5, this.uxWartoscOpcja5, 5);
 
             // Options is replaced as a whole, so any header cleared in the editors disappears from
             // the parameter.
             this.dynamicParameter.Options = nagl;
 
-            this.wartoscAKcja();
-            this.ustawJakoDomysl();
+            this.RefreshSource();
+            this.FillRadioGroupItems();
         }
 
         /// <summary>
@@ -345,36 +345,36 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             // Only item 1 fills the net/gross pair. Other selections leave the editors and Options
             // untouched.
-            if (this.listaKWota.SelectedIndex == 1)
+            if (this.uxWzorzecOpcje.SelectedIndex == 1)
             {
                 Dictionary<string, dynamic> netto = new Dictionary<string, dynamic>();
 
-                this.opColumn1.Text = Properties.Analizy_Resources.WizardParametrDynamicznyView__Netto;
-                this.opIndex1.Text = "1";
+                this.uxTekstOpcja1.Text = Properties.Analizy_Resources.WizardParametrDynamicznyView__Netto;
+                this.uxWartoscOpcja1.Text = "1";
 
-                this.opColumn2.Text = Properties.Analizy_Resources.WizardParametrDynamicznyView__Brutto;
-                this.opIndex2.Text = "2";
+                this.uxTekstOpcja2.Text = Properties.Analizy_Resources.WizardParametrDynamicznyView__Brutto;
+                this.uxWartoscOpcja2.Text = "2";
 
                 // Headers 3 to 5 are cleared so that leftover entries do not end up in Options
                 // next to the two fixed ones.
-                this.opColumn3.Text = "";
-                this.opIndex3.Text = "";
+                this.uxTekstOpcja3.Text = "";
+                this.uxWartoscOpcja3.Text = "";
 
-                this.opColumn4.Text = "";
-                this.opIndex4.Text = "";
+                this.uxTekstOpcja4.Text = "";
+                this.uxWartoscOpcja4.Text = "";
 
-                this.opColumn5.Text = "";
-                this.opIndex5.Text = "";
+                this.uxTekstOpcja5.Text = "";
+                this.uxWartoscOpcja5.Text = "";
 
                 // Ustawiam dwa elementy
-                this.AddOptionPair(netto, this.opColumn1, this.opIndex1, 1);
-                this.AddOptionPair(netto, this.opColumn2, this.opIndex2, 2);
+                this.AddOptionPair(netto, this.uxTekstOpcja1, this.uxWartoscOpcja1, 1);
+                this.AddOptionPair(netto, this.uxTekstOpcja2, this.uxWartoscOpcja2, 2);
 
                 // Options ends up holding exactly two entries, net and gross, with indexes 1 and
                 // 2.
                 this.dynamicParameter.Options = netto;
 
-                this.wartoscAKcja();
+                this.RefreshSource();
             }
         }
 
@@ -424,8 +424,8 @@ namespace Optima.Common.View.WinForms.Analizy
             this.dynamicParameter.Source = this.dynamicParameter.MakeSource();
             this.dynamicParameter.ParseSource();
 
-            this.OprawButton();
-            this.wartoscAKcja();
+            this.BindDropDownItems();
+            this.RefreshSource();
         }
 
         /// <summary>
@@ -435,14 +435,14 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             // Each query returns an id column first and a display column second. Case 0 leaves the
             // current SQL text as it is.
-            switch (this.cbDictionarymentype.SelectedIndex)
+            switch (this.uxWzorzecSQLDropDown.SelectedIndex)
             {
                 case 0: // Komponent nie wybrany
 
                     break;
 
                 case 1: // Miesiące
-                    this.txExpression.Text = @"SELECT Id = 1, Kod = 'styczeń' UNION 
+                    this.uxSQLDropDown.Text = @"SELECT Id = 1, Kod = 'styczeń' UNION 
 SELECT Id = 2, Kod = 'luty' UNION 
 SELECT Id = 3, Kod = 'marzec' UNION 
 SELECT Id = 4, Kod = 'kwiecień' UNION 
@@ -460,22 +460,22 @@ SELECT Id = 12, Kod = 'grudzień'";
 
                 case 2: // Rejestry
 
-                    this.txExpression.Text = "SELECT BRa_BRaID, BRa_Symbol FROM cdn.BnkRachunki WHERE IsNull(BRa_Nieaktywny, 0)=0";
+                    this.uxSQLDropDown.Text = "SELECT BRa_BRaID, BRa_Symbol FROM cdn.BnkRachunki WHERE IsNull(BRa_Nieaktywny, 0)=0";
                     break;
 
                 case 3: // Grupy
 
-                    this.txExpression.Text = "SELECT Gru_GruID, Gru_Nazwa FROM cdn.Grupy WHERE Gru_Typ=31";
+                    this.uxSQLDropDown.Text = "SELECT Gru_GruID, Gru_Nazwa FROM cdn.Grupy WHERE Gru_Typ=31";
                     break;
 
                 case 4: // Magazyny
 
-                    this.txExpression.Text = "SELECT Mag_MagID, Mag_Symbol FROM cdn.Magazyny WHERE Mag_NieAktywny=0";
+                    this.uxSQLDropDown.Text = "SELECT Mag_MagID, Mag_Symbol FROM cdn.Magazyny WHERE Mag_NieAktywny=0";
                     break;
 
                 case 5: // Limit nieobecności
 
-                    this.txExpression.Text = "SELECT LNB_LNBID, LNB_Nazwa FROM cdn.LimitNieobec";
+                    this.uxSQLDropDown.Text = "SELECT LNB_LNBID, LNB_Nazwa FROM cdn.LimitNieobec";
                     break;
             }
 
@@ -498,10 +498,10 @@ SELECT Id = 12, Kod = 'grudzień'";
             bool generic = false;
             bool komponent = false;
 
-            // The indexes must match the item order of dropItems and the cases in
+            // The indexes must match the item order of uxListaLookUp and the cases in
             // RestoreLookupSelection: 0 is the generic SQL list, 1 is the COM component, and 2 to
             // 21 are built-in lists.
-            switch (this.dropItems.SelectedIndex)
+            switch (this.uxListaLookUp.SelectedIndex)
             {
                 // Komponent nie wybrany
                 case 0:
@@ -649,8 +649,8 @@ SELECT Id = 12, Kod = 'grudzień'";
             if (generic)
             {
                 // The two checkboxes become the "1"/"0" flags inside GENERICLOOKUP.
-                string immoduleacces = (this.moduleAccess.Checked ? "1" : "0");
-                string immodulebroswer = (this.controlBrowser.Checked ? "1" : "0");
+                string immoduleacces = (this.uxListaGenerycznaCheckKonfiguracyjna.Checked ? "1" : "0");
+                string immodulebroswer = (this.uxListaGenerycznaCheckUkryjKol.Checked ? "1" : "0");
 
                 try
                 {
@@ -658,8 +658,8 @@ SELECT Id = 12, Kod = 'grudzień'";
                     // "(query|GENERICLOOKUP(name,access,browser))", for example "(SELECT
                     // ...|GENERICLOOKUP(List,1,0))". With an empty query, the Lookup already on
                     // the parameter is left unchanged.
-                    string query = this.kwerenda.Text;
-                    string nameLookup = this.nazwaLookUp.Text;
+                    string query = this.uxListaGenerycznaTekstSQL.Text;
+                    string nameLookup = this.uxListaGenerycznaTytulTekst.Text;
 
                     // Ustawiamy Lookupa z generic
                     if (!string.IsNullOrEmpty(query))
@@ -677,7 +677,7 @@ SELECT Id = 12, Kod = 'grudzień'";
             else if (komponent)
             {
                 // COM lookup format: "(*COM*|progID(ucID,user,password))".
-                dynamicParameter.Lookup = new DynamicParameterLookup('(' + @"*COM*|" + this.progID.Text + "(" + this.ucID.Text + "," + this.userName.Text + "," + this.password.Text + "))");
+                dynamicParameter.Lookup = new DynamicParameterLookup('(' + @"*COM*|" + this.uxListaCOMclsidTekst.Text + "(" + this.uxListaCOMParametr1Tekst.Text + "," + this.uxListaCOMParametr2Tekst.Text + "," + this.uxListaCOMParametr3Tekst.Text + "))");
             }
             else
             {
@@ -687,7 +687,7 @@ SELECT Id = 12, Kod = 'grudzień'";
                 dynamicParameter.Lookup = new DynamicParameterLookup('(' + immodule + "|" + method + "())");
 
             }
-            this.wartoscAKcja();
+            this.RefreshSource();
 
         }
 
@@ -705,156 +705,156 @@ SELECT Id = 12, Kod = 'grudzień'";
             // With no Lookup, the list and both panels keep their current state.
             if (this.dynamicParameter.Lookup != null)
             {
-                // A ProcName not listed here leaves dropItems at its current index, so the generic
+                // A ProcName not listed here leaves uxListaLookUp at its current index, so the generic
                 // and COM flags below follow that index.
                 switch (this.dynamicParameter.Lookup.ProcName)
                 {
                     // 2
                     case "CALLLOOKUPKNTLISTA":
-                        this.dropItems.SelectedIndex = 2;
+                        this.uxListaLookUp.SelectedIndex = 2;
                         immodule = "OP_LIST";
                         method = "CALLLOOKUPKNTLISTA";
                         break;
 
                     // 3
                     case "CALLLOOKUPKATLISTA":
-                        this.dropItems.SelectedIndex = 3;
+                        this.uxListaLookUp.SelectedIndex = 3;
                         immodule = "OP_LIST";
                         method = "CALLLOOKUPKATLISTA";
                         break;
 
                     // 4
                     case "CALLLOOKUPGRULISTA":
-                        this.dropItems.SelectedIndex = 4;
+                        this.uxListaLookUp.SelectedIndex = 4;
                         immodule = "OP_LIST";
                         method = "CALLLOOKUPGRULISTA";
                         break;
 
                     // 5
                     case "CALLLOOKUPTWRLISTA":
-                        this.dropItems.SelectedIndex = 5;
+                        this.uxListaLookUp.SelectedIndex = 5;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPTWRLISTA";
                         break;
 
                     // 6
                     case "CALLLOOKUPTWGLISTA":
-                        this.dropItems.SelectedIndex = 6;
+                        this.uxListaLookUp.SelectedIndex = 6;
                         immodule = "OP_LIST";
                         method = "CALLLOOKUPTWGLISTA";
                         break;
 
                     // 7
                     case "CALLLOOKUPMAGLISTA":
-                        this.dropItems.SelectedIndex = 7;
+                        this.uxListaLookUp.SelectedIndex = 7;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPMAGLISTA";
                         break;
 
                     // 8
                     case "CALLLOOKUPATRLISTATWR":
-                        this.dropItems.SelectedIndex = 8;
+                        this.uxListaLookUp.SelectedIndex = 8;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPATRLISTATWR";
                         break;
 
                     // 9
                     case "CALLLOOKUPATRLISTAKNT":
-                        this.dropItems.SelectedIndex = 9;
+                        this.uxListaLookUp.SelectedIndex = 9;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPATRLISTAKNT";
                         break;
 
                     // 10
                     case "CALLLOOKUPATRLISTASRT":
-                        this.dropItems.SelectedIndex = 10;
+                        this.uxListaLookUp.SelectedIndex = 10;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPATRLISTASRT";
                         break;
 
                     // 11
                     case "CALLLOOKUPATRLISTADOK":
-                        this.dropItems.SelectedIndex = 11;
+                        this.uxListaLookUp.SelectedIndex = 11;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPATRLISTADOK";
                         break;
 
                     // 12
                     case "CALLLOOKUPBNALISTA":
-                        this.dropItems.SelectedIndex = 12;
+                        this.uxListaLookUp.SelectedIndex = 12;
                         immodule = "OP_KASAI";
                         method = "CALLLOOKUPBNALISTA";
                         break;
 
                     // 13
                     case "CALLLOOKUPBRALISTA":
-                        this.dropItems.SelectedIndex = 13;
+                        this.uxListaLookUp.SelectedIndex = 13;
                         immodule = "OP_KASAI";
                         method = "CALLLOOKUPBRALISTA";
                         break;
 
                     // 14
                     case "CALLLOOKUPBRPLISTA":
-                        this.dropItems.SelectedIndex = 14;
+                        this.uxListaLookUp.SelectedIndex = 14;
                         immodule = "OP_KASAI";
                         method = "CALLLOOKUPBRPLISTA";
                         break;
 
                     // 15
                     case "CALLLOOKUPLISTAKONT":
-                        this.dropItems.SelectedIndex = 15;
+                        this.uxListaLookUp.SelectedIndex = 15;
                         immodule = "OP_PLKUI";
                         method = "CALLLOOKUPLISTAKONT";
                         break;
 
                     // 16
                     case "CALLLOOKUPSRTLISTA":
-                        this.dropItems.SelectedIndex = 16;
+                        this.uxListaLookUp.SelectedIndex = 16;
                         immodule = "OP_SRT";
                         method = "CALLLOOKUPSRTLISTA";
                         break;
 
                     // 17
                     case "CALLLOOKUPOPELISTA":
-                        this.dropItems.SelectedIndex = 17;
+                        this.uxListaLookUp.SelectedIndex = 17;
                         immodule = "OP_PROC";
                         method = "CALLLOOKUPOPELISTA";
                         break;
 
                     // 18
                     case "CALLLOOKUPPRILISTA":
-                        this.dropItems.SelectedIndex = 18;
+                        this.uxListaLookUp.SelectedIndex = 18;
                         immodule = "OP_PRCW";
                         method = "CALLLOOKUPPRILISTA";
                         break;
 
                     // 19
                     case "CALLLOOKUPTWPLISTA":
-                        this.dropItems.SelectedIndex = 19;
+                        this.uxListaLookUp.SelectedIndex = 19;
                         immodule = "OP_PRCW";
                         method = "CALLLOOKUPTWPLISTA";
                         break;
 
                     // 20
                     case "CALLLOOKUPTNBLISTA":
-                        this.dropItems.SelectedIndex = 20;
+                        this.uxListaLookUp.SelectedIndex = 20;
                         immodule = "OP_KALUI";
                         method = "CALLLOOKUPTNBLISTA";
                         break;
 
                     // 21
                     case "CALLLOOKUPIGALERIAKATEGORIELISTA":
-                        this.dropItems.SelectedIndex = 21;
+                        this.uxListaLookUp.SelectedIndex = 21;
                         immodule = "OP_TWR";
                         method = "CALLLOOKUPIGALERIAKATEGORIELISTA";
                         break;
                 }
 
                 // Generic and COM lookups are told apart only by the index already selected in
-                // dropItems, not by ProcName.
-                if (this.dropItems.SelectedIndex == 0)
+                // uxListaLookUp, not by ProcName.
+                if (this.uxListaLookUp.SelectedIndex == 0)
                     generic = true;
-                if (this.dropItems.SelectedIndex == 1)
+                if (this.uxListaLookUp.SelectedIndex == 1)
                     komponent = true;
                 this.SetGenericLookupVisibility(generic);
                 this.SetComDllLookupVisibility(komponent);
@@ -867,12 +867,12 @@ SELECT Id = 12, Kod = 'grudzień'";
         private void SetGenericLookupVisibility(bool cash)
         {
             // Shows or hides all controls of the generic SQL lookup together.
-            this.moduleAccess.Visible = cash;
-            this.controlBrowser.Visible = cash;
-            this.dostepPanel.Visible = cash;
-            this.kwerenda.Visible = cash;
-            this.kwerendPanel.Visible = cash;
-            this.nazwaLookUp.Visible = cash;
+            this.uxListaGenerycznaCheckKonfiguracyjna.Visible = cash;
+            this.uxListaGenerycznaCheckUkryjKol.Visible = cash;
+            this.uxListaGenerycznaTytulLabel.Visible = cash;
+            this.uxListaGenerycznaTekstSQL.Visible = cash;
+            this.uxListaGenerycznaLabelSQL.Visible = cash;
+            this.uxListaGenerycznaTytulTekst.Visible = cash;
         }
 
         /// <summary>
@@ -881,14 +881,14 @@ SELECT Id = 12, Kod = 'grudzień'";
         private void SetComDllLookupVisibility(bool component)
         {
             // Shows or hides all controls of the COM component lookup together.
-            this.lbProgID.Visible = component;
-            this.progID.Visible = component;
-            this.panelComponent.Visible = component;
-            this.ucID.Visible = component;
-            this.ucidPanel.Visible = component;
-            this.userName.Visible = component;
-            this.userNamePanel.Visible = component;
-            this.password.Visible = component;
+            this.uxListaCOMclsidLabel.Visible = component;
+            this.uxListaCOMclsidTekst.Visible = component;
+            this.uxListaCOMParametr3Label.Visible = component;
+            this.uxListaCOMParametr1Tekst.Visible = component;
+            this.uxListaCOMParametr1Label.Visible = component;
+            this.uxListaCOMParametr2Tekst.Visible = component;
+            this.uxListaCOMParametr2Label.Visible = component;
+            this.uxListaCOMParametr3Tekst.Visible = component;
         }
 
         /// <summary>
@@ -899,7 +899,7 @@ SELECT Id = 12, Kod = 'grudzień'";
         {
             Optima.Common.View.WinForms.Controls.OpRadioGroup rGroup = (this.valueEditor as OpRadioGroup);
             this.dynamicParameter.Value = rGroup.Properties.Items[rGroup.SelectedIndex].Value;
-            this.wartoscAKcja();
+            this.RefreshSource();
         }
 
         #endregion

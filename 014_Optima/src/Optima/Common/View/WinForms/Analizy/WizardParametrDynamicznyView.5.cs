@@ -260,9 +260,9 @@ namespace Optima.Common.View.WinForms.Analizy
             OpSpin myspin = valueEditor as OpSpin;
             // The limits are read from the spins' text with the current culture, and all three are
             // applied before the refresh.
-            myspin.Properties.MinValue = Convert.ToDecimal(minSpin.Text);
-            myspin.Properties.MaxValue = Convert.ToDecimal(maxSpin.Text);
-            myspin.Properties.Increment = Convert.ToDecimal(incrementSpin.Text);
+            myspin.Properties.MinValue = Convert.ToDecimal(uxMinimalna.Text);
+            myspin.Properties.MaxValue = Convert.ToDecimal(uxMaksymalna.Text);
+            myspin.Properties.Increment = Convert.ToDecimal(uxKrok.Text);
             RefreshSource();
         }
         //******************************************************************************
@@ -276,33 +276,33 @@ namespace Optima.Common.View.WinForms.Analizy
                     break;
                 // Whole-number preset: 7 digits, from 0 to 999999.
                 case 1:
-                    sizeSpin.Value = 7;
-                    precisionSpin.Value = 0;
-                    allowNegative.Checked = false;
-                    enableLimit.Checked = true;
-                    minSpin.Value = 0;
-                    maxSpin.Value = 999999;
-                    incrementSpin.Value = 1;
+                    uxRozmiarLiczba.Value = 7;
+                    uxPrecyzja.Value = 0;
+                    uxUjemneWartosci.Checked = false;
+                    uxOgraniczZakres.Checked = true;
+                    uxMinimalna.Value = 0;
+                    uxMaksymalna.Value = 999999;
+                    uxKrok.Value = 1;
                     break;
                 // Non-negative preset with 4 decimals and 14 digits, from 0 to 99999999.
                 case 2:
-                    sizeSpin.Value = 14;
-                    precisionSpin.Value = 4;
-                    allowNegative.Checked = false;
-                    enableLimit.Checked = true;
-                    minSpin.Value = 0;
-                    maxSpin.Value = 99999999;
-                    incrementSpin.Value = 1;
+                    uxRozmiarLiczba.Value = 14;
+                    uxPrecyzja.Value = 4;
+                    uxUjemneWartosci.Checked = false;
+                    uxOgraniczZakres.Checked = true;
+                    uxMinimalna.Value = 0;
+                    uxMaksymalna.Value = 99999999;
+                    uxKrok.Value = 1;
                     break;
                 // Signed preset with 2 decimals and 14 digits, from -99999999 to 99999999.
                 case 3:
-                    sizeSpin.Value = 14;
-                    precisionSpin.Value = 2;
-                    allowNegative.Checked = true;
-                    enableLimit.Checked = true;
-                    minSpin.Value = -99999999;
-                    maxSpin.Value = 99999999;
-                    incrementSpin.Value = 1;
+                    uxRozmiarLiczba.Value = 14;
+                    uxPrecyzja.Value = 2;
+                    uxUjemneWartosci.Checked = true;
+                    uxOgraniczZakres.Checked = true;
+                    uxMinimalna.Value = -99999999;
+                    uxMaksymalna.Value = 99999999;
+                    uxKrok.Value = 1;
                     break;
             }
             // Refreshes after the preset is applied so the bound controls show the new settings.
@@ -313,7 +313,7 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             OpSpin spin = (OpSpin)valueEditor;
             if (spin == null) return;
-            decimal i = precisionSpin.Value;
+            decimal i = uxPrecyzja.Value;
             dynamicParameter.DecimalPrecision = Convert.ToInt32(i);
             // Precision zero turns the parameter into an Integer. Any other precision makes it
             // Decimal, and that switches the spin between whole and floating values.
@@ -350,32 +350,32 @@ namespace Optima.Common.View.WinForms.Analizy
                 if (textAreaFocused) return;
                 // On the completion page Enter finishes the wizard; on every other page it moves
                 // to the next one.
-                if (wizardControl.SelectedPage == completionPage) OnCompletePageFinish(null, null);
+                if (uxWizardControl1.SelectedPage == completionWizardPage1) OnCompletePageFinish(null, null);
                 else OnNextClick(null, null);
             }
         }
         //******************************************************************************
         private void OnWizardPageChanged(object sender, WizardPageChangedEventArgs e)
         {
-            if (e.Page == namePage) nameTextBox.Focus();
-            if (e.Page == promptPage) previewTextBox.Focus();
-            if (e.Page == optionsPage2) typeRadioGroup.Focus();
-            if (e.Page == quantityPage) maxLengthSpin.Focus();
-            if (e.Page == sizePage) sizeSpin.Focus();
-            if (e.Page == datePage) datePresetListBox.Focus();
-            if (e.Page == checkPage) filterTextBox.Focus();
-            if (e.Page == notePage) noteTextArea.Focus();
-            if (e.Page == lookupPage) lookupListBox.Focus();
-            if (e.Page == comboPage) timePresetListBox.Focus();
-            if (e.Page == optionsPage) extraPresetListBox.Focus();
-            if (e.Page == branchPage) checkBox.Focus();
-            if (e.Page == lastPage) lastPageTextBox.Focus();
-            if (e.Page == completionPage)
+            if (e.Page == uxWizardPageNazwa) uxNazwaParametru.Focus();
+            if (e.Page == uxWizardPageTekst) uxPromptParametru.Focus();
+            if (e.Page == uxWizardPageTyp) uxTypParametruRadio.Focus();
+            if (e.Page == uxWizardPageUstawieniaText) maxLengthSpin.Focus();
+            if (e.Page == uxWizardPageUstawieniaSpin) uxRozmiarLiczba.Focus();
+            if (e.Page == uxWizardPageUstawieniaData) datePresetListBox.Focus();
+            if (e.Page == uxWizardPageUstawieniaOpcje) uxTekstOpcja1.Focus();
+            if (e.Page == uxWizardPageUstawieniaDropDown) uxSQLDropDown.Focus();
+            if (e.Page == uxWizardPageUstawieniaLookUp) uxListaLookUp.Focus();
+            if (e.Page == uxWizardPageUstawieniaCzas) timePresetListBox.Focus();
+            if (e.Page == uxWizardPageUstawieniaDataCzas) extraPresetListBox.Focus();
+            if (e.Page == uxWizardPageUstawieniaWspolne) uxUkryjParametr.Focus();
+            if (e.Page == uxWizardPageWartoscPoczatkowa) uxWartoscPoczatkowa.Focus();
+            if (e.Page == completionWizardPage1)
             {
-                completionTextArea.Focus();
+                uxZrodloParametru.Focus();
                 // Clears any selection so the completion text is not highlighted after it gets
                 // focus.
-                completionTextArea.SelectionLength = 0;
+                uxZrodloParametru.SelectionLength = 0;
             }
         }
         //******************************************************************************

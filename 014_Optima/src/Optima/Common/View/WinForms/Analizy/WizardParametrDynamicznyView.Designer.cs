@@ -323,7 +323,7 @@ namespace Optima.Common.View.WinForms.Analizy
             this.uxWizardControl1.CancelClick += new System.ComponentModel.CancelEventHandler(this.OnCancelled);
             this.uxWizardControl1.FinishClick += new System.ComponentModel.CancelEventHandler(this.CompleteWizard);
             this.uxWizardControl1.NextClick += new DevExpress.XtraWizard.WizardCommandButtonClickEventHandler(this.OnCommandButtonClick);
-            this.uxWizardControl1.HelpClick += new DevExpress.XtraWizard.WizardButtonClickEventHandler(this.uxWizardControl1_HelpClick);
+            this.uxWizardControl1.HelpClick += new DevExpress.XtraWizard.WizardButtonClickEventHandler(this.OnFinishButtonClick);
             this.uxWizardControl1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnWizardKeyDown);
             // 
             // welcomeWizardPage1

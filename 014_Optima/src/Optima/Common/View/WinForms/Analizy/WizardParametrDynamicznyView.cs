@@ -48,26 +48,10 @@ namespace Optima.Common.View.WinForms.Analizy
 
         EventHandler lastEventHandler;
         System.ComponentModel.IContainer components = null;
-        WizardControl wizardControl;
-        WelcomeWizardPage welcomePage;
-        WizardPage namePage;
-        CompletionWizardPage completionPage;
         OpLabel infoLabel;
-        OpTextBox nameTextBox;
-        WizardPage promptPage;
-        OpTextBox previewTextBox;
         OpLabel previewLabel;
-        WizardPage optionsPage2;
-        OpRadioGroup typeRadioGroup;
         OpRadioGroupItem textTypeItem;
         OpRadioGroupItem numericTypeItem;
-        WizardPage quantityPage;
-        WizardPage sizePage;
-        WizardPage datePage;
-        WizardPage checkPage;
-        WizardPage notePage;
-        WizardPage lookupPage;
-        WizardPage branchPage;
         OpGroup optionsGroup;
         OpRadioGroupItem sourceItem;
         OpRadioGroupItem manualItem;
@@ -82,17 +66,8 @@ namespace Optima.Common.View.WinForms.Analizy
         OpSpin maxLengthSpin;
         OpCheckBox upperCaseCheckBox;
         OpDropDown dataTypeDropDown;
-        OpCheckBox enableLimit;
-        OpCheckBox allowNegative;
-        OpSpin incrementSpin;
         OpLabel valueStepLabel;
-        OpSpin maxSpin;
-        OpLabel rangeMaxLabel;
-        OpSpin minSpin;
-        OpLabel rangeMinLabel;
-        OpSpin precisionSpin;
         OpLabel precisionCaptionLabel;
-        OpSpin sizeSpin;
         OpLabel sizeLabel;
         OpDropDown validationTypeDropDown;
         OpLabel listLabel;
@@ -110,66 +85,33 @@ namespace Optima.Common.View.WinForms.Analizy
         OpTextBox nameTextBox2;
         OpLabel nameLabel;
         OpTextBox queryTextBox;
-        OpTextBox filterTextBox;
         OpLabel filterLabel;
         OpDropDown sourceDropDown;
         OpLabel sourceLabel;
         OpDropDown typeDropDown;
         OpLabel typeLabel;
-        OpTextArea noteTextArea;
         OpListBox valueListBox;
-        OpTextBox validationExpressionTextBox;
         OpLabel validationLabel;
-        OpTextBox tipTextBox;
         OpLabel tipLabel;
-        OpTextBox messageTextBox;
         OpLabel messageLabel;
-        OpCheckBox disableCheckBox;
-        OpCheckBox checkBox;
-        OpLabel hideLabel;
-        OpLabel disableLabel;
-        OpButton disableButton;
-        OpTextBox disableExpressionTextBox;
-        OpButton hideButton;
-        OpTextBox hideExpressionTextBox;
-        OpButton validationButton;
-        WizardPage lastPage;
         OpLabel readFromRegistryLabel;
-        OpCheckBox readFromRegistryCheckBox;
-        OpButton valueExpressionButton;
-        OpTextBox valueExpressionTextBox;
         OpLabel valueExpressionLabel;
         OpLabel captionLabel;
         OpLabel noteLabel;
         OpLabel hintLabel;
         OpLabel detailsLabel;
         OpGroup editorGroup;
-        OpTextArea completionTextArea;
-        OpTextBox validationMessageTextBox;
         OpLabel errorLabel;
         OpButton codeButton;
-        OpCheckBox lookupParam3Check;
-        OpCheckBox lookupParam2Check;
-        OpTextBox commentTextBox;
         OpLabel commentLabel;
         OpLabel helpLabel;
-        OpTextArea lookupProcDllBox;
-        OpTextBox comParam1Box;
-        OpTextBox comProcNameBox;
         OpLabel groupNameLabel;
         OpLabel descriptionCaptionLabel;
-        OpTextBox comParam3Box;
         OpLabel selectionLabel;
-        OpTextBox comParam2Box;
         OpLabel comParam2Label;
         OpLabel promptLabel;
-        OpButton nextButton;
-        OpButton clearButton;
-        OpButton backButton;
         OpRadioGroupItem dateTypeItem;
-        WizardPage comboPage;
         OpListBox timePresetListBox;
-        WizardPage optionsPage;
         OpListBox extraPresetListBox;
         OpRadioGroupItem databaseTypeItem;
 
@@ -226,12 +168,12 @@ namespace Optima.Common.View.WinForms.Analizy
             contextObjects = zaznaczenia;
             presenter = new WizardParametrDynamicznyPresenter(this);
             dynamicParameter = new DynamicParameter();
-            // isBusy and isLocked are true only while the query area or lookupProcDllBox has
+            // isBusy and isLocked are true only while the query area or uxListaGenerycznaTekstSQL has
             // focus.
-            noteTextArea.GotFocus += new System.EventHandler(OnSqlEditorGotFocus);
-            noteTextArea.LostFocus += new System.EventHandler(OnSqlEditorLostFocus);
-            lookupProcDllBox.GotFocus += new System.EventHandler(OnNoteEditorGotFocus);
-            lookupProcDllBox.LostFocus += new System.EventHandler(OnNoteEditorLostFocus);
+            uxSQLDropDown.GotFocus += new System.EventHandler(OnSqlEditorGotFocus);
+            uxSQLDropDown.LostFocus += new System.EventHandler(OnSqlEditorLostFocus);
+            uxListaGenerycznaTekstSQL.GotFocus += new System.EventHandler(OnNoteEditorGotFocus);
+            uxListaGenerycznaTekstSQL.LostFocus += new System.EventHandler(OnNoteEditorLostFocus);
         }
 
         private void OnNoteEditorLostFocus(object a, EventArgs b)
@@ -325,7 +267,7 @@ namespace Optima.Common.View.WinForms.Analizy
                     if (!String.IsNullOrEmpty(dynamicParameter.DisableExpression)) dynamicParameter.Disabled = true;
                     if (!String.IsNullOrEmpty(dynamicParameter.HideExpression)) dynamicParameter.Hidden = true;
                     // decimal.MaxValue and decimal.MinValue mean "no bound". Any narrower bound
-                    // turns HasValueRange on, and through the enableLimit bindings that shows the
+                    // turns HasValueRange on, and through the uxOgraniczZakres bindings that shows the
                     // min and max editors.
                     if (dynamicParameter.ValueRangeMax < decimal.MaxValue || dynamicParameter.ValueRangeMin > decimal.MinValue)
                     {
@@ -335,14 +277,14 @@ namespace Optima.Common.View.WinForms.Analizy
                 else
                 {
                     endPosition = cursorPosition;
-                    typeRadioGroup.SelectedIndex = -1;
+                    uxTypParametruRadio.SelectedIndex = -1;
                     dynamicParameter.Size = 20;
                 }
             }
             catch
             {
                 endPosition = cursorPosition;
-                typeRadioGroup.SelectedIndex = -1;
+                uxTypParametruRadio.SelectedIndex = -1;
                 dynamicParameter.Size = 20;
             }
 
@@ -394,17 +336,17 @@ namespace Optima.Common.View.WinForms.Analizy
             // Parsing comes before every binding so the editors pick up the loaded values and not
             // the defaults.
             ParseParameterAtCursor();
-            incrementSpin.Properties.MinValue = 1;
-            incrementSpin.Properties.MinValue = 0;
-            incrementSpin.Properties.MaxValue = decimal.MaxValue;
+            uxKrok.Properties.MinValue = 1;
+            uxKrok.Properties.MinValue = 0;
+            uxKrok.Properties.MaxValue = decimal.MaxValue;
             if (dynamicParameter.HasDISABLEExpression) dynamicParameter.Disabled = true;
             if (dynamicParameter.HasHIDEExpression) dynamicParameter.Hidden = true;
             if (dynamicParameter.HasUPPERExpression) dynamicParameter.UpperCase = true;
             // Text is set before the handlers are attached, so loading the name does not raise
             // OnNameTextChanged.
-            nameTextBox.Text = dynamicParameter.OrgName;
-            nameTextBox.Validated += new System.EventHandler(OnNameTextChanged);
-            nameTextBox.TextChanged += new System.EventHandler(OnNameTextChanged);
+            uxNazwaParametru.Text = dynamicParameter.OrgName;
+            uxNazwaParametru.Validated += new System.EventHandler(OnNameTextChanged);
+            uxNazwaParametru.TextChanged += new System.EventHandler(OnNameTextChanged);
 
             // A Binding object can belong to only one control's DataBindings, so each control gets
             // a new instance even for the same property. OnPropertyChanged writes every edit
@@ -414,8 +356,8 @@ namespace Optima.Common.View.WinForms.Analizy
             promptLabel.DataBindings.Add(b);
             b = new Binding("Text", dynamicParameter, "Prompt");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            previewTextBox.DataBindings.Add(b);
-            // maxLengthSpin and sizeSpin are both bound to Size, so editing either one updates the
+            uxPromptParametru.DataBindings.Add(b);
+            // maxLengthSpin and uxRozmiarLiczba are both bound to Size, so editing either one updates the
             // other through dynamicParameter.
             b = new Binding("Value", dynamicParameter, "Size");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
@@ -438,100 +380,100 @@ namespace Optima.Common.View.WinForms.Analizy
             //Dziesietna
             b = new Binding("Value", dynamicParameter, "Size");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            sizeSpin.DataBindings.Add(b);
+            uxRozmiarLiczba.DataBindings.Add(b);
             b = new Binding("Value", dynamicParameter, "DecimalPrecision");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            precisionSpin.DataBindings.Add(b);
+            uxPrecyzja.DataBindings.Add(b);
             b = new Binding("Checked", dynamicParameter, "CanBeNegative");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            allowNegative.DataBindings.Add(b);
+            uxUjemneWartosci.DataBindings.Add(b);
             b = new Binding("Checked", dynamicParameter, "HasValueRange");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            enableLimit.DataBindings.Add(b);
-            // The range editors and their labels are visible only while enableLimit is checked.
-            // enableLimit follows HasValueRange, so the parse step decides the initial visibility.
-            b = new Binding("Visible", enableLimit, "Checked");
+            uxOgraniczZakres.DataBindings.Add(b);
+            // The range editors and their labels are visible only while uxOgraniczZakres is checked.
+            // uxOgraniczZakres follows HasValueRange, so the parse step decides the initial visibility.
+            b = new Binding("Visible", uxOgraniczZakres, "Checked");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            minSpin.DataBindings.Add(b);
-            b = new Binding("Visible", enableLimit, "Checked");
+            uxMinimalna.DataBindings.Add(b);
+            b = new Binding("Visible", uxOgraniczZakres, "Checked");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            maxSpin.DataBindings.Add(b);
-            b = new Binding("Visible", enableLimit, "Checked");
+            uxMaksymalna.DataBindings.Add(b);
+            b = new Binding("Visible", uxOgraniczZakres, "Checked");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            rangeMinLabel.DataBindings.Add(b);
-            b = new Binding("Visible", enableLimit, "Checked");
+            uxMinimalnaLabel.DataBindings.Add(b);
+            b = new Binding("Visible", uxOgraniczZakres, "Checked");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            rangeMaxLabel.DataBindings.Add(b);
+            uxMaksymalnaLabel.DataBindings.Add(b);
             b = new Binding("Value", dynamicParameter, "ValueRangeMin");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            minSpin.DataBindings.Add(b);
+            uxMinimalna.DataBindings.Add(b);
             b = new Binding("Value", dynamicParameter, "ValueRangeMax");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            maxSpin.DataBindings.Add(b);
+            uxMaksymalna.DataBindings.Add(b);
             b = new Binding("Value", dynamicParameter, "ValueStep");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            incrementSpin.DataBindings.Add(b);
+            uxKrok.DataBindings.Add(b);
 
             // Wartosci
             b = new Binding("Text", dynamicParameter, "SQLQuery");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            noteTextArea.DataBindings.Add(b);
+            uxSQLDropDown.DataBindings.Add(b);
 
 
             //Opcje
             //hide
-            if (dynamicParameter.HasHIDEExpression) { checkBox.Checked = true; dynamicParameter.Hidden = true; }
+            if (dynamicParameter.HasHIDEExpression) { uxUkryjParametr.Checked = true; dynamicParameter.Hidden = true; }
             // Same pattern as the upper-case option: set the state, subscribe, then sync once.
-            checkBox.CheckedChanged += new System.EventHandler(OnHiddenCheckedChanged);
+            uxUkryjParametr.CheckedChanged += new System.EventHandler(OnHiddenCheckedChanged);
             OnHiddenCheckedChanged(null, null);
             
             //disable
-            if (dynamicParameter.HasDISABLEExpression) { disableCheckBox.Checked = true; dynamicParameter.Disabled = true; }
-            disableCheckBox.CheckedChanged += new System.EventHandler(OnDisableCheckedChanged);
+            if (dynamicParameter.HasDISABLEExpression) { uxZablokujParametr.Checked = true; dynamicParameter.Disabled = true; }
+            uxZablokujParametr.CheckedChanged += new System.EventHandler(OnDisableCheckedChanged);
             OnDisableCheckedChanged(null, null);
             
             // aktualizacja textów
             b = new Binding("Text", dynamicParameter, "HideExpression");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            hideExpressionTextBox.DataBindings.Add(b);
+            uxWarunekUkryj.DataBindings.Add(b);
 
             b = new Binding("Text", dynamicParameter, "DisableExpression");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            disableExpressionTextBox.DataBindings.Add(b);
+            uxWarunekZablokuj.DataBindings.Add(b);
 
             b = new Binding("Text", dynamicParameter, "Msg");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            messageTextBox.DataBindings.Add(b);
+            uxOpisNaPasku.DataBindings.Add(b);
 
             b = new Binding("Text", dynamicParameter, "Tip");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            tipTextBox.DataBindings.Add(b);
+            uxOpisWDymku.DataBindings.Add(b);
 
             // Walidacja
             b = new Binding("Text", dynamicParameter, "ValidationExpression");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            validationExpressionTextBox.DataBindings.Add(b);
+            uxWarunekPoprawnosci.DataBindings.Add(b);
 
             b = new Binding("Text", dynamicParameter, "ValidationErrorMessage");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            validationMessageTextBox.DataBindings.Add(b);
+            uxKomunikatBledu.DataBindings.Add(b);
 
             // Wartosc
             b = new Binding("Text", dynamicParameter, "ValueExpression");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            valueExpressionTextBox.DataBindings.Add(b);
+            uxWartoscPoczatkowa.DataBindings.Add(b);
 
             b = new Binding("Checked", dynamicParameter, "ValueReadFromRegistry");
             b.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
-            readFromRegistryCheckBox.DataBindings.Add(b);
+            uxZapamietywanieWRejestrze.DataBindings.Add(b);
 
             // Each button carries the text box it edits in Tag, so a click handler can reach its
             // target through the sender.
             codeButton.Tag = codeTextBox;
-            hideButton.Tag = hideExpressionTextBox;
-            disableButton.Tag = disableExpressionTextBox;
-            validationButton.Tag = validationExpressionTextBox;
-            valueExpressionButton.Tag = valueExpressionTextBox;
+            uxWarunekUkryjButton.Tag = uxWarunekUkryj;
+            uxWarunekZablokujButton.Tag = uxWarunekZablokuj;
+            uxEdytujWarunekPoprawnosci.Tag = uxWarunekPoprawnosci;
+            uxEdytujWartoscPoczatkowa.Tag = uxWartoscPoczatkowa;
         }
 
         /// <summary>
@@ -541,19 +483,19 @@ namespace Optima.Common.View.WinForms.Analizy
         /// </summary>
         private void OnDisableCheckedChanged(object sender, EventArgs e)
         {
-            if (disableCheckBox.Checked == true)
+            if (uxZablokujParametr.Checked == true)
             {
-                this.disableExpressionTextBox.Visible = true;
-                this.disableButton.Visible = true;
-                this.disableLabel.Visible = true;
+                this.uxWarunekZablokuj.Visible = true;
+                this.uxWarunekZablokujButton.Visible = true;
+                this.uxWarunekZablokujLabel.Visible = true;
                 this.dynamicParameter.Disabled = true;
             }
             else
             {
-                this.disableExpressionTextBox.Visible = false;
-                this.disableButton.Visible = false;
-                this.disableLabel.Visible = false;
-                ((System.Windows.Forms.Control)disableExpressionTextBox).Text = "";
+                this.uxWarunekZablokuj.Visible = false;
+                this.uxWarunekZablokujButton.Visible = false;
+                this.uxWarunekZablokujLabel.Visible = false;
+                ((System.Windows.Forms.Control)uxWarunekZablokuj).Text = "";
                 this.dynamicParameter.Disabled = false;
             }
         }

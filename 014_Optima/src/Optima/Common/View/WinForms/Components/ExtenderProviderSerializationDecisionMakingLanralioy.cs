@@ -17,6 +17,7 @@ namespace Optima.Common.View.WinForms
         private readonly Func<TControl, TValue> defaultValueProvider;
         private readonly TValue valueIfIgnored;
         private readonly bool ignoreElseDefault;
+        private readonly bool unsetGetsProviderValue = true;
         private int initCount;
 
         /// <param name="ignoreValue">The value that means "nothing set": it is not serialized and,
@@ -36,6 +37,18 @@ namespace Optima.Common.View.WinForms
             : this(default(TValue), true, default(TValue))
         {
             this.defaultValueProvider = defaultValueProvider;
+        }
+
+        /// <param name="defaultValueProvider">Gives the default value of each control.</param>
+        /// <param name="ignoreElseDefault">As in the first constructor.</param>
+        /// <param name="unsetGetsProviderValue">When true, GetValue of a control that holds none gives the provider's
+        /// value; when false it gives default(TValue) and the provider only decides what is serialized (the pair of
+        /// valueIfIgnored in the first constructor).</param>
+        public ExtenderProviderSerializationDecisionMakingLanralioy(Func<TControl, TValue> defaultValueProvider, bool ignoreElseDefault, bool unsetGetsProviderValue)
+            : this(default(TValue), ignoreElseDefault, default(TValue))
+        {
+            this.defaultValueProvider = defaultValueProvider;
+            this.unsetGetsProviderValue = unsetGetsProviderValue;
         }
 
         /// <summary>Controls that hold a value, with that value.</summary>
@@ -79,7 +92,7 @@ namespace Optima.Common.View.WinForms
             TValue value;
             if (control != null && values.TryGetValue(control, out value))
                 return value;
-            return DefaultValue(control);
+            return unsetGetsProviderValue ? DefaultValue(control) : default(TValue);
         }
 
         public void SetValue(TControl control, TValue value)

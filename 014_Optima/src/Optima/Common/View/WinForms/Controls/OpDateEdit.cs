@@ -357,9 +357,9 @@ namespace Optima.Common.View.WinForms.Controls
         {
             // The popup form type follows the display mode chosen in Properties.
             if (Properties.IsVistaDisplayMode())
-                return new OpVistaPopupDateEditForm(this);
+                return new VistaPopupDateEditForm(this);
             else
-                return new OpPopupDateEditForm(this);
+                return new PopupDateEditForm(this);
         }
         #endregion
 

@@ -216,11 +216,11 @@ namespace Optima.Common.View.WinForms.Controls
         {
             get
             {
-                // Default resolves by mode: Reset for OpenFile, CreateDirectory for every other
+                // Default resolves by mode: ShowDialog for OpenFile (as OpFilePicker), CreateDirectory for every other
                 // mode.
                 return _invalidPathAction != InvalidPathAction.Default
                     ? _invalidPathAction
-                    : (Mode == FilePickerMode.OpenFile ? InvalidPathAction.Reset : InvalidPathAction.CreateDirectory);
+                    : (Mode == FilePickerMode.OpenFile ? InvalidPathAction.ShowDialog : InvalidPathAction.CreateDirectory);
             }
         }
 
@@ -466,7 +466,7 @@ namespace Optima.Common.View.WinForms.Controls
             this.uxStatusMessageProvider.SetStatusMessage(this.uxFilePath, editorToolTip); 
 
             // Switching to OpenFile drops any stored CreateDirectory action, which the
-            // InvalidPathAction setter refuses in this mode. Default then resolves to Reset.
+            // InvalidPathAction setter refuses in this mode. Default then resolves to ShowDialog.
             if (_mode == FilePickerMode.OpenFile)
                 this.InvalidPathAction = InvalidPathAction.Default;
 

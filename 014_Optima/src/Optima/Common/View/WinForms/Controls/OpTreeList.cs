@@ -434,6 +434,12 @@ namespace Optima.Common.View.WinForms.Controls
             return this.serverModeDataAdapter;
         }
 
+        /// <summary>The view info of the column's editor (the server-mode incremental search reads display texts through it).</summary>
+        internal DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo GetViewInfo(DevExpress.XtraTreeList.Columns.TreeListColumn column)
+        {
+            return CreateColumnEditViewInfo(column);
+        }
+
         protected OpTreeListServerModeVirtualDataHelper ServerModeVirtualDataHelper
         {
             get

@@ -310,9 +310,9 @@ namespace Optima.Common.View.WinForms.Filters
                         break;
                     // Separator and Button consume a row without adding a control, which leaves an
                     // empty row.
-                    case DynamicParameterControlType.Separator:
+                    case DynamicParameterControlType.EOL:
                         break;
-                    case DynamicParameterControlType.Textbox:
+                    case DynamicParameterControlType.TextBox:
                         LabelParameter(parameter, parameter.Prompt, row);
                         var textbox = new OpTextBox() { ToolTip = parameter.Tip }; 
                         textbox.Properties.MaxLength = parameter.Size;
@@ -332,7 +332,7 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled(textbox, parameter);
                         PutControl(textbox, 1, row);
                         break;
-                    case DynamicParameterControlType.TextArea:
+                    case DynamicParameterControlType.TextBoxM:
                         LabelParameter(parameter, parameter.Prompt, row);
                         var textarea = new OpTextArea() { ToolTip = parameter.Tip };
                         textarea.Properties.MaxLength = parameter.Size;
@@ -350,10 +350,10 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled(textarea, parameter);
                         PutControl(textarea, 1, row);
                         break;
-                    case DynamicParameterControlType.Softbox:
+                    case DynamicParameterControlType.Spin:
                         LabelParameter(parameter, parameter.Prompt, row);
                         var spin = new OpSpin() { ToolTip = parameter.Tip };
-                        if (parameter.ValueType == DynamicParameterValueType.Integer)
+                        if (parameter.ValueType == DynamicParameterValueType.IntegerNumber)
                         {
                             spin.Properties.IsFloatValue = false;
                         }
@@ -370,7 +370,7 @@ namespace Optima.Common.View.WinForms.Filters
                             string _editMask = "";
                             for (int s = 0; s < parameter.Size - parameter.DecimalPrecision - 1; s++) _editMask += "#";
                             _editMask += "0";
-                            if (parameter.ValueType != DynamicParameterValueType.Integer)
+                            if (parameter.ValueType != DynamicParameterValueType.IntegerNumber)
                             {
                                 _editMask += ".";
                                 for (int d = 0; d < parameter.DecimalPrecision; d++) _editMask += "0";
@@ -424,7 +424,7 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled( timeedit , parameter);
                         PutControl(timeedit, 1, row);
                         break;
-                    case DynamicParameterControlType.YearMonth:
+                    case DynamicParameterControlType.DateTime:
                         LabelParameter(parameter, parameter.Prompt, row);
                         var timeedit2 = new OpTimeEdit() { ToolTip = parameter.Tip };                        
                         timeedit2.EditValue = parameter.DateTimeValue;
@@ -449,7 +449,7 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled( timeedit2, parameter );
                         PutControl(timeedit2, 1, row);
                         break;
-                    case DynamicParameterControlType.Checkbox:
+                    case DynamicParameterControlType.CheckBox:
                         // A checkbox has no separate label. Its caption sits in column 0, and
                         // ResizeTable treats it as spanning both columns. Captions wider than 500
                         // are wrapped at 500 with auto height.
@@ -477,7 +477,7 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled(checkbox, parameter);
                         PutControl(checkbox, 0, row);
                         break;
-                    case DynamicParameterControlType.RadioGroup:
+                    case DynamicParameterControlType.Option:
                         LabelParameter(parameter, parameter.Prompt, row);
                         var radioGroup = new OpRadioGroup() { ToolTip = parameter.Tip };
                         foreach (var _pair in parameter.Options)
@@ -504,7 +504,7 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled(radioGroup, parameter);
                         PutControl(radioGroup, 1, row);
                         break;
-                    case DynamicParameterControlType.Dropdown:
+                    case DynamicParameterControlType.DropDown:
                         LabelParameter(parameter, parameter.Prompt, row);
                         var dropdown = new OpDropDown() { ToolTip = parameter.Tip };
                         if (parameter.DropItems != null)
@@ -549,7 +549,7 @@ namespace Optima.Common.View.WinForms.Filters
                         BindEnabled(dropdown, parameter);
                         PutControl(dropdown, 1, row);
                         break;
-                    case DynamicParameterControlType.LabelTextbox:
+                    case DynamicParameterControlType.LookupText:
                         // The button in column 0 opens the lookup. The upper-case textbox holds
                         // the code bound to ComplexValueCode.
                         var lkptLabel = new OpButton();
@@ -587,10 +587,10 @@ namespace Optima.Common.View.WinForms.Filters
                         break;
                     // These four types share a picker button and a textbox bound to Value. The
                     // button's click handler chooses the dialog by type.
-                    case DynamicParameterControlType.LookupTextbox:
-                    case DynamicParameterControlType.NumericExAsString:
-                    case DynamicParameterControlType.FolderLocation:
-                    case DynamicParameterControlType.FileLocation:
+                    case DynamicParameterControlType.FileDialog:
+                    case DynamicParameterControlType.DirDialog:
+                    case DynamicParameterControlType.DirDialogClient:
+                    case DynamicParameterControlType.FileDialogClient:
                         var _buttonFile = new OpButton();
                         var _textboxFile = new OpTextBox();
                         _textboxFile.ToolTip = parameter.Tip;
@@ -618,7 +618,7 @@ namespace Optima.Common.View.WinForms.Filters
                         PutControl(_buttonFile, 0, row);
                         PutControl(_textboxFile, 1, row);
                         break;
-                    case DynamicParameterControlType.Button:
+                    case DynamicParameterControlType.LookupNum:
                         break;
                 }
                 row++;
@@ -642,7 +642,7 @@ namespace Optima.Common.View.WinForms.Filters
                 DynamicParameter _param = _control.Tag as DynamicParameter;
                 if (_param != null)
                 {
-                    Controls.IErrorControl _errorControl = _control as Controls.IErrorControl;
+                    Optima.Common.View.WinForms.Controls.IErrorControl _errorControl = _control as Optima.Common.View.WinForms.Controls.IErrorControl;
                     if (_errorControl != null)
                     {
                         // Shows the parameter's last validation result. It does not validate and
@@ -813,7 +813,7 @@ namespace Optima.Common.View.WinForms.Filters
                     if (parameterElements.ContainsKey(_param))
                     {
                         Control _control = parameterElements[_param];
-                        Controls.IErrorControl _errorControl = _control as Controls.IErrorControl;
+                        Optima.Common.View.WinForms.Controls.IErrorControl _errorControl = _control as Optima.Common.View.WinForms.Controls.IErrorControl;
                         if (_errorControl != null)
                         {
                             _errorControl.ErrorText = _param.ValidationResult ? string.Empty : _param.ValidationErrorMessage;
@@ -898,27 +898,27 @@ namespace Optima.Common.View.WinForms.Filters
             // Branch order matters. FileLocation uses the terminal-client dialog when
             // UseDataFromTerminalClient is non-zero, and the local OpenFileDialog otherwise.
             // LookupTextbox always uses the local dialog.
-            if (_param.ControlType == DynamicParameterControlType.FileLocation &&
+            if (_param.ControlType == DynamicParameterControlType.FileDialogClient &&
                 OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != 0)
             {
                 var path = string.Empty;
                 var fm = new RDPFile();
-                var res = fm.ShowOpenFileDialog(out path, ViewResources.CommonViewResources.allFiles + " (*.*)|*.*", string.Empty);
+                var res = fm.ShowOpenFileDialog(out path, Optima.Common.View.ViewResources.CommonViewResources.allFiles + " (*.*)|*.*", string.Empty);
                 if (res.IsPositive())
                 {
                     _param.Value = path;
                     RefreshParameters();
                 }
             }
-            else if (_param.ControlType == DynamicParameterControlType.LookupTextbox ||
-                     _param.ControlType == DynamicParameterControlType.FileLocation)
+            else if (_param.ControlType == DynamicParameterControlType.FileDialog ||
+                     _param.ControlType == DynamicParameterControlType.FileDialogClient)
             {
                 using (var op = new OpenFileDialog())
                 {
                     op.Title = WinForms.Properties.Resources.Wybierz_plik;
                     op.Filter = _param.FileDirFilters;
                     // Existence of the chosen file is enforced only in File mode.
-                    op.CheckFileExists = _param.FileDirDialogMode == DynamicParameterFileDirDialogMode.File;
+                    op.CheckFileExists = _param.FileDirDialogMode == DynamicParameterFileDirDialogMode.Open;
                     op.RestoreDirectory = true;
                     if (op.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
@@ -927,7 +927,7 @@ namespace Optima.Common.View.WinForms.Filters
                     }
                 }
             }
-            else if (_param.ControlType == DynamicParameterControlType.FolderLocation &&
+            else if (_param.ControlType == DynamicParameterControlType.DirDialogClient &&
                      OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient != 0)
             {
                 var path = string.Empty;
@@ -942,8 +942,8 @@ namespace Optima.Common.View.WinForms.Filters
                     RefreshParameters();
                 }
             }
-            else if (_param.ControlType == DynamicParameterControlType.NumericExAsString ||
-                     _param.ControlType == DynamicParameterControlType.FolderLocation)
+            else if (_param.ControlType == DynamicParameterControlType.DirDialog ||
+                     _param.ControlType == DynamicParameterControlType.DirDialogClient)
             {
                 using (var fbd = new FolderBrowserDialog())
                 {

@@ -261,7 +261,7 @@ namespace Optima.Common.View.WinForms.GridSupport
                     // the Clear below.
                     if (reloadData && DataControllerListChanges.GetFilterEnabled())
                     {
-                        LoadAllData(DataControllerListChanges.FilterExpression, DataControllerListChanges.GetSorting());
+                        LoadAllData(DataControllerListChanges.FilterExpression, DataControllerListChanges.GetFilterValues());
                     }
 
                     DataControllerListChanges.Clear();

@@ -56,7 +56,7 @@ namespace Optima.Common.View.WinForms.IBard24
         #region Private methods
         private bool IsTryExisting(FilePickerMode mode)
         {
-            return mode == FilePickerMode.SelectFile || mode == FilePickerMode.ChooseExistingOrCreateFolderPath;
+            return mode == FilePickerMode.OpenFile || mode == FilePickerMode.ChooseDirectory;
         }
         #endregion
 
@@ -89,7 +89,7 @@ namespace Optima.Common.View.WinForms.IBard24
         {
             // Only the create-path mode needs a file name; there Select stays read-only while the
             // name is empty.
-            if (filePickerMode != FilePickerMode.ChooseExistingOrCreateFolderPath) return;
+            if (filePickerMode != FilePickerMode.ChooseDirectory) return;
 
             uxSelect.ReadOnly = uxFileName.Text.IsNullOrEmpty();
         }
@@ -198,7 +198,7 @@ namespace Optima.Common.View.WinForms.IBard24
 
         private void ConfigureTextBoxControl()
         {
-            if (filePickerMode == FilePickerMode.ChooseExistingOrCreateFolderPath)
+            if (filePickerMode == FilePickerMode.ChooseDirectory)
             {
                 uxFileNameValidationProvider.SetRequired(uxFileName, true);
                 return;
@@ -224,7 +224,7 @@ namespace Optima.Common.View.WinForms.IBard24
         #region Private fields, properties
         private bool TryExisting
         {
-            get { return filePickerMode == FilePickerMode.SelectFile; }
+            get { return filePickerMode == FilePickerMode.OpenFile; }
         }
 
         private string GetSelectedPath()
@@ -232,7 +232,7 @@ namespace Optima.Common.View.WinForms.IBard24
             SelectedPath = presenter.ItemWasChoosen(uxBrowseQueue.FocusedNode.Tag, TryExisting);
             // In create-path mode a typed name is joined to the chosen folder with
             // IBard24Path.Combine; an empty name leaves the folder path alone.
-            if (filePickerMode == FilePickerMode.ChooseExistingOrCreateFolderPath && !uxFileName.Text.IsNullOrEmpty())
+            if (filePickerMode == FilePickerMode.ChooseDirectory && !uxFileName.Text.IsNullOrEmpty())
                 SelectedPath = IBard24Path.Combine(SelectedPath, FileName);
 
             return SelectedPath;

@@ -414,7 +414,7 @@ namespace Optima.Common.View.WinForms.Lookups
             {
                 // True when typed text matched no item. The editor then keeps that text while its
                 // EditValue stays null.
-                return this.DropDownEditor != null && this.DropDownEditor.Properties.HaveLastNonValidValue && this.DropDownEditor.EditValue == null;
+                return this.DropDownEditor != null && this.DropDownEditor.Properties.HasNonExistingText() && this.DropDownEditor.EditValue == null;
             }
         }
 
@@ -665,7 +665,7 @@ namespace Optima.Common.View.WinForms.Lookups
             // With no int key, with unmatched typed text, or when SkipObjectLoadByDisplayValue is
             // set, the value is validated from its text instead of being set by key. The
             // validation timer is paused so it cannot fire in the middle of this.
-            if (!keyValue.HasValue || DropDownEditor.Properties.HaveLastNonValidValue || SkipObjectLoadByDisplayValue)
+            if (!keyValue.HasValue || DropDownEditor.Properties.HasNonExistingText() || SkipObjectLoadByDisplayValue)
             {
                 PauseValidationTimer();
                 try
@@ -1129,7 +1129,7 @@ namespace Optima.Common.View.WinForms.Lookups
                             // unmatched text to empty.
                             this.GridLookupPresenter.SetValueByDisplayText(value, false, this.IsSettingDefaultValue);
                             if (string.IsNullOrEmpty(value) && this.DropDownEditor.Properties.AcceptNonExistingValues)
-                                this.DropDownEditor.Properties.SetLastNonValidValue(string.Empty);
+                                this.DropDownEditor.Properties.SetNonExistingText(string.Empty);
                         }
                         else
                         {
@@ -1161,7 +1161,7 @@ namespace Optima.Common.View.WinForms.Lookups
                                     // A key not found in the list keeps the text as an unmatched
                                     // value, but only when non-existing values are accepted.
                                     if (this.DropDownEditor.Properties.AcceptNonExistingValues)
-                                        this.DropDownEditor.Properties.SetLastNonValidValue(value);
+                                        this.DropDownEditor.Properties.SetNonExistingText(value);
                                 }
                             }
                         }

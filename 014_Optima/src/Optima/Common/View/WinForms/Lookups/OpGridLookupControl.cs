@@ -254,7 +254,7 @@ namespace Optima.Common.View.WinForms.Lookups
 
         public void SetNonExistingValue(string displayValue)
         {
-            bool result = this.DropDownGrid.Properties.SetNonExistingValue(displayValue);
+            bool result = this.DropDownGrid.Properties.SetNonExistingText(displayValue);
             // OnValueChanged is raised only when the grid reports that the non-existing value was
             // set.
             if (result)
@@ -579,7 +579,7 @@ namespace Optima.Common.View.WinForms.Lookups
             {
                 // Typed text that is not in the list is reported as the edit value itself, unless
                 // an inactive value is set.
-                if (this.DropDownGrid.Properties.HasNonExistingValue() && this.DropDownGrid.EditValue == null && !this.IsInactiveValueSet)
+                if (this.DropDownGrid.Properties.HasNonExistingText() && this.DropDownGrid.EditValue == null && !this.IsInactiveValueSet)
                 {
                     return this.DisplayValue;
                 }
@@ -614,7 +614,7 @@ namespace Optima.Common.View.WinForms.Lookups
             get
             {
                 // Typed text outside the list counts as a value, so the editor is not empty.
-                return this.DropDownGrid.EditValue == null && !this.DropDownGrid.Properties.HasNonExistingValue();
+                return this.DropDownGrid.EditValue == null && !this.DropDownGrid.Properties.HasNonExistingText();
             }
         }
 
@@ -763,7 +763,7 @@ namespace Optima.Common.View.WinForms.Lookups
             if (this.DropDownGrid.Properties.AcceptNonExistingValues)
             {
                 this.DropDownGrid.UpdateNonExistingValue();
-                if (this.DropDownGrid.Properties.HasNonExistingValue() && this.DropDownGrid.EditValue == null)
+                if (this.DropDownGrid.Properties.HasNonExistingText() && this.DropDownGrid.EditValue == null)
                 {
                     // opuściliśmy edytor przez wpisanie nieistniejącej wartości, nie wymagamy jej ustawienia
                     setValue = false;

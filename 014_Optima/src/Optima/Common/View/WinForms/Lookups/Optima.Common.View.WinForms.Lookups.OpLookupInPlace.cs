@@ -420,7 +420,7 @@ namespace Optima.Common.View.WinForms.Lookups
                 if (!(defaultLookupType == value))
                 {
                     defaultLookupType = value;
-                    GHDPMlaxqsZG5PxcekD7.GwNichaxK6yaw1snNmuv.ApplyLookupType(this, defaultLookupType);
+                    GHDPMlaxqsZG5PxcekD7.LookupInPlacePropertyTransporter.ApplyLookupType(this, defaultLookupType);
                     prepareComLoader();
                 }
             }

@@ -55,7 +55,7 @@ namespace Optima.Common.View.WinForms.Messages
             // flattened.
             basicInfo = ClearData(basicInfo);
 
-            Optima.Common.Logic.OptimaContext.Instance.LogManager.StartOpenWait(Resources.PreparingEmailMessage, () =>
+            Optima.Common.Logic.OptimaContext.Instance.LogManager.StartOpenWait(Properties.Resources.PreparingEmailMessage, () =>
                                                                        {
                                                                            try
                                                                            {

@@ -62,8 +62,8 @@ namespace Optima.Common.View.WinForms.Messages
 		{
 			base.OnLoad(e);
 			// The label is chosen here, so CzyBlad must be set before the form is shown.
-			uxProblemLabel1.Text = CzyBlad ? Resources.OpisProblemuView_W_tym_miejscu_prosze_opisac_jakie_czynnosci : Resources.OpisProblemuView_W_tym_miejscu_prosimy_szczegolowo_opisac_zaistniala_sytuacje;
-			uxProblemLabel2.Text = Resources.OpisProblemuView_ZGLOSZENIA_ZAWIERAJACE_OPISANY_SZCZEGOLOWO_SCENARIUSZ;
+			uxProblemLabel1.Text = CzyBlad ? Properties.Resources.OpisProblemuView_W_tym_miejscu_prosze_opisac_jakie_czynnosci : Properties.Resources.OpisProblemuView_W_tym_miejscu_prosimy_szczegolowo_opisac_zaistniala_sytuacje;
+			uxProblemLabel2.Text = Properties.Resources.OpisProblemuView_ZGLOSZENIA_ZAWIERAJACE_OPISANY_SZCZEGOLOWO_SCENARIUSZ;
 		}
 		/// <summary>
 		/// Pobiera informację, czy dodawanie opisu służy do wysłania logów o awarii (zgłoszenia błędu)

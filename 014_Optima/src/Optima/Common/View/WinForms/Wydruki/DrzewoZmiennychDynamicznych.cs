@@ -117,7 +117,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     po.Init(szukany, false, false);
                     szukany = "";
                     po.Saved += new EventHandler(po_Saved);
-                    viewContext.ViewManager.AddWindow(po);
+                    viewContext.ViewManager.ShowModal(po);
                 }
 
                 FindNext();
@@ -344,7 +344,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 {
                     switch (za.Range)
                     {
-                        case DynamicVariableValueRange.Config:
+                        case DynamicVariableValueRange.Global:
                             if(!tylkoRuntime)
                                 DodajZmienna(za, globalneWPliku);
                             break;
@@ -369,7 +369,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         case DynamicVariableValueRange.GlobalPla:
                             DodajZmienna(za, GLOBALNEKategoriaKadry);
                             break;
-                        case DynamicVariableValueRange.Config_SmallRange:
+                        case DynamicVariableValueRange.Local:
                             if (!tylkoRuntime)
                                 DodajZmienna(za, globalneWplikuMalyZasieg);
                             break;
@@ -431,14 +431,14 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void szukajMenuItem_Click(object sender, EventArgs e)
         {
             // The text is cleared before the dialog opens, and only Saved puts a new one back.
-            // When FindNext runs after AddWindow returns, it searches only if the dialog was
+            // When FindNext runs after ShowModal returns, it searches only if the dialog was
             // saved. A cancelled dialog leaves search off.
             using (var po = new ParametrySzukaniaElementowView(viewContext))
             {
                 po.Init(szukany, false, false);
                 szukany = "";
                 po.Saved += new EventHandler(po_Saved);
-                viewContext.ViewManager.AddWindow(po);
+                viewContext.ViewManager.ShowModal(po);
             }
 
             FindNext();

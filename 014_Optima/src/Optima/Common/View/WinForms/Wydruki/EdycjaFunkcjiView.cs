@@ -134,7 +134,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.printView = PrintView;
             InitializeComponent();
             //Tworzenie menadżera zależności
-            callManager = new Common.Logic.DynamicParametersLanguage.CallManager(ViewManager, this);
+            callManager = new CallManager(ViewManager, this);
             //Tworzenie modelu wydruku
             edycjaPresenter = new EdycjaWydrukuPresenter(this);
             AttachPresenter(edycjaPresenter);
@@ -338,15 +338,15 @@ namespace Optima.Common.View.WinForms.Wydruki
                 uxTypWydruku.SelectedIndexChanged += new EventHandler(uxTypWydruku_SelectedIndexChanged);
                 switch (wydruk.Typ)
                 {
-                    case TypWydruku.Textowy:
+                    case TypWydruku.FunkcjaDodatkowaXML:
                         uxTypWydruku.SelectedIndex = 0;
                         break;
 
-                    case TypWydruku.Tabelaryczny:
+                    case TypWydruku.FunkcjaDodatkowaSkrypt:
                         uxTypWydruku.SelectedIndex = 1;
                         break;
 
-                    // Any other type, such as Kalendarzowy, is shown as the first option. Because
+                    // Any other type, such as Clarion, is shown as the first option. Because
                     // of the handler's empty-definition check, this does not change the stored
                     // type while a definition exists.
                     default:
@@ -368,9 +368,9 @@ namespace Optima.Common.View.WinForms.Wydruki
 
                 uxDaneFirmyJednostkaSamorzadowa.DataBindings.Add("Checked", wydruk, "DaneFirmyJednostkaSamorzadowa");
 
-                d.Add(UrzadzenieWydrukuTyp.Drukarka, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_drukarka);
-                d.Add(UrzadzenieWydrukuTyp.Ekran, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_ekran);
-                d.Add(UrzadzenieWydrukuTyp.Plik, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_do_pliku);
+                d.Add(UrzadzenieWydrukuTyp.DrukarkaDomyslna, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_drukarka);
+                d.Add(UrzadzenieWydrukuTyp.Podglad, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_ekran);
+                d.Add(UrzadzenieWydrukuTyp.PlikEksp, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_do_pliku);
 
                 //uxDrukarkaDomyslna
                 uxDrukarkaDomyslna.DataSource = edycjaPresenter.ListaDrukarek();
@@ -488,13 +488,13 @@ namespace Optima.Common.View.WinForms.Wydruki
             switch (uxZaznaczenia.SelectedIndex)
             {
                 case 0:
-                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.IlePrzedWykonaniem;
+                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.Brak;
                     break;
                 case 1:
-                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.CoNajmniejJedno;
+                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.TabelaTymczasowa;
                     break;
                 case 2:
-                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.CoWszystkie;
+                    wydruk.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.KlauzulaIn;
                     break;
                 default:
                     break;
@@ -506,15 +506,15 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void WyswietlenieZaznaczen()
         {
             // wyświetlenie ilości zaznaczonych elementów
-            if (wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.IlePrzedWykonaniem)
+            if (wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.Brak)
             {
                 uxZaznaczenia.SelectedIndex = 0;
             }
-            if (wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.CoNajmniejJedno)
+            if (wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.TabelaTymczasowa)
             {
                 uxZaznaczenia.SelectedIndex = 1;
             }
-            if (wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.CoWszystkie)
+            if (wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.KlauzulaIn)
             {
                 uxZaznaczenia.SelectedIndex = 2;
             }
@@ -534,12 +534,12 @@ namespace Optima.Common.View.WinForms.Wydruki
             {
                 case 0:
                     if (this.wydruk.Definicja == String.Empty)
-                        this.wydruk.Typ = TypWydruku.Textowy;
+                        this.wydruk.Typ = TypWydruku.FunkcjaDodatkowaXML;
                     this.uxDefinicja.Text = wydruk.Definicja;
                     break;
                 case 1:
                     if (this.wydruk.Definicja == String.Empty)
-                        this.wydruk.Typ = TypWydruku.Tabelaryczny;
+                        this.wydruk.Typ = TypWydruku.FunkcjaDodatkowaSkrypt;
                     this.uxDefinicja.Text = wydruk.Definicja;
                     break;
             }
@@ -606,7 +606,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // When data comes from a terminal client, the save dialog is shown on the client side.
             // The file is written to a local temporary file, sent to the client, and then deleted
             // here.
-            if (edycjaPresenter.Context.OptimaAccess.Application.UseDataFromTerminalClient != DataFromTerminalClientTypes.NotUseDataFromTerminalClient)
+            if (edycjaPresenter.Context.OptimaAccess.UseDataFromTerminalClient)
             {
                 RDPFileLib.RDPFile file = new RDPFileLib.RDPFile();
                 DialogResult result = file.ShowSaveFileDialog(ref temp_file_name, Optima.Common.View.WinForms.Properties.Wydruki_Resources.FormatyEksportuWydruku + " (*.XPT)|*.XPT");
@@ -616,7 +616,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     StrUtils su = new StrUtils();
                     FileStream fs = File.Create(FileName);
                     if (!String.IsNullOrEmpty(wydruk.Definicja))
-                        fs.Write(su.str2buf(wydruk.Definicja), 0, wydruk.Definicja.Length);
+                        fs.Write(su.str2buf(wydruk.Definicja, false), 0, wydruk.Definicja.Length);
                     fs.Close();
                     file.SaveFileToRemoteClient(temp_file_name, FileName);
                     FileInfo fi = new FileInfo(FileName);
@@ -640,7 +640,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // File.Create overwrites an existing file of that name.
             FileStream fs = File.Create(FileName);
             if (!String.IsNullOrEmpty(wydruk.Definicja))
-                fs.Write(su.str2buf(wydruk.Definicja), 0, wydruk.Definicja.Length);
+                fs.Write(su.str2buf(wydruk.Definicja, false), 0, wydruk.Definicja.Length);
             fs.Close();
         }
 
@@ -648,7 +648,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             // Mirror of export. In terminal-client mode the chosen client file is uploaded to a
             // local temporary file, read, and then deleted.
-            if (edycjaPresenter.Context.OptimaAccess.Application.UseDataFromTerminalClient != DataFromTerminalClientTypes.NotUseDataFromTerminalClient)
+            if (edycjaPresenter.Context.OptimaAccess.UseDataFromTerminalClient)
             {
                 RDPFileLib.RDPFile file = new RDPFileLib.RDPFile();
                 String str = "";
@@ -662,7 +662,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     StrUtils su = new StrUtils();
                     Byte[] info = new Byte[fs.Length];
                     fs.Read(info, 0, (int)fs.Length);
-                    wydruk.Definicja = su.buf2str(info);
+                    wydruk.Definicja = su.buf2str(info, false);
                     uxDefinicja.Text = wydruk.Definicja;
                     fs.Close();
                     FileInfo fi = new FileInfo(FileName);
@@ -691,7 +691,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             StrUtils su = new StrUtils();
             Byte[] info = new Byte[fs.Length];
             fs.Read(info, 0, (int)fs.Length);
-            wydruk.Definicja = su.buf2str(info);
+            wydruk.Definicja = su.buf2str(info, false);
             uxDefinicja.Text = wydruk.Definicja;
             fs.Close();
             // Same resync as after a terminal-client import.
@@ -853,7 +853,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // For a standard printout opened by a non-supervisor, the definition-related fields
             // stay read-only. Printer, copies, sorting, Eco and the company-data option remain
             // editable, and saving stays enabled.
-            if (this.EditMode != EditMode.Insert)
+            if (this.EditMode != EditMode.Add)
             {
                 //Odblokowanie edycji wszystkich kontrolek
                 if (!supervisorMode && wydruk.Standardowy)
@@ -885,9 +885,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                     uxZaznaczenia.Enabled = true;
                     uxTabelaKolejki.Properties.ReadOnly = false; ;
                     uxSeryjny.Properties.ReadOnly = false;
-                    // A definition of the calendar type is never made editable in the text box
+                    // A Clarion definition is never made editable in the text box
                     // here.
-                    if (wydruk.Typ != TypWydruku.Kalendarzowy)
+                    if (wydruk.Typ != TypWydruku.Clarion)
                     uxDefinicja.Properties.ReadOnly = false;
                     uxUkryjDefinicje.Properties.ReadOnly = false;
                     uxKompresuj.Properties.ReadOnly = false;
@@ -1137,8 +1137,8 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // A row from NewRow stays detached until Rows.Add, so entries skipped by continue
                 // or the default case leave nothing in the table.
                 dr = dt.NewRow();
-                // Parameters filled in manually are not listed.
-                if (pair.Value.ControlType == DynamicParameterControlType.ManualValue)
+                // Parameters without a control are not listed.
+                if (pair.Value.ControlType == DynamicParameterControlType.None)
                     continue;
 
                 String value = "";
@@ -1157,7 +1157,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         dt.Rows.Add(dr);
                         index++;
                         break;
-                    case DynamicParameterValueType.Enum:
+                    case DynamicParameterValueType.Complex:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = Optima.Common.View.WinForms.Properties.Wydruki_Resources.LookUp;
@@ -1173,7 +1173,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         dt.Rows.Add(dr);
                         index++;
                         break;
-                    case DynamicParameterValueType.Decimal:
+                    case DynamicParameterValueType.DecimalNumber:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Liczba_rzeczywista;
@@ -1181,7 +1181,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         dt.Rows.Add(dr);
                         index++;
                         break;
-                    case DynamicParameterValueType.Integer:
+                    case DynamicParameterValueType.IntegerNumber:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Liczba_calkowita;
@@ -1189,7 +1189,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         dt.Rows.Add(dr);
                         index++;
                         break;
-                    case DynamicParameterValueType.Null:
+                    case DynamicParameterValueType.None:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = "---";
@@ -1197,7 +1197,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         dt.Rows.Add(dr);
                         index++;
                         break;
-                    case DynamicParameterValueType.String:
+                    case DynamicParameterValueType.Text:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Tekst;
@@ -1206,7 +1206,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         index++;
                         break;
                     // DateOnly and TimeOnly rows are labelled with the text type name.
-                    case DynamicParameterValueType.DateOnly:
+                    case DynamicParameterValueType.Date:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Tekst;
@@ -1214,7 +1214,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         dt.Rows.Add(dr);
                         index++;
                         break;
-                    case DynamicParameterValueType.TimeOnly:
+                    case DynamicParameterValueType.Time:
                         dr["id"] = index;
                         dr["Nazwa"] = pair.Value.Name;
                         dr["Typ"] = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Tekst;

@@ -8,6 +8,7 @@ using Optima.Common.Logic.Wydruki;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 
 namespace Optima.Common.View.WinForms.Wydruki
 {
@@ -56,29 +57,29 @@ namespace Optima.Common.View.WinForms.Wydruki
                 pagesLabel.Text = string.Format(Optima.Common.View.WinForms.Properties.Wydruki_Resources.ID_wydruku_0, printout.ID.ToString());
                 nameTextBox.DataBindings.Add("Text", printout, "Nazwa");
                 numericSpinThree.DataBindings.Add("Value", printout, "IloscKopii");
-                tbNazwaPliku.DataBindings.Add("Text", printout, "WzorzecNazwyPlikuWynikowego");
+                uxWzorzecNazwyPlikuWynikowego.DataBindings.Add("Text", printout, "WzorzecNazwyPlikuWynikowego");
                 checkBoxNine.DataBindings.Add("Checked", printout, "LaczPDF");
                 switch (printout.Typ)
                 {
                     case TypWydruku.Crystal:
                         radioGroupOne.SelectedIndex = 0;
                         break;
-                    case TypWydruku.HTML:
+                    case TypWydruku.GenRap:
                         radioGroupOne.SelectedIndex = 1;
                         break;
-                    case TypWydruku.GenRap:
+                    case TypWydruku.XML:
                         radioGroupOne.SelectedIndex = 2;
                         break;
                     case TypWydruku.sPrint:
                         radioGroupOne.SelectedIndex = 3;
                         break;
-                    case TypWydruku.EBaseFRA:
+                    case TypWydruku.Deklaracje:
                         radioGroupOne.SelectedIndex = 4;
                         break;
                 }
                 // This must come after the switch. A standard kind overrides whatever type index
                 // the switch chose and shows no type selected.
-                if (printout.Rodzaj == RodzajWydruku.Standardowy) radioGroupOne.SelectedIndex = -1;
+                if (printout.Standardowy) radioGroupOne.SelectedIndex = -1;
                 // The handler is attached before UpdatePodtypState, so its index change also
                 // reaches OnSubtypeChanged. An index of -1 matches no case there and leaves Podtyp
                 // unchanged.
@@ -93,7 +94,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 LoadDeviceTypes();
                 // Export formats are only loaded for non-standard kinds, which matches the rule in
                 // RefreshControlStates.
-                if(printout.Rodzaj != RodzajWydruku.Standardowy) LoadExportFormats();
+                if(!printout.Standardowy) LoadExportFormats();
                 dropDownOne.DataSource = presenter.ListaDrukarek();
                 dropDownOne.DataBindings.Add("SelectedItem", printout, "DrukarkaDomyslnaDB");
                 checkBoxSeven.DataBindings.Add("Checked", printout, "Eco");
@@ -138,7 +139,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 UpdateEditability();
                 // Either a non-empty password or a standard kind locks the controls. A null Haslo
                 // also differs from "" and locks them.
-                if (printout.Haslo != "" || printout.Rodzaj == RodzajWydruku.Standardowy)
+                if (printout.Haslo != "" || printout.Standardowy)
                 {
                     LockControls();
                 }
@@ -157,7 +158,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // the form does not count as a user edit.
                 uxChangeTrackingProvider.SetTrackChanges(nameTextBox, true);
                 uxChangeTrackingProvider.SetTrackChanges(numericSpinThree, true);
-                uxChangeTrackingProvider.SetTrackChanges(tbNazwaPliku, true);
+                uxChangeTrackingProvider.SetTrackChanges(uxWzorzecNazwyPlikuWynikowego, true);
                 uxChangeTrackingProvider.SetTrackChanges(checkBoxNine, true);
                 uxChangeTrackingProvider.SetTrackChanges(radioGroupOne, true);
                 uxChangeTrackingProvider.SetTrackChanges(radioGroupThree, true);
@@ -174,7 +175,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 uxChangeTrackingProvider.SetTrackChanges(dropDownTwo, true);
                 uxChangeTrackingProvider.SetTrackChanges(optionCheckBoxTwo, true);
                 uxChangeTrackingProvider.SetTrackChanges(expandAllCheckBox, true);
-                uxChangeTrackingProvider.SetTrackChanges(encodingRadioGroup, true);
+                uxChangeTrackingProvider.SetTrackChanges(uxKopiaElektronicznaGdzie, true);
                 uxChangeTrackingProvider.SetTrackChanges(includeImagesCheckBox, true);
                 uxChangeTrackingProvider.SetTrackChanges(checkBoxEight, true);
                 uxChangeTrackingProvider.SetTrackChanges(definitionTextArea, true);
@@ -199,8 +200,8 @@ namespace Optima.Common.View.WinForms.Wydruki
                 throw;
             }
             printout.NieSprawdzajUprawnien = false;
-            updateControls();
-            // This is cleared last, after updateControls, so the freshly loaded form starts with
+            WlaczWylaczWydajnikPlikow();
+            // This is cleared last, after WlaczWylaczWydajnikPlikow, so the freshly loaded form starts with
             // nothing to save.
             allowSave = false;
         }
@@ -212,17 +213,17 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             switch (printout.Podtyp)
             {
-                case PodtypWydruku.RDLC:
-                    // The subtype group is editable only while type index 2 (GenRap) is selected.
-                    // Only RTF shows a selected subtype. RDLC and Featurable show none.
+                case PodtypWydruku.XML_Tekstowy:
+                    // The subtype group is editable only while type index 2 (XML) is selected.
+                    // Only XML_Kaskadowy shows a selected subtype. XML_Tekstowy and XML_Inny show none.
                     radioGroupThree.Enabled = (radioGroupOne.SelectedIndex == 2);
                     radioGroupThree.SelectedIndex = -1;
                     break;
-                case PodtypWydruku.RTF:
+                case PodtypWydruku.XML_Kaskadowy:
                     radioGroupThree.Enabled = (radioGroupOne.SelectedIndex == 2);
                     radioGroupThree.SelectedIndex = 1;
                     break;
-                case PodtypWydruku.Featurable:
+                case PodtypWydruku.XML_Inny:
                     radioGroupThree.Enabled = (radioGroupOne.SelectedIndex == 2);
                     radioGroupThree.SelectedIndex = -1;
                     break;
@@ -245,8 +246,8 @@ namespace Optima.Common.View.WinForms.Wydruki
             if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.Podglad)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.Podglad, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Podgląd);
             if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.DrukarkaDomyslna)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.DrukarkaDomyslna, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Drukarka_domyślna);
             if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.DrukarkaInna)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.DrukarkaInna, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Drukarka_inna);
-            if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.PlikEksportu)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.PlikEksportu, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Plik_eksportu);
-            if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.Email)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.Email, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Email);
+            if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.PlikEksp)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.PlikEksp, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Plik_eksportu);
+            if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.EMail)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.EMail, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Email);
             if (typyUrzadzen.Contains(UrzadzenieWydrukuTyp.Uruchomienie)) typyUrzadzenDict.Add(UrzadzenieWydrukuTyp.Uruchomienie, Optima.Common.View.WinForms.Properties.Wydruki_Resources.TypUrzadzenia_Uruchomienie);
             dropDownFour.DataSource = typyUrzadzenDict;
             if (printout.ObslugiwaneTypyUrzadzen().Count > 0)
@@ -312,13 +313,13 @@ namespace Optima.Common.View.WinForms.Wydruki
             switch(radioGroupTwo.SelectedIndex)
             {
                 case 0:
-                    printout.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.JedenDokumentZaznaczenie;
+                    printout.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.Brak;
                     break;
                 case 1:
-                    printout.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.JedenDokumentWszystko;
+                    printout.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.TabelaTymczasowa;
                     break;
                 case 2:
-                    printout.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.KolejneDokumentyZaznaczenie;
+                    printout.TypObslugiZaznaczen = TypObslugiZaznaczenWydrukow.KlauzulaIn;
                     break;
             }
         }
@@ -328,15 +329,15 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// </summary>
         private void LoadSelectionHandling()
         {
-            if(printout.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.JedenDokumentZaznaczenie)
+            if(printout.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.Brak)
             {
                 radioGroupTwo.SelectedIndex = 0;
             }
-            if(printout.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.JedenDokumentWszystko)
+            if(printout.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.TabelaTymczasowa)
             {
                 radioGroupTwo.SelectedIndex = 1;
             }
-            if (printout.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.KolejneDokumentyZaznaczenie)
+            if (printout.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.KlauzulaIn)
             {
                 radioGroupTwo.SelectedIndex = 2;
             }
@@ -351,13 +352,13 @@ namespace Optima.Common.View.WinForms.Wydruki
             switch (radioGroupFour.SelectedIndex)
             {
                 case 0:
-                    printout.TypObslugiKolejki = TypObslugiKolejkiWydrukow.BrakKolejki;
+                    printout.TypObslugiKolejki = TypObslugiKolejkiWydrukow.Brak;
                     break;
                 case 1:
-                    printout.TypObslugiKolejki = TypObslugiKolejkiWydrukow.OknoEdycyjne;
+                    printout.TypObslugiKolejki = TypObslugiKolejkiWydrukow.Silnik;
                     break;
                 case 2:
-                    printout.TypObslugiKolejki = TypObslugiKolejkiWydrukow.OknoTrybDialogowy;
+                    printout.TypObslugiKolejki = TypObslugiKolejkiWydrukow.Wydruk;
                     break;
             }
         }
@@ -367,15 +368,15 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// </summary>
         private void LoadQueueHandling()
         {
-            if (printout.TypObslugiKolejki == TypObslugiKolejkiWydrukow.BrakKolejki)
+            if (printout.TypObslugiKolejki == TypObslugiKolejkiWydrukow.Brak)
             {
                 radioGroupFour.SelectedIndex = 0;
             }
-            if (printout.TypObslugiKolejki == TypObslugiKolejkiWydrukow.OknoEdycyjne)
+            if (printout.TypObslugiKolejki == TypObslugiKolejkiWydrukow.Silnik)
             {
                 radioGroupFour.SelectedIndex = 1;
             }
-            if (printout.TypObslugiKolejki == TypObslugiKolejkiWydrukow.OknoTrybDialogowy)
+            if (printout.TypObslugiKolejki == TypObslugiKolejkiWydrukow.Wydruk)
             {
                 radioGroupFour.SelectedIndex = 2;
             }
@@ -383,16 +384,16 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void RefreshControlStates()
         {
-            // A GenRap printout whose subtype is not RTF has no printer, duplex or margin
-            // settings. Featurable also loses copies, copy sorting and export format.
-            if (printout.Typ == TypWydruku.GenRap && printout.Podtyp != PodtypWydruku.RTF)
+            // An XML printout whose subtype is not XML_Kaskadowy has no printer, duplex or margin
+            // settings. XML_Inny also loses copies, copy sorting and export format.
+            if (printout.Typ == TypWydruku.XML && printout.Podtyp != PodtypWydruku.XML_Kaskadowy)
             {
                 dropDownOne.Enabled = false;
                 checkBoxSeven.Visible = false;
                 dropDownTwo.Enabled = false;
                 numericSpinOne.Enabled = false;
                 numericSpinTwo.Enabled = false;
-                if (printout.Podtyp == PodtypWydruku.Featurable)
+                if (printout.Podtyp == PodtypWydruku.XML_Inny)
                 {
                     copiesLabel.Enabled = false;
                     numericSpinThree.Enabled = false;
@@ -421,18 +422,18 @@ namespace Optima.Common.View.WinForms.Wydruki
             // also requires sPrint to be installed.
             if (printout.Definicja.Length == 0)
             {
-                if (printout.Typ == TypWydruku.Standardowy || printout.Typ == TypWydruku.Crystal)
+                if (printout.Standardowy || printout.Typ == TypWydruku.Crystal)
                     buttonFour.Enabled = false;
                 else
                     buttonFour.Enabled = !isLocked &&
-                        this.EditMode != Optima.Common.EditMode.Delete &&
-                        printout.Typ != TypWydruku.EBaseFRA &&
+                        this.EditMode != Optima.Common.View.EditMode.Preview &&
+                        printout.Typ != TypWydruku.Deklaracje &&
                         (printout.Typ != TypWydruku.sPrint || CheckSprintInstalled());
             }
             UpdatePasswordButtonState();
             // The type or subtype may have changed the supported devices and formats, so both
             // lists are rebuilt. Standard kinds keep theirs.
-            if (printout.Rodzaj != RodzajWydruku.Standardowy) 
+            if (!printout.Standardowy) 
             {
                 LoadExportFormats();
                 LoadDeviceTypes();
@@ -448,13 +449,13 @@ namespace Optima.Common.View.WinForms.Wydruki
                 switch (radioGroupThree.SelectedIndex)
                 {
                     case 0:
-                        printout.Podtyp = PodtypWydruku.RDLC;
+                        printout.Podtyp = PodtypWydruku.XML_Tekstowy;
                         break;
                     case 1:
-                        printout.Podtyp = PodtypWydruku.RTF;
+                        printout.Podtyp = PodtypWydruku.XML_Kaskadowy;
                         break;
                     case 2:
-                        printout.Podtyp = PodtypWydruku.Featurable;
+                        printout.Podtyp = PodtypWydruku.XML_Inny;
                         break;
                 }
                 UpdateEditLock();
@@ -462,13 +463,13 @@ namespace Optima.Common.View.WinForms.Wydruki
 
             RefreshControlStates();
 
-            updateControls();
+            WlaczWylaczWydajnikPlikow();
         }
 
         private void UpdateEditLock()
         {
             // A Featurable subtype locks the whole margin group.
-            marginGroup.LockRecursive(printout.Podtyp == PodtypWydruku.Featurable);
+            marginGroup.LockRecursive(printout.Podtyp == PodtypWydruku.XML_Inny);
         }
 
         void UpdateDefinitionView(object sender, EventArgs e)
@@ -483,14 +484,14 @@ namespace Optima.Common.View.WinForms.Wydruki
             }
             else
             {
-                if(printout.Rodzaj != RodzajWydruku.Standardowy)
+                if(!printout.Standardowy)
                 {
                     // Only text-based types copy the text area into Definicja. For Crystal, sPrint
-                    // and EBaseFRA the area shows a placeholder instead, and that placeholder is
+                    // and Deklaracje the area shows a placeholder instead, and that placeholder is
                     // never written back.
                     if (printout.Typ != TypWydruku.Crystal &&
                         printout.Typ != TypWydruku.sPrint &&
-                        printout.Typ != TypWydruku.EBaseFRA)
+                        printout.Typ != TypWydruku.Deklaracje)
                     {
                         printout.Definicja = definitionTextArea.Text;
                         definitionTextArea.SelectionLength = 0;
@@ -499,7 +500,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     {
                         if(string.IsNullOrEmpty(printout.Definicja))
                         {
-                            if (printout.Typ == TypWydruku.EBaseFRA)
+                            if (printout.Typ == TypWydruku.Deklaracje)
                                 definitionTextArea.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources._brak_;
                             else
                                 definitionTextArea.Text = "";
@@ -510,7 +511,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                                 definitionTextArea.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources._Binarny_format_Crystal_Reports_;
                             else if (printout.Typ == TypWydruku.sPrint)
                                 definitionTextArea.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources._Binarny_format_sPrint;
-                            else if (printout.Typ == TypWydruku.EBaseFRA)
+                            else if (printout.Typ == TypWydruku.Deklaracje)
                                 definitionTextArea.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources._brak_;
                             
                         }
@@ -524,12 +525,12 @@ namespace Optima.Common.View.WinForms.Wydruki
                     radioGroupOne.Enabled = true;
                     radioGroupThree.Enabled = (radioGroupOne.SelectedIndex == 2);
                     okButton.Enabled = false;
-                    if (printout.Typ == TypWydruku.Standardowy || printout.Typ == TypWydruku.Crystal ||
-                        printout.Typ == TypWydruku.sPrint || printout.Typ == TypWydruku.EBaseFRA)
+                    if (printout.Standardowy || printout.Typ == TypWydruku.Crystal ||
+                        printout.Typ == TypWydruku.sPrint || printout.Typ == TypWydruku.Deklaracje)
                         buttonFour.Enabled = false;
                     else
                         buttonFour.Enabled = !isLocked &&
-                            this.EditMode != Optima.Common.EditMode.Delete;
+                            this.EditMode != Optima.Common.View.EditMode.Preview;
                 }
                 else
                 {
@@ -537,8 +538,8 @@ namespace Optima.Common.View.WinForms.Wydruki
                     radioGroupThree.Enabled = false;
                     okButton.Enabled = true;
                     buttonFour.Enabled = !isLocked &&
-                        this.EditMode != Optima.Common.EditMode.Delete &&
-                        printout.Typ != TypWydruku.EBaseFRA &&
+                        this.EditMode != Optima.Common.View.EditMode.Preview &&
+                        printout.Typ != TypWydruku.Deklaracje &&
                         (printout.Typ != TypWydruku.sPrint || CheckSprintInstalled());
                 }
                 lengthTextBox.Text = printout.Definicja.Length.ToString();

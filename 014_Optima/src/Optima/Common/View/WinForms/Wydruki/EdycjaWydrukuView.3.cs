@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // or OK cancels the export before a file dialog opens.
             if (!String.IsNullOrEmpty(textAreaThree.Text))
             {
-                var result = ViewManager.ShowMessage(Common.OptimaMessageId.Odbezpieczenie_wydruku_spowoduje_usuniecie_poprzedniego_z_definicji);
+                var result = ViewManager.ShowMessage(Optima.Common.OptimaMessageId.Odbezpieczenie_wydruku_spowoduje_usuniecie_poprzedniego_z_definicji);
                 if (result != System.Windows.Forms.DialogResult.Yes && result != System.Windows.Forms.DialogResult.OK)
                     return;
             }
@@ -48,17 +48,17 @@ namespace Optima.Common.View.WinForms.Wydruki
             // as "", so the dialog shows no type restriction.
             switch (printout.Typ)
             {
-                case TypWydruku.CrystalReports:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_Crystal_Reports + " (*.RPT)|*.RPT";
+                case TypWydruku.Crystal:
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_Crystal_Reports + " (*.RPT)|*.RPT";
                     break;
                 case TypWydruku.GenRap:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_GenRap + " (*.GRS)|*.GRS";
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_GenRap + " (*.GRS)|*.GRS";
                     break;
                 case TypWydruku.sPrint:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_sPrint + " (*.SP)|*.SP";
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_sPrint + " (*.SP)|*.SP";
                     break;
-                case TypWydruku.xPrint:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_XML + " (*.XPT)|*.XPT";
+                case TypWydruku.XML:
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_XML + " (*.XPT)|*.XPT";
                     break;
             }
             // In a remote desktop session the file is written to a local temp file and then copied
@@ -116,17 +116,17 @@ namespace Optima.Common.View.WinForms.Wydruki
             FFilter = "";
             switch (printout.Typ)
             {
-                case TypWydruku.CrystalReports:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_Crystal_Reports + " (*.RPT)|*.RPT";
+                case TypWydruku.Crystal:
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_Crystal_Reports + " (*.RPT)|*.RPT";
                     break;
                 case TypWydruku.GenRap:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_GenRap + " (*.GRS)|*.GRS";
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_GenRap + " (*.GRS)|*.GRS";
                     break;
                 case TypWydruku.sPrint:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_sPrint + " (*.SP)|*.SP";
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_sPrint + " (*.SP)|*.SP";
                     break;
-                case TypWydruku.xPrint:
-                    FFilter = Common.View.WinForms.Properties.Wydruki_Resources.Pliki_XML + " (*.XPT)|*.XPT";
+                case TypWydruku.XML:
+                    FFilter = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Pliki_XML + " (*.XPT)|*.XPT";
                     break;
             }
 
@@ -155,7 +155,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     file.Delete();
                     // The document is refreshed after the new definition is stored, so dependent
                     // views use the imported text.
-                    RefreshDocument(null, null);
+                    UpdateDefinitionView(null, null);
                 }
             }
             else
@@ -182,7 +182,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             printout.Definicja = Conv.buf2str(FBuf, false);
             definitionTextArea.Text = printout.Definicja;
             FStrm.Close();
-            RefreshDocument(null, null);
+            UpdateDefinitionView(null, null);
         }
 
         private void EditDefinition(object sender, EventArgs e)
@@ -193,15 +193,15 @@ namespace Optima.Common.View.WinForms.Wydruki
             // The parameters dialog is subscribed only while the editor runs, so parameter
             // requests raised during editing reach this form. It is detached again right after.
             printout.UstawParametryWydrukuEvent += ShowDynamicParametersDialog;
-            presenter.Context.LogManager.StartOpenWait(Common.View.WinForms.Properties.Wydruki_Resources.Edycja_definicji_wydruku, () =>
+            presenter.Context.LogManager.StartOpenWait(Optima.Common.View.WinForms.Properties.Wydruki_Resources.Edycja_definicji_wydruku, () =>
             {
                 WydrukiNarzedziaWinForms Narzedzia = new WydrukiNarzedziaWinForms();
                 Narzedzia.WczytajWydruk(printout);
             });
             printout.UstawParametryWydrukuEvent -= ShowDynamicParametersDialog;
-            // Only xPrint and GenRap definitions are copied back to the text area and length box
+            // Only XML and GenRap definitions are copied back to the text area and length box
             // after editing. Other types leave the shown text unchanged.
-            if (printout.Typ == TypWydruku.xPrint || printout.Typ == TypWydruku.GenRap)
+            if (printout.Typ == TypWydruku.XML || printout.Typ == TypWydruku.GenRap)
             {
 				definitionTextArea.Text = printout.Definicja;
                 definitionTextArea.Focus();
@@ -217,12 +217,12 @@ namespace Optima.Common.View.WinForms.Wydruki
             // match.
             printout.Definicja = "";
             definitionTextArea.Text = "";
-            RefreshDocument(sender, e);
+            UpdateDefinitionView(sender, e);
         }
 
         private void LoadDynamicParameters(object sender, EventArgs e)
         {
-            presenter.Context.LogManager.StartOpenWait(Common.View.WinForms.Properties.Wydruki_Resources.Wczytywanie_parametrów_dynamicznych_zawartych_w_definicji_wydruku, ImportDynamicDefinitionParameters);
+            presenter.Context.LogManager.StartOpenWait(Optima.Common.View.WinForms.Properties.Wydruki_Resources.Wczytywanie_parametrów_dynamicznych_zawartych_w_definicji_wydruku, ImportDynamicDefinitionParameters);
         }
 
         /// <summary>
@@ -245,7 +245,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             UrzadzenieWydrukuTyp TypUrzadzenia = wydruk.DomyslnyTypUrzadzenia;
             // The default device is switched to Ekran only for this run, so a check never goes to
             // the printout's usual device.
-            wydruk.DomyslnyTypUrzadzenia = UrzadzenieWydrukuTyp.Ekran;
+            wydruk.DomyslnyTypUrzadzenia = UrzadzenieWydrukuTyp.Podglad;
             object URZ = narzedzia.InicjalizujUrzadzenieWydruku(wydruk, false, dynamicVariables);
             // A null device means the run cannot start. The original device type is restored
             // before returning, because the finally block below does not cover this path.
@@ -262,10 +262,10 @@ namespace Optima.Common.View.WinForms.Wydruki
                 wydruk.UstawParametryWydrukuEvent += ShowDynamicParametersDialog;
                 // Additional functions (Dodatkowa) get their own wait message. All other kinds use
                 // the printout message.
-                string info = wydruk.Rodzaj == RodzajWydruku.Dodatkowa ? Common.View.WinForms.Properties.Wydruki_Resources.Wykonywanie_funkcji_dodatkowej : Common.View.WinForms.Properties.Wydruki_Resources.Wykonywanie_wydruku;
+                string info = wydruk.Rodzaj == RodzajWydruku.FunkcjaDodatkowa ? Optima.Common.View.WinForms.Properties.Wydruki_Resources.Wykonywanie_funkcji_dodatkowej : Optima.Common.View.WinForms.Properties.Wydruki_Resources.Wykonywanie_wydruku;
                 presenter.Context.LogManager.StartOpenWait(info, () =>
                 {
-                    UstawLogiNarzedzi();
+                    WydrukiNarzedziaWinForms.UstawLogiNarzedzi();
                     narzedzia.WydrukujDodatkowo(URZ, wydruk);
                     narzedzia.PobierzLogiNarzedzi();
                 });
@@ -332,7 +332,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             optionCheckBoxOne.Properties.ReadOnly = true;
             dropDownFour.Properties.ReadOnly = true;
             numericSpinThree.Properties.ReadOnly = true;
-            rkWHO1UCRC.Properties.ReadOnly = true;
+            uxWzorzecNazwyPlikuWynikowego.Properties.ReadOnly = true;
             checkBoxNine.Properties.ReadOnly = true;
             optionCheckBoxTwo.Properties.ReadOnly = true;
             dropDownOne.Properties.ReadOnly = true;
@@ -393,9 +393,9 @@ namespace Optima.Common.View.WinForms.Wydruki
             isLocked = true;
             // After the form is locked, the unlock button's tooltip and status message tell the
             // user how to unlock the printout.
-            unlockButton.ToolTip = Common.View.WinForms.Properties.Wydruki_Resources.Odbezpiecz_wydruk;
+            unlockButton.ToolTip = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Odbezpiecz_wydruk;
             // Statuslnie
-            uxStatusMessageProvider.SetStatusMessage(unlockButton, Common.View.WinForms.Properties.Wydruki_Resources.Odbezpiecz_wydruk);
+            uxStatusMessageProvider.SetStatusMessage(unlockButton, Optima.Common.View.WinForms.Properties.Wydruki_Resources.Odbezpiecz_wydruk);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Optima.Common.View.WinForms.Wydruki
     /// </summary>
     private void UpdateEditability()
     {
-      if (EditMode != EditMode.ReadOnly)
+      if (EditMode != EditMode.Preview)
       {
         // A standard printout is locked for non-supervisors, but the settings set after this
         // branch stay editable and saving is still enabled.
@@ -61,14 +61,14 @@ namespace Optima.Common.View.WinForms.Wydruki
           radioGroupTwo.Enabled = true;
           radioGroupFour.Enabled = true;
           optionCheckBoxOne.Properties.ReadOnly = false;
-          // For Raport, Formularz and CsvSql the definition text is not unlocked here and keeps
+          // For Crystal, sPrint and Deklaracje the definition text is not unlocked here and keeps
           // its previous ReadOnly state.
-          if (printout.Typ != TypWydruku.Raport && printout.Typ != TypWydruku.Formularz && printout.Typ != TypWydruku.CsvSql)
+          if (printout.Typ != TypWydruku.Crystal && printout.Typ != TypWydruku.sPrint && printout.Typ != TypWydruku.Deklaracje)
             definitionTextArea.Properties.ReadOnly = false;
           checkBoxSix.Properties.ReadOnly = false;
           checkBoxFive.Properties.ReadOnly = false;
-          // Formularz needs CheckSprintInstalled to be true, and CsvSql never enables this button.
-          buttonFour.Enabled = (printout.Typ != TypWydruku.Formularz || CheckSprintInstalled()) && printout.Typ != TypWydruku.CsvSql;
+          // sPrint needs CheckSprintInstalled to be true, and Deklaracje never enables this button.
+          buttonFour.Enabled = (printout.Typ != TypWydruku.sPrint || CheckSprintInstalled()) && printout.Typ != TypWydruku.Deklaracje;
           buttonFive.Enabled = true;
           buttonThree.Enabled = true;
           textAreaThree.Properties.ReadOnly = false;
@@ -87,7 +87,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         checkBoxEight.Properties.ReadOnly = false;
         optionCheckBoxTwo.Properties.ReadOnly = false;
         numericSpinThree.Properties.ReadOnly = false;
-        uxTEZmienna.Properties.ReadOnly = false;
+        uxWzorzecNazwyPlikuWynikowego.Properties.ReadOnly = false;
         checkBoxNine.Properties.ReadOnly = false;
         dropDownThree.Properties.ReadOnly = false;
         dropDownFour.Properties.ReadOnly = false;
@@ -142,7 +142,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         checkBoxEight.Properties.ReadOnly = true;
         optionCheckBoxTwo.Properties.ReadOnly = true;
         numericSpinThree.Properties.ReadOnly = true;
-        uxTEZmienna.Properties.ReadOnly = true;
+        uxWzorzecNazwyPlikuWynikowego.Properties.ReadOnly = true;
         checkBoxNine.Properties.ReadOnly = true;
         dropDownThree.Properties.ReadOnly = true;
         dropDownFour.Properties.ReadOnly = true;
@@ -172,7 +172,7 @@ namespace Optima.Common.View.WinForms.Wydruki
     private void UpdatePasswordButtonState()
     {
       // Same type rule as buttonFour, additionally gated by allowEdit.
-      buttonTwo.Enabled = allowEdit && (printout.Typ != TypWydruku.Formularz || CheckSprintInstalled()) && printout.Typ != TypWydruku.CsvSql;
+      buttonTwo.Enabled = allowEdit && (printout.Typ != TypWydruku.sPrint || CheckSprintInstalled()) && printout.Typ != TypWydruku.Deklaracje;
 
     }
 
@@ -328,7 +328,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
     private void AttachBeforeShowMenuHandler()
     {
-      uxTEZmienna.Properties.BeforeShowMenu += new BeforeShowMenuEventHandler(OnBeforeShowMenu);
+      uxWzorzecNazwyPlikuWynikowego.Properties.BeforeShowMenu += new BeforeShowMenuEventHandler(OnBeforeShowMenu);
     }
 
     void OnBeforeShowMenu(object sender, BeforeShowMenuEventArgs e)
@@ -341,8 +341,8 @@ namespace Optima.Common.View.WinForms.Wydruki
         DXMenuItem menuItemDodajZmienna = new DXMenuItem(text);
         menuItemDodajZmienna.BeginGroup = true;
         menuItemDodajZmienna.Click += new EventHandler(OnInsertVariableReferenceClick);
-        menuItemDodajZmienna.Tag = uxTEZmienna;
-        menuItemDodajZmienna.Enabled = uxTEZmienna.Enabled && !uxTEZmienna.ReadOnly;
+        menuItemDodajZmienna.Tag = uxWzorzecNazwyPlikuWynikowego;
+        menuItemDodajZmienna.Enabled = uxWzorzecNazwyPlikuWynikowego.Enabled && !uxWzorzecNazwyPlikuWynikowego.ReadOnly;
         e.Menu.Items.Add(menuItemDodajZmienna);
       }
     }
@@ -373,7 +373,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
     private void OnApplyReferenceTimerTick(object sender, EventArgs e)
     {
-      ApplyInsertedTextToTextBox(uxTEZmienna, (DodanieOdwolaniaDoZmiennejDynamicznejView)dialogSender);
+      ApplyInsertedTextToTextBox(uxWzorzecNazwyPlikuWynikowego, (DodanieOdwolaniaDoZmiennejDynamicznejView)dialogSender);
       refreshTimer.Stop();
 
     }

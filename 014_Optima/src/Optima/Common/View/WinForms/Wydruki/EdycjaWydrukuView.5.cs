@@ -47,7 +47,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             OpTextArea oTEdit = (sender as MenuItem).Tag as OpTextArea;
             // The filter text follows the OpenFileDialog format of alternating description and
             // pattern separated by "|".
-            InsertTextAtSelection(oTEdit, @"@PAR ?@Fs255(File, Open, '" + Resources.Pliki_tekstowe + @" (*.txt)|*.txt|" + Resources.Wszystkie_pliki + @" (*.*)|*.*', *.txt)|Plik|&Plik:c:\autoexec.bat@? PAR@");
+            InsertTextAtSelection(oTEdit, @"@PAR ?@Fs255(File, Open, '" + Properties.Resources.Pliki_tekstowe + @" (*.txt)|*.txt|" + Properties.Resources.Wszystkie_pliki + @" (*.*)|*.*', *.txt)|Plik|&Plik:c:\autoexec.bat@? PAR@");
         }
 
         private void InsertEndOfLineItemClick(object sender, EventArgs e)
@@ -169,7 +169,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             // Items are disabled unless textAreaFour is enabled and the file name pattern is
             // editable. This method never re-enables them.
-            if (textAreaFour.Enabled == true && fileNamePatternTextBox.ReadOnly == false) { }
+            if (textAreaFour.Enabled == true && uxWzorzecNazwyPlikuWynikowego.ReadOnly == false) { }
             else
             {
                 foreach (System.Windows.Forms.MenuItem mi in textAreaFour.ContextMenu.MenuItems)
@@ -278,9 +278,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                 blad_nazwapilku = true;
 
             // An empty name or an invalid file name pattern always blocks saving. An empty
-            // definition blocks it only for types other than InnyUrzadzenieWydrukujace, whose
+            // definition blocks it only for types other than Deklaracje, whose
             // content tab is hidden in OnPrintoutTypeChanged.
-            if (((blad_nazwa || (blad_definicja && printout.Typ != TypWydruku.InnyUrzadzenieWydrukujace)) || blad_nazwapilku))
+            if (((blad_nazwa || (blad_definicja && printout.Typ != TypWydruku.Deklaracje)) || blad_nazwapilku))
             {
                 Media.SystemSounds.Beep.Play();
 
@@ -294,9 +294,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                 else if (blad_nazwapilku)
                 {
                     tabControl.SelectedTabPageIndex = 0;
-                    fileNamePatternTextBox.Focus();
+                    uxWzorzecNazwyPlikuWynikowego.Focus();
                 }
-                else if (blad_definicja && printout.Typ != TypWydruku.InnyUrzadzenieWydrukujace)
+                else if (blad_definicja && printout.Typ != TypWydruku.Deklaracje)
                 {
                     tabControl.SelectedTabPageIndex = 1;
                     definitionTextArea.Focus();
@@ -346,7 +346,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // After every item is enabled, "znajdzNastepny" is kept disabled while there is no
                 // search text to repeat. The item is looked up in definitionTextArea's menu
                 // whatever oxTextEdit is. If no item has that name, every item ends up enabled.
-                if (seekHistoryParameter == "" && mi == definitionTextArea.ContextMenu.MenuItems["znajdzNastepny"])
+                if (nazwaSzukanegoObiektu == "" && mi == definitionTextArea.ContextMenu.MenuItems["znajdzNastepny"])
                     mi.Enabled = false;
             }
         }
@@ -446,7 +446,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 {
                     switch (item.Value.ValueType)
                     {
-                        case DynamicParameterValueType.Logical:
+                        case DynamicParameterValueType.Boolean:
                             row["id"] = rnr;
                             row["Nazwa"] = item.Value.Name;
                             row["Typ"] = Wydruki_Resources.Zmienna_logiczna;
@@ -454,7 +454,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                             dt.Rows.Add(row);
                             rnr++;
                             break;
-                        case DynamicParameterValueType.LookUp:
+                        case DynamicParameterValueType.Complex:
                             row["id"] = rnr;
                             row["Nazwa"] = item.Value.Name;
                             row["Typ"] = Wydruki_Resources.LookUp;
@@ -474,7 +474,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                             dt.Rows.Add(row);
                             rnr++;
                             break;
-                        case DynamicParameterValueType.Float:
+                        case DynamicParameterValueType.DecimalNumber:
                             row["id"] = rnr;
                             row["Nazwa"] = item.Value.Name;
                             row["Typ"] = Wydruki_Resources.Liczba_rzeczywista;
@@ -482,7 +482,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                             dt.Rows.Add(row);
                             rnr++;
                             break;
-                        case DynamicParameterValueType.Number:
+                        case DynamicParameterValueType.IntegerNumber:
                             row["id"] = rnr;
                             row["Nazwa"] = item.Value.Name;
                             row["Typ"] = Wydruki_Resources.Liczba_calkowita;
@@ -498,7 +498,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                             dt.Rows.Add(row);
                             rnr++;
                             break;
-                        case DynamicParameterValueType.String:
+                        case DynamicParameterValueType.Text:
                             // String parameters formatted as @ABC or @EOL are left out of the
                             // list. These are the same tokens the menu inserts for display text
                             // and line ends. Skipped items do not consume an id.
@@ -554,13 +554,13 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             // Only indexes 0 and 1 map to an archive location; any other index leaves KopiaElGdzie
             // unchanged. This mapping must match LoadArchiveModeSelection.
-            switch (encodingRadioGroup.SelectedIndex)
+            switch (uxKopiaElektronicznaGdzie.SelectedIndex)
             {
                 case 0:
-                    printout.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.BazaDanych;
+                    printout.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.Baza;
                     break;
                 case 1:
-                    printout.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.Serwer;
+                    printout.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.iBard24;
                     break;
                 default:
                     break;
@@ -570,10 +570,10 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void LoadArchiveModeSelection()
         {
             // Archive values other than these two leave the radio selection as it was.
-            if (printout.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.BazaDanych)
-                encodingRadioGroup.SelectedIndex = 0;
-            else if (printout.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.Serwer)
-                encodingRadioGroup.SelectedIndex = 1;
+            if (printout.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.Baza)
+                uxKopiaElektronicznaGdzie.SelectedIndex = 0;
+            else if (printout.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.iBard24)
+                uxKopiaElektronicznaGdzie.SelectedIndex = 1;
 
         }
 
@@ -581,8 +581,8 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             // When allowSave is set, the decision comes from the stored Typ and Podtyp. Otherwise
             // it comes from the radio selections: index 2 of radioGroupOne, which is the
-            // AnalizaExcel366 case in OnPrintoutTypeChanged, and index 1 of radioGroupThree.
-            bool enable = (allowSave && printout.Typ == TypWydruku.AnalizaExcel366 && printout.Podtyp == PodtypWydruku.Krajowy)
+            // XML case in OnPrintoutTypeChanged, and index 1 of radioGroupThree.
+            bool enable = (allowSave && printout.Typ == TypWydruku.XML && printout.Podtyp == PodtypWydruku.XML_Kaskadowy)
                 || (!allowSave && radioGroupOne.SelectedIndex == 2 && radioGroupThree.SelectedIndex == 1);
 
             checkBoxNine.Enabled = enable;
@@ -604,7 +604,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     // Typ follows the radio choice only while the definition is empty. A printout
                     // that already has a definition keeps its type.
                     if (printout.Definicja == string.Empty)
-                        printout.Typ = TypWydruku.CrystalReports;
+                        printout.Typ = TypWydruku.Crystal;
                     // Crystal Reports and sPrint definitions are binary. The area shows a
                     // placeholder text instead of the content and is read-only.
                     if (printout.Definicja != string.Empty)
@@ -617,7 +617,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 case 1:
                     contentTabPage.PageVisible = true;
                     if (printout.Definicja == string.Empty)
-                        printout.Typ = TypWydruku.AnalizaW;
+                        printout.Typ = TypWydruku.GenRap;
                     this.definitionTextArea.Text = printout.Definicja;
                     this.definitionTextArea.ReadOnly = false;
                     EnableContextMenuItems(this.definitionTextArea);
@@ -626,7 +626,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 case 2:
                     contentTabPage.PageVisible = true;
                     if (printout.Definicja == string.Empty)
-                        printout.Typ = TypWydruku.AnalizaExcel366;
+                        printout.Typ = TypWydruku.XML;
                     this.definitionTextArea.Text = printout.Definicja;
                     this.definitionTextArea.ReadOnly = false;
                     EnableContextMenuItems(this.definitionTextArea);
@@ -637,7 +637,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 case 3:
                     contentTabPage.PageVisible = true;
                     if (printout.Definicja == string.Empty)
-                        printout.Typ = TypWydruku.InnyWindows;
+                        printout.Typ = TypWydruku.sPrint;
                     if (printout.Definicja != string.Empty)
                         this.definitionTextArea.Text = Wydruki_Resources._Binarny_format_sPrint;
                     else this.definitionTextArea.Text = @"";
@@ -653,7 +653,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     // empty-definition check for it.
                     contentTabPage.PageVisible = false;
                     if (printout.Definicja == string.Empty)
-                        printout.Typ = TypWydruku.InnyUrzadzenieWydrukujace;
+                        printout.Typ = TypWydruku.Deklaracje;
                     this.definitionTextArea.Text = Wydruki_Resources._brak_;
                     this.definitionTextArea.ReadOnly = true;
                     DisableContextMenuItems(this.definitionTextArea);
@@ -674,7 +674,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void ValidateOutputFileNamePattern(object sender, CancelEventArgs e)
         {
-            new WydrukiNarzedziaWinForms().WalidujWzorzecNazwyPlikuWynikowegoWydruku(fileNamePatternTextBox, e);
+            new WydrukiNarzedziaWinForms().WalidujWzorzecNazwyPlikuWynikowegoWydruku(uxWzorzecNazwyPlikuWynikowego, e);
         }
         #endregion
 

@@ -12,12 +12,12 @@ namespace Optima.Common.View.WinForms.Wydruki
 	{
 		/// <summary>
 		/// Validates a required text field. Empty text cancels validation unless the printout is a
-		/// print preview. The icon is a warning only when EdycjaWydruku and mandatoryWarning are
+		/// Deklaracje printout (it has no definition). The icon is a warning only when EdycjaWydruku and mandatoryWarning are
 		/// both set, otherwise critical.
 		/// </summary>
 		private void ValidateControl(Control sender, CancelEventArgs e, bool EdycjaWydruku)
 		{
-			if (sender.Text.IsNullOrEmpty() && printout.Typ != TypWydruku.PodglądWydruku)
+			if (sender.Text.IsNullOrEmpty() && printout.Typ != TypWydruku.Deklaracje)
 			{
 				e.Cancel = true;
 				((IErrorControl)sender).AppendErrorMessage(Properties.Wydruki_Resources.Pole_nie_może_być_puste);
@@ -47,13 +47,13 @@ namespace Optima.Common.View.WinForms.Wydruki
 				dropDownFive.ReadOnly = true;
 			}
 
-			pokazWybraneInformacjeZWydrukow();
+			LoadETeczkaParts();
 		}
 
 		private void OnPdfCheckChanged(object sender, EventArgs e)
 		{
 			printout.LaczPDF = checkBoxNine.Checked;
-			ustawDostepnoscPrzyciskowIpotwierdz();
+			WlaczWylaczWydajnikPlikow();
 		}
 
 		private void ShowBeakIfNeeded(object sender, EventArgs e)
@@ -66,7 +66,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 				// cascading printout.
 				if (exportEnabled
 					&& dropDownThree.EditValue is UrzadzenieWydrukuFormatEksportu formatEksportu
-					&& formatEksportu == UrzadzenieWydrukuFormatEksportu.Pdf
+					&& formatEksportu == UrzadzenieWydrukuFormatEksportu.PortableDocFormat
 					&& (printout.Kaskadowy && form is OpListForm || form is OpEditForm))
 					showPopup = kontrolerWydruku.ConcernsEmployeeView;
 				else

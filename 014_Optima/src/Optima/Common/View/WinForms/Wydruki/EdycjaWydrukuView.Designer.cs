@@ -372,9 +372,9 @@ namespace Optima.Common.View.WinForms.Wydruki
             resources.ApplyResources(this.definitionTextArea, "uxDefinicja");
             this.definitionTextArea.MenuManager = this.uxRibbon;
             this.definitionTextArea.Name = "uxDefinicja";
-            this.definitionTextArea.GotFocus += new System.EventHandler(this.OnDefinitionGotFocus);
-            this.definitionTextArea.Validated += new System.EventHandler(this.OnDefinitionValidated);
-            this.definitionTextArea.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateDefinition);
+            this.definitionTextArea.GotFocus += new System.EventHandler(this.OnDefinitionEnter);
+            this.definitionTextArea.Validated += new System.EventHandler(this.UpdateDefinitionView);
+            this.definitionTextArea.Validating += new System.ComponentModel.CancelEventHandler(this.OnDefinitionTextAreaValidating);
             // 
             // uxTabPage1
             // 
@@ -422,7 +422,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.uxKopiaElektronicznaGdzie_Baza,
             this.uxKopiaElektronicznaGdzie_iBard24});
             this.uxKopiaElektroniczna.SetStateOnChecked(this.uxKopiaElektronicznaGdzie, Optima.Common.View.WinForms.Controls.Infrastructure.StateOnChecked.Enabled);
-            this.uxKopiaElektronicznaGdzie.SelectedIndexChanged += new System.EventHandler(this.OnElectronicCopyLocationChanged);
+            this.uxKopiaElektronicznaGdzie.SelectedIndexChanged += new System.EventHandler(this.RadioChange);
             // 
             // uxKopiaElektronicznaGdzie_Baza
             // 
@@ -731,7 +731,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.nameTextBox.MenuManager = this.uxRibbon;
             this.nameTextBox.Name = "uxNazwa";
             this.nameTextBox.Properties.MaxLength = 50;
-            this.nameTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.ValidateName);
+            this.nameTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.OnExpressionTextAreaValidating);
             // 
             // uxObslugaGroup
             // 
@@ -794,7 +794,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.opRadioGroupItem6,
             this.opRadioGroupItem7,
             this.opRadioGroupItem8});
-            this.radioGroupFour.SelectedIndexChanged += new System.EventHandler(this.OnQueueChanged);
+            this.radioGroupFour.SelectedIndexChanged += new System.EventHandler(this.OnQueueHandlingChanged);
             // 
             // opRadioGroupItem6
             // 
@@ -830,7 +830,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.opRadioGroupItem3,
             this.opRadioGroupItem4,
             this.opRadioGroupItem5});
-            this.radioGroupTwo.SelectedIndexChanged += new System.EventHandler(this.OnSelectionModeChanged);
+            this.radioGroupTwo.SelectedIndexChanged += new System.EventHandler(this.OnSelectionHandlingChanged);
             // 
             // opRadioGroupItem3
             // 
@@ -1114,7 +1114,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             resources.ApplyResources(this.unlockButton, "uxZabezpiecz");
             this.unlockButton.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxZabezpiecz.ImageOptions.Image")));
             this.unlockButton.Name = "uxZabezpiecz";
-            this.unlockButton.Click += new System.EventHandler(this.ProtectDefinition);
+            this.unlockButton.Click += new System.EventHandler(this.OnPasswordButtonClick);
             // 
             // openFileDialog
             // 

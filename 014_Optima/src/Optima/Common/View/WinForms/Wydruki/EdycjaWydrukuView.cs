@@ -73,6 +73,8 @@ namespace Optima.Common.View.WinForms.Wydruki
         private bool allowEdit = true;
         private bool allowSave = true;
         private System.Windows.Forms.Timer refreshTimer;
+        private object dialogSender;
+        private string nazwaSzukanegoObiektu = "";
         private object z_zPosObsDrzewo;
         private bool mandatoryWarning = true;
 
@@ -221,7 +223,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             dynamicVariablesTree = new DrzewoZmiennychDynamicznych(Context, variableTreeList, w.ZmienneDynamiczneWydruku, selectedItems, true);
             // The company stamp variables are loaded into the same dictionary instance that was
             // handed to presenter.Init above, after that call.
-            new Logic.Services.AnalizyWydrukiService(Logic.OptimaContext.Instance).LadujZmienneDynamicznePieczatkiFirmy(dynamicVariables, Logic.Services.AnalizyWydrukiService.DynamicVariableContext.Edition, ZrodloDanychFirmyDlaWydrukow.Domyslne);
+            new Logic.Services.AnalizyWydrukiService(Logic.OptimaContext.Instance).LadujZmienneDynamicznePieczatkiFirmy(dynamicVariables, Logic.Services.AnalizyWydrukiService.DynamicVariableContext.Printouts, ZrodloDanychFirmyDlaWydrukow.PieczatkaFirmy);
             // For a printout with ID 0 the item is hidden from non-supervisors. Otherwise it stays
             // visible but is disabled for them. A supervisor gets it visible and enabled in both
             // cases.
@@ -239,7 +241,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             if (!isInstallChecked)
             {
-                isSprintInstalled = WykonywaczWydrukuDedykowany_sPrint2.CheckInstalation();
+                isSprintInstalled = Optima.Common.Logic.Wydruki.LegacySPrint.WykonywaczWydrukuDedykowany_sPrint2.CheckInstalation();
                 isInstallChecked = true;
             }
 

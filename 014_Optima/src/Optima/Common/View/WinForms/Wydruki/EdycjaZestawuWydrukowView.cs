@@ -626,7 +626,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             switch (uxKopiaElektronicznaGdzie.SelectedIndex)
             {
                 case 0:
-                    item.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.BazaTrwalaPlanszyDocs;
+                    item.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.Baza;
                     break;
                 case 1:
                     item.KopiaElGdzie = ArchiwumPlikuWynikowegoWydruku.iBard24;
@@ -640,7 +640,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void tabPage1_Load()
         {
             // Any other destination, such as Brak, leaves the radio group with no selection.
-            if (item.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.BazaTrwalaPlanszyDocs)
+            if (item.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.Baza)
                 uxKopiaElektronicznaGdzie.SelectedIndex = 0;
             else if (item.KopiaElGdzie == ArchiwumPlikuWynikowegoWydruku.iBard24)
                 uxKopiaElektronicznaGdzie.SelectedIndex = 1;

@@ -29,13 +29,13 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             InitializeComponent();
 
-            // Only Funkcje selects RodzajWydruku.Funkcje. Formaty and every other value end up as
-            // Wydruki.
-            RodzajWydruku rodzWyd = RodzajWydruku.Wydruki;
+            // Only Funkcje selects RodzajWydruku.FunkcjaDodatkowa. Formaty and every other value end up as
+            // RegularnyWydruk.
+            RodzajWydruku rodzWyd = RodzajWydruku.RegularnyWydruk;
             if (rodzajeWydr == RodzajeWydrukow.Funkcje)
-                rodzWyd = RodzajWydruku.Funkcje;
-            if (rodzajeWydr == RodzajeWydrukow.Formaty)
-                rodzWyd = RodzajWydruku.Wydruki;
+                rodzWyd = RodzajWydruku.FunkcjaDodatkowa;
+            if (rodzajeWydr == RodzajeWydrukow.Wydruki)
+                rodzWyd = RodzajWydruku.RegularnyWydruk;
             this.presenter = new EksportMapyWezlaPresenter(this, rodzWyd, new RepozytoriumWydrukow(), WybranyWezel);
             this.presenter.Init();
 

@@ -319,7 +319,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             Optima.Common.Logic.Services.AnalizyWydrukiService analizyWydrukiService = new Optima.Common.Logic.Services.AnalizyWydrukiService(OptimaContext.Instance);            
             // Company stamp variables must be loaded before the parameter tree is built, or they
             // do not show in it.
-            analizyWydrukiService.LadujZmienneDynamicznePieczatkiFirmy(_dynamicVariables, AnalizyWydrukiService.DynamicVariableContext.Printouts, ZrodloDanychFirmyDlaWydrukow.Aplikacja);    
+            analizyWydrukiService.LadujZmienneDynamicznePieczatkiFirmy(_dynamicVariables, AnalizyWydrukiService.DynamicVariableContext.Printouts, ZrodloDanychFirmyDlaWydrukow.PieczatkaFirmy);    
             _drzewoParametrow.BudujDrzewoParametrow();
 
             _dataSource.drzewoInit();
@@ -371,7 +371,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             TypWezlaWydruk _NodeType;
             _NodeType = _dataSource.PobierzTypWezla(uxTree.FocusedNode);
             // A Funkcja node allows no action at all.
-            if (_NodeType == TypWezlaWydruk.Funkcja)
+            if (_NodeType == TypWezlaWydruk.None)
             {
                 uxDodaj.Enabled = false;
                 uxEdytuj.Enabled = false;
@@ -380,10 +380,10 @@ namespace Optima.Common.View.WinForms.Wydruki
                 uxUsun.Enabled = false;
                 uxTest.Enabled = false;
             }
-            else if (_NodeType == TypWezlaWydruk.Wydruk || _NodeType == TypWezlaWydruk.PodlaczoyWydruk)
+            else if (_NodeType == TypWezlaWydruk.Wydruk || _NodeType == TypWezlaWydruk.Wydruk)
             {
                 // Only a printout attached under a set can be test-run.
-                if (_NodeType == TypWezlaWydruk.PodlaczoyWydruk)
+                if (_NodeType == TypWezlaWydruk.Wydruk)
                 {
                     if (rodzajeWydr == RodzajeWydrukow.Wydruki)
                     {

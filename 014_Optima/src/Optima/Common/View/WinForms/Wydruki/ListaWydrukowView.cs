@@ -229,7 +229,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         void uxTree_focusedNodeChanged(TreeListNode FocusedNode)
         {
             TypWezlaWydruk _typWezla = wydrukiTreeList.PobierzTypWezla(FocusedNode);
-            if (_typWezla == TypWezlaWydruk.NieDotyczy)
+            if (_typWezla == TypWezlaWydruk.None)
             {
                 uxAkceptuj.Enabled = false;
                 uxDodaj.Enabled = false;
@@ -336,7 +336,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 uxOdlacz.Enabled = false;
                 uxPodlacz.Enabled = false;
                 uxTest.Enabled = false;
-                if (_typWezla == TypWezlaWydruk.Procedury)
+                if (_typWezla == TypWezlaWydruk.Procedura)
                 {
                     uxTest.Enabled = true;
                     uxEdytuj.Enabled = true;
@@ -419,7 +419,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         /// <param name="wydruk"></param>
         private void WykonajWydruk(Wydruk wydruk)
         {
-            var urzadzenieWydruku = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.PrintPreview);
+            var urzadzenieWydruku = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Podglad);
 
             if (urzadzenieWydruku == null)
                 return;

@@ -47,8 +47,8 @@ namespace Optima.Common.View.WinForms.Wydruki
             this.standardowy = standardowy;
             this.repozytorium = repozytorium;
 
-            this.uxNazwaZestawu.Text = Resources.nowy;
-            this.uxNazwaWydruku.Text = Resources.nowy;
+            this.uxNazwaZestawu.Text = Properties.Resources.nowy;
+            this.uxNazwaWydruku.Text = Properties.Resources.nowy;
 
             this.opRadioGroup1.SelectedIndex = 0;
 

@@ -50,7 +50,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
             if (mail)
             {
-                u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Mail, new UrzadzenieWydrukuParametry(new UrzadzenieWydrukuParametryEMaila()));
+                u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.EMail, new UrzadzenieWydrukuParametry(new UrzadzenieWydrukuParametryEMaila()));
                 u.ParametryUrzadzenia.ParametryPlikuEksp.Format = w.DomyslnyFormatEksportu;
             }
             else
@@ -59,10 +59,10 @@ namespace Optima.Common.View.WinForms.Wydruki
                     case UrzadzenieWydrukuTyp.Podglad:
                         u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Podglad, new UrzadzenieWydrukuParametry(new UrzadzenieWydrukuParametryPodgladu()));
                         break;
-                    case UrzadzenieWydrukuTyp.Drukarka:
+                    case UrzadzenieWydrukuTyp.DrukarkaDomyslna:
                         {
                             UrzadzenieWydrukuParametryDrukarki p = new UrzadzenieWydrukuParametryDrukarki(w.DrukarkaDomyslna);
-                            u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Drukarka, new UrzadzenieWydrukuParametry(p));
+                            u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.DrukarkaDomyslna, new UrzadzenieWydrukuParametry(p));
                             // A PDF printer needs a target file first. Cancelling it drops the
                             // whole device.
                             if (p.PDF)
@@ -74,7 +74,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
                             break;
                         }
-                    case UrzadzenieWydrukuTyp.PodgladDialog:
+                    case UrzadzenieWydrukuTyp.DrukarkaInna:
 
                         pdPrinting = new PrintDialog();
                         var doc = new System.Drawing.Printing.PrintDocument();
@@ -91,7 +91,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                             pdPrinting.PrinterSettings.DefaultPageSettings.Landscape = doc.DefaultPageSettings.Landscape;
                             UrzadzenieWydrukuParametryDrukarki p = new UrzadzenieWydrukuParametryDrukarki(pdPrinting.PrinterSettings);
                             UrzadzenieWydrukuParametry par = new UrzadzenieWydrukuParametry(p);
-                            u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.PodgladDialog, par);
+                            u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.DrukarkaInna, par);
                             // Applies the printout's own collate flag over whatever the dialog
                             // returned.
                             pdPrinting.PrinterSettings.Collate = w.SortujKopie;
@@ -115,8 +115,8 @@ namespace Optima.Common.View.WinForms.Wydruki
                         if (res != DialogResult.OK) return null;
                         u.ParametryUrzadzenia.ParametryPlikuEksp = upexp;
                         break;
-                    case UrzadzenieWydrukuTyp.Wykonania:
-                        u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Wykonania, new UrzadzenieWydrukuParametry(new UrzadzenieWydrukuParametryWykonania()));
+                    case UrzadzenieWydrukuTyp.Uruchomienie:
+                        u = new UrzadzenieWydruku(UrzadzenieWydrukuTyp.Uruchomienie, new UrzadzenieWydrukuParametry(new UrzadzenieWydrukuParametryWykonania()));
                         break;
 
                     default:
@@ -166,7 +166,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             DialogResult result = DialogResult.Cancel;
             string ext = "PDF";
 
-            string pliknazwa = w.Nazwa.MakeValidFileName() + "." + ext;
+            string pliknazwa = FileHelper.MakeValidFileName(w.Nazwa) + "." + ext;
             string plikpelny = pliknazwa;
             string filter = Wydruki_Resources.Pliki_PDF + " (*.PDF)|*.PDF|" + Wydruki_Resources.Wszystkie_pliki + " (*.*)|*.*";
 
@@ -202,8 +202,8 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // "x.PDF".
                 p.Katalog = Path.GetDirectoryName(plikpelny);
                 p.NazwaPliku = Path.GetFileName(plikpelny);
-                p.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.FolderDocelowy;
-                p.Format = UrzadzenieWydrukuFormatEksportu.PDF;
+                p.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.Podany;
+                p.Format = UrzadzenieWydrukuFormatEksportu.PortableDocFormat;
                 u.ParametryUrzadzenia.ParametryPlikuEksp = p;
             }
             return result;
@@ -303,14 +303,14 @@ namespace Optima.Common.View.WinForms.Wydruki
                     if (w.Kaskadowy && !w.LaczPDF)
                     {
                         upexp.Katalog = plikpelny;
-                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.FolderDocelowy;
+                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.Podany;
                     }
                     else
                     {
                         upexp.Plik = plikpelny;
                         upexp.Katalog = Path.GetDirectoryName(plikpelny);
                         upexp.NazwaPliku = Path.GetFileName(plikpelny);
-                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.FolderDocelowy;
+                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.Podany;
                     }
                 }
             }
@@ -321,7 +321,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 if (w.Kaskadowy && !w.LaczPDF)
                 {
                     // An empty path from the iBard24 picker means the user cancelled.
-                    path = new IBard24FileLookup().GetSelectedPath(v, pliknazwa, FilePickerMode.Directory);
+                    path = new IBard24FileLookup().GetSelectedPath(v, pliknazwa, FilePickerMode.ChooseDirectory);
                     if (string.IsNullOrEmpty(path)) return DialogResult.Cancel;
                     result = DialogResult.OK;
                 }
@@ -346,7 +346,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         // Output goes to a local temp folder, created if missing. KatalogIBARD24
                         // holds the real destination.
                         upexp.Katalog = PathHelper.GetTempPathWithCreateIfDoesNotExist(); //Folder tymczasowy
-                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.FolderDocelowy;
+                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.Podany;
                     }
                     else
                     {
@@ -354,7 +354,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         upexp.Plik = plikpelny;
                         upexp.Katalog = Path.GetDirectoryName(plikpelny);
                         upexp.NazwaPliku = Path.GetFileName(plikpelny);
-                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.FolderDocelowy;
+                        upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.Podany;
                     }
                 }
             }
@@ -367,7 +367,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 if (String.IsNullOrEmpty(path))
                     throw new OptimaMessageException(OptimaMessageId.BIPointFacadeIBardPathNotFound);
                 else
-                    upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.iBard;
+                    upexp.TypKatalogu = UrzadzenieWydrukuTypKataloguEksp.Tymczasowy;
 
                 // Only the iBard path is set here; Plik, Katalog and NazwaPliku stay as they were.
                 upexp.PlikIBard24 = path;
@@ -378,6 +378,51 @@ namespace Optima.Common.View.WinForms.Wydruki
             return result;
         }
 
+
+        // Lines the printout tools write to log4net during one test run (EdycjaWydrukuView.RunPrintout): UstawLogiNarzedzi starts
+        // collecting them, PobierzLogiNarzedzi stops and hands them on. Written from the call site; declared nowhere.
+        private static log4net.Appender.MemoryAppender s_LogiNarzedzi;
+
+        public static void UstawLogiNarzedzi()
+        {
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(Wydruk).Assembly);
+            if (s_LogiNarzedzi != null)
+                hierarchy.Root.RemoveAppender(s_LogiNarzedzi);
+            s_LogiNarzedzi = new log4net.Appender.MemoryAppender();
+            s_LogiNarzedzi.ActivateOptions();
+            hierarchy.Root.AddAppender(s_LogiNarzedzi);
+        }
+
+        public IList<string> PobierzLogiNarzedzi()
+        {
+            var lines = new List<string>();
+            if (s_LogiNarzedzi == null)
+                return lines;
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(Wydruk).Assembly);
+            hierarchy.Root.RemoveAppender(s_LogiNarzedzi);
+            foreach (log4net.Core.LoggingEvent e in s_LogiNarzedzi.GetEvents())
+                lines.Add(e.RenderedMessage);
+            s_LogiNarzedzi = null;
+            return lines;
+        }
+
+        /// <summary>
+        /// Otwiera edytor definicji wydruku (EdycjaWydrukuView.EditDefinition, inside the "Edycja definicji wydruku" wait; the
+        /// caller reads Definicja back afterwards). Written from its caller; declared nowhere.
+        /// </summary>
+        public void WczytajWydruk(Wydruk w)
+        {
+            w.EdytujDefinicje(w.ZmienneDynamiczneWydruku, new List<object>(), new PrintViewCOMImplementation(), null);
+        }
+
+        /// <summary>
+        /// Wykonuje wydruk na urządzeniu przygotowanym przez InicjalizujUrzadzenieWydruku (EdycjaWydrukuView: test run
+        /// to the screen). Written from its caller; declared nowhere.
+        /// </summary>
+        public object WydrukujDodatkowo(object urzadzenie, Wydruk w)
+        {
+            return w.Wykonaj((UrzadzenieWydruku)urzadzenie);
+        }
 
         /// <summary>
         /// Validacja wzorca nazwy pliku wynikowego wydruku.

@@ -35,7 +35,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             {
                 IEdycjaWydrukuView f;
 
-                if (printoutKind == RodzajeWydrukow.Raporty)
+                if (printoutKind == RodzajeWydrukow.Wydruki)
                     f = new EdycjaWydrukuView(viewContext, PrintoutsContextArgs, printView);
                 else
                     f = new EdycjaFunkcjiView(viewContext, PrintoutsContextArgs, printView);
@@ -78,11 +78,11 @@ namespace Optima.Common.View.WinForms.Wydruki
                     throw;
                 }
             }
-            else if (wezel == TypWezlaWydruk.PodlaczenieWydruku)
+            else if (wezel == TypWezlaWydruk.WydrukNiepodlaczony)
             {
                 IEdycjaWydrukuView f;
 
-                if(printoutKind == RodzajeWydrukow.Raporty)
+                if(printoutKind == RodzajeWydrukow.Wydruki)
                     f = new EdycjaWydrukuView(viewContext, PrintoutsContextArgs, printView);
                 else
                     f = new EdycjaFunkcjiView(viewContext, PrintoutsContextArgs, printView);
@@ -177,7 +177,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             }
 
 
-            if (PobierzTypWezla(treeList.FocusedNode) == TypWezlaWydruk.PodlaczenieWydruku)
+            if (PobierzTypWezla(treeList.FocusedNode) == TypWezlaWydruk.WydrukNiepodlaczony)
             {
                 presenter.UsunWydruk(PobierzStandardowaWezla(treeList.FocusedNode), GetNodeWydId(treeList.FocusedNode));
             }
@@ -205,7 +205,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             
             // The dialog opens with the current search parameters, so repeated searches keep their
             // settings.
-            f.Init(SearchText, IncludePrintouts, IncludeContexts, IncludeProcedures, qGowGhebAw, ExactMatch);
+            f.Init(SearchText, IncludePrintouts, IncludeContexts, IncludeProcedures, MatchCase, ExactMatch);
             
             viewContext.ViewManager.ShowModal(ParentForm, f);
             f.Saved +=new EventHandler(ApplySearchParameters);
@@ -236,7 +236,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             if (ExactMatch)
             {
                 //szukanie tylko gdy wszystko pasuje
-                if (qGowGhebAw)
+                if (MatchCase)
                     return sprawdzany == SearchText;
                 //szukanie tylko gdy wszystko nie wazne czy male czy duze pasuje
                 else
@@ -244,7 +244,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             }
             else
                 //szukanie zwracajac uwage na wielkosc liter
-                if (qGowGhebAw)
+                if (MatchCase)
                     return sprawdzany.Contains(SearchText);
                 //szukanie niezwracajac uwagi na wielkosci liter
                 else
@@ -386,7 +386,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             int topVisibleRow = treeList.TopVisibleNodeIndex;
             switch (typ)
             {
-                case TypWezlaWydruk.CalaStruktura:
+                case TypWezlaWydruk.Root:
 
                     LoadTree();
 
@@ -406,7 +406,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     
                     pora = presenter.LadujWezelProcedury(pora.ProcID); //wczytaj nowe dane
 
-                    odswiezono = A56Str0hJ7(pora, IdRodzica);
+                    odswiezono = AddProcedureNode(pora, IdRodzica);
                         
                     if (PokazujTylkoWypelnione)
                         HideNodeBranch(nowyFocused);
@@ -573,7 +573,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     if (SelectSetInNode(wezel, node, std)) return;
 
                     break;
-                case TypWezlaWydruk.CalaStruktura:
+                case TypWezlaWydruk.Root:
                 case TypWezlaWydruk.Procedura:
 
                     // A negative set id means the saved entry was a context, so contexts are
@@ -823,7 +823,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 if ((int)pbNiezaokr == pbAktualny + 1)
                 {
                     pbAktualny += 1;
-                    progressBar.Invoke(new MethodInvoker(() => progressBar.Value = (int)pbAktualny));
+                    progressBar.Invoke(new MethodInvoker(() => progressBar.Position = (int)pbAktualny));
                 }
             }
               
@@ -890,7 +890,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 if ((int)pbNiezaokr == pbAktualny + 1)
                 {
                     pbAktualny += 1;
-                    progressBar.Invoke(new MethodInvoker(() => progressBar.Value = (int)pbAktualny));
+                    progressBar.Invoke(new MethodInvoker(() => progressBar.Position = (int)pbAktualny));
                 }
             }
 

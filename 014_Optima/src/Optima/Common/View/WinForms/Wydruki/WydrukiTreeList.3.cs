@@ -116,7 +116,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                             // that owns the control.
                             progressBar.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                             {
-                                progressBar.Value = (int)precPosition;
+                                progressBar.Position = (int)precPosition;
                             }));
                         }
                     }
@@ -128,14 +128,14 @@ namespace Optima.Common.View.WinForms.Wydruki
                     if (printTreeRoot.PodlaczeniaZestawowWydrukow.Count > 0)
                     {
                         // Po dodaniu wszystkich startowych wydruków rootowych Pobierz domyslne wydruki
-                        presenter.Repozytorium.PobierzIDDomyslnegoWydruku(0, 0, printoutKind == RodzajeWydrukow.Raporty ? RodzajWydruku.Raport : RodzajWydruku.Schemat, out defaultStandard, out defaultSetId, out QADweeM6FA);
-                        presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(0, 0, printoutKind == RodzajeWydrukow.Raporty ? RodzajWydruku.Raport : RodzajWydruku.Schemat, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
+                        presenter.Repozytorium.PobierzIDDomyslnegoWydruku(0, 0, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultStandard, out defaultSetId, out defaultPrintId);
+                        presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(0, 0, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
                     }
                     else
                     {
                         defaultStandard = false;
                         defaultSetId = 0;
-                        QADweeM6FA = 0;
+                        defaultPrintId = 0;
 
                         defaultOperatorStandard = false;
                         defaultOperatorSetId = 0;
@@ -186,14 +186,14 @@ namespace Optima.Common.View.WinForms.Wydruki
                     // Po dodaniu wszystkich startowych wydruków rootowych Pobierz domyslne wydruki
                     if (wezelRoota.PodlaczeniaZestawowWydrukow.Count > 0)
                     {
-                        presenter.Repozytorium.PobierzIDDomyslnegoWydruku(0, 0, printoutKind == RodzajeWydrukow.Raporty ? RodzajWydruku.Raport : RodzajWydruku.Schemat, out defaultStandard, out defaultSetId, out QADweeM6FA);
-                        presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(0, 0, printoutKind == RodzajeWydrukow.Raporty ? RodzajWydruku.Raport : RodzajWydruku.Schemat, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
+                        presenter.Repozytorium.PobierzIDDomyslnegoWydruku(0, 0, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultStandard, out defaultSetId, out defaultPrintId);
+                        presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(0, 0, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
                     }
                     else
                     {
                         defaultStandard = false;
                         defaultSetId = 0;
-                        QADweeM6FA = 0;
+                        defaultPrintId = 0;
 
                         defaultOperatorStandard = false;
                         defaultOperatorSetId = 0;
@@ -221,7 +221,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // List mode never marks defaults, so all default fields are cleared.
                 defaultStandard = false;
                 defaultSetId = 0;
-                QADweeM6FA = 0;
+                defaultPrintId = 0;
 
                 defaultOperatorStandard = false;
                 defaultOperatorSetId = 0;
@@ -241,7 +241,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 row["std"] = true;
                 row["zesid"] = -1;
                 row["wydid"] = -1;
-                row["typ"] = (int)TypWezlaWydruk.Lista;
+                row["typ"] = (int)TypWezlaWydruk.ListaZestawWydrukow;
                 row["tag"] = DBNull.Value;
                 nodeTable.Rows.Add(row);
                 nextNodeId++;
@@ -263,7 +263,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                         precPosition++;
                         progressBar.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                         {
-                            progressBar.Value = (int)precPosition;
+                            progressBar.Position = (int)precPosition;
                         }));
                     }
 
@@ -284,7 +284,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 row["std"] = true;
                 row["zesid"] = -1;
                 row["wydid"] = -1;
-                row["typ"] = (int)TypWezlaWydruk.Lista;
+                row["typ"] = (int)TypWezlaWydruk.ListaZestawWydrukow;
                 row["tag"] = DBNull.Value;
                 nodeTable.Rows.Add(row);
                 nextNodeId++;
@@ -309,7 +309,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 row["std"] = true;
                 row["zesid"] = -1;
                 row["wydid"] = -1;
-                row["typ"] = (int)TypWezlaWydruk.Lista;
+                row["typ"] = (int)TypWezlaWydruk.ListaWydrukNiepodlaczony;
                 row["tag"] = DBNull.Value;
                 nodeTable.Rows.Add(row);
                 nextNodeId++;
@@ -372,25 +372,25 @@ namespace Optima.Common.View.WinForms.Wydruki
             int icon = 0;
             switch (wydruk.Typ)
             {
-                case TypWydruku.DefinicjaEtykiety:
+                case TypWydruku.Crystal:
                     icon = 1;
                     break;
-                case TypWydruku.DokEwidencji:
+                case TypWydruku.XML:
                     icon = 2;
                     break;
-                case TypWydruku.Zbiorczy:
+                case TypWydruku.GenRap:
                     icon = 3;
                     break;
-                case TypWydruku.FormularzPdf:
+                case TypWydruku.FunkcjaDodatkowaXML:
                     icon = ProcedureIcon;
                     break;
-                case TypWydruku.Raport:
+                case TypWydruku.FunkcjaDodatkowaSkrypt:
                     icon = ContextIcon;
                     break;
-                case TypWydruku.ReportBuilder:
+                case TypWydruku.sPrint:
                     icon = 5;
                     break;
-                case TypWydruku.SQLMenagerRaport:
+                case TypWydruku.Deklaracje:
                     icon = 6;
                     break;
             }
@@ -407,7 +407,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             row["std"] = wydruk.Standardowy;
             row["zesid"] = -1;
             row["wydid"] = wydruk.ID;
-            row["typ"] = (int)TypWezlaWydruk.WydrukWolny;
+            row["typ"] = (int)TypWezlaWydruk.WydrukNiepodlaczony;
             row["tag"] = wydruk;
             nodeTable.Rows.Add(row);
 
@@ -444,25 +444,25 @@ namespace Optima.Common.View.WinForms.Wydruki
             int icona = 0;
             switch (podlWyd.Wydruk.Typ)
             {
-                case TypWydruku.DefinicjaEtykiety:
+                case TypWydruku.Crystal:
                     icona = 1;
                     break;
-                case TypWydruku.DokEwidencji:
+                case TypWydruku.XML:
                     icona = 2;
                     break;
-                case TypWydruku.Zbiorczy:
+                case TypWydruku.GenRap:
                     icona = 3;
                     break;
-                case TypWydruku.FormularzPdf:
+                case TypWydruku.FunkcjaDodatkowaXML:
                     icona = ProcedureIcon;
                     break;
-                case TypWydruku.Raport:
+                case TypWydruku.FunkcjaDodatkowaSkrypt:
                     icona = ContextIcon;
                     break;
-                case TypWydruku.ReportBuilder:
+                case TypWydruku.sPrint:
                     icona = 5;
                     break;
-                case TypWydruku.SQLMenagerRaport:
+                case TypWydruku.Deklaracje:
                     icona = 6;
                     break;
             }
@@ -490,16 +490,16 @@ namespace Optima.Common.View.WinForms.Wydruki
             row["std"] = podlWyd.Wydruk.Standardowy;
             row["zesid"] = podlWyd.Zestaw.ID;
             row["wydid"] = podlWyd.Wydruk.ID;
-            row["typ"] = (int)TypWezlaWydruk.WydrukPodlaczony;
+            row["typ"] = (int)TypWezlaWydruk.Wydruk;
             row["tag"] = podlWyd;
             // All three auto flags get a value on every row, so rows outside the current procedure
             // read as false rather than DBNull.
             row["autoNaStarcie"] = false;
             row["autoPrzedZapisem"] = false;
             row["autoPoZapisie"] = false;
-            // Automatic prints are looked up only for schema printouts in sets attached to the
+            // Automatic prints are looked up only for additional functions in sets attached to the
             // current procedure.
-            if (podlZes != null && podlZes.ProcID == (long)procedureId && podlWyd.Wydruk.Rodzaj == RodzajWydruku.Schemat)
+            if (podlZes != null && podlZes.ProcID == (long)procedureId && podlWyd.Wydruk.Rodzaj == RodzajWydruku.FunkcjaDodatkowa)
             {
                 bool naStarcie = false;
                 bool przedZapisem = false;
@@ -509,9 +509,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // own flag, and the flags are combined below.
                 foreach (DataRow drAutoWydruk in DtAutoWydruki.Rows)
                 {
-                    if (Convert.ToInt32(drAutoWydruk["WdA_Akcja"]) == (int)RodzajAutomatycznegoWydruku.NaStarcie) naStarcie = true;
-                    if (Convert.ToInt32(drAutoWydruk["WdA_Akcja"]) == (int)RodzajAutomatycznegoWydruku.PrzedZapisem) przedZapisem = true;
-                    if (Convert.ToInt32(drAutoWydruk["WdA_Akcja"]) == (int)RodzajAutomatycznegoWydruku.PoZapisie) poZapisie = true;
+                    if (Convert.ToInt32(drAutoWydruk["WdA_Akcja"]) == (int)WydrukAutoAkcja.Start) naStarcie = true;
+                    if (Convert.ToInt32(drAutoWydruk["WdA_Akcja"]) == (int)WydrukAutoAkcja.PrzedZapisem) przedZapisem = true;
+                    if (Convert.ToInt32(drAutoWydruk["WdA_Akcja"]) == (int)WydrukAutoAkcja.PoZapisie) poZapisie = true;
                 }
                 row["autoNaStarcie"] = naStarcie;
                 row["autoPrzedZapisem"] = przedZapisem;
@@ -592,18 +592,18 @@ namespace Optima.Common.View.WinForms.Wydruki
             row["std"] = podlZW.ZestawWydrukow.Standardowy;
             row["zesid"] = podlZW.ZestawWydrukow.ID;
             row["wydid"] = -1;
-            row["typ"] = (int)TypWezlaWydruk.ZestawPodlaczony;
+            row["typ"] = (int)TypWezlaWydruk.PodlaczenieZestawuWydrukow;
             row["tag"] = podlZW;
             nodeTable.Rows.Add(row);
             nextNodeId++;
 
-            foreach (PodlaczenieWydruku podlWyd in podlZW.ZestawWydrukow.GetPodlaczeniaWydrukowBezSprawdzaniaWarunku(false))
+            foreach (PodlaczenieWydruku podlWyd in podlZW.ZestawWydrukow.PodlaczeniaWydrukow)
             {
                 bool domyslnyDlaOperacji = false;
                 bool domyslnyDlaOperacjiOpe0 = false;
                 // A printout is the default only when printout ID, set ID and standard flag all
                 // match the values fetched for the current level.
-                if (QADweeM6FA == podlWyd.Wydruk.ID && defaultSetId == podlWyd.Zestaw.ID && defaultStandard == podlWyd.Standardowy)
+                if (defaultPrintId == podlWyd.Wydruk.ID && defaultSetId == podlWyd.Zestaw.ID && defaultStandard == podlWyd.Standardowy)
                     domyslnyDlaOperacji = true;
                 if (defaultOperatorPrintId == podlWyd.Wydruk.ID && defaultOperatorSetId == podlWyd.Zestaw.ID && defaultOperatorStandard == podlWyd.Standardowy)
                     domyslnyDlaOperacjiOpe0 = true;
@@ -631,9 +631,10 @@ namespace Optima.Common.View.WinForms.Wydruki
             {
                 switch (PobierzTypWezla(node))
                 {
-                    case TypWezlaWydruk.WydrukPodlaczony:
-                    case TypWezlaWydruk.WydrukWolny:
-                    case TypWezlaWydruk.Lista:
+                    case TypWezlaWydruk.Wydruk:
+                    case TypWezlaWydruk.WydrukNiepodlaczony:
+                    case TypWezlaWydruk.ListaZestawWydrukow:
+                    case TypWezlaWydruk.ListaWydrukNiepodlaczony:
                         return;
                 }
 
@@ -702,12 +703,12 @@ namespace Optima.Common.View.WinForms.Wydruki
             row["std"] = true;
             row["zesid"] = zestaw.ID;
             row["wydid"] = -1;
-            row["typ"] = (int)TypWezlaWydruk.ZestawWolny;
+            row["typ"] = (int)TypWezlaWydruk.ZestawWydrukow;
             row["tag"] = zestaw;
             nodeTable.Rows.Add(row);
             nextNodeId++;
 
-            foreach (PodlaczenieWydruku podlaczenieWydrukuWZestawie in zestaw.GetPodlaczeniaWydrukowBezSprawdzaniaWarunku(false))
+            foreach (PodlaczenieWydruku podlaczenieWydrukuWZestawie in zestaw.PodlaczeniaWydrukow)
             {
                 AddPrintConnectionNode(podlaczenieWydrukuWZestawie, null, thisParentN);
             }
@@ -747,15 +748,15 @@ namespace Optima.Common.View.WinForms.Wydruki
             if(kontekst.PodlaczeniaZestawowWydrukow.Count > 0)
             {
                 // Po dodaniu wszystkich startowych wydruków rootowych Pobierz domyslne wydruki
-                presenter.Repozytorium.PobierzIDDomyslnegoWydruku(kontekst.ProcID, kontekst.KontID, printoutKind == RodzajeWydrukow.Raporty ? RodzajWydruku.Raport : RodzajWydruku.Schemat, out defaultStandard, out defaultSetId, out QADweeM6FA);
-                presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(kontekst.ProcID, kontekst.KontID, printoutKind == RodzajeWydrukow.Raporty ? RodzajWydruku.Raport : RodzajWydruku.Schemat, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
+                presenter.Repozytorium.PobierzIDDomyslnegoWydruku(kontekst.ProcID, kontekst.KontID, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultStandard, out defaultSetId, out defaultPrintId);
+                presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(kontekst.ProcID, kontekst.KontID, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
                
             }
             else
             {
                 defaultStandard = false;
                 defaultSetId = 0;
-                QADweeM6FA = 0;
+                defaultPrintId = 0;
 
                 defaultOperatorStandard = false;
                 defaultOperatorSetId = 0;

@@ -58,9 +58,9 @@ namespace Optima.Common.View.WinForms.Wydruki
             // previously added procedure never remain.
             if (proc.PodlaczeniaZestawowWydrukow.Count > 0)
             {
-                // Context 0 is passed. Any print kind other than Raport is looked up as Etykieta.
-                presenter.Repozytorium.PobierzIDDomyslnegoWydruku(proc.ProcID, 0, printoutKind == RodzajeWydrukow.Raport ? RodzajWydruku.Raport : RodzajWydruku.Etykieta, out defaultStandard, out defaultSetId, out defaultPrintId);
-                presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(proc.ProcID, 0, printoutKind == RodzajeWydrukow.Raport ? RodzajWydruku.Raport : RodzajWydruku.Etykieta, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
+                // Context 0 is passed. Any kind other than Wydruki is looked up as FunkcjaDodatkowa.
+                presenter.Repozytorium.PobierzIDDomyslnegoWydruku(proc.ProcID, 0, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultStandard, out defaultSetId, out defaultPrintId);
+                presenter.Repozytorium.PobierzIDDomyslnegoWydrukuOpe0(proc.ProcID, 0, printoutKind == RodzajeWydrukow.Wydruki ? RodzajWydruku.RegularnyWydruk : RodzajWydruku.FunkcjaDodatkowa, out defaultOperatorStandard, out defaultOperatorSetId, out defaultOperatorPrintId);
             }
             else
             {
@@ -83,17 +83,17 @@ namespace Optima.Common.View.WinForms.Wydruki
         public TypWezlaWydruk PobierzTypWezla(TreeListNode node)
         {
             if (node == null)
-                return TypWezlaWydruk.Brak;
+                return TypWezlaWydruk.None;
 
             
             object typ = node.GetValue("typ");
 
-            // Only stored values 0..6 map onto the enum. A missing or non-int value (for example
-            // DBNull) and anything out of range give Brak.
-            if(typ is int && (int)typ >= 0 && (int)typ <= 6)
+            // Only stored values the enum defines map onto it. A missing or non-int value (for
+            // example DBNull) and anything else give None.
+            if(typ is int && Enum.IsDefined(typeof(TypWezlaWydruk), typ))
                 return (TypWezlaWydruk)typ;
             else
-                return TypWezlaWydruk.Brak;
+                return TypWezlaWydruk.None;
         }
         /// <summary>
         /// Zwraca ID procedury wezla
@@ -252,7 +252,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             else if (node.GetValue("tag") is PodlaczenieZestawuWydrukow)
             {
                 PodlaczenieZestawuWydrukow pod = (PodlaczenieZestawuWydrukow)node.GetValue("tag");
-                return pod.ZestawWydrukow.GetPodlaczeniaWydrukowBezSprawdzaniaWarunku(false).Count > 0;
+                return pod.ZestawWydrukow.PodlaczeniaWydrukow.Count > 0;
             }
             else
                 return false;
@@ -270,7 +270,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             else if (node.GetValue("tag") is PodlaczenieZestawuWydrukow)
             {
                 PodlaczenieZestawuWydrukow pod = (PodlaczenieZestawuWydrukow)node.GetValue("tag");
-                return pod.ZestawWydrukow.GetPodlaczeniaWydrukowBezSprawdzaniaWarunku(false).Count > 0;
+                return pod.ZestawWydrukow.PodlaczeniaWydrukow.Count > 0;
             }
             else
                 return false;
@@ -357,30 +357,30 @@ namespace Optima.Common.View.WinForms.Wydruki
                 }
                
 
-                // Shown only in a normal window, for a label print whose parent's parent is not a
+                // Shown only in a form window, for an additional function whose parent's parent is not a
                 // root node.
-                menuLayoutGroup.Visible = PrintoutsContextArgs.WindowType == WydrukTypOkna.Zwykle
-                    && w.Rodzaj == RodzajWydruku.Etykieta 
+                menuLayoutGroup.Visible = PrintoutsContextArgs.WindowType == WydrukTypOkna.Formularz
+                    && w.Rodzaj == RodzajWydruku.FunkcjaDodatkowa 
                     && focusedNode.ParentNode.ParentNode.Level > 0;
 
-                // The three auto functions of the procedure (opening, closing, operator greeting)
+                // The three auto functions of the procedure (on window start, before save, after save)
                 // are fetched on every popup. A print is matched by both its standard flag and its
                 // ID.
-                Wydruk wrFA = presenter.Repozytorium.PobierzFunkcjeAutomatyczna(procedureId, WydrukAutoAkcja.Otwarcie);
-                Wydruk pzFA = presenter.Repozytorium.PobierzFunkcjeAutomatyczna(procedureId, WydrukAutoAkcja.Zamknięcie);
-                Wydruk porFA = presenter.Repozytorium.PobierzFunkcjeAutomatyczna(procedureId, WydrukAutoAkcja.PrzywitanieOperatora);
+                Wydruk wrFA = presenter.Repozytorium.PobierzFunkcjeAutomatyczna(procedureId, WydrukAutoAkcja.Start);
+                Wydruk pzFA = presenter.Repozytorium.PobierzFunkcjeAutomatyczna(procedureId, WydrukAutoAkcja.PrzedZapisem);
+                Wydruk porFA = presenter.Repozytorium.PobierzFunkcjeAutomatyczna(procedureId, WydrukAutoAkcja.PoZapisie);
                 bool isWyFA = wrFA != null && w.Standardowy == wrFA.Standardowy && w.ID == wrFA.ID;
                 bool isPzFA = pzFA != null && w.Standardowy == pzFA.Standardowy && w.ID == pzFA.ID;
                 bool isPorFA = porFA != null && w.Standardowy == porFA.Standardowy && w.ID == porFA.ID;
 
 
-                // These three items carry a mark when the focused print is the opening, closing or
-                // operator-greeting auto function respectively.
+                // These three items carry a mark when the focused print is the window-start, before-save or
+                // after-save auto function respectively.
                 menuLayoutLoad.Image = (isWyFA ? ResourceManager.GetImage("Wybor16Blue") : null);
                 menuLayoutDelete.Image = (isPzFA ? ResourceManager.GetImage("Wybor16Blue") : null);
                 menuLayoutRename.Image = (isPorFA ? ResourceManager.GetImage("Wybor16Blue") : null);
             }
-            else if (tNode == TypWezlaWydruk.Zestaw)
+            else if (tNode == TypWezlaWydruk.PodlaczenieZestawuWydrukow)
             {
                 treeList.AddNewItemMenuItem.Caption = Properties.Wydruki_Resources.Dodaj_wydruk_do_tego_zestawu;
                 treeList.EditItemMenuItem.Caption = Properties.Wydruki_Resources.Edytuj_zestaw;
@@ -402,10 +402,10 @@ namespace Optima.Common.View.WinForms.Wydruki
                 }
                 else
                 {
-                    if (!(PobierzTypWezla(focusedNode.NextNode) == TypWezlaWydruk.Zestaw && focusedNode.NextNode != null) ||
+                    if (!(PobierzTypWezla(focusedNode.NextNode) == TypWezlaWydruk.PodlaczenieZestawuWydrukow && focusedNode.NextNode != null) ||
                         PobierzStandardowaWezla(focusedNode) != PobierzStandardowaWezla(focusedNode.NextNode))
                         menuSortDescending.Enabled = false;
-                    if (!(PobierzTypWezla(focusedNode.PrevNode) == TypWezlaWydruk.Zestaw && focusedNode.PrevNode != null) ||
+                    if (!(PobierzTypWezla(focusedNode.PrevNode) == TypWezlaWydruk.PodlaczenieZestawuWydrukow && focusedNode.PrevNode != null) ||
                         PobierzStandardowaWezla(focusedNode) != PobierzStandardowaWezla(focusedNode.PrevNode))
                         menuSortAscending.Enabled = false;
                 }
@@ -461,7 +461,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     menuRefresh.Enabled = false;
                     menuCollapseAll.Enabled = false;
                 }
-                if (tNode == TypWezlaWydruk.Wydruk_Nielaczony)
+                if (tNode == TypWezlaWydruk.WydrukNiepodlaczony)
                 {
                     treeList.AddNewItemMenuItem.Caption = Properties.Wydruki_Resources.Dodaj_niepodłącozny_wydruk;
                     treeList.EditItemMenuItem.Caption = Properties.Wydruki_Resources.Edytuj_wydruk;
@@ -481,7 +481,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     menuRefresh.Enabled = false;
                     menuCollapseAll.Enabled = false;
                 }
-                if (tNode == TypWezlaWydruk.Brak)
+                if (tNode == TypWezlaWydruk.None)
                 {
                     menuEdit.Enabled = false;
                     treeList.AddNewItemMenuItem.Enabled = false;
@@ -689,7 +689,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // null when nothing may be dragged.
                 ruchomyWydruk = ((e.Node.GetValue("tag") as PodlaczenieWydruku).Wydruk);
             }
-            else if (this.PobierzTypWezla(e.Node) == TypWezlaWydruk.Zestaw)
+            else if (this.PobierzTypWezla(e.Node) == TypWezlaWydruk.PodlaczenieZestawuWydrukow)
             {
                 e.CanDrag = true;
                 ruchomyWydruk = ((PodlaczenieZestawuWydrukow)e.Node.GetValue("tag")).ZestawWydrukow;

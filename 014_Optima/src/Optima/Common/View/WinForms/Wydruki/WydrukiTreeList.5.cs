@@ -22,15 +22,15 @@ namespace Optima.Common.View.WinForms.Wydruki
         private void SetFirstArchiveCopy(Object a, EventArgs b)
         {
 
-            // The first archive copy uses Mail and the second uses Export. The same call with
+            // The first archive copy goes to the database and the second to IBARD. The same call with
             // false clears the flag.
-            presenter.Repozytorium.UstawFlageKopiiEl(treeList.FocusedNode.GetValue("tag"), true, global::Optima.Common.Logic.Wydruki.ArchiwumPlikuWynikowegoWydruku.Mail, true);
+            presenter.Repozytorium.UstawFlageKopiiEl(treeList.FocusedNode.GetValue("tag"), true, global::Optima.Common.Logic.Wydruki.ArchiwumPlikuWynikowegoWydruku.Baza, true);
 
         }
 
         private void SetSecondArchiveCopy(object sender, EventArgs e)
         {
-            presenter.Repozytorium.UstawFlageKopiiEl(treeList.FocusedNode.GetValue("tag"), true, global::Optima.Common.Logic.Wydruki.ArchiwumPlikuWynikowegoWydruku.Export, true);
+            presenter.Repozytorium.UstawFlageKopiiEl(treeList.FocusedNode.GetValue("tag"), true, global::Optima.Common.Logic.Wydruki.ArchiwumPlikuWynikowegoWydruku.iBard24, true);
         }
 
         private void ClearArchiveCopy(Object a, EventArgs b)
@@ -456,7 +456,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // Ctrl+Insert edits printouts and set printouts. Without Ctrl, Insert adds a node, but
             // only for non-standard nodes or in supervisor mode.
             if (ctrl && e.KeyCode == Keys.Insert
-                && (PobierzTypWezla(treeList.FocusedNode) == TypWezlaWydruk.Wydruk || PobierzTypWezla(treeList.FocusedNode) == TypWezlaWydruk.WydrukZestawu))
+                && (PobierzTypWezla(treeList.FocusedNode) == TypWezlaWydruk.Wydruk || PobierzTypWezla(treeList.FocusedNode) == TypWezlaWydruk.Wydruk))
             {
                 EditFocusedNode(sender, e);
                 e.Handled = true;
@@ -516,7 +516,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // ZestawWydrukow, to which a single printout is attached.
             switch (PobierzTypWezla(treeList.FocusedNode))
             {
-                case TypWezlaWydruk.Korzen:
+                case TypWezlaWydruk.Root:
                     DrzewoWydrukowRoot wezelRoota = new RepozytoriumWydrukow().LadujWezelRoota(false, printoutKind, false);
                     podlaczeniaZestawow = wezelRoota.PodlaczeniaZestawowWydrukow;
                     break;

@@ -73,7 +73,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void OnSortClicked(object sender, EventArgs e) => ToggleDefaultOperation(sender, e);
 
-        private void OnCloseClicked(object sender, EventArgs e) => ThLSvanUXK();
+        private void OnCloseClicked(object sender, EventArgs e) => EdytujWarunekPodlaczenia();
 
         private void OnDataChangedClicked(object sender, EventArgs e) => RaiseDataChanged(sender, e);
 

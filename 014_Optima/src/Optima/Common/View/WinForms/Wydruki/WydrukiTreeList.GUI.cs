@@ -37,7 +37,7 @@ public partial class WydrukiTreeList {
 			// previously focused one. Only printouts and sets open editing.
 			treeList.SetFocusedNode(hitInfo.Node);
 			TypWezlaWydruk typ = PobierzTypWezla(hitInfo.Node);
-			if (typ == TypWezlaWydruk.Wydruk || typ == TypWezlaWydruk.Zestaw)
+			if (typ == TypWezlaWydruk.Wydruk || typ == TypWezlaWydruk.PodlaczenieZestawuWydrukow)
 			{
 				OtworzOknoEdycji(sender, e);
 			}
@@ -234,7 +234,7 @@ public Dictionary<string,int> PersonalizacjaListaUstawienDomyslnosciOp {get { re
 
 			//------------------------------
 			if (presenter.TrybLista==true) menuNew.Enabled=false;
-			menuNew.Click += OnSetsListClicked;
+			menuNew.Click += OnDataChangedClicked;
 			menuNew.Shortcut = Shortcut.CtrlShiftW;
 			// In list mode (TrybLista) this item is disabled.
 			treeList.AddCustomMenuItem(menuNew);
@@ -256,7 +256,7 @@ public Dictionary<string,int> PersonalizacjaListaUstawienDomyslnosciOp {get { re
 			treeList.AddCustomMenuItem(menuSortGroup);
 
 			// The four sub-items choose the tree level, from procedures down to printouts.
-			mySubitem1.Click += OnProcedureLevelClicked;
+			mySubitem1.Click += OnCollapseAllClicked;
 			mySubitem2.Click += OnPasteClicked;
 			mySubitem3.Click += OnDeleteClicked;
 			mySubitem4.Click += OnMoveUpClicked;
@@ -272,8 +272,8 @@ public Dictionary<string,int> PersonalizacjaListaUstawienDomyslnosciOp {get { re
 			menuPreview.Click += OnExportNodeMapClick;
 
 			// The electronic-copy and PDF-signature entries exist only outside list mode and for
-			// BO printouts. They start disabled.
-			if (!presenter.TrybLista && printoutKind == RodzajeWydrukow.BO)
+			// regular printouts. They start disabled.
+			if (!presenter.TrybLista && printoutKind == RodzajeWydrukow.Wydruki)
 			{
 				menuViewGroup.Enabled = false;
 
@@ -283,7 +283,7 @@ public Dictionary<string,int> PersonalizacjaListaUstawienDomyslnosciOp {get { re
 				menuViewGroup.BeginGroup = true;
 
 				menuViewDetails.Enabled = false;
-				menuViewDetails.Click += OnClearElectronicCopiesClicked;
+				menuViewDetails.Click += OnClearArchiveCopyClicked;
 				treeList.AddCustomMenuItem(menuViewDetails);
 
 				menuLayoutReset.Enabled = false;
@@ -311,7 +311,7 @@ public Dictionary<string,int> PersonalizacjaListaUstawienDomyslnosciOp {get { re
 		}
 
 		private void OnAutoRunOnOpenClick(object sender, EventArgs e) {
-			SetAutoRunAction(e, WydrukAutoAkcja.PoZaladowaniuFormularza);
+			SetAutoRunAction(e, WydrukAutoAkcja.Start);
 		}
 
 		private void OnAutoRunBeforeSaveClick(object sender, EventArgs e) {

@@ -54,7 +54,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         object SelectedTag = null;
         bool hasPendingChange = false;
-        object tagBuforOdswiezanychObiektow = null;
+        object ruchomyWydruk = null;
         bool isRefreshing = false;
         // Flaga do sprawdzania czy jest aktualnie otwarte okno edycji dla obiektu, żeby nie mozna na raz pracować na dwóch oknach
         bool isEditOpen = false;
@@ -95,7 +95,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         bool IncludeProcedures;
         bool IncludeContexts;
         bool IncludePrintouts;
-        bool IncludeSets;
+        bool MatchCase;
         bool ExactMatch;
 
         DrzewoWydrukowRoot printTreeRoot;
@@ -269,7 +269,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             IncludePrintouts = true;
             IncludeContexts = false;
             IncludeProcedures = false;
-            IncludeSets = false;
+            MatchCase = false;
             ExactMatch = false;
         }
 
@@ -313,10 +313,10 @@ namespace Optima.Common.View.WinForms.Wydruki
             TypWezlaWydruk typGleboki = PobierzTypWezla(treeList.FocusedNode);
             // On a printout or set node, a printout is added. On any other node type a new set is
             // added for that node's procedure and context.
-            if (typGleboki == TypWezlaWydruk.ZestawWydrukowWolny
-                || typGleboki == TypWezlaWydruk.WydrukStd
-                || typGleboki == TypWezlaWydruk.ZestawWydrukow
-                || typGleboki == TypWezlaWydruk.WydrukWolny)
+            if (typGleboki == TypWezlaWydruk.ZestawWydrukow
+                || typGleboki == TypWezlaWydruk.Wydruk
+                || typGleboki == TypWezlaWydruk.PodlaczenieZestawuWydrukow
+                || typGleboki == TypWezlaWydruk.WydrukNiepodlaczony)
             {
 
                 IEdycjaWydrukuView dodajWydruk;
@@ -417,7 +417,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // the parent of the focused node, with the updated ids.
             if (sender is EdycjaWydrukuView)
                 LoadTree();
-            else if (typGleboki == TypWezlaWydruk.WydrukStd)
+            else if (typGleboki == TypWezlaWydruk.Wydruk)
                 OdswiezWezel(treeList.FocusedNode.ParentNode, ustawienia);
             else
                 OdswiezWezel(treeList.FocusedNode.ParentNode, ustawienia);
@@ -434,7 +434,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 return;
 
             TypWezlaWydruk typGleboki = PobierzTypWezla(treeList.FocusedNode);
-            if (typGleboki == TypWezlaWydruk.WydrukStd || typGleboki == TypWezlaWydruk.WydrukWolny)
+            if (typGleboki == TypWezlaWydruk.Wydruk || typGleboki == TypWezlaWydruk.WydrukNiepodlaczony)
             {
                 IEdycjaWydrukuView edycjaWydruku;
                 if (printoutKind == RodzajeWydrukow.Wydruki)
@@ -458,9 +458,9 @@ namespace Optima.Common.View.WinForms.Wydruki
 
                 edycjaWydruku.Saved += SavedFilter.OnSavedAndClosed(OnEditSaved);
                 edycjaWydruku.Cancelled += OnEditCancelled;
-                edycjaWydruku.EditMode = EditMode.Edit;
+                edycjaWydruku.EditMode = EditMode.Change;
                 ActionMode trybPracy = ActionMode.View;
-                bool v = presenter.Context.LoginData.HasPermission(wydruk.Rodzaj == RodzajWydruku.Wydruk ? ProcedureId.EdycjaWydruku : ProcedureId.EdycjaFunkcji, ref trybPracy);
+                bool v = presenter.Context.LoginData.HasPermission(wydruk.Rodzaj == RodzajWydruku.RegularnyWydruk ? ProcedureId.EdycjaWydruku : ProcedureId.EdycjaFunkcji, ref trybPracy);
                 // Set only after the editor is prepared, so an exception during preparation leaves
                 // editing available.
                 isEditOpen = true;
@@ -474,7 +474,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     throw;
                 }
             }
-            else if (typGleboki == TypWezlaWydruk.ZestawWydrukow || typGleboki == TypWezlaWydruk.ZestawWydrukowWolny)
+            else if (typGleboki == TypWezlaWydruk.PodlaczenieZestawuWydrukow || typGleboki == TypWezlaWydruk.ZestawWydrukow)
             {
                 this.SelectedTag = treeList.FocusedNode.GetValue("tag");
 
@@ -483,14 +483,14 @@ namespace Optima.Common.View.WinForms.Wydruki
                 ZestawWydrukow zestawWydrukowDlaEdycji = presenter.LadujZaznacoznyZestawWydrukow(std, zesId);
 
                 EdycjaZestawuWydrukowView edycjaZestawu = new EdycjaZestawuWydrukowView(viewContext, printoutKind);
-                edycjaZestawu.EditMode = EditMode.Edit;
+                edycjaZestawu.EditMode = EditMode.Change;
 
                 // If the user's rights for editing sets of any context give a mode other than
-                // View, the set editor opens in Report mode instead of Edit.
+                // View, the set editor opens in Preview mode instead of Change.
                 ActionMode trybPracy = ActionMode.View;
                 var v = presenter.Context.LoginData.HasPermission(ProcedureId.EdycjaZestawuDowolnegoKontekstu, ref trybPracy);
                 if (trybPracy != ActionMode.View)
-                    edycjaZestawu.EditMode = EditMode.Report;
+                    edycjaZestawu.EditMode = EditMode.Preview;
 				presenter.PrzygotowanieDoEdycjiZestawuWydrukow(zestawWydrukowDlaEdycji, edycjaZestawu, PobierzProcIdWezla(treeList.FocusedNode), PobierzKontIdWezla(treeList.FocusedNode));
                 edycjaZestawu.Saved += SavedFilter.OnSavedAndClosed(OnEditSaved);
                 edycjaZestawu.Cancelled += OnEditCancelled;

@@ -34,6 +34,11 @@ using OpTextArea = Optima.Common.View.WinForms.Controls.OpTextArea;
 using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
 using OpTimeEdit = Optima.Common.View.WinForms.Controls.OpTimeEdit;
 using ViewManager = Optima.Common.View.WinForms.ViewManager;
+using Analizy_Resources = Optima.Common.View.WinForms.Properties.Analizy_Resources;
+using BaseEditExtensions = Optima.Common.View.WinForms.Controls.BaseEditExtensions;
+using CommonResources = Optima.Common.ViewResources.CommonResources;
+using FilePickerMode = Optima.Common.View.Common.FilePickerMode;
+using static Optima.Common.View.WinForms.DialogResultExtensions;
 namespace Priteno.Common.View.WinForms.Analizy
 {
     /// <summary>
@@ -202,7 +207,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                 // A radio group counts as two slots because it is about twice as tall as a
                 // one-line editor. The drawing loop adds the same extra slot when it builds the
                 // group.
-                if (pair.Value.ControlType == DynamicParameterControlType.RadioGroup) allParametersCount++;
+                if (pair.Value.ControlType == DynamicParameterControlType.Option) allParametersCount++;
             }
 
             visibleParametersCount = allParametersCount;
@@ -319,7 +324,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                         uxCheckBox.Properties.CheckStateChanged += new EventHandler(control_ValueChanged);
    
                         break;
-                    case DynamicParameterControlType.RadioGroup:
+                    case DynamicParameterControlType.Option:
 
                         OpRadioGroup uxRadioGroup = new OpRadioGroup();
                         uxRadioGroup.Name = pair.Value.Name + "RadioGroup";
@@ -455,7 +460,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                         item.Control.Tag = itemData;
                         uxDropDown.SelectedIndexChanged += new EventHandler(OpDropDown_CheckedChanged);
                         break;
-                    case DynamicParameterControlType.TextLine:
+                    case DynamicParameterControlType.TextBox:
                         // A TextLine or TextArea whose prompt is "EOL" leaves the layout item
                         // without a control. The item stays as an empty cell and is not added to
                         // the panel height.
@@ -479,7 +484,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                         }
 
                         break;
-                    case DynamicParameterControlType.TextArea:
+                    case DynamicParameterControlType.TextBoxM:
                         if (pair.Value.Prompt != "EOL")
                         {
                             OpTextArea uxTextArea = new OpTextArea();
@@ -538,7 +543,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
                         itemLabel.MaxSize = new Size(0, (int)(25 * scaleFactor.Height));
                         break;
-                    case DynamicParameterControlType.Divider:
+                    case DynamicParameterControlType.EOL:
 
                         EmptySpaceItem itemDivider = new EmptySpaceItem();
 
@@ -551,9 +556,9 @@ namespace Priteno.Common.View.WinForms.Analizy
                         itemDivider.SizeConstraintsType = SizeConstraintsType.Custom;
                         itemDivider.MaxSize = new Size(0, (int)(25 * scaleFactor.Height));
                         break;
-                    case DynamicParameterControlType.Database:
+                    case DynamicParameterControlType.LookupNum:
                         break;
-                    case DynamicParameterControlType.Lookup:
+                    case DynamicParameterControlType.LookupText:
                         // ActionInit normalises the stored code and ID before the text box binds
                         // to ComplexValueCode, so the editor opens showing the lookup's own code.
                         pair.Value.Lookup.ActionInit(pair.Value.ComplexValueCode, pair.Value.ComplexValueID);
@@ -752,7 +757,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
                                 spinEditMask += "0";
 
-                                if (pair.Value.ValueType != DynamicParameterValueType.Int)
+                                if (pair.Value.ValueType != DynamicParameterValueType.IntegerNumber)
                                 {
                                     spinEditMask += ".";
                                     for (int i = 0; i < pair.Value.DecimalPrecision; i++)
@@ -815,9 +820,9 @@ namespace Priteno.Common.View.WinForms.Analizy
 
                         break;
 
-                    case DynamicParameterControlType.SaveMultiSourceFileDialog:
-                    case DynamicParameterControlType.OpenMultiSourceFileDialog:
-                    case DynamicParameterControlType.FileDialog:
+                    case DynamicParameterControlType.IBard24SaveFileDialog:
+                    case DynamicParameterControlType.IBard24ReadFileDialog:
+                    case DynamicParameterControlType.IBard24DirDialog:
 
                         OpMultiSourceFilePicker uxpf = new OpMultiSourceFilePicker();
 
@@ -826,16 +831,16 @@ namespace Priteno.Common.View.WinForms.Analizy
                         uxpf.ToolTip = pair.Value.Tip;
                         uxpf.EndInit();
 
-                        // Mode follows the control type: FileDialog allows both, the open kind is
-                        // source only, and the save kind is destination only.
-                        if (pair.Value.ControlType == DynamicParameterControlType.FileDialog)
+                        // Mode follows the control type: the iBard24 folder kind allows both, the read kind
+                        // opens a file (OpenFile), and the save kind saves one (SaveFile).
+                        if (pair.Value.ControlType == DynamicParameterControlType.IBard24DirDialog)
                             uxpf.Mode = FilePickerMode.Both;
 
-                        if (pair.Value.ControlType == DynamicParameterControlType.OpenMultiSourceFileDialog)
-                            uxpf.Mode = FilePickerMode.Source;
+                        if (pair.Value.ControlType == DynamicParameterControlType.IBard24ReadFileDialog)
+                            uxpf.Mode = FilePickerMode.OpenFile;
 
-                        if (pair.Value.ControlType == DynamicParameterControlType.SaveMultiSourceFileDialog)
-                            uxpf.Mode = FilePickerMode.Destination;
+                        if (pair.Value.ControlType == DynamicParameterControlType.IBard24SaveFileDialog)
+                            uxpf.Mode = FilePickerMode.SaveFile;
 
                         if (pair.Value.Disabled) uxpf.Enabled = false;
 
@@ -848,10 +853,10 @@ namespace Priteno.Common.View.WinForms.Analizy
 
                         uxpf.Validated += control_ValueChanged;
                         break;
-                    case DynamicParameterControlType.SaveFileDialog:
-                    case DynamicParameterControlType.OpenFileDialog:
-                    case DynamicParameterControlType.OpenFolderDialog:
-                    case DynamicParameterControlType.SaveFolderDialog:
+                    case DynamicParameterControlType.FileDialog:
+                    case DynamicParameterControlType.FileDialogClient:
+                    case DynamicParameterControlType.DirDialogClient:
+                    case DynamicParameterControlType.DirDialog:
 
                         OpTextBox controlLeftFolderDialog = new OpTextBox();
                         controlLeftFolderDialog.Name = pair.Value.Name + "TextBox";
@@ -988,7 +993,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                         uxTimeEdit.DataBindings.Add("EditValue", pair.Value, "DateTimeValue");
                         uxTimeEdit.Properties.EditValueChangedFiringMode = EditValueChangedFiringMode.Default;
                         break;
-                    case DynamicParameterControlType.UserDateTime:
+                    case DynamicParameterControlType.DateTime:
 
                         OpTimeEdit uxDateAndTimeEdit = new OpTimeEdit();
 
@@ -1055,7 +1060,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                 else
                 {
                     // Labels and dividers have no control and add a fixed 25 scaled pixels each.
-                    if (pair.Value.ControlType == DynamicParameterControlType.Label || pair.Value.ControlType == DynamicParameterControlType.Divider)
+                    if (pair.Value.ControlType == DynamicParameterControlType.Label || pair.Value.ControlType == DynamicParameterControlType.EOL)
                     {
                         if (panel == 0) leftPanelHeight += (int)(25 * scaleFactor.Height);
                         else
@@ -1481,7 +1486,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             DynamicParameter dynamicParameter = (DynamicParameter)itemData["dynamicParameter"];
 
             // Folder paths always end with a backslash, so empty text becomes "\".
-            if (dynamicParameter.ControlType == DynamicParameterControlType.SaveFolderDialog || dynamicParameter.ControlType == DynamicParameterControlType.OpenFolderDialog)
+            if (dynamicParameter.ControlType == DynamicParameterControlType.DirDialog || dynamicParameter.ControlType == DynamicParameterControlType.DirDialogClient)
             {
                 if (!opTextBoxCalled.Text.EndsWith(@"\")) opTextBoxCalled.Text += @"\";
             }
@@ -1506,14 +1511,14 @@ namespace Priteno.Common.View.WinForms.Analizy
 
             switch (dynamicParameter.ControlType)
             {
-                case DynamicParameterControlType.OpenFileDialog:
-                case DynamicParameterControlType.SaveFileDialog:
+                case DynamicParameterControlType.FileDialogClient:
+                case DynamicParameterControlType.FileDialog:
 
                     // A save dialog, or an application that does not use data from the terminal
                     // client, gets a local dialog. Otherwise the dialog is opened through RDPFile
                     // on the client side.
-                    if (dynamicParameter.ControlType == DynamicParameterControlType.SaveFileDialog ||
-                        PritenoContext.Instance.PritenoAccess.Application.UseDataFromTerminalClient == 0)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.FileDialog ||
+                        Optima.Common.Logic.OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient == 0)
                     {
                         try
                         {
@@ -1528,7 +1533,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
                         // The dialog class follows FileDirDialogMode rather than the control type,
                         // and only an open dialog requires the file to exist.
-                        if (dynamicParameter.FileDirDialogMode == DynamicParameterFileDirDialogMode.OpenDialog)
+                        if (dynamicParameter.FileDirDialogMode == DynamicParameterFileDirDialogMode.Open)
                             fd = new OpenFileDialog();
                         else
                             fd = new SaveFileDialog();
@@ -1539,7 +1544,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
                         if (path != null) fd.InitialDirectory = path;
 
-                        fd.CheckFileExists = (dynamicParameter.FileDirDialogMode == DynamicParameterFileDirDialogMode.OpenDialog);
+                        fd.CheckFileExists = (dynamicParameter.FileDirDialogMode == DynamicParameterFileDirDialogMode.Open);
 
                         fd.RestoreDirectory = true;
 
@@ -1562,7 +1567,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                         if (string.IsNullOrWhiteSpace(fileDirFilters))
                             fileDirFilters = Analizy_Resources.Wszystkie_pliki + " (*.*)|*.*";
 
-                        if (dynamicParameter.FileDirDialogMode == DynamicParameterFileDirDialogMode.OpenDialog)
+                        if (dynamicParameter.FileDirDialogMode == DynamicParameterFileDirDialogMode.Open)
                             result = remoteDeskopFileManager.ShowOpenFileDialog(out fileName, fileDirFilters, path);
                         else
                         {
@@ -1576,11 +1581,11 @@ namespace Priteno.Common.View.WinForms.Analizy
                             dynamicParameter.Value = fileName;
                     }
                     break;
-                case DynamicParameterControlType.OpenFolderDialog:
-                case DynamicParameterControlType.SaveFolderDialog:
+                case DynamicParameterControlType.DirDialogClient:
+                case DynamicParameterControlType.DirDialog:
 
-                    if (dynamicParameter.ControlType == DynamicParameterControlType.SaveFolderDialog
-                        || PritenoContext.Instance.PritenoAccess.Application.UseDataFromTerminalClient == 0)
+                    if (dynamicParameter.ControlType == DynamicParameterControlType.DirDialog
+                        || Optima.Common.Logic.OptimaContext.Instance.OptimaAccess.Application.UseDataFromTerminalClient == 0)
                     {
                         FolderBrowserDialog fd2 = new FolderBrowserDialog();
 

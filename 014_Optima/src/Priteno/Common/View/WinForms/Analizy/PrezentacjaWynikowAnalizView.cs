@@ -45,9 +45,14 @@ using CallManager = Optima.Common.View.WinForms.CallManager;
 using EdycjaZapytaniaAnalizyTestView = Optima.Common.View.WinForms.Analizy.EdycjaZapytaniaAnalizyTestView;
 using IViewSettings = Optima.Common.View.WinForms.Settings.IViewSettings;
 using LayoutHelper = Optima.Common.View.WinForms.Settings.Common.LayoutHelper;
+using InheritanceMode = Optima.Common.View.WinForms.Settings.Common.InheritanceMode;
 using OpChartControl = Optima.Common.View.WinForms.Controls.OpChartControl;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;
 using ParametrPrezentacji = Optima.Common.Logic.Analizy.ParametrPrezentacji;
+using Optima.Common.Helpers;
+using Optima.Common.Messages;
+using Analizy_Resources = Optima.Common.View.WinForms.Properties.Analizy_Resources;
+using FontFactory = Optima.Common.View.WinForms.FontFactory;
 namespace Priteno.Common.View.WinForms.Analizy
 {
     #region ViewAttribute
@@ -150,7 +155,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             // null until PrzygotujNowyWykres calls this again.
             ResultTabs_SelectedPageChanged(null,null);
             HistoriaWykresow = new List<OpChartControl>();
-            m_AuthorizationManager = new AuthorizationManager(PritenoContext.Instance);
+            m_AuthorizationManager = new AuthorizationManager(OptimaContext.Instance);
             ExportableComponent = uxTabelaWynikowOp_Control;
 
             // With more than two links, the chart export button goes before the link now at index
@@ -476,6 +481,35 @@ namespace Priteno.Common.View.WinForms.Analizy
             }
         }
 
+        /// <summary>
+        /// X-axis labels show the text labelsSkip holds for their row (found by the row's argument text):
+        /// a row the label step skips shows none.
+        /// </summary>
+        void uxWykres_CustomDrawAxisLabel(object sender, CustomDrawAxisLabelEventArgs e)
+        {
+            DataTable dane = AktualnyWykres == null ? null : AktualnyWykres.DataSource as DataTable;
+            if (!(e.Axis is AxisX) || labelsSkip == null || dane == null)
+                return;
+            for (int k = 0; k < dane.Rows.Count && k < labelsSkip.Length; k++)
+                if (Convert.ToString(dane.Rows[k][m_PrezentacjaWynikowAnalizPresenter.TabelaIndexTekstArgumentu]) == e.Text)
+                {
+                    e.Text = labelsSkip[k] ?? "";
+                    return;
+                }
+        }
+
+        /// <summary>
+        /// The label step state is dropped, so the next draw of the current chart rebuilds labelsSkip.
+        /// </summary>
+        private void roscapic()
+        {
+            labelsSkip = null;
+            skiplabel = 0;
+            skipstep = 0;
+            if (AktualnyWykres != null)
+                AktualnyWykres.Refresh();
+        }
+
         public void PrezentacjaZWykresem(Boolean tryb)
         {
             uxOp_Wykres.PageVisible = tryb;
@@ -589,7 +623,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             {
                 // Any exception above, including a malformed layout or wizard XML, ends in this
                 // one message. The rest of the load is skipped.
-                ViewManager.ShowMessage(MessageType.Error, Properties.Analizy_Resources.Błędna_definicja_XML_wyglądu_wykresu);
+                ViewManager.ShowMessage(MessageType.Error, Analizy_Resources.Błędna_definicja_XML_wyglądu_wykresu);
             }
             // With CzyscSerie the chart ends with no series even after a restore. The caller is
             // expected to rebuild them.
@@ -1719,7 +1753,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             men1.Caption = analiza.Nazwa;
             men1.Tag = analiza;
             if( analizaDomyslna )
-                men1.Image = global::Priteno.Common.View.WinForms.Properties.Resources.Wybor16;
+                men1.Image = global::Optima.Common.View.WinForms.Properties.Resources.Wybor16;
             men1.Click += new EventHandler(this.menTabela_Click);
             uxTabelaOpWynikow.AddCustomMenuItem(men1);
         }
@@ -1767,7 +1801,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         {
             ToolStripMenuItem men1 = new ToolStripMenuItem();
             men1.Name = "Przełącz na wykres 3DToolStripMenuItem";
-            men1.Text = Properties.Analizy_Resources.Przełącz_na_wykres_3D;
+            men1.Text = Analizy_Resources.Przełącz_na_wykres_3D;
             men1.Click += new EventHandler(this.men2_Click);
             uxMenuKontekstoweWykres.Items.Add(new ToolStripSeparator());
             uxMenuKontekstoweWykres.Items.Add(men1);
@@ -1777,7 +1811,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         {
             ToolStripMenuItem men1 = new ToolStripMenuItem();
             men1.Name = "Przełącz na wykres 2DToolStripMenuItem";
-            men1.Text = Properties.Analizy_Resources.Przełącz_na_wykres_2D;
+            men1.Text = Analizy_Resources.Przełącz_na_wykres_2D;
             men1.Checked = true;
             men1.Click += new EventHandler(this.men1_Click);
             uxMenuKontekstoweWykres.Items.Add(men1);
@@ -2209,7 +2243,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         private void PrezentacjaWynikowAnalizView_KeyUp(object sender, KeyEventArgs e)
         {
-            if (Priteno.Common.View.WinForms.Common.KeysActionsExtensions.IsListRefresh(e.KeyCode))
+            if (Optima.Common.View.WinForms.Common.KeysActionsExtensions.IsListRefresh(e.KeyCode))
             {
                 Control c;
                 LayoutControl lc = this.ActiveControl as LayoutControl;
@@ -2263,13 +2297,13 @@ namespace Priteno.Common.View.WinForms.Analizy
         {
             // The permission is checked before anything else, so a refused user never sees the
             // dialog.
-            m_AuthorizationManager.CheckPermission(ProcedureId.DrukowanieWydrukow);
+            m_AuthorizationManager.CheckPermission(Optima.Common.ProcedureId.DrukowanieWydrukow);
             if (AktualnyWykres == null) return;
             // The order here must match the FilterIndex cases in uxSaveExportDialog_FileOk.
             this.uxSaveExportDialog.Filter = "bmp (*.bmp)|*.bmp|emf (*.emf)|*.emf|gif (*.gif)|*.gif|jpeg (*.jpeg)|*.jpeg|png (*.png)|*.png|tiff (*.tiff)|*.tiff|wmf (*.wmf)|*.wmf|pdf (*.pdf)|*.pdf|xls (*.xls)|*.xls|mht (*.mht)|*.mht";
             // In a terminal session the file is chosen on the client side. It is exported to a
             // local temp file, then copied to the client.
-            if (this.m_PrezentacjaWynikowAnalizPresenter.Context.PritenoAccess.Application.UseDataFromTerminalClient != 0)
+            if (this.m_PrezentacjaWynikowAnalizPresenter.Context.OptimaAccess.Application.UseDataFromTerminalClient != 0)
             {
                 RDPFileLib.RDPFile rdp = new RDPFileLib.RDPFile();
                 String aa = "";
@@ -2371,15 +2405,15 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         private void uxTabelaOpWynikowExportCSV_Click(object sender, EventArgs e)
         {
-            m_AuthorizationManager.CheckPermission(ProcedureId.DrukowanieWydrukow);
-            uxSaveGridDialog.Filter = Properties.Analizy_Resources.Plik_CSV + " (*.csv)|*.csv|" +
-                Properties.Analizy_Resources.Skoroszyt_programu_Excel + " (*.xlsx)|*.xlsx|" +
-                Properties.Analizy_Resources.Skoroszyt_programu_Excel_972003 + " (*.xls)|*.xls|" +
-                Properties.Analizy_Resources.Plik_tekstowy + " (*.txt)|*.txt|" +
-                Properties.Analizy_Resources.Plik_html + " (*.html)|*.html|" +
-                Properties.Analizy_Resources.Plik_pdf + " (*.pdf)|*.pdf|" +
-                Properties.Analizy_Resources.Plik_rtf + " (*.rtf)|*.rtf|" +
-                Properties.Analizy_Resources.Plik_mht + " (*.mht)|*.mht";
+            m_AuthorizationManager.CheckPermission(Optima.Common.ProcedureId.DrukowanieWydrukow);
+            uxSaveGridDialog.Filter = Analizy_Resources.Plik_CSV + " (*.csv)|*.csv|" +
+                Analizy_Resources.Skoroszyt_programu_Excel + " (*.xlsx)|*.xlsx|" +
+                Analizy_Resources.Skoroszyt_programu_Excel_972003 + " (*.xls)|*.xls|" +
+                Analizy_Resources.Plik_tekstowy + " (*.txt)|*.txt|" +
+                Analizy_Resources.Plik_html + " (*.html)|*.html|" +
+                Analizy_Resources.Plik_pdf + " (*.pdf)|*.pdf|" +
+                Analizy_Resources.Plik_rtf + " (*.rtf)|*.rtf|" +
+                Analizy_Resources.Plik_mht + " (*.mht)|*.mht";
             uxSaveGridDialog.AddExtension = true;
             uxSaveGridDialog.SupportMultiDottedExtensions = true;
             uxSaveGridDialog.ShowDialog();

@@ -353,7 +353,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         protected override Padding DefaultMargin
         {
-            get { return PritenoLayout.DefaultEditorMargin; }
+            get { return Optima.Common.View.WinForms.Controls.OptimaLayout.DefaultEditorMargin; }
         }
 
         #region Background image logic

@@ -32,7 +32,7 @@ namespace Optima.Common.Logic.AiAgent.ClientProfile.Diagnostics
             _recordSuccessfulRuns = recordSuccessfulRuns;
             // Zero or a negative count falls back to 20 bundles.
             _filesToKeep = filesToKeep > 0 ? filesToKeep : 20;
-            _logger = logger ?? NullLogger.Instance;
+            _logger = logger ?? NullLogger<FileAgentDiagnostics>.Instance;
         }
 
         public bool RecordSuccessfulRuns => _recordSuccessfulRuns;

@@ -25,9 +25,9 @@ namespace Optima.Common.Logic.AiAgent.ClientProfile.Models
         internal ClientProfileSnapshot Snapshot { get; set; }
 
         /// <summary>
-        /// True only when the status is Available and a snapshot is also set.
+        /// True only when the status is Ok and a snapshot is also set.
         /// </summary>
-        public bool HasProfile => Status == ClientProfileReportStatus.Available && Snapshot != null;
+        public bool HasProfile => Status == ClientProfileReportStatus.Ok && Snapshot != null;
 
         public ClientProfileReport()
         {

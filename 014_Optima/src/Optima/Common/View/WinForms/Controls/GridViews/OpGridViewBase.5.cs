@@ -870,6 +870,33 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 			}
 		}
 
+		// The serial-mail submenu's context: its recipients' flags travel with its two click handlers.
+		private sealed class MailSerialSendContext
+		{
+			public bool SendRepresentative;
+			public bool SendFromCurrentList;
+			public OpGridViewBase View;
+
+			public void SendPersonalizedMail(object sender, EventArgs e)
+			{
+				Send(true);
+			}
+
+			public void SendPlainMail(object sender, EventArgs e)
+			{
+				Send(false);
+			}
+
+			private void Send(bool personalized)
+			{
+				var args = new MailSerialSendTypeEventArgs();
+				args.PersonalizedEmail = personalized;
+				args.SendRepresentative = SendRepresentative;
+				args.SendToItemsFromCurrentList = SendFromCurrentList;
+				View.RaiseMailSerialSendType(args);
+			}
+		}
+
 		// The filter popup's cached blank-value test.
 		private sealed class ColumnDelegateCache
 		{

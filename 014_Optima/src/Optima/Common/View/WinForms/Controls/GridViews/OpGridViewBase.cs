@@ -368,12 +368,9 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         public override void RefreshData()
         {
-            // The client-mode cache is cleared before the base refresh so it re-reads current
-            // data. Both steps are skipped safely when the grid is not an OpGridBase or has no
-            // such adapter.
-            var clientModeGridDataAdapter = ((GridControl as OpGridBase)?.UnboundReadOnlyDataSourceImpl as ClientModeGridDataAdapter);
-
-            clientModeGridDataAdapter?.ClearCache();
+            // The cached data rows are cleared before the base refresh so it re-reads current
+            // data (as RaiseRowUpdated does).
+            GetUnboundListDataHandler()?.ClearCache();
 
             base.RefreshData();
         }

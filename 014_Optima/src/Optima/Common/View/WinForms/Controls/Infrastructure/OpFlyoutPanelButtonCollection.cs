@@ -64,8 +64,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         {
             // The CloseButtonTag argument is what marks this as the close button. Adding it
             // through Add keeps the single-close-button rule.
-            this.Add(new PeekFormButton(Common.View.WinForms.ViewResources.OpFlyoutPanelResources.CloseButtonCaption, Properties.Resources.Anuluj16, -1, ImageLocation.Default, 
-                DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, Common.View.WinForms.ViewResources.OpFlyoutPanelResources.CloseButtonCaption, false, -1, true, null, true, false,
+            this.Add(new PeekFormButton(Priteno.Common.View.WinForms.ViewResources.OpFlyoutPanelResources.CloseButtonCaption, Properties.Resources.Anuluj16, -1, ImageLocation.Default, 
+                DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, Priteno.Common.View.WinForms.ViewResources.OpFlyoutPanelResources.CloseButtonCaption, false, -1, true, null, true, false,
                 true, null, OpFlyoutPanelButtons.CloseButtonTag, -1, false));
         }
 

@@ -2069,6 +2069,18 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 			}
 		}
 
+		/// <summary>
+		/// The columns of the grid's views that carry a filter (GridViewController asks for them before it captures the
+		/// default layout).
+		/// </summary>
+		internal GridColumn[] EnumerateFilteredColumns()
+		{
+			return Views.OfType<ColumnView>()
+				.SelectMany(view => view.Columns.Cast<GridColumn>())
+				.Where(column => column.FilterInfo != null && column.FilterInfo.Type != ColumnFilterType.None)
+				.ToArray();
+		}
+
 		internal void RaiseLayoutReset()
 		{
 			if (Events[LayoutResetEventKey] is EventHandler handler)

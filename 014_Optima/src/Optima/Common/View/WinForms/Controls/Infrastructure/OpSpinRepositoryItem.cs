@@ -43,6 +43,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         [Category("Behavior")]
         public object CustomEmptyValue { get; set; }
 
+        /// <summary>An edit value that stands for "no value": null, DBNull or the CustomEmptyValue.</summary>
+        public bool IsEmptyEditValue(object editValue)
+        {
+            return IsNullValue(editValue) || (CustomEmptyValue != null && Equals(editValue, CustomEmptyValue));
+        }
+
         public event EventHandler AfterEditValueChanged
         {
             add { Events.AddHandler(AfterEditValueChangedKey, value); }

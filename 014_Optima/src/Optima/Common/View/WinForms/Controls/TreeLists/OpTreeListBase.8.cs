@@ -46,13 +46,17 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists
 
 		private sealed partial class FooterMenuContext
 		{
+			// The tree list whose row footer the menu was opened on, and that footer.
+			public OpTreeListBase Owner;
+			public RowFooterInfo FooterInfo;
+
 			/// <summary>
 			/// Forwards to the owning tree list, passing the footer info held by this context, so
 			/// the copy covers the summaries of the footer the menu was opened on.
 			/// </summary>
 			public void CopyRowSummaries(object sender, System.EventArgs args)
 			{
-				Host.owner.CopyRowSummariesToClipboard(FooterInfo);
+				Owner.CopyRowSummariesToClipboard(FooterInfo);
 			}
 		}
 

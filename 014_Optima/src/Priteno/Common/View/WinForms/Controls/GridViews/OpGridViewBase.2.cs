@@ -568,6 +568,12 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
 		protected void CopyAllTotalSummariesToClipboard()
 		{
+			Clipboard.SetDataObject(CalcAllColumnsSummary());
+		}
+
+		// The summary menu's "copy all summaries" text.
+		private string CalcAllColumnsSummary()
+		{
 			var sb = new System.Text.StringBuilder();
 			bool isFirst = true;
 			// This builds a tab-separated line that skips the checkbox column, and isFirst
@@ -588,7 +594,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 				}
 				sb.Append(GetColumnSummaryText(VisibleColumns[i]));
 			}
-			Clipboard.SetDataObject(sb.ToString());
+			return sb.ToString();
 		}
 
 		protected void CopyGroupSummaryToClipboard(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column)

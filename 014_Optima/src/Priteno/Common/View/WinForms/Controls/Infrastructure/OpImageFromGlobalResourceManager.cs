@@ -286,13 +286,12 @@ public class OpImageFromGlobalResourceManager()
         return target.BackgroundImageFromLocalResource;
     }
     /// <summary>
-    /// The form variant takes its local image from BackgroundImageStore. The name check is the
-    /// same.
+    /// The form variant: a form has no global-resource image name, so its own (local) background
+    /// image is the one serialized.
     /// </summary>
     public Image GetFormBackgroundImageSerialized(OpForm target)
     {
-        if (!String.IsNullOrEmpty(target.BackgroundImage)) return null;
-        return target.BackgroundImageStore;
+        return target.BackgroundImage;
     }
     /// <summary>
     /// Null while a background resource name is set; otherwise BackgroundImageBase.

@@ -222,7 +222,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
             e.Handled = false;
             if (!grid.AddingEnabled)
                 return;
-            ListControlAddNewItemArgs e1 = new ListControlAddNewItemArgs(e.Shift ? ListControlAddCause.ShiftP : ListControlAddCause.P);
+            ListControlAddNewItemArgs e1 = new ListControlAddNewItemArgs(e.Shift ? ListControlAddCause.InsertShiftKey : ListControlAddCause.InsertKey);
             opGridBase.RaiseAddNewItem(e1);
             e.Handled = true;
         }
@@ -287,7 +287,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
                     if (currentRow >= 0)
                     {
                         e.Handled = true;
-                        ListControlAcceptCause a = e.Control ? ListControlAcceptCause.CtrlEnter : (e.Shift ? ListControlAcceptCause.ShiftEnter : ListControlAcceptCause.Enter);
+                        ListControlAcceptCause a = e.Control ? ListControlAcceptCause.ControlEnterKey : (e.Shift ? ListControlAcceptCause.ShiftEnterKey : ListControlAcceptCause.EnterKey);
                         opGridBase.AcceptItemFromView(currentRow, grid, a);
                     }
                 }

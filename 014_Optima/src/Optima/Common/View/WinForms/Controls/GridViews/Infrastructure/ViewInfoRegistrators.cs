@@ -126,6 +126,93 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Infrastructure
     }
     #endregion
 
+    #region OpGridListViewInfoRegistrator
+    /// <summary>
+    /// Registers the view under the name "OpGridListView" (the name its grid's CreateDefaultView asks for), with its
+    /// view info, handler and the Op grid paint styles of OpGridInfoRegistrator.
+    /// </summary>
+    public class OpGridListViewInfoRegistrator : OpGridInfoRegistrator
+    {
+        public override string ViewName
+        {
+            get { return "OpGridListView"; }
+        }
+
+        public override BaseView CreateView(GridControl grid)
+        {
+            return new OpGridListView(grid);
+        }
+
+        public override BaseViewInfo CreateViewInfo(BaseView view)
+        {
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridListViewInfo(view as OpGridListView);
+        }
+
+        public override BaseViewHandler CreateHandler(BaseView view)
+        {
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridListViewHandler(view as OpGridListView);
+        }
+    }
+    #endregion
+
+    #region OpGridSublistViewInfoRegistrator
+    /// <summary>
+    /// Registers the view under the name "OpGridSublistView" (the name its grid's CreateDefaultView asks for), with its
+    /// view info, handler and the Op grid paint styles of OpGridInfoRegistrator.
+    /// </summary>
+    public class OpGridSublistViewInfoRegistrator : OpGridInfoRegistrator
+    {
+        public override string ViewName
+        {
+            get { return "OpGridSublistView"; }
+        }
+
+        public override BaseView CreateView(GridControl grid)
+        {
+            return new OpGridSublistView(grid);
+        }
+
+        public override BaseViewInfo CreateViewInfo(BaseView view)
+        {
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridSublistViewInfo(view as OpGridSublistView);
+        }
+
+        public override BaseViewHandler CreateHandler(BaseView view)
+        {
+            return new OpGridBaseViewHandler(view as OpGridViewBase);
+        }
+    }
+    #endregion
+
+    #region OpGridLookupListViewInfoRegistrator
+    /// <summary>
+    /// Registers the view under the name "OpGridLookupListView" (the name its grid's CreateDefaultView asks for), with its
+    /// view info, handler and the Op grid paint styles of OpGridInfoRegistrator.
+    /// </summary>
+    public class OpGridLookupListViewInfoRegistrator : OpGridInfoRegistrator
+    {
+        public override string ViewName
+        {
+            get { return "OpGridLookupListView"; }
+        }
+
+        public override BaseView CreateView(GridControl grid)
+        {
+            return new OpGridLookupListView(grid);
+        }
+
+        public override BaseViewInfo CreateViewInfo(BaseView view)
+        {
+            return new Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure.OpGridLookupListViewInfo(view as OpGridLookupListView);
+        }
+
+        public override BaseViewHandler CreateHandler(BaseView view)
+        {
+            return new OpGridBaseViewHandler(view as OpGridViewBase);
+        }
+    }
+    #endregion
+
     #region OpGridRegularRowNavigator
     /// <summary>
     /// OpGridRegularRowNavigator

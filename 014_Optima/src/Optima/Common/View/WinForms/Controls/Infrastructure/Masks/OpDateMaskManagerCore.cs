@@ -16,6 +16,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
 
         private bool canUndo;
 
+        public OpDateMaskManagerCore(string mask, bool isOperatorMask, System.Globalization.CultureInfo culture, bool allowNull, Func<DateTime, DateTime> processSpin)
+            : base(mask, isOperatorMask, culture, allowNull)
+        {
+            this.processSpin = processSpin;
+        }
+
         protected override DateTimeMaskValueEnvelope GetClearValue()
         {
             // Unless AlwaysTodayOnClearSelectAll is set, a cleared date-only mask keeps the

@@ -34,7 +34,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
             string str = e.Text;
             DevExpress.XtraTreeList.Nodes.TreeListNode startNode = e.StartNode;
             // Empty text, or a missing server view, returns null without searching.
-            if ((str != string.Empty) && (TreeList.ViewList != null))
+            if ((str != string.Empty) && (TreeList.GetServerModeSource() != null))
             {
                 // Both sides are lowercased, so the prefix match ignores case. For example, "ab"
                 // matches "ABC".
@@ -114,7 +114,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
                 } while (node != startNode);
                 // These are keys of all rows whose value in this field starts with the lowercased
                 // text, including rows not loaded yet.
-                object[] keys = TreeList.ViewList.GetKeysByValuesStartWith(e.Column.FieldName, str);
+                object[] keys = TreeList.GetServerModeSource().GetKeysForRange(e.Column.FieldName, str);
                 if (keys == null || keys.Length == 0)
                 {
                     return null;
@@ -124,10 +124,10 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
                     object startKey = ((OpTreeListNode)e.StartNode).Key;
                     // In expand mode, the view searches by key from the start node, honouring
                     // direction, skip and loop, and returns a row handle for the match.
-                    object key = TreeList.ViewList.FindNodeKeyByValuesStartWith(startKey, keys, e.Down, e.IgnoreStartNode, e.AllowLoop);
+                    object key = TreeList.GetServerModeSource().ResolveNode(startKey, keys, e.Down, e.IgnoreStartNode, e.AllowLoop);
                     if (key != null)
                     {
-                        return TreeList.ViewList.GetRowHandle(key);
+                        return TreeList.GetServerModeSource().FindNode(key);
                     }
                 }
                 else

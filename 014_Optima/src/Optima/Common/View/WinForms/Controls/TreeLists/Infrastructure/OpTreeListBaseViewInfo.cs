@@ -95,6 +95,15 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
          RC.CheckBoxSize = sizeSave;
       }
 
+      /// <summary>
+      /// The auto-filter row shows the active filter over the current nodes: after the nodes or the filter change it is
+      /// drawn (and so worked out) again on the next paint.
+      /// </summary>
+      internal void ForceCalcAutoFilterTranslatedInfo()
+      {
+         TreeList.Invalidate();
+      }
+
       internal void RefreshVisibleRows()
       {
          CheckIncreaseVisibleRows();
