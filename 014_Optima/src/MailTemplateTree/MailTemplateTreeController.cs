@@ -273,7 +273,7 @@ namespace MailTemplateTree
             rootRow["itemName"] = Optima.Common.View.WinForms.Properties.Analizy_Resources.Procedury;
             rootRow["procid"] = 0;
             rootRow["templid"] = 0;
-            rootRow["itemType"] = Optima.Common.View.WinForms.Wydruki.EMail.MailTemplateItemType.ProceduresRoot;
+            rootRow["itemType"] = Optima.Common.View.WinForms.Wydruki.EMail.MailTemplateItemType.Root;
             rootRow["isPredefined"] = 0;
             rootRow["tag"] = rootNode;
             treeListDataTable.Rows.Add(rootRow);

@@ -680,8 +680,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A horizontal or vertical separator line.</summary>
-    public partial class SeparatorControl : Control
+    public partial class SeparatorControl : Control, ISupportInitialize
     {
+        /// <summary>Designer initialisation: the line is drawn again once it is set up.</summary>
+        public void BeginInit() { }
+        public void EndInit() => Invalidate();
         public SeparatorControl() { SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true); TabStop = false; }
         protected override Size DefaultSize => new Size(100, 20);
         public Orientation LineOrientation { get; set; } = Orientation.Horizontal;

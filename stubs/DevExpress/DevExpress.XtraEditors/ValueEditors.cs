@@ -50,7 +50,8 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean ShowOk { get; set; }
         public CalendarView CalendarView { get; set; }
         public VistaCalendarViewStyle VistaCalendarViewStyle { get; set; }
-        public DateTime? NullDateTime { get; set; }
+        /// <summary>The date the editor treats as empty (callers read and set it as a DateTime).</summary>
+        public DateTime NullDateTime { get; set; }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public RepositoryItemTimeEdit CalendarTimeProperties { get; }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -390,12 +391,27 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A multi-line text editor.</summary>
-    public partial class MemoEdit : TextEdit
+    public partial class MemoEdit : TextEdit, DevExpress.XtraEditors.Controls.IAutoHeightControl
     {
+        private EventHandler heightChanged;
+        private int lastHeight;
         public MemoEdit()
         {
             MaskBox.Multiline = true;
             ApplyProperties();
+            lastHeight = Height;
+        }
+        bool DevExpress.XtraEditors.Controls.IAutoHeightControl.SupportsAutoHeight => true;
+        /// <summary>Raised when the editor's height changes (WinForms SizeChanged with another height).</summary>
+        event EventHandler DevExpress.XtraEditors.Controls.IAutoHeightControl.HeightChanged { add => heightChanged += value; remove => heightChanged -= value; }
+        int DevExpress.XtraEditors.Controls.IAutoHeightControl.CalcHeight(DevExpress.Utils.Drawing.GraphicsCache cache, int width) =>
+            ViewInfo is DevExpress.XtraEditors.ViewInfo.IHeightAdaptable info ? info.CalcHeight(cache, width) : Height;
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (Height == lastHeight) return;
+            lastHeight = Height;
+            heightChanged?.Invoke(this, EventArgs.Empty);
         }
         public override string EditorTypeName => "MemoEdit";
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

@@ -55,8 +55,11 @@ namespace DevExpress.XtraLayout
         bool EnableCustomizationMode { get; set; }
     }
 
-    public abstract partial class BaseLayoutItem : Component
+    public abstract partial class BaseLayoutItem : Component, ISupportInitialize
     {
+        /// <summary>Designer initialisation: the item's layout control lays out again once it is set up.</summary>
+        public virtual void BeginInit() { }
+        public virtual void EndInit() => Owner?.RequestLayout();
         private string text = string.Empty;
         private bool textVisible = true;
         private LayoutVisibility visibility = LayoutVisibility.Always;

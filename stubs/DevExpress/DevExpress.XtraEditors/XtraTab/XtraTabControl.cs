@@ -48,6 +48,8 @@ namespace DevExpress.XtraTab
         private Image image;
 
         public XtraTabPage() { UseVisualStyleBackColor = true; }
+        /// <summary>A page whose Text is not set yet (a subclass's caption left null) gets its window with an empty caption.</summary>
+        protected override CreateParams CreateParams { get { var cp = base.CreateParams; if (cp.Caption == null) cp.Caption = string.Empty; return cp; } }
 
         public XtraTabControl TabControl { get; internal set; }
         IXtraTab IXtraTabPage.TabControl => TabControl;

@@ -26,10 +26,6 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         IBard24ReadFileDialog,
         IBard24DirDialog,
         FileDialogClient,
-        DirDialogClient,
-
-        // 013's PrezentacjaWynikowAnalizPresenter still names this one (its third "ID|Code" case, with LookupNum and
-        // LookupText); nothing produces it.
-        LookupEdit
+        DirDialogClient
     }
 }

@@ -15,6 +15,7 @@ using Optima.Common.View.WinForms.Controls.Ribbon;
 using System.Diagnostics;
 using System.ComponentModel;
 
+using Wizardy = Priteno.Common.View.WinForms.Properties.Wizardy;
 namespace Optima.Common.View.WinForms
 {
     public partial class BaseSheet : OpForm, IBaseSheet
@@ -156,7 +157,7 @@ namespace Optima.Common.View.WinForms
             this.group_pageServerConnection_autentication.EditValueChanged += new System.EventHandler(this.Group_Connection_EditValueChanged);
 
             // presenter must already be assigned here; a null presenter throws at this line.
-            this.label_NoErpBaseInfo.Text = string.Format(Properties.Wizardy.NoErpDatabase, this.presenter.ErpName);
+            this.label_NoErpBaseInfo.Text = string.Format(Wizardy.NoErpDatabase, this.presenter.ErpName);
         }
 
         void Group_Connection_EditValueChanged(object sender, EventArgs e)
@@ -466,7 +467,7 @@ namespace Optima.Common.View.WinForms
                 this.group_pageConfigServer_autentication.EditValue = authentication;
             // User name and password can be typed only when SQL authentication is selected.
             this.text_serverUserName.ReadOnly = this.text_serverPassword.ReadOnly = !presenter.NoTrustedConnection;
-            this.label_configServerErpName.Text = string.Format(Properties.Wizardy.EnterDatabaseServerName, presenter.ErpName);
+            this.label_configServerErpName.Text = string.Format(Wizardy.EnterDatabaseServerName, presenter.ErpName);
         }
 
         protected virtual void SetPageData(int page)
@@ -554,7 +555,7 @@ namespace Optima.Common.View.WinForms
             if (this.pageConfigServer == page)
             {
                 if (!m_CheckServerChangesAllowed)
-                    toolTipController.ShowHint(Properties.Wizardy.WaitingForServerNames, this.drop_configServerServerNames, ToolTipLocation.LeftBottom);
+                    toolTipController.ShowHint(Wizardy.WaitingForServerNames, this.drop_configServerServerNames, ToolTipLocation.LeftBottom);
             }
             else
             {

@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms
                 () => typeof(Login.LoginView);
 
             registry[ViewId.OpeList] =
-                () => typeof(Common.View.WinForms.OpeListaLoginView);
+                () => typeof(Optima.Common.View.WinForms.OpeListaLoginView);
 
             registry[ViewId.DDfEdycjaView] =
                 () => typeof(DDfEdycjaView);

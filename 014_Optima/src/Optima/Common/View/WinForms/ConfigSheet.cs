@@ -19,6 +19,7 @@ using CDNBase;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Properties;
 
+using Wizardy = Priteno.Common.View.WinForms.Properties.Wizardy;
 namespace Optima.Common.View.WinForms 
 {
 	[View(ViewId.ConfigSheet)]
@@ -49,7 +50,7 @@ namespace Optima.Common.View.WinForms
 			mainWizard.FinishClick += new CancelEventHandler(WizardControl_FinishClick);
 
 			filePicker_configFile.DialogShowing += new CancelEventHandler(FilePickerForm_DialogShowing);
-			filePicker_configFile.Filter = Resources.wizardy_baz_danych_file_filter;
+			filePicker_configFile.Filter = Properties.Resources.wizardy_baz_danych_file_filter;
 		}
 
 		void FilePickerForm_DialogShowing(object sender, CancelEventArgs e)

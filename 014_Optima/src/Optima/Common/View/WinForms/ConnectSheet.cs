@@ -13,6 +13,7 @@ using Optima.Common.View.WinForms.Controls;
 using DevExpress.XtraWizard;
 using Optima.Common.View.WinForms.Properties;
 
+using Wizardy = Priteno.Common.View.WinForms.Properties.Wizardy;
 namespace Optima.Common.View.WinForms
 {
     [View(ViewId.ConnectSheet)]
@@ -554,7 +555,7 @@ namespace Optima.Common.View.WinForms
 
             else if (pageConnectInfo == activePages[page])
             {
-                pageConnectInfo.Text = string.Format(Properties.Wizardy.ConnectDatabaseToSystem, presenter.ErpName);
+                pageConnectInfo.Text = string.Format(Wizardy.ConnectDatabaseToSystem, presenter.ErpName);
             }
 
             else if (pageCreateInfo == activePages[page])

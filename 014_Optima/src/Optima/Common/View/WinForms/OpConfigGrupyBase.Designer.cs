@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms
         {
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(OpConfigGrupyBase));
-			Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule opConditionValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule();
+			Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule opConditionValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule();
 			Optima.Common.View.WinForms.Components.Validation.OpUniqueListValidation opUniqueListValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpUniqueListValidation();
 			this.uxSimpleGrid_Nazwa = new Optima.Common.View.WinForms.Controls.OpGridColumn();
 			this.uxOGridEIP1 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpTextBoxRepositoryItem();

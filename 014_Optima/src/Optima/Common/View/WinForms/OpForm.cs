@@ -35,6 +35,9 @@ namespace Optima.Common.View.WinForms {
 		public OpForm() {
 			this.AutoPersistSettingsForChildren = true;
 			InitializeComponent();
+			// FontFactory.CurrentScaleFactor creates an OpForm to learn the screen's scale (Graphics' dpi against 96).
+			using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+				FontFactory.CurrentScaleFactor = new SizeF(g.DpiX / 96f, g.DpiY / 96f);
 		}
 
 		/// <param name="context">Kontekst dla okna</param>

@@ -17,6 +17,7 @@ using IOP_KASBOLib;
 
 #endregion
 
+using Wizardy = Priteno.Common.View.WinForms.Properties.Wizardy;
 namespace Optima.Common.View.WinForms
 {
     [View(ViewId.FirmSheet)]
@@ -41,7 +42,7 @@ namespace Optima.Common.View.WinForms
         public override void Initialize()
         {
             base.Initialize();
-            Text = Optima.Common.View.WinForms.Properties.Wizardy.Odtwarzanie_kopii_bezpieczenstwa;
+            Text = Wizardy.Odtwarzanie_kopii_bezpieczenstwa;
             // Finish is handled by OnFinishClick, which saves the page, marks the wizard finished
             // and closes it.
             mainWizard.FinishClick += new CancelEventHandler(OnFinishClick);

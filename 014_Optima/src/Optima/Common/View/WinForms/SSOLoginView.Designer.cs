@@ -17,8 +17,8 @@ namespace Optima.Common.View.WinForms
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(SSOLoginView));
-            Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule opConditionValidationRule3 = new Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule();
-            Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule opConditionValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpConditionValidationRule();
+            Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule opConditionValidationRule3 = new Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule();
+            Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule opConditionValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.Rule.OpConditionValidationRule();
             this.uxRibbonPageGroup = new Optima.Common.View.WinForms.Controls.Ribbon.OpRibbonPageGroup();
             this.opImageListFromGlobalResource1 = new Optima.Common.View.WinForms.Components.OpImageListFromGlobalResource(this.components);
             this.opValidationProvider1 = new Optima.Common.View.WinForms.Components.OpValidationProvider(this.components);

@@ -17,7 +17,7 @@ namespace Optima.Common.View.WinForms
         /// <summary>
         /// Odpowiedz okna dialogowego
         /// </summary>
-        public SSODialogResult ActionAfter = SSODialogResult.Cancel;
+        public SSODialogResult ActionAfter = SSODialogResult.Anuluj;
 
         /// <summary>
         /// Only the constructor taking a ViewContext sets this; after the parameterless
@@ -89,7 +89,7 @@ namespace Optima.Common.View.WinForms
 
         private void NoLogonButton_Click(object sender, EventArgs e)
         {
-            ActionAfter = SSODialogResult.OpenBrowser;
+            ActionAfter = SSODialogResult.OtworzBezLogowania;
             this.Close();
         }
 
@@ -112,12 +112,12 @@ namespace Optima.Common.View.WinForms
             // dialog open with ActionAfter holding that value.
             switch (ActionAfter)
             {
-                case SSODialogResult.Cancel:
+                case SSODialogResult.Anuluj:
                     this.Close();
                     break;
-                case SSODialogResult.Continue:
+                case SSODialogResult.PozwolNaPonownyWybor:
                     break;
-                case SSODialogResult.OpenBrowser:
+                case SSODialogResult.OtworzBezLogowania:
                     // Reuses the skip handler so OpenBrowser is stored and the dialog closes; the
                     // null arguments are never read there.
                     NoLogonButton_Click(null, null);

@@ -73,11 +73,11 @@ namespace Optima.Common.View.WinForms
     protected override void OnLoad(EventArgs e)
     {
       base.OnLoad(e);
-      if (ViewSettings != null)
+      if (viewSettings != null)
       {
-        uxCheckBoxZadekretowane.Checked = ViewSettings.Operator.GetBoolean(ViewSettingsZadekretowaneKey, true);
-        uxCheckBoxNiezadekretowane.Checked = ViewSettings.Operator.GetBoolean(ViewSettingsNiezadekretowaneKey, true);
-        uxRadioGroupZadekretowane.EditValue = ViewSettings.Operator.GetInt32(ViewSettingsGroupZadekretowaneKey, 1);
+        uxCheckBoxZadekretowane.Checked = viewSettings.Operator.GetBoolean(ViewSettingsZadekretowaneKey, true);
+        uxCheckBoxNiezadekretowane.Checked = viewSettings.Operator.GetBoolean(ViewSettingsNiezadekretowaneKey, true);
+        uxRadioGroupZadekretowane.EditValue = viewSettings.Operator.GetInt32(ViewSettingsGroupZadekretowaneKey, 1);
       }
       else
       {
@@ -198,7 +198,7 @@ namespace Optima.Common.View.WinForms
         string symbolSchematu = "";
         // The saved symbol falls back to the current text. If it is empty or no longer in the
         // list, the first entry is selected instead.
-        if (ViewSettings != null) symbolSchematu = ViewSettings.Operator.GetString(ViewSettingsSchematKey, uxSymbolSchematu.Text);
+        if (viewSettings != null) symbolSchematu = viewSettings.Operator.GetString(ViewSettingsSchematKey, uxSymbolSchematu.Text);
         if (string.IsNullOrEmpty(symbolSchematu)) uxSymbolSchematu.SelectedIndex = 0;
         else
         {

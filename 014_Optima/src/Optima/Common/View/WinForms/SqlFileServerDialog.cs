@@ -9,6 +9,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors;
 using System.ServiceModel;
 
+using Wizardy = Priteno.Common.View.WinForms.Properties.Wizardy;
 namespace Optima.Common.View.WinForms
 {
     /// <summary>

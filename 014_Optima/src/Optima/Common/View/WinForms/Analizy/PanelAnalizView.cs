@@ -729,13 +729,13 @@ namespace Optima.Common.View.WinForms.Analizy
 
         private TypWezla getTypeNode(TreeListNode node)
         {
-            if (node == null) return TypWezla.Nieznany;
+            if (node == null) return TypWezla.None;
             if (node.Tag is DrzewoAnalizProcedura) return TypWezla.Procedura;
             if (node.Tag is DrzewoAnalizKontekst) { return TypWezla.Kontekst; }
             if (node.Tag is PodlaczenieAnalizy) return TypWezla.Analiza;
 
 
-            return TypWezla.Nieznany;
+            return TypWezla.None;
         }
 
         private int getProcId(TreeListNode node)

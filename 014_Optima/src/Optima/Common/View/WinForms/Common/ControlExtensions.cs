@@ -32,27 +32,36 @@ namespace Optima.Common.View.WinForms.Common
         /// </summary>
         public static readonly SizeF StandardScale = new SizeF(1, 1);
 
+        private const System.Reflection.BindingFlags NonPublicInstance =
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
         /// <summary>
         /// Reads Binding's private inOnBindingComplete flag so HandleAfterBindingComplete can tell
         /// whether a value transfer must be deferred.
         /// </summary>
         private static readonly GetHandler GetOnBindingCompleteHandler =
-            DynamicMethodCompiler.CreateGetHandler(typeof (Binding),
-                ReflectionHelper.GetFieldInfo(typeof (Binding), "inOnBindingComplete"));
+            typeof (Binding).GetField("inOnBindingComplete", NonPublicInstance) == null
+                ? (GetHandler) (binding => false) // Mono's Binding keeps no such flag and never defers
+                : DynamicMethodCompiler.CreateGetHandler(typeof (Binding),
+                    ReflectionHelper.GetFieldInfo(typeof (Binding), "inOnBindingComplete"));
 
         /// <summary>
         /// Non-public CreateControl(bool) overload. ForceInitializeBinding calls it with true
         /// because the public CreateControl does nothing for a control that is not visible.
         /// </summary>
         private static readonly Action<Control, bool> CreateControlMethod =
-            (Action<Control, bool>)
-                Delegate.CreateDelegate(typeof (Action<Control, bool>),
-                    ReflectionHelper.GetMethodInfo(typeof (Control), "CreateControl", typeof (bool)));
+            typeof (Control).GetMethod("CreateControl", NonPublicInstance, null, new[] {typeof (bool)}, null) == null
+                ? (control, ignoreVisible) => control.CreateControl() // Mono has only the public CreateControl
+                : (Action<Control, bool>)
+                    Delegate.CreateDelegate(typeof (Action<Control, bool>),
+                        ReflectionHelper.GetMethodInfo(typeof (Control), "CreateControl", typeof (bool)));
 
+        // Mono's WinForms names Binding's check Check.
         private static readonly Action<Binding> CheckBindingMethod =
             (Action<Binding>)
                 Delegate.CreateDelegate(typeof (Action<Binding>),
-                    ReflectionHelper.GetMethodInfo(typeof (Binding), "CheckBinding"));
+                    ReflectionHelper.GetMethodInfo(typeof (Binding),
+                        typeof (Binding).GetMethod("CheckBinding", NonPublicInstance) != null ? "CheckBinding" : "Check"));
 
         private static readonly Action<Binding> UpdateIsBindingMethod =
             (Action<Binding>)

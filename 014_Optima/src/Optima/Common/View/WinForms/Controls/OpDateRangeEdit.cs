@@ -486,10 +486,10 @@ namespace Optima.Common.View.WinForms.Controls
             if (!menuItems.ContainsKey(popup))
             {
                 menuItems[popup] = new[] {
-                    new DXMenuItem(Resources.Dzisiaj, new EventHandler(OnTodayMenuItemClick)) { BeginGroup = true },
-                    new DXMenuItem(Resources.Ten_tydzien, new EventHandler(OnThisWeekMenuItemClick)),
-                    new DXMenuItem(Resources.Ten_miesiac, new EventHandler(OnThisMonthMenuItemClick)),
-                    new DXMenuItem(Resources.Ten_rok, new EventHandler(OnThisYearMenuItemClick))
+                    new DXMenuItem(Properties.Resources.Dzisiaj, new EventHandler(OnTodayMenuItemClick)) { BeginGroup = true },
+                    new DXMenuItem(Properties.Resources.Ten_tydzien, new EventHandler(OnThisWeekMenuItemClick)),
+                    new DXMenuItem(Properties.Resources.Ten_miesiac, new EventHandler(OnThisMonthMenuItemClick)),
+                    new DXMenuItem(Properties.Resources.Ten_rok, new EventHandler(OnThisYearMenuItemClick))
                 };
 
                 menuItems[popup].ForEach(i => popup.Items.Add(i));

@@ -538,9 +538,10 @@ namespace Optima.Common.View.WinForms.Controls
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public override string Text
 		{
-			// Returns the caption as set. The displayed, possibly numbered caption is kept in
-			// base.Text.
-			get { return _text; }
+			// Returns the caption as set (empty while none is: the window layer takes it as the
+			// handle's caption and refuses null). The displayed, possibly numbered caption is kept
+			// in base.Text.
+			get { return _text ?? string.Empty; }
 			set
 			{
 				_text = value;

@@ -338,7 +338,7 @@ namespace Optima.Common.View.WinForms.Log
             this.IconOptions.Image = global::Optima.Common.View.WinForms.Properties.Resources._000optima32;
             this.Name = "LogView";
             this.SupportAnalyses = false;
-            this.SupportPrinting = Common.View.PrintingModes.None;
+            this.SupportPrinting = Optima.Common.View.PrintingModes.None;
             this.Controls.SetChildIndex(this.uxRibbon, 0);
             this.Controls.SetChildIndex(this.uxE_tpl_SL_TypBlad, 0);
             this.Controls.SetChildIndex(this.uxBledy, 0);

@@ -20,6 +20,37 @@ namespace Optima.Common.View.WinForms.Properties
 			this.resourceSource = resourceSource;
 		}
 
+		// ResourceManager.GetObject(string), which the designer code calls, does not go through the virtual
+		// GetObject(string, CultureInfo) but asks for the resource set directly: a missing set is answered by
+		// the placeholder set, which gives the same answers as the overrides below.
+		private ResourceSet placeholderSet;
+
+		protected override ResourceSet InternalGetResourceSet(CultureInfo culture, bool createIfNotExists, bool tryParents)
+		{
+			try
+			{
+				return base.InternalGetResourceSet(culture, createIfNotExists, tryParents);
+			}
+			catch (MissingManifestResourceException)
+			{
+				return placeholderSet ?? (placeholderSet = new PlaceholderResourceSet(resourceSource));
+			}
+		}
+
+		private sealed class PlaceholderResourceSet : ResourceSet
+		{
+			private readonly Type resourceSource;
+
+			public PlaceholderResourceSet(Type resourceSource)
+			{
+				this.resourceSource = resourceSource;
+			}
+
+			public override object GetObject(string name) => PlaceholderResourceDefaults.GetDefault(resourceSource, name);
+
+			public override object GetObject(string name, bool ignoreCase) => PlaceholderResourceDefaults.GetDefault(resourceSource, name);
+		}
+
 		public override void ApplyResources(object value, string objectName, CultureInfo culture)
 		{
 			try

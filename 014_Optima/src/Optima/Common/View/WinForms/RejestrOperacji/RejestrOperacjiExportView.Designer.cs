@@ -133,7 +133,7 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 			this.uxKatalogExportu.DefaultPath = "";
 			this.uxKatalogExportu.InvalidPathAction = Optima.Common.View.WinForms.Controls.InvalidPathAction.ShowDialog;
 			resources.ApplyResources(this.uxKatalogExportu, "uxKatalogExportu");
-			this.uxKatalogExportu.Mode = Optima.Common.View.Common.FilePickerMode.Folder;
+			this.uxKatalogExportu.Mode = Optima.Common.View.Common.FilePickerMode.ChooseDirectory;
 			this.uxKatalogExportu.Name = "uxKatalogExportu";
 			this.uxKatalogExportu.PersistenceMode = Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode.Always;
 			this.uxValidationProvider.SetRequired(this.uxKatalogExportu, true);

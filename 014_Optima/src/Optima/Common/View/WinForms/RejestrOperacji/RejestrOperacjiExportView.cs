@@ -34,7 +34,7 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 		{
 			base.Initialize();
 			uxKatalogExportu.UseDataFromTerminalClient = OptimaContext.Instance.OptimaAccess.UseDataFromTerminalClient;
-			uxKatalogExportu.Mode = FilePickerMode.Folder;
+			uxKatalogExportu.Mode = FilePickerMode.ChooseDirectory;
 		}
 
 		private void uxArchiwizuj_Click(object sender, EventArgs e)

@@ -250,7 +250,7 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
         public void ExportDataToXls(string sciezka, DateTime dataOd, DateTime dataDo, bool usun, string ibardSciezka, string aspRemotePath)
         {
             bool wspolny = this.TabControl.SelectedTabPage == OpTabPage2;
-            string arkusz = Resources.RejestrOperacjiListaView_Historia_zmian;
+            string arkusz = Properties.Resources.RejestrOperacjiListaView_Historia_zmian;
 
             string where = "";
             // WHERE is added only when at least one bound is set. Otherwise the query returns all
@@ -282,13 +282,13 @@ LEFT JOIN CDN.RejestrOperacjiTypyObiektow D ON A.ROP_ObiektTyp = D.ROPTOb_Typ AN
 
             var columnTitles = new Dictionary<string, string>
             {
-                { "ROP_Data", Resources.RejestrOperacjiListaView_Data_operacji },
-                { "ObiektTypNazwa", Resources.RejestrOperacjiListaView_Typ_slownika_dokumentu },
-                { "ROP_ObiektNazwa", Resources.RejestrOperacjiListaView_Kod_Numer_dokumentu },
-                { "OperacjaNazwa", Resources.RejestrOperacjiListaView_Rodzaj_operacji },
-                { "ROP_Operator", Resources.RejestrOperacjiListaView_Operator },
-                { "ROP_Opis", Resources.RejestrOperacjiListaView_Opis },
-                { "ROP_ObiektID", Resources.RejestrOperacjiListaView_Identyfikator_slownika_dokumentu }
+                { "ROP_Data", Properties.Resources.RejestrOperacjiListaView_Data_operacji },
+                { "ObiektTypNazwa", Properties.Resources.RejestrOperacjiListaView_Typ_slownika_dokumentu },
+                { "ROP_ObiektNazwa", Properties.Resources.RejestrOperacjiListaView_Kod_Numer_dokumentu },
+                { "OperacjaNazwa", Properties.Resources.RejestrOperacjiListaView_Rodzaj_operacji },
+                { "ROP_Operator", Properties.Resources.RejestrOperacjiListaView_Operator },
+                { "ROP_Opis", Properties.Resources.RejestrOperacjiListaView_Opis },
+                { "ROP_ObiektID", Properties.Resources.RejestrOperacjiListaView_Identyfikator_slownika_dokumentu }
             };
 
             IXlExporter exporter = DevExpress.Export.Xl.XlExport.CreateExporter(XlDocumentFormat.Xlsx);

@@ -70,7 +70,7 @@ namespace Optima.Common.View.WinForms.SMS
             base.Initialize();
 
             // If LinkProcId is still null at this point, 0 is passed instead.
-            new InsertPrintingMacroMenu(EmailOrSms.Sms, this, uxText, this.linkProcId.GetValueOrDefault()).Run();
+            new InsertPrintingMacroMenu(EmailOrSms.SMS, this, uxText, this.linkProcId.GetValueOrDefault()).Run();
         }
 
         public ICallManager CallManager
@@ -144,7 +144,7 @@ namespace Optima.Common.View.WinForms.SMS
 
 		public void CheckReadonlyMode()
 		{
-			if (EditMode == EditMode.ReadOnly)
+			if (EditMode == EditMode.Preview)
 			{
 				DisableEditing(showMessge: false);
 				//Po wywołaniu metody DisableEditing(showMessge: false) można reinicjować dane do kontrolek by nie podstępować w [strefę] trybu tylko do odczytu.

@@ -89,7 +89,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
 					{
 						// The first failure stops the loop; servers already altered stay changed.
 						// The message names the server and the SQL error.
-						string _tmpExceptionMessage = ((bool)uxRadioGroupOnOff.EditValue ? string.Format(Resources.ModyfikacjaLoginuCdnGoscView_Nie_udalo_sie_wlaczyc_loginu__CDNGosc, srv, exp.Message) : string.Format(Resources.ModyfikacjaLoginuCdnGoscView_Nie_udalo_sie_wylaczyc_loginu__CDNGosc, srv, exp.Message));
+						string _tmpExceptionMessage = ((bool)uxRadioGroupOnOff.EditValue ? string.Format(Properties.Resources.ModyfikacjaLoginuCdnGoscView_Nie_udalo_sie_wlaczyc_loginu__CDNGosc, srv, exp.Message) : string.Format(Properties.Resources.ModyfikacjaLoginuCdnGoscView_Nie_udalo_sie_wylaczyc_loginu__CDNGosc, srv, exp.Message));
 						throw new ApplicationException(_tmpExceptionMessage);
 					}
 				}

@@ -84,7 +84,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
                         {
                             if (uxAutoryzacjaNT.Checked == false)
                                 uxUzytkownik.Focus();
-                            throw new ApplicationException(string.Format(Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_ma_uprawnien_administratora, userName, SqlServerName));
+                            throw new ApplicationException(string.Format(Properties.Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_ma_uprawnien_administratora, userName, SqlServerName));
                         }
 
                         return sysadmin;
@@ -97,7 +97,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
             {
                 if (uxAutoryzacjaNT.Checked == false)
                     uxUzytkownik.Focus();
-                throw new ApplicationException(string.Format(Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_moze_sie_zalogowac_na_serwerze_SQL , userName, SqlServerName, ex.Message));
+                throw new ApplicationException(string.Format(Properties.Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_moze_sie_zalogowac_na_serwerze_SQL , userName, SqlServerName, ex.Message));
             }
         }
         #endregion

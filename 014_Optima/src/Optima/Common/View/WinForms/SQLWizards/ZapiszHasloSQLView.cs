@@ -124,7 +124,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
             if (!Testhaslo(true))
             {
                 pbZapisUsluga = true;
-                uxHaslo.ErrorText = Resources.ZapiszHasloSQLView_Nieprawidlowe_haslo;
+                uxHaslo.ErrorText = Properties.Resources.ZapiszHasloSQLView_Nieprawidlowe_haslo;
             }
             else
             {
@@ -160,7 +160,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
             if (Testhaslo(false) == false)
             {
                 e.Cancel = true;
-                uxHaslo.ErrorText = Resources.ZapiszHasloSQLView_Nieprawidlowe_haslo;
+                uxHaslo.ErrorText = Properties.Resources.ZapiszHasloSQLView_Nieprawidlowe_haslo;
                 
             }
             else

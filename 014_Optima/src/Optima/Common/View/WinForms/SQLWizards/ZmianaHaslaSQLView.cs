@@ -69,18 +69,18 @@ namespace Optima.Common.View.WinForms.SQLWizards
 
         protected override void OnLoad(EventArgs e)
         {
-            this.HeaderText = string.Format(Resources.ZapiszHasloSQLView_ZmianaHaslaLoginu, this.loginSQL);
+            this.HeaderText = string.Format(Properties.Resources.ZapiszHasloSQLView_ZmianaHaslaLoginu, this.loginSQL);
             this.uxZmianaHaslaLoginuLabel.Text = string.Format(Optima.Common.View.WinForms.Properties.Resources.ZapiszHasloSQLView_ZmianaHaslaLoginuSerwer, this.loginSQL, string.Join(", ", this.lstServ));
             switch (this.loginSQL)
             {
                 case "CDNMenadzer":
-                    this.uxInfoLabel.Text = Resources.ZmianaHaslaSQLView_InfoCDNMenadzer;
+                    this.uxInfoLabel.Text = Properties.Resources.ZmianaHaslaSQLView_InfoCDNMenadzer;
                     break;
                 case "CDNOperator":
-                    this.uxInfoLabel.Text = Resources.ZmianaHaslaSQLView_InfoCDNOperator;
+                    this.uxInfoLabel.Text = Properties.Resources.ZmianaHaslaSQLView_InfoCDNOperator;
                     break;
                 case "SA":
-                    this.uxInfoLabel.Text = Resources.ZmianaHaslaSQLView_InfoSA;
+                    this.uxInfoLabel.Text = Properties.Resources.ZmianaHaslaSQLView_InfoSA;
                     break;
 
             }
@@ -164,7 +164,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
                         }
                         catch (Exception ex)
                         {
-                            throw new ApplicationException(string.Format(Resources.ZmianaHaslaSQLView_Nie_udalo_sie_zmienic_hasla_0, loginSQL, s, ex.Message));
+                            throw new ApplicationException(string.Format(Properties.Resources.ZmianaHaslaSQLView_Nie_udalo_sie_zmienic_hasla_0, loginSQL, s, ex.Message));
                         }
                     }
 
@@ -288,7 +288,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
                                 uxUzytkownikSQLAdmin.Focus();
 
                             throw new ApplicationException(
-                                string.Format(Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_ma_uprawnien_administratora,
+                                string.Format(Properties.Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_ma_uprawnien_administratora,
                                     Login, SqlServerName));
                         }
                         return ZalogowanyUzytkownikToSysadmin;
@@ -303,7 +303,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
                     uxUzytkownikSQLAdmin.Focus();
 
                 throw new ApplicationException(
-                    string.Format(Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_moze_sie_zalogowac_na_serwerze_SQL,
+                    string.Format(Properties.Resources.SQLSaConnection_Podany_uzytkownik_SQL_0_nie_moze_sie_zalogowac_na_serwerze_SQL,
                         Login, SqlServerName, ex.Message));
             }
         }

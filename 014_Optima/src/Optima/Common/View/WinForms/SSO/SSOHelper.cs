@@ -95,7 +95,7 @@ namespace Optima.Common.View.WinForms.SSO
 			// Any kind not matched here leaves both ref arguments unchanged.
 			switch (_sSORodzajUslugi)
 			{
-				case SSORodzajUslugi.SpolecznoscDalnerix:
+				case SSORodzajUslugi.Spolecznosc:
 					urlSSO = Optima.Common.View.WinForms.Properties.Resources.url_SpolecznoscDalnerix_SSO;
 					urlNoLogon = Optima.Common.View.WinForms.Properties.Resources.url_SpolecznoscDalnerix;
 					break;

@@ -54,7 +54,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     printout.Nazwa += " (" + Properties.Resources.Copy + ")";
                     this.Text = Optima.Common.View.WinForms.Properties.Wydruki_Resources.Klonuj_wydruk;
                 }
-                pagesLabel.Text = string.Format(Optima.Common.View.WinForms.Properties.Wydruki_Resources.ID_wydruku_0, printout.ID.ToString());
+                uxWydrukID.Text = string.Format(Optima.Common.View.WinForms.Properties.Wydruki_Resources.ID_wydruku_0, printout.ID.ToString());
                 nameTextBox.DataBindings.Add("Text", printout, "Nazwa");
                 numericSpinThree.DataBindings.Add("Value", printout, "IloscKopii");
                 uxWzorzecNazwyPlikuWynikowego.DataBindings.Add("Text", printout, "WzorzecNazwyPlikuWynikowego");
@@ -89,7 +89,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 OnPrintoutTypeChanged(radioGroupOne, new EventArgs());
                 LoadSelectionHandling();
                 LoadQueueHandling();
-                collapseAllCheckBox.DataBindings.Add("Checked", printout, "OdswiezDanePoWykonaniu");
+                uxOdswiezDanePoWykonaniu.DataBindings.Add("Checked", printout, "OdswiezDanePoWykonaniu");
                 optionCheckBoxOne.DataBindings.Add("Checked", printout, "Seryjny");
                 LoadDeviceTypes();
                 // Export formats are only loaded for non-standard kinds, which matches the rule in
@@ -101,9 +101,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                 numericSpinOne.DataBindings.Add("Value", printout, "MarginesG");
                 numericSpinTwo.DataBindings.Add("Value", printout, "MarginesL");
                 optionCheckBoxTwo.DataBindings.Add("Checked", printout, "SortujKopie");
-                expandAllCheckBox.DataBindings.Add("Checked", printout, "KopiaEl");
+                uxKopiaElektroniczna.DataBindings.Add("Checked", printout, "KopiaEl");
                 LoadArchiveModeSelection();
-                includeImagesCheckBox.DataBindings.Add("Checked", printout, "PodpisCyfrowy");
+                uxPodpisCyfrowy.DataBindings.Add("Checked", printout, "PodpisCyfrowy");
                 checkBoxEight.DataBindings.Add("Checked", printout, "DaneFirmyJednostkaSamorzadowa");
                 // Insertion order sets the order of the duplex choices. Each key may be added only
                 // once.
@@ -124,13 +124,13 @@ namespace Optima.Common.View.WinForms.Wydruki
                 textBoxThree.DataBindings.Add("Text", printout, "Wersja");
                 // Creation and modification stamps are shown as plain text and are not bound, so
                 // edits here are never written back.
-                variableNameTextBox.Text = printout.TS_Zal.ToString();
-                variableValueTextBox.Text = printout.TS_Mod.ToString();
+                uxUtworzono.Text = printout.TS_Zal.ToString();
+                uxModyfikacja.Text = printout.TS_Mod.ToString();
                 textAreaFour.DataBindings.Add("Text", printout, "WarunekPodstawowy");
-                headerTextArea.DataBindings.Add("Text", printout, "WarunekAuto");
+                uxWarunekAuto.DataBindings.Add("Text", printout, "WarunekAuto");
                 // Each path goes on its own line, and a newline also follows the last path.
                 foreach (string el in printout.SciezkiPodlaczenWydruku)
-                    scriptTextArea.Text += el + System.Environment.NewLine;
+                    uxPodlaczenia.Text += el + System.Environment.NewLine;
                 checkBoxTen.DataBindings.Add("Checked", printout, "eTeczka");
                 dropDownFive.DataBindings.Add("SelectedItem", printout, "eTeczkaCzesc");
                 // The parts list depends on checkBoxTen.Checked, so it is loaded after that box is
@@ -148,11 +148,11 @@ namespace Optima.Common.View.WinForms.Wydruki
                 DisableMenuItemsIfReadOnly();
                 // Each tab page is selected once in turn, so every page's controls are shown
                 // before the first page is restored and focused.
-                for (int i = 0; i < tabControl.TabPages.Count; i++)
+                for (int i = 0; i < uxTabControl.TabPages.Count; i++)
                 {
-                    tabControl.SelectedTabPageIndex = i;
+                    uxTabControl.SelectedTabPageIndex = i;
                 }
-                tabControl.SelectedTabPageIndex = 0;
+                uxTabControl.SelectedTabPageIndex = 0;
                 nameTextBox.Focus();
                 // Change tracking starts only after every value is loaded and bound, so filling
                 // the form does not count as a user edit.
@@ -166,7 +166,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 uxChangeTrackingProvider.SetTrackChanges(radioGroupFour, true);
                 uxChangeTrackingProvider.SetTrackChanges(dropDownFour, true);
                 uxChangeTrackingProvider.SetTrackChanges(dropDownThree, true);
-                uxChangeTrackingProvider.SetTrackChanges(collapseAllCheckBox, true);
+                uxChangeTrackingProvider.SetTrackChanges(uxOdswiezDanePoWykonaniu, true);
                 uxChangeTrackingProvider.SetTrackChanges(optionCheckBoxOne, true);
                 uxChangeTrackingProvider.SetTrackChanges(dropDownOne, true);
                 uxChangeTrackingProvider.SetTrackChanges(checkBoxSeven, true);
@@ -174,9 +174,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                 uxChangeTrackingProvider.SetTrackChanges(numericSpinTwo, true);
                 uxChangeTrackingProvider.SetTrackChanges(dropDownTwo, true);
                 uxChangeTrackingProvider.SetTrackChanges(optionCheckBoxTwo, true);
-                uxChangeTrackingProvider.SetTrackChanges(expandAllCheckBox, true);
+                uxChangeTrackingProvider.SetTrackChanges(uxKopiaElektroniczna, true);
                 uxChangeTrackingProvider.SetTrackChanges(uxKopiaElektronicznaGdzie, true);
-                uxChangeTrackingProvider.SetTrackChanges(includeImagesCheckBox, true);
+                uxChangeTrackingProvider.SetTrackChanges(uxPodpisCyfrowy, true);
                 uxChangeTrackingProvider.SetTrackChanges(checkBoxEight, true);
                 uxChangeTrackingProvider.SetTrackChanges(definitionTextArea, true);
                 uxChangeTrackingProvider.SetTrackChanges(checkBoxFour, true);
@@ -395,14 +395,14 @@ namespace Optima.Common.View.WinForms.Wydruki
                 numericSpinTwo.Enabled = false;
                 if (printout.Podtyp == PodtypWydruku.XML_Inny)
                 {
-                    copiesLabel.Enabled = false;
+                    uxIloscKopiLabel.Enabled = false;
                     numericSpinThree.Enabled = false;
                     optionCheckBoxTwo.Enabled = false;
                     dropDownThree.Enabled = false;
                 }
                 else
                 {
-                    copiesLabel.Enabled = true;
+                    uxIloscKopiLabel.Enabled = true;
                     optionCheckBoxTwo.Enabled = true;
                     dropDownThree.Enabled = true;
                 }
@@ -468,8 +468,8 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void UpdateEditLock()
         {
-            // A Featurable subtype locks the whole margin group.
-            marginGroup.LockRecursive(printout.Podtyp == PodtypWydruku.XML_Inny);
+            // An XML_Inny subtype locks the whole printing group (printer and margins).
+            uxDrukowanieGroup.LockRecursive(printout.Podtyp == PodtypWydruku.XML_Inny);
         }
 
         void UpdateDefinitionView(object sender, EventArgs e)

@@ -45,7 +45,7 @@ namespace Optima.Common.View.WinForms.Wydruki
           textAreaTwo.Properties.ReadOnly = true;
           textBoxTwo.Properties.ReadOnly = true;
           textBoxThree.Properties.ReadOnly = true;
-          collapseAllCheckBox.Properties.ReadOnly = true;
+          uxOdswiezDanePoWykonaniu.Properties.ReadOnly = true;
         }
         else
         {
@@ -76,7 +76,7 @@ namespace Optima.Common.View.WinForms.Wydruki
           textAreaTwo.Properties.ReadOnly = false;
           textBoxTwo.Properties.ReadOnly = false;
           textBoxThree.Properties.ReadOnly = false;
-          collapseAllCheckBox.Properties.ReadOnly = false;
+          uxOdswiezDanePoWykonaniu.Properties.ReadOnly = false;
         }
 
         buttonSix.Enabled = true;
@@ -133,7 +133,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         textAreaTwo.Properties.ReadOnly = true;
         textBoxTwo.Properties.ReadOnly = true;
         textBoxThree.Properties.ReadOnly = true;
-        collapseAllCheckBox.Properties.ReadOnly = true;
+        uxOdswiezDanePoWykonaniu.Properties.ReadOnly = true;
         buttonSix.Enabled = false;
         checkBoxSeven.Properties.ReadOnly = true;
         dropDownTwo.Properties.ReadOnly = true;
@@ -147,8 +147,8 @@ namespace Optima.Common.View.WinForms.Wydruki
         dropDownThree.Properties.ReadOnly = true;
         dropDownFour.Properties.ReadOnly = true;
         dropDownOne.Properties.ReadOnly = true;
-        expandAllCheckBox.ReadOnly = true;
-        includeImagesCheckBox.ReadOnly = true;
+        uxKopiaElektroniczna.ReadOnly = true;
+        uxPodpisCyfrowy.ReadOnly = true;
         checkBoxThree.Properties.ReadOnly = true;
         checkBoxFour.Properties.ReadOnly = true;
         textAreaFour.Properties.ReadOnly = true;

@@ -288,17 +288,17 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // on tab 0), then definition (tab 1).
                 if (blad_nazwa)
                 {
-                    tabControl.SelectedTabPageIndex = 0;
+                    uxTabControl.SelectedTabPageIndex = 0;
                     nameTextBox.Focus();
                 }
                 else if (blad_nazwapilku)
                 {
-                    tabControl.SelectedTabPageIndex = 0;
+                    uxTabControl.SelectedTabPageIndex = 0;
                     uxWzorzecNazwyPlikuWynikowego.Focus();
                 }
                 else if (blad_definicja && printout.Typ != TypWydruku.Deklaracje)
                 {
-                    tabControl.SelectedTabPageIndex = 1;
+                    uxTabControl.SelectedTabPageIndex = 1;
                     definitionTextArea.Focus();
 
                 }
@@ -416,7 +416,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     dr["Typ"] = Wydruki_Resources._brak_;
                     dr["Wartosc"] = "- " + ex.Message + " -";
                     dt.Rows.Add(dr);
-                    sublistGrid.DataSource = dt;
+                    opSublistGrid1.DataSource = dt;
                     return;
                 }
                 else
@@ -436,7 +436,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 dr["Typ"] = Wydruki_Resources._brak_;
                 dr["Wartosc"] = "- " + ex.Message + " -";
                 dt.Rows.Add(dr);
-                sublistGrid.DataSource = dt;
+                opSublistGrid1.DataSource = dt;
                 return;
             }
             foreach (var item in list)
@@ -530,10 +530,10 @@ namespace Optima.Common.View.WinForms.Wydruki
                 }
             }
             // The grid is made read-only only after a successful build.
-            sublistGrid.DataSource = dt;
-            sublistGrid.EditingEnabled = false;
-            sublistGrid.AddingEnabled = false;
-            sublistGrid.DeletingEnabled = false;
+            opSublistGrid1.DataSource = dt;
+            opSublistGrid1.EditingEnabled = false;
+            opSublistGrid1.AddingEnabled = false;
+            opSublistGrid1.DeletingEnabled = false;
         }
         #endregion
 
@@ -600,7 +600,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             switch (radioGroupOne.SelectedIndex)
             {
                 case 0://crystal
-                    contentTabPage.PageVisible = true;
+                    uxTabPage2.PageVisible = true;
                     // Typ follows the radio choice only while the definition is empty. A printout
                     // that already has a definition keeps its type.
                     if (printout.Definicja == string.Empty)
@@ -615,7 +615,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     radioGroupThree.Enabled = false;
                     break;
                 case 1:
-                    contentTabPage.PageVisible = true;
+                    uxTabPage2.PageVisible = true;
                     if (printout.Definicja == string.Empty)
                         printout.Typ = TypWydruku.GenRap;
                     this.definitionTextArea.Text = printout.Definicja;
@@ -624,7 +624,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     radioGroupThree.Enabled = false;
                     break;
                 case 2:
-                    contentTabPage.PageVisible = true;
+                    uxTabPage2.PageVisible = true;
                     if (printout.Definicja == string.Empty)
                         printout.Typ = TypWydruku.XML;
                     this.definitionTextArea.Text = printout.Definicja;
@@ -635,7 +635,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                     checkBoxThree.Visible = false;
                     break;
                 case 3:
-                    contentTabPage.PageVisible = true;
+                    uxTabPage2.PageVisible = true;
                     if (printout.Definicja == string.Empty)
                         printout.Typ = TypWydruku.sPrint;
                     if (printout.Definicja != string.Empty)
@@ -651,7 +651,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 case 4:
                     // This type has no definition, which matches OnSave skipping the
                     // empty-definition check for it.
-                    contentTabPage.PageVisible = false;
+                    uxTabPage2.PageVisible = false;
                     if (printout.Definicja == string.Empty)
                         printout.Typ = TypWydruku.Deklaracje;
                     this.definitionTextArea.Text = Wydruki_Resources._brak_;

@@ -220,7 +220,7 @@ namespace Optima.Common.View.WinForms.Wydruki
             // EdytowanyElement returns this same instance.
             printout.TrybEdycji = true;
             presenter.Init(w, zw, this.dynamicVariables, this.selectedItems, rw, procId, konId);
-            dynamicVariablesTree = new DrzewoZmiennychDynamicznych(Context, variableTreeList, w.ZmienneDynamiczneWydruku, selectedItems, true);
+            dynamicVariablesTree = new DrzewoZmiennychDynamicznych(Context, uxZmienneDynamiczne, w.ZmienneDynamiczneWydruku, selectedItems, true);
             // The company stamp variables are loaded into the same dictionary instance that was
             // handed to presenter.Init above, after that call.
             new Logic.Services.AnalizyWydrukiService(Logic.OptimaContext.Instance).LadujZmienneDynamicznePieczatkiFirmy(dynamicVariables, Logic.Services.AnalizyWydrukiService.DynamicVariableContext.Printouts, ZrodloDanychFirmyDlaWydrukow.PieczatkaFirmy);

@@ -1,5 +1,6 @@
 using Optima.Common.View.WinForms.Components.Validation;
 using Optima.Common.Logic;
+using Optima.Common.Logic.Validation;
 using System;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Properties;

@@ -11,7 +11,7 @@ using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
 
 
-using iKsg24KlienciListaView = Optima.Common.View.WinForms.iKsiegowosc24.iKsg24KlienciListaView;
+using iKsg24KlienciListaView = Optima.Common.View.WinForms.iKsg24.iKsg24KlienciListaView;
 namespace Optima.Common.View.WinForms.iKsg24
 {
     /// <summary>

@@ -17,6 +17,7 @@ using Optima.Common.View.IBard24.Backup;
 using Optima.Common.View.Presenters.IBard24.Backup;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.ViewResources;
+using Priteno.Common.View.WinForms.ViewResources;
 
 namespace Optima.Common.View.WinForms.IBard24.Backup
 {
@@ -47,6 +48,7 @@ namespace Optima.Common.View.WinForms.IBard24.Backup
         /// whether leaving the install page is allowed.
         /// </summary>
         private InstallState finishAction;
+        private enum InstallState { Unk, Wait, Skip }
         /// <summary>
         /// Counts servers where the install succeeded. If the user skips the last server while this
         /// is 0, the wizard closes.

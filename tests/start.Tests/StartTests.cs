@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Npgsql;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Login;
+using OptimaCommonView.Tests;
+using OptimaStart;
+using Xunit;
+
+namespace Start.Tests
+{
+    public class StartTests
+    {
+        /// <summary>
+        /// The start runs the program's own start sequence (ApplicationInitializer.Initialize) to the main
+        /// window, which opens the login view; the test closes the login view once it is up, then the application.
+        /// The login reads the configuration database of 013's tests through Login\KonfigConnectStr (README
+        /// "Settings": NETPGSQL form, the OS user's role, password from PGPASSFILE); all of it is put back afterwards.
+        /// </summary>
+        [Fact]
+        public void Start_OpensTheMainWindowAndTheLoginView()
+        {
+            var db = ConfigDatabase.Connection;
+            string user = Environment.UserName, password = "optima_start_tests";
+            string loginKey = Path.Combine(new RegistryHelper().ApplicationRegistrySubPath, "Login");
+            string passFile = Path.GetTempFileName(), oldPassFile = Environment.GetEnvironmentVariable("PGPASSFILE");
+            object setting, oldPassword;
+            bool roleExisted;
+            using (var admin = new NpgsqlConnection(ConfigDatabase.AdminConnectionString))
+            {
+                admin.Open();
+                oldPassword = Scalar(admin, "SELECT COALESCE(rolpassword, '') FROM pg_authid WHERE rolname = @user", user);
+                roleExisted = oldPassword != null;
+                Execute(admin, $"{(roleExisted ? "ALTER" : "CREATE")} ROLE \"{user}\" LOGIN PASSWORD '{password}'");
+            }
+            using (var konfig = new NpgsqlConnection(db.ConnectionString))
+            {
+                konfig.Open();
+                Execute(konfig, $"GRANT ALL ON SCHEMA cdn TO \"{user}\"; GRANT ALL ON ALL TABLES IN SCHEMA cdn TO \"{user}\"; GRANT ALL ON ALL SEQUENCES IN SCHEMA cdn TO \"{user}\"");
+            }
+            File.WriteAllText(passFile, $"{db.Host}:{db.Port}:*:{user}:{password}\n");
+            Environment.SetEnvironmentVariable("PGPASSFILE", passFile);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(loginKey))
+            {
+                setting = key.GetValue("KonfigConnectStr");
+                key.SetValue("KonfigConnectStr", $"NETPGSQL:{db.Database},{db.Host},NT=0");
+            }
+            try
+            {
+                MainView main = null;
+                LoginView login = null;
+                Exception error = null;
+                var thread = new Thread(() =>
+                {
+                    try
+                    {
+                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                        var started = DateTime.Now;
+                        bool shown = false;
+                        timer.Tick += (s, e) =>
+                        {
+                            main = main ?? Application.OpenForms.OfType<MainView>().FirstOrDefault();
+                            login = login ?? Application.OpenForms.OfType<LoginView>().FirstOrDefault();
+                            // The login's load shows one message (with no licence key the plan is neither perpetual nor
+                            // subscription, which 010's ModuleCollection.GetLicensePlanModules refuses): the test answers it
+                            // as the user does, then closes the login and the application.
+                            foreach (var message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageView").ToList())
+                            {
+                                Console.WriteLine("start message: " + string.Join(" | ", Texts(message)));
+                                message.Close();
+                                return;
+                            }
+                            if (login != null && login.Visible)
+                            {
+                                shown = true;
+                                login.Close();
+                            }
+                            else if (shown || DateTime.Now - started > TimeSpan.FromSeconds(60))
+                            {
+                                timer.Stop();
+                                Application.Exit();
+                            }
+                        };
+                        timer.Start();
+                        new StartInitializer().Initialize(new string[0]);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+
+                Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the start did not end");
+                Assert.Null(error);
+                Assert.NotNull(main);
+                Assert.NotNull(login);
+                Assert.NotEmpty(login.Controls.Cast<Control>());
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(loginKey, true))
+                {
+                    if (setting == null)
+                        key?.DeleteValue("KonfigConnectStr", false);
+                    else
+                        key?.SetValue("KonfigConnectStr", setting);
+                }
+                Environment.SetEnvironmentVariable("PGPASSFILE", oldPassFile);
+                File.Delete(passFile);
+                using (var konfig = new NpgsqlConnection(db.ConnectionString))
+                {
+                    konfig.Open();
+                    Execute(konfig, $"DROP OWNED BY \"{user}\"");
+                }
+                using (var admin = new NpgsqlConnection(ConfigDatabase.AdminConnectionString))
+                {
+                    admin.Open();
+                    Execute(admin, roleExisted
+                        ? $"ALTER ROLE \"{user}\" PASSWORD {((string)oldPassword == "" ? "NULL" : "'" + oldPassword + "'")}"
+                        : $"DROP ROLE \"{user}\"");
+                }
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<string> Texts(Control control) =>
+            new[] { control.Text }.Concat(control.Controls.Cast<Control>().SelectMany(Texts)).Where(t => !string.IsNullOrWhiteSpace(t));
+
+        private static object Scalar(NpgsqlConnection connection, string sql, string user)
+        {
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                command.Parameters.AddWithValue("user", user);
+                return command.ExecuteScalar();
+            }
+        }
+
+        private static void Execute(NpgsqlConnection connection, string sql)
+        {
+            using (var command = new NpgsqlCommand(sql, connection))
+                command.ExecuteNonQuery();
+        }
+    }
+}
