@@ -19,7 +19,8 @@ namespace Optima.Common.View
             ContextID = view.ContextId;
         }
 
-        public ProcedureId ProcedureID { get; private set; }
+        // Settable: a dialog pinned to one procedure (014 KonfiguracjaSzablonuMailView) writes it into the shared args.
+        public ProcedureId ProcedureID { get; set; }
 
         public int ContextID { get; private set; }
 

@@ -7,6 +7,9 @@ namespace Optima.Common.View
     {
         Add,
         Change,
-        Preview
+        Preview,
+        // The names 014 Wydruki/KonfiguracjaSzablonuMailView opens its template editor under: adding and changing.
+        Insert = Add,
+        Edit = Change
     }
 }

@@ -65,7 +65,8 @@ namespace Optima.Common.View.Presenters
             return true;
         }
 
-        public void SaveChanges(DateTime _dt, bool _zamkniety, DateTime _dataZamkn)
+        // Returns true once saved (a failure throws), so the view (014 IWD/WymianaDanychIWDStatusMiesiaca) closes.
+        public bool SaveChanges(DateTime _dt, bool _zamkniety, DateTime _dataZamkn)
         {
             Log.Debug("SaveChanges START");
 
@@ -99,6 +100,7 @@ namespace Optima.Common.View.Presenters
                                     Context.LoginData.CompanyId));
             // The automatic export runs only after the procedure has returned without throwing.
             IWDHelper.AutomaticExport(false, Context, true, true);
+            return true;
         }
     }
 }

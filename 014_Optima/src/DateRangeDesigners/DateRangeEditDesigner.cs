@@ -2,6 +2,7 @@ using DevExpress.Utils.Menu;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Design.Designers;
+using Optima.Common.View.WinForms.Design.Helpers;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -62,8 +63,8 @@ namespace DateRangeDesigners
                 IList snapLines = base.SnapLines;
                 SnaplineHelper.AddSnaplinesForChildControl(snapLines, dateRangeEdit, dateRangeEdit.FromDate);
                 SnaplineHelper.AddSnaplinesForChildControl(snapLines, dateRangeEdit, dateRangeEdit.ToDate);
-                SnaplineHelper.AddSnaplinesForChildControl(snapLines, dateRangeEdit, dateRangeEdit.ETfnkf2So6K);
-                SnaplineHelper.AddSnaplinesForChildControl(snapLines, dateRangeEdit, dateRangeEdit.bmYnkCRJ4Ot);
+                SnaplineHelper.AddSnaplinesForChildControl(snapLines, dateRangeEdit, dateRangeEdit.fromLabel);
+                SnaplineHelper.AddSnaplinesForChildControl(snapLines, dateRangeEdit, dateRangeEdit.toLabel);
 
                 return snapLines;
             }

@@ -30,6 +30,12 @@ namespace Optima.Common.Logic.Log
         Start = Group,
         Done = Group,
         // a debug entry (CustomerImportHelper) is an information entry
-        Debug = Info
+        Debug = Info,
+        // Names the 014 log views (LogView/LogOverviewView) filter and count by: a message is an information entry,
+        // a hard error is the error entry. AssertionFailure is its own type (LogView's error counter leaves it out);
+        // no log appends it, so the level counters above never meet it.
+        Message = Info,
+        HardError = Error,
+        AssertionFailure = 5
     }
 }

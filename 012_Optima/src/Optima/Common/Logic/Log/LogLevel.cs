@@ -12,6 +12,10 @@ namespace Optima.Common.Logic.Log
         // and compares by order: Default < Summary < HighDetail; 0 is the default.
         Default = 0,
         Summary = 1,
-        HighDetail = 2
+        HighDetail = 2,
+        // Names the 014 LogView reads: Normal shows every entry (the default level); from NollWarnings on, warnings
+        // are hidden (the Error threshold).
+        Normal = Default,
+        NollWarnings = Error
     }
 }

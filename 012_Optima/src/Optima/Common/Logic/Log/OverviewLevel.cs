@@ -12,6 +12,10 @@ namespace Optima.Common.Logic.Log
             OnlyErrors = 3,
             // The level the view layer (013 LogOverviewPresenter) sets for an operator who asked for a detailed
             // progress log: every event is shown.
-            DetailLevel = All
+            DetailLevel = All,
+        // Names the 014 LogOverviewView filters by; its radio items carry 0 (all), 2 (warnings), 3 (errors).
+        Full = All,
+        Warnings = OnlyWarnings,
+        Errors = OnlyErrors
     }
 }

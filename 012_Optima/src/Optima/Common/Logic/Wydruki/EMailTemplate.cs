@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Optima.Common.Logic.Wydruki.EMail;
 
 namespace Optima.Common.Logic.Wydruki
@@ -98,6 +99,9 @@ namespace Optima.Common.Logic.Wydruki
         public string OpeModKod { get { Full(); return m_OpeModKod; } set { m_OpeModKod = value; } }
         public string OpeModNazwisko { get { Full(); return m_OpeModNazwisko; } set { m_OpeModNazwisko = value; } }
         public DateTime TS_Mod { get { Full(); return m_TSMod; } set { m_TSMod = value; } }
+
+        /// <summary>Ścieżki procedur, do których szablon jest podłączony (MailSzablonyPodlaczenia), read from the repository.</summary>
+        public IList<string> LinkPaths { get { return CanLoad ? m_Repository.LoadLinkPaths(this) : new List<string>(); } }
 
         public void Save()
         {

@@ -14,6 +14,7 @@ using DevExpress.XtraWizard;
 using System.Linq;
 using IOP_DBIMPLib;
 using IOP_KASBOLib;
+using Optima.Common.View.WinForms.Properties;
 
 #endregion
 

@@ -22,6 +22,13 @@ namespace Optima.Common.View.WinForms.Controls
         {
         }
 
+        // The designers (OpIBardBackupStatusListView, UserColumnsSettingsView) give every column setting from resources.
+        public OpMultiColumnDropDownColumnInfo([Localizable(false)] string fieldName, string caption, int width, DevExpress.Utils.FormatType formatType, string formatString, bool visible, DevExpress.Utils.HorzAlignment alignment, DevExpress.Data.ColumnSortOrder sortOrder)
+            : base(fieldName, caption, width, formatType, formatString, visible, alignment)
+        {
+            SortOrder = sortOrder;
+        }
+
         /// <summary>
         /// Hidden from the property grid, IntelliSense and code serialization; the column's field
         /// name reaches resource files only through this encoded copy, and reading it back decodes

@@ -10,6 +10,7 @@ using Optima.Common.View.WinForms.Definicje;
 using Optima.Common.View.Enums;
 using Optima.Common.View.Definicje;
 using Optima.Common.View.Presenters;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
     using System;
     using System.Collections.Generic;
     using System.Linq;

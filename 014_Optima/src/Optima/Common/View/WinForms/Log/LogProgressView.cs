@@ -60,6 +60,7 @@ namespace Optima.Common.View.WinForms.Log
 		{
 			base.OnLoad(e);
 
+			shownModal = base.Modal;
 			FormatEscLabel();
 			FormatWindow();
 		}
@@ -185,6 +186,15 @@ namespace Optima.Common.View.WinForms.Log
 		protected override bool CloseOnEscape
 		{
 			get { return allowUserClose; }
+		}
+
+		// IsRealWindowStateActive is declared nowhere in the first commit. LogManager reads Modal after the window closed,
+		// when Form.Modal no longer tells how it ran: the state seen while the window was loading is kept.
+		private bool shownModal;
+
+		private bool IsRealWindowStateActive()
+		{
+			return shownModal;
 		}
 
 		bool ILogProgressView.Modal

@@ -1000,5 +1000,42 @@ namespace Optima.Common.View.WinForms.Properties {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+    
+        // ZmianaHaslaSQLView's strings: missing from this class's first-commit copy; placeholder keys (PlaceholderResourceManager gives each its own name).
+        public static string ZmianaHaslaSQLView_Haslo_nie_moze_byc_puste {
+            get {
+                return ResourceManager.GetString("ZmianaHaslaSQLView_Haslo_nie_moze_byc_puste", resourceCulture);
+            }
+        }
+        
+        public static string ZmianaHaslaSQLView_InfoCDNMenadzer {
+            get {
+                return ResourceManager.GetString("ZmianaHaslaSQLView_InfoCDNMenadzer", resourceCulture);
+            }
+        }
+        
+        public static string ZmianaHaslaSQLView_InfoCDNOperator {
+            get {
+                return ResourceManager.GetString("ZmianaHaslaSQLView_InfoCDNOperator", resourceCulture);
+            }
+        }
+        
+        public static string ZmianaHaslaSQLView_InfoSA {
+            get {
+                return ResourceManager.GetString("ZmianaHaslaSQLView_InfoSA", resourceCulture);
+            }
+        }
+        
+        public static string ZmianaHaslaSQLView_Nie_udalo_sie_zmienic_hasla_0 {
+            get {
+                return ResourceManager.GetString("ZmianaHaslaSQLView_Nie_udalo_sie_zmienic_hasla_0", resourceCulture);
+            }
+        }
+        
+        public static string ZmianaHaslaSQLView_Wprowadzone_hasla_roznia_sie {
+            get {
+                return ResourceManager.GetString("ZmianaHaslaSQLView_Wprowadzone_hasla_roznia_sie", resourceCulture);
+            }
+        }
     }
 }

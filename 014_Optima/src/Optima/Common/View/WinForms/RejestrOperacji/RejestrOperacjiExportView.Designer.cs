@@ -129,7 +129,7 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
 			// 
 			this.uxKatalogExportu.Appearance.Options.UseBackColor = true;
 			this.uxKatalogExportu.ContainerControl = this;
-			this.uxKatalogExportu.ContextMode = Optima.Common.View.Common.ContextMode.Default;
+			this.uxKatalogExportu.ContextMode = (int)Optima.Common.View.Common.ContextMode.Default;
 			this.uxKatalogExportu.DefaultPath = "";
 			this.uxKatalogExportu.InvalidPathAction = Optima.Common.View.WinForms.Controls.InvalidPathAction.ShowDialog;
 			resources.ApplyResources(this.uxKatalogExportu, "uxKatalogExportu");

@@ -75,28 +75,28 @@ namespace Optima.Common.View.WinForms.SMS
 		{
 			macrosFullNames = new Dictionary<string, string>
 				{
-					{"eData", Resources.Makro_Data},
-					{"eDoZaplaty", Resources.Makro_Do_zapłatyzwrotu},
-					{"eDoZaplatyWal", Resources.Makro_Do_zapłatyzwrotu_w_walucie_obcej},
-					{"eDoZaplatySys", Resources.Makro_Do_zapłatyzwrotu_w_walucie_systemowej},
-					{"eEMail", Resources.Email_z_podmiotu},
-					{"eID", Resources.Id},
-					{"eKwotaDok", Resources.Makro_Kwota_z_dokumentu},							
-					{"eNazwa", Resources.Makro_Nazwa},
-					{"eNazwaWydruku", Resources.Makro_Nazwa_wydruku},
-					{"eNumer", Resources.Makro_Numer_dokumentu},
-					{"eNumerKsef", Resources.Makro_Numer_Ksef},
-					{"eOpis", Resources.Makro_Opis},
-					{"ePodmiotID", Resources.Makro_Podmiot_Id},
-					{"ePodmiotKod", Resources.Makro_Podmiot_Kod},
-					{"ePodmiotNazwa", Resources.Makro_Podmiot_Nazwa},
-					{"ePodmiotTyp", Resources.Makro_Podmiot_Typ},
-					{"eTermin", Resources.Makro_Termin_płatności},
-					{"eNumerRachunkuDlaPlatnosci", Resources.Makro_Numer_rachunku_dla_płatności},
-					{"eTypZrodla", Resources.Makro_Typ_dokumentu},
-					{"KnO_Tytul", Resources.Makro_Tytuł_przedstawiciela},
-					{"eWaluta", Resources.Makro_Waluta_dokumentu},
-					{"eWalutaRoz", Resources.Makro_Waluta_rozliczenia}};
+					{"eData", Properties.Resources.Makro_Data},
+					{"eDoZaplaty", Properties.Resources.Makro_Do_zapłatyzwrotu},
+					{"eDoZaplatyWal", Properties.Resources.Makro_Do_zapłatyzwrotu_w_walucie_obcej},
+					{"eDoZaplatySys", Properties.Resources.Makro_Do_zapłatyzwrotu_w_walucie_systemowej},
+					{"eEMail", Properties.Resources.Email_z_podmiotu},
+					{"eID", Properties.Resources.Id},
+					{"eKwotaDok", Properties.Resources.Makro_Kwota_z_dokumentu},							
+					{"eNazwa", Properties.Resources.Makro_Nazwa},
+					{"eNazwaWydruku", Properties.Resources.Makro_Nazwa_wydruku},
+					{"eNumer", Properties.Resources.Makro_Numer_dokumentu},
+					{"eNumerKsef", Properties.Resources.Makro_Numer_Ksef},
+					{"eOpis", Properties.Resources.Makro_Opis},
+					{"ePodmiotID", Properties.Resources.Makro_Podmiot_Id},
+					{"ePodmiotKod", Properties.Resources.Makro_Podmiot_Kod},
+					{"ePodmiotNazwa", Properties.Resources.Makro_Podmiot_Nazwa},
+					{"ePodmiotTyp", Properties.Resources.Makro_Podmiot_Typ},
+					{"eTermin", Properties.Resources.Makro_Termin_płatności},
+					{"eNumerRachunkuDlaPlatnosci", Properties.Resources.Makro_Numer_rachunku_dla_płatności},
+					{"eTypZrodla", Properties.Resources.Makro_Typ_dokumentu},
+					{"KnO_Tytul", Properties.Resources.Makro_Tytuł_przedstawiciela},
+					{"eWaluta", Properties.Resources.Makro_Waluta_dokumentu},
+					{"eWalutaRoz", Properties.Resources.Makro_Waluta_rozliczenia}};
 
 			// The representative title placeholder is kept only for link ids 20200 and 20201.
 			if (_linkProcId != 20201 && _linkProcId != 20200)
@@ -122,16 +122,16 @@ namespace Optima.Common.View.WinForms.SMS
 		{
 			if (_linkProcId != 25101 && _linkProcId != 25097)
 				return;
-			macrosFullNames.Add("eSerwisWartoscZleceniaSerwisowego", Resources.Makro_Wartość_zlecenia_serwisowego);
-			macrosFullNames.Add("eSerwisNazwaUrzadzeniaNaZleceniuSerwisowym", Resources.Makro_Nazwa_urządzenia_na_zleceniu_serwisowym);
+			macrosFullNames.Add("eSerwisWartoscZleceniaSerwisowego", Properties.Resources.Makro_Wartość_zlecenia_serwisowego);
+			macrosFullNames.Add("eSerwisNazwaUrzadzeniaNaZleceniuSerwisowym", Properties.Resources.Makro_Nazwa_urządzenia_na_zleceniu_serwisowym);
 		}
 		void NapOmg_Zad()
 		{
 			if (!IsZadNapomCmn())
 				return;
 
-			macrosFullNames.Add("eTerminOd", Resources.Makro_Termin_rozpoczęcia_zadania);
-			macrosFullNames.Add("eTerminDo", Resources.Makro_Termin_zakończenia_zadania);
+			macrosFullNames.Add("eTerminOd", Properties.Resources.Makro_Termin_rozpoczęcia_zadania);
+			macrosFullNames.Add("eTerminDo", Properties.Resources.Makro_Termin_zakończenia_zadania);
 		}
 
 		bool IsZadNapomCmn()
@@ -150,11 +150,11 @@ namespace Optima.Common.View.WinForms.SMS
 
 			if (_linkProcId == 23014)
 			{
-				macrosFullNames.Add("eZestawienieDokumentowWindykowanych", Resources.Makro_Zestawienie_dokumentów_windykowanych);
-				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPoTerminie", Resources.Makro_Zestawienie_dokumentów_nierozliczonych_po_terminie);
-				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPoTerminieWszystkich", Resources.Makro_Zestawienie_wszystkich_dokumentów_nierozliczonych_po_terminie);
-				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPrzedTerminem", Resources.Makro_Zestawienie_dokumentów_nierozliczonych_przed_terminem);
-				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPrzedTerminemWszystkich", Resources.Makro_Zestawienie_wszystkich_dokumentów_nierozliczonych_przed_terminem);
+				macrosFullNames.Add("eZestawienieDokumentowWindykowanych", Properties.Resources.Makro_Zestawienie_dokumentów_windykowanych);
+				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPoTerminie", Properties.Resources.Makro_Zestawienie_dokumentów_nierozliczonych_po_terminie);
+				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPoTerminieWszystkich", Properties.Resources.Makro_Zestawienie_wszystkich_dokumentów_nierozliczonych_po_terminie);
+				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPrzedTerminem", Properties.Resources.Makro_Zestawienie_dokumentów_nierozliczonych_przed_terminem);
+				macrosFullNames.Add("eZestawienieDokumentowNierozliczonychPrzedTerminemWszystkich", Properties.Resources.Makro_Zestawienie_wszystkich_dokumentów_nierozliczonych_przed_terminem);
 			}
 
 		}
@@ -163,7 +163,7 @@ namespace Optima.Common.View.WinForms.SMS
 		{
 			get
 			{
-				DXSubMenuItem parentItem = new DXSubMenuItem(Resources.Wstaw_makro_MenuCaption);
+				DXSubMenuItem parentItem = new DXSubMenuItem(Properties.Resources.Wstaw_makro_MenuCaption);
 				foreach (var macro in macrosFullNames)
 				{
 					DXMenuItem item = new DXMenuItem(macro.Value);
@@ -180,7 +180,7 @@ namespace Optima.Common.View.WinForms.SMS
 		{
 			get
 			{
-				System.Windows.Forms.MenuItem parentItem = new System.Windows.Forms.MenuItem(Resources.Wstaw_makro_MenuCaption);
+				System.Windows.Forms.MenuItem parentItem = new System.Windows.Forms.MenuItem(Properties.Resources.Wstaw_makro_MenuCaption);
 				foreach (var macro in macrosFullNames)
 				{
 					System.Windows.Forms.MenuItem item = new System.Windows.Forms.MenuItem(macro.Value);

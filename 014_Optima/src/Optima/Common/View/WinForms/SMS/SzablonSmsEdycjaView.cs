@@ -146,7 +146,7 @@ namespace Optima.Common.View.WinForms.SMS
 		{
 			if (EditMode == EditMode.Preview)
 			{
-				DisableEditing(showMessge: false);
+				DisableEditing(false);
 				//Po wywołaniu metody DisableEditing(showMessge: false) można reinicjować dane do kontrolek by nie podstępować w [strefę] trybu tylko do odczytu.
 				this.ChangeTracker.Reset();
 			}

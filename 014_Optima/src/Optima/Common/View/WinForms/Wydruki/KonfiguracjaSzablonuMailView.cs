@@ -1,5 +1,7 @@
 using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
 using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
+using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
+using IEdycjaSzablonuMailView = Optima.Common.View.Wydruki.EMail.IEdycjaSzablonuMailView;
 namespace Optima.Common.View.WinForms.Wydruki
 {
     using Optima.Common.View.WinForms.SMS;
@@ -410,7 +412,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             // The checkbox shows only procedures that have templates, so unlinked procedures are
             // included when it is cleared.
-            this.controller.IncludeUnlinkedProcedures(!this.uxPokazujTylkoWypelnione.Checked);
+            this.controller.IncludeUnlinkedProcedures = !this.uxPokazujTylkoWypelnione.Checked;
         }
         #endregion
 
@@ -460,7 +462,7 @@ namespace Optima.Common.View.WinForms.Wydruki
         {
             // The confirmation is shown even when no template is focused. The presenter then
             // receives whatever id the controller returns for the focus.
-            var result = this.ViewManager.ShowMessage(_MessageId.Express.EskpressZapytanieCzyUsunacWybranaPozycje);
+            var result = this.ViewManager.ShowMessage(OptimaMessageId.MsgOperationDelete);
             if (result.IsPositive())
             {
                 this.presenter.DeleteItem(this.controller.GetFocusedTemplateId());
@@ -655,7 +657,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 this.uxTree.FocusedNode = this.uxTree.Nodes.FirstNode;
             else
                 this.uxTree.FocusedNode = start;
-            this.Context.ViewManager.ShowMessage(_MessageId.OptimaMessage.OptimaNieOdnalezionoKolejnejPozycji);
+            this.Context.ViewManager.ShowMessage(OptimaMessageId.WyszukiwanieZakonczone);
         }
 
         /// <summary>

@@ -715,7 +715,7 @@ namespace Optima.Common.View.WinForms.IBard24.Backup
                 try
                 {
                     uxWizardPageScheduleListGridView.CheckboxUnselectAllRows();
-                    if (e.ChangeType == ListControlMultiSelectionChangeType.Add && e.AffectedRows.Length == 1)
+                    if (e.ChangeType == ListControlMultiSelectionChangeType.Select && e.AffectedRows.Length == 1)
                     {
                         uxWizardPageScheduleListGridView.SetRowCheckboxSelection(e.AffectedRows[0], true);
                     }

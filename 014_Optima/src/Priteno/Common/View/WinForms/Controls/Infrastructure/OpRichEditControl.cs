@@ -98,7 +98,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
         void OpRichEditControl_BeforeExport(object sender, BeforeExportEventArgs e)
         {
             // Exports in other formats keep their default options.
-            if (e.DocumentFormat != DocumentFormat.Html)
+            if (e.DocumentFormat != DevExpress.XtraRichEdit.DocumentFormat.Html)
                 return;
             UstawOpcjeEksportuHtml(e);
         }
@@ -190,7 +190,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
             Hyperlink hyperlink = e.Hyperlink;
             // Handled stops the control from navigating on its own after UrlRunner has received
             // the address.
-            new Optima.Common.Helpers.UrlRunner(Priteno.Common.Logic.PritenoContext.Instance).Run(hyperlink.NavigateUri, "");
+            new Optima.Common.Helpers.UrlRunner(Optima.Common.Logic.OptimaContext.Instance).Run(hyperlink.NavigateUri, "");
             e.Handled = true;
         }
         #endregion

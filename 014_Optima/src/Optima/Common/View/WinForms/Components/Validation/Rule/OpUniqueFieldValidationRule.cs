@@ -25,6 +25,11 @@ namespace Optima.Common.View.WinForms.Components.Validation.Rule
 
         private EventHandler<ValidateEventArgs> _validate;
 
+        // The designer creates the rule without arguments and sets From, FieldName and Filter afterwards.
+        public OpUniqueFieldValidationRule() : this(null, string.Empty, string.Empty, string.Empty, true)
+        {
+        }
+
         public OpUniqueFieldValidationRule(string name, string from, string fieldName, string filter) : this(name, from, fieldName, filter, true)
         {            
         }
