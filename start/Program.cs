@@ -78,10 +78,7 @@ namespace OptimaStart
 
         public object CreateView(int ViewId)
         {
-            // A view's presenter hooks its Load handler when the view raises Initialized (Presenter.OnInitialize).
-            var view = Context.ViewManager.CreateView((ViewId)ViewId);
-            (view as OpForm)?.Initialize();
-            return view;
+            return Context.ViewManager.CreateView((ViewId)ViewId);
         }
 
         public void ShowView(object view)

@@ -85,7 +85,8 @@ namespace Optima.Common.View
 		EdycjaSzablonuMailView = 73,
 		EdycjaSzablonuMailWindowsFormsView = 74,
 		EdycjaSzablonuSmsWindowsFormsView = 75,
-		EdycjaWstawkiAnalizy = 76,
+		// One screen under two names: the caller's name stands for the id the screen is registered (and declared) under.
+		EdycjaWstawkiAnalizy = EdycjaWstawkiAnalizyView,
 		EdycjaWstawkiAnalizyView = 77,
 		EdycjaWydrukuView = 78,
 		EdycjaZapytaniaAnalizyTestView = 79,
@@ -94,8 +95,10 @@ namespace Optima.Common.View
 		EksportMapyWezlaView = 82,
 		Empty = 83,
 		ExciseEntryMessage = 84,
-		ExternalLogProgress = 85,
-		ExternalLogWait = 86,
+		// LogManager opens the progress and wait windows under these names; CommonViewInit registers them as
+		// LogProgressView and WaitForOperacja (one view each: LogProgressView, WaitView).
+		ExternalLogProgress = LogProgressView,
+		ExternalLogWait = WaitForOperacja,
 		FilterConditionMessageView = 87,
 		FiltersQueue = 88,
 		Filters_WybierzKolumneDoFiltra = 89,
@@ -188,7 +191,8 @@ namespace Optima.Common.View
 		OpisProblemuView = 176,
 		OptimaUpdaterContinueDialog = 1428,
 		OptimaUpdaterLoginSQL = 178,
-		OverviewExternalLogView = 179,
+		// LogManager's name for the log overview, registered as LogOverviewView.
+		OverviewExternalLogView = LogOverviewView,
 		PREW_EdytorWydru = 180,
 		PanelAnalizView = 181,
 		ParametryDynamiczneWydrukow = 182,
@@ -239,7 +243,8 @@ namespace Optima.Common.View
 		WarunekPodlaczeniaWydrukuView = 227,
 		WizardParametrDynamiczny = 228,
 		WizardParametrDynamicznyView = 229,
-		WyborCertyfikatu = 230,
+		// CertificateSelectionHelper's name for the certificate picker, registered and declared as WyborCertyfikatuView.
+		WyborCertyfikatu = WyborCertyfikatuView,
 		WyborCertyfikatuView = 231,
 		WyborFirmyView = 232,
 		WyborHaslaPdfView = 233,

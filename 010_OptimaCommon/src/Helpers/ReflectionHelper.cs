@@ -133,13 +133,18 @@ namespace Optima.Common.Helpers
 			return type.InvokeMember(methodName, BindingFlags.InvokeMethod | InstanceFlags, null, obj, args);
 		}
 
-		/// <summary>Calls the explicit implementation of interfaceType's method on obj (declared by type).</summary>
+		/// <summary>
+		/// Calls the explicit implementation of interfaceType's method on obj (declared by type). methodName is the
+		/// interface method's name, plain or as an explicit implementation names it (interface full name + "." + name,
+		/// what MethodBase.GetCurrentMethod().Name gives inside one).
+		/// </summary>
 		public static object InvokeExplicitMethod(Type type, Type interfaceType, object obj, string methodName, object[] args)
 		{
 			InterfaceMapping map = type.GetInterfaceMap(interfaceType);
 			for (int i = 0; i < map.InterfaceMethods.Length; i++)
 			{
-				if (map.InterfaceMethods[i].Name == methodName)
+				string name = map.InterfaceMethods[i].Name;
+				if (name == methodName || interfaceType.FullName + "." + name == methodName)
 					return map.TargetMethods[i].Invoke(obj, args);
 			}
 			throw new MissingMethodException(interfaceType.FullName, methodName);

@@ -12,6 +12,7 @@ using AssetDepreciationParams;
 using AiAssistantCommands;
 using CommandAttributes;
 using FixedAssetReaders;
+using Licensing = Optima.Common.Licensing;
 
 namespace AssetDepreciationCommands
 {

@@ -44,7 +44,7 @@ namespace Optima.Common.View.Helpers
         public string SelectCertificate(string title, string headerText, string description)
         {
             CertificateSelectionHelper helper = new CertificateSelectionHelper(_viewFactory);
-            X509Certificate2 newCert = helper.SelectCertificate(title, headerText, description);
+            var newCert = helper.SelectCertificate(title, headerText, description);
             return newCert?.Thumbprint;
         }
     }

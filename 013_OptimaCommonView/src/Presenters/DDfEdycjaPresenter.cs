@@ -15,6 +15,8 @@ using Optima.Common.Helpers;
 using Optima.Common.DataAccess.SqlClient;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Messages;
+using IAdoSession = CDNBase.IAdoSession;
+using Slowniki_Resources = Priteno.Common.View.Properties.Slowniki.Resources;
 #endregion
 
 namespace Optima.Common.View.Presenters {
@@ -140,7 +142,7 @@ namespace Optima.Common.View.Presenters {
 					}
 				}
 			}
-			if (View.KlasaDokumentu == OptimaType.DokumentPodobny) {
+			if (View.KlasaDokumentu == OptimaType.IdentyfikatorKsiegowy) {
 
 				// A year part needs at least one accounting period to exist, otherwise numbering
 				// has no year to resolve. Checking this with SQL is skipped when no year part is
@@ -176,7 +178,7 @@ namespace Optima.Common.View.Presenters {
 				}
 			}
 
-			if (View.KlasaDokumentu == OptimaType.ShipmentDocument) {
+			if (View.KlasaDokumentu == OptimaType.DokumentDostawy) {
 				if (!dekretacja.Numeracja.Contains("symbol")) {
 					Context.MessageShower.ShowMessage(OptimaMessageId.UzupelnijDefinicjeSymbol);
 					return false;
@@ -320,7 +322,7 @@ namespace Optima.Common.View.Presenters {
 				View.DisableEditing();
 			}
 
-			if (View.KlasaDokumentu.In(OptimaType.DefinicjaKH, OptimaType.DefinicjaKH, OptimaType.KSeF_FakturaKorygujaca, OptimaType.Deklaracja, OptimaType.Hurt, OptimaType.ListaPlac, OptimaType.Korekta, OptimaType.Rozchod, OptimaType.RozchodMiedzymagazynowy, OptimaType.WiadomoscPrzeznaczona, OptimaType.WiadomoscOtrzymana, OptimaType.WatekEMail, OptimaType.DokumentPodobny, OptimaType.KHRemunerationCorrection, OptimaType.KHCompensation)) {
+			if (View.KlasaDokumentu.In(OptimaType.DefinicjaKH, OptimaType.DefinicjaKH, OptimaType.KSeF_FakturaKorygujaca, OptimaType.Deklaracja, OptimaType.Hurt, OptimaType.ListaPlac, OptimaType.Korekta, OptimaType.RoznicaKursowa, OptimaType.RoznicaKursowaMW, OptimaType.WiadomoscPrzeznaczona, OptimaType.WiadomoscOtrzymana, OptimaType.WatekEMail, OptimaType.IdentyfikatorKsiegowy, OptimaType.KH_RoznicaKursowa, OptimaType.KH_Kompensaty)) {
 				View.SeriaOperatoraVisible = false;
 			}
 
@@ -334,7 +336,7 @@ namespace Optima.Common.View.Presenters {
 			// only when the first finds nothing.
 			if (View.EditMode == EditMode.Change) {
 				string sql;
-				if(View.KlasaDokumentu == OptimaType.ZleceniaSerwisowe) {
+				if(View.KlasaDokumentu == OptimaType.ZlecenieSerwisowe) {
 					sql = String.Format("IF EXISTS(SELECT * FROM CALREBEX.SrSZlecenia WHERE SrZ_DDfId = {0}) SELECT 1 ELSE SELECT 0", dekretacja.ID);
 					if(DataContext.SqlUtils.GetSqlInt(sql, false) == 1) {
 						View.SymbolDisabled = true;
@@ -348,7 +350,7 @@ namespace Optima.Common.View.Presenters {
 						}
 					}
 				}
-				else if(View.KlasaDokumentu == OptimaType.DokumentPodobny) {
+				else if(View.KlasaDokumentu == OptimaType.IdentyfikatorKsiegowy) {
 					sql = String.Format("IF EXISTS(SELECT * FROM CALREBEX.VatNag WHERE VaN_IdentKsiegDDfID = {0}) SELECT 1 ELSE SELECT 0", dekretacja.ID);
 					if(DataContext.SqlUtils.GetSqlInt(sql, false) == 1) {
 						View.SymbolDisabled = true;
@@ -520,13 +522,13 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.Rozchod:
+				case OptimaType.RoznicaKursowa:
 					cfgSymbol = "DomyslnaNumeracjaROZ";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.RozchodMiedzymagazynowy:
+				case OptimaType.RoznicaKursowaMW:
 					cfgSymbol = "DomyslnaNumeracjaROZMW";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -538,7 +540,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.FakturaVATFirma:
+				case OptimaType.FakturaZakupu:
 					cfgSymbol = "DomyslnaNumeracjaFZ";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -572,7 +574,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.VATFirma:
+				case OptimaType.FakturaSprzedazy:
 					cfgSymbol = "DomyslnaNumeracjaFS";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -729,7 +731,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.MagazynPomocniczyRO:
+				case OptimaType.RezerwacjaOdbiorcy:
 					cfgSymbol = "DomyslnaNumeracjaRO";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -739,13 +741,13 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.ZamowienieOdbiorcy:
+				case OptimaType.ZamowienieUDostawcy:
 					cfgSymbol = "DomyslnaNumeracjaZD";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.MagazynBudzetowymOwner:
+				case OptimaType.BilansOtwarciaMagazynu:
 					cfgSymbol = "DomyslnaNumeracjaBO";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -763,13 +765,13 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.AktualizacjaInwentaryzacyjna:
+				case OptimaType.ArkuszInwent:
 					cfgSymbol = "DomyslnaNumeracjaAI";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.MagazynMobilnyLL:
+				case OptimaType.PrzesuniecieMiedzyMag:
 					cfgSymbol = "DomyslnaNumeracjaMMLL";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -779,7 +781,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.WplataKasowa:
+				case OptimaType.WydanieKaucji:
 					cfgSymbol = "DomyslnaNumeracjaWKA";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -797,7 +799,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.ZaplataKasowa:
+				case OptimaType.PrzyjecieKaucji:
 					cfgSymbol = "DomyslnaNumeracjaPKA";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -811,7 +813,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.PrzyjecieWewnetrzneProwizja:
+				case OptimaType.PrzyjecieWewProduktow:
 					cfgSymbol = "DomyslnaNumeracjaPWP";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -821,7 +823,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.RozchodWewnetrznyProwizja:
+				case OptimaType.RozchodWewSklad:
 					cfgSymbol = "DomyslnaNumeracjaRWS";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -831,7 +833,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.Ofe:
+				case OptimaType.FakturaProForma:
 					cfgSymbol = "DomyslnaNumeracjaPF";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -841,7 +843,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.FakturaWewnetrznaZakupu:
+				case OptimaType.FakturaWewZakupu:
 					cfgSymbol = "DomyslnaNumeracjaFWZ";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -851,7 +853,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.FakturaWewnetrznaSprzedazy:
+				case OptimaType.FakturaWewSprzedazy:
 					cfgSymbol = "DomyslnaNumeracjaFWS";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -865,13 +867,13 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.DokumentFAWeselnaFirma:
+				case OptimaType.TaxFree:
 					cfgSymbol = "DomyslnaNumeracjaTF";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.FakturaRR:
+				case OptimaType.FakturaZakupuRolRycz:
 					cfgSymbol = "DomyslnaNumeracjaFRR";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -905,13 +907,13 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.Eksport:
+				case OptimaType.Dokument:
 					cfgSymbol = "DomyslnaNumeracjaSEK";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.EksportKonfiguracji:
+				case OptimaType.DokumentWspolny:
 					cfgSymbol = "DomyslnaNumeracjaSEKCFG";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -923,7 +925,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.ZleceniaSerwisowe:
+				case OptimaType.ZlecenieSerwisowe:
 					cfgSymbol = "DomyslnaNumeracjaSRW";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -947,7 +949,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.DokumentPodobny:
+				case OptimaType.IdentyfikatorKsiegowy:
 					cfgSymbol = "DomyslnaNumeracjaID";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -959,13 +961,13 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.KHCompensation:
+				case OptimaType.KH_Kompensaty:
 					cfgSymbol = "DomyslnaNumeracjaKHKompensaty";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.KHRemunerationCorrection:
+				case OptimaType.KH_RoznicaKursowa:
 					cfgSymbol = "DomyslnaNumeracjaKHRKursowa";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -989,7 +991,7 @@ namespace Optima.Common.View.Presenters {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
 					}
 					break;
-				case OptimaType.ShipmentDocument:
+				case OptimaType.DokumentDostawy:
 					cfgSymbol = "DomyslnaNumeracjaDokDostawy";
 					if (Context.ConfigAccess.GetIntValue(cfgSymbol) == _oldValue) {
 						Context.ConfigAccess.SetValue(cfgSymbol, _newValue);
@@ -998,7 +1000,7 @@ namespace Optima.Common.View.Presenters {
 				// Courier defaults live in a table rather than in configuration keys, so they are
 				// updated with direct SQL on the login connection. The IDs are integers formatted
 				// into the text.
-				case OptimaType.Courier:
+				case OptimaType.ZamowienieNadaniaPaczki:
 					((ADODB._Connection)Session.Login.GetConnection(0)).Execute(String.Format("update calrebex.CfgKurierzy set CKK_DomyslnaNumeracjaZleceniaNadaniaPaczek  = {0} where CKK_DomyslnaNumeracjaZleceniaNadaniaPaczek = {1}", _newValue, _oldValue), out rowsAffected, -1);
 					break;
 				case OptimaType.DEF_Template:
@@ -1047,7 +1049,7 @@ namespace Optima.Common.View.Presenters {
             OptimaType type = View.KlasaDokumentu;
 
             //dla definicji hurtowych i przychodów/rozchodów magazynu nie dajemy wyboru magazynu
-            if (!type.KlasaHaMag() && !type.KlasaPK() && !type.KlasaSerwis() && !type.KlasaSEK() && !type.KlasaSEKCFG() && type != OptimaType.RozchodMiedzymagazynowy && !type.KlasaWiadomosc()) {
+            if (!type.KlasaHaMag() && !type.KlasaPK() && !type.KlasaSerwis() && !type.KlasaSEK() && !type.KlasaSEKCFG() && type != OptimaType.RoznicaKursowaMW && !type.KlasaWiadomosc()) {
                 dataSource.Remove(NumerationSchemaPart.Magazyn);
             }
 
@@ -1064,11 +1066,11 @@ namespace Optima.Common.View.Presenters {
                 dataSource.Remove(NumerationSchemaPart.Katalog);
             }
 
-            if (type == OptimaType.RozchodMiedzymagazynowy) {
+            if (type == OptimaType.RoznicaKursowaMW) {
                 dataSource[NumerationSchemaPart.Magazyn] = NumerationSchemaResource.WalutaOpis;
             }
             //wyjątki
-            else if (!type.In(OptimaType.KSeF_FakturaKorygujaca, OptimaType.Deklaracja, OptimaType.Hurt, OptimaType.DokumentPodobny)) {
+            else if (!type.In(OptimaType.KSeF_FakturaKorygujaca, OptimaType.Deklaracja, OptimaType.Hurt, OptimaType.IdentyfikatorKsiegowy)) {
                 if (type.KlasaWiadomosc()) {
                     (dataSource)[NumerationSchemaPart.Magazyn] = NumerationSchemaResource.TypOpis;
                 }

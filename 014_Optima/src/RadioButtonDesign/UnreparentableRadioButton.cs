@@ -1,3 +1,4 @@
+using Optima.Common.View.WinForms.Common;
 using Priteno.Common.View.WinForms.Controls;
 using Priteno.Common.View.WinForms.Design.Designers;
 using System.ComponentModel;

@@ -286,7 +286,8 @@ namespace DevExpress.XtraBars
         public BarManagerCategory this[Guid guid] => InnerList.Cast<BarManagerCategory>().FirstOrDefault(c => c.Guid == guid);
         public int Add(BarManagerCategory category) => List.Add(category);
         public BarManagerCategory Add(string name) { var c = new BarManagerCategory(name); Add(c); return c; }
-        public void AddRange(BarManagerCategory[] categories) { foreach (var c in categories) Add(c); }
+        /// <summary>Adds the categories; one the designer's resources do not hold (null) is left out.</summary>
+        public void AddRange(BarManagerCategory[] categories) { foreach (var c in categories) if (c != null) Add(c); }
         public void Remove(BarManagerCategory category) => List.Remove(category);
         public bool Contains(BarManagerCategory category) => List.Contains(category);
         public int IndexOf(BarManagerCategory category) => List.IndexOf(category);

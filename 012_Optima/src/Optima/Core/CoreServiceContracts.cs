@@ -16,6 +16,10 @@ namespace Optima.Core.IKsiegowosc24
 {
     public interface IIKsiegowosc24Service
     {
+        /// <summary>Sends the accounting office's clients to iKsiegowosc24.</summary>
+        Task<Optima.Results.OptimaResult> SyncClientsAsync();
+        /// <summary>Sends the office's operators to iKsiegowosc24 (the department they were in before given).</summary>
+        Task<Optima.Results.OptimaResult> SyncOperatorsAsync(int previousOfficeDepartmentId);
     }
 }
 
@@ -23,10 +27,40 @@ namespace Optima.Core.KSeF.Exports
 {
     public interface IKSeFExportService
     {
+        /// <summary>The KSeF receipts (UPO) of the sessions that sent the given documents, one answer per session.</summary>
+        Task<IEnumerable<KSeFConnector.Entity.UpoSesji>> GetUpo(int[] documentIds);
     }
 
     public interface IHaMagExportService
     {
+    }
+}
+
+namespace Optima.Core.KSeF.Exports.Dto
+{
+    /// <summary>
+    /// Answer of IKSeFService.CheckLicenseLimit (013 KSeFPackageThresholdChecker, KSeFPackageInfoRefresher read these
+    /// members; the class name is not shown by the code).
+    /// </summary>
+    public class KSeFLicenseLimitDto
+    {
+        public Optima.Core.KSeF.Exports.Dto.Enums.KSeFLicenseStatus Status { get; set; }
+        /// <summary>Documents the package allows; null when not known.</summary>
+        public int? Limit { get; set; }
+        /// <summary>Documents already sent; null when not known.</summary>
+        public int? Used { get; set; }
+        public string Message { get; set; }
+        public string StatusMessage { get; set; }
+    }
+}
+
+namespace Optima.Core.KSeF.Exports.Dto.Enums
+{
+    /// <summary>State of the KSeF document package (the members the callers compare with).</summary>
+    public enum KSeFLicenseStatus
+    {
+        NotConfigured,
+        Exceeded,
     }
 }
 
@@ -52,6 +86,9 @@ namespace Optima.Core.KSeF.Services
 {
     public interface IKSeFService
     {
+        /// <summary>The state of the company's KSeF document package: its limit, how much is used, and the texts to show.</summary>
+        Task<Optima.Core.KSeF.Exports.Dto.KSeFLicenseLimitDto> CheckLicenseLimit();
+
         /// <summary>The KSeF system's current availability (work mode, outage window) in the given environment.</summary>
         Task<Optima.Core.KSeF.Availability.KSeFAvailabilityInfo> GetAvailability(Optima.Core.KSeF.Availability.KSeFAvailabilityEnvironment environment);
     }

@@ -42,6 +42,13 @@ namespace Optima.Results
         /// <summary>The messages joined in one text; null when there is none.</summary>
         public string ErrorMessage => messages.Count == 0 ? null : string.Join(Environment.NewLine, messages.Select(m => m.Message));
 
+        /// <summary>Adds messages to the result; its success stays as it was made.</summary>
+        protected void Add(IEnumerable<ResultMessage> added)
+        {
+            if (added != null)
+                messages.AddRange(added.Where(m => m != null));
+        }
+
         public static Result Ok() => new Result(true, null);
 
         public static Result<T> Ok<T>(T value) => new Result<T>(true, value, null);

@@ -62,9 +62,9 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
                 // Zastosuj zmianę trybu
                 KSeFWorkModeApplier.Apply(context.OptimaContext, decision);
 
-                // A cache-only update has already been applied above but is not shown to the user,
-                // so no alert is set.
-                if (decision.Kind == KSeFWorkModeDecisionKind.CacheSuggestionUpdated)
+                // An outage-window-only update (mode unchanged) has already been applied above but is
+                // not shown to the user, so no alert is set.
+                if (decision.Kind == KSeFWorkModeDecisionKind.UpdateOutageWindow)
                 {
                     return Task.FromResult(result);
                 }
@@ -75,7 +75,7 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
 
                 // A return to KSeF is reported as success; any other switch is a warning that
                 // names the new status and the previous mode.
-                if (decision.Kind == KSeFWorkModeDecisionKind.SwitchBackToKSeF)
+                if (decision.Kind == KSeFWorkModeDecisionKind.RestoreOnline)
                 {
                     result.SetAlert(string.Format(Optima.Common.View.Properties.BackgroundJobs_Resources.KSeFWorkModeCheck_PowrotKSeF, poprzedni), AlertSeverity.Success);
                 }

@@ -1,10 +1,6 @@
 using Optima.Common.View.iKsg24;
-using Optima.Results.DataContracts.Criterion;
-using Optima.Results.DataContracts.Kontrahenci;
-using Optima.Results.DataContracts.Payments;
 using System.Collections.Generic;
 using System.Linq;
-using Optima.Results.DataContracts.Basic;
 using System.ServiceModel;
 using log4net;
 using iKsiegowosc24Service;

@@ -1,5 +1,4 @@
 using Optima.Common.View.iKsg24;
-using Optima.Results.DataContracts.Basic;
 using iKsiegowosc24Service;
 
 namespace Optima.Common.View.Presenters.iKsg24

@@ -29,7 +29,7 @@ namespace Optima.Common.View.Presenters.iKsg24
         /// find nothing until that method has run.
         /// </summary>
         private Dictionary<int, OfficeBranch> cachedOfficeBranches; // Dictionary<BranchId, OfficeBranch>
-        private static readonly ILog log = LogManager.GetLogger(typeof(iKsg24KlienciEdycjaPresenter));
+        private static readonly log4net.ILog log = LogManager.GetLogger(typeof(iKsg24KlienciEdycjaPresenter));
         private AdeClient.IAdmin adminIkAccess;
 
         #region Constructors
@@ -87,7 +87,7 @@ namespace Optima.Common.View.Presenters.iKsg24
         }
         private void OpenAccountForClients(Action _action)
         {
-            Context.LogManager.StartOpenWait("Pobieranie informacji z serwera DalneRix.", _action, LogAdviseThreading.CurrentThread);
+            Context.LogManager.StartOpenWait("Pobieranie informacji z serwera DalneRix.", _action, LogAdviseThreading.SingleThread);
         }
 
         /// <summary>

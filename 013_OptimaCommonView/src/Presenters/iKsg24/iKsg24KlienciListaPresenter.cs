@@ -94,6 +94,14 @@ namespace Optima.Common.View.Presenters.iKsg24
         private OptimaContext context;
         private ILog log;
 
+        // Deletes through the iKsiegowosc24 service (DeleteItem), not through a COM collection.
+        public iKsgListaRowDeletingLanralioy(OptimaContext context, ILog log)
+            : base(context.OptimaAccess, null, null)
+        {
+            this.context = context;
+            this.log = log;
+        }
+
         /// <summary>
         /// The key is the grid's DataRow. Rows for active clients are skipped without error, and
         /// only inactive ones are sent for deletion.

@@ -364,6 +364,7 @@ namespace DevExpress.XtraWizard
         }
 
         /// <summary>Enables and shows the buttons for the current page, then lets CustomizeCommandButtons handlers change them.</summary>
+        private bool customizing;
         protected internal void UpdateButtons()
         {
             var page = selectedPage;
@@ -376,7 +377,14 @@ namespace DevExpress.XtraWizard
             btnFinish.Enabled = page == null || page.AllowFinish;
             btnCancel.Enabled = page == null || page.AllowCancel;
             LayoutButtons();
-            if (!IsLoading) CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(this, page));
+            // Handlers customise the buttons of a loaded wizard (its first layout), not while the designer builds it; a page's
+            // Allow* set by a handler updates the buttons without raising the event again.
+            if (!IsLoading && loaded && !customizing)
+            {
+                customizing = true;
+                try { CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(this, page)); }
+                finally { customizing = false; }
+            }
             var form = FindForm();
             if (form != null && UseAcceptButton) form.AcceptButton = btnNext.Visible && btnNext.Enabled ? btnNext : btnFinish.Visible ? btnFinish : null;
             if (form != null && UseCancelButton) form.CancelButton = btnCancel;
@@ -444,7 +452,7 @@ namespace DevExpress.XtraWizard
             if (initCount == 0 || --initCount > 0) return;
             if (selectedPage == null && Pages.Count > 0) ChangePage(Pages[0], Direction.Forward);
             else UpdateButtons();
-            if (IsHandleCreated && !loaded) OnLoaded();
+            if (IsHandleCreated && !loaded) LoadOnceShown();
         }
         protected virtual void OnLoaded()
         {
@@ -452,11 +460,14 @@ namespace DevExpress.XtraWizard
             if (selectedPage == null && Pages.Count > 0) ChangePage(Pages[0], Direction.Forward);
             else UpdateButtons();
         }
+        /// <summary>The wizard loads (first page, CustomizeCommandButtons) once the message loop runs after its window was
+        /// created: after the form's Load, as the wizard's first layout comes after it.</summary>
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (!loaded && !IsLoading) OnLoaded();
+            if (!loaded && !IsLoading) LoadOnceShown();
         }
+        private void LoadOnceShown() => BeginInvoke(new MethodInvoker(() => { if (!loaded && !IsLoading && !IsDisposed) OnLoaded(); }));
     }
 
     /// <summary>Where the wizard's header, pages and buttons lie; the model of the wizard style computes the page area.</summary>

@@ -51,7 +51,7 @@ namespace Optima.Common.Logic.AiAgent
 
             // The caller's reportDisabled flag only picks which disabled notice to show; it takes
             // effect only when no agent survives the per-agent filter.
-            AiAgentBannerState disabledState = reportDisabled ? AiAgentBannerState.ReportDisabled : AiAgentBannerState.FeatureDisabled;
+            AiAgentBannerState disabledState = reportDisabled ? AiAgentBannerState.ReportDisabled : AiAgentBannerState.AgentDisabled;
 
             IReadOnlyList<KnownAiAgent> activeAgents = GetActiveAgents(agents);
             if (activeAgents.Count == 0)
@@ -87,7 +87,7 @@ namespace Optima.Common.Logic.AiAgent
             // A single exhausted agent among the active ones is enough to show the
             // no-token-package notice.
             bool anyExhausted = await tokenExhaustionCache.AnyExhaustedAsync(activeAgents).ConfigureAwait(false);
-            return anyExhausted ? AiAgentBannerState.NoTokenPackage : AiAgentBannerState.None;
+            return anyExhausted ? AiAgentBannerState.TokensExhausted : AiAgentBannerState.Normal;
         }
 
         /// <summary>

@@ -11,6 +11,8 @@ namespace Optima.Common.Logic.AiAgent
     TermsNotAccepted,
     Hidden,
     AgentDisabled,
+    /// <summary>The agents are switched off on purpose and the banner says so (AiAgentBannerStateService, reportDisabled).</summary>
+    ReportDisabled,
   }
 
   public enum AiAgentsAccessState

@@ -19,6 +19,7 @@ using Optima.Common.Logic.Messages;
 using Optima.Common.Properties;
 using System.ComponentModel;
 using Optima.Common.View.WinForms.Common;
+using License = Optima.Common.Licensing.License;
 
 namespace Optima.Common.View.WinForms
 {
@@ -32,9 +33,9 @@ namespace Optima.Common.View.WinForms
 
         private string schemat = String.Empty;
 
-        private OptimaType klasaDokumentu = OptimaType.DefinicjaDokumentu;
+        private OptimaType klasaDokumentu = OptimaType.OptimaObjectType_DefinicjaDokumentu;
 
-        private DocumentDefinitionType documentDefinitionType = DocumentDefinitionType.SalesDocument;
+        private DocumentDefinitionType documentDefinitionType = DocumentDefinitionType.Firm;
 
         private bool forceDisableEditing;
 
@@ -107,8 +108,8 @@ namespace Optima.Common.View.WinForms
                 {
                     schemat = value;
                     NumerationSchemaPart[] parts;
-                    // Offer documents use a different schema syntax and need their own parser.
-                    if(KlasaDokumentu==OptimaType.OfertaRealizacji)
+                    // Electronic case file schemes need their own parser (as in NumerationSchemaUtils.CreateSample).
+                    if(KlasaDokumentu==OptimaType.ETeczka)
                         parts = new NumerationSchemaUtils().ParseNumerationSchemaETeczka(schemat);
                     else
                         parts = new NumerationSchemaUtils().ParseNumerationSchema(schemat);
@@ -119,9 +120,9 @@ namespace Optima.Common.View.WinForms
                     for (var i = 0; i < c; i++)
                     {
                         wzorzecNumerowaniaParts[i].EditValue = parts[i];
-                        // An empty part is shown as a blank dropdown rather than as a selectable
+                        // An empty part (Nieznaleziony: its schema text is empty) is shown as a blank dropdown rather than as a selectable
                         // item.
-                        if (parts[i] == NumerationSchemaPart.EmptyPart)
+                        if (parts[i] == NumerationSchemaPart.Nieznaleziony)
                         {
                             wzorzecNumerowaniaParts[i].EditValue = null;
                         }
@@ -357,7 +358,7 @@ namespace Optima.Common.View.WinForms
                     inactiveMaxDocDefinitionCheckingApproved = false;
             }
             if(!isPassed)
-                uxDDf_Nieaktywny.ErrorText = String.Format(Resources.InactiveDefinitionManyTypes, definitionType);
+                uxDDf_Nieaktywny.ErrorText = String.Format(Properties.Resources.InactiveDefinitionManyTypes, definitionType);
             else
             {
                 uxDDf_Nieaktywny.ErrorText = string.Empty;

@@ -228,8 +228,21 @@ namespace Optima.Common.View.WinForms {
 
 		#region Methods
 
+		private bool initialized;
+
+		/// <summary>Raises Initialized once (the presenters hook their Load handler on it). A form raises it itself
+		/// before its first Load when nobody called it earlier (ApplicationInitializer does, on the main view).</summary>
 		public virtual void Initialize() {
+			if (this.initialized)
+				return;
+			this.initialized = true;
 			((EventHandler)this.Events[InitializedEventKey])?.Invoke(this, EventArgs.Empty);
+		}
+
+		protected override void OnLoad(EventArgs e) {
+			if (!this.initialized)
+				Initialize();
+			base.OnLoad(e);
 		}
 
 		/// <summary>Runs once, after the form was first shown.</summary>

@@ -55,29 +55,29 @@ namespace Optima.Common.View.WinForms
         {
             base.OnLoad(e);
 
-            string header = Resources.SSOLoginView_Logowanie_do_Dalnerix_Cloud;
+            string header = Properties.Resources.SSOLoginView_Logowanie_do_Dalnerix_Cloud;
             switch (this.RodzajUslugi)
             {
                 case SSORodzajUslugi.Spolecznosc:
-                    this.uxTitleLabel.Text = header + " - " + Resources.Spolecznosc_Dalnerix_ERP;
+                    this.uxTitleLabel.Text = header + " - " + Properties.Resources.Spolecznosc_Dalnerix_ERP;
                     break;
-                case SSORodzajUslugi.Pip:
-                    this.uxTitleLabel.Text = header + " - " + Resources.Twoja_Indywidualna_Strona;
+                case SSORodzajUslugi.SIP:
+                    this.uxTitleLabel.Text = header + " - " + Properties.Resources.Twoja_Indywidualna_Strona;
                     break;
-                case SSORodzajUslugi.Pomoc:
-                    this.uxTitleLabel.Text = header + " - " + Resources.System_Obslugi_Zgloszen;
+                case SSORodzajUslugi.SOZ:
+                    this.uxTitleLabel.Text = header + " - " + Properties.Resources.System_Obslugi_Zgloszen;
                     break;
                 case SSORodzajUslugi.iKsiegowosc24:
-                    // For iKsiegowosc24, closing without a sign-in attempt reports Ignore instead
-                    // of the default Cancel, and skipping is not offered because the skip button
-                    // is hidden.
-                    this.ActionAfter = SSODialogResult.Ignore;
-                    this.uxTitleLabel.Text = header + " - " + Resources.iKsiegowosc24;
+                    // For iKsiegowosc24, closing without a sign-in attempt reports PozwolNaPonownyWybor
+                    // instead of the default Anuluj, and skipping is not offered because the skip
+                    // button is hidden.
+                    this.ActionAfter = SSODialogResult.PozwolNaPonownyWybor;
+                    this.uxTitleLabel.Text = header + " - " + Properties.Resources.iKsiegowosc24;
                     this.uxNoLogonButton.Visible = false;
                     this.uxHelpButton.Visible = true;
                     break;
                 case SSORodzajUslugi.DalnerixShipping:
-                    this.uxTitleLabel.Text = header + " - " + Resources.DalnerixShipping;
+                    this.uxTitleLabel.Text = header + " - " + Properties.Resources.DalnerixShipping;
                     this.uxNoLogonButton.Visible = false;
                     break;
             }
@@ -103,12 +103,12 @@ namespace Optima.Common.View.WinForms
                 
             var s = new SSOService(presenter.Context);
 
-            // Go's result replaces the value OnLoad may have set, so for iKsiegowosc24 Ignore only
+            // Go's result replaces the value OnLoad may have set, so for iKsiegowosc24 that value only
             // lasts until the first sign-in attempt. UrlWithGtwToken is filled as an out argument
             // on this call.
             ActionAfter = s.Go(this.uxLoginTextBox.Text, this.uxPasswordTextBox.Text, this.Url, out UrlWithGtwToken, OpenWebrowserAfterSuccess);
 
-            // Any result other than Cancel, Continue or OpenBrowser, Ignore included, leaves the
+            // Any result other than Anuluj or OtworzBezLogowania (Zakoncz included) leaves the
             // dialog open with ActionAfter holding that value.
             switch (ActionAfter)
             {

@@ -69,8 +69,8 @@ namespace Optima.Common.View.WinForms
 
         CertificatesSource IWyborCertyfikatuView.CertificatesSource
         {
-            // Any non-null external list counts as an external source, even an empty one.
-            get { return ExternalSourceX509Certificates != null ? CertificatesSource.ExternalSource : CertificatesSource.DefaultSource; }
+            // Any non-null external list counts as an external source (the card), even an empty one.
+            get { return ExternalSourceX509Certificates != null ? CertificatesSource.PKOBPCryptographicCard : CertificatesSource.WindowsStore; }
         }
 
         public int SaveExchangeFiles { get; set; }
@@ -154,7 +154,7 @@ namespace Optima.Common.View.WinForms
             // HasPrivateKey is nullable; when it is null the cell gets no icon.
             if (e.Column == this.uxIssuedToColumn && (certificate = this.uxCertificatesGridView.GetRow(e.RowHandle) as SigningCertificate) != null && certificate.HasPrivateKey != null)
             {
-                e.Image = certificate.HasPrivateKey.Value ? Resources.cert_private_key_16.ToBitmap() : Resources.cert_no_private_key16.ToBitmap();
+                e.Image = certificate.HasPrivateKey.Value ? Properties.Resources.cert_private_key_16.ToBitmap() : Properties.Resources.cert_no_private_key16.ToBitmap();
             }
         }
 
@@ -338,7 +338,7 @@ namespace Optima.Common.View.WinForms
             this.uxShowCertificateDetailsButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxChangeFriendlyNameButton = new Optima.Common.View.WinForms.Controls.OpButton();
             this.uxChooseButton = new Optima.Common.View.WinForms.Controls.OpButton();
-            this.uxFlowLayoutPanel = new Optima.Common.View.WinForms.Controls.OpFlowLayoutPanel();
+            this.uxFlowLayoutPanel = new global::Priteno.Common.View.WinForms.Controls.OpFlowLayoutPanel();
             ((System.ComponentModel.ISupportInitialize)(this.uxStatusMessageProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxHotKeyProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.uxRibbon)).BeginInit();

@@ -355,13 +355,13 @@ namespace Optima.Common.View.WinForms.Analizy
             {
                 switch (dynVar.Range)
                 {
-                    case (DynamicVariableValueRange.ReportsGlobalNoPrintings):
+                    case (DynamicVariableValueRange.Global):
                         AddChildForListVar(dynVar, nodeG);
                         break;
-                    case (DynamicVariableValueRange.AccountingReportsGlobal):
+                    case (DynamicVariableValueRange.GlobalKsg):
                         AddChildForListVar(dynVar, nodeGk);
                         break;
-                    case (DynamicVariableValueRange.OtherLocalReports):
+                    case (DynamicVariableValueRange.GlobalOther):
                         AddChildForListVar(dynVar, nodeLask);
                         break;
                 }
@@ -1083,11 +1083,11 @@ namespace Optima.Common.View.WinForms.Analizy
             Optima.Common.Logic.Analizy.Analiza temp = ((PodlaczenieAnalizy)tree.FocusedNode.Tag).Analiza;
             // An analysis that has already been executed is not executed again here.
             if (!temp.Wykonana)
-                temp.Wykonaj(_dynamicParameters);
+                temp.Wykonaj(_dynamicParameters, null);
 
             // The same dictionary held in _dynamicParameters is used for execution, the results
             // view and the configuration view.
-            PrezentacjaWynikowAnalizView analiza = new PrezentacjaWynikowAnalizView(Context, (tree.FocusedNode.Tag as Optima.Common.Logic.Analizy.PodlaczenieAnalizy).Analiza, _dynamicParameters);
+            PrezentacjaWynikowAnalizView analiza = new PrezentacjaWynikowAnalizView(Context, (tree.FocusedNode.Tag as Optima.Common.Logic.Analizy.PodlaczenieAnalizy).Analiza, _dynamicParameters, null);
             ViewManager.ShowModal(this, analiza);
         }
 

@@ -183,6 +183,9 @@ namespace Optima.Common.View.WinForms.Components
 		/// </summary>
 		private void HandleRefreshingControlsAfterBindingComplete()
 		{
+			// Mono's BindingSource raises ListChanged from its constructor, before it has a CurrencyManager (no bindings yet).
+			if (CurrencyManager == null)
+				return;
 			if (originalControlsUpdateMode == null)
 			{
 				originalControlsUpdateMode = new Dictionary<Control, IDictionary<Binding /* binding */, ControlUpdateMode /* originalControlUpdateMode */>>(CurrencyManager.Bindings.Count);
@@ -396,7 +399,8 @@ namespace Optima.Common.View.WinForms.Components
 			// This reads a private field of BindingSource by reflection. If the lookup gives
 			// anything that is not a string-to-BindingSource dictionary, the cast yields null and
 			// nothing is disposed.
-			var relatedBindingSources = ReflectionHelper.GetField(typeof(BindingSource), this, "relatedBindingSources")
+			// Mono's BindingSource has no such field (it keeps no related binding sources): nothing to dispose.
+			var relatedBindingSources = typeof(BindingSource).GetField("relatedBindingSources", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this)
 				as IDictionary<string, BindingSource>;
 			if (relatedBindingSources != null)
 			{

@@ -1119,7 +1119,7 @@ namespace Optima.Common.View.WinForms.Controls
         (typeof(OpDateFilter), DateFilterEditValue.DefaultValue);
 
       DefaultRegistrationInfo<Control, DynamicVariableValueType>.Register
-        (typeof(OpDateFilter), DynamicVariableValueType.NotSet);
+        (typeof(OpDateFilter), DynamicVariableValueType.None);
     }
    }
 

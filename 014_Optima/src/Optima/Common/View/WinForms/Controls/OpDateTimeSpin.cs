@@ -117,22 +117,22 @@ namespace Optima.Common.View.WinForms.Controls
             {
                 switch (this.Properties.IntervalKind)
                 {
-                    case DateTimeInterval.Seconds:
+                    case DateTimeInterval.Second:
                         Value = Value.AddSeconds(intervalValue);
                         break;
-                    case DateTimeInterval.Minutes:
+                    case DateTimeInterval.Minute:
                         Value = Value.AddMinutes(intervalValue);
                         break;
-                    case DateTimeInterval.Hours:
+                    case DateTimeInterval.Hour:
                         Value = Value.AddHours(intervalValue);
                         break;
-                    case DateTimeInterval.Days:
+                    case DateTimeInterval.Day:
                         Value = Value.AddDays(intervalValue);
                         break;
-                    case DateTimeInterval.Months:
+                    case DateTimeInterval.Month:
                         Value = Value.AddMonths(intervalValue);
                         break;
-                    case DateTimeInterval.Years:
+                    case DateTimeInterval.Year:
                         Value = Value.AddYears(intervalValue);
                         break;
                     default:

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using License = Optima.Common.Licensing.License;
 
 namespace Optima.Common.View.WinForms.Controls
 {
@@ -62,7 +63,7 @@ namespace Optima.Common.View.WinForms.Controls
                         && !OptimaContext.Instance.LicenseManager.HasAnyOfLicense(License.OptimaCommonKsiegowoscMagazynModBI, License.OptimaCommonKsiegowoscMagazynModRK);
 
             this.Click += this.OnUsunZapisKsiegowyItemClick;
-            this.Caption = Resources.OpUsunZapisKsiegowyMenuItem_Usun_zapisy_ksiegowe;
+            this.Caption = Properties.Resources.OpUsunZapisKsiegowyMenuItem_Usun_zapisy_ksiegowe;
         }
 
         public bool DisableInKH { get => _disableInKH; set => _disableInKH = value; }
@@ -501,7 +502,7 @@ namespace Optima.Common.View.WinForms.Controls
             // this run.
             this.nLevel = 0;
 
-            string msg = Resources.OpUsunZapisKsiegowyMenuItem_Usuwanie_dekretow;
+            string msg = Properties.Resources.OpUsunZapisKsiegowyMenuItem_Usuwanie_dekretow;
             log = _context.LogManager.Start(msg);
             log.AllowStop = true;
             log.AdviseException += OpenWaitErrorHandling;
@@ -569,7 +570,7 @@ namespace Optima.Common.View.WinForms.Controls
         {
             if (log == null) return;
 
-            string msg = string.Format(Resources.OpUsunZapisKsiegowyMenuItem_Usuwam_zapis_ksiegowy_0, dokument);
+            string msg = string.Format(Properties.Resources.OpUsunZapisKsiegowyMenuItem_Usuwam_zapis_ksiegowy_0, dokument);
             log.OpenLevel(msg);
             nLevel++;
         }

@@ -76,7 +76,7 @@ using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
         /// <summary>
         /// Also selects which inactive-flag column the row styling reads.
         /// </summary>
-        private DocumentDefinitionType definitionType = DocumentDefinitionType.Sales;
+        private DocumentDefinitionType definitionType = DocumentDefinitionType.Firm;
         public DocumentDefinitionType DocumentDefinitionType
         {
             get { return definitionType; }
@@ -238,9 +238,9 @@ using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
             {
                 return;
             }
-            // Sales rows read DDfV_Nieaktywna and all other types read DDf_Nieaktywna. A value of
+            // Company (Firm) rows read DDfV_Nieaktywna and all other types read DDf_Nieaktywna. A value of
             // 1 means inactive; any other value means normal.
-            var nieaktywna = definitionType == DocumentDefinitionType.Sales ? "DDfV_Nieaktywna" : "DDf_Nieaktywna";
+            var nieaktywna = definitionType == DocumentDefinitionType.Firm ? "DDfV_Nieaktywna" : "DDf_Nieaktywna";
             e.Style = dr[nieaktywna].ToInteger() == 1 ? ListRowStyle.Inactive : ListRowStyle.Normal;
         }
         #endregion

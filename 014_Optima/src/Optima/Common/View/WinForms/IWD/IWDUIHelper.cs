@@ -168,7 +168,7 @@ namespace Optima.Common.View.WinForms.IWD
             // initialise.
             MiejscePrzechowywaniaZalacznikowOBD storageLocation = (MiejscePrzechowywaniaZalacznikowOBD)optimaContext.ConfigAccess.GetIntValue("IWDMiejscePrzechowywaniaDokumentow");
 
-            if (storageLocation == MiejscePrzechowywaniaZalacznikowOBD.IBard24)
+            if (storageLocation == MiejscePrzechowywaniaZalacznikowOBD.IBARD24)
             {
                 if (!new IBard24.IBard24Starter((IContextable)form).Initialize(string.Empty, string.Empty))
                     return;

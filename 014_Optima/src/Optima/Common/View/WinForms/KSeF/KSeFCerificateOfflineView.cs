@@ -45,7 +45,7 @@ namespace Optima.Common.View.WinForms.KSeF
             this._presenter = new KSeFCerificateOfflinePresenter(this);
             this.AttachPresenter(this._presenter); 
 
-            this.uxCertificatePicker.Mode = this.uxPriveteKeyPicker.Mode = Optima.Common.View.Common.FilePickerMode.Single;
+            this.uxCertificatePicker.Mode = this.uxPriveteKeyPicker.Mode = Optima.Common.View.Common.FilePickerMode.OpenFile;
             this.uxCertificatePicker.CheckFileExists = this.uxPriveteKeyPicker.CheckFileExists = DevExpress.Utils.DefaultBoolean.True;
             this.uxPassword.Properties.UseSystemPasswordChar = true;
             // A nonzero application setting makes both pickers read files from the terminal
@@ -153,12 +153,12 @@ namespace Optima.Common.View.WinForms.KSeF
                 case OfflineCertPasswordResult.NotPkcs12:
                     return true;
 
-                case OfflineCertPasswordResult.WrongPassword:
+                case OfflineCertPasswordResult.InvalidPassword:
                     Context.ViewManager.ShowMessage(OptimaMessageId.KSeF_CertificatePasswordError);
                     return false;
 
-                // Any unlisted result is treated like Exception and keeps the dialog open.
-                case OfflineCertPasswordResult.Exception:
+                // Any unlisted result is treated like CannotValidate and keeps the dialog open.
+                case OfflineCertPasswordResult.CannotValidate:
                 default:
                     Context.ViewManager.ShowMessage(OptimaMessageId.KSeF_CertificateException);
                     return false;

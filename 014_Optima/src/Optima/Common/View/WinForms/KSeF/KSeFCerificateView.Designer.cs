@@ -109,7 +109,7 @@ namespace Optima.Common.View.WinForms.KSeF
 			resources.ApplyResources(this.uxCertificatePicker, "uxCertificatePicker");
 			this.uxCertificatePicker.Appearance.Options.UseBackColor = true;
 			this.uxCertificatePicker.ContainerControl = this;
-			this.uxCertificatePicker.ContextMode = ContextMode.RestoreDefault;
+			this.uxCertificatePicker.ContextMode = (int)Optima.Common.View.Common.ContextMode.RestoreDefault;
 			this.uxCertificatePicker.DefaultPath = "";
 			this.uxCertificatePicker.Filter = "Certyfikat (*.crt)|*.crt|All types(*.*)|*.*";
 			this.uxCertificatePicker.Name = "uxCertificatePicker";
@@ -123,7 +123,7 @@ namespace Optima.Common.View.WinForms.KSeF
 			resources.ApplyResources(this.uxPriveteKeyPicker, "uxPriveteKeyPicker");
 			this.uxPriveteKeyPicker.Appearance.Options.UseBackColor = true;
 			this.uxPriveteKeyPicker.ContainerControl = this;
-			this.uxPriveteKeyPicker.ContextMode = ContextMode.RestoreDefault;
+			this.uxPriveteKeyPicker.ContextMode = (int)Optima.Common.View.Common.ContextMode.RestoreDefault;
 			this.uxPriveteKeyPicker.DefaultPath = "";
 			this.uxPriveteKeyPicker.Filter = "Klucze (*.key)|*.key|All types(*.*)|*.*";
 			this.uxPriveteKeyPicker.Name = "uxPriveteKeyPicker";

@@ -51,7 +51,7 @@ namespace Optima.Common.View.WinForms.KSeF
 
 			this.AttachPresenter(this.MyPresenter);
 			// Both pickers browse locally and must point at existing files.
-			this.uxCertificatePicker.Mode = this.uxPriveteKeyPicker.Mode = Optima.Common.View.Common.FilePickerMode.Local;
+			this.uxCertificatePicker.Mode = this.uxPriveteKeyPicker.Mode = Optima.Common.View.Common.FilePickerMode.OpenFile;
 			this.uxCertificatePicker.CheckFileExists = this.uxPriveteKeyPicker.CheckFileExists = DefaultBoolean.True;
 			this.uxPassword.Properties.UseSystemPasswordChar = true;
 

@@ -35,9 +35,10 @@ namespace Optima.Common.View.WinForms.SSO
 			if (sso.HasAccount)
 			{
 				var res = sso.Go(url);
-				// OK and Now both count as success. Now also opens the page that needs no sign-in.
-				result = res == SSODialogResult.OK || res == SSODialogResult.Now;
-				if (res == SSODialogResult.Now)
+				// Zakoncz (signed in) and OtworzBezLogowania both count as success. OtworzBezLogowania also
+				// opens the page that needs no sign-in.
+				result = res == SSODialogResult.Zakoncz || res == SSODialogResult.OtworzBezLogowania;
+				if (res == SSODialogResult.OtworzBezLogowania)
 					OpenWebPageWithoutLogon(_context, urlNoLogon);
 			}
 
@@ -50,7 +51,7 @@ namespace Optima.Common.View.WinForms.SSO
 				ssoform.RodzajUslugi = _sSORodzajUslugi;
 				ssoform.Url = url;
 				ssoform.ShowDialog();
-				if (ssoform.ActionAfter == SSODialogResult.Now)
+				if (ssoform.ActionAfter == SSODialogResult.OtworzBezLogowania)
 					OpenWebPageWithoutLogon(_context, urlNoLogon);
 			}
 
@@ -75,7 +76,7 @@ namespace Optima.Common.View.WinForms.SSO
 				// not navigate on success.
 				ssoform.OpenWebrowserAfterSuccess = false;
 				ssoform.ShowDialog();
-				if (ssoform.ActionAfter == SSODialogResult.Now)
+				if (ssoform.ActionAfter == SSODialogResult.OtworzBezLogowania)
 					OpenWebPageWithoutLogon(_context, urlNoLogon);
 			}
 

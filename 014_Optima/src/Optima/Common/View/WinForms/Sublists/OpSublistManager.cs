@@ -71,7 +71,7 @@ private OpBaseUserControl parentUserControl;
 private IView view;
 private IComListPresenter presenter;
 private bool isDirty;
-private SaveSessionMode saveSession = SaveSessionMode.Save;
+private SaveSessionMode saveSession = SaveSessionMode.Normal;
 private bool isListControlReadOnly;
 private string cachedToolTip = string.Empty;
 private bool customEditViewId;
@@ -649,18 +649,18 @@ public void AddNewItem() { AddNewItem(null); }
 /// </summary>
 /// <param name="parameter">Parameter wywołania akcji dodawania rekordu<</param>
 public void AddNewItem(object parameter) {
-  AddItem(AddCause.Code, parameter);
+  AddItem(AddCause.Other, parameter);
 }
 
 /// <summary>
 /// Wywołuje domyślną akcję edycji aktualnego rekordu.
 /// </summary>
-public void EditCurrentItem() { EditItem(EditCause.Code); }
+public void EditCurrentItem() { EditItem(EditCause.Other); }
 
 /// <summary>
 /// Wywołuje akcję klonowania aktualnego rekordu.
 /// </summary>
-public void CloneCurrentItem() { CloneItem(AddCause.Code); }
+public void CloneCurrentItem() { CloneItem(AddCause.Other); }
 
 #endregion
 
@@ -680,7 +680,7 @@ SaveSessionMode IChangeableSessionView.SaveSession {
 
 ManageSessionObjectStateMode IChangeableSessionView.ManageSessionObjectState {
   // This always returns Disable, and assigned values are discarded.
-  get { return ManageSessionObjectStateMode.Disable; }
+  get { return ManageSessionObjectStateMode.None; }
   set {
   }
 }
@@ -1635,13 +1635,13 @@ void ListSublist_DataChanged(object sender, EventArgs e) {
 /// <param name="e">Parametry zdarzenia</param>
 void button_Click(object sender, EventArgs e) {
   // ModifierKeys is compared exactly. Ctrl alone clones and Shift alone adds with
-  // AddCause.AddWithShift. Ctrl+Shift or any other mix falls through to a plain add.
+  // AddCause.ButtonWithShiftKey. Ctrl+Shift or any other mix falls through to a plain add.
   bool isCloneCtrl = Control.ModifierKeys == Keys.Control;
   if (isCloneCtrl) {
-    CloneItem(AddCause.Add);
+    CloneItem(AddCause.Button);
   } else {
     bool isSerial = Control.ModifierKeys == Keys.Shift;
-    AddItem(isSerial ? AddCause.AddWithShift : AddCause.Add, null);
+    AddItem(isSerial ? AddCause.ButtonWithShiftKey : AddCause.Button, null);
   }
 }
 
@@ -1654,7 +1654,7 @@ void button_Click(object sender, EventArgs e) {
 void EditButton_Click(object sender, EventArgs e) {
   // Only Shift alone gives EditWithShift; any other combination edits normally.
   bool isShift = Control.ModifierKeys == Keys.Shift;
-  EditItem(isShift ? EditCause.EditWithShift : EditCause.Edit);
+  EditItem(isShift ? EditCause.ButtonWithShiftKey : EditCause.Button);
 }
 
 /// <summary>
@@ -1674,7 +1674,7 @@ private void ListSublist_ItemAccepted(object sender, ListControlItemAcceptedEven
 /// <param name="sender">Object wysylajacy zdarzenie</param>
 /// <param name="e">Parametry zdarzenia</param>
 void SublistListControl_AddNewItem(object sender, ListControlAddNewItemArgs e) {
-  AddItem(ListCauseMapping.CauseMapper.MapAddNewItemCause(e), null);
+  AddItem(ListCauseMapping.CauseMapper.ConvertToAddCause(e), null);
 }
 
 /// <summary>
@@ -1714,7 +1714,7 @@ void ListSublist_EditItem(object sender, ListControlEditItemArgs e) {
 /// <param name="e">Parametry zdarzenia</param>
 private void OpPopupMenu_DefaultItemClick(object sender, EventArgs e) {
     // The default menu item adds only when HandleDefaultItemOnDropDownButton is set.
-    if (HandleDefaultItemOnDropDownButton) AddItem(AddCause.Add, null);
+    if (HandleDefaultItemOnDropDownButton) AddItem(AddCause.Button, null);
 }
 /// <summary>
 /// Metoda jest wywoływana wtedy, gdy do dana jest załodować w liście.
@@ -1773,7 +1773,7 @@ private void AddSerialItem() {
   // AddingSerialDisabled also covers AddingDisabled, the read-only state and AddButton
   // availability.
   if (AllowItemManipulation && !AddingSerialDisabled) {
-    AddItem(AddCause.Serial, null);
+    AddItem(AddCause.AddSerial, null);
   }
 }
 
@@ -1846,9 +1846,9 @@ public object GetItem(object key) { return Sublist != null ? Sublist.GetItem(key
 /// <param name="item">Element</param>
 /// <param name="editMode">Tryb edycji</param>
 ViewId IListView.GetEditViewId(object item, EditMode editMode) {
-  // This always asks with EditCause.Edit. Handlers may replace the view id, which starts as
+  // This always asks with EditCause.Button. Handlers may replace the view id, which starts as
   // EditViewId.
-  GetEditViewIdEventArgs args = new GetEditViewIdEventArgs(EditViewId, editMode, EditCause.Edit, null, item);
+  GetEditViewIdEventArgs args = new GetEditViewIdEventArgs(EditViewId, editMode, EditCause.Button, null, item);
   OnGetEditViewId(args);
   return args.ViewId;
 }

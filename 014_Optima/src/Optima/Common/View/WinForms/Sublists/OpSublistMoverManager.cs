@@ -1,3 +1,4 @@
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -753,12 +753,12 @@ namespace Optima.Common.View.WinForms.Sublists
             if (UpButton != null)
             {
                 // isVisible defaults to true, so callers that omit it get the ToolTip text.
-                UpButton.ToolTipReadOnlySuffix = isEnabled ? (isVisible ? Optima.Common.View.WinForms.ViewResources.OpUpDownSublistResources.ToolTip : Optima.Common.View.WinForms.ViewResources.OpUpDownSublistResources.ToolTip2) : string.Empty;
+                UpButton.ToolTipReadOnlySuffix = isEnabled ? (isVisible ? Optima.Common.View.WinForms.ViewResources.OpUpDownSublistManagerResources.ToolTip : Optima.Common.View.WinForms.ViewResources.OpUpDownSublistManagerResources.ToolTip2) : string.Empty;
             }
 
             if (DownButton != null)
             {
-                DownButton.ToolTipReadOnlySuffix = isEnabled ? (isVisible ? Optima.Common.View.WinForms.ViewResources.OpUpDownSublistResources.ToolTip : Optima.Common.View.WinForms.ViewResources.OpUpDownSublistResources.ToolTip2) : string.Empty;
+                DownButton.ToolTipReadOnlySuffix = isEnabled ? (isVisible ? Optima.Common.View.WinForms.ViewResources.OpUpDownSublistManagerResources.ToolTip : Optima.Common.View.WinForms.ViewResources.OpUpDownSublistManagerResources.ToolTip2) : string.Empty;
             }
         }
 

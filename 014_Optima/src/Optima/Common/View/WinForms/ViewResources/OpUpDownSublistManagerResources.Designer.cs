@@ -57,5 +57,11 @@ namespace Optima.Common.View.WinForms.ViewResources {
                 return ResourceManager.GetString("ToolTip", resourceCulture);
             }
         }
+        
+        internal static string ToolTip2 {
+            get {
+                return ResourceManager.GetString("ToolTip2", resourceCulture);
+            }
+        }
     }
 }

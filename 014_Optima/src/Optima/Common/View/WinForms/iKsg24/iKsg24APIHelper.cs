@@ -240,7 +240,7 @@ namespace Optima.Common.View.WinForms.iKsg24
                         string pass = string.Empty;
                         
                         var ret = sso.PrepareServiceURL(login, pass, serviceURL, restart, out resultOfPrepareServiceURL);
-                        result = ret == SSODialogResult.OK;
+                        result = ret == SSODialogResult.Zakoncz;
                         _log.Debug($"urlWithGtwToken received = {!string.IsNullOrEmpty(resultOfPrepareServiceURL)}, done = {result}");
                         // In restart mode the silent re-login is probed once with
                         // UnauthorizedAccess; if the fresh token is still rejected, the stored SSO
@@ -273,12 +273,12 @@ namespace Optima.Common.View.WinForms.iKsg24
                         // service URL only when it ends with OK.
                         sso.Reset();
 
-                        SSOLoginView sv = new Optima.Common.View.WinForms.SSO.SSOLoginView(_viewContext);
+                        Optima.Common.View.WinForms.SSOLoginView sv = new Optima.Common.View.WinForms.SSOLoginView(_viewContext);
                         sv.RodzajUslugi = SSORodzajUslugi.iKsiegowosc24;
                         sv.Url = serviceURL;
                         sv.OpenWebrowserAfterSuccess = false;
                         sv.ShowDialog();
-                        if (sv.ActionAfter == SSODialogResult.OK)
+                        if (sv.ActionAfter == SSODialogResult.Zakoncz)
                         {
                             resultOfPrepareServiceURL = sv.UrlWithGtwToken;
                             result = true;

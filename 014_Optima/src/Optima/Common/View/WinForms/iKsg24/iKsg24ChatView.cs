@@ -156,7 +156,7 @@ namespace Optima.Common.View.WinForms.iKsg24
       // The permission check runs before the API helper and attachment handler are created.
       // Without the right, the constructor throws and no service is started.
       if(this.presenter.Context.OptimaAccess.LoginInfo.OperatorParam.iKsg24_PrawoDoKorespondowaniaZKlientamiBiura == 0)
-        throw new Exceptions.OptimaMessageException(OptimaMessageId.NoPermisionToKlientsCorrespondenceInChat);
+        throw new Optima.Common.Exceptions.OptimaMessageException(OptimaMessageId.NoPermisionToKlientsCorrespondenceInChat);
 
       //  iKeg24
       this.uxAPIHelper = new iKsg24APIHelper(presenter.Context, this.Context, this);

@@ -75,7 +75,7 @@ namespace Optima.Common.View.WinForms.iKsg24
             // Throwing here stops construction, so an operator without the right never sees the
             // form and no service is created.
             if (prawoDoPrzegladaniaIDodawaniaKlientow == 0)
-                throw new OptimaMessageException((OptimaMessageId)OpMessages.iKsiegowosc24MessageLabelId.Err_BrakDostepDoModulu);
+                throw new OptimaMessageException(OptimaMessageId.iKsg24_BrakUprawnieniaDoEdycjiKlientow);
 
             _apiHelper = new iKsg24APIHelper(this._presenter.Context, base.Context, this);
             // The service is shared through global variables, so it is only created when no
@@ -105,7 +105,7 @@ namespace Optima.Common.View.WinForms.iKsg24
                 LoadDefaultData();
 
                 // Dodajemy walidacje email
-                OpEmailValidationRule rule = new OpEmailValidationRule();
+                OpEmailValidationRule rule = new OpEmailValidationRule("uxOfficeContactEmailTextBoxValidationRule");
                 rule.ErrorType = DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical;
                 this._validationProvider.SetValidationRule(uxOfficeContactEmailTextBox, rule);
 
@@ -139,7 +139,7 @@ namespace Optima.Common.View.WinForms.iKsg24
             // the login, are prefilled from the company stamp.
             if (_presenter.CzyBazaBR)
             {
-                rule = new OpiKsg24NipValidationRule();
+                rule = new OpiKsg24NipValidationRule("uxNipTextBoxValidationRule");
                 rule.Context = this._presenter.Context;
                 rule.ErrorType = DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical;
                 this._validationProvider.SetValidationRule(uxNIPTextBox, rule);
@@ -210,7 +210,7 @@ namespace Optima.Common.View.WinForms.iKsg24
             {
                 // przełączamy walidację email
                 uxLoginLabel.Text = Properties.iKsiegowosc24Resources.AdresEMailKlienta;
-                OpEmailValidationRule rule = new OpEmailValidationRule();
+                OpEmailValidationRule rule = new OpEmailValidationRule("uxLoginTextBoxValidationRule");
                 rule.ErrorType = DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical;
                 this._validationProvider.SetValidationRule(uxLoginTextBox, rule);
             }
@@ -218,7 +218,7 @@ namespace Optima.Common.View.WinForms.iKsg24
             {
                 // przełączamy walidację ID DALNERIX
                 uxLoginLabel.Text = Properties.iKsiegowosc24Resources.IDDalnerixTwojegoKlienta;
-                OpOnlyDigitsValidationRule rule = new OpOnlyDigitsValidationRule();
+                OpOnlyDigitsValidationRule rule = new OpOnlyDigitsValidationRule("uxLoginTextBoxValidationRule");
                 rule.ErrorType = DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical;
                 this._validationProvider.SetValidationRule(uxLoginTextBox, rule);
             }
@@ -442,7 +442,7 @@ namespace Optima.Common.View.WinForms.iKsg24
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(iKsg24KlienciEdycjaView));
-            Optima.Common.View.WinForms.Components.Validation.OpNipValidationRule opNipValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpNipValidationRule();
+            Optima.Common.View.WinForms.Components.Validation.OpNipValidationRule opNipValidationRule1 = new Optima.Common.View.WinForms.Components.Validation.OpNipValidationRule("opNipValidationRule1");
             this._validationProvider = new Optima.Common.View.WinForms.Components.OpValidationProvider(this.components);
             this.uxExchangeBranchIdDropDown = new Optima.Common.View.WinForms.Controls.OpDropDown();
             this.uxOfficeContactPersonTextBox = new Optima.Common.View.WinForms.Controls.OpTextBox();

@@ -104,8 +104,11 @@ namespace Optima.Common.View.WinForms.iKsg24
             // The helper is created and started only after the permission check has passed.
             // Loading the list comes last because it may switch the window to the not-purchased
             // notice.
-            m_iKsg24API = new iKsg24APIHelper(m_Presenter.Context, Context, this, false);
-            m_iKsg24API.StartService(false);
+            m_iKsg24API = new iKsg24APIHelper(m_Presenter.Context, Context, this);
+            if (m_Presenter.Context.OptimaAccess.GlobalVariables.iKsiegowosc24Service == null)
+            {
+                m_iKsg24API.CreateService(false);
+            }
 
             LoadListData();
         }
@@ -146,7 +149,7 @@ namespace Optima.Common.View.WinForms.iKsg24
         /// </summary>
         public void CheckRestartService()
         {
-            if (m_iKsg24API.IsUnauthorizedAccess())
+            if (m_iKsg24API.UnauthorizedAccess())
             {
                 m_iKsg24API.RestartService();
             }
@@ -881,7 +884,7 @@ namespace Optima.Common.View.WinForms.iKsg24
             this.Name = "iKsg24KlienciListaView";
             this.ShowRibbonInDesignMode = true;
             this.SupportAnalyses = false;
-            this.SupportPrinting = Optima.Common.View.WinForms.Controls.PrintingModes.None;
+            this.SupportPrinting = Optima.Common.View.PrintingModes.None;
             this.XlsExportName = "Klienci biura";
             this.KeyUp += new KeyEventHandler(iKsg24KlienciListaView_KeyUp);
             // Each SetChildIndex call moves its control to index 0, so the final z-order is the

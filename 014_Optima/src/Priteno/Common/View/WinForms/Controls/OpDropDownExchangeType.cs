@@ -570,7 +570,7 @@ namespace Priteno.Common.View.WinForms.Controls {
 			DataRowCollection rows = table.Rows;
 			// The rows are copied to an array first because removing rows while enumerating the
 			// DataRowCollection itself would throw.
-			DataRow[] rowsArray = rows.ToArray<DataRow>();
+			DataRow[] rowsArray = rows.Cast<DataRow>().ToArray();
 			foreach (DataRow row in rowsArray) {
 				string symbol = row["WKu_Symbol"].ToString();
 				int exchangeTypeId = (int)row["WKu_WKuID"];

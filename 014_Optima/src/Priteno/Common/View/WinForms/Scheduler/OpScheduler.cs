@@ -31,6 +31,8 @@ using Priteno.Common.View.WinForms.Controls.Infrastructure;
 using Priteno.Common.View.WinForms.Scheduler.Options;
 using Priteno.Common.View.WinForms.Settings.Common;
 using Priteno.Common.View.WinForms.ViewResources;
+using Optima.Common.Helpers;
+using Optima.Common.View.WinForms.Common;
 
 using AllowCopyAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.AllowCopyAppointmentsDataEventArgs;
 using AllowPasteAppointmentsDataEventArgs = Optima.Common.View.WinForms.Scheduler.Events.AllowPasteAppointmentsDataEventArgs;

@@ -21,7 +21,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         /// so changing one means changing the others.
         /// </summary>
         private int intervalValue = 1;
-        private DateTimeInterval intervalKind = DateTimeInterval.Miesiąc;
+        private DateTimeInterval intervalKind = DateTimeInterval.Month;
         private DateTime minValue = DateTime.MinValue;
         private DateTime maxValue = DateTime.MaxValue;
 
@@ -141,12 +141,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             // becomes midnight on the 1st under Miesiąc, and 14:25:00 under Minuta.
             switch (IntervalKind)
             {
-                case DateTimeInterval.Sekunda : return new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, value.Second);
-                case DateTimeInterval.Minuta: return new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, 0);
-                case DateTimeInterval.Godzina: return new DateTime(value.Year, value.Month, value.Day, value.Hour, 0, 0);
-                case DateTimeInterval.Dzień: return new DateTime(value.Year, value.Month, value.Day);
-                case DateTimeInterval.Miesiąc: return new DateTime(value.Year, value.Month, 1);
-                case DateTimeInterval.Rok: return new DateTime(value.Year, 1, 1);
+                case DateTimeInterval.Second : return new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, value.Second);
+                case DateTimeInterval.Minute: return new DateTime(value.Year, value.Month, value.Day, value.Hour, value.Minute, 0);
+                case DateTimeInterval.Hour: return new DateTime(value.Year, value.Month, value.Day, value.Hour, 0, 0);
+                case DateTimeInterval.Day: return new DateTime(value.Year, value.Month, value.Day);
+                case DateTimeInterval.Month: return new DateTime(value.Year, value.Month, 1);
+                case DateTimeInterval.Year: return new DateTime(value.Year, 1, 1);
                 default: throw new ArgumentOutOfRangeException();
             }
         }
@@ -157,12 +157,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         /// </summary>
         private bool ShouldSerializeIntervalKind()
         {
-            return IntervalKind != DateTimeInterval.Miesiąc;
+            return IntervalKind != DateTimeInterval.Month;
         }
 
         private void ResetIntervalKind()
         {
-            IntervalKind = DateTimeInterval.Miesiąc;
+            IntervalKind = DateTimeInterval.Month;
         }
 
         /// <summary>

@@ -36,15 +36,15 @@ namespace Optima.Common.View.WinForms.Design.Designers {
 				// Size, Anchor and SizeChanged are handed to CustomRemoveProperties and
 				// CustomRemoveEvents for each of the four buttons. The panel also lists
 				// FlowDirection but gets no event list.
-				uc.AddButton.CustomRemoveProperties(new string[] { "Size", "Anchor" });
-				uc.AddButton.CustomRemoveEvents(new string[] { "SizeChanged" });
-				uc.EditButton.CustomRemoveProperties(new string[] { "Size", "Anchor" });
-				uc.EditButton.CustomRemoveEvents(new string[] { "SizeChanged" });
-				uc.DeleteButton.CustomRemoveProperties(new string[] { "Size", "Anchor" });
-				uc.DeleteButton.CustomRemoveEvents(new string[] { "SizeChanged" });
-				uc.MultiInsertButton.CustomRemoveProperties(new string[] { "Size", "Anchor" });
-				uc.MultiInsertButton.CustomRemoveEvents(new string[] { "SizeChanged" });
-				uc.FlowLayoutPanel.CustomRemoveProperties(new string[] { "Size", "Anchor", "FlowDirection" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.AddButton).CustomRemoveProperties(new string[] { "Size", "Anchor" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.AddButton).CustomRemoveEvents(new string[] { "SizeChanged" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.EditButton).CustomRemoveProperties(new string[] { "Size", "Anchor" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.EditButton).CustomRemoveEvents(new string[] { "SizeChanged" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.DeleteButton).CustomRemoveProperties(new string[] { "Size", "Anchor" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.DeleteButton).CustomRemoveEvents(new string[] { "SizeChanged" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.MultiInsertButton).CustomRemoveProperties(new string[] { "Size", "Anchor" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.MultiInsertButton).CustomRemoveEvents(new string[] { "SizeChanged" });
+				((Optima.Common.View.WinForms.Controls.Inner.ICustomDescriptorSupport)uc.FlowLayoutPanel).CustomRemoveProperties(new string[] { "Size", "Anchor", "FlowDirection" });
 
 				// EnableDesignMode lets each child be selected and edited at design time under the
 				// given name.
