@@ -21,8 +21,7 @@ namespace OptimaStart
     }
 
     /// <summary>
-    /// The start sequence of 014 with this main window. CommonViewInit registers every screen and compiles only
-    /// when all of them do; until then the start registers the login view itself (the base's hook for extra views).
+    /// The start sequence of 014 with this main window; 014's CommonViewInit registers its screens, lookups and jobs.
     /// </summary>
     public class StartInitializer : ApplicationInitializer<MainView>
     {
@@ -37,9 +36,9 @@ namespace OptimaStart
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, base.Log4netConfigFileName); }
         }
 
-        protected override void RegisterAdditionalViews(ViewTypeRegistry registry)
+        protected override IModuleViewInit[] ViewInits
         {
-            registry[ViewId.LoginView] = () => typeof(Optima.Common.View.WinForms.Login.LoginView);
+            get { return new IModuleViewInit[] { new CommonViewInit() }; }
         }
     }
 

@@ -14,8 +14,12 @@ namespace OptimaCommonView.Tests
     /// rows) and deleting a client's order ends in the program's message, not in the server's exception.
     /// </summary>
     [Collection("OptimaAccess sign-in")]
-    public class iKsg24KlienciListaPresenterTests
+    public class iKsg24KlienciListaPresenterTests : IDisposable
     {
+        private readonly ILogManager logManagerBefore = Optima.Common.Logic.OptimaContext.Instance.LogManager;
+
+        public void Dispose() => Optima.Common.Logic.OptimaContext.Instance.LogManager = logManagerBefore;
+
         private static iKsg24KlienciListaPresenter Open(Mock<IiKsg24KlienciListaView> view)
         {
             var context = LoginPresenterTests.Context(null, loggedIn: true);

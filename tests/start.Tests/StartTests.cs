@@ -6,23 +6,98 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Npgsql;
 using Optima.Common.Helpers;
+using Optima.Common.View;
+using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Login;
+using Optima.Common.View.WinForms.Messages;
 using OptimaCommonView.Tests;
 using OptimaStart;
 using Xunit;
 
 namespace Start.Tests
 {
-    public class StartTests
+    /// <summary>
+    /// The start runs once per process (it registers its screens and jobs in process-wide registries): one run serves
+    /// both tests.
+    /// </summary>
+    public class StartTests : IClassFixture<StartTests.StartRun>
     {
+        private readonly StartRun run;
+
+        public StartTests(StartRun run)
+        {
+            this.run = run;
+        }
+
         /// <summary>
         /// The start runs the program's own start sequence (ApplicationInitializer.Initialize) to the main
-        /// window, which opens the login view; the test closes the login view once it is up, then the application.
-        /// The login reads the configuration database of 013's tests through Login\KonfigConnectStr (README
-        /// "Settings": NETPGSQL form, the OS user's role, password from PGPASSFILE); all of it is put back afterwards.
+        /// window, which opens the login view; the test closes the login view once it is up.
         /// </summary>
         [Fact]
         public void Start_OpensTheMainWindowAndTheLoginView()
+        {
+            Assert.NotNull(run.Main);
+            Assert.NotNull(run.Login);
+            Assert.NotEmpty(run.Login.Controls.Cast<Control>());
+        }
+
+        /// <summary>
+        /// IOptimaViewCreator.Show(ViewId), by which the native side opens .NET screens, then opens a screen
+        /// CommonViewInit registers (the problem description form) through the view manager; the test closes it once it is up.
+        /// </summary>
+        [Fact]
+        public void Show_OpensARegisteredScreenByItsViewId()
+        {
+            Assert.Null(run.ShowError);
+            Assert.NotNull(run.Screen);
+        }
+
+        public class StartRun
+        {
+            public MainView Main;
+            public LoginView Login;
+            public OpisProblemuView Screen;
+            public Exception ShowError;
+
+            public StartRun()
+            {
+                bool requested = false, returned = false;
+                RunStart(() =>
+                {
+                    Main = Main ?? Application.OpenForms.OfType<MainView>().FirstOrDefault();
+                    var login = Application.OpenForms.OfType<LoginView>().FirstOrDefault();
+                    Login = Login ?? login;
+                    if (login != null)
+                    {
+                        if (login.Visible)
+                            login.Close();
+                        return false;
+                    }
+                    if (Login != null && Main != null && !requested)
+                    {
+                        requested = true;
+                        Main.BeginInvoke((Action)(() =>
+                        {
+                            try { ((IOptimaViewCreator)Main).Show((int)ViewId.OpisProblemuView); }
+                            catch (Exception ex) { ShowError = ex; }
+                            returned = true;
+                        }));
+                    }
+                    Screen = Screen ?? Application.OpenForms.OfType<OpisProblemuView>().FirstOrDefault(f => f.Visible);
+                    if (Screen != null && Screen.Visible)
+                        Screen.Close();
+                    return returned;
+                });
+            }
+        }
+
+        /// <summary>
+        /// Runs the start (StartInitializer.Initialize) on an STA thread; every 200 ms a message that is up is closed
+        /// (as the user does), else <paramref name="tick"/> runs, and its true (or a minute) ends the application.
+        /// The login reads the configuration database of 013's tests through Login\KonfigConnectStr (README
+        /// "Settings": NETPGSQL form, the OS user's role, password from PGPASSFILE); all of it is put back afterwards.
+        /// </summary>
+        private static void RunStart(Func<bool> tick)
         {
             var db = ConfigDatabase.Connection;
             string user = Environment.UserName, password = "optima_start_tests";
@@ -51,8 +126,6 @@ namespace Start.Tests
             }
             try
             {
-                MainView main = null;
-                LoginView login = null;
                 Exception error = null;
                 var thread = new Thread(() =>
                 {
@@ -60,26 +133,18 @@ namespace Start.Tests
                     {
                         var timer = new System.Windows.Forms.Timer { Interval = 200 };
                         var started = DateTime.Now;
-                        bool shown = false;
                         timer.Tick += (s, e) =>
                         {
-                            main = main ?? Application.OpenForms.OfType<MainView>().FirstOrDefault();
-                            login = login ?? Application.OpenForms.OfType<LoginView>().FirstOrDefault();
                             // The login's load shows one message (with no licence key the plan is neither perpetual nor
                             // subscription, which 010's ModuleCollection.GetLicensePlanModules refuses): the test answers it
-                            // as the user does, then closes the login and the application.
+                            // as the user does.
                             foreach (var message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageView").ToList())
                             {
                                 Console.WriteLine("start message: " + string.Join(" | ", Texts(message)));
                                 message.Close();
                                 return;
                             }
-                            if (login != null && login.Visible)
-                            {
-                                shown = true;
-                                login.Close();
-                            }
-                            else if (shown || DateTime.Now - started > TimeSpan.FromSeconds(60))
+                            if (tick() || DateTime.Now - started > TimeSpan.FromSeconds(60))
                             {
                                 timer.Stop();
                                 Application.Exit();
@@ -98,9 +163,6 @@ namespace Start.Tests
 
                 Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the start did not end");
                 Assert.Null(error);
-                Assert.NotNull(main);
-                Assert.NotNull(login);
-                Assert.NotEmpty(login.Controls.Cast<Control>());
             }
             finally
             {

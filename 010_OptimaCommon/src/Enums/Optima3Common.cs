@@ -374,21 +374,8 @@ namespace Optima.Common.Enums
 
         OptimaObjectType_PracaRozproszona = 4100,
 
-        // Named by OptimaTypeExtensions with no number: in order after the highest code.
-        FakturaZakupuVat = 312003,
-        NotaKredytowa = 312004,
-        NotaKredytowaKorygujaca = 312005,
-        Przelew = 312006,
-        RachunekSprzedazy = 312007,
-        RachunekZakupu = 312008,
-        RezerwacjaGotowki = 312009,
-        RozliczenieDelegacji = 312010,
-        RozliczenieDelegacjiVat = 312011,
-        WezwanieDoZaplatyKB = 312012,
-        Wplywy = 312013,
-
         // Reserved range -1001, -1002, ...: names the document-definition code (013 DDfSeriaEdycjaPresenter,
-        // NumerationSchemaUtils, DDfEdycjaPresenter; 014 DDfListaView) only compares or uses as lookup keys, whose stored
+        // NumerationSchemaUtils, DDfEdycjaPresenter; 014 DDfListaView) and OptimaTypeExtensions only compare or use as lookup keys, whose stored
         // codes no code in the repository shows. No record carries these values, so the branches that test for them
         // never match and a lookup by them finds nothing. Never write them to the database.
         OfflineSetting = -1001,
@@ -424,6 +411,18 @@ namespace Optima.Common.Enums
         PrzekazanieSrodkowMagazynu = -1031,
         WiadomoscOtrzymana = -1032,
         WiadomoscPrzeznaczona = -1033,
+        // Named by OptimaTypeExtensions.GetKierunekKB (switch case labels only) with no code shown anywhere.
+        FakturaZakupuVat = -1034,
+        NotaKredytowa = -1035,
+        NotaKredytowaKorygujaca = -1036,
+        Przelew = -1037,
+        RachunekSprzedazy = -1038,
+        RachunekZakupu = -1039,
+        RezerwacjaGotowki = -1040,
+        RozliczenieDelegacji = -1041,
+        RozliczenieDelegacjiVat = -1042,
+        WezwanieDoZaplatyKB = -1043,
+        Wplywy = -1044,
     }
 
 

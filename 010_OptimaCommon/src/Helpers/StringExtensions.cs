@@ -16,6 +16,15 @@ namespace Optima.Common.Helpers
 			return string.IsNullOrEmpty(text);
 		}
 
+		/// <summary>
+		/// The enum member a text names (as the member's ToString() wrote it); defaultValue when the text names none.
+		/// </summary>
+		public static T ToEnum<T>(this string value, T defaultValue) where T : struct
+		{
+			T result;
+			return Enum.TryParse(value, true, out result) ? result : defaultValue;
+		}
+
 		/// <summary>Null, empty or only white space.</summary>
 		public static bool IsNullOrBlank(this string text)
 		{

@@ -392,5 +392,6 @@ namespace Optima.Common
 		ZnajdzTekstEdycjaAnalizy_NieZnalezionoTekst = 40348,
 		// Named later by 014's callers (the next free numbers).
 		MessageOtworzycPlikZeEksportem = 40349,
+		IwdKonfigurujPrzesyłanieDanychIKsiegowosc = 40350,
 	}
 }

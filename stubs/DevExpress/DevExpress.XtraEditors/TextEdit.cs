@@ -378,14 +378,15 @@ namespace DevExpress.XtraEditors
             maskBox.TextAlign = p.Appearance.TextOptions.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right
                 : p.Appearance.TextOptions.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Left;
             maskBox.Enabled = p.Enabled;
-            if (p.Appearance.Options.UseBackColor && !p.Appearance.BackColor.IsEmpty) maskBox.BackColor = p.Appearance.BackColor;
+            // A transparent appearance (the parent's background shows through) leaves the text box's own colour: a TextBox refuses it.
+            if (p.Appearance.Options.UseBackColor && !p.Appearance.BackColor.IsEmpty && p.Appearance.BackColor.A == 255) maskBox.BackColor = p.Appearance.BackColor;
             if (p.Appearance.Options.UseForeColor) maskBox.ForeColor = p.Appearance.ForeColor;
             if (p.ContextMenuStrip != null) maskBox.ContextMenuStrip = p.ContextMenuStrip;
             if (p.ContextMenu != null) maskBox.ContextMenu = p.ContextMenu;
         }
         protected virtual bool IsTextEditorReadOnly => false;
 
-        protected override void OnBackColorChanged(EventArgs e) { base.OnBackColorChanged(e); if (maskBox != null) maskBox.BackColor = BackColor; }
+        protected override void OnBackColorChanged(EventArgs e) { base.OnBackColorChanged(e); if (maskBox != null && BackColor.A == 255) maskBox.BackColor = BackColor; }
         protected override void OnForeColorChanged(EventArgs e) { base.OnForeColorChanged(e); if (maskBox != null) maskBox.ForeColor = ForeColor; }
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
 

@@ -37,7 +37,8 @@ namespace DevExpress.XtraEditors.Controls
         public ComboBoxItemCollection(DevExpress.XtraEditors.Repository.RepositoryItemComboBox properties) { }
         public object this[int index] { get => List[index]; set => List[index] = value; }
         public int Add(object item) => List.Add(item);
-        public void AddRange(object[] items) { BeginUpdate(); try { foreach (var i in items) List.Add(i); } finally { EndUpdate(); } }
+        // A null item is skipped: designer code adds resources.GetString("x.Properties.Items") results, null while the form's .resx is absent.
+        public void AddRange(object[] items) { BeginUpdate(); try { foreach (var i in items) if (i != null) List.Add(i); } finally { EndUpdate(); } }
         public void AddRange(ICollection items) { BeginUpdate(); try { foreach (var i in items) List.Add(i); } finally { EndUpdate(); } }
         public void Insert(int index, object item) => List.Insert(index, item);
         public void Remove(object item) { if (List.Contains(item)) List.Remove(item); }

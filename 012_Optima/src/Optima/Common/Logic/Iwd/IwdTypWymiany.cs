@@ -9,6 +9,11 @@ namespace Optima.Common.Logic.Iwd
         ZBiuremRachunkowym = 1,
         ZCentralaRachunkowym = 2,
         ZKlientem = 3,
-        ZOddzialem = 4
+        ZOddzialem = 4,
+        // Reserved range -1001, -1002: names 014 IWD/IWDUIHelper only compares with the stored UWDKonfig value (or writes
+        // inside the branches those comparisons open) and whose stored codes no code in the repository shows. No record
+        // carries these values, so those branches never run and nothing writes them.
+        IWD_Single = -1001,
+        IWD_Settings = -1002,
     }
 }

@@ -29,5 +29,7 @@ namespace Optima.Common.Logic.KSeF
     EmptyPassword,
     InvalidPassword,
     CannotValidate,
+    /// <summary>The content is not a PKCS#12 file (014 KSeFCerificateOfflineView accepts it unchecked); the validator does not return it.</summary>
+    NotPkcs12,
   }
 }

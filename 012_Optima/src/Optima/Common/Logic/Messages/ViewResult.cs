@@ -13,6 +13,8 @@ namespace Optima.Common.Logic.Messages
         None,     // Nothing.
         OK,       // OK to this prompt.
         Retry,    // Try the operation again.
-        Yes       // Why yes we want that prompted action to be taken.
+        Yes,      // Why yes we want that prompted action to be taken.
+        /// <summary>The message's button that opens the configuration window (014 IWDUIHelper compares with it).</summary>
+        OpenConfigurationWindow
     }
 }

@@ -23,6 +23,15 @@ namespace Optima.Common.View.WinForms
         private readonly IDictionary<IDisposable, IDisposable> disposableResources = new Dictionary<IDisposable, IDisposable>();
         private static readonly ILog Log = LogManager.GetLogger(typeof (CallManager));
 
+        /// <summary>
+        /// For a lookup a COM client opens (COM2LookupClass.ExecuteLookup): the current view context's manager, over
+        /// its main window (as COMMessageShower finds the context).
+        /// </summary>
+        public CallManager()
+            : this(ViewContext.Current.ViewManager, (Form)ViewContext.Current.ViewManager.RootView)
+        {
+        }
+
         public CallManager(ViewManager viewManager, Form parentForm)
         {
             this.viewManager = viewManager;

@@ -503,7 +503,7 @@ namespace Optima.Common.View.WinForms
 		public override void DisableEditing(bool lockForm)
 		{
 			base.DisableEditing(lockForm);
-			this.EditMode = EditMode.ReadOnly;
+			this.EditMode = EditMode.Preview;
 		}
 
 		public override void EnableEditing(System.Collections.Generic.IEnumerable<Control> exceptions)

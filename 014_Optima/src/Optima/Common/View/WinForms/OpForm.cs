@@ -88,6 +88,11 @@ namespace Optima.Common.View.WinForms {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ViewMode ViewMode { get; protected set; }
 
+		/// <summary>A value the opener hands to the form before showing it (a lookup's OpFormParameter, the accounting-office
+		/// view shower's packed parameters), as OpConfigUserControl.Parameter.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object Parameter { get; set; }
+
 		[DefaultValue(true)]
 		public bool AutoPersistSettingsForChildren { get; set; }
 
@@ -158,6 +163,27 @@ namespace Optima.Common.View.WinForms {
 
 		/// <summary>Set for a form maximized without a border: no saved size or position is applied to it.</summary>
 		internal bool maximizedBorderless;
+
+		/// <summary>Shows the form without a border, filling a panel of the given size from its corner (the accounting-office
+		/// view shower fits its views to the main window's MDI panel this way); saved bounds are no longer applied to it.</summary>
+		public void SetMaximizedBorderlessMode(Size size) {
+			this.maximizedBorderless = true;
+			this.FormBorderStyle = FormBorderStyle.None;
+			this.StartPosition = FormStartPosition.Manual;
+			this.Location = Point.Empty;
+			this.Size = size;
+		}
+
+		/// <summary>The window state (as OpBaseMainView.RealWindowState).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public FormWindowState RealWindowState {
+			get { return this.WindowState; }
+			set { this.WindowState = value; }
+		}
+
+		/// <summary>The view's parameters the usage log (MlLogger) writes beside each action and message of the form.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string MlLogParameters { get; set; }
 
 		/// <summary>The status text of the focused control (IStatusMessageElement, for the main window's status bar).</summary>
 		[Browsable(false)]
@@ -256,6 +282,12 @@ namespace Optima.Common.View.WinForms {
 
 		/// <summary>The settings last loaded into the form (null while none were stored for it).</summary>
 		protected IViewSettings viewSettings;
+
+		/// <summary>The settings last loaded into the form (as OpBaseMainView.ViewSettings).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public IViewSettings ViewSettings {
+			get { return this.viewSettings; }
+		}
 
 		public virtual void LoadViewSettings(IViewSettings viewSettings) {
 			this.viewSettings = viewSettings;

@@ -26,8 +26,10 @@ namespace Optima.Common.View.WinForms
         {
             // The RequiredScaling setter can't be called directly, so it is looked up once by
             // reflection and bound to a delegate for cheap repeated calls.
-            Action<Control, BoundsSpecified> setRequiredScalingDelegate
-                = (Action<Control, BoundsSpecified>)Delegate.CreateDelegate(typeof(Action<Control, BoundsSpecified>), ReflectionHelper.GetMethodInfo(typeof(Control), "set_RequiredScaling", new[] { typeof(BoundsSpecified), }));
+            // Mono's Control has no RequiredScaling (it keeps no such state): the delegate then does nothing.
+            var setRequiredScaling = typeof(Control).GetMethod("set_RequiredScaling", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(BoundsSpecified), }, null);
+            Action<Control, BoundsSpecified> setRequiredScalingDelegate = setRequiredScaling == null ? (c, b) => { }
+                : (Action<Control, BoundsSpecified>)Delegate.CreateDelegate(typeof(Action<Control, BoundsSpecified>), setRequiredScaling);
             SetControlRequiredScalingDelegate = setRequiredScalingDelegate;
 
             // Runs once, before the first instance, so editors and DevExpress setup are in place

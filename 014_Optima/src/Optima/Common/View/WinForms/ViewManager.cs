@@ -40,6 +40,13 @@ namespace Optima.Common.View.WinForms {
 
 		public IRootView RootView { get; private set; }
 
+		private BR.BrViewShower brViewShower;
+
+		/// <summary>Shows the views of the accounting office's base company (one per manager, made on first use).</summary>
+		public BR.BrViewShower BrViewShower {
+			get { return this.brViewShower ?? (this.brViewShower = new BR.BrViewShower(this)); }
+		}
+
 		public IViewSettingsRepository ViewSettingsRepository { get; private set; }
 
 		public IAdditionalSettingsRepository AdditionalSettingsRepository { get; private set; }
@@ -87,18 +94,26 @@ namespace Optima.Common.View.WinForms {
 		}
 
 		public DialogResult ShowMessage(MessageType type, string message, string title, string reason, string remedy, string advanced, MessageButtons buttons, MessageButtons defaultButton) {
+			return ShowMessage(null, type, message, title, reason, remedy, advanced, buttons, defaultButton);
+		}
+
+		/// <summary>Raised before a message window opens (the id of an OptimaMessage, else null, and its text); MlLogger writes it.</summary>
+		public event EventHandler<Messages.MessageShowingEventArgs> MessageShowing;
+
+		private DialogResult ShowMessage(int? messageId, MessageType type, string message, string title, string reason, string remedy, string advanced, MessageButtons buttons, MessageButtons defaultButton) {
 			// While redirected (RedirectMessages), a message that asks nothing goes into the log instead of a window.
 			if (this.redirectLog != null && !this.redirectLog.IsEnded && type != MessageType.Question) {
 				this.redirectLog.Append(type == MessageType.Error ? EventType.Error : type == MessageType.Warning ? EventType.Warning : EventType.Info, message);
 				return DialogResult.OK;
 			}
+			this.MessageShowing?.Invoke(this, new Messages.MessageShowingEventArgs(messageId, message));
 			using (var view = new MessageView(this.context, message, title, reason, remedy, advanced, type, buttons, defaultButton)) {
 				return ShowModal(this.RootView as Form, view);
 			}
 		}
 
 		public DialogResult ShowMessage(OptimaMessage message) {
-			return ShowMessage(message.Type, message.MessageText, string.Empty, message.Cause, message.Solution, message.Advanced, message.Buttons, message.DefaultButton);
+			return ShowMessage(message.Id, message.Type, message.MessageText, string.Empty, message.Cause, message.Solution, message.Advanced, message.Buttons, message.DefaultButton);
 		}
 
 		public DialogResult ShowMessage(OptimaMessageId messageId) {
@@ -153,6 +168,7 @@ namespace Optima.Common.View.WinForms {
 
 		/// <summary>A question with the "remember the answer" box; rememberAnswer tells whether it was ticked.</summary>
 		public DialogResult ShowQuestion(string question, out bool rememberAnswer, string rememberAnswerCheckBoxText, MessageButtons buttons, MessageButtons defaultButton) {
+			this.MessageShowing?.Invoke(this, new Messages.MessageShowingEventArgs(null, question));
 			using (var view = new MessageView(this.context, question, string.Empty, string.Empty, string.Empty, string.Empty, MessageType.Question, buttons, defaultButton, true, rememberAnswerCheckBoxText)) {
 				DialogResult result = ShowModal(this.RootView as Form, view);
 				rememberAnswer = view.RememberAnswer;

@@ -93,18 +93,17 @@ namespace Optima.Common.View.WinForms.BR
                         Optima.Common.OptimaMessageId.ServerSideException,
                         new MessageParameter(
                             Optima.Common.MessageParameters.OriginalMessage,
-                            Resources.BrViewShower_Nie_ustalono_bazy_firmowej_Biura_Rachunkowego));
+                            Properties.Resources.BrViewShower_Nie_ustalono_bazy_firmowej_Biura_Rachunkowego));
                 }
 
                 Dictionary<string, ModuleCollection> modules = (Dictionary<string, ModuleCollection>)((object[])((object[])parameter))[4];
-                // The office company must have the BusinessRelations or BusinessRelationsPlus
-                // module.
+                // The office company must have the CRM or CRM Plus module.
                 if (!modules.ContainsKey(BrName) ||
-                    !modules[BrName].ContainsAnyOf(Module.BusinessRelations, Module.BusinessRelationsPlus))
+                    !modules[BrName].ContainsAnyOf(Module.CRM, Module.CRMPlus))
                 {
                     throw new OptimaMessageException(
                         Optima.Common.OptimaMessageId.ServerSideException,
-                        new MessageParameter(Optima.Common.MessageParameters.OriginalMessage, Resources.BrViewShower_Operator_nie_ma_dostepu_do_modulu_CRM_lub_CRM_Plus));
+                        new MessageParameter(Optima.Common.MessageParameters.OriginalMessage, Properties.Resources.BrViewShower_Operator_nie_ma_dostepu_do_modulu_CRM_lub_CRM_Plus));
                 }
             }
 

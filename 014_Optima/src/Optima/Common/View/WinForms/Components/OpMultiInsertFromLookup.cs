@@ -16,6 +16,7 @@ namespace Optima.Common.View.WinForms.Components
     /// </summary>
     public abstract class OpMultiInsertFromLookup<TMultiInsertPopupMenu, TMenuItemType> : IOpMultiInsert, IDisposable
         where TMultiInsertPopupMenu : IOpMultiInsertPopupMenu<TMenuItemType>
+        where TMenuItemType : struct
     {
         private TMultiInsertPopupMenu _popupMenu;
         private TMenuItemType _typePodmiotu;

@@ -17,7 +17,7 @@ namespace Optima.Common.View.WinForms.Helpers
         public string SelectCertificate(string title, string headerText, string description, string _thumbprint)
         {
             Logic.Helpers.CertificateHelper ch = new Logic.Helpers.CertificateHelper(optimaContext);
-            var certificates = ch.GetCertificates(false) as System.Collections.Generic.IEnumerable<Logic.Certificates.SigningCertificate>;
+            var certificates = System.Linq.Enumerable.Select(ch.GetCertificates(false), c => new Logic.Certificates.SigningCertificate(c));
             if (!string.IsNullOrEmpty((_thumbprint)))
             {
                 foreach (Logic.Certificates.SigningCertificate c in certificates)
@@ -31,7 +31,7 @@ namespace Optima.Common.View.WinForms.Helpers
             // In a terminal client session the picker runs on the client side.
             if (!optimaContext.OptimaAccess.UseDataFromTerminalClient)
             {
-                Common.CertificateSelectionHelper csh = new Common.CertificateSelectionHelper(viewFactory);
+                Optima.Common.View.Common.CertificateSelectionHelper csh = new Optima.Common.View.Common.CertificateSelectionHelper(viewFactory);
                 var sc = csh.SelectCertificate(title, headerText, description);
                 return sc.Thumbprint;
             }else

@@ -194,7 +194,7 @@ namespace Optima.Common.View.WinForms.IWD
                 }
                 else
                 {
-                    if (optimaContext.MessageShower.ShowMessage(OptimaMessageId.IwdKonfigurujPrzesyłanieDanych) == ViewResult.OpenConfigurationWindow)
+                    if (optimaContext.MessageShower.ShowMessage(OptimaMessageId.IwdKonfigurujPrzesy) == ViewResult.OpenConfigurationWindow)
                         ((IShowConfiguration)viewContext.ViewManager.RootView).ShowConfiguration(ViewId.iksg24Config, ProcedureId.None);
                 }
                 return false;                
@@ -419,7 +419,7 @@ namespace Optima.Common.View.WinForms.IWD
 
         private bool GetPartnerData(out bool blad, out string email, out string password)
         {
-            return IWDHelper.GetPartnerData(optimaContext, out blad, out email, out password);
+            return IWDHelper.GetPartnerDataFromIwdServer(optimaContext, out blad, out email, out password);
         }
 
         private string IwdPassword
@@ -437,7 +437,7 @@ namespace Optima.Common.View.WinForms.IWD
 
         private bool ChangeCurrDbSettingAndSaveSettingsToServer(int _partnerId, string _password)
         {
-            return IWDHelper.ChangeCurrentDBSettingAndSaveIWDSettingsToServer(optimaContext, _partnerId, _password);
+            return IWDHelper.UploadCurrentCompanySettingToIwdServer(optimaContext, _partnerId, _password);
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace Optima.Common.View.WinForms.KSeF
             resources.ApplyResources(this.uxCertificatePicker, "uxCertificatePicker");
             this.uxCertificatePicker.Appearance.Options.UseBackColor = true;
             this.uxCertificatePicker.ContainerControl = this;
-            this.uxCertificatePicker.ContextMode = Optima.Common.View.WinForms.Controls.PickerContextMode.Private;
+            this.uxCertificatePicker.ContextMode = (int)Optima.Common.View.WinForms.Controls.PickerContextMode.Private;
             this.uxCertificatePicker.DefaultPath = "";
             this.uxCertificatePicker.Filter = "Certyfikat (*.crt)|*.crt|All types(*.*)|*.*";
             this.uxCertificatePicker.Name = "uxCertificatePicker";
@@ -106,7 +106,7 @@ namespace Optima.Common.View.WinForms.KSeF
             resources.ApplyResources(this.uxPriveteKeyPicker, "uxPriveteKeyPicker");
             this.uxPriveteKeyPicker.Appearance.Options.UseBackColor = true;
             this.uxPriveteKeyPicker.ContainerControl = this;
-            this.uxPriveteKeyPicker.ContextMode = Optima.Common.View.WinForms.Controls.PickerContextMode.Private;
+            this.uxPriveteKeyPicker.ContextMode = (int)Optima.Common.View.WinForms.Controls.PickerContextMode.Private;
             this.uxPriveteKeyPicker.DefaultPath = "";
             this.uxPriveteKeyPicker.Filter = "Klucze (*.key)|*.key|All types(*.*)|*.*";
             this.uxPriveteKeyPicker.Name = "uxPriveteKeyPicker";

@@ -54,10 +54,10 @@ namespace Optima.Common.View.WinForms.Lookups
                     for (int i = 0; i < SelectedKeys.Length; i++)
                     {
                         object selectedKey = SelectedKeys[i];
-                        if (selectedKey is Common.Helpers.TypAndIdAndAtrID)
-                            result[i] = ((Common.Helpers.TypAndIdAndAtrID)selectedKey).Id;
-                        else if (selectedKey is Common.Helpers.TypAndId)
-                            result[i] = ((Common.Helpers.TypAndId)selectedKey).Id;
+                        if (selectedKey is Optima.Common.Helpers.TypAndIdAndAtrID)
+                            result[i] = ((Optima.Common.Helpers.TypAndIdAndAtrID)selectedKey).Id;
+                        else if (selectedKey is Optima.Common.Helpers.TypAndId)
+                            result[i] = ((Optima.Common.Helpers.TypAndId)selectedKey).Id;
                         else if (selectedKey is int)
                             result[i] = (int)selectedKey;
                         else

@@ -1,3 +1,4 @@
+using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -511,7 +512,7 @@ namespace Optima.Common.View.WinForms.ML
         {
             // A null control writes an empty parameter; hidden, disabled or read-only controls
             // write nothing.
-            if (current == null || current.Visible && current.Enabled && !current.IsReadOnly())
+            if (current == null || current.Visible && current.Enabled && !ControlReadOnlyExtensions.IsReadOnly(current))
             {
                 Write(type, GetControlRepresentation(current));
             }

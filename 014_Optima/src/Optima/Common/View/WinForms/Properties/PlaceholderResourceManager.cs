@@ -26,6 +26,10 @@ namespace Optima.Common.View.WinForms.Properties
 			this.resourceClass = resourceClass;
 		}
 
+		// ResourceManager.GetObject(string) (ResourceManager.GetImage calls it) goes to a private overload, not
+		// through GetObject(string, CultureInfo), in Mono's corlib as in .NET's: send it through the override.
+		public override object GetObject(string name) => GetObject(name, null);
+
 		public override object GetObject(string name, CultureInfo culture)
 		{
 			object value = TryBase(() => base.GetObject(name, culture));

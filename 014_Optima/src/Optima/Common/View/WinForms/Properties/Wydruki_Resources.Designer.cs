@@ -2099,5 +2099,24 @@ namespace Optima.Common.View.WinForms.Properties {
                 return ResourceManager.GetString("Znajdź_wydruki__zestawy_wydruków", resourceCulture);
             }
         }
+    
+        
+        internal static string Wydruk_musi_byc_sPrint_lub_zlozony {
+            get {
+                return ResourceManager.GetString("Wydruk_musi_byc_sPrint_lub_zlozony", resourceCulture);
+            }
+        }
+        
+        internal static string Dodaj_podwydruk {
+            get {
+                return ResourceManager.GetString("Dodaj_podwydruk", resourceCulture);
+            }
+        }
+        
+        internal static string Dodaj_zestaw_podwydrukow {
+            get {
+                return ResourceManager.GetString("Dodaj_zestaw_podwydrukow", resourceCulture);
+            }
+        }
     }
 }

@@ -50,12 +50,12 @@ namespace Optima.Common.View.WinForms.Soa
             if (!uxKonfiguracjaSOAHasHandler)
                 _uxKonfiguracjaSOA_Button.Click += uxKonfiguracjaSOAClick;
 
-            _uxStatusUslugiGroup.Text = string.Format(Resources.Usługa_0, serviceDescription);
+            _uxStatusUslugiGroup.Text = string.Format(Properties.Resources.Usługa_0, serviceDescription);
             // For a stopped service the button keeps whatever text and tooltip it already had.
             if (windowsServiceStatus != SoaStatus.Stopped)
             {
-                _uxKonfiguracjaSOA_Button.Text = string.Format(Resources.Przejdz_do_konfiguracji_uslugi, serviceDescription);
-                _uxKonfiguracjaSOA_Button.ToolTip = string.Format(Resources.Otwiera_okno_konfiguracji_usługi__0, serviceDescription);
+                _uxKonfiguracjaSOA_Button.Text = string.Format(Properties.Resources.Przejdz_do_konfiguracji_uslugi, serviceDescription);
+                _uxKonfiguracjaSOA_Button.ToolTip = string.Format(Properties.Resources.Otwiera_okno_konfiguracji_usługi__0, serviceDescription);
             }
 
             UstawStanUslugiLabelColor(windowsServiceStatus, _uxStanUslugi_Label);

@@ -156,8 +156,8 @@ namespace Priteno.Common.View.WinForms.Components
 
 		private void MainControl_VisibleChanged(object sender, EventArgs e) => Visible = ((SimpleButton)sender).Visible;
 		private void MainControl_DropDownVisibleChanged(object sender, EventArgs e) => Visible = ((OpDropDownButton)sender).Visible;
-		private void MainControl_ButtonReadOnlyChanged(object sender, EventArgs e) => ReadOnly = ((Controls.OpButton)sender).ReadOnly;
-		private void MainControl_ButtonVisibleChanged(object sender, EventArgs e) => Visible = ((Controls.OpButton)sender).Visible;
+		private void MainControl_ButtonReadOnlyChanged(object sender, EventArgs e) => ReadOnly = ((OpButton)sender).ReadOnly;
+		private void MainControl_ButtonVisibleChanged(object sender, EventArgs e) => Visible = ((OpButton)sender).Visible;
 		private void MainControl_EnabledChanged(object sender, EventArgs e) => ReadOnly = !((SimpleButton)sender).Enabled;
 	}
 }

@@ -17,7 +17,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         private static void SetListDataSource<T>(object dropDown, CDNBase.IAdoSession session, string collectionName, string fieldName, string filter, string sort)
         {
             var collection = (CDNBase.IAdoCollection)session.CreateObject(collectionName);
-            var array = Helpers.CollectionHelper.CreateArray<T>(collection, fieldName, filter, sort);
+            var array = Optima.Common.Helpers.CollectionHelper.CreateArray<T>(collection, fieldName, filter, sort);
             SetDataSource(dropDown, array);
         }
 
@@ -42,7 +42,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             if (filter.Length > 0)
                 collection.Recordset.Filter = filter;
             
-            array = Helpers.CollectionHelper.CreateArray<T>(collection);
+            array = Optima.Common.Helpers.CollectionHelper.CreateArray<T>(collection);
 
             SetDataSource(dropDown, array);
         }
@@ -57,9 +57,9 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 
             System.Collections.Generic.IDictionary<T, S> dict;
             if (filter.Length == 0)
-                dict = Helpers.CollectionHelper.CreateDictionary<T, S>(collection, keyFieldName, valueFieldName);
+                dict = Optima.Common.Helpers.CollectionHelper.CreateDictionary<T, S>(collection, keyFieldName, valueFieldName);
             else
-                dict = Helpers.CollectionHelper.CreateDictionary<T, S>(collection, keyFieldName, valueFieldName, filter);
+                dict = Optima.Common.Helpers.CollectionHelper.CreateDictionary<T, S>(collection, keyFieldName, valueFieldName, filter);
             
             SetDataSource(dropDown, dict);
         }
@@ -83,7 +83,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             // foreach casts each element to T explicitly, so an element that is not a T throws
             // InvalidCastException.
             foreach (T obj in collection)
-                dict.Add(obj, (S)Helpers.ReflectionHelper.GetProperty(obj, valueFieldName));
+                dict.Add(obj, (S)Optima.Common.Helpers.ReflectionHelper.GetProperty(obj, valueFieldName));
 
             SetDataSource(dropDown, dict);
         }

@@ -483,7 +483,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             if (!result)
             {
                 var customButton = CustomButtons.GetButton(e);
-                if (customButton != null && customButton.IsEnabled)
+                if (customButton != null && customButton.Enabled)
                 {
                     CustomPressedButton = customButton;
                     if (IsAllowButtonMessages)

@@ -84,7 +84,7 @@ namespace Optima.Common.View.WinForms.Settings.Additional
                 sCtrMgr.SetControl(control);
                 if (control.Text.Length > maxLen && sCtrMgr.CanBeVisible() && control.Enabled)
                 {
-                    errors[control] = string.Format(Resources.MaxLenSettings_Required, sCtrMgr.DescriptionWithQuotationMarks, maxLen);
+                    errors[control] = string.Format(Properties.Resources.MaxLenSettings_Required, sCtrMgr.DescriptionWithQuotationMarks, maxLen);
                 }
             }
 

@@ -492,7 +492,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
             Rectangle bounds = FormFrameExtensions.GetCaptionBounds(this.Form);
             Size borderSize = FormFrameExtensions.GetBorderSize(this.Form);
             Size buttonSize = FormFrameExtensions.GetToolWindowButtonSize(this.Form);
-            Size stepSize = FormFrameExtensions.DefaultStepSize();
+            Size stepSize = FormFrameExtensions.DefaultStepSize;
             Size captionButtonSize = buttonSize + stepSize;
             Rectangle buttonsBounds = new Rectangle(bounds.Right - buttonSize.Width - (2 * borderSize.Width),
                 bounds.Top + borderSize.Height + 2, buttonSize.Width, buttonSize.Height);

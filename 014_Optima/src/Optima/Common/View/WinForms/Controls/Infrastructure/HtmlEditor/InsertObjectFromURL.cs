@@ -106,7 +106,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor
                         XmlNode node = xml.FirstChild;
                         if (node.ChildNodes.Count != 1)
                         {
-                            ViewManager.ShowMessage(Common.Messages.MessageType.Warning, Optima.Common.View.WinForms.Properties.Resources.InsertObjectFromURL_Obslugiwane_sa_tylko_tagi_object_i_iframe);
+                            ViewManager.ShowMessage(Optima.Common.Messages.MessageType.Warning, Optima.Common.View.WinForms.Properties.Resources.InsertObjectFromURL_Obslugiwane_sa_tylko_tagi_object_i_iframe);
                             return;
                         }
                         else
@@ -114,7 +114,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor
                             // The tag name check ignores case.
                             if (node.ChildNodes[0].Name.ToLower() != "object" && node.ChildNodes[0].Name.ToLower() != "iframe")
                             {
-                                ViewManager.ShowMessage(Common.Messages.MessageType.Warning, Optima.Common.View.WinForms.Properties.Resources.InsertObjectFromURL_Obslugiwane_sa_tylko_tagi_object_i_iframe);
+                                ViewManager.ShowMessage(Optima.Common.Messages.MessageType.Warning, Optima.Common.View.WinForms.Properties.Resources.InsertObjectFromURL_Obslugiwane_sa_tylko_tagi_object_i_iframe);
                                 return;
                             }
                         }
@@ -123,7 +123,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor
                     {
                         // Any parse exception ends here. Like the rejections above, it returns
                         // before Close, so the user can correct the text.
-                        ViewManager.ShowMessage(Common.Messages.MessageType.Warning, Optima.Common.View.WinForms.Properties.Resources.InsertObjectFromURL_Wpisany_tekst_nie_jest_poprawna_skladnia_wezla_xml);
+                        ViewManager.ShowMessage(Optima.Common.Messages.MessageType.Warning, Optima.Common.View.WinForms.Properties.Resources.InsertObjectFromURL_Wpisany_tekst_nie_jest_poprawna_skladnia_wezla_xml);
                         return;
                     }
                 }
@@ -147,15 +147,15 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.HtmlEditor
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new global::Optima.Common.View.WinForms.Properties.PlaceholderComponentResourceManager(typeof(InsertObjectFromURL));
-            uxOk = new Optima.Common.View.WinForms.Controls.Infrastructure.OpButton();
-            uxCancel = new Optima.Common.View.WinForms.Controls.Infrastructure.OpButton();
-            opLabel1 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpLabel();
-            opTextBox1 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpTextBox();
-            opLabel2 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpLabel();
-            opTextArea1 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpTextArea();
-            opRadioGroup1 = new Optima.Common.View.WinForms.Controls.Infrastructure.OpRadioGroup();
-            uxObraz = new Optima.Common.View.WinForms.Controls.Infrastructure.OpRadioGroupItem();
-            uxWstawPozostale = new Optima.Common.View.WinForms.Controls.Infrastructure.OpRadioGroupItem();
+            uxOk = new OpButton();
+            uxCancel = new OpButton();
+            opLabel1 = new OpLabel();
+            opTextBox1 = new OpTextBox();
+            opLabel2 = new OpLabel();
+            opTextArea1 = new OpTextArea();
+            opRadioGroup1 = new OpRadioGroup();
+            uxObraz = new OpRadioGroupItem();
+            uxWstawPozostale = new OpRadioGroupItem();
             ((ISupportInitialize)uxStatusMessageProvider).BeginInit();
             ((ISupportInitialize)uxHotKeyProvider).BeginInit();
             ((ISupportInitialize)uxRibbon).BeginInit();

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Base;
+using Optima.Common.DataAccess;
+using Optima.Common.Logic;
+using Optima.Common.Logic.Filters;
+using Optima.Common.View;
+using Optima.Common.View.WinForms;
+using Optima.Common.View.WinForms.Filters.Parser;
+using Optima.Common.View.WinForms.Settings.View;
+using Optima.Common.View.WinForms.ViewResources;
+using OptimaCommonView.Tests;
+using Priteno.Common.View.WinForms.Messages;
+using Xunit;
+
+namespace Optima.Tests.WinFormsScreens
+{
+    /// <summary>
+    /// Registered screens opened as the program opens them: by ViewId through the ViewTypeRegistry and the
+    /// ViewManager, with the view context, over the program's context on the configuration database of 013's
+    /// tests, shown under Xvfb. A message the screen shows while it opens (ViewContext's modal MessageView) is
+    /// closed at once and fails the test with its text.
+    /// </summary>
+    [Collection("OptimaAccess sign-in")]
+    public class RegisteredScreenTests
+    {
+        /// <summary>The main window the screens open over (the ViewManager's root view).</summary>
+        private class RootForm : Form, IRootView
+        {
+            public event EventHandler Initialized;
+            public event CancelEventHandler ViewClosing;
+            public event EventHandler ViewClosed;
+            public event EventHandler SessionEnding;
+            public void Initialize() { }
+        }
+
+        /// <summary>Every screen, registered by CommonViewInit as the start registers them (ApplicationInitializer.RegisterViews).</summary>
+        private static ViewTypeRegistry Registry()
+        {
+            var registry = new ViewTypeRegistry();
+            registry.BeginInit();
+            new CommonViewInit().RegisterViews(registry);
+            registry.EndInit();
+            return registry;
+        }
+
+        /// <summary>
+        /// Opens the screen on an STA thread and returns the names of the given controls that are missing or not
+        /// shown once it has loaded; throws with the texts of the messages the screen showed.
+        /// </summary>
+        private static List<string> Open(ViewId viewId, Func<Form, IEnumerable<string>> check, Func<string, bool> expectedMessage = null)
+        {
+            List<string> missing = null;
+            var messages = new List<string>();
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException, true);
+                    OptimaContext context = LoginPresenterTests.Context(null);
+                    ViewTypeRegistry registry = Registry();
+                    // As ApplicationInitializer.InitOptimaContextWithoutViewManager prepares the context for the screens.
+                    context.FilterParserFactory = new FilterParserFactory();
+                    context.FilterRepositoryFactory = new FilterRepositoryFactory();
+                    context.ApplicationInfo = new ApplicationInfo();
+                    context.ProcedureViewConverter = registry;
+                    ListDataProviderBase.Context = context;
+                    using (var viewContext = new ViewContext())
+                    using (var root = new RootForm())
+                    {
+                        viewContext.ViewManager = new ViewManager(viewContext, root, registry, new ViewSettingsRepositoryFake(), new AdditionalSettingsRepositoryFake(), context);
+                        context.MessageShower = new MessageShower(viewContext.ViewManager);
+                        // A message window is modal: its own loop runs this timer, which notes its text and closes it.
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                        {
+                            timer.Tick += (s, e) =>
+                            {
+                                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageView").ToList())
+                                {
+                                    messages.Add(string.Join(" | ", Texts(message)));
+                                    message.Close();
+                                }
+                            };
+                            timer.Start();
+                            var form = (Form)viewContext.ViewManager.CreateView(viewId);
+                            try
+                            {
+                                form.Show();
+                                for (int i = 0; i < 20; i++)
+                                {
+                                    Application.DoEvents();
+                                    Thread.Sleep(25);
+                                }
+                                missing = check(form).ToList();
+                            }
+                            finally
+                            {
+                                form.Close();
+                                form.Dispose();
+                                timer.Stop();
+                            }
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), viewId + " did not open within two minutes");
+            messages.RemoveAll(message => expectedMessage != null && expectedMessage(message));
+            Assert.True(messages.Count == 0, viewId + " showed: " + string.Join(Environment.NewLine, messages));
+            if (error != null)
+                throw new Exception(viewId + " failed: " + error, error);
+            return missing;
+        }
+
+        /// <summary>The named controls that are not on the form or not shown.</summary>
+        private static IEnumerable<string> NotShown(Form form, params string[] names) =>
+            names.Where(name => !form.Controls.Find(name, true).Any(control => control.Visible));
+
+        private static IEnumerable<string> Texts(Control control) =>
+            new[] { control.Text }.Concat(control.Controls.Cast<Control>().SelectMany(Texts)).Where(t => !string.IsNullOrWhiteSpace(t));
+
+        [Fact]
+        public void LoginViewShowsItsOperatorPasswordCompanyAndButtons()
+        {
+            // With no licence key the plan is neither perpetual nor subscription, which 010's
+            // ModuleCollection.GetLicensePlanModules refuses: the login's load shows that one message (as in start.Tests).
+            Assert.Empty(Open(ViewId.LoginView, form => NotShown(form,
+                "uxOperatorTextbox", "uxPasswordTextbox", "uxCompanyDropDown", "uxAcceptButton", "uxCancelButton"),
+                message => message.Contains(nameof(NotImplementedException)) && message.Contains("GetLicensePlanModules")));
+        }
+
+        /// <summary>The values of a field in the rows a grid of the form shows.</summary>
+        private static IEnumerable<object> Column(Form form, string grid, string fieldName)
+        {
+            var view = (ColumnView)((GridControl)form.Controls.Find(grid, true).Single()).MainView;
+            return Enumerable.Range(0, view.DataRowCount).Select(row => view.GetRowCellValue(row, fieldName)).ToList();
+        }
+
+        [Fact]
+        public void CompanyListShowsItsGridWithTheCompaniesAndItsButtons()
+        {
+            // The configuration database of 013's tests holds the company "Firma Demo".
+            Assert.Empty(Open(ViewId.BazListaView, form => NotShown(form,
+                "uxList", "uxInsert", "uxChange", "uxRegister", "uxRestore", "uxCloseButton")
+                .Concat(Column(form, "uxList", "Baz_Nazwa").Contains("Firma Demo") ? new string[0] : new[] { "the row of Firma Demo" })));
+        }
+
+        [Fact]
+        public void ConnectCompanyWizardShowsItsFirstPage()
+        {
+            // Connecting an existing company database (ConnectSheetPresenter adds its pages on Initialize): the information page first.
+            Assert.Empty(Open(ViewId.ConnectSheet, form => NotShown(form,
+                "mainWizard", "pageConnectInfo", "label_connectInfoInfo1", "label_connectInfoInfo2")));
+        }
+    }
+}
