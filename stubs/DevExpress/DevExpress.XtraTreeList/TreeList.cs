@@ -112,10 +112,12 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>While above zero, a change of the binding context does not reload the data source.</summary>
         protected int lockUpdate;
+        /// <summary>The same for a derived list (OpTreeListBase raises it by reflection, by this name, around a binding-context change).</summary>
+        private int lockUpdateDataSource;
         protected override void OnBindingContextChanged(EventArgs e)
         {
             base.OnBindingContextChanged(e);
-            if (lockUpdate == 0 && dataSource != null && !IsLoading) RefreshDataSource();
+            if (lockUpdate == 0 && lockUpdateDataSource == 0 && dataSource != null && !IsLoading) RefreshDataSource();
         }
         /// <summary>Measures the columns again and redraws them.</summary>
         private void RefreshColumnsDataInfo() => LayoutChanged();

@@ -163,5 +163,14 @@ namespace Optima.Tests.WinFormsScreens
             Assert.Empty(Open(ViewId.ConnectSheet, form => NotShown(form,
                 "mainWizard", "pageConnectInfo", "label_connectInfoInfo1", "label_connectInfoInfo2")));
         }
+
+        [Fact]
+        public void LogOverviewShowsItsEventTreeFilterAndButtons()
+        {
+            // A tree-list screen: its images come through the part's resource manager (no .resx here), and its tree
+            // list raises the base TreeList's data-source lock by reflection while it is bound.
+            Assert.Empty(Open(ViewId.LogOverviewView, form => NotShown(form,
+                "uxBrowseQueue", "uxTypZdarzenia", "uxClose", "uxExportDoText")));
+        }
     }
 }

@@ -168,7 +168,21 @@ namespace DevExpress.XtraGrid.Views.Base
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public ColumnViewOptionsView OptionsView => optionsView ?? (optionsView = Hook(CreateOptionsView()));
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public ColumnViewOptionsSelection OptionsSelection => optionsSelection ?? (optionsSelection = Hook(CreateOptionsSelection()));
+        public ColumnViewOptionsSelection OptionsSelection
+        {
+            get
+            {
+                // A derived view's selection options read OptionsSelection from their own constructor (OpGridOptionsSelectionBase ->
+                // SyncCheckBoxMultiSelectColumn, which expects null then): null until it exists, not a second, recursive creation.
+                if (optionsSelection == null && !creatingOptionsSelection)
+                {
+                    creatingOptionsSelection = true;
+                    try { optionsSelection = Hook(CreateOptionsSelection()); } finally { creatingOptionsSelection = false; }
+                }
+                return optionsSelection;
+            }
+        }
+        private bool creatingOptionsSelection;
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public ColumnViewOptionsFilter OptionsFilter => optionsFilter ?? (optionsFilter = Hook(CreateOptionsFilter()));
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

@@ -2923,10 +2923,10 @@ namespace Optima.Common.View.WinForms.Controls
         {
             get
             {
-                // The source group always holds a boxed int, 0 for the local item and 1 for the
-                // remote item as set in InitializeComponent. A null or a value of another type in
-                // EditValue makes this cast throw.
-                return (int)uxFileStorageGroup.EditValue == 1;
+                // The source group holds a boxed int, 0 for the local item and 1 for the remote item.
+                // Its first value came with the form's .resx, which is absent: read it as the rest of
+                // this file does (ToInteger: nothing chosen yet is the local source, 0).
+                return uxFileStorageGroup.EditValue.ToInteger() == 1;
             }
             private set
             {
