@@ -77,6 +77,8 @@ namespace Optima.Common
         Customer = Kontrahent,
         Employee = Pracownik,
         Integrator = Bank,
+        // 011 ApfinoFilters' payer kind: the payer read from CDN.Kontrahenci.
+        Podmiot = Kontrahent,
         // Named by callers with no number (switched on beside Pracownik, so a kind of its own): in order after the highest code.
         Wspolpracownik = 0x000A,
         Collaborator = Wspolpracownik,

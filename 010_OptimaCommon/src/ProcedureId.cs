@@ -360,6 +360,10 @@ namespace Optima.Common
 		ZlecenieSerwisoweWywolanieWindowsowe = 263,
 		ZmianaHaslaSQL = 264,
 		ZmienneDynamiczne = 265,
-		ZnajdzTekstEdycjaAnalizy = 266
+		ZnajdzTekstEdycjaAnalizy = 266,
+		// The HR record-insert procedures the AI assistant's commands name through Optima.Common.ProcedureIds.Shortcuts.
+		HumanResourceWorkerAllowanceInsert = 267,
+		HumanResourceLeaveRecordInsert = 268,
+		HumanResourceAccountingRecordInsert = 269
 	}
 }

@@ -154,7 +154,7 @@ namespace Optima.Common.View
                     {
                         string sql = @"Select top 1 TrN_NumerPelny from CDN.TraNag where TrN_TrNID = @TrNId";
                         string documentNumer = _optimaContext.Data.SqlUtils.GetSqlString(sql, false, new System.Data.SqlClient.SqlParameter("@TrnId", invoiceId));
-                        string info = string.Format(Resources.KSeF_Wyslano, documentNumer);
+                        string info = string.Format(Properties.Resources.KSeF_Wyslano, documentNumer);
                         ret = OptimaResult.Ok();
                         ret.AddMessages(new InformationDto(info));
 
@@ -234,7 +234,7 @@ namespace Optima.Common.View
                     {
                         if (result2.File != null && result2.File.Length != 0)
                         {
-                            var info = string.Format(Resources.KSeF_Wyslano, result2.InvoiceNumber);
+                            var info = string.Format(Properties.Resources.KSeF_Wyslano, result2.InvoiceNumber);
                             messagesResult.AddMessages(new InformationDto(info));
                         }
                     }
@@ -391,13 +391,13 @@ namespace Optima.Common.View
                             foreach (var document in response.Result.Dokument)
                             {
                                 if (log != null)
-                                    log.Append(EventType.Information, string.Format(Resources.KSeF_PobranoUPO, document.NumerFaktury));
+                                    log.Append(EventType.Information, string.Format(Properties.Resources.KSeF_PobranoUPO, document.NumerFaktury));
                             }
                             continue;
                         }
 
                         if (log != null)
-                            log.Append(EventType.Information, string.Format(Resources.KSeF_BrakUPO));
+                            log.Append(EventType.Information, string.Format(Properties.Resources.KSeF_BrakUPO));
                     }
                 }
                 catch (Exception e)

@@ -13,6 +13,7 @@ namespace ApfinoService.Model
         Faktoria = 2,
         Knf = 3,
         MbankFaktoring = 4,
+        FactoringSwissLifeSelect = 5,
     }
 
     public class Address

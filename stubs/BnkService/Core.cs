@@ -25,6 +25,16 @@ namespace BnkService
         Citi = CitiConnect,
         CITI = CitiConnect,
         Santander2 = Santander,
+        SantanderBM = Santander,
+        bsSantana = Santander,
+        PKO_BP = PKOBP,
+        BankIPKO = PKOBP,
+        CITI_CONNECT = CitiConnect,
+        CitiHandlowy = CitiConnect,
+        // Banks the callers single out and that have no driver here.
+        RAIFFEISEN = 7,
+        TOYOTA_BANK = 8,
+        CityBankInteligo3 = 9,
     }
 
     /// <summary>
@@ -85,6 +95,8 @@ namespace BnkService
     {
         BBAN,
         Iban,
+        NRB = BBAN,
+        IBAN = Iban,
     }
 
     public class AccountNumber
@@ -212,5 +224,15 @@ namespace BnkService
         /// <summary>Whether a payment with this status is still being processed by the bank.</summary>
         bool PaymentIsActive(string _statusCode);
         bool PaymentOrBatchIsDeleted(string _statusCode);
+
+        GetAccountsResponse GetAccounts(GetAccountsRequest _request, bool _runOnRDPClient);
+        GetAccountsHistoryResponse GetAccountsHistory(GetAccountsHistoryRequest _request, bool _runOnRDPClient);
+        GetPaymentsStatusReportResponse GetPaymentsStatusReport(GetPaymentsStatusReportRequest _request, bool _runOnRDPClient);
+        GetTransactionsConfirmationResponse GetTransactionsConfirmation(GetTransactionsConfirmationRequest _request, bool _runOnRDPClient);
+        SignPaymentsWithCertificateResponse SignPaymentsWithCertificate(SignPaymentsWithCertificateRequest _request, bool _runOnRDPClient);
+        AuthorizePaymentsByTokenResponse AuthorizePaymentsByToken(AuthorizePaymentsByTokenRequest _request, bool _runOnRDPClient);
+        GetPaymentsHashResponse GetPaymentsHash(GetPaymentsHashRequest _request, bool _runOnRDPClient);
+        Operations.SignAuthPayments.InitInteractivePaymentsAuthResponse InitInteractivePaymentsAuthorization(Operations.SignAuthPayments.InitInteractivePaymentsAuthRequest _request, bool _runOnRDPClient);
+        Operations.SignAuthPayments.CompleteInteractivePaymentsAuthResponse CompleteInteractivePaymentsAuthorization(Operations.SignAuthPayments.CompleteInteractivePaymentsAuthRequest _request, bool _runOnRDPClient);
     }
 }

@@ -1,76 +1,28 @@
 // Stands in for the bank drivers of the bank web-service client library (BnkService.PKOBP, .Citi, .Santander,
-// .mBank, .MilleNet, .Offline): each sends an operation as a JSON POST to <EndpointAddress>/<operation> and reads
-// the JSON answer. A request that does not reach the bank comes back with RequestSentOK false and the error.
+// .mBank, .MilleNet, .Offline). The banks' web services are not here: every call to a bank refuses with the
+// CommunicationException an unreachable service gives, which the callers' error paths already handle.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
 using System.Security.Cryptography.X509Certificates;
-using System.Text;
-using Newtonsoft.Json;
+using System.ServiceModel;
 using Optima.Common.Enums;
 
 namespace BnkService
 {
     public abstract class BnkServiceDriver : IBnkService
     {
-        private Session session;
-
-        /// <summary>
-        /// Posts the request to the operation of the service at request.EndpointAddress and reads the answer;
-        /// when the service cannot be reached or answers with an error, the answer says so (RequestSentOK false).
-        /// </summary>
-        protected TResponse Send<TResponse>(string _operation, RequestBase _request) where TResponse : ResponseBase, new()
+        /// <summary>A call to the bank's web service: there is none to reach.</summary>
+        protected TResponse Send<TResponse>(string _operation, RequestBase _request) where TResponse : ResponseBase
         {
-            try
-            {
-                if (string.IsNullOrEmpty(_request?.EndpointAddress))
-                    throw new InvalidOperationException("The bank format gives no service address.");
-                var http = (HttpWebRequest)WebRequest.Create(_request.EndpointAddress.TrimEnd('/') + "/" + _operation);
-                http.Method = "POST";
-                http.ContentType = "application/json; charset=utf-8";
-                if (_request.ConnectionSettings?.Timeout != null)
-                    http.Timeout = (int)_request.ConnectionSettings.Timeout.Value.TotalMilliseconds;
-                string token = _request.LoginData?.Session?.Token ?? session?.Token;
-                if (!string.IsNullOrEmpty(token))
-                    http.Headers["Authorization"] = "Bearer " + token;
-                byte[] body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(_request));
-                using (var stream = http.GetRequestStream())
-                    stream.Write(body, 0, body.Length);
-                using (var answer = (HttpWebResponse)http.GetResponse())
-                using (var reader = new StreamReader(answer.GetResponseStream(), Encoding.UTF8))
-                {
-                    var response = JsonConvert.DeserializeObject<TResponse>(reader.ReadToEnd()) ?? new TResponse();
-                    response.RequestSentOK = true;
-                    if (response.Session?.Token != null)
-                        session = response.Session;
-                    return response;
-                }
-            }
-            catch (WebException ex) when (ex.Response is HttpWebResponse failed)
-            {
-                string text;
-                using (var reader = new StreamReader(failed.GetResponseStream(), Encoding.UTF8))
-                    text = reader.ReadToEnd();
-                return new TResponse { RequestSentOK = false, ErrorCode = ((int)failed.StatusCode).ToString(), ErrorMessageDescription = string.IsNullOrEmpty(text) ? ex.Message : text };
-            }
-            catch (Exception ex)
-            {
-                return new TResponse { RequestSentOK = false, ErrorMessageDescription = ex.Message };
-            }
+            throw new CommunicationException(string.Format("The bank's web service ({0}) is not available: {1} was not sent.", _request?.BnkServiceID, _operation));
         }
 
         public virtual LogInResponse LogIn(LogInRequest _request, bool _runOnRDPClient) => Send<LogInResponse>("LogIn", _request);
 
-        public virtual LogOutResponse LogOut(LogOutRequest _request, bool _runOnRDPClient)
-        {
-            var response = Send<LogOutResponse>("LogOut", _request);
-            if (response.RequestSentOK)
-                session = null;
-            return response;
-        }
+        public virtual LogOutResponse LogOut(LogOutRequest _request, bool _runOnRDPClient) => Send<LogOutResponse>("LogOut", _request);
 
-        public bool IsLoggedIn() => !string.IsNullOrEmpty(session?.Token);
+        /// <summary>No bank session is ever opened.</summary>
+        public bool IsLoggedIn() => false;
 
         public SignatureStatementDeclarationResponse GetSignatureStatementDeclaration(SignatureStatementDeclarationRequest _request, bool _runOnRDPClient)
             => Send<SignatureStatementDeclarationResponse>("GetSignatureStatementDeclaration", _request);
@@ -122,9 +74,20 @@ namespace BnkService
 
         public virtual bool PaymentOrBatchIsDeleted(string _statusCode) => string.Equals(_statusCode, "CANC", StringComparison.OrdinalIgnoreCase);
 
+        public GetAccountsResponse GetAccounts(GetAccountsRequest _request, bool _runOnRDPClient) => Send<GetAccountsResponse>("GetAccounts", _request);
+        public GetAccountsHistoryResponse GetAccountsHistory(GetAccountsHistoryRequest _request, bool _runOnRDPClient) => Send<GetAccountsHistoryResponse>("GetAccountsHistory", _request);
+        public GetPaymentsStatusReportResponse GetPaymentsStatusReport(GetPaymentsStatusReportRequest _request, bool _runOnRDPClient) => Send<GetPaymentsStatusReportResponse>("GetPaymentsStatusReport", _request);
+        public GetTransactionsConfirmationResponse GetTransactionsConfirmation(GetTransactionsConfirmationRequest _request, bool _runOnRDPClient) => Send<GetTransactionsConfirmationResponse>("GetTransactionsConfirmation", _request);
+        public SignPaymentsWithCertificateResponse SignPaymentsWithCertificate(SignPaymentsWithCertificateRequest _request, bool _runOnRDPClient) => Send<SignPaymentsWithCertificateResponse>("SignPaymentsWithCertificate", _request);
+        public AuthorizePaymentsByTokenResponse AuthorizePaymentsByToken(AuthorizePaymentsByTokenRequest _request, bool _runOnRDPClient) => Send<AuthorizePaymentsByTokenResponse>("AuthorizePaymentsByToken", _request);
+        public GetPaymentsHashResponse GetPaymentsHash(GetPaymentsHashRequest _request, bool _runOnRDPClient) => Send<GetPaymentsHashResponse>("GetPaymentsHash", _request);
+        public Operations.SignAuthPayments.InitInteractivePaymentsAuthResponse InitInteractivePaymentsAuthorization(Operations.SignAuthPayments.InitInteractivePaymentsAuthRequest _request, bool _runOnRDPClient)
+            => Send<Operations.SignAuthPayments.InitInteractivePaymentsAuthResponse>("InitInteractivePaymentsAuthorization", _request);
+        public Operations.SignAuthPayments.CompleteInteractivePaymentsAuthResponse CompleteInteractivePaymentsAuthorization(Operations.SignAuthPayments.CompleteInteractivePaymentsAuthRequest _request, bool _runOnRDPClient)
+            => Send<Operations.SignAuthPayments.CompleteInteractivePaymentsAuthResponse>("CompleteInteractivePaymentsAuthorization", _request);
+
         public void Dispose()
         {
-            session = null;
         }
     }
 }

@@ -43,8 +43,11 @@ namespace Optima.Tests012
                 db.Open();
                 Execute(db, System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "src", "SqlClient", "PgSql", "KonfigSchema.sql")));
                 // The company's access string: its tables stand in this same database.
-                Execute(db, $"INSERT INTO CDN.Bazy (Baz_Nazwa, Baz_Dostep) VALUES ('Firma Demo', 'NETPGSQL:{DatabaseName},{builder.Host},NT=0')");
+                Execute(db, $"INSERT INTO CDN.Bazy (Baz_Nazwa, Baz_NazwaBazy, Baz_Dostep) VALUES ('Firma Demo', '{DatabaseName}', 'NETPGSQL:{DatabaseName},{builder.Host},NT=0')");
                 Execute(db, "UPDATE CDN.Operatorzy SET Ope_Startowa = (SELECT Baz_BazID FROM CDN.Bazy WHERE Baz_Nazwa = 'Firma Demo') WHERE Ope_Kod = 'ADMIN'");
+                // The company's configuration tree (CDNKONFIGLib reads it once the company is open), empty.
+                Execute(db, "CREATE TABLE CDN.CfgKlucze (CFK_CfkId serial PRIMARY KEY, CFK_ParentId integer, CFK_Nazwa varchar(100), CFK_OkresOd timestamp, CFK_OkresDo timestamp);" +
+                    "CREATE TABLE CDN.CfgWartosci (CFW_CfwId serial PRIMARY KEY, CFW_CfkId integer, CFW_Nazwa varchar(100), CFW_Typ integer, CFW_Wartosc varchar(1024))");
             }
             return builder;
         });
@@ -53,6 +56,26 @@ namespace Optima.Tests012
         {
             using (var command = new NpgsqlCommand(sql, connection))
                 command.ExecuteNonQuery();
+        }
+
+        /// <summary>Runs SQL in the test database (the configuration database, which is also the company's).</summary>
+        internal static void Execute(string sql)
+        {
+            using (var db = new NpgsqlConnection(database.Value.ConnectionString))
+            {
+                db.Open();
+                Execute(db, sql);
+            }
+        }
+
+        /// <summary>The program's Application object over the test database.</summary>
+        internal static ApplicationClass NewApplication()
+        {
+            var db = database.Value;
+            return new ApplicationClass
+            {
+                KonfigConnectStr = $"Provider=Npgsql;Host={db.Host};Port={db.Port};Database={db.Database};Username={db.Username};Password={db.Password}"
+            };
         }
 
         /// <summary>The core session over the program's Application object: signs in through Application.Login.</summary>
@@ -83,13 +106,15 @@ namespace Optima.Tests012
 
         /// <summary>The context as the start builds it: the Application over the configuration database, the data
         /// context, the licence manager and an empty login; the login service over them.</summary>
+        internal static LoginService Start(out OptimaContext context)
+        {
+            return Start(out context, out _);
+        }
+
         private static LoginService Start(out OptimaContext context, out Core core)
         {
             var db = database.Value;
-            var application = new ApplicationClass
-            {
-                KonfigConnectStr = $"Provider=Npgsql;Host={db.Host};Port={db.Port};Database={db.Database};Username={db.Username};Password={db.Password}"
-            };
+            var application = NewApplication();
             core = new Core(application);
             var access = new OptimaAccess();
             access.CreateApplicationObject(core);

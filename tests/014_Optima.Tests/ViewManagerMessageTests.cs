@@ -48,21 +48,9 @@ namespace Optima.Tests.WinFormsViews
                         viewContext.ViewManager = manager;
                         manager.MessageShowing += (s, e) =>
                             seen.Add(e.MessageId + "|" + e.MessageText + "|" + Application.OpenForms.OfType<MessageView>().Any());
-                        // The message window is modal: its own loop runs this timer, which closes it.
-                        using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-                        {
-                            timer.Tick += (s, e) =>
-                            {
-                                foreach (var window in Application.OpenForms.OfType<MessageView>().ToList())
-                                {
-                                    window.Close();
-                                    windowsClosed++;
-                                }
-                            };
-                            timer.Start();
+                        // The message window is modal: its own loop runs the closer's timer, which closes it.
+                        using (new TestMessageCloser(text => windowsClosed++))
                             manager.ShowMessage(MessageType.Warning, "Brak kursu waluty");
-                            timer.Stop();
-                        }
                     }
                 }
                 catch (Exception e)

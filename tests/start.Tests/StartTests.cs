@@ -10,6 +10,7 @@ using Optima.Common.View;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Login;
 using Optima.Common.View.WinForms.Messages;
+using Optima.Tests;
 using OptimaCommonView.Tests;
 using OptimaStart;
 using Xunit;
@@ -92,7 +93,7 @@ namespace Start.Tests
         }
 
         /// <summary>
-        /// Runs the start (StartInitializer.Initialize) on an STA thread; every 200 ms a message that is up is closed
+        /// Runs the start (StartInitializer.Initialize) on an STA thread; every 200 ms the messages that are up are closed
         /// (as the user does), else <paramref name="tick"/> runs, and its true (or a minute) ends the application.
         /// The login reads the configuration database of 013's tests through Login\KonfigConnectStr (README
         /// "Settings": NETPGSQL form, the OS user's role, password from PGPASSFILE); all of it is put back afterwards.
@@ -131,26 +132,19 @@ namespace Start.Tests
                 {
                     try
                     {
-                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
                         var started = DateTime.Now;
-                        timer.Tick += (s, e) =>
+                        // The login's load shows one message (with no licence key the plan is neither perpetual nor
+                        // subscription, which 010's ModuleCollection.GetLicensePlanModules refuses): the closer answers it
+                        // as the user does.
+                        TestMessageCloser closer = null;
+                        closer = new TestMessageCloser(text => Console.WriteLine("start message: " + text), () =>
                         {
-                            // The login's load shows one message (with no licence key the plan is neither perpetual nor
-                            // subscription, which 010's ModuleCollection.GetLicensePlanModules refuses): the test answers it
-                            // as the user does.
-                            foreach (var message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageView").ToList())
-                            {
-                                Console.WriteLine("start message: " + string.Join(" | ", Texts(message)));
-                                message.Close();
-                                return;
-                            }
                             if (tick() || DateTime.Now - started > TimeSpan.FromSeconds(60))
                             {
-                                timer.Stop();
+                                closer.Stop();
                                 Application.Exit();
                             }
-                        };
-                        timer.Start();
+                        }, 200);
                         new StartInitializer().Initialize(new string[0]);
                     }
                     catch (Exception ex)
@@ -189,9 +183,6 @@ namespace Start.Tests
                 }
             }
         }
-
-        private static System.Collections.Generic.IEnumerable<string> Texts(Control control) =>
-            new[] { control.Text }.Concat(control.Controls.Cast<Control>().SelectMany(Texts)).Where(t => !string.IsNullOrWhiteSpace(t));
 
         private static object Scalar(NpgsqlConnection connection, string sql, string user)
         {

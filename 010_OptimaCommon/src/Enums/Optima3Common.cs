@@ -423,6 +423,26 @@ namespace Optima.Common.Enums
         RozliczenieDelegacjiVat = -1042,
         WezwanieDoZaplatyKB = -1043,
         Wplywy = -1044,
+        // Keys of 012 DocumentTypeForOptimaType's mapping only, with no code shown anywhere.
+        ACK2 = -1045,
+        LPO = -1046,
+        LPO2 = -1047,
+        PRO = -1048,
+        UPO = -1049,
+        CIA = -1050,
+        KK = -1051,
+        RMP = -1052,
+        CIO = -1053,
+        FS = -1054,
+        ROZ = -1055,
+        ZS2 = -1056,
+        ZS3 = -1057,
+        WNT = -1058,
+        WNT2 = -1059,
+        RHZ = -1060,
+        FSK = -1061,
+        SFV = -1062,
+        LA = -1063,
     }
 
 
@@ -955,7 +975,15 @@ namespace Optima.Common.Enums
 		/// <summary>
 		/// Przychód
 		/// </summary>
-		Przychod = 1
+		Przychod = 1,
+		/// <summary>Names 012's Apfino wrapper uses: incoming (Przychod) and outgoing (Rozchod).</summary>
+		Wejscie = Przychod,
+		Wyjscie = Rozchod,
+		// Flows between modules that only CashAndBankHelper.KierunekPrzeplywuSrodkow names (no caller, no stored
+		// code shown): on the reserved range from -1001 (README, "Jobs stopped here").
+		KsiegiHandlowe = -1001,
+		KasaBank = -1002,
+		Nieokreslony = -1003
 	}
 
 	/// <summary>
@@ -1062,6 +1090,18 @@ namespace Optima.Common.Enums
 		KPRozchod = ZapisKB,
 		// 011 KandydaciDoRozliczeniaDataProvider's "PoTerminie" test; the same test in RozListaN1DataProvider names the code 1.
 		KPBlankoWplata = 1,
+		// BZd_DokumentTyp kinds 012's Apfino wrapper switches on: a trade document is 1 (011 ApfinoFilters joins
+		// BZd_DokumentTyp = 1 to TraNag); the others' stored codes no file shows (reserved range, never matched).
+		Rozrachunek = 1,
+		VATvPlatnosci = -1001,
+		EwidencjaVAT = -1002,
+		Deklaracja = -1003,
+		BankoweOperacjeWaluta = -1004,
+		BankoweRozliczenieKursowe = -1005,
+		DekretyBanku = -1006,
+		DekretyKosztow = -1007,
+		NotaObciazeniowaOdsetkowa = -1008,
+		Manualne = -1009,
 	}
 
 	/// <summary>

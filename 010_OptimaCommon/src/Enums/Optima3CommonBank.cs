@@ -73,7 +73,11 @@ namespace Optima.Common.Enums
 		CdcXml = 3,
 		BnkWebservice = 4,
 		BnkXml = 5,
-		BnkWebserviceResposeFromFile = 5
+		BnkWebserviceResposeFromFile = 5,
+		// Kinds the bank-format classification (CashAndBankHelper.GetBnkExchangeFormatType) only returns and
+		// compares and whose stored codes no file shows: on the reserved range from -1001 (README, "Jobs stopped here").
+		XML = -1001,
+		XMLImport = -1002
 	}
 
 	/// <summary>
@@ -139,7 +143,12 @@ namespace Optima.Common.Enums
 		XmlCitiPolandInternational = 105,
 		XmlCitiPolandSEPA = 106,
 		AIS = 201,
-		OCR = 202
+		OCR = 202,
+		// Variants the statement matching only compares and whose stored codes no file shows: on the reserved
+		// range from -1001 (README, "Jobs stopped here"); no bank format carries them.
+		Wariant4_NetCash = -1001,
+		Wariant4SplitPayment = -1002,
+		Wariant53_ZPTPremium = -1003
 	}
 
 	/// <summary>
@@ -290,7 +299,10 @@ namespace Optima.Common.Enums
 		Bufor = 0,
 		DoRealizacji = 1,
 		WyslaneDoBanku = 2,
-		PotwierdzonePrzezBank = 3
+		PotwierdzonePrzezBank = 3,
+		// A state the payment status check only compares and whose stored code no file shows: on the reserved
+		// range from -1001 (README, "Jobs stopped here"); no payment carries it.
+		Anulowana = -1001
 	}
 
 	/// <summary>

@@ -72,7 +72,9 @@ namespace Optima.Common.Enums
         Bankowy = Konto,
         // Named by 011's account lists with no number: in order after the existing ones.
         OszczednoscioweKP = 4,
-        OszczednoscioweKW = 5
+        OszczednoscioweKW = 5,
+        /// <summary>Virtual account, named by 012's Apfino wrapper only in comparisons; its stored code no file shows (reserved range).</summary>
+        Wirtualny = -1001
     }
 
     /// <summary>

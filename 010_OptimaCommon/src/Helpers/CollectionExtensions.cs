@@ -46,5 +46,13 @@ namespace Optima.Common.Helpers
 				result.Add((T)item);
 			return result.ToArray();
 		}
+
+		/// <summary>
+		/// The first item that matches, or the default of T when none does.
+		/// </summary>
+		public static T Find<T>(T[] array, System.Predicate<T> match)
+		{
+			return System.Array.Find(array, match);
+		}
 	}
 }

@@ -97,6 +97,21 @@ namespace Optima.Common.Helpers
 			return result.ToString().Normalize(NormalizationForm.FormC);
 		}
 
+		/// <summary>
+		/// The text without diacritics; with keepPolishLetters the text stays as it is (bank files that take
+		/// Polish letters).
+		/// </summary>
+		public static string RemoveDiacritics(this string text, bool keepPolishLetters)
+		{
+			return keepPolishLetters ? text : text.RemoveAccent();
+		}
+
+		/// <summary>Only the digits of the text ("PL 61-1090" gives "611090").</summary>
+		public static string RemoveNotDigit(string text)
+		{
+			return text == null ? null : new string(text.Where(char.IsDigit).ToArray());
+		}
+
 		public static bool EqualsIC(this string text, string other)
 		{
 			return string.Equals(text, other, StringComparison.OrdinalIgnoreCase);

@@ -393,5 +393,7 @@ namespace Optima.Common
 		// Named later by 014's callers (the next free numbers).
 		MessageOtworzycPlikZeEksportem = 40349,
 		IwdKonfigurujPrzesyłanieDanychIKsiegowosc = 40350,
+		// Named later by 012's callers (the next free numbers).
+		KS_EZUS_RaportNieobecnosciBrakSkonfigurowaneEzlaAutomator = 40351,
 	}
 }

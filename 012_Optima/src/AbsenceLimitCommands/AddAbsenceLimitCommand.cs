@@ -54,7 +54,7 @@ namespace AbsenceLimitCommands
             using (var session = Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
 
-                operationResult.IsEnabled(approver.ApproveAbsenceLimit(session, akronim, rok));
+                operationResult.IsEnabled(approver.SetLeaveLimit(session, akronim, rok));
 
                 // The acronym and year are stored after the service call so that either message
                 // can show them.

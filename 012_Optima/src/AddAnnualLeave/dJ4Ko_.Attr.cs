@@ -51,7 +51,7 @@ namespace AddAnnualLeave
             {
                 // The service call decides success; the employee and date are stored afterwards in
                 // both outcomes.
-                result.IsEnabled(service.AssignAnnualLeave(session, employee, date));
+                result.IsEnabled(service.AddAbsenceDay(session, employee, date));
                 result.SetEmployee(employee);
                 // Stored as a culture-dependent short date, so the message text follows the
                 // machine's regional settings.

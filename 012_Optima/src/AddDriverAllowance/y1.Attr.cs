@@ -67,7 +67,7 @@ namespace AddDriverAllowance
             {
                 // The order of dates is not checked here, so a period whose start is after its end
                 // still reaches the service.
-                result.IsEnabled(service.AssignDriverAllowance(session, employee, dateFrom, dateTo, sum, countryName));
+                result.IsEnabled(service.AddPerDiem(session, employee, dateFrom, dateTo, sum, countryName));
                 result.SetEmployee(employee);
                 // The amount is stored but neither message argument list includes it.
                 result.SetAmount(sum);

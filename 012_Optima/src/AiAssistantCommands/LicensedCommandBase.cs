@@ -21,7 +21,13 @@ namespace AiAssistantCommands
     {
         private static readonly ILog Logger = LogManager.GetLogger(typeof(LicensedCommandBase<>));
 
-        public abstract IReadOnlyCollection<ProcedureId> ProcedureIds();
+        /// <summary>
+        /// A command that names no procedure has none to check (see IsEligible).
+        /// </summary>
+        public virtual IReadOnlyCollection<ProcedureId> ProcedureIds()
+        {
+            return new ProcedureId[0];
+        }
 
         /// <summary>
         /// A command that names no licence gets none, so IsEligible refuses it.
@@ -31,7 +37,13 @@ namespace AiAssistantCommands
             return new License[0];
         }
 
-        protected abstract void ExecuteCore(IDictionary<string, object> parameters, TApprovalResult operationResult);
+        /// <summary>
+        /// A command that does no work of its own (no override) reports failure: nothing was done.
+        /// </summary>
+        protected virtual void ExecuteCore(IDictionary<string, object> parameters, TApprovalResult operationResult)
+        {
+            operationResult.IsEnabled(false);
+        }
 
         protected virtual OptimaContext Context => OptimaContext.Instance;
 

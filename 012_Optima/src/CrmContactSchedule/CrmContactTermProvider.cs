@@ -1,6 +1,7 @@
 namespace CrmContactSchedule
 {
     using CDNBase;
+    using MmCPk8bMMl5i3JRNAnk;
     using Optima.Common.DataAccess.Logistyka;
     using Optima.Common.Helpers;
     using Optima.Common.Logic;
@@ -30,15 +31,15 @@ namespace CrmContactSchedule
         [Localizable(false)]
         private string GetSqlValueKontaktyCRMAsString(string expression)
         {
-            if (this.ID == 0)
+            if (this.DbId == 0)
                 return string.Empty;
 
-            string sqlQuery = string.Format("SELECT TOP 1 {0} FROM cdn.CrmKontakty WHERE CrK_CrKId = {1}", expression, ID);
+            string sqlQuery = string.Format("SELECT TOP 1 {0} FROM cdn.CrmKontakty WHERE CrK_CrKId = {1}", expression, DbId);
 
             if (m_CrmId > 0)
                 sqlQuery = string.Format("SELECT TOP 1 {0} FROM cdn.CrmKontakty JOIN cdn.CrmKontaktyCykl ON CrC_CrKId = CrK_CrkId WHERE CrC_CrCId = {1}", expression, m_CrmId);
 
-            return GetSqlValueSingleAsString(sqlQuery, false);
+            return GetValueByQuery(sqlQuery, false);
         }
 
         private string ConvertNullValue(string value, bool FromDate)

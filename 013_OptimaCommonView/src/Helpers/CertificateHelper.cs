@@ -44,10 +44,9 @@ namespace Optima.Common.Logic.Helpers
         public void DisplayCertificateDetails(string thumbprint, IntPtr hwndParent, CertificatesSource source,
             List<X509Certificate2> externalCertificates, int saveExchangeFiles, string exchangeAndLogFilesFolder)
         {
-            IEnumerable<X509Certificate2> certificates = source != CertificatesSource.WindowsStore && externalCertificates != null
-                ? externalCertificates
-                : GetCertificates(false);
-            X509Certificate2 certificate = certificates.FirstOrDefault(c => string.Equals(c.Thumbprint, thumbprint, StringComparison.OrdinalIgnoreCase));
+            X509Certificate2 certificate = source != CertificatesSource.WindowsStore && externalCertificates != null
+                ? externalCertificates.FirstOrDefault(c => string.Equals(c.Thumbprint, thumbprint, StringComparison.OrdinalIgnoreCase))
+                : Optima.Common.Logic.KSeF.KSeFCredencialHelper.LoadFromStore(thumbprint);
             if (certificate != null)
                 X509Certificate2UI.DisplayCertificate(certificate, hwndParent);
         }

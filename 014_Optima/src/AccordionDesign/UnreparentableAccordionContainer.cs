@@ -1,13 +1,13 @@
-using DesignerSupport;
 using Priteno.Common.View.WinForms.Controls;
 using System.ComponentModel;
 using System.Windows.Forms;
 
 using OpAccordionContainer = Optima.Common.View.WinForms.Controls.OpAccordionContainer;
 using OpGroup = Optima.Common.View.WinForms.Controls.OpGroup;
+using UnreparentableParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner;
 namespace AccordionDesign;
 
-[Designer(typeof(AccordionContainerDesigner))]
+[Designer(typeof(UnreparentableParentControlDesigner))]
 [ToolboxItem(false)]
 internal class UnreparentableAccordionContainer : OpAccordionContainer
 {

@@ -6,7 +6,7 @@ namespace CheckBoxControls
     /// Hidden from the toolbox; exists only to attach the checkbox designer.
     /// </summary>
     [ToolboxItem(false)]
-    [Designer(typeof(CheckBoxDesigner))]
+    [Designer(typeof(Optima.Common.View.WinForms.Design.Designers.UnreparentableParentControlDesigner))]
     internal class DesignTimeCheckBox : Optima.Common.View.WinForms.Controls.OpCheckBox
     { }
 }

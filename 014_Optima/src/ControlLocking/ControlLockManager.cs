@@ -48,7 +48,7 @@ namespace ControlLocking
                     if (b != form)
                     {
                         b.TabStopChanged -= OnTabStopChanged;
-                        b.l6IFosZFks7(savedStates[b]);
+                        b.TabStop = savedStates[b];
                         savedStates.Remove(b);
                     }
                 }
@@ -60,8 +60,8 @@ namespace ControlLocking
                     Control control = form.FindChildControlByCustomizationName(item2);
                     if (control != form)
                     {
-                        savedStates[control] = control.LyjFoPsshg1();
-                        control.l6IFosZFks7(false);
+                        savedStates[control] = control.TabStop;
+                        control.TabStop = false;
                         control.TabStopChanged += OnTabStopChanged;
                     }
                 }
@@ -79,14 +79,14 @@ namespace ControlLocking
             Control control = (Control)sender;
             if (!isUpdating && savedStates.ContainsKey(control))
             {
-                bool flag = control.LyjFoPsshg1();
+                bool flag = control.TabStop;
                 savedStates[control] = flag;
                 if (flag)
                 {
                     // Guards against re-entry, since resetting the tab stop raises this event
                     // again.
                     isUpdating = true;
-                    control.l6IFosZFks7(false);
+                    control.TabStop = false;
                     isUpdating = false;
                 }
             }

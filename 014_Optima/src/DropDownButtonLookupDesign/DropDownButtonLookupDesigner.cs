@@ -48,7 +48,7 @@ namespace DropDownButtonLookupDesign
 
         protected override global::Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpGridLookupDesignerActionList CreateDesignerActionList()
         {
-            return new Optima.Common.View.WinForms.Design.Designers.ActionLists.OpDropDownButtonLookupDesignerActionList(_parent);
+            return new global::Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpDropDownButtonLookupDesignerActionList(_parent);
         }
     }
 }

@@ -76,18 +76,9 @@ namespace Optima.Tests.WinFormsScreens
                     {
                         viewContext.ViewManager = new ViewManager(viewContext, root, registry, new ViewSettingsRepositoryFake(), new AdditionalSettingsRepositoryFake(), context);
                         context.MessageShower = new MessageShower(viewContext.ViewManager);
-                        // A message window is modal: its own loop runs this timer, which notes its text and closes it.
-                        using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                        // A message window is modal: its own loop runs the closer's timer, which notes its text and closes it.
+                        using (var closer = new TestMessageCloser(messages.Add))
                         {
-                            timer.Tick += (s, e) =>
-                            {
-                                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageView").ToList())
-                                {
-                                    messages.Add(string.Join(" | ", Texts(message)));
-                                    message.Close();
-                                }
-                            };
-                            timer.Start();
                             var form = (Form)viewContext.ViewManager.CreateView(viewId);
                             try
                             {
@@ -103,7 +94,7 @@ namespace Optima.Tests.WinFormsScreens
                             {
                                 form.Close();
                                 form.Dispose();
-                                timer.Stop();
+                                closer.Stop();
                             }
                         }
                     }
@@ -126,9 +117,6 @@ namespace Optima.Tests.WinFormsScreens
         /// <summary>The named controls that are not on the form or not shown.</summary>
         private static IEnumerable<string> NotShown(Form form, params string[] names) =>
             names.Where(name => !form.Controls.Find(name, true).Any(control => control.Visible));
-
-        private static IEnumerable<string> Texts(Control control) =>
-            new[] { control.Text }.Concat(control.Controls.Cast<Control>().SelectMany(Texts)).Where(t => !string.IsNullOrWhiteSpace(t));
 
         [Fact]
         public void LoginViewShowsItsOperatorPasswordCompanyAndButtons()

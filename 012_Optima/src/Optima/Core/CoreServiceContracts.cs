@@ -29,10 +29,19 @@ namespace Optima.Core.KSeF.Exports
     {
         /// <summary>The KSeF receipts (UPO) of the sessions that sent the given documents, one answer per session.</summary>
         Task<IEnumerable<KSeFConnector.Entity.UpoSesji>> GetUpo(int[] documentIds);
+        /// <summary>The invoice's e-invoice checked against the KSeF schema (013 KSeF2Sender.VerifySchema).</summary>
+        Task<KsefSchemaValidationResult> ValidateInvoiceWithKsefSchema(CDNHlmn.DokumentHaMag invoice);
+        /// <summary>Sends the invoices in one batch (013 KSeF2Sender.SendBatchInvoices).</summary>
+        Task<BatchSendInvoicesResult> SendBatchInvoices(int[] invoiceIds);
     }
 
     public interface IHaMagExportService
     {
+        /// <summary>Whether the document may be sent to KSeF, with the reasons when not (013 KSeF2Sender).</summary>
+        Task<Optima.Results.Result> CanSendDocument(CDNHlmn.DokumentHaMag invoice, KsefCheckDocumentOptions options);
+        Task<Optima.Results.Result> CanSendDocument(int invoiceId);
+        /// <summary>Whether the document is of a kind that goes to KSeF at all (013 KSeF2Sender).</summary>
+        Optima.Results.Result IsDocumentEligibleForKsef(CDNHlmn.DokumentHaMag invoice, KsefCheckDocumentOptions options);
     }
 }
 
@@ -91,6 +100,12 @@ namespace Optima.Core.KSeF.Services
 
         /// <summary>The KSeF system's current availability (work mode, outage window) in the given environment.</summary>
         Task<Optima.Core.KSeF.Availability.KSeFAvailabilityInfo> GetAvailability(Optima.Core.KSeF.Availability.KSeFAvailabilityEnvironment environment);
+
+        /// <summary>Sends one invoice to KSeF (013 KSeF2Sender.SendInvoice).</summary>
+        Task<Optima.Core.KSeF.Exports.SendInvoiceResult> SendInvoice(int invoiceId);
+
+        /// <summary>Makes the invoice's verification links (QR codes) for the offline work modes (013 KSeF2Sender).</summary>
+        Task GenerateVerificationUrls(int invoiceId);
     }
 
     public interface IKSeFAuthenticationService

@@ -46,6 +46,13 @@ namespace Optima.Results
 
 namespace Optima.Results.Messages.Abstraction
 {
+    /// <summary>Kind of a result message (ResultMessage.Type).</summary>
+    public enum MessageType
+    {
+        Error,
+        Information
+    }
+
     /// <summary>A message of an <see cref="OptimaResult"/>: its kind is its class.</summary>
     public abstract class MessageDto : ResultMessage
     {
@@ -76,5 +83,7 @@ namespace Optima.Results.Messages
             : base(message)
         {
         }
+
+        public override MessageType Type => MessageType.Information;
     }
 }

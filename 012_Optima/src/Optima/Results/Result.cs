@@ -15,6 +15,9 @@ namespace Optima.Results
         }
 
         public string Message { get; }
+
+        /// <summary>Kind of the message (013 KSeF2Sender logs information apart from errors); a plain message is an error.</summary>
+        public virtual Optima.Results.Messages.Abstraction.MessageType Type => Optima.Results.Messages.Abstraction.MessageType.Error;
     }
 
     /// <summary>

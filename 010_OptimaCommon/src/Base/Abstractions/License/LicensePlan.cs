@@ -6,11 +6,11 @@ namespace Optima.Base.Abstractions.License
 	/// </summary>
 	public enum LicensePlan
 	{
-		/// <summary>No plan (a CIV session).</summary>
-		None = 0,
-
-		/// <summary>Perpetual licences: each module of the key is bought for good.</summary>
-		Standard = 1,
+		/// <summary>Perpetual licences: each module of the key is bought for good. The default value (012 OptimaServices
+		/// picks the standard licence state for it).</summary>
+		Standard = 0,
+		/// <summary>A CIV session: 010 OptimaAccess answers Standard for it, 013 LoginPresenter None.</summary>
+		None = Standard,
 		Perpetual = Standard,
 		Optima = Standard,
 		/// <summary>ModuleManager: the plan whose selection goes to the licence modules.</summary>

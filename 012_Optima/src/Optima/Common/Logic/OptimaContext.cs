@@ -620,6 +620,9 @@ namespace Optima.Common.Logic
         /// <summary>Name callers (014 MessageView, Apfino) use for IsCivAccessGranted.</summary>
         public static bool CIV => IsCivAccessGranted;
 
+        /// <summary>Name Apfino uses: the session is run by the SOA service. No part holds that service host, so a session never is.</summary>
+        public static bool SOA => false;
+
         /// <summary>
         /// The comparison is on the upper-cased process name, so it matches regardless of the case
         /// of the executable name.

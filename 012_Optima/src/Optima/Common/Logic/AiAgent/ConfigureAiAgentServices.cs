@@ -79,6 +79,9 @@ namespace Optima.Common.Logic.AiAgent
             services.AddSingleton<ExclusiveGate>();
             services.AddSingleton<IAsyncStringWorker, AiHubSessionProvider>();
             services.AddSingleton<AiAgentsAccessService>();
+            // The banner's state and the token-exhaustion memory it reads (OpAiAgentStatusBanner, ClientProfileAgentGate).
+            services.AddSingleton<AiAgentTokenExhaustionCache>();
+            services.AddSingleton<AiAgentBannerStateService>();
             // The consent gate is resolved only when a terms check runs (no implementation of it is registered here).
             services.AddSingleton(sp => new AiAgentsTermsService(sp.GetRequiredService<IHttpClientFactory>(), sp.GetRequiredService<AgentOptions>(),
                 () => sp.GetRequiredService<IAiHubConsentGate>()));

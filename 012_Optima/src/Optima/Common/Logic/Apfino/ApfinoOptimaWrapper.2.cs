@@ -3,6 +3,7 @@ using ApfinoService.Wrapper.Payments;
 using ApfinoService.Wrapper.Portal;
 using ApfinoService.Wrapper.Registration;
 using CDNBase;
+using Optima.Common.Enums;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Helpers;
 using Optima.Common.Logic.Resources;
@@ -569,7 +570,7 @@ namespace Optima.Common.Logic.Apfino
 						// treatment, because this statement is built as a string and not with
 						// parameters.
 						optimaContext.Data.SqlUtils.ExecuteSqlQuery($@"cdn.RejestrOperacjiDodajEx 
-                            @ObiektTyp = {(int)CDNBaseEnums.ObiektTyp.BnkZdarzenie}, @ObiektSubTyp = 0, @ObiektID = 'BZd_BZdID', @ObiektNazwa = 'BZd_Numer', @OperacjaTyp = 2, 
+                            @ObiektTyp = {(int)OptimaType.OptimaObjectType_ZdarzenieKB}, @ObiektSubTyp = 0, @ObiektID = 'BZd_BZdID', @ObiektNazwa = 'BZd_Numer', @OperacjaTyp = 2, 
                             @Opis = '{xmlRequestName.ToSql2()}', @From = 'cdn.BnkZdarzenia', @Where = 'BZd_ImportRowId = {paymentLink.PaymentId.ToSql2()}'", false);
 					}
 					catch (Exception ex)
@@ -619,7 +620,7 @@ namespace Optima.Common.Logic.Apfino
 			string fieldsSelect = $@"ImportRowId = A.TrN_ImportRowId, TypDokumentu = A.TrN_TypDokumentu, 
                 Korekta = A.TrN_Korekta, KorektaOrgImportRowID = IsNull(K.TrN_ImportRowID, ''), KorektaPrzyczyna = IsNull(A.TrN_KorektaZTytulu, ''), KorektaOrgTypDokumentu = IsNull(K.TrN_TypDokumentu, 0), 
                 BnkZdarzenia.*, 
-                BRa_BRaID, BRa_RachunekNr = CASE BRa_Typ WHEN {(int)Enums.ParametryBnkTypRachunku.rbnk_TypRachunku_KB} THEN BRa_RachunekNr ELSE '' END, 
+                BRa_BRaID, BRa_RachunekNr = CASE BRa_Typ WHEN {(int)TypRachunkuKB.Wirtualny} THEN BRa_RachunekNr ELSE '' END, 
                 Pod_Nazwa1, Pod_Nazwa2, Pod_Nazwa3, Pod_NIP, Pod_NIPKraj, Pod_KodPocztowy, Pod_Ulica, Pod_NrDomu, Pod_NrLokalu, Pod_Miasto, Pod_Wojewodztwo, Pod_Kraj, 
                 FPl_Typ";
 			string fromSql = $@"cdn.TraNag A 
@@ -666,8 +667,8 @@ namespace Optima.Common.Logic.Apfino
 					new SqlParameter("@TrNID", SqlDbType.Int){ Value = _trnID},
 					new SqlParameter("@TrNFaID", SqlDbType.Int){ Value = _trnFAID},
 					new SqlParameter("@Bufor", SqlDbType.Int){Value = 0},
-					new SqlParameter("@TypRachunkuKB", SqlDbType.Int){ Value = (int)Enums.ParametryBnkTypRachunku.rbnk_TypRachunku_KB},
-					new SqlParameter("@Rozliczono", SqlDbType.Int){ Value = (int)Enums.BnkZdarzenieStanRozliczeniaBfrAOper.Nierozliczone},
+					new SqlParameter("@TypRachunkuKB", SqlDbType.Int){ Value = (int)TypRachunkuKB.Wirtualny},
+					new SqlParameter("@Rozliczono", SqlDbType.Int){ Value = (int)StatusRozliczenia.NieRozliczono},
 
 				};
 			DataTable dtPayments = OptimaContext.Instance.Data.SqlUtils.GetSqlDataTable(sqlPaymentsDT, false, paramsSqlQueryPayments);

@@ -8,6 +8,7 @@ using ApfinoService.Wrapper.Payments;
 using System.Data;
 using ApfinoService.Model;
 using System.Windows.Forms;
+using Optima.Common.Enums;
 using Optima.Common.Helpers;
 using ApfinoService.Wrapper.Counterparties;
 using ApfinoService.Errors;
@@ -148,7 +149,7 @@ namespace Optima.Common.Logic.Apfino
                     try
                     {
                         optimaContext.Data.SqlUtils.ExecuteSqlQuery("cdn.RejestrOperacjiDodajEx "
-                            + $" @ObiektTyp = {(int)ObiektTyp.Zdarzenie}, @ObiektSubTyp = 0, @ObiektID = 'BZd_BZdID', @ObiektNazwa = 'BZd_Numer', "
+                            + $" @ObiektTyp = {(int)OptimaType.OptimaObjectType_ZdarzenieKB}, @ObiektSubTyp = 0, @ObiektID = 'BZd_BZdID', @ObiektNazwa = 'BZd_Numer', "
                             + "@OperacjaTyp = 2, @Opis = '''Apfino - synchronizacja''', @From = 'cdn.BnkZdarzenia', @Where = '" + opisReOperacji + "'", false);
                     }
                     catch (Exception ex)
@@ -666,7 +667,7 @@ namespace Optima.Common.Logic.Apfino
 
             // For an office counterparty the office type decides. Urz_TypUrzedu is joined only for
             // counterparty type 5.
-            if (podmiotTyp == (int)TypPodmiotu.Urzad)
+            if (podmiotTyp == (int)PodmiotType.Urzad)
             {
                 if (Convert.ToInt32(_dataRow["Urz_TypUrzedu"]) == 2)
                     return "SOCIAL_INSURANCE";

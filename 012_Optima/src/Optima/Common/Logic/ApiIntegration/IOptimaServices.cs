@@ -38,5 +38,10 @@ namespace Optima.Common.Logic.ApiIntegration
         /// Dostęp do Agentów AI (promocja, pakiet tokenów).
         /// </summary>
         Optima.Common.Logic.AiAgent.AiAgentsAccessService AiAgentsAccessService { get; }
+
+        /// <summary>
+        /// Stan belki Agentów AI (promocja, pakiet tokenów, regulamin).
+        /// </summary>
+        Optima.Common.Logic.AiAgent.AiAgentBannerStateService AiAgentBannerStateService { get; }
     }
 }

@@ -273,6 +273,8 @@ namespace Optima.Common.Logic.ApiIntegration
 
         public Optima.Common.Logic.AiAgent.AiAgentsAccessService AiAgentsAccessService => GetService<Optima.Common.Logic.AiAgent.AiAgentsAccessService>();
 
+        public Optima.Common.Logic.AiAgent.AiAgentBannerStateService AiAgentBannerStateService => GetService<Optima.Common.Logic.AiAgent.AiAgentBannerStateService>();
+
         /// <summary>
         /// Creates a scoped instance of <see cref="OptimaServiceScope"/>.
         /// </summary>

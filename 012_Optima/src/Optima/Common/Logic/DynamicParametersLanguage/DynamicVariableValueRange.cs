@@ -24,8 +24,6 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         LocalDedicated = LocalDedicatedRecBuf + 1,
         /// <summary>Zmienna lokalna wyrażenia (Wydruk pomija ją przy zapisie zmiennych do autotestu).</summary>
         LocalEXPRES = LocalDedicated + 1,
-        /// <summary>Zmienna lokalna sesji (014 SessionVariableBuilder: operator, stanowisko, moduły); nazwana bez numeru.</summary>
-        LocalNotProcessed = LocalEXPRES + 1,
         LocalOther = 999,
         Runtime = 1000,
         RuntimeFilters = Runtime + 1,
@@ -37,8 +35,6 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
         SqlUser = Client + 1,
         /// <summary>Stałe (013 PanelAnalizPresenter).</summary>
         Constant = SqlUser + 1,
-        /// <summary>Zmienne widoczne tylko dla parametrów dynamicznych (014 DynamicParametersFactory); nazwana bez numeru.</summary>
-        ParamsOnly = Constant + 1,
         // Where a variable source's variables are seen; 013's variable sources combine them with |, so each is a bit
         // of its own above the ranges.
         SelfContext = 0x10000,

@@ -51,7 +51,7 @@ namespace Optima.Common.Logic.OpenAiConnector
         {
             if (token == String.Empty)
             {
-				token = ErpTokenProvider.GetCachedToken(context);
+				token = ErpTokenProvider.GetAccessToken(context);
 			}
             // The client holds the token it was built with, so a token fetched after this line
             // does not reach the retry below.
@@ -61,7 +61,7 @@ namespace Optima.Common.Logic.OpenAiConnector
 			// unchanged.
 			if (result.Status == HttpStatusCode.Unauthorized)
 			{
-				token = ErpTokenProvider.GetCachedToken(context);
+				token = ErpTokenProvider.GetAccessToken(context);
 				result = await access.GenerateItemDescription(itemName);
 			}
 			return result;
@@ -71,13 +71,13 @@ namespace Optima.Common.Logic.OpenAiConnector
         {
             if (token == String.Empty)
             {
-                token = ErpTokenProvider.GetCachedToken(context);
+                token = ErpTokenProvider.GetAccessToken(context);
             }
             OpenAiAccess access = new OpenAiAccess(OpenAiUrl, token);
             var result = await access.TranslateItemDescription(description);
 			if (result.Status == HttpStatusCode.Unauthorized)
 			{
-				token = ErpTokenProvider.GetCachedToken(context);
+				token = ErpTokenProvider.GetAccessToken(context);
 				result = await access.TranslateItemDescription(description);
 			}
 			return result;

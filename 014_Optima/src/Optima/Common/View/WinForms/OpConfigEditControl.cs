@@ -528,7 +528,7 @@ namespace Optima.Common.View.WinForms
 		protected virtual bool OnSave(bool requestClose)
 		{
 			// Wstrzymujemy propagowanie danych w procesie walidacji.
-			this.BindingManager.SuspendBinding(BindingContext.DataSourceUpdate);
+			this.BindingManager.SuspendBinding(Optima.Common.View.WinForms.BindingContext.DataSourceUpdate);
 			bool validated;
 			bool result = false;
 			try
@@ -543,7 +543,7 @@ namespace Optima.Common.View.WinForms
 			}
 			finally
 			{
-				this.BindingManager.ResumeBinding(BindingContext.DataSourceUpdate);				
+				this.BindingManager.ResumeBinding(Optima.Common.View.WinForms.BindingContext.DataSourceUpdate);				
 			}
 			if (validated)
 			{
@@ -600,14 +600,14 @@ namespace Optima.Common.View.WinForms
 			onShownValidating = true;
 			if (validateOnShow)
 			{
-				this.BindingManager.SuspendBinding(BindingContext.DataSourceUpdate);
+				this.BindingManager.SuspendBinding(Optima.Common.View.WinForms.BindingContext.DataSourceUpdate);
 				try
 				{
 					ValidateInput();
 				}
 				finally
 				{
-					this.BindingManager.ResumeBinding(BindingContext.DataSourceUpdate);
+					this.BindingManager.ResumeBinding(Optima.Common.View.WinForms.BindingContext.DataSourceUpdate);
 				}
 			}
 			else
@@ -772,7 +772,7 @@ namespace Optima.Common.View.WinForms
 		{
 			// The period-indicator tracker is cleared each time the item provider finishes loading
 			// settings.
-			this.uxConfigItemProvider.AddSettingsLoaded((s, a) => this.tidyChangeTrackingProvider.Reset());
+			this.uxConfigItemProvider.SettingsLoaded += (s, a) => this.tidyChangeTrackingProvider.Reset();
 
 			// The handlers are attached before base.OnLoad and before the first load of settings.
 			foreach (var monthEdit in this.uxConfigItemProvider.MonthEdits)

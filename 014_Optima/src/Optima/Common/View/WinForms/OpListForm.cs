@@ -1348,6 +1348,23 @@ namespace Optima.Common.View.WinForms {
             }
         }
 
+        /// <summary>
+        /// Połączenie z presenterem listy kolekcji COM (LookupKolejkaSQLView): items are added, edited and deleted
+        /// through ComListViewItemManipulationLanralioy, as the provider lists do through theirs.
+        /// </summary>
+        protected void AttachPresenter(IComListPresenter presenter) {
+            itemManipulationLanralioy = new ComListViewItemManipulationLanralioy(
+                this, Context, presenter,
+                new GetEditViewDelegate(CreateEditForm),
+                CreateItemDeletingAssuranceLanralioy(() => presenter.AllowDeleteManyItems),
+                new GetAddModeDelegate(GetDefaultAddMode),
+                new GetEditModeDelegate(GetDefaultEditMode)
+            );
+            if (presenter is ILookupListPresenter) {
+                presenterBase = presenter as ILookupListPresenter;
+            }
+        }
+
         protected void AttachPresenter(Optima.Common.View.Presenters.CallLookupGenericPresenter presenter) {
             itemManipulationLanralioy = new EmptyItemManipulationLanralioy();
             presenterBase = presenter;

@@ -6,8 +6,7 @@ using OP_KASBOLib;
 using System;
 using System.Collections.Generic;
 using Optima.Common;
-using BnkService = Dalnerix.IOP.BnkServices;
-using BnkServicePKOBP = Dalnerix.IOP.BnkServices.Banks.PKOBP;
+using BnkServicePKOBP = global::BnkService.PKOBP;
 
 namespace Optima.Common.Logic.CashAndBank.BnkServices
 {
@@ -31,7 +30,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
         // Pola prywatne
         //
-        private static readonly ILog _logger = LogManager.GetLogger(typeof(AcceptPaymentsSantander));
+        private static readonly log4net.ILog _logger = LogManager.GetLogger(typeof(AcceptPaymentsSantander));
         /// <summary>
         /// Initialize rebuilds this on every step. A certificate thumbprint written into it
         /// therefore lasts only for that one call.

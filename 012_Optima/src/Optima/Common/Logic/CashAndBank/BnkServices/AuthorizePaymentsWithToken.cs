@@ -44,7 +44,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
         IBnkFormatWym _bankService_IDnFormatWym;
         IRachunek _register;
-        LoginData loginData;
+        BnkService.LoginData loginData;
 
         #region publiczne identyfikatory
 
@@ -353,14 +353,14 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             int paymentStatus = Convert.ToInt32(paymentDataRow["BZd_Stan"]);
 
             //Checking whether the payment is in the buffer
-            if (paymentStatus == (int)PaymentStatusType.Buffer)
+            if (paymentStatus == (int)StanZdarzenia.Bufor)
             {
                 LogHelper.LogError(log, _log, string.Format(CashAndBankResources.cdcBnkAuthNiepoprawnyPrzelew_Bufor, currentPaymentDescription));
                 return false;
             }
 
             //Checking whether the payment has been sent to the bank
-            if (paymentStatus == (int)PaymentStatusType.NotSent)
+            if (paymentStatus == (int)StanZdarzenia.DoRealizacji)
             {
                 LogHelper.LogError(log, _log, string.Format(CashAndBankResources.cdcBnkAuthNiepoprawnyPrzelew_NieWyslanyDoBanku, currentPaymentDescription));
                 return false;
@@ -368,7 +368,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
             //Checking whether the payment has the correct direction
             int direction = Convert.ToInt32(paymentDataRow["BZd_Kierunek"]);
-            if (direction != (int)PaymentDirectionType.FromUs)
+            if (direction != (int)KierunekKB.Rozchod)
             {
                 LogHelper.LogError(log, _log, string.Format(CashAndBankResources.cdcBnkAuthNiepoprawnyPrzelew_NieodpowiedniKierunek, currentPaymentDescription));
                 return false;
@@ -402,14 +402,14 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             int paymentStatus = payment.Stan;
 
             //Checking whether the payment is in the buffer
-            if (paymentStatus == (int)PaymentStatusType.Buffer)
+            if (paymentStatus == (int)StanZdarzenia.Bufor)
             {
                 LogHelper.LogError(log, _log, string.Format(CashAndBankResources.cdcBnkAuthNiepoprawnyPrzelew_Bufor, currentPaymentDescription));
                 return false;
             }
 
             //Checking whether the payment has been sent to the bank
-            if (paymentStatus == (int)PaymentStatusType.NotSent)
+            if (paymentStatus == (int)StanZdarzenia.DoRealizacji)
             {
                 LogHelper.LogError(log, _log, string.Format(CashAndBankResources.cdcBnkAuthNiepoprawnyPrzelew_NieWyslanyDoBanku, currentPaymentDescription));
                 return false;
@@ -417,7 +417,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
             //Checking whether the payment has the correct direction
             int direction = payment.Kierunek;
-            if (direction != (int)PaymentDirectionType.FromUs)
+            if (direction != (int)KierunekKB.Rozchod)
             {
                 LogHelper.LogError(log, _log, string.Format(CashAndBankResources.cdcBnkAuthNiepoprawnyPrzelew_NieodpowiedniKierunek, currentPaymentDescription));
                 return false;
@@ -438,7 +438,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             // The wrapped payment carries ExpImpID, PaymentBnkID and LastMsgID, which are copied
             // into the request data. Its description is used to match and report results.
             WrappedPayment wrappedPayment = new WrappedPayment();                        
-            _bnkServicesCommonTools.UstawZdarzenieOpakowane(ref wrappedPayment, 0, "", "", "", payment, false, PaymentsTransferDateType.InDatesAvailableForPayment, DateTime.Today, false);
+            _bnkServicesCommonTools.UstawZdarzenieOpakowane(ref wrappedPayment, 0, "", "", "", payment, false, PaymentsTransferDateType.Other, DateTime.Today, false);
             wrappedPayment.opisPrzelewuBiezacego = currentPaymentDescription;
 
             //*requestData* is specific to the token service

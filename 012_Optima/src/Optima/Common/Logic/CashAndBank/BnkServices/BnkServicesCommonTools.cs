@@ -1360,7 +1360,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 case PodmiotType.Wspolnik:
                     LogHelper.LogError(log4Net, log, string.Format(Optima.Common.Logic.Resources.CashAndBankResources.cdcBnkSendSplitPayZbiorczyNieZostanieWyslanyIstniejaPrzelewyNieDoWyslaniaWsp, pominiete, podmiotKod), null);
                     break;
-                case PodmiotType.FirmaBankowa:
+                case PodmiotType.Bank:
                     LogHelper.LogError(log4Net, log, string.Format(Optima.Common.Logic.Resources.CashAndBankResources.cdcBnkSendSplitPayZbiorczyNieZostanieWyslanyIstniejaPrzelewyNieDoWyslaniaBnk, pominiete, podmiotKod), null);
                     break;
                 default:
@@ -1772,7 +1772,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                         _bnkPaczkaId = _context.Data.SqlUtils.GetSqlString(_sqlString, false, parameters);
                     }
 
-                    OptimaContext.Instance.Data.SqlUtils.RejestrOperacjiDodaj(false, OptimaOperationType.PatchModify, _tekst, 1174, _paczkaID, _bnkPaczkaId);
+                    OptimaContext.Instance.Data.SqlUtils.RejestrOperacjiDodaj(false, OptimaOperationType.Modyfikacja, _tekst, 1174, _paczkaID, _bnkPaczkaId);
                 }
             }
             catch (Exception ex)
@@ -1801,7 +1801,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                         _bnkPaczkaId = _context.Data.SqlUtils.GetSqlString(_sqlString, false, parameters);
                     }
 
-                    OptimaContext.Instance.Data.SqlUtils.RejestrOperacjiDodaj(false, OptimaOperationType.PatchDelete, _tekst, 1174, _paczkaID, _bnkPaczkaId);
+                    OptimaContext.Instance.Data.SqlUtils.RejestrOperacjiDodaj(false, OptimaOperationType.Usuniecie, _tekst, 1174, _paczkaID, _bnkPaczkaId);
                 }
             }
             catch (Exception ex)

@@ -421,7 +421,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             {
                 // A contractor counts as a natural person only when marked as final;
                 // representatives and employees always count as persons.
-                isOsFiz = ((IKontrahent)_zdarzenieKB.Podmiot).Finalny == (Int32)KontrahentFinal.Finalny;
+                isOsFiz = ((IKontrahent)_zdarzenieKB.Podmiot).Finalny != 0;
             }
             else if (_zdarzenieKB.Podmiot.PodmiotTyp == (Int32)Optima.Common.PodmiotType.Przedstawiciel
                 || _zdarzenieKB.Podmiot.PodmiotTyp == (Int32)Optima.Common.PodmiotType.Pracownik)
@@ -1159,9 +1159,8 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             pmtInf.LastPaymentBnkID = _zdarzenieOpakowane.LastPaymentBnkID;
             pmtInf.Date = _zdarzenieOpakowane.Data;
             pmtInf.PrincipalName = this.BnkNazwaFirmy();
-            // The bank routing exchange gets the street with separate building numbers; other
-            // types get the default address format.
-            pmtInf.PrincipalAddress = BnkServicesCommonTools.AdresFirmy(this.Context, (_typSerwisuBankowego == BnkExchangeFormatType.BnkRouting ? (AdresFirmyFormat.Ulica | AdresFirmyFormat.OddzielneManualneNrBudynku) : AdresFirmyFormat.Optima2011), false);
+            // The company address in full (no length limit), with its Polish letters.
+            pmtInf.PrincipalAddress = BnkServicesCommonTools.AdresFirmy(this.Context, 0, false);
             // The principal country is always sent as Poland.
             pmtInf.PrincipalCountryCode = "PL";
             pmtInf.IsSepaPayment = jestSepa;

@@ -1,5 +1,4 @@
 using ADODB;
-using Optima.Common.Logic.BnkService;
 using Optima.Common.Logic.Helpers.CashAndBank;
 using Optima.Common.Logic.Log;
 using OP_KASBOLib;

@@ -88,7 +88,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                         {
                             // Registers that do not use direct exchange are skipped without any
                             // message being written to their row.
-                            bool isBnkExchange = Convert.ToInt32(row["CDCTypSerwisuBankowego"]) == (int) BankExchangeType.WymianaBezposrednia;
+                            bool isBnkExchange = Convert.ToInt32(row["CDCTypSerwisuBankowego"]) == (int) BnkExchangeFormatType.BnkWebservice;
                             if (!isBnkExchange)
                                 continue;
 

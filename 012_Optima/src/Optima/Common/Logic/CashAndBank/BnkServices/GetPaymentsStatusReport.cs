@@ -374,7 +374,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             // This call fills the wrapper with the batch data and the payment. The fixed date
             // type, date and flags are arguments to UstawZdarzenieOpakowane and are shown here as
             // passed.
-            _bnkServicesCommonTools.UstawZdarzenieOpakowane(ref wrappedPayment, paczkaIdOpt, paczkaIdBnk, paczkaNazwa, paczkaPodpisy, przelew, false, PaymentsTransferDateType.UserSelect, DateTime.Now, false);
+            _bnkServicesCommonTools.UstawZdarzenieOpakowane(ref wrappedPayment, paczkaIdOpt, paczkaIdBnk, paczkaNazwa, paczkaPodpisy, przelew, false, PaymentsTransferDateType.Other, DateTime.Now, false);
             wrappedPayment.opisPrzelewuBiezacego = paymentInfo;
 
             if (_cityBankT2TPaymStatusRequest)
@@ -652,7 +652,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                         // Only these three target states are copied onto the payment. Any other
                         // state mapped from the bank code leaves the stored state as it was,
                         // although the code and the message are still updated below.
-                        if (newPaymentState == Optima.Common.Enums.StanZdarzenia.Zrealizowana ||
+                        if (newPaymentState == Optima.Common.Enums.StanZdarzenia.PotwierdzonePrzezBank ||
                             newPaymentState == Optima.Common.Enums.StanZdarzenia.Anulowana ||
                             newPaymentState == Optima.Common.Enums.StanZdarzenia.DoRealizacji)
                         {

@@ -313,7 +313,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             WrappedPayment cdcWrappedPayment = new WrappedPayment();
             // The transfer date is set to the current date because only confirmation data is
             // needed, not a new send date.
-            _bnkServicesCommonTools.UstawZdarzenieOpakowane(ref cdcWrappedPayment, PcPN_PcPNID, PcPN_BnkIdentyfikator, PcPN_Nazwa, PcPN_Podpisy, zdarzenie, false, PaymentsTransferDateType.CurrentDate, DateTime.Now, false);
+            _bnkServicesCommonTools.UstawZdarzenieOpakowane(ref cdcWrappedPayment, PcPN_PcPNID, PcPN_BnkIdentyfikator, PcPN_Nazwa, PcPN_Podpisy, zdarzenie, false, PaymentsTransferDateType.Today, DateTime.Now, false);
             // The description is kept on the wrapped payment so bank responses can later be logged
             // under the same name.
             cdcWrappedPayment.opisPrzelewuBiezacego = paymentOpis;

@@ -359,7 +359,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// </summary>
         public static bool BnkPrepareSendPaymentsRequest(ref SendPaymentsRequest _request, IBnkService _bnkService, GetPinDelegate getPinHandler, GetUserSignatureDeclarationAcceptancePinDelegate getUserSignatureDeclarationAcceptancePinHandler, WhenToAcceptPayments _kiedyAkceptacjaPrzelewow, IRachunek _expRachunek, OptimaContext _context)
         {
-            if (_kiedyAkceptacjaPrzelewow == WhenToAcceptPayments.WhileSendingAnExportFile)
+            if (_kiedyAkceptacjaPrzelewow == WhenToAcceptPayments.BeforeSendingWhileSelectingCertificateForSignature)
             {
                 _request.SignRequest = true;
                 // The signing certificate comes from the login data, so SetBnkLoginData must have

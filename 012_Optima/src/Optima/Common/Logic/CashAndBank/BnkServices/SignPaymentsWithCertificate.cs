@@ -179,7 +179,7 @@ public class SignPaymentsWithCertificate : BnkServicesBase
             // date from each document instead of a chosen date. That date type also drives the
             // pre-2018 social-security check in the DataRow overload.
             _OneDocPerApi = _bnkServicesDedicatedTools.BnkServiceID == BnkServiceID.CitiHandlowy;
-            _paymentsTransferDateType = _OneDocPerApi ? PaymentsTransferDateType.PaymentDateFromDocument : PaymentsTransferDateType.SelectedDate;
+            _paymentsTransferDateType = _OneDocPerApi ? PaymentsTransferDateType.DueDate : PaymentsTransferDateType.Other;
         }
         catch (Exception ex)
         {

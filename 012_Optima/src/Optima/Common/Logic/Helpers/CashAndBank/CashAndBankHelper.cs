@@ -109,8 +109,8 @@ namespace Optima.Common.Logic.Helpers.CashAndBank
 
         public static BnkServiceID GetBnkServiceID(IBnkFormatWym _format, OptimaContext _context)
         {
-            // Only a format with CDC exactly 1 that is also classified as Cdn maps to a service.
-            if (_format == null || _format.CDC != 1 || p.GetBnkExchangeFormatType(_format) != BnkExchangeFormatType.Cdn)
+            // Only a format with CDC exactly 1 that is also classified as BnkWebservice maps to a service.
+            if (_format == null || _format.CDC != 1 || p.GetBnkExchangeFormatType(_format) != BnkExchangeFormatType.BnkWebservice)
             {
                 return BnkServiceID.BnkServiceNone;
             }
@@ -127,18 +127,18 @@ namespace Optima.Common.Logic.Helpers.CashAndBank
             {
                 _context?.MessageShower.ShowMessage(ex);
             }
-            return BnkExchangeFormatType.Brak;
+            return BnkExchangeFormatType.None;
         }
 
         /// <summary>
-        /// CDC takes precedence over XML. CDC variants above 50 are Cdn, the rest Currenda; XML
+        /// CDC takes precedence over XML. CDC variants above 50 are BnkWebservice, the rest CdcWebservice; XML
         /// kinds 10 and higher are all XMLImport.
         /// </summary>
         public static BnkExchangeFormatType GetBnkExchangeFormatType(IBnkFormatWym _format)
         {
             if (_format == null)
             {
-                return BnkExchangeFormatType.Brak;
+                return BnkExchangeFormatType.None;
             }
             int cdc = _format.CDC;
             bool isCdc = cdc != 0;
@@ -148,9 +148,9 @@ namespace Optima.Common.Logic.Helpers.CashAndBank
                 bool isCdnVariant = cdcVariant > 50;
                 if (isCdnVariant)
                 {
-                    return BnkExchangeFormatType.Cdn;
+                    return BnkExchangeFormatType.BnkWebservice;
                 }
-                return BnkExchangeFormatType.Currenda;
+                return BnkExchangeFormatType.CdcWebservice;
             }
             else
             {
@@ -173,11 +173,11 @@ namespace Optima.Common.Logic.Helpers.CashAndBank
                     return BnkExchangeFormatType.XML;
                 }
             }
-            return BnkExchangeFormatType.Brak;
+            return BnkExchangeFormatType.None;
         }
 
         /// <summary>
-        /// Currenda and XMLImport formats always support getting statements; among Cdn formats only
+        /// CdcWebservice and XMLImport formats always support getting statements; among BnkWebservice formats only
         /// variants 53 and 55 do.
         /// </summary>
         public static bool IsBankFormatImplementingGetStatementOperation(OP_KASBOLib.IBnkFormatWym _format)
@@ -187,12 +187,12 @@ namespace Optima.Common.Logic.Helpers.CashAndBank
                 return false;
             }
 
-            if (p.GetBnkExchangeFormatType(_format) == BnkExchangeFormatType.Currenda)
+            if (p.GetBnkExchangeFormatType(_format) == BnkExchangeFormatType.CdcWebservice)
             {
                 return true;
             }
 
-            if (p.GetBnkExchangeFormatType(_format) == BnkExchangeFormatType.Cdn)
+            if (p.GetBnkExchangeFormatType(_format) == BnkExchangeFormatType.BnkWebservice)
             {
                 return _format.CDCWariant == 53 || _format.CDCWariant == 55;
             }

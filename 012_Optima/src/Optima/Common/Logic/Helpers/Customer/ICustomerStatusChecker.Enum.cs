@@ -58,7 +58,9 @@ namespace Optima.Common.Logic.Helpers.Customer
         DllNotLoadedError,
         OtherWebServiceError,
         RDPConnectionFail,
-        DVCCommunicationError
+        DVCCommunicationError,
+        // Reserved range (README): 012 BnkServicesCommonTools only compares with it; nothing returns it, no code is shown.
+        AssumedCorrect = -1001
     }
 
     public enum ActiveVIESPayer

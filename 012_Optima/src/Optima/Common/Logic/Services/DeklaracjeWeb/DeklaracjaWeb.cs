@@ -105,6 +105,9 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
         public void SetDeklarationType(int _type, int _version)
         {
             Logger.Debug(string.Format("DeklaracjaWeb::SetDeklarationType({0}, {1})", _type, _version));
+            // A new type object each time: DocumentInfo compares it with the one it holds, so a changed
+            // declaration or version clears FormDefinitionOK and its definition is sent again.
+            DeklarationType = new DeklarationType();
             DeklarationType.Set(_type, _version);
             DocumentInfo.SetDeklarationType(DeklarationType);
         }
@@ -313,7 +316,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                             // so a poll that brings both actions and a final state runs the
                             // actions and keeps waiting for a later poll. Edit and Preview check
                             // the state on every poll.
-                            if (DocumentInfo.DesktopReturnData.DeclarationState != DocumentAction.Normal)
+                            if (DocumentInfo.DesktopReturnData.DeclarationState != DeclarationState.InProgress)
                             {
                                 // Add stores the poll result only when the form leaves the Normal
                                 // state, so FilledFormJson, ReturnData and GetData see the final
@@ -328,7 +331,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                         if (MaxTryToGetFilledForm > 0)
                         {
                             if (t++ >= MaxTryToGetFilledForm)
-                                throw new TimeoutException(Resources.DeklaracjaWeb_MaxTryGetFilledFormExceeded);
+                                throw new TimeoutException(Properties.Resources.DeklaracjaWeb_MaxTryGetFilledFormExceeded);
                         }
                     }
                     while (!Calceled);
@@ -367,7 +370,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                             RunActions();
                         }
 
-                        if (DocumentInfo.DesktopReturnData.DeclarationState != DocumentAction.Normal)
+                        if (DocumentInfo.DesktopReturnData.DeclarationState != DeclarationState.InProgress)
                         {
                             Result = (int)DocumentInfo.DesktopReturnData.DeclarationState;
                             break;
@@ -412,7 +415,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                         }
                         else
                         {
-                            if (DocumentInfo.DesktopReturnData.DeclarationState != DocumentAction.Normal)
+                            if (DocumentInfo.DesktopReturnData.DeclarationState != DeclarationState.InProgress)
                             {
                                 Result = (int)DocumentInfo.DesktopReturnData.DeclarationState;
                                 break;
@@ -457,7 +460,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                         }
                         else
                         {
-                            if (DocumentInfo.DesktopReturnData.DeclarationState != DocumentAction.Normal)
+                            if (DocumentInfo.DesktopReturnData.DeclarationState != DeclarationState.InProgress)
                             {
                                 Result = (int)DocumentInfo.DesktopReturnData.DeclarationState;
                                 break;
@@ -504,7 +507,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                             RunActions();
                         }
 
-                        if (DocumentInfo.DesktopReturnData.DeclarationState != DocumentAction.Normal)
+                        if (DocumentInfo.DesktopReturnData.DeclarationState != DeclarationState.InProgress)
                         {
                             Result = (int)DocumentInfo.DesktopReturnData.DeclarationState;
                             break;

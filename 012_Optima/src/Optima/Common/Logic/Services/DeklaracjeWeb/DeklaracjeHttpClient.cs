@@ -54,6 +54,11 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
             set => attachmentEnable = value;
         }
 
+        /// <summary>
+        /// The host's CIV access flag, copied from OptimaContext.IsCivAccessGranted by DeklaracjaWeb.Initialize.
+        /// </summary>
+        public static bool CIV { get; set; }
+
 
         private static log4net.ILog logger = null;
         /// <summary>

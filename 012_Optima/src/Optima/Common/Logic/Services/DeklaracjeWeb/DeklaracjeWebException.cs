@@ -20,13 +20,31 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
         public string ResponseContent => _responseContent;
         public List<string> MissingFields => _missingFields;
         /// <summary>
-        /// Only this constructor is shown; it leaves the response and content null and the field
-        /// list empty.
+        /// Leaves the response and content null and the field list empty.
         /// </summary>
         public DeklaracjeWebException(string message)
            : base(message)
         {
             _missingFields = new List<string>();
+        }
+
+        /// <summary>
+        /// The service's failed answer: the message names the missing fields or the status, request
+        /// and response (ParseErrorMessage); the body is kept and its missing fields listed.
+        /// </summary>
+        public DeklaracjeWebException(HttpResponseMessage response)
+           : base(ParseErrorMessage(response))
+        {
+            _responseMessage = response;
+            try
+            {
+                _responseContent = response?.Content?.ReadAsStringAsync().GetAwaiter().GetResult();
+            }
+            catch (Exception)
+            {
+                _responseContent = null;
+            }
+            _missingFields = ParseMissingFields(_responseContent);
         }
 
         /// <summary>

@@ -3,8 +3,6 @@ namespace Optima.Common.View.WinForms.ActiveDirectoryDialog
   using System;
   using System.Windows.Forms;
 
-  using DirectoryServices;
-
   /// <summary>
   /// Combination of flags for the locations for object picker
   /// </summary>

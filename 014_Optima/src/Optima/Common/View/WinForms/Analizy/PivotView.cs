@@ -283,11 +283,11 @@ namespace Optima.Common.View.WinForms.Analizy
 				// value other than 0 or 1 shows as settled.
 				int bnStan = (e.Value != null) ? (int)e.Value : 0;
 				if (bnStan == 0)
-					e.DisplayText = Common.View.WinForms.Properties.Resources.Nie_podlega;
+					e.DisplayText = global::Optima.Common.View.WinForms.Properties.Resources.Nie_podlega;
 				else if (bnStan == 1)
-					e.DisplayText = Common.View.WinForms.Properties.Resources.Nie_rozliczono;
+					e.DisplayText = global::Optima.Common.View.WinForms.Properties.Resources.Nie_rozliczono;
 				else
-					e.DisplayText = Common.View.WinForms.Properties.Resources.Rozliczono;
+					e.DisplayText = global::Optima.Common.View.WinForms.Properties.Resources.Rozliczono;
 			}
 		}
 
@@ -299,11 +299,11 @@ namespace Optima.Common.View.WinForms.Analizy
 				// into 0, which then maps to the first text.
 				int bnStan = Convert.ToInt32(e.GetListSourceColumnValue("BZd_Stan"));
 				if (bnStan == 0)
-					e.Value = Common.View.WinForms.Properties.Resources.Nie_podlega;
+					e.Value = global::Optima.Common.View.WinForms.Properties.Resources.Nie_podlega;
 				else if (bnStan == 1)
-					e.Value = Common.View.WinForms.Properties.Resources.Nie_rozliczono;
+					e.Value = global::Optima.Common.View.WinForms.Properties.Resources.Nie_rozliczono;
 				else
-					e.Value = Common.View.WinForms.Properties.Resources.Rozliczono;
+					e.Value = global::Optima.Common.View.WinForms.Properties.Resources.Rozliczono;
 			}	
 		}
 

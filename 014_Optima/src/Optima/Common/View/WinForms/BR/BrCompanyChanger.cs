@@ -40,7 +40,7 @@ namespace Optima.Common.View.WinForms.BR
                 {
                     success = presenter.ChangeCompany(companyName);
                 },
-                LogAdviseThreading.Background);
+                LogAdviseThreading.MultiThread);
             if (success)
             {
                 // Licenses are reloaded from the new company's modules before the view is rebuilt,

@@ -17,6 +17,9 @@ using Optima.Common.View.WinForms.Properties;
 
 namespace Optima.Common.View.WinForms.Controls
 {
+    // 013's Optima.Common.Resources namespace would hide the resource class named by the using above.
+    using Resources = Optima.Common.View.WinForms.Properties.Resources;
+
     /// <summary>
     /// Belka "Agent AI": pokazuje stan agentow AI liczony przez wspolny <see cref="AiAgentBannerStateService"/>:
     /// Normal / wyczerpana pula tokenow / koniec promocji / brak akceptacji Umowy / agent wylaczony.

@@ -207,7 +207,7 @@ namespace Optima.Common.View.WinForms.Controls
     /// </summary>
     public MruContext MruContext
     {
-      get { return MruContext.MostUrgentlyUsed; }
+      get { return MruContext.Currency; }
     }
 
     /// <summary>

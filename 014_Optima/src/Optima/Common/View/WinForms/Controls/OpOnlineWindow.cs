@@ -30,7 +30,7 @@ namespace Optima.Common.View.WinForms.Controls
 	/// Browser panel for the customer portal. On its first blank or failed page it redirects once
 	/// to the portal address. After that it writes a local offline page into the browser.
 	/// </summary>
-	[ToolboxItem(true), DoNotPruneType, Designer(typeof(Optima.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner))]
+	[ToolboxItem(true), DoNotPruneType, Designer(typeof(Priteno.Common.View.WinForms.Design.Designers.OpBaseUserControlDesigner))]
 	public class OpOnlineWindow : OpUserControl, ISessionView, IReadOnlySupport
 	{
 		#region Declarations
@@ -714,7 +714,7 @@ namespace Optima.Common.View.WinForms.Controls
         [System.ComponentModel.Localizable(false)]
         private string GetResString(string itemName, string itemClass)
         {
-            ResourceManager language = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager(itemClass, typeof(OpOnlineWindow));
+            System.Resources.ResourceManager language = new global::Optima.Common.View.WinForms.Properties.PlaceholderResourceManager(itemClass, typeof(OpOnlineWindow));
             // The named resource must exist; a missing item makes ToString throw.
             object res = language.GetObject(itemName);
             string returnedValue = "";

@@ -197,7 +197,7 @@ namespace Optima.Common.View.WinForms.DataAccess
                     }
                     else
                     {
-                        if (optimaContext.Data.ServerType == Enums.DbServerType.PostgreSQL)
+                        if (optimaContext.Data.ServerType == Optima.Common.Enums.DbServerType.PostgreSql)
                         {
                             command.CommandText = string.Format("INSERT INTO {0} ({8}, {9}, {10}, {11}, {12}, {13}, {14}) VALUES({1},{2},{3},{4},{5},{6},{7}) RETURNING {15}", ConfigTables.ViewSettings, _viewId, _operatorId2, _x, _y, _width, _height, _isMaximized, ViewSettingsColumns.ViewId, ViewSettingsColumns.OperatorId, ViewSettingsColumns.X, ViewSettingsColumns.Y, ViewSettingsColumns.Width, ViewSettingsColumns.Height, ViewSettingsColumns.IsMaximized, ViewSettingsColumns.ViewSettingId);
                         }
@@ -287,7 +287,7 @@ namespace Optima.Common.View.WinForms.DataAccess
         {
             // The cache entry is dropped even when operatorId is null and nothing is deleted from
             // the database.
-            dictionary.RemoveIfContains(viewId);
+            dictionary.Remove(viewId);
             
             if (operatorId != null)
             {

@@ -275,15 +275,15 @@ using log4net;
 
                      string selectedCompanyName = string.Empty;
                     //konieczny wybór innego podmiotu
-                    using (OPTIMA.View.MainViewInterfaces.IBazListaView view =
-                                (OPTIMA.View.MainViewInterfaces.IBazListaView)context.
+                    using (OPTIMA.View.IBazListaView view =
+                                (OPTIMA.View.IBazListaView)context.
                                 ViewManager.CreateView(ViewId.Firms))
                     {
                         view.CheckProhibitions = true;
                         // The firm list opens as a lookup that checks prohibitions and hides
                         // inactive companies.
                         view.LookupMode = true;
-                        ((OPTIMA.View.MainViewInterfaces.IInactiveItemsView)view).ShowInactiveItems = false;
+                        ((OPTIMA.View.IInactiveItemsView)view).ShowInactiveItems = false;
                         if (context.ViewManager.ShowDialog(null, (OpForm)view) == System.Windows.Forms.DialogResult.OK)
                         {
                             selectedCompanyName = view.SelectedCompanyName;
@@ -355,7 +355,7 @@ using log4net;
 			if (canceled) {
 				return DomainAutoLoginResult.CanceledLogin;
 			}else {
-                return (success ? DomainAutoLoginResult.Success : DomainAutoLoginResult.NotSuccess);
+                return (success ? DomainAutoLoginResult.Success : DomainAutoLoginResult.Failed);
 			}
 		}
 

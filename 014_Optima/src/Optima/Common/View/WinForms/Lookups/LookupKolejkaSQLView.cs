@@ -6,7 +6,6 @@ using DevExpress.XtraBars.Docking.VisualEffects;
 using Optima.Common.View.WinForms.Controls.GridViews;
 using DevExpress.XtraBars;
 using Optima.Common.View;
-using EXTERNAL = Optima.Common.Contracts.External;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.Lookups;
 using Optima.Common.View.WinForms.Properties;

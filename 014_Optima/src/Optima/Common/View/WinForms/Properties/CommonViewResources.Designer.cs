@@ -69,5 +69,13 @@ namespace Optima.Common.View.WinForms.ViewResources {
 		internal static string OpRibbonForm_AddCustomerRelatedItemsRibbonButtons_OnlyCRM_Caption {
 			get { return ResourceManager.GetString("OpRibbonForm_AddCustomerRelatedItemsRibbonButtons_OnlyCRM_Caption", resourceCulture); }
 		}
+
+		internal static string DektetPRecordLabel {
+			get { return ResourceManager.GetString("DektetPRecordLabel", resourceCulture); }
+		}
+
+		internal static string DekretPDateLabel {
+			get { return ResourceManager.GetString("DekretPDateLabel", resourceCulture); }
+		}
 	}
 }

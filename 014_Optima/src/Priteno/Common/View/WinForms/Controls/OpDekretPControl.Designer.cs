@@ -67,8 +67,8 @@ namespace Priteno.Common.View.WinForms.Controls
             InitializeComponent();
 
             _presenter = new Common.DekretPControlPresenter(this);
-            RecordLabel.DefaultText = ViewResources.CommonViewResources.DektetPRecordLabel;
-            DateLabel.DefaultText = ViewResources.CommonViewResources.DekretPDateLabel;
+            RecordLabel.DefaultText = Optima.Common.View.WinForms.ViewResources.CommonViewResources.DektetPRecordLabel;
+            DateLabel.DefaultText = Optima.Common.View.WinForms.ViewResources.CommonViewResources.DekretPDateLabel;
         }
 
         [DefaultValue(false)]

@@ -51,7 +51,7 @@ namespace Priteno.Common.View.WinForms.Controls
         #region Constructors
         public OpDropDownCurrency()
         {
-            _defaultTooltipText = Priteno.Common.View.WinForms.Properties.Resources.OpCurrency_Symbol;
+            _defaultTooltipText = Optima.Common.View.WinForms.Properties.Resources.OpCurrency_Symbol;
             _showDefaultCurrency = true;
             _showInactiveCurrencies = false;
             _symboleWalutInactive = null;
@@ -235,7 +235,7 @@ namespace Priteno.Common.View.WinForms.Controls
             get { return _registerChangesTurnedOff; }
         }
 
-        public MruContext MruContext => Optima.Common.View.MRU.MruContext.WIndowsFormApp;
+        public MruContext MruContext => Optima.Common.View.MRU.MruContext.Currency;
 
         public void SetMruItems(IEnumerable<string> items)
         {
@@ -329,7 +329,7 @@ namespace Priteno.Common.View.WinForms.Controls
             {
                 if (_waluty == null)
                 {
-                    var wykazWalut = new PritenoComLoader(_session, "CDN.Waluty");
+                    var wykazWalut = new OptimaComLoader(_session, "CDN.Waluty");
                     _waluty = CollectionHelper.CreateArray<IWaluta>(wykazWalut.Collection);
                 }
                 return _waluty;
@@ -355,7 +355,7 @@ namespace Priteno.Common.View.WinForms.Controls
 
             // A symbol typed by hand that is on the inactive list is rejected while inactive
             // currencies are hidden. Cancelling keeps the focus in the control.
-            var itemInvalid = SelectedItemType == OpDropDownItemType.Manually &&
+            var itemInvalid = SelectedItemType == OpDropDownItemType.Custom &&
                               !String.IsNullOrEmpty(this.Text) && !ShowInactiveCurrencies &&
                               _symboleWalutInactive != null &&
                               _symboleWalutInactive.Contains(this.Text);

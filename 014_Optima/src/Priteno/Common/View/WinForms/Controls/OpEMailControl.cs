@@ -12,6 +12,7 @@ using Optima.Common.View;
 using Optima.Common;
 using OpForm = Optima.Common.View.WinForms.OpForm;
 using CustomizedParentControlDesigner = Optima.Common.View.WinForms.Design.Designers.CustomizedParentControlDesigner;
+using ControlDesignerExtensions = Optima.Common.View.WinForms.Design.Designers.ControlDesignerExtensions;
 using OpButton = Optima.Common.View.WinForms.Controls.OpButton;
 using OpTextBox = Optima.Common.View.WinForms.Controls.OpTextBox;
 using OpUserControl = Optima.Common.View.WinForms.OpUserControl;
@@ -224,7 +225,7 @@ namespace Priteno.Common.View.WinForms.Controls
       // The button is read-only for empty text or when MailService says mail buttons are off.
       this.uxEMailButton.ReadOnly =
         string.IsNullOrEmpty(this.uxEMail.Text) ||
-        MailService.ShouldDisableMailButtons(Priteno.Common.Logic.PritenoContext.Instance);
+        MailService.ShouldDisableMailButtons(PritenoContext.Instance);
     }
 
     #endregion

@@ -74,11 +74,11 @@ namespace Priteno.Common.View.WinForms.Controls
             // The To spin starts at DefaultMax and the From spin at 0, matching the values that
             // ShouldSerializeHigherBound and ShouldSerializeLowerBound treat as defaults.
             uxToSpin.SerializedValue = DefaultMax;
-            uxToSpin.Properties.SerializedMaxValue = DefaultMax;
-            uxToSpin.Properties.SerializedMinValue = 0;
+            uxToSpin.Properties.DefaultMaxValue2 = DefaultMax;
+            uxToSpin.Properties.DefaultMinValue = 0;
             uxFromSpin.SerializedValue = 0;
-            uxFromSpin.Properties.SerializedMaxValue = DefaultMax;
-            uxFromSpin.Properties.SerializedMinValue = 0;
+            uxFromSpin.Properties.DefaultMaxValue2 = DefaultMax;
+            uxFromSpin.Properties.DefaultMinValue = 0;
             // These go through the public setters, so Max is written to both spins and HigherBound
             // is set while bound updates are still allowed.
             ResetMax();
@@ -478,7 +478,8 @@ namespace Priteno.Common.View.WinForms.Controls
                   new AdjustingDecimalBoundEventArgs(
                     changedBoundIndex,
                     isLowerBound ? HigherBound : LowerBound,
-                    isLowerBound ? HigherBound : LowerBound);
+                    isLowerBound ? HigherBound : LowerBound,
+                    null);
                 // Handlers may cancel the correction, change the suggested values, or switch which
                 // end gets corrected.
                 this.OnAdjustingBounds(args);

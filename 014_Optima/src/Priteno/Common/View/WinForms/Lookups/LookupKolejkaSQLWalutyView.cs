@@ -13,6 +13,8 @@ using System.Linq;
 using Optima.Common;
 using Optima.Common.View;
 using Optima.Common.View.Presenters.Lookups;
+using Optima.Common.View.Lookups;
+using Optima.Common.View.MRU;
 using LookupKolejkaSQLView = Optima.Common.View.WinForms.Lookups.LookupKolejkaSQLView;
 using ViewAttribute = Optima.Common.View.WinForms.ViewAttribute;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;
@@ -69,7 +71,7 @@ namespace Priteno.Common.View.WinForms.Lookups
             base.SetMruItems(items);
             // The presenter receives only the display-value MRU entries, after the base class has
             // taken the whole dictionary.
-            Presenter.SetMruItems(items[MruContext.LookupDisplayValue]);
+            Presenter.SetMruItems(items[MruContext.Currency]);
         }
 
         public override void Initialize()

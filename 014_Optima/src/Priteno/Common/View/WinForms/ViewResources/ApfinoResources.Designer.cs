@@ -1,4 +1,4 @@
-namespace Priteno.Common.View.WinForms.ViewResources {
+namespace Optima.Common.View.WinForms.ViewResources {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

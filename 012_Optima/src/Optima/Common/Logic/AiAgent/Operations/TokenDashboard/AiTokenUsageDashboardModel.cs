@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OpenAiProvider;
-using OpenAiProvider.Models;
 
 namespace Optima.Common.Logic.AiAgent.Operations.TokenDashboard
 {

@@ -4,6 +4,8 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
   {
     None,
     Previous,
-    Next
+    Next,
+    /// <summary>Both buttons (the form may go to the previous and the next declaration).</summary>
+    NextAndPrev = Previous | Next
   }
 }

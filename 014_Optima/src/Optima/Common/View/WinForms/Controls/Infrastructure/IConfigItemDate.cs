@@ -13,5 +13,10 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 		event EventHandler DateChanged;
 
 		DateTime Date { get; }
+
+		/// <summary>
+		/// Raised before Date changes; cancelling keeps the current date (OpMonthEdit raises it).
+		/// </summary>
+		event System.ComponentModel.CancelEventHandler DateChanging;
 	}
 }

@@ -77,7 +77,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 			set {
 				if(value != this.StoreColorAsInteger) {
 					base.StoreColorAsInteger = value;
-					if(!Common.View.WinForms.Controls.Infrastructure.DesignModeCheck.DesignMode) {
+					if(!Optima.Common.View.WinForms.DesignModeCheck.DesignMode) {
 						this.OwnerEdit.EditValue = this.ConvertToEditValue(this.OwnerEdit.Color);
 					}
 				}

@@ -43,6 +43,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         [Category("Behavior")]
         public object CustomEmptyValue { get; set; }
 
+        /// <summary>Symbol of the currency the owner shows the value in (OpCurrencyBase: the chosen currency's). The
+        /// stand-in's masks do not format, so it is kept for the caller only.</summary>
+        [DefaultValue(null)]
+        [Category("Format")]
+        public string CurrencySymbol { get; set; }
+
         /// <summary>An edit value that stands for "no value": null, DBNull or the CustomEmptyValue.</summary>
         public bool IsEmptyEditValue(object editValue)
         {
@@ -81,6 +87,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             {
                 ValidateOnEnterKey = source.ValidateOnEnterKey;
                 CustomEmptyValue = source.CustomEmptyValue;
+                CurrencySymbol = source.CurrencySymbol;
                 Events.AddHandler(AfterEditValueChangedKey, source.Events[AfterEditValueChangedKey]);
             }
         }

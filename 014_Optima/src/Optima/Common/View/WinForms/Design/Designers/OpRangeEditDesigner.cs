@@ -79,8 +79,8 @@ namespace Optima.Common.View.WinForms.Design.Designers
                 // dodaj snaplines dla komponentow wewnetrznych
                 Helpers.SnaplineHelper.AddSnaplinesForChildControl(snaplines, uiEditor, uiEditor.FromSpin);
                 Helpers.SnaplineHelper.AddSnaplinesForChildControl(snaplines, uiEditor, uiEditor.ToSpin);
-                Helpers.SnaplineHelper.AddSnaplinesForChildControl(snaplines, uiEditor, uiEditor.fromLabel);
-                Helpers.SnaplineHelper.AddSnaplinesForChildControl(snaplines, uiEditor, uiEditor.toLabel);
+                Helpers.SnaplineHelper.AddSnaplinesForChildControl(snaplines, uiEditor, uiEditor.uxFromLabel);
+                Helpers.SnaplineHelper.AddSnaplinesForChildControl(snaplines, uiEditor, uiEditor.uxToLabel);
 
                 // zwroc
                 return snaplines;

@@ -89,7 +89,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization
 		public override void LoadViewSettings(IViewSettings viewSettings)
 		{
 			base.LoadViewSettings(viewSettings);
-			List<string> regExpSettingsItems = new Common.Converters.ListStringConverter().GetList(viewSettings.Operator["regExpSettingsItems"]);
+			List<string> regExpSettingsItems = new Optima.Common.View.WinForms.Common.Converters.ListStringConverter().GetList(viewSettings.Operator["regExpSettingsItems"]);
 			DevExpress.XtraEditors.Controls.ListBoxItemCollection items = uxPersistedItemsList.Items;
 
 			foreach (string regExp in regExpSettingsItems)

@@ -10,6 +10,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 	using Optima.Common.View.Presenters.ListEventArgs;
 	using Optima.Common.View.Presenters.Settings;
 	using Optima.Common.View.Settings;
+	using Priteno.Common.View.WinForms.ViewResources;
 	using Optima.Common.View.WinForms.Controls;
 	using Optima.Common.View.WinForms.Controls.GridViews;
 	using Optima.Common.View.WinForms.Controls.Infrastructure;

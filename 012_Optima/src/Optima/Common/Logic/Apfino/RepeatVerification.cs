@@ -1,0 +1,11 @@
+// The answer of the "verify the counterparties again?" question (014 ApfinoCounterpartiesVerificationRepeatQuestionView):
+// closed without an answer (BACK), verify all, or only those not verified yet.
+namespace Optima.Common.Logic.Apfino
+{
+    public enum RepeatVerification
+    {
+        BACK,
+        ALL,
+        ONLY_NOT_VERIFIED,
+    }
+}
