@@ -295,5 +295,7 @@ namespace Optima.Common.View
 		UrzEdycja = 278,
 		UrzLista = 279,
 		WyborHaslaPDF = 280,
+		// The AI settings window ("Sztuczna inteligencja") the AI agent banner opens; no part holds that screen.
+		SztucznaInteligencja = 281,
 	}
 }

@@ -148,7 +148,9 @@ namespace Optima.Common.Enums
 		// range from -1001 (README, "Jobs stopped here"); no bank format carries them.
 		Wariant4_NetCash = -1001,
 		Wariant4SplitPayment = -1002,
-		Wariant53_ZPTPremium = -1003
+		Wariant53_ZPTPremium = -1003,
+		// The CDC variant whose status code 999 means cancelled (CDCStatusPrzelewu only compares it): reserved range.
+		CDCWariant2 = -1004
 	}
 
 	/// <summary>
@@ -302,7 +304,12 @@ namespace Optima.Common.Enums
 		PotwierdzonePrzezBank = 3,
 		// A state the payment status check only compares and whose stored code no file shows: on the reserved
 		// range from -1001 (README, "Jobs stopped here"); no payment carries it.
-		Anulowana = -1001
+		Anulowana = -1001,
+		// States the CDC payment status (CDCStatusPrzelewu.ObliczStanZdarzeniaKB) returns and its caller only
+		// compares, whose stored codes no file shows: on the reserved range too.
+		Oczekujace = -1002,
+		CzekaNaZeskanowanie = -1003,
+		Wykonane = -1004
 	}
 
 	/// <summary>

@@ -70,7 +70,7 @@ namespace Optima.Common.View.WinForms
         /// <summary>
         /// _dokumentHamag must not be null, because its ID is read directly.
         /// </summary>
-        public void InitializeWizardBeforeOpeningWindow(Documents.DokumentHaMag _dokumentHamag)
+        public void InitializeWizardBeforeOpeningWindow(CDNHlmn.DokumentHaMag _dokumentHamag)
         {
             log.Info("Invoices Wizard for table of one invoice");
             ErrorOccurredWhileSendingInvoices = false;

@@ -10,7 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using static Optima.Common.Enums;
+using Optima.Common.Enums;
 using CDC = CDCService.CDC;
 using CDCError = CDCService.CDCError;
 

@@ -1,6 +1,6 @@
 namespace Optima.Common.Logic.CashAndBank.BnkServices
 {
-    using CDCService.CDC;
+    using global::CDCService.CDC;
     using Optima.Common;
     using Optima.Common.Enums;
     using Optima.Common.Logic.Resources;

@@ -38,7 +38,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			IBnkFormatWym bnkFormatWym = ((requestParams.BnkFormatWym != null) ? requestParams.BnkFormatWym : ((BnkFormatWym)requestParams.Session.CreateObject("CDN.BnkFormatWym", string.Format("BFN_BFNID = {0}", requestParams.BnkFormatId))));
 			IBnkImpPrzel bnkImpPrzel = (IBnkImpPrzel)requestParams.Session.CreateObject("CDN.BnkImpPrzel");
 			// Every format type other than BnkService takes the CDC path in GetNewVersion.
-			if (CashAndBankHelper.GetBnkExchangeFormatType(bnkFormatWym) != Optima.Common.Enums.BnkExchangeFormatType.BnkService)
+			if (CashAndBankHelper.GetBnkExchangeFormatType(bnkFormatWym) != Optima.Common.Enums.BnkExchangeFormatType.BnkWebservice)
 			{
 				return GetNewVersion(requestParams, requestParams.ShowMessageHandler, log);
 			}

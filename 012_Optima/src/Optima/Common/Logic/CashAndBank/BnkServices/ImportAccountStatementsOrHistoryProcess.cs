@@ -148,7 +148,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			decimal closeBalance = processParms.SaveParams.CloseBalance;
 			// CDC formats always go through the statement path even when the format does not
 			// report a get-statement operation.
-			if (bnkExchangeFormatType == BnkExchangeFormatType.Cdc || CashAndBankHelper.IsBankFormatImplementingGetStatementOperation(bnkFormatWym))
+			if (bnkExchangeFormatType == BnkExchangeFormatType.CdcWebservice || CashAndBankHelper.IsBankFormatImplementingGetStatementOperation(bnkFormatWym))
 			{
 				GetAccountStatementsProcess getAccountStatementsProcess = new GetAccountStatementsProcess(context);
 				GetAccountStatementsProcessFetchFromBankResult accountStatement = getAccountStatementsProcess.GetAccountStatement(getAccountStatementParms, log);
@@ -210,7 +210,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			bankImport.DefDokKW = processParms.SaveParams.OutcomeDcumentDefinition;
 			// Opening and closing balances are checked only for CDC formats; every other format
 			// turns the check off.
-			if (CashAndBankHelper.GetBnkExchangeFormatType(bnkFormatWym) == BnkExchangeFormatType.Cdc)
+			if (CashAndBankHelper.GetBnkExchangeFormatType(bnkFormatWym) == BnkExchangeFormatType.CdcWebservice)
 			{
 				bankImport.CDCSprawdzajSalda = 1;
 				bankImport.CDCSaldoBO = processParms.SaveParams.OpeningBalance;

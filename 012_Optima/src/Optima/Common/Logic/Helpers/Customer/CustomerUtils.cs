@@ -2,20 +2,10 @@
 
 using System;
 using CDNHeal;
-using Optima.Common.Logic.Helpers.BankPayment.Enums;
-using Optima.Common.Logic.Helpers.VatRegister;
-using Optima.Common.Logic.Helpers.VatRegister.Exceptions.ESBOR;
-using Optima.Common.Logic.PaymentOBPClient;
-using Optima.Common.Administration;
-using AddressDictionary;
 
 using Invoice = CDNHeal.Invoice;
-using Optima.Common.Cash;
 using Optima.Common.Helpers;
-using Optima.Common.Helpers.BankPayment.Exceptions.Structures;
 using IKontrahent = CDNHeal.IKontrahent;
-using Optima.Common.Helpers.BankPayment.Exceptions.PaymentGateway;
-using ICDNPrac.DataAccess;
 
 namespace Optima.Common.Logic.Helpers.Customer
 {

@@ -273,8 +273,8 @@ namespace Optima.Common.View.WinForms.Controls
             _uxPollTimer.Start();
             // The synchronous pass never sets _lastTermsAcceptedState. An immediate async pass
             // lets the terms check run now instead of after the first poll interval. It is skipped
-            // when the first state is already TermsNotAccepted, PromotionExhausted or
-            // DisabledInfo.
+            // when the first state is already TermsNotAccepted, PromotionEnded or
+            // ReportDisabled.
             if (IsStableBannerState(_lastPublishedState))
             {
                 _ = RefreshBannerStateAsync();
@@ -408,7 +408,7 @@ namespace Optima.Common.View.WinForms.Controls
 
                 // Once acceptance is known, the service is called with false, so terms are not
                 // rechecked. A remembered "not accepted" overrides only Normal or TokensExhausted.
-                // Disabled, DisabledInfo and PromotionExhausted still pass through as computed.
+                // AgentDisabled, ReportDisabled and PromotionEnded still pass through as computed.
                 return _lastTermsAcceptedState == false && IsStableBannerState(cached)
                     ? AiAgentBannerState.TermsNotAccepted
                     : cached;
@@ -453,9 +453,9 @@ namespace Optima.Common.View.WinForms.Controls
         {
             _lastPublishedState = state;
 
-            // Disabled is terminal. _isCollapsed is never cleared, so polling stops for good and
+            // AgentDisabled is terminal. _isCollapsed is never cleared, so polling stops for good and
             // later RefreshNow calls return early.
-            if (state == AiAgentBannerState.Disabled)
+            if (state == AiAgentBannerState.AgentDisabled)
             {
                 // Belka kolapsuje i przestaje pollowac.
                 _isCollapsed = true;
@@ -483,7 +483,7 @@ namespace Optima.Common.View.WinForms.Controls
                     SetBannerMarkupText(BuildTokensExhaustedText());
                     uxActionLink.Text = Resources.AiAgentBannerBuyTokenPackage;
                     break;
-                case AiAgentBannerState.PromotionExhausted:
+                case AiAgentBannerState.PromotionEnded:
                     ApplyNormalVisuals();
                     SetBannerPlainText(Resources.AiAgentBannerPromotionEnded);
                     break;
@@ -492,7 +492,7 @@ namespace Optima.Common.View.WinForms.Controls
                     SetBannerMarkupText(Resources.AiAgentBannerTermsNotAccepted);
                     uxActionLink.Text = Resources.AiAgentBannerGoToTerms;
                     break;
-                case AiAgentBannerState.DisabledInfo:
+                case AiAgentBannerState.ReportDisabled:
                     ApplyDisabledVisuals();
                     SetBannerMarkupText(Resources.AiAgentBannerDisabled);
                     break;

@@ -386,7 +386,7 @@ namespace Priteno.Common.View.WinForms.Controls
                     _presenter.OnRycPreview(editView);
                     break;
             }
-            ((IEditView)editView).EditMode = EditMode.ReadOnly;
+            ((IEditView)editView).EditMode = EditMode.Preview;
             if (_dekretReadOnly) ((IComplexView)editView).DisableEditing();
             _context.ViewManager.ShowModal(FindForm() as OpForm, (OpForm)editView);
         }

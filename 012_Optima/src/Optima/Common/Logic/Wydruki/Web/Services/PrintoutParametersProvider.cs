@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using Common.Helpers;
 using Dalnerix.BI.sPrint.Integration;
-using Optima.Common.Enumerators;
 using Optima.Common.Enums;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.ApiIntegration;

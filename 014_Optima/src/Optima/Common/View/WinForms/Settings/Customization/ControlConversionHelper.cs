@@ -40,7 +40,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization
             var needToRevertEnabled = false;
 
             Controls.IGlobalResourceImageWithBackGround gControl = null;
-            Controls.IGlobalResourcePictureCheckedUnchecked gPictureControl = null;
+            Priteno.Common.View.WinForms.Controls.IGlobalResourcePictureCheckedUnchecked gPictureControl = null;
 
             Image gImage = null, gPictureChecked = null, gPictureUnchecked = null;
             Image nImage = null, nPictureChecked = null, nPictureUnchecked = null;
@@ -87,7 +87,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization
                         gControl.ImageBase = nImage;
                     }
 
-                    gPictureControl = (control as Controls.IGlobalResourcePictureCheckedUnchecked);
+                    gPictureControl = (control as Priteno.Common.View.WinForms.Controls.IGlobalResourcePictureCheckedUnchecked);
                     if (gPictureControl != null)
                     {
                         gPictureChecked = gPictureControl.PictureCheckedBase;

@@ -103,7 +103,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
             // file and returns a "cid:" name, and AddImages later attaches those same files.
             IUriProviderService servise = _richEditDocumentControl.GetService(typeof(DevExpress.Office.Services.IUriProviderService)) as IUriProviderService;
             servise.RegisterProvider(new MailImageUriProvider());
-            _richEditDocumentControl.SaveDocument(_sessionMailFolder + "\\htmlMessageText.html", DocumentFormat.Html);
+            _richEditDocumentControl.SaveDocument(_sessionMailFolder + "\\htmlMessageText.html", DevExpress.XtraRichEdit.DocumentFormat.Html);
 
             string trescRich;
             using (StreamReader sr = File.OpenText(_sessionMailFolder + "\\htmlMessageText.html"))  // plik tymczasowy

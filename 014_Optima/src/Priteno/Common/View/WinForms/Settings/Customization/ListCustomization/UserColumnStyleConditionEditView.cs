@@ -177,7 +177,7 @@ namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
             // Criteria is stored first; the SQL is then built from the builder's criteria and
             // shown in both text boxes.
             Condition.CriteriaExpression = uxBasicFilterBuilder.FilterString;
-            Condition.SqlExpression = DevExFilterConverter.GetWhereClauseWithFieldTypes(
+            Condition.SqlExpression = Optima.Common.View.WinForms.DevExFilterConverter.GetWhereClauseWithFieldTypes(
                 uxBasicFilterBuilder.FilterCriteria,
                 colType,
                 null
