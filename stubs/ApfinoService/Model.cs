@@ -14,6 +14,10 @@ namespace ApfinoService.Model
         Knf = 3,
         MbankFaktoring = 4,
         FactoringSwissLifeSelect = 5,
+        // Compared only (014 ApfinoFactoringWizardView); no file shows their stored codes: README reserved range from -1001.
+        PayU = -1001,
+        Undefined = -1002,
+        GetBack = -1003,
     }
 
     public class Address
@@ -228,6 +232,14 @@ namespace ApfinoService.Model
     public class FundingConditionsResponse
     {
         public bool Success { get; set; }
+        // The funding conditions the factoring wizard shows (014 ApfinoFactoringWizardView).
+        public decimal FundingMaxAmount { get; set; }
+        public decimal FundingPredictedCommission { get; set; }
+        public decimal FundingDeposit { get; set; }
+        public decimal FundingPayout { get; set; }
+        public string FundingCurrency { get; set; }
+        public DateTime FundingDate { get; set; }
+        public DateTime FundingExtendedDate { get; set; }
     }
 }
 

@@ -59,6 +59,10 @@ namespace Optima.Common.Logic.Apfino
     {
         Company,
         Accountants,
+        // The two sides of the client-to-accounting-office link as 014's AIS wizard names them: the begin side is the
+        // client company (Company), the end side its accounting office (Accountants); the wizard's presenter maps them.
+        AisLinkBegin,
+        AisLinkEnd,
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace Optima.Common.View.WinForms
         private bool _abort;
         private Optima.Common.View.Presenters.ApfinoDebtcollectionWizardPresenter _presenter;
 
-        public Documents.DokumentHaMag DokumentHaMag { get; set; }
+        public CDNHlmn.DokumentHaMag DokumentHaMag { get; set; }
         public int[] DokumentyHaMagIDs { get; set; }
         public int CasesCount { get; set; }
         public int CaseLp { get; set; }
@@ -215,7 +215,7 @@ namespace Optima.Common.View.WinForms
             if (this.DokumentyHaMagIDs != null) /* wywołanie gotówkowej windykacji dla wielu faktur na raz z poziomu ekranu zestawienia faktur */
                 _log.Info(string.Format("Debtcollection Wizard for table of {0} invoice(s). Case {1} / {2}.", this.DokumentyHaMagIDs.Length, this.CaseLp, this.CasesCount));
             else /* wywołanie gotówkowej windykacji dla jednej faktury z poziomu panelu Płatności - zestawienie faktur oraz z poziomu innych program - formy zaawansowanej */
-                _log.Info(string.Format("Debtcollection Wizard for one invoice {0}. Case {1} / {2}.", ((Documents.IDokumentHaMag)this.DokumentHaMag)?.NumerPelny, this.CaseLp, this.CasesCount));
+                _log.Info(string.Format("Debtcollection Wizard for one invoice {0}. Case {1} / {2}.", ((CDNHlmn.IDokumentHaMag)this.DokumentHaMag)?.NumerPelny, this.CaseLp, this.CasesCount));
 
             base.OnLoad(e);
 
@@ -715,7 +715,7 @@ namespace Optima.Common.View.WinForms
 
             try
             {
-                _log.Debug("Getting debtcollection conditions for one invoice " + ((Documents.IDokumentHaMag)this.DokumentHaMag).NumerPelny + "...");
+                _log.Debug("Getting debtcollection conditions for one invoice " + ((CDNHlmn.IDokumentHaMag)this.DokumentHaMag).NumerPelny + "...");
                 caseConditionsResponse = this._presenter.GetCaseConditions(this.DokumentHaMag, ref parameters, ref apfinoInvoiceOperationStatus);
 
                 // A response counts only when it is non-null and the status is still NONE. A
@@ -959,7 +959,7 @@ namespace Optima.Common.View.WinForms
             {
                 if (this.DokumentHaMag != null)
                 {
-                    _log.Debug("Going with case for one invoice " + ((Documents.IDokumentHaMag)this.DokumentHaMag).NumerPelny + "...");
+                    _log.Debug("Going with case for one invoice " + ((CDNHlmn.IDokumentHaMag)this.DokumentHaMag).NumerPelny + "...");
                     this._presenter.GoCase(this.DokumentHaMag, new Optima.Common.View.Presenters.GoCaseParameters(this._apfinoTerm, this.uxTerms.Checked, this._apfinoConsentIs,
                         this.uxConsent1.Checked, this.uxConsent2.Checked, this.uxConsent3.Checked,
                         this.uxComment.Text, this.uxCustomerEMail.Text, this.uxCustomerPhone.Text), ref apfinoInvoiceOperationStatus);

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ApfinoService.Model;
 using DevExpress.Utils;
 using DevExpress.XtraWizard;
-using Documents;
+using CDNHlmn;
 using log4net;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.Apfino;
@@ -792,7 +792,7 @@ namespace Optima.Common.View.WinForms
 			this._getFundingConditionsRunning = true;
 			try
 			{
-				this.Presenter.CheckAccountAndContractAndAuth( ActionType.Get, _key, out _accountIsOK, out _contractIsOK, out _authUseFactoringIsOk );
+				this.Presenter.CheckAccountAndContractAndAuth( ActionType.Factoring, _key, out _accountIsOK, out _contractIsOK, out _authUseFactoringIsOk );
 			}
 			finally
 			{
@@ -853,7 +853,7 @@ namespace Optima.Common.View.WinForms
 		{
 			_log.Debug( $"Getting factoring conditions for invoice {this.RecNr.NumerPelny}..." );
 
-			_apfinoInvoiceOperationStatus = ApfinoInvoiceOperationStatus.Ok;
+			_apfinoInvoiceOperationStatus = ApfinoInvoiceOperationStatus.OK;
 			this._daysPaymentDate = this.RecNr.ApfinoStatFakt;
 			this._conditionsReceived = false;
 			this._fundingConditionsResponseData = null;
@@ -895,7 +895,7 @@ namespace Optima.Common.View.WinForms
 
 				this._fundingConditionsResponseData = this.Presenter.GetFundingConditions( this.RecNr, ref _apfinoInvoiceOperationStatus, ref this.ePodsFileName, ref this._fundingReference, this.showWaitWindow );
 
-				if ( this._fundingConditionsResponseData == null || ( _apfinoInvoiceOperationStatus != ApfinoInvoiceOperationStatus.Ok ) )
+				if ( this._fundingConditionsResponseData == null || ( _apfinoInvoiceOperationStatus != ApfinoInvoiceOperationStatus.OK ) )
 				{
 					_log.Error( $"  Get funding conditions FAILED with fundingConditionsResponse = null. _apfinoInvoiceOperationStatus = {_apfinoInvoiceOperationStatus}" );
 
@@ -922,12 +922,12 @@ namespace Optima.Common.View.WinForms
 						// When the service changed the document's status, saving the document
 						// takes precedence over marking the counterparty.
 						if ( this.RecNr.ApfinoStatFakt != this._daysPaymentDate )
-							this.SaveDocument( this.RecNr, ActionType.Get );
+							this.SaveDocument( this.RecNr, ActionType.Factoring );
 						else if ( this._putToHistoricalBufferOK )
 							this.MarkCounterpartyAsTransferForApfino( this._putToHistoricalBufferID );
 					}
 
-					if ( _apfinoInvoiceOperationStatus != ApfinoInvoiceOperationStatus.Ok )
+					if ( _apfinoInvoiceOperationStatus != ApfinoInvoiceOperationStatus.OK )
 						this.ProcessApfinoException( null, _apfinoInvoiceOperationStatus );
 					else
 					{
@@ -1039,7 +1039,7 @@ namespace Optima.Common.View.WinForms
 		{
 			_log.Debug( $"Funding invoice {this.RecNr.NumerPelny}..." );
 
-			_apfinoInvoiceOperationStatus = ApfinoInvoiceOperationStatus.Ok;
+			_apfinoInvoiceOperationStatus = ApfinoInvoiceOperationStatus.OK;
 			_exceptionOccurred = false;
 			bool _fundedOK = false;
 			try
@@ -1062,12 +1062,12 @@ namespace Optima.Common.View.WinForms
 							  _apfinoInvoiceOperationStatus == ApfinoInvoiceOperationStatus.InvoiceAlreadySent )
 					{
 						if ( this.RecNr.ApfinoStatFakt != this._daysPaymentDate )
-							this.SaveDocument( this.RecNr, ActionType.Get );
+							this.SaveDocument( this.RecNr, ActionType.Factoring );
 						else if ( this._putToHistoricalBufferOK )
 							this.MarkCounterpartyAsTransferForApfino( this._putToHistoricalBufferID );
 					}
 
-					if ( _apfinoInvoiceOperationStatus != ApfinoInvoiceOperationStatus.Ok )
+					if ( _apfinoInvoiceOperationStatus != ApfinoInvoiceOperationStatus.OK )
 						this.ProcessApfinoException( null, _apfinoInvoiceOperationStatus );
 					else
 						throw new Exception( ApfinoResources.NieznanyBladPrzyPrzekazywaniuFakturyDoFinansowania );
@@ -1102,7 +1102,7 @@ namespace Optima.Common.View.WinForms
 			// Same rule as for failures: a changed document is saved, otherwise the transferred
 			// counterparty is marked.
 			if ( this.RecNr.ApfinoStatFakt != this._daysPaymentDate )
-				this.SaveDocument( this.RecNr, ActionType.Get );
+				this.SaveDocument( this.RecNr, ActionType.Factoring );
 			else if ( this._putToHistoricalBufferOK )
 				this.MarkCounterpartyAsTransferForApfino( this._putToHistoricalBufferID );
 

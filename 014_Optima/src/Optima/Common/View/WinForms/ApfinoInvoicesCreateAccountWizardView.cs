@@ -28,7 +28,7 @@ namespace Optima.Common.View.WinForms
 		/// Do przekazania informacji do widoku, że podczas zakładania konta przekazane zostaną faktury lub tylko OM.
 		/// </summary>
 		public bool WithoutInvoices = false;
-		public Documents.DokumentHaMag DokumentHaMag { get; set; }
+		public CDNHlmn.DokumentHaMag DokumentHaMag { get; set; }
 		public int[] DokumentyHaMagIDs { get; set; }
 		public bool Success { get { return _success; } }
 		public bool UserHasExchangeKey { get { return _userHasExchangeKey; } }

@@ -10,7 +10,7 @@ using Optima.Common.Logic.Messages;
 using Optima.Common.View.WinForms.ViewResources;
 using CDNBase;
 using CDNHeal;
-using Documents;
+using CDNHlmn;
 using log4net;
 
 namespace Optima.Common.View.WinForms.Apfino
@@ -68,7 +68,7 @@ namespace Optima.Common.View.WinForms.Apfino
         /// <param name="_optimaContext">Kon tekst optimowy</param>
         /// <param name="_viewContext">Kontekst widoków</param>
         /// <param name="_mockAccountType">Rodzaj atrapy środowiska Apfino</param>
-        public ApfinoOptimaFlow(OptimaContext _optimaContext, ViewContext _viewContext, MockAccountType _mockAccountType = MockAccountType.None)
+        public ApfinoOptimaFlow(OptimaContext _optimaContext, ViewContext _viewContext, ApfinoOptimaWrapper.MockAccountType _mockAccountType = ApfinoOptimaWrapper.MockAccountType.RealWork)
         {
             optimaContext = _optimaContext;
             viewContext = _viewContext;
@@ -1271,7 +1271,7 @@ namespace Optima.Common.View.WinForms.Apfino
                 // Each document is loaded in its own session, so one failing object does not
                 // affect the others.
                 IAdoSession session = optimaContext.OptimaAccess.CreateSession();
-                Documents.DokumentHaMag dok = session.CreateObject(@"CDN.DokumentyHaMag", String.Format("TrN_TrNID = {0}", docID)) as Documents.DokumentHaMag;
+                CDNHlmn.DokumentHaMag dok = session.CreateObject(@"CDN.DokumentyHaMag", String.Format("TrN_TrNID = {0}", docID)) as CDNHlmn.DokumentHaMag;
                 // Only documents whose ApfinoStatFakt is 0 are sent. Others are skipped without
                 // being counted, but the doc position counter still does not advance for them.
                 if (((IDokumentHaMag)dok).ApfinoStatFakt == 0)
