@@ -16,14 +16,9 @@ namespace Optima.Common.View.Presenters
 {
     public class ApfinoAisCheckAccountAndServiceWizardPresenter : ApfinoSimpleWizardBasePresenter
     {
-        private readonly ApfinoOptimaWrapper apfinoOptimaWrapper;
-        private readonly ILog log;
-
         public ApfinoAisCheckAccountAndServiceWizardPresenter(IApfinoAisCheckAccountAndServiceWizardView view, ApfinoOptimaWrapper _apfinoOptimaWrapper, ILog _log)
             : base(view, _apfinoOptimaWrapper, _log)
         {
-            apfinoOptimaWrapper = _apfinoOptimaWrapper;
-            log = _log;
         }
 
         /// <summary>

@@ -9,14 +9,9 @@ namespace Optima.Common.View.Presenters
 {
     public class ApfinoFactoringWizardPresenter : ApfinoSimpleWizardBasePresenter
     {
-        private readonly ApfinoOptimaWrapper apfinoOptimaWrapper;
-        private readonly ILog log;
-
         public ApfinoFactoringWizardPresenter(IApfinoWizardView view, ApfinoOptimaWrapper _apfinoOptimaWrapper, ILog _log)
             : base(view, _apfinoOptimaWrapper, _log)
         {
-            apfinoOptimaWrapper = _apfinoOptimaWrapper;
-            log = _log;
         }
 
         /// <summary>The company's factoring vendor (configuration ApfinoFaktTypDostawcy).</summary>

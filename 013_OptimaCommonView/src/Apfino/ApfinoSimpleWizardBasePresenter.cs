@@ -8,8 +8,8 @@ namespace Optima.Common.View.Presenters
 {
     public class ApfinoSimpleWizardBasePresenter : Presenter<IApfinoWizardView>
     {
-        private readonly ApfinoOptimaWrapper apfinoOptimaWrapper;
-        private readonly ILog log;
+        protected readonly ApfinoOptimaWrapper apfinoOptimaWrapper;
+        protected readonly ILog log;
 
         public ApfinoSimpleWizardBasePresenter(IApfinoWizardView view, ApfinoOptimaWrapper _apfinoOptimaWrapper, ILog _log)
             : base(view)
