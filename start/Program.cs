@@ -4,7 +4,10 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Optima.Common.Logic;
 using Optima.Common.View;
+using Optima.Common.View.BackgroundJobs;
+using Optima.Common.View.Login;
 using Optima.Common.View.MainViewInterfaces;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.WinForms;
@@ -27,7 +30,13 @@ namespace OptimaStart
     {
         protected override MainView CreateMainView
         {
-            get { return new MainView(viewContext); }
+            get
+            {
+                var view = new MainView(viewContext);
+                // The alerts (background jobs report through them) sit over the main window once it is initialized.
+                view.Initialized += (s, e) => CreateAlertManager();
+                return view;
+            }
         }
 
         /// <summary>log4net.config beside the exe, whatever the working directory.</summary>
@@ -50,6 +59,8 @@ namespace OptimaStart
     {
         public MainView(ViewContext context) : base(context)
         {
+            // The MDI parent the screens open in (OpBaseMainView's MdiPanel is its MdiClient).
+            IsMdiContainer = true;
             // The shell's own ribbon (the forms' ribbons merge into it); OpBaseMainView's designer has none.
             Controls.Add(new Optima.Common.View.WinForms.Controls.OpRibbon());
             AttachPresenter(new BaseMainPresenter<MainView>(this));
@@ -60,14 +71,18 @@ namespace OptimaStart
 
         public Action<IConfigTreeBuilder> BuildConfigTree { get; set; }
 
+        /// <summary>After a login (past its licence check) the ERP's background jobs start, with 013's job context.</summary>
         public void OnLoginSuccessful()
         {
+            OptimaContext.Instance.BackgroundJobScheduler.Start(new FullBackgroundJobContext(OptimaContext.Instance, Context.AlertManager, Context.ViewManager));
         }
 
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            Show((int)ViewId.LoginView);
+            var login = (ILoginView)CreateView((int)ViewId.LoginView);
+            login.LoginSuccessful += (s, a) => OnLoginSuccessful();
+            ShowView(login);
         }
 
         public void Show(int ViewId)

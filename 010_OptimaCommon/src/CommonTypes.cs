@@ -90,6 +90,10 @@ namespace Optima.Common
         UrzadSkarbowy = Urzad,
         Operator2 = 0x000C,
         PlatnikWYP = 0x000D,
+        // CDCService compares a payment's subject kind with these: the tax office and ZUS are offices (CDN.Urzedy,
+        // kind 5; their Urz_TypUrzedu tells them apart, as SignPaymentsWithCertificate reads it).
+        US = Urzad,
+        ZUS = Urzad,
     }
     /// <summary>
     /// Numbering starts at 1 and each later member adds one, so inserting a member mid-list

@@ -14,5 +14,6 @@ namespace Optima.Common.View
     None = 2,//bez formularza (wyjście)
     Lookup = Form, // the name ComListItemAddingEventArgs uses: the form itself saves the added item
     FormView = Form, // the name 014's item lanralioy uses
+    MultipleRowsInline = InPlace, // the name 014's UserColumnStyleView uses: rows are added in the list itself
   }
 }

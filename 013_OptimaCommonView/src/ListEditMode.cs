@@ -13,5 +13,6 @@ namespace Optima.Common.View
     Normal = Form, // the name the 014 list forms use
     None = 2,//bez formularza (wyjście)
     FormView = Form, // the name 014's item lanralioy uses
+    Inline = InPlace, // the name 014's UserColumnStyleView uses
   }
 }

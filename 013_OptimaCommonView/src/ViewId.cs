@@ -246,7 +246,8 @@ namespace Optima.Common.View
 		// CertificateSelectionHelper's name for the certificate picker, registered and declared as WyborCertyfikatuView.
 		WyborCertyfikatu = WyborCertyfikatuView,
 		WyborCertyfikatuView = 231,
-		WyborFirmyView = 232,
+		// The company list's add and register wizard (BazListaView opens it as an IConnectSheet), registered as ConnectSheet.
+		WyborFirmyView = ConnectSheet,
 		WyborHaslaPdfView = 233,
 		WydrukWyszukajTekst = 234,
 		WydrukWyszukajTekstView = 235,
@@ -261,7 +262,8 @@ namespace Optima.Common.View
 		WyszukajWydrukView = 244,
 		ZabezpieczenieEdycjiAnalizy = 245,
 		ZabezpieczenieEdycjiAnalizyView = 246,
-		ZamienFirmaView = 247,
+		// The company list's restore wizard (BazListaView opens it as an IRestoreFirmSheet), registered as RestoreFirmSheet.
+		ZamienFirmaView = RestoreFirmSheet,
 		ZapisNagranegoAutoTestuWydrukuView = 248,
 		ZapiszHasloSQLView = 249,
 		ZasobList = 250,

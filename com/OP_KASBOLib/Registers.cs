@@ -109,6 +109,65 @@ namespace OP_KASBOLib
     [ClassInterface(ClassInterfaceType.None)]
     public class BankClass : CDNHeal.Bank, Bank
     {
+        /// <summary>The certificates kept with the bank (cdn.BnkCertyfikaty).</summary>
+        public override ICollection Certyfikaty => Szczegoly(new BankCertyfikatyKolekcja(), "BCe_BNaID");
+
+        /// <summary>The operators' login methods at the bank (cdn.BnkSposobyLogowania).</summary>
+        public override ICollection SposobyLogowania => Szczegoly(new BankSposobyLogowaniaKolekcja(), "BSL_BNaID");
+    }
+
+    public class BankSposobyLogowaniaKolekcja : KolekcjaBazy
+    {
+        public BankSposobyLogowaniaKolekcja() : base("cdn.BnkSposobyLogowania", "BSL_BSLID")
+        {
+        }
+
+        protected override ObiektBazy NowyObiekt()
+        {
+            return new BankSposobLogowaniaClass();
+        }
+    }
+
+    [ClassInterface(ClassInterfaceType.None)]
+    public class BankSposobLogowaniaClass : ObiektBazy, BankSposobLogowania
+    {
+        /// <summary>The operator who logs in this way (from the configuration database).</summary>
+        public IOperator Operator => Obiekt("CDN.Operatorzy", "Ope_OpeID = " + Pole<int>("BSL_OpeID")) as IOperator;
+
+        /// <summary>The bank service's login type (BnkService.LoginType).</summary>
+        public int TypLogowania => Pole<int>("BSL_TypLogowania");
+
+        /// <summary>The kind of the signing certificate (BnkService.CertificateType).</summary>
+        public int TypCertyfikatu => Pole<int>("BSL_TypCertyfikatu");
+
+        public string Login => Pole<string>("BSL_Login");
+    }
+
+    public class BankCertyfikatyKolekcja : KolekcjaBazy
+    {
+        public BankCertyfikatyKolekcja() : base("cdn.BnkCertyfikaty", "BCe_BCeID")
+        {
+        }
+
+        protected override ObiektBazy NowyObiekt()
+        {
+            return new BankCertyfikatClass();
+        }
+    }
+
+    [ClassInterface(ClassInterfaceType.None)]
+    public class BankCertyfikatClass : ObiektBazy, BankCertyfikat
+    {
+        /// <summary>The operator the certificate is kept for (from the configuration database); none for the bank's own.</summary>
+        public IOperator Operator => Obiekt("CDN.Operatorzy", "Ope_OpeID = " + Pole<int>("BCe_OpeID")) as IOperator;
+
+        /// <summary>What the certificate is used for (Optima.Common.Enums.TypOperacjiCertyfikatu).</summary>
+        public int TypOperacji => Pole<int>("BCe_TypOperacji");
+
+        public string Thumbprint => Pole<string>("BCe_Thumbprint");
+
+        /// <summary>The certificate itself (base64), for the bank's certificates the program only encrypts to or verifies with.</summary>
+        public string Content => Pole<string>("BCe_Content");
     }
 
     /// <summary>Payment forms (cdn.FormyPlatnosci).</summary>

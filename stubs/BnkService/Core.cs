@@ -227,8 +227,10 @@ namespace BnkService
 
         GetAccountsResponse GetAccounts(GetAccountsRequest _request, bool _runOnRDPClient);
         GetAccountsHistoryResponse GetAccountsHistory(GetAccountsHistoryRequest _request, bool _runOnRDPClient);
+        GetAccountStatementsResponse GetAccountStatements(GetAccountStatementsRequest _request, bool _runOnRDPClient);
         GetPaymentsStatusReportResponse GetPaymentsStatusReport(GetPaymentsStatusReportRequest _request, bool _runOnRDPClient);
         GetTransactionsConfirmationResponse GetTransactionsConfirmation(GetTransactionsConfirmationRequest _request, bool _runOnRDPClient);
+        SendPaymentsResponse SendPayments(SendPaymentsRequest _request, bool _runOnRDPClient);
         SignPaymentsWithCertificateResponse SignPaymentsWithCertificate(SignPaymentsWithCertificateRequest _request, bool _runOnRDPClient);
         AuthorizePaymentsByTokenResponse AuthorizePaymentsByToken(AuthorizePaymentsByTokenRequest _request, bool _runOnRDPClient);
         GetPaymentsHashResponse GetPaymentsHash(GetPaymentsHashRequest _request, bool _runOnRDPClient);

@@ -14,7 +14,7 @@ namespace BnkService
         /// <summary>A call to the bank's web service: there is none to reach.</summary>
         protected TResponse Send<TResponse>(string _operation, RequestBase _request) where TResponse : ResponseBase
         {
-            throw new CommunicationException(string.Format("The bank's web service ({0}) is not available: {1} was not sent.", _request?.BnkServiceID, _operation));
+            throw new CommunicationException(string.Format("The bank's web service ({0}) is not available: {1} was not sent.", _request?.EndpointAddress, _operation));
         }
 
         public virtual LogInResponse LogIn(LogInRequest _request, bool _runOnRDPClient) => Send<LogInResponse>("LogIn", _request);
@@ -75,9 +75,11 @@ namespace BnkService
         public virtual bool PaymentOrBatchIsDeleted(string _statusCode) => string.Equals(_statusCode, "CANC", StringComparison.OrdinalIgnoreCase);
 
         public GetAccountsResponse GetAccounts(GetAccountsRequest _request, bool _runOnRDPClient) => Send<GetAccountsResponse>("GetAccounts", _request);
+        public GetAccountStatementsResponse GetAccountStatements(GetAccountStatementsRequest _request, bool _runOnRDPClient) => Send<GetAccountStatementsResponse>("GetAccountStatements", _request);
         public GetAccountsHistoryResponse GetAccountsHistory(GetAccountsHistoryRequest _request, bool _runOnRDPClient) => Send<GetAccountsHistoryResponse>("GetAccountsHistory", _request);
         public GetPaymentsStatusReportResponse GetPaymentsStatusReport(GetPaymentsStatusReportRequest _request, bool _runOnRDPClient) => Send<GetPaymentsStatusReportResponse>("GetPaymentsStatusReport", _request);
         public GetTransactionsConfirmationResponse GetTransactionsConfirmation(GetTransactionsConfirmationRequest _request, bool _runOnRDPClient) => Send<GetTransactionsConfirmationResponse>("GetTransactionsConfirmation", _request);
+        public SendPaymentsResponse SendPayments(SendPaymentsRequest _request, bool _runOnRDPClient) => Send<SendPaymentsResponse>("SendPayments", _request);
         public SignPaymentsWithCertificateResponse SignPaymentsWithCertificate(SignPaymentsWithCertificateRequest _request, bool _runOnRDPClient) => Send<SignPaymentsWithCertificateResponse>("SignPaymentsWithCertificate", _request);
         public AuthorizePaymentsByTokenResponse AuthorizePaymentsByToken(AuthorizePaymentsByTokenRequest _request, bool _runOnRDPClient) => Send<AuthorizePaymentsByTokenResponse>("AuthorizePaymentsByToken", _request);
         public GetPaymentsHashResponse GetPaymentsHash(GetPaymentsHashRequest _request, bool _runOnRDPClient) => Send<GetPaymentsHashResponse>("GetPaymentsHash", _request);

@@ -77,6 +77,15 @@ namespace BnkService
         public List<string> DescriptionLines { get; set; } = new List<string>();
     }
 
+    /// <summary>The bank statement of accounts for the dates: asked and answered as the history is, its lines as history items.</summary>
+    public class GetAccountStatementsRequest : GetAccountsHistoryRequest
+    {
+    }
+
+    public class GetAccountStatementsResponse : GetAccountsHistoryResponse
+    {
+    }
+
     public class GetPaymentsStatusReportRequest : RequestBase
     {
         public List<GetPaymentsStatusReportRequestPaymentData> Payments { get; set; } = new List<GetPaymentsStatusReportRequestPaymentData>();

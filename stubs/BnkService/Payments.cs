@@ -39,7 +39,12 @@ namespace BnkService
 
     public class SendPaymentsRequest : RequestBase
     {
-        public List<SendPaymentsRequestPaymentData> PaymentsData { get; set; } = new List<SendPaymentsRequestPaymentData>();
+        public List<SendPaymentsRequestPaymentData> Payments { get; set; } = new List<SendPaymentsRequestPaymentData>();
+        public int PaymentsCount { get; set; }
+        public DateTime OperationDate { get; set; }
+        public string PrincipalName { get; set; }
+        public bool OnePaymentInOneMessage { get; set; }
+        public bool CheckIfPaymentDataChangedSinceLastSigning { get; set; }
         public List<BatchData> BatchData { get; set; }
         public string EnteringUserNik { get; set; }
         public AuthorizationByTokenLevelType AuthorizationByTokenLevel { get; set; }
@@ -62,6 +67,8 @@ namespace BnkService
         public string LastMsgID { get; set; }
         public string LastPaymentBnkID { get; set; }
         public string BnkXmlRequest { get; set; }
+        /// <summary>The operators' signatures the payment carries (IPKO takes more than one).</summary>
+        public List<string> Signatures { get; set; } = new List<string>();
         public DateTime Date { get; set; }
         public decimal Amount { get; set; }
         public string CurrencySymbol { get; set; }
@@ -124,5 +131,33 @@ namespace BnkService
         public string[] SepaPersonCountryOfBirth { get; set; } = new string[SepaParties];
         public string[] SepaPersonPrvcOfBirth { get; set; } = new string[SepaParties];
         public string[] SepaPersonCityOfBirth { get; set; } = new string[SepaParties];
+    }
+
+    public class SendPaymentsResponse : ResponseBase
+    {
+        public List<SendPaymentsOneMessageResponse> SendPaymentsOneMessageResponses { get; set; } = new List<SendPaymentsOneMessageResponse>();
+    }
+
+    /// <summary>One message of a send: its id, the bank's task, the date and the payments it carried.</summary>
+    public class SendPaymentsOneMessageResponse : ResponseBase
+    {
+        public string SendMsgId { get; set; }
+        public string TaskId { get; set; }
+        public DateTime OperationDate { get; set; }
+        /// <summary>The bank took only part of the batch.</summary>
+        public bool BatchPartiallySentError { get; set; }
+        /// <summary>The XML request the bank was sent for the message.</summary>
+        public string BnkXmlRequest { get; set; }
+        public List<SendPaymentsResponsePaymentData> Payments { get; set; } = new List<SendPaymentsResponsePaymentData>();
+    }
+
+    /// <summary>One sent payment: whether the bank took it, its id at the bank and the status the bank gave.</summary>
+    public class SendPaymentsResponsePaymentData : ResponsePaymentDataBase
+    {
+        public bool PaymentSentOK { get; set; }
+        public string PaymentBnkID { get; set; }
+        public string BatchIdentifier { get; set; }
+        public string StatusCode { get; set; }
+        public List<string> AdditionalMessages { get; set; } = new List<string>();
     }
 }

@@ -1,31 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Threading.Tasks;
+using System.Text;
 using Dalnerix.BI.sPrint.Integration;
 using Dalnerix.BI.sPrint.Integration.Models;
 using Xunit;
 
 namespace Dalnerix.BI.sPrint.Integration.Tests
 {
-    /// <summary>The integration assembly the proxy loads: this test assembly, copied into the version folder.</summary>
-    public class FakeIntegrationPrinter : ISPrintDocumentPrinter
-    {
-        private readonly string _reportId;
-
-        public FakeIntegrationPrinter(SPrintInstallation installation, ClientInfo clientInfo, string reportId, string userId, byte[] encryptedReport,
-            ILogger logger, Options options, Dictionary<string, object> customData)
-        {
-            _reportId = reportId;
-        }
-
-        public string GetSqlQuery() => "SELECT * FROM " + _reportId;
-        public IEnumerable<DocumentParameter> GetParameters() => new DocumentParameter[0];
-        public ICollection<DatabaseConnectionInfo> GetConnections() => new List<DatabaseConnectionInfo>();
-        public Task<OperationResult> PrintToDevice(PrintingSettings printingSettings, PackageModification packageModification) => throw new NotSupportedException();
-        public Task<OperationResult> PrintToFile(PackageModification packageModification, string outFilePath) => throw new NotSupportedException();
-    }
-
     public class SPrintInstallationTests : IDisposable
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "sprint-" + Guid.NewGuid().ToString("N"));
@@ -34,18 +15,20 @@ namespace Dalnerix.BI.sPrint.Integration.Tests
 
         public void Dispose() => Directory.Delete(_root, true);
 
-        private SPrintDocumentPrinter Printer(string reportId) =>
-            new SPrintDocumentPrinter(new SPrintInstallation(_root), new ClientInfo("test", "Test", "pl-PL"), reportId, "user", new byte[0]);
+        private SPrintDocumentPrinter Printer(string reportId, string report = "") =>
+            new SPrintDocumentPrinter(new SPrintInstallation(_root), new ClientInfo("test", "Test", "pl-PL"), reportId, "user", Encoding.UTF8.GetBytes(report));
 
         [Fact]
         public void LoadsTheIntegrationAssemblyNamedByCurrentVersionJson()
         {
             var versionFolder = Path.Combine(_root, "v1");
             Directory.CreateDirectory(Path.Combine(versionFolder, "integration-dll"));
-            File.Copy(typeof(FakeIntegrationPrinter).Assembly.Location, Path.Combine(versionFolder, "integration-dll", "Dalnerix.BI.Sprint.Integration.Test.dll"));
+            // the sPrint backend stand-in (stubs/sPrint) as the build lays it out beside the program
+            const string backend = "Dalnerix.BI.Sprint.Integration.Backend.dll";
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sPrint", "baseVersion", "integration-dll", backend), Path.Combine(versionFolder, "integration-dll", backend));
             File.WriteAllText(Path.Combine(_root, "current-version.json"), "{ \"currentVersionPath\":\n \"" + versionFolder.Replace("\\", "\\\\") + "\" }");
 
-            Assert.Equal("SELECT * FROM report1", Printer("report1").GetSqlQuery());
+            Assert.Equal("SELECT * FROM report1", Printer("report1", "<report><query>SELECT * FROM report1</query></report>").GetSqlQuery());
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Optima.Common;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.SqlClient;
 using Optima.Common.DataAccess.SqlClient.PgSql;
+using Optima.Common.Enums;
 using Xunit;
 
 namespace OptimaCommonDataAccess.Tests
@@ -50,6 +51,23 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Equal(new[] { "ADM", "ALFA" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["knt_kod"]));
             Assert.Equal("Alfa Sp. z o.o.", rows.Rows[1]["knt_nazwa1"]);
             Assert.Equal("BETA", context.SqlUtils.GetSqlString("SELECT Knt_Kod FROM CDN.Kontrahenci WHERE Knt_Nieaktywny = @n", false, new SqlParameter("@n", 1)));
+        }
+
+        [Fact]
+        public void ConfigurationQuery_IsWrittenToTheOperationsRegister()
+        {
+            // The SQL query tool on the configuration database (WykonanieZapytaniaSQLPresenter.WykonajZapytanie): the
+            // query's rows, then the register entry, which SqlUtils writes with SqlClient parameters.
+            var server = new NpgsqlConnectionStringBuilder(PgSqlServer.ConfigurationConnectionString);
+            var connectionString = new CalrebexConnectionString($"NETPGSQL:{server.Database},{server.Host},NT=0").SqlConnectionString;
+            var credential = new OpDbCredential(server.Username, new NetworkCredential(string.Empty, server.Password).SecurePassword);
+            var context = new PgSqlDataContext(new Mock<IOptimaAccess>().Object, new OpDbSecureConnectionInfo(connectionString, credential));
+
+            DataTable rows = context.SqlUtils.GetSqlDataTable("SELECT Ope_Kod FROM CDN.Operatorzy", true);
+            context.SqlUtils.RejestrOperacjiDodaj(true, OptimaOperationType.Uzytkownika, "Wykonywanie zapytań SQL", 4009, 0, "", false);
+
+            Assert.Equal("ADMIN", rows.Rows[0][0]);
+            Assert.Equal("Wykonywanie zapytań SQL", context.SqlUtils.GetSqlString("SELECT ROP_Opis FROM CDN.RejestrOperacji WHERE ROP_ObiektTyp = 4009", true));
         }
 
         [Fact]

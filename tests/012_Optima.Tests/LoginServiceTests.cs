@@ -48,6 +48,9 @@ namespace Optima.Tests012
                 // The company's configuration tree (CDNKONFIGLib reads it once the company is open), empty.
                 Execute(db, "CREATE TABLE CDN.CfgKlucze (CFK_CfkId serial PRIMARY KEY, CFK_ParentId integer, CFK_Nazwa varchar(100), CFK_OkresOd timestamp, CFK_OkresDo timestamp);" +
                     "CREATE TABLE CDN.CfgWartosci (CFW_CfwId serial PRIMARY KEY, CFW_CfkId integer, CFW_Nazwa varchar(100), CFW_Typ integer, CFW_Wartosc varchar(1024))");
+                // The banks' per-operator login methods and certificates (CDN.Banki's SposobyLogowania, Certyfikaty), empty.
+                Execute(db, "CREATE TABLE CDN.BnkSposobyLogowania (BSL_BSLID serial PRIMARY KEY, BSL_BNaID integer, BSL_OpeID integer, BSL_TypLogowania integer, BSL_TypCertyfikatu integer, BSL_Login varchar(100));" +
+                    "CREATE TABLE CDN.BnkCertyfikaty (BCe_BCeID serial PRIMARY KEY, BCe_BNaID integer, BCe_OpeID integer, BCe_TypOperacji integer, BCe_Thumbprint varchar(100), BCe_Content text)");
             }
             return builder;
         });

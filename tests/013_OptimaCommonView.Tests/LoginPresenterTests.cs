@@ -142,6 +142,28 @@ namespace OptimaCommonView.Tests
             Assert.NotEmpty(messages.Shown);
         }
 
+        [Fact]
+        public void LicenceRefusalMessageReachesTheView()
+        {
+            using (var db = new Npgsql.NpgsqlConnection(ConfigDatabase.Connection.ConnectionString))
+            using (var insert = new Npgsql.NpgsqlCommand("INSERT INTO CDN.Operatorzy (Ope_Kod, Ope_Nazwisko) SELECT 'KASIA', 'Kasia' WHERE NOT EXISTS (SELECT 1 FROM CDN.Operatorzy WHERE Ope_Kod = 'KASIA')", db))
+            {
+                db.Open();
+                insert.ExecuteNonQuery();
+            }
+            var view = new FakeLoginView { SelectedOperatorName = "KASIA", SelectedCompanyName = "Firma Demo" };
+            var presenter = OpenLogin(view);
+
+            presenter.LoginUser("KASIA", string.Empty, "Firma Demo", new ModuleCollection(new[] { Module.Faktury }));
+
+            // The message window's text, as the program's message catalogue builds it for the refusal shown.
+            var refusal = Assert.IsType<OptimaMessageException>(Assert.Single(messages.Shown));
+            string text = new OptimaMessageManager().GetMessage(refusal).MessageText;
+            Assert.Equal(OptimaMessageId.Blad_klucza_sprzetowego_brak_Licencji, refusal.MessageId);
+            Assert.Contains("ResumeLogin", text);
+            Assert.Contains(nameof(FakeLoginView.OnLoginFailed), view.Calls);
+        }
+
         /// <summary>The login's new-key window: a bare view (the presenter asks nothing of it).</summary>
         private sealed class KeyView : INowyKluczView
         {

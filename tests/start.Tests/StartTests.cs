@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -8,18 +9,20 @@ using Npgsql;
 using Optima.Common.Helpers;
 using Optima.Common.View;
 using Optima.Common.View.WinForms;
+using Optima.Common.View.WinForms.Log;
 using Optima.Common.View.WinForms.Login;
 using Optima.Common.View.WinForms.Messages;
 using Optima.Tests;
 using OptimaCommonView.Tests;
 using OptimaStart;
+using Quartz.Impl;
 using Xunit;
 
 namespace Start.Tests
 {
     /// <summary>
     /// The start runs once per process (it registers its screens and jobs in process-wide registries): one run serves
-    /// both tests.
+    /// every test, each a step of the run.
     /// </summary>
     public class StartTests : IClassFixture<StartTests.StartRun>
     {
@@ -49,20 +52,68 @@ namespace Start.Tests
         [Fact]
         public void Show_OpensARegisteredScreenByItsViewId()
         {
-            Assert.Null(run.ShowError);
+            Assert.Null(run.Error(nameof(StartRun.ShowProblemScreen)));
             Assert.NotNull(run.Screen);
+        }
+
+        /// <summary>The log and wait screens open over the main window's MDI panel (the start's main window is the MDI parent).</summary>
+        [Fact]
+        public void Show_OpensTheLogAndWaitScreensInsideTheMainWindow()
+        {
+            Assert.Null(run.Error(nameof(StartRun.ShowLogAndWait)));
+            Assert.Equal(new[] { "LogOverviewView inside", "WaitView inside" }, run.MdiScreens);
+        }
+
+        /// <summary>An error message for an exception (ViewManager.ShowMessage) offers the report button, which opens the problem-report screen.</summary>
+        [Fact]
+        public void ErrorMessageOfAnException_OffersTheReportThatOpensTheProblemReportScreen()
+        {
+            Assert.Null(run.Error(nameof(StartRun.ShowExceptionAndReport)));
+            Assert.True(run.ReportButton);
+            Assert.NotNull(run.ReportScreen);
+        }
+
+        /// <summary>
+        /// Enter on an error message whose FAQ button has the focus (the key as the message loop hands it on, PreProcessMessage)
+        /// runs the FAQ button; where no browser starts, the error goes to the program's own handler, and the program goes on.
+        /// </summary>
+        [Fact]
+        public void EnterOnTheMessageFaqButton_DoesNotEndTheProgram()
+        {
+            Assert.Null(run.Error(nameof(StartRun.PressEnterOnFaq)));
+            Assert.Null(run.EnterError);
+            Assert.True(run.FaqTookTheKey);
+            Assert.True(run.MainAfterEnter);
+        }
+
+        /// <summary>After a login (the main view's OnLoginSuccessful) the background job scheduler runs, both its pools.</summary>
+        [Fact]
+        public void LoginSuccessful_StartsTheBackgroundJobScheduler()
+        {
+            Assert.Null(run.Error(nameof(StartRun.LogIn)));
+            Assert.Equal(new[] { true, true }, run.SchedulersStarted);
         }
 
         public class StartRun
         {
             public MainView Main;
             public LoginView Login;
-            public OpisProblemuView Screen;
-            public Exception ShowError;
+            public OpisProblemuView Screen, ReportScreen;
+            public readonly List<string> MdiScreens = new List<string>();
+            public bool? ReportButton;
+            public Exception EnterError;
+            public bool FaqTookTheKey, MainAfterEnter;
+            public bool[] SchedulersStarted;
+            private readonly Dictionary<string, Exception> errors = new Dictionary<string, Exception>();
+            // The running step's own look at the open windows, before the messages are closed (true: it acted).
+            private Func<bool> watch;
+
+            public Exception Error(string step) => errors.TryGetValue(step, out Exception error) ? error : null;
 
             public StartRun()
             {
-                bool requested = false, returned = false;
+                var steps = new Queue<Action>(new Action[] { ShowProblemScreen, ShowLogAndWait, ShowExceptionAndReport, PressEnterOnFaq, LogIn });
+                bool busy = false;
                 RunStart(() =>
                 {
                     Main = Main ?? Application.OpenForms.OfType<MainView>().FirstOrDefault();
@@ -74,31 +125,133 @@ namespace Start.Tests
                             login.Close();
                         return false;
                     }
-                    if (Login != null && Main != null && !requested)
+                    if (Login == null || Main == null || busy)
+                        return false;
+                    if (steps.Count == 0)
+                        return true;
+                    Action step = steps.Dequeue();
+                    busy = true;
+                    Main.BeginInvoke((Action)(() =>
                     {
-                        requested = true;
-                        Main.BeginInvoke((Action)(() =>
+                        try { step(); }
+                        catch (Exception ex) { errors[step.Method.Name] = ex; }
+                        watch = null;
+                        busy = false;
+                    }));
+                    return false;
+                }, () => watch?.Invoke() == true);
+            }
+
+            /// <summary>IOptimaViewCreator.Show(ViewId) of a screen CommonViewInit registers (the problem description form).</summary>
+            public void ShowProblemScreen()
+            {
+                watch = () => CloseUp(ref Screen);
+                ((IOptimaViewCreator)Main).Show((int)ViewId.OpisProblemuView);
+            }
+
+            public void ShowLogAndWait()
+            {
+                watch = () =>
+                {
+                    Form screen = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is LogView || f is WaitView));
+                    if (screen == null)
+                        return false;
+                    var centre = new System.Drawing.Point(screen.Left + screen.Width / 2, screen.Top + screen.Height / 2);
+                    bool inside = Main.MdiPanel?.RectangleToScreen(Main.MdiPanel.ClientRectangle).Contains(centre) == true;
+                    MdiScreens.Add(screen.GetType().Name + (inside ? " inside" : " outside"));
+                    screen.Close();
+                    return true;
+                };
+                ((IOptimaViewCreator)Main).Show((int)ViewId.LogOverviewView);
+                ((IOptimaViewCreator)Main).Show((int)ViewId.WaitForOperacja);
+            }
+
+            public void ShowExceptionAndReport()
+            {
+                bool clicked = false;
+                watch = () =>
+                {
+                    if (CloseUp(ref ReportScreen))
+                        return true;
+                    MessageView message = Application.OpenForms.OfType<MessageView>().FirstOrDefault(f => f.Visible);
+                    if (message == null || clicked)
+                        return false;
+                    clicked = true;
+                    Control report = message.Controls["uxSendMailButton"];
+                    ReportButton = report.Visible;
+                    // Clicked from the message loop (the click opens a modal screen, which a timer tick must not hold).
+                    if (report.Visible)
+                        message.BeginInvoke((Action)(() => ((IButtonControl)report).PerformClick()));
+                    return true;
+                };
+                Main.Context.ViewManager.ShowMessage(new InvalidOperationException("Błąd próbny"));
+            }
+
+            public void PressEnterOnFaq()
+            {
+                MessageView keyed = null;
+                bool returned = false;
+                watch = () =>
+                {
+                    List<MessageView> open = Application.OpenForms.OfType<MessageView>().Where(f => f.Visible).ToList();
+                    if (keyed == null)
+                    {
+                        keyed = open.FirstOrDefault();
+                        if (keyed == null)
+                            return false;
+                        Control faq = keyed.Controls["uxFaqButton"];
+                        faq.Focus();
+                        keyed.BeginInvoke((Action)(() =>
                         {
-                            try { ((IOptimaViewCreator)Main).Show((int)ViewId.OpisProblemuView); }
-                            catch (Exception ex) { ShowError = ex; }
+                            Message key = Message.Create(faq.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Enter, IntPtr.Zero);
+                            try { faq.PreProcessMessage(ref key); }
+                            catch (Exception ex) { EnterError = ex; }
+                            // The OK button would have answered the message; the FAQ button leaves it open.
+                            FaqTookTheKey = keyed.DialogResult == DialogResult.None;
                             returned = true;
                         }));
+                        return true;
                     }
-                    Screen = Screen ?? Application.OpenForms.OfType<OpisProblemuView>().FirstOrDefault(f => f.Visible);
-                    if (Screen != null && Screen.Visible)
-                        Screen.Close();
-                    return returned;
-                });
+                    if (returned)
+                        return false;
+                    // The handler's message (no browser) while the key is still being handled: closed as the user does.
+                    foreach (MessageView message in open.Where(m => m != keyed))
+                    {
+                        Console.WriteLine("start message: " + string.Join(" | ", TestMessageCloser.Texts(message)));
+                        message.Close();
+                    }
+                    return true;
+                };
+                Main.Context.ViewManager.ShowMessage(new InvalidOperationException("Błąd próbny"));
+                MainAfterEnter = !Main.IsDisposed && Main.Visible;
+            }
+
+            public void LogIn()
+            {
+                Main.OnLoginSuccessful();
+                SchedulersStarted = new[] { "Main", "System" }
+                    .Select(pool => SchedulerRepository.Instance.Lookup("OptimaBackgroundJobScheduler-" + pool).Result?.IsStarted == true).ToArray();
+            }
+
+            private static bool CloseUp<T>(ref T seen) where T : Form
+            {
+                T up = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (up == null)
+                    return false;
+                seen = up;
+                up.Close();
+                return true;
             }
         }
 
         /// <summary>
-        /// Runs the start (StartInitializer.Initialize) on an STA thread; every 200 ms the messages that are up are closed
-        /// (as the user does), else <paramref name="tick"/> runs, and its true (or a minute) ends the application.
+        /// Runs the start (StartInitializer.Initialize) on an STA thread; every 200 ms <paramref name="watch"/> looks first,
+        /// else the messages that are up are closed (as the user does), else <paramref name="tick"/> runs, and its true
+        /// (or two minutes) ends the application.
         /// The login reads the configuration database of 013's tests through Login\KonfigConnectStr (README
         /// "Settings": NETPGSQL form, the OS user's role, password from PGPASSFILE); all of it is put back afterwards.
         /// </summary>
-        private static void RunStart(Func<bool> tick)
+        private static void RunStart(Func<bool> tick, Func<bool> watch)
         {
             var db = ConfigDatabase.Connection;
             string user = Environment.UserName, password = "optima_start_tests";
@@ -134,17 +287,26 @@ namespace Start.Tests
                     {
                         var started = DateTime.Now;
                         // The login's load shows one message (with no licence key the plan is neither perpetual nor
-                        // subscription, which 010's ModuleCollection.GetLicensePlanModules refuses): the closer answers it
+                        // subscription, which 010's ModuleCollection.GetLicensePlanModules refuses): it is answered
                         // as the user does.
-                        TestMessageCloser closer = null;
-                        closer = new TestMessageCloser(text => Console.WriteLine("start message: " + text), () =>
+                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                        timer.Tick += (s, e) =>
                         {
-                            if (tick() || DateTime.Now - started > TimeSpan.FromSeconds(60))
+                            if (watch())
+                                return;
+                            List<MessageView> messages = Application.OpenForms.OfType<MessageView>().Where(f => f.Visible).ToList();
+                            foreach (MessageView message in messages)
                             {
-                                closer.Stop();
+                                Console.WriteLine("start message: " + string.Join(" | ", TestMessageCloser.Texts(message)));
+                                message.Close();
+                            }
+                            if (messages.Count == 0 && (tick() || DateTime.Now - started > TimeSpan.FromSeconds(120)))
+                            {
+                                timer.Stop();
                                 Application.Exit();
                             }
-                        }, 200);
+                        };
+                        timer.Start();
                         new StartInitializer().Initialize(new string[0]);
                     }
                     catch (Exception ex)
@@ -155,7 +317,7 @@ namespace Start.Tests
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start();
 
-                Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the start did not end");
+                Assert.True(thread.Join(TimeSpan.FromMinutes(3)), "the start did not end");
                 Assert.Null(error);
             }
             finally

@@ -555,6 +555,8 @@ namespace Optima.Common.Enums
         OtwarcieKonfiguracji = 211,
         Anonimizacja = 0xD4,
         OdbiorISTA = 129,
+        // XMLService's name for the export of a payment to the bank (the sibling XML and web-service exports write 128).
+        ExpIntBnk = WyslanieDoBanku,
 
 
         /// <summary>
@@ -1088,6 +1090,9 @@ namespace Optima.Common.Enums
 		// Names KasaBankService uses: the KB event (income, ObiektZakazuDoKas.ZdarzeniaGospodarcze) and the KB entry (payment, Zaplaty).
 		KPPrzychod = ZdarzenieKB,
 		KPRozchod = ZapisKB,
+		// The bank-account check's names (012 Helpers/Customer/AccountNumbers/Documents): a bank event (BZd) and a bank entry (BZp).
+		BankZdarzenieIn = ZdarzenieKB,
+		BankCashZapis = ZapisKB,
 		// 011 KandydaciDoRozliczeniaDataProvider's "PoTerminie" test; the same test in RozListaN1DataProvider names the code 1.
 		KPBlankoWplata = 1,
 		// BZd_DokumentTyp kinds 012's Apfino wrapper switches on: a trade document is 1 (011 ApfinoFilters joins
@@ -1148,7 +1153,14 @@ namespace Optima.Common.Enums
 		/// <summary>
 		/// Wysoki follows Duzy with 4, making it the highest priority.
 		/// </summary>
-		Wysoki = 4
+		Wysoki = 4,
+
+		// Priorities CDCService and XMLService only compare (F/Natychmiastowy: SDVA, E/Pilny: PRPT; two names each in
+		// the two files), whose stored codes no file shows: reserved range; every payment goes as NORM.
+		Natychmiastowy = -1001,
+		F = Natychmiastowy,
+		Pilny = -1002,
+		E = Pilny
 	}
 
 	/// <summary>

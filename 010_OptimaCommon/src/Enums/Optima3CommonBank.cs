@@ -77,7 +77,12 @@ namespace Optima.Common.Enums
 		// Kinds the bank-format classification (CashAndBankHelper.GetBnkExchangeFormatType) only returns and
 		// compares and whose stored codes no file shows: on the reserved range from -1001 (README, "Jobs stopped here").
 		XML = -1001,
-		XMLImport = -1002
+		XMLImport = -1002,
+		// Names 012's bank services give the kinds above: the CDC web service (CDCService's statement and balances
+		// skip other formats), the bank web service (SendPayments) and the bank library's XML (SavePaymentsToXml).
+		CDC = CdcWebservice,
+		SendPayments = BnkWebservice,
+		XmlGeneric = BnkXml
 	}
 
 	/// <summary>
@@ -94,7 +99,23 @@ namespace Optima.Common.Enums
 		CitiPolandTax = 11,
 		CitiPolandInternational = 12,
 		CitiPolandSEPA = 13,
-		CitiImport = 14
+		CitiImport = 14,
+		// Names 012's bank services give the kinds above: no kind (XMLService's start value, the send checks of
+		// SendPayments and CDCService), and the Citi XML file's kinds SavePaymentsToXml writes (domestic, tax office,
+		// international, EUR = SEPA).
+		BFW_Brak = None,
+		Nieokreslony = None,
+		_Null = None,
+		bxmlrKrajowe = CitiPolandDomestic,
+		bxmlrURZĄD_SKARBOWY = CitiPolandTax,
+		bxmlrMIĘDZYNARODOWE = CitiPolandInternational,
+		bxmlrEUR = CitiPolandSEPA,
+		// The CDC XML kinds XMLService only compares (two of them as a byte), whose stored codes no file shows: in
+		// order after the highest code of this column (012 BnkFormatXmlVariant's 15); no bank format carries them.
+		BFW_XML_AGB_EN = 16,
+		BFW_XML_AGB_PL = 17,
+		BFW_XML_CelBank = 18,
+		BFW_XML_PL_Euro = 19
 	}
 
 	/// <summary>
@@ -104,7 +125,11 @@ namespace Optima.Common.Enums
 	{
 		Zleceniodawca = 0,
 		Zleceniobiorca = 1,
-		ObajPoRowno = 2
+		ObajPoRowno = 2,
+		// Names CDCService gives the same parties (debtor DEBT, creditor CRED, shared SHAR).
+		Dluznik = Zleceniodawca,
+		Wierzyciel = Zleceniobiorca,
+		KazdyPonosiCzesc = ObajPoRowno
 	}
 
 	/// <summary>
@@ -150,7 +175,27 @@ namespace Optima.Common.Enums
 		Wariant4SplitPayment = -1002,
 		Wariant53_ZPTPremium = -1003,
 		// The CDC variant whose status code 999 means cancelled (CDCStatusPrzelewu only compares it): reserved range.
-		CDCWariant2 = -1004
+		CDCWariant2 = -1004,
+		// The commission variant CDCService sends with isPEKAO: the PEKAO variant.
+		PROWIZJE_PKO = PEKAO,
+		// Variants CDCService and XMLService only compare (or start from before the format's own variant is read),
+		// whose stored codes no file shows: reserved range; no bank format carries them.
+		BOZ = -1005,
+		CDC = -1006,
+		CDC2008 = -1007,
+		CDC2019 = -1008,
+		CDC2020 = -1009,
+		CDC2021 = -1010,
+		CDC2024 = -1011,
+		CDCII3 = -1012,
+		CDCXII = -1013,
+		CDC_One = -1014,
+		CDC_Polska = -1015,
+		CDC_Santander = -1016,
+		CDC_Singpay = -1017,
+		CI = -1018,
+		IClient = -1019,
+		IInzynieringowe = -1020
 	}
 
 	/// <summary>
@@ -191,7 +236,12 @@ namespace Optima.Common.Enums
 	public enum PaymentResendOptions
 	{
 		Block = 1,
-		SendWithNewMessage = 2
+		SendWithNewMessage = 2,
+		// Names the send code gives the options above: a payment registered in the bank is not sent again
+		// (CDCService, SendPayments); a rejected one is sent with a new message id (CDCService).
+		DoNotSend = Block,
+		Forbided = Block,
+		ResendRejected = SendWithNewMessage
 	}
 
 	/// <summary>
@@ -202,7 +252,24 @@ namespace Optima.Common.Enums
 		Today = 1,
 		DueDate = 2,
 		RealizationDate = 3,
-		Other = 4
+		Other = 4,
+		// Names CDCService gives the four dates (its ObliczDateZdarzenia: BZd_Termin, BZd_DataReal, today, the chosen
+		// date), and the due date under its Polish name.
+		Termin = DueDate,
+		Data = RealizationDate,
+		Biezaca = Today,
+		Wybrana = Other,
+		DataWymagalnosci = DueDate,
+		// Dates the grouping of collective transfers by date only compares (CDCService, XMLService, SendPayments,
+		// SavePaymentsToXml), whose codes no file shows: reserved range; the user picks only the four above, so
+		// grouping by date stays off there (SendPayments also passes its name on, read as the due date).
+		DataPodatkowa = -1001,
+		Completion = -1002,
+		Employees = -1003,
+		PaymentsTransferDate = -1004,
+		PaymentsTransferDateWithBlockDays = -1005,
+		OneDayPeriod = -1006,
+		EachPaymentHasItsTransferDate = -1007
 	}
 
 	/// <summary>
@@ -309,7 +376,18 @@ namespace Optima.Common.Enums
 		// compares, whose stored codes no file shows: on the reserved range too.
 		Oczekujace = -1002,
 		CzekaNaZeskanowanie = -1003,
-		Wykonane = -1004
+		Wykonane = -1004,
+		// States the send and status code stores (zdarzenie.Stan = (int)...) under other names: a sent payment is 2
+		// and above (SignPaymentsWithCertificate: "BZdStan >= 2 // wyslany"; SavePaymentsToXml stores 2), a
+		// rejected one goes back to be sent again (state 1, as GetPaymentsStatusReport does; only 1 passes the send
+		// check), a completed one is the bank's confirmation.
+		Wyslany = WyslaneDoBanku,
+		Odrzucony = DoRealizacji,
+		nieakceptowany = DoRealizacji,
+		Zrealizowany = PotwierdzonePrzezBank,
+		// States SendPayments only compares with the bank library's answer: reserved range.
+		akceptowany = -1005,
+		weryfikacja = -1006
 	}
 
 	/// <summary>
@@ -333,7 +411,12 @@ namespace Optima.Common.Enums
 	{
 		Cancel = 0,
 		BeforeSendingWhileSelectingCertificateForSignature = 1,
-		AfterSendingOnBankWebsite = 2
+		AfterSendingOnBankWebsite = 2,
+		// Names CDCService and SendPayments give their default: acceptance after sending, in the bank.
+		AfterSending = AfterSendingOnBankWebsite,
+		OnlyWhenInBank = AfterSendingOnBankWebsite,
+		// The mode CDCService only compares (no signing before the send), whose code no file shows: reserved range.
+		Online = -1001
 	}
 
 	/// <summary>
@@ -346,6 +429,8 @@ namespace Optima.Common.Enums
 		Tax = 2,
 		SplitPayment = 3,
 		International = 4,
-		SEPA = 5
+		SEPA = 5,
+		// SavePaymentsToXml's name of the SEPA kind (the EUR Citi file, logged as SEPA transfers).
+		EUR = SEPA
 	}
 }

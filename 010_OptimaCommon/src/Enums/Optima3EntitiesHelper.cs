@@ -25,7 +25,10 @@ namespace Optima.Common.Enums
 		/// Added after Flat as codes 5 and 6.
 		/// </summary>
 		ISO_8859_2 = 5,
-		UTF8 = 6
+		UTF8 = 6,
+		// The code page the AI chat's statement import passes to the bank import (ImportAccountStatementCommand), named
+		// with no number: in order after the existing ones.
+		StronaKodowaPROGRES = 7
 	}
 
 	/// <summary>
@@ -233,6 +236,9 @@ namespace Optima.Common.Enums
 		PodmiotKwota = 12,
 		KwotaOpis = 13,
 		PodmiotOpis = 14,
-		PodmiotTermin = 15
+		PodmiotTermin = 15,
+		// The settling mode the AI chat's statement import passes (ImportAccountStatementCommand), named with no
+		// number: in order after the highest code.
+		NAZWIE = 16
 	}
 }

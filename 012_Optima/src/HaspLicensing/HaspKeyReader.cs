@@ -33,6 +33,12 @@ namespace Optima.Licensing.Hasp
             return (true, string.Empty, string.Empty);
         }
 
+        /// <summary>Dane logowania do serwera kluczy dla sterownikow urzadzen: bez zapisanych danych - nie offline, bez nazwy i hasla.</summary>
+        public (bool isOfflineMode, string user, string password) GetKeyCredentials(string server)
+        {
+            return (false, string.Empty, string.Empty);
+        }
+
         /// <summary>Sprawdzenie klucza na serwerze: klucza nie ma, wiec zawsze odmowa.</summary>
         public (bool isValid, string user, string password) ValidateHaspKey(string server)
         {

@@ -670,7 +670,7 @@ namespace Optima.Common.View.Log
         /// Zamyka poziomy aż do wskazanego poziomu.
         /// </summary>
         /// <returns>True, gdy można wykonywać dalsze wstawianie.</returns>
-        public bool CloseLevels(LogCloseLevelType type, int resultLevel)
+        public bool CloseLevels(LogCloseLevelType type, int resultLevel = 0)
         {
             // Closes from the innermost level outward until CurrentLevel equals resultLevel. A
             // resultLevel at or above CurrentLevel closes nothing. CanCloseLevel stops the loop

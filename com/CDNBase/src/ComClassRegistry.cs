@@ -1,6 +1,7 @@
 // The program's own COM library CDNBase, written from its .NET callers: finds the class a ProgID or CLSID names.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -9,13 +10,14 @@ namespace CDNBase
 {
     /// <summary>
     /// The program's COM classes by ProgID and CLSID: classes of the loaded assemblies with [ProgId] or [Guid]
-    /// (a COM-visible class without [ProgId] goes by its full name, as COM registration does), then classes the
-    /// system registry knows.
+    /// (a COM-visible class without [ProgId] goes by its full name, as COM registration does), then those of the
+    /// libraries in the program's folder, then classes the system registry knows.
     /// </summary>
     internal static class ComClassRegistry
     {
         private static readonly Dictionary<string, Type> Classes = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
         private static readonly HashSet<Assembly> Scanned = new HashSet<Assembly>();
+        private static bool _besideLoaded;
 
         internal static object Create(string classId)
         {
@@ -38,6 +40,19 @@ namespace CDNBase
                 {
                     try { Assembly.Load(classId.Substring(0, dot)); }
                     catch (Exception) { }
+                    if (Lookup(classId, out type))
+                        return type;
+                }
+                // The libraries in the program's folder that nothing has loaded yet (a COM server whose classes no caller
+                // names by type, as com/FenleTroSrv), loaded once: the program's folder stands for the COM registration.
+                if (!_besideLoaded)
+                {
+                    _besideLoaded = true;
+                    foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+                    {
+                        try { Assembly.LoadFrom(file); }
+                        catch (Exception) { }
+                    }
                     if (Lookup(classId, out type))
                         return type;
                 }

@@ -71,6 +71,12 @@ namespace CDNBase
     {
         Keyed = 1
     }
+
+    /// <summary>Kinds of the operation register (CDN.RejestrOperacjiDodaj @OperacjaTyp), numbered as 010's OptimaOperationType (PrintFiscal: Fiskalizacja).</summary>
+    public enum OperacjaTypEnum
+    {
+        PrintFiscal = 0x76
+    }
 }
 
 namespace CDNBase.Enums

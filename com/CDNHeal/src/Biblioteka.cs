@@ -15,3 +15,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("CDNSchematy")]
 [assembly: InternalsVisibleTo("CDNR2R")]
 [assembly: InternalsVisibleTo("CDNSrtb")]
+[assembly: InternalsVisibleTo("FenleTroSrv")]

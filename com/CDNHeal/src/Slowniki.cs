@@ -28,15 +28,18 @@ namespace CDNHeal
         string CDCClientID { get; }
         string CDCSecretKey { get; }
 
-        /// <summary>The certificates of the bank connection (of the cash and bank library).</summary>
+        /// <summary>The certificates of the bank connection, per operator (items of the cash and bank library).</summary>
         ICollection Certyfikaty { get; }
 
-        /// <summary>The ways operators log in to the bank connection (of the cash and bank library).</summary>
+        /// <summary>The ways operators log in to the bank connection (items of the cash and bank library).</summary>
         ICollection SposobyLogowania { get; }
     }
 
-    /// <summary>A bank (CDN.BnkNazwy; the cash and bank library's collection CDN.Banki gives them).</summary>
-    public class Bank : ObiektBazy, IBank
+    /// <summary>
+    /// A bank (CDN.BnkNazwy; the cash and bank library's collection CDN.Banki gives them, with the collections of its
+    /// operators' login methods and certificates, whose items are that library's).
+    /// </summary>
+    public abstract class Bank : ObiektBazy, IBank
     {
         public int PodmiotTyp => 2;
         public int SrcID => ID;
@@ -54,8 +57,8 @@ namespace CDNHeal
         public int CDCOplatyPonosi => Pole<int>("BNa_CDCOplatyPonosi");
         public string CDCClientID => Pole<string>("BNa_CDCClientID");
         public string CDCSecretKey => Pole<string>("BNa_CDCSecretKey");
-        public virtual ICollection Certyfikaty => throw Silnik.Brak("Bank.Certyfikaty");
-        public virtual ICollection SposobyLogowania => throw Silnik.Brak("Bank.SposobyLogowania");
+        public abstract ICollection Certyfikaty { get; }
+        public abstract ICollection SposobyLogowania { get; }
     }
 
     public interface IUrzad

@@ -1,5 +1,5 @@
 // Stands in for DevExpress.XtraTreeList.TreeList: a control that holds nodes with column values (bound by KeyFieldName/ParentFieldName,
-// virtual or unbound) and shows them in a TreeView; raises the focus, expand, check, value and menu events.
+// virtual or unbound) and shows them in a TreeView below a header of the column captions; raises the focus, expand, check, value and menu events.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,7 +59,17 @@ namespace DevExpress.XtraTreeList
             selection = new TreeListMultiSelection(this);
             host = new TreeListHost(this) { Dock = DockStyle.Fill };
             Controls.Add(host);
+            Controls.Add(header);
             data = CreateData();
+        }
+
+        /// <summary>The column headers above the nodes: the visible columns' captions, as the nodes show their values.</summary>
+        private readonly Label header = new Label { Dock = DockStyle.Top, Height = 20, TextAlign = ContentAlignment.MiddleLeft, BorderStyle = BorderStyle.FixedSingle, UseMnemonic = false, Visible = false };
+        internal void UpdateHeader()
+        {
+            var cols = VisibleColumns;
+            header.Text = string.Join(" | ", cols.Select(c => c.GetCaption()));
+            header.Visible = cols.Count > 0 && OptionsView.ShowColumns;
         }
 
         /// <summary>The TreeView that shows the nodes.</summary>

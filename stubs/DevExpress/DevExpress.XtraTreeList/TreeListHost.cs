@@ -76,6 +76,7 @@ namespace DevExpress.XtraTreeList
                 ShowPlusMinus = owner.OptionsView.ShowButtons;
                 AllowDrop = owner.AllowDrop;
                 Add(Nodes, owner.Nodes);
+                owner.UpdateHeader();
             }
             finally
             {

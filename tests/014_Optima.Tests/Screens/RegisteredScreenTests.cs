@@ -153,12 +153,77 @@ namespace Optima.Tests.WinFormsScreens
         }
 
         [Fact]
+        public void CompanyListAddRegisterAndRestoreOpenTheirWizards()
+        {
+            // Add and Register open the connect wizard (ViewId.WyborFirmyView), Restore the restore wizard
+            // (ViewId.ZamienFirmaView), each as a modal dialog: a timer of its loop notes it and closes it.
+            var opened = new List<string>();
+            Assert.Empty(Open(ViewId.BazListaView, form =>
+            {
+                using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f is ConnectSheet || f is RestoreFirmSheet).ToList()
+                        .ForEach(sheet => { opened.Add(sheet.GetType().Name); sheet.Close(); });
+                    closer.Start();
+                    foreach (string button in new[] { "uxInsert", "uxRegister", "uxRestore" })
+                        ((IButtonControl)form.Controls.Find(button, true).Single()).PerformClick();
+                }
+                return new[] { "ConnectSheet", "ConnectSheet", "RestoreFirmSheet" }.SequenceEqual(opened) ? new string[0] : new[] { "opened: " + string.Join(", ", opened) };
+            }));
+        }
+
+        [Fact]
+        public void ConnectCompanyWizardsNextLeadsFromItsFirstPageToTheServerCheck()
+        {
+            // Next on the information page moves on in the wizard's own page order (ConnectSheetPresenter: information,
+            // database, name, test): the database page first reads the company databases of the MS SQL server, which is
+            // not found here.
+            Exception error = null;
+            Assert.Empty(Open(ViewId.ConnectSheet, form =>
+            {
+                var wizard = (DevExpress.XtraWizard.WizardControl)form.Controls.Find("mainWizard", true).Single();
+                var next = wizard.Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single(button => button.Text == wizard.NextText);
+                if (!next.Visible || !next.Enabled)
+                    return new[] { "Next on " + wizard.SelectedPage.Name };
+                error = Record.Exception(() => next.PerformClick());
+                return new string[0];
+            }));
+            Assert.IsType<System.Data.SqlClient.SqlException>(error);
+            Assert.Contains("LoadFirmDatatabaseList", error.StackTrace);
+        }
+
+        [Fact]
         public void LogOverviewShowsItsEventTreeFilterAndButtons()
         {
             // A tree-list screen: its images come through the part's resource manager (no .resx here), and its tree
             // list raises the base TreeList's data-source lock by reflection while it is bound.
             Assert.Empty(Open(ViewId.LogOverviewView, form => NotShown(form,
                 "uxBrowseQueue", "uxTypZdarzenia", "uxClose", "uxExportDoText")));
+        }
+
+        [Fact]
+        public void CompanyListShowsVisibleColumnsHoldingTheRowsOfCdnBazy()
+        {
+            // The forms' .resx (column visibility, captions, sizes) are not in the first commit: the placeholder layout
+            // shows the designer's columns, captioned, in a grid with room for rows.
+            var companies = new List<string>();
+            using (var db = new Npgsql.NpgsqlConnection(ConfigDatabase.Connection.ConnectionString))
+            using (var command = new Npgsql.NpgsqlCommand("SELECT Baz_Nazwa FROM CDN.Bazy", db))
+            {
+                db.Open();
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read())
+                        companies.Add(reader.GetString(0));
+            }
+            Assert.Empty(Open(ViewId.BazListaView, form =>
+            {
+                var shown = form.Controls.Find("uxList", true).Single().Controls.OfType<DataGridView>().Single();
+                var columns = shown.Columns.Cast<DataGridViewColumn>().Where(column => column.Displayed && column.HeaderText.Length > 0).ToList();
+                var names = Enumerable.Range(0, shown.DisplayedRowCount(false))
+                    .Select(row => shown["uxList_Nazwa", row].FormattedValue as string).OrderBy(name => name).ToList();
+                return columns.Count == 2 && names.SequenceEqual(companies.OrderBy(name => name)) ? new string[0]
+                    : new[] { $"columns [{string.Join(", ", columns.Select(column => column.HeaderText))}], rows [{string.Join(", ", names)}]" };
+            }));
         }
     }
 }

@@ -95,3 +95,110 @@ CREATE TABLE IF NOT EXISTS CDN.Konfig (
 -- The operator the login falls back to (GetDefaultLoginProperties), without a password.
 INSERT INTO CDN.Operatorzy (Ope_Kod, Ope_Nazwisko, Ope_Administrator)
 SELECT 'ADMIN', 'Administrator', 1 WHERE NOT EXISTS (SELECT 1 FROM CDN.Operatorzy WHERE Ope_Kod = 'ADMIN');
+
+-- The operations register (read by 011's RejestrOperacji list providers) and the procedure the code writes it through
+-- (SqlUtils.RejestrOperacjiDodaj, after an SQL query of the query tool and elsewhere); Npgsql calls a procedure with named
+-- arguments, the names of the code's parameters. No session carries the operator here (SqlUtils.SetContextInfo runs on
+-- MS SQL only): the row names none.
+CREATE TABLE IF NOT EXISTS CDN.RejestrOperacji (
+  ROP_ROPID SERIAL PRIMARY KEY,
+  ROP_ObiektTyp INTEGER NOT NULL,
+  ROP_ObiektSubTyp INTEGER NOT NULL DEFAULT 0,
+  ROP_ObiektID INTEGER NOT NULL,
+  ROP_ObiektNazwa VARCHAR(1024) NOT NULL DEFAULT '',
+  ROP_Data TIMESTAMP NOT NULL DEFAULT LOCALTIMESTAMP,
+  ROP_Operator VARCHAR(50) NOT NULL DEFAULT '',
+  ROP_OperacjaTyp INTEGER NOT NULL,
+  ROP_Opis VARCHAR(1024) NOT NULL DEFAULT ''
+);
+
+CREATE OR REPLACE FUNCTION CDN.RejestrOperacjiDodaj("ObiektTyp" INTEGER, "ObiektSubTyp" INTEGER, "ObiektID" INTEGER,
+  "ObiektNazwa" VARCHAR, "OperacjaTyp" INTEGER, "Opis" VARCHAR) RETURNS VOID AS $$
+  INSERT INTO CDN.RejestrOperacji (ROP_ObiektTyp, ROP_ObiektSubTyp, ROP_ObiektID, ROP_ObiektNazwa, ROP_OperacjaTyp, ROP_Opis)
+  VALUES ($1, $2, $3, $4, $5, $6);
+$$ LANGUAGE SQL;
+
+-- The program's mail and SMS objects (com/FenleTroSrv: CDN.Wiadomosci, CDN.OptimaSmsy), in the configuration database
+-- where 011's message and SMS lists and 012's mail code read them: mail accounts with their SMTP server and login, the
+-- accounts' folders, messages, their attachments, the folder a message is in, SMS records. Only the columns those
+-- objects and the code's folder lookup read or write.
+CREATE TABLE IF NOT EXISTS CDN.MailKontaEMail (
+  MKE_MKEID SERIAL PRIMARY KEY,
+  MKE_Nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  MKE_EMail VARCHAR(255) NOT NULL DEFAULT '',
+  MKE_OpisOd VARCHAR(255) NOT NULL DEFAULT '',
+  MKE_Nieaktywne INTEGER NOT NULL DEFAULT 0,
+  MKE_NieWyswietlaj INTEGER NOT NULL DEFAULT 0,
+  MKE_POP3 VARCHAR(255) NOT NULL DEFAULT '',
+  MKE_SMTP VARCHAR(255) NOT NULL DEFAULT '',
+  MKE_SMTPPort INTEGER NOT NULL DEFAULT 25,
+  MKE_SMTPSSL INTEGER NOT NULL DEFAULT 0,
+  MKE_Uzytkownik VARCHAR(255) NOT NULL DEFAULT '',
+  MKE_Haslo VARCHAR(1024) NOT NULL DEFAULT '',
+  MKE_MetodaAutoryzacji INTEGER NOT NULL DEFAULT 0,
+  MKE_RefreshToken VARCHAR(4000) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS CDN.MailFoldery (
+  MFL_MFLID SERIAL PRIMARY KEY,
+  MFL_MKEID INTEGER NOT NULL REFERENCES CDN.MailKontaEMail (MKE_MKEID),
+  MFL_Nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  MFL_Typ INTEGER NOT NULL,
+  MFL_Systemowy INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS CDN.MailWiadomosci (
+  MWD_MWDID SERIAL PRIMARY KEY,
+  MWD_MKEID INTEGER NULL,
+  MWD_Adresaci TEXT NULL,
+  MWD_DoWiadomosci TEXT NULL,
+  MWD_UkrytyDW TEXT NULL,
+  MWD_Temat VARCHAR(1024) NULL,
+  MWD_Tresc TEXT NULL,
+  MWD_TrescHTML TEXT NULL,
+  MWD_Format INTEGER NULL,
+  MWD_Status INTEGER NULL,
+  MWD_Watek VARCHAR(1024) NULL,
+  MWD_Watkowanie INTEGER NULL,
+  MWD_ProcId INTEGER NULL,
+  MWD_Windykacja INTEGER NULL,
+  MWD_PodpisTyp INTEGER NULL,
+  MWD_ObjId INTEGER NULL,
+  MWD_ObjType INTEGER NULL,
+  MWD_ObjSubType INTEGER NULL,
+  MWD_PodmiotAdresatTyp INTEGER NULL,
+  MWD_PodmiotAdresatID INTEGER NULL
+);
+
+CREATE TABLE IF NOT EXISTS CDN.MailZalaczniki (
+  MZA_MZAID SERIAL PRIMARY KEY,
+  MZA_MWDID INTEGER NOT NULL REFERENCES CDN.MailWiadomosci (MWD_MWDID),
+  MZA_Typ INTEGER NOT NULL,
+  MZA_Nazwa VARCHAR(255) NOT NULL,
+  MZA_Dane BYTEA NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS CDN.MailIdentyfikatory (
+  MID_MWDID INTEGER NOT NULL REFERENCES CDN.MailWiadomosci (MWD_MWDID),
+  MID_MFLID INTEGER NOT NULL REFERENCES CDN.MailFoldery (MFL_MFLID),
+  MID_MKEID INTEGER NOT NULL REFERENCES CDN.MailKontaEMail (MKE_MKEID)
+);
+
+CREATE TABLE IF NOT EXISTS CDN.Sms (
+  SMS_SmsId SERIAL PRIMARY KEY,
+  SMS_Status INTEGER NULL,
+  SMS_DataDok TIMESTAMP NULL,
+  SMS_Telefon VARCHAR(50) NULL,
+  SMS_Tresc TEXT NULL,
+  SMS_IdNadawcy INTEGER NULL,
+  SMS_NazwaNadawcy VARCHAR(255) NULL,
+  SMS_WyslanoUTF8 INTEGER NULL,
+  SMS_Windykacja INTEGER NULL,
+  SMS_ProcId INTEGER NULL,
+  SMS_PodmiotAdresatTyp INTEGER NULL,
+  SMS_PodmiotAdresatID INTEGER NULL,
+  SMS_PrzedstawicielId INTEGER NULL,
+  SMS_ObjType INTEGER NULL,
+  SMS_ObjId INTEGER NULL,
+  SMS_SzablonId INTEGER NULL
+);

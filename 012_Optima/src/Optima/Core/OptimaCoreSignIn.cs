@@ -1,6 +1,7 @@
 // Stands in for the sign-in part of the Optima.Core library (not in this repository): the contracts OptimaServices
 // builds its container from (AddOptimaCore), and an IOptimaApplication that signs in through the CDNBase
-// Application object (operator, password, company, modules) and signs out when the container is disposed.
+// Application object (operator, password, company, modules) and signs out when the container is disposed; it also
+// registers the library's KSeF export service, whose stand-in (KSeFExportService.cs) reaches no KSeF server.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -112,6 +113,7 @@ namespace Optima.Core.COM
             services.Add(new ServiceDescriptor(typeof(ISignInConfiguration), options.SignInConfigurationType ?? typeof(DefaultSignInConfiguration), options.SignInConfigurationLifetime));
             services.AddSingleton<IOptimaApplication, OptimaApplication>();
             services.AddSingleton<IOptimaConfiguration, OptimaConfiguration>();
+            services.AddScoped<Optima.Core.KSeF.Exports.IKSeFExportService, Optima.Core.KSeF.Exports.KSeFExportService>();
             return services;
         }
     }

@@ -68,7 +68,9 @@ namespace DevExpress.XtraEditors.Controls
         public RadioGroupItem(object value, string description, bool enabled) : this(value, description) { Enabled = enabled; }
         public RadioGroupItem(object value, string description, bool enabled, object tag) : this(value, description, enabled) { Tag = tag; }
         public virtual object Value { get; set; }
-        public virtual string Description { get; set; }
+        private string description;
+        /// <summary>The item's text; a change shows in the radio group holding it.</summary>
+        public virtual string Description { get => description; set { description = value; ItemChanged(); } }
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
         public object Tag { get; set; }

@@ -165,7 +165,9 @@ namespace DevExpress.XtraWizard
         private readonly WizardControl owner;
         public WizardPageCollection(WizardControl owner) { this.owner = owner; }
         public BaseWizardPage this[int index] => (BaseWizardPage)List[index];
-        public int Add(BaseWizardPage page) => List.Contains(page) ? List.IndexOf(page) : List.Add(page);
+        /// <summary>Adds the page at the end. The designer adds the pages to the wizard's Controls first (which lists them here)
+        /// and then names them in Pages order: a page already listed moves to the end, so Pages keeps the designer's order.</summary>
+        public int Add(BaseWizardPage page) { if (List.Contains(page)) List.Remove(page); return List.Add(page); }
         public void AddRange(BaseWizardPage[] pages) { foreach (var p in pages) Add(p); }
         public void Insert(int index, BaseWizardPage page) => List.Insert(index, page);
         public void Remove(BaseWizardPage page) { if (List.Contains(page)) List.Remove(page); }

@@ -21,8 +21,10 @@ namespace Optima.Base.Abstractions.License
 		/// <summary>ModuleManager: the plan whose selection goes to the operator modules.</summary>
 		Variant_2 = Subscription,
 
-		/// <summary>No key server could be asked (no company chosen, or the key server did not answer).</summary>
-		NoKeyLicensing = 3,
+		/// <summary>No key server could be asked (no company chosen, or the key server did not answer): the perpetual
+		/// plan, as 010 OptimaAccess.GetLicensePlan answers for a key it cannot tell to be a subscription and 012
+		/// LoginService.TryLoginDomain applies for a login without a licence.</summary>
+		NoKeyLicensing = Standard,
 
 		/// <summary>Base plan: keeps the full analysis menu.</summary>
 		Base = 4,

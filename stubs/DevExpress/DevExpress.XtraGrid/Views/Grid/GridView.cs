@@ -125,7 +125,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             return RowVisibleState.Hidden;
         }
         protected void InternalSetTopRowIndex(int topRowIndex) => TopRowIndex = topRowIndex;
-        protected void RefreshEditor(bool updateEditorValue) { if (updateEditorValue && ActiveEditor != null) ActiveEditor.EditValue = GetFocusedRowCellValue(FocusedColumn); }
+        public void RefreshEditor(bool updateEditorValue) { if (updateEditorValue && ActiveEditor != null) ActiveEditor.EditValue = GetFocusedRowCellValue(FocusedColumn); }
         protected void VisualClientUpdateTotalSummary() => RefreshSummaries();
         /// <summary>Recomputes the summaries after the summary items changed.</summary>
         protected void SynchronizeSummary() => RefreshSummaries();

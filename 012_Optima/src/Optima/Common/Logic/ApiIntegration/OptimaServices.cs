@@ -387,6 +387,8 @@ namespace Optima.Common.Logic.ApiIntegration
             });
 
             services.AddAiAgentServices(null);
+            // The agents' repositories reach the company database through the desktop's data context.
+            services.AddSingleton<IOptimaDbConnectionFactory>(provider => new Optima.Common.DataAccess.ApiIntegration.OptimaDesktopDbConnectionFactory(OptimaContext.Instance.Data));
 
             //Add services that can be configured using Optima core services registry
             AddRegistryServices(services);

@@ -12,6 +12,9 @@ using Optima.Common;
 
 namespace Optima.Common.Logic.DrukarkaFiskalna
 {
+    // Resources is the resource class of Properties, not the namespace Optima.Common.Logic.Resources
+    using Resources = Optima.Common.Logic.Properties.Resources;
+
     [Guid("D7DD3CE0-A294-46bb-BD59-21C3CB503670")]
     [ProgId("CDN.Fiskalizacja_DOTNET")]
     [ClassInterface(ClassInterfaceType.None)]

@@ -42,7 +42,7 @@ namespace Optima.Common.Logic.Log
         /// Closes levels down to resultLevel in one call, using type as the closing kind for each
         /// level.
         /// </summary>
-        bool CloseLevels(LogCloseLevelType type, int resultLevel);
+        bool CloseLevels(LogCloseLevelType type, int resultLevel = 0);
         /// <summary>
         /// Counts only the given kinds. The parameterless overload counts every logged event.
         /// </summary>

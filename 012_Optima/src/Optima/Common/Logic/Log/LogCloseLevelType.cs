@@ -24,6 +24,7 @@ namespace Optima.Common.Logic.Log
         ClosedSuccessfully = Normal,
         ProgressActionDone = Normal,
         Interrupted = Interrupt,
-        Adviliser = Interrupt
+        Adviliser = Interrupt,
+        Success = Normal // the name 014's UserColumnsSettingsView uses
     }
 }

@@ -25,6 +25,8 @@ namespace Optima.Common.Logic.Log
         WithOverview = AutoShowOverview,
         OverviewOK = 0x10,
         LogProgressOpenModal = DialogMode | AllowUserStop | ForceShowOverwiew,
-        LogProgressOpenModalNoOverviewOnSuccess = Default
+        LogProgressOpenModalNoOverviewOnSuccess = Default,
+        // The name 014's UserColumnsSettingsView uses: a modal progress closes by itself when its job ends (LogManager.OpenProgress).
+        AutoClose = DialogMode
     }
 }

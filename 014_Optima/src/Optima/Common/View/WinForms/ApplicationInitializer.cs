@@ -336,6 +336,13 @@ namespace Optima.Common.View.WinForms
 			                                          ViewSettingsRepository,
                                                       AdditionalSettingsRepository,
 			                                          optimaContext);
+			// The view-settings export (ViewSettingsStorage.ExportViewSettings: the log zipper's UstawieniaWidoku.xml):
+			// the manager's repository and the view context's global settings of the logged-in operator.
+			Settings.ViewStorage.ViewSettingsStorage.ExportViewSettingsFunc = (path, saveLocallyOnAsp) =>
+			{
+				new Settings.ViewStorage.ViewSettingsStorage().Save(path, optimaContext?.GetLoggedOperatorId(), viewContext.ViewManager.ViewSettingsRepository, viewContext.GlobalSettings);
+				return true;
+			};
 		}
 
 		protected void CreateAlertManager()

@@ -342,6 +342,18 @@ namespace Optima.Common.View.WinForms
             // name and the class name differ here too.
             registry.Register(BackgroundJobType.JobsTimestampUpdater, typeof(CurrentJobsTimestampUpdateJob));
             registry.Register(BackgroundJobType.PrintoutGeneratorJob, typeof(DeclarationPrintoutJob));
+            registry.Register(BackgroundJobType.KSeFUPOPickup, typeof(KSeFUPOPickupJob));
+            registry.Register(BackgroundJobType.ZusDraUPOPickup, typeof(ZusDraUPOPickupJob));
+            registry.Register(BackgroundJobType.KSeFImportPurchaseInvoicesPackage, typeof(KSeFImportPurchaseInvoicesPackageJob));
+            registry.Register(BackgroundJobType.KSeFImportSalesInvoicesPackage, typeof(KSeFImportSalesInvoicesPackageJob));
+            registry.Register(BackgroundJobType.KSeFImportInvoicesPackage, typeof(KSeFImportInvoicesPackageJob));
+            registry.Register(BackgroundJobType.VerifyContractor, typeof(Optima.Common.Logic.AiAgent.Operations.VerifyContractor.VerifyContractorJob));
+            registry.Register(BackgroundJobType.CategorizeKsefDocument, typeof(Optima.Common.Logic.AiAgent.Operations.CategorizeKsefDocument.CategorizeKsefDocumentJob));
+            registry.Register(BackgroundJobType.QualifyKsefInvoice, typeof(Optima.Common.Logic.AiAgent.Operations.QualifyKsefInvoice.QualifyKsefInvoiceJob));
+            registry.Register(BackgroundJobType.StoredJobsDiscovery, typeof(StoredJobsDiscoveryJob));
+            registry.Register(BackgroundJobType.TelemetryExport, typeof(TelemetryExportJob));
+            registry.Register(BackgroundJobType.TelemetryFlush, typeof(TelemetryFlushJob));
+            registry.Register(BackgroundJobType.KSeFWorkModeCheck, typeof(KSeFWorkModeCheckJob));
         }
     }
 }

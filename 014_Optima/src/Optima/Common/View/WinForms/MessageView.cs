@@ -53,6 +53,13 @@ using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
          {
          }
 
+         /// <summary>The window of an OptimaMessage: its texts and buttons, its id for the FAQ button, and the message itself.</summary>
+         public MessageView(ViewContext context, OptimaMessage message) : this(context, message.MessageText, string.Empty, message.Cause, message.Solution, message.Advanced, message.Type, message.Buttons, message.DefaultButton)
+         {
+             optimaMessageId = message.MessageId;
+             this.message = message;
+         }
+
          /// <summary>
          /// The order matters. showButton must hold the caller's default before
          /// ButtonsFromMessageButtons resolves it, and showDetails is later read by
@@ -554,7 +561,18 @@ using static Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
                          break;
                 }
             }
-             return base.ProcessDialogKey(keyData);
+             // Mono's message loop runs ProcessDialogKey outside its exception handling, so a click raised by a key
+             // (Enter on the FAQ button whose browser cannot start) would leave the modal loop and end the program:
+             // the exception goes to Application.ThreadException, as a clicked button's does.
+             try
+             {
+                 return base.ProcessDialogKey(keyData);
+             }
+             catch (Exception e)
+             {
+                 Application.OnThreadException(e);
+                 return true;
+             }
          }
 
          private bool SelectNextButtonInButtonsPanel(bool forward)

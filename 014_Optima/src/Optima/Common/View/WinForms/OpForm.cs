@@ -19,7 +19,7 @@ using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Settings;
 
 namespace Optima.Common.View.WinForms {
-	public partial class OpForm : RibbonForm, IView, IPresentableView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView, IStatusMessageElement, IOpForm {
+	public partial class OpForm : RibbonForm, IView, IPresentableView, IAfterLoadView, IInitializableViewWinForms, IWinFormsInitializer, IStatusMessageProviderView, IStatusMessageElement, IOpForm, Optima.Common.View.MRU.IMruPersistView {
 		private const int WM_SYSCOMMAND = 0x112;
 		private const int SC_MAXIMIZE = 0xF030;
 		private const int SC_RESTORE = 0xF120;
@@ -269,6 +269,48 @@ namespace Optima.Common.View.WinForms {
 			if (!this.initialized)
 				Initialize();
 			base.OnLoad(e);
+			MruManager?.LoadItems(this);
+		}
+
+		private static Optima.Common.View.MRU.MruManager mruManager;
+
+		/// <summary>The operator's MRU lists (013 MruManager over CDN.Statystyki): loaded into each form's IMruControls
+		/// when it opens, what they hold counted as used when it closes. None while no OptimaContext exists.</summary>
+		protected static Optima.Common.View.MRU.MruManager MruManager {
+			get {
+				if (mruManager == null && Optima.Common.Logic.OptimaContext.Instance != null)
+					mruManager = new Optima.Common.View.MRU.MruManager(Optima.Common.Logic.OptimaContext.Instance);
+				return mruManager;
+			}
+		}
+
+		/// <summary>Each IMruControl on the form gets its context's list.</summary>
+		public virtual void SetMruItems(Optima.Common.View.MRU.MruDictionary items) {
+			foreach (Optima.Common.View.MRU.IMruControl control in MruControls(this))
+				if (items.TryGetValue(control.MruContext, out IList<string> list))
+					control.SetMruItems(list);
+		}
+
+		/// <summary>What the form's IMruControls hold, by context.</summary>
+		public virtual Optima.Common.View.MRU.MruDictionary GetMruItems() {
+			var items = new Optima.Common.View.MRU.MruDictionary();
+			foreach (Optima.Common.View.MRU.IMruControl control in MruControls(this)) {
+				if (!items.TryGetValue(control.MruContext, out IList<string> list))
+					items[control.MruContext] = list = new List<string>();
+				foreach (string item in control.GetMruItems() ?? new string[0])
+					list.Add(item);
+			}
+			return items;
+		}
+
+		private static IEnumerable<Optima.Common.View.MRU.IMruControl> MruControls(Control parent) {
+			foreach (Control control in parent.Controls) {
+				if (control is Optima.Common.View.MRU.IMruControl mruControl)
+					yield return mruControl;
+				else
+					foreach (var inner in MruControls(control))
+						yield return inner;
+			}
 		}
 
 		/// <summary>Runs once, after the form was first shown.</summary>
@@ -350,6 +392,7 @@ namespace Optima.Common.View.WinForms {
 
 		protected override void OnFormClosed(FormClosedEventArgs e) {
 			base.OnFormClosed(e);
+			mruManager?.SaveItems(this);
 			this.IsClosed = true;
 			RaiseViewClosed();
 		}

@@ -101,19 +101,24 @@ namespace Optima.Common.View.WinForms {
 		public event EventHandler<Messages.MessageShowingEventArgs> MessageShowing;
 
 		private DialogResult ShowMessage(int? messageId, MessageType type, string message, string title, string reason, string remedy, string advanced, MessageButtons buttons, MessageButtons defaultButton) {
+			return ShowMessage(messageId, type, message, () => new MessageView(this.context, message, title, reason, remedy, advanced, type, buttons, defaultButton));
+		}
+
+		private DialogResult ShowMessage(int? messageId, MessageType type, string message, Func<MessageView> createView) {
 			// While redirected (RedirectMessages), a message that asks nothing goes into the log instead of a window.
 			if (this.redirectLog != null && !this.redirectLog.IsEnded && type != MessageType.Question) {
 				this.redirectLog.Append(type == MessageType.Error ? EventType.Error : type == MessageType.Warning ? EventType.Warning : EventType.Info, message);
 				return DialogResult.OK;
 			}
 			this.MessageShowing?.Invoke(this, new Messages.MessageShowingEventArgs(messageId, message));
-			using (var view = new MessageView(this.context, message, title, reason, remedy, advanced, type, buttons, defaultButton)) {
+			using (var view = createView()) {
 				return ShowModal(this.RootView as Form, view);
 			}
 		}
 
+		/// <summary>The message window is given the message itself (its id, and AllowSendReport for the report button).</summary>
 		public DialogResult ShowMessage(OptimaMessage message) {
-			return ShowMessage(message.Id, message.Type, message.MessageText, string.Empty, message.Cause, message.Solution, message.Advanced, message.Buttons, message.DefaultButton);
+			return ShowMessage(message.Id, message.Type, message.MessageText, () => new MessageView(this.context, message));
 		}
 
 		public DialogResult ShowMessage(OptimaMessageId messageId) {
@@ -190,14 +195,17 @@ namespace Optima.Common.View.WinForms {
 		}
 
 		public DialogResult ShowMessage(COMException exception) {
-			return ShowMessage(MessageType.Error, exception.Message, string.Empty, string.Empty, string.Empty, exception.ToString());
+			return ShowMessage((Exception)exception);
 		}
 
 		public DialogResult ShowMessage(Exception exception) {
 			var messageException = exception as OptimaMessageException;
 			if (messageException != null)
 				return ShowMessage(messageException);
-			return ShowMessage(MessageType.Error, exception.Message, string.Empty, string.Empty, string.Empty, exception.ToString());
+			// The exception goes in as the message's advanced text (AppendAdvanced), which lets the problem be reported.
+			var message = new OptimaMessage { Type = MessageType.Error, MessageText = exception.Message, Buttons = MessageButtons.Ok };
+			message.AppendAdvanced(exception.ToString());
+			return ShowMessage(null, message.Type, message.MessageText, () => new MessageView(this.context, message));
 		}
 
 		#endregion

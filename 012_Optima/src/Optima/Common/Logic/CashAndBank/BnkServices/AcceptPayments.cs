@@ -236,7 +236,38 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             }
         }
 
+        /// <summary>
+        /// Records the logged operator's acceptance of the batch (cdn.PaczkiPrzelewowAkceptacje) and keeps the acceptance's
+        /// signature as the batch's signatures (PcPN_Podpisy), which the senders compare; the given payments carry it too.
+        /// </summary>
+        public void AddBatchAcceptance(IPaczkaPrzelewow _paczkaPrzelewow, string _podpisy, PaymentsAuthorizationType _authorizationType,
+            string _keyInfo, List<ExtendedPaymentToSend> _payments)
+        {
+            AddBatchAcceptance(_paczkaPrzelewow.ID, _podpisy, _authorizationType, _keyInfo, _payments);
+        }
 
+        public void AddBatchAcceptance(int _paczkaID, string _podpisy, PaymentsAuthorizationType _authorizationType,
+            string _keyInfo, List<ExtendedPaymentToSend> _payments)
+        {
+            SqlParameter[] parameters = new SqlParameter[3];
+            parameters[0] = new SqlParameter("@PaczkaID", SqlDbType.Int);
+            parameters[0].Value = _paczkaID;
+            parameters[1] = new SqlParameter("@OpeID", SqlDbType.Int);
+            parameters[1].Value = Context.LoginData.OperatorId;
+            parameters[2] = new SqlParameter("@Podpisy", SqlDbType.NVarChar);
+            parameters[2].Value = _podpisy;
+            Context.Data.SqlUtils.ExecuteSqlQuery("INSERT INTO cdn.PaczkiPrzelewowAkceptacje (PcPA_PcPNID, PcPA_OpeID) VALUES (@PaczkaID, @OpeID); " +
+                "UPDATE cdn.PaczkiPrzelewowNag SET PcPN_Podpisy = @Podpisy WHERE PcPN_PcPNID = @PaczkaID", false, parameters);
+            if (_payments == null)
+                return;
+            foreach (ExtendedPaymentToSend payment in _payments)
+            {
+                if (payment.PaymentOrPaymentGroupWrapper is WrappedPaymentsGroup)
+                    (payment.PaymentOrPaymentGroupWrapper as WrappedPaymentsGroup).zdarzenieOpakowane.PaczkaPodpisy = _podpisy;
+                else if (payment.PaymentOrPaymentGroupWrapper is WrappedPayment)
+                    (payment.PaymentOrPaymentGroupWrapper as WrappedPayment).PaczkaPodpisy = _podpisy;
+            }
+        }
 
         #endregion Public methods
 

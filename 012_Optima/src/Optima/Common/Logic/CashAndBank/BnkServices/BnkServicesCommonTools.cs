@@ -1703,6 +1703,62 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             }
         }
 
+        /// <summary>
+        /// Creates a batch (to be sent) on the register for payments that are in no batch, for a bank that takes payments
+        /// only in batches: its header, its elements and the bank identifier the batch library gives it
+        /// (GenerujNowyBnkIdentyfikator), which is also its name. Returns the batch id; 0 when it could not be created
+        /// (the error is logged, saying whether the payments go without a batch or, for Santander, are not sent, and
+        /// nothing is left behind).
+        /// </summary>
+        public static int UtworzAutomatycznaPaczkePrzelewow(List<int> _bzdIDs, IRachunek _rachunek, bool _santander, OptimaContext _context, ILog _log, log4net.ILog _log4Net,
+            out string _paczkaIdBnk, out string _paczkaNazwa)
+        {
+            _paczkaIdBnk = string.Empty;
+            _paczkaNazwa = string.Empty;
+            int paczkaID = 0;
+            _log?.OpenLevel(Optima.Common.Logic.Resources.CashAndBankResources.cdcBnkUtworzenieAutomatycznejPaczkiPrzelewow);
+            try
+            {
+                SqlParameter[] parameters = new SqlParameter[2];
+                parameters[0] = new SqlParameter("@RachunekID", SqlDbType.Int);
+                parameters[0].Value = _rachunek.ID;
+                parameters[1] = new SqlParameter("@DoRealizacji", SqlDbType.Int);
+                parameters[1].Value = (int)PaczkaPrzelewow_Status.DoRealizacji;
+                paczkaID = _context.Data.SqlUtils.GetSqlInt("INSERT INTO cdn.PaczkiPrzelewowNag (PcPN_BRaID, PcPN_Status) VALUES (@RachunekID, @DoRealizacji); " +
+                    "SELECT CAST(SCOPE_IDENTITY() as int)", false, parameters);
+                foreach (int bzdID in _bzdIDs)
+                {
+                    SqlParameter[] element = new SqlParameter[2];
+                    element[0] = new SqlParameter("@PaczkaID", SqlDbType.Int);
+                    element[0].Value = paczkaID;
+                    element[1] = new SqlParameter("@BZdID", SqlDbType.Int);
+                    element[1].Value = bzdID;
+                    _context.Data.SqlUtils.ExecuteSqlQuery("INSERT INTO cdn.PaczkiPrzelewowElem (PcPE_PcPNID, PcPE_BZdID) VALUES (@PaczkaID, @BZdID)", false, element);
+                }
+                IAdoSession session = _context.OptimaAccess.CreateSession();
+                IPaczkaPrzelewow paczka = (IPaczkaPrzelewow)session.CreateObject("CDN.PaczkiPrzelewow", "PcPN_PcPNID = " + paczkaID);
+                paczka.BnkIdentyfikator = paczka.GenerujNowyBnkIdentyfikator();
+                session.Save();
+                _paczkaIdBnk = paczka.BnkIdentyfikator;
+                _paczkaNazwa = _paczkaIdBnk;
+                _log?.Append(EventType.Info, string.Format(Optima.Common.Logic.Resources.CashAndBankResources.cdcBnkUtworzonoAutomatycznaPaczkePrzelewow, _paczkaIdBnk));
+                return paczkaID;
+            }
+            catch (Exception ex)
+            {
+                LogHelper.LogError(log4Net, _log, string.Format(_santander ? Optima.Common.Logic.Resources.CashAndBankResources.cdcBnkBladDodawaniaPaczkiPrzelewowBezWyslania
+                    : Optima.Common.Logic.Resources.CashAndBankResources.cdcBnkBladDodawaniaPaczkiPrzelewowWyslanieBezPaczki, ex.Message), ex);
+                if (paczkaID != 0)
+                    UsunPaczkePrzelewow(paczkaID, _paczkaIdBnk, _context, null, _log4Net, true);
+                _paczkaIdBnk = string.Empty;
+                return 0;
+            }
+            finally
+            {
+                _log?.CloseLevel();
+            }
+        }
+
         public static void PoCzesciowymWyslaniuPaczkiSantander(string _paczkaIdBnk, OptimaContext _context, ILog _log, log4net.ILog _log4Net)
         {
             var _session = _context.OptimaAccess.CreateSession();

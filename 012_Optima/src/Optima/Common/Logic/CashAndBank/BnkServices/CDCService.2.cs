@@ -42,7 +42,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			}
 			// Orders are only queued here, not sent. The currency test comes first, so a
 			// system-currency transfer marked SEPA still goes to the domestic list; anything
-			// neither domestic nor SEPA goes to TBocuDN624.
+			// neither domestic nor SEPA goes to foreignPayments.
 			RichPayment newOrder = new RichPayment(BuildPaymentInstruction(null, ref _zdarzenieCDC, BnkServicesCommonTools.TruncStr(zd.ElixirO1 + zd.ElixirO2 + zd.ElixirO3 + zd.ElixirO4, MAX_DESCRIPTION_LENGTH)), _zdarzenieCDC, _zdarzenieCDC.opisPrzelewuBiezacego);
 			if (_rozliczenie_pln)
 			{
@@ -54,7 +54,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			}
 			else
 			{
-				TBocuDN624.Add(newOrder);
+				foreignPayments.Add(newOrder);
 			}
 			if (log != null)
 			{
@@ -173,7 +173,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			}
 			else
 			{
-				TBocuDN624.Add(newOrder);
+				foreignPayments.Add(newOrder);
 			}
 			if (this.log != null)
 			{

@@ -809,6 +809,15 @@ WHERE   PcPN_PcPNID = {1}", batchIdentifier, batchIdentifier), false).Rows[0];
             return;
         }
 
+        /// <summary>The status cached under the key (by ApplyStatusReport); false when none is.</summary>
+        private bool TryGetCachedStatus(string key, ref CDCStatusPrzelewu status)
+        {
+            if (!this.paymentStatuses.TryGetValue(key, out CDCStatusPrzelewu cached))
+                return false;
+            status = cached;
+            return true;
+        }
+
         private string BuildStatusKey(string h_messageID, string Id)
         {
             // Example: message "M1" and bank transfer id "T7" give the key "M1-T7".

@@ -413,7 +413,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             }
         }
 
-        private ADODB.Recordset ImportWyciagu(IAdoSession adoSession, ILog logArg)
+        private ADODB.Recordset ImportHistOperacjiZamiastWyciaguBankowego(IAdoSession adoSession, ILog logArg)
         {
             cdcTypAkcji = CDCTypAkcji.Import;
             log = logArg;
@@ -546,7 +546,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 CDC.AccountReportValueSearch periodDetails = new CDC.AccountReportValueSearch();
                 periodDetails.DtSch = new CDC.DatePeriodDetails2();
                 // The requested period is the same impDataOd and impDataDo that filter the entries
-                // in ImportWyciagu.
+                // in ImportHistOperacjiZamiastWyciaguBankowego.
                 periodDetails.DtSch.FrDt = this.impDataOd;
                 periodDetails.DtSch.ToDt = this.impDataDo;
                 documentGAR.GetAcctRpt.AcctRptQryDef.AcctRptCrit.NewCrit.SchCrit.Item = periodDetails;

@@ -62,11 +62,11 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// <summary>
         /// Saldo Pocz.
         /// </summary>
-        public decimal impSaldoBO { private get; set; }
+        public decimal impSaldoBO { get; set; }
         /// <summary>
         /// Saldo Końcowe
         /// </summary>
-        public decimal impSaldoBZ { private get; set; }
+        public decimal impSaldoBZ { get; set; }
 
         public bool impPobranoWyciag { get; set; } = false;
 

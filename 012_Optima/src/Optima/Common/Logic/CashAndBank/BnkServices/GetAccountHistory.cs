@@ -349,7 +349,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             return getAccountsHistoryRequest;
         }
 
-        private GetAccountsHistoryResponse requestGetAccountsHistory(GetAccountsHistoryRequest getAccountsHistoryRequest)
+        protected virtual GetAccountsHistoryResponse requestGetAccountsHistory(GetAccountsHistoryRequest getAccountsHistoryRequest)
         {
             return _bnkService.GetAccountsHistory(getAccountsHistoryRequest, RunOnRDPClient);
         }

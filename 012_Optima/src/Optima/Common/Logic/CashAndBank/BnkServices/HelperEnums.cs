@@ -27,7 +27,13 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// <summary>
         /// Pominięcie klauzuli (używane w BnkImportWyciaguMgr do odczytania wszystkich wyciągów, które zostały zaimportowane)
         /// </summary>
-        All = 3
+        All = 3,
+        /// <summary>
+        /// Names CDCService and XMLService give the unrestricted choice: they stand beside NormalOnly where CDCService's
+        /// split-pay check has All (no type clause; the payments of the selection).
+        /// </summary>
+        None = All,
+        FromSelection = All
     }
 
     /// <summary>
@@ -71,7 +77,33 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         /// <summary>
         /// Bez ograniczenia na opcję SplitPay i statusu dyspozycji przelewów.
         /// </summary>
-        DoesNotMatter = 3
+        DoesNotMatter = 3,
+        /// <summary>
+        /// Names the senders give the ordinary payments only, beside SplitPayOnly and All (CDCService: None, Disabled;
+        /// XMLService: No; SavePaymentsToXml: NoSplitPay).
+        /// </summary>
+        None = NotSplitPayOnly,
+        Disabled = NotSplitPayOnly,
+        No = NotSplitPayOnly,
+        NoSplitPay = NotSplitPayOnly
+    }
+
+    /// <summary>
+    /// The state of a payment batch as SendPayments checks it before sending (PcPN_Status: the batch library's states).
+    /// </summary>
+    public enum BuforPaczek
+    {
+        W_BUFORZE = (int)OP_KASBOLib.PaczkaPrzelewow_Status.Bufor,
+        WYSLANA = (int)OP_KASBOLib.PaczkaPrzelewow_Status.Wyslana
+    }
+
+    /// <summary>
+    /// The values of Application.UseDataFromTerminalClient that CDCService compares (nonzero: the program runs for a
+    /// terminal client, whose bank calls go through the remote-desktop channel).
+    /// </summary>
+    public static class UseDataFromTerminalClient
+    {
+        public const int Yes = 1;
     }
 
     /// <summary>

@@ -218,7 +218,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
                 if (verifyAccountNumbers && rowsCount > 0)
                 {
-                    List<DataRow> rowsWithError = BnkServicesCommonTools.WeryfikujNumeryRachunkow(pcPaymentsTable, Context, _session, WorkMode.Normal, _log);
+                    List<AccountNumberVerificationError> rowsWithError = BnkServicesCommonTools.WeryfikujNumeryRachunkow(pcPaymentsTable, Context, _session, WorkMode.Normal, _log);
                     if (rowsWithError.Count > 0)
                     {
                         // On any account number error the whole run yields an empty list, which

@@ -19,7 +19,8 @@ namespace Optima.Common.Logic.Helpers.Customer
         /// tego wyj¹tku. Wewn¹trz metody wykonywany jest log4net.error, wiêc nie trzeba tego wykonywaæ na zewn¹trz.
         /// </summary>
         /// <param name="assemblyLoaded"> oznacza, czy biblioteka czynnych vatowców wyci¹gniêta z bazy aktualizacji zosta³a za³adowana pozytywnie w oparciu o Optima.AssemblyLoader</param>
-        public static string GetDedicatedErrorMessage(Exception ex, bool assemblyLoaded, bool startUpperCase)
+        // Left out, assemblyLoaded is true: the callers that leave it out ask only after the library has loaded.
+        public static string GetDedicatedErrorMessage(Exception ex, bool assemblyLoaded = true, bool startUpperCase = false)
         {
             ActiveVATPayerCheckResult result;
             // COMException is tested first, so a COM error is classified by its code even when

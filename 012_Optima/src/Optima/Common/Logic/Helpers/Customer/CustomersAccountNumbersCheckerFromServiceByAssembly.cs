@@ -62,8 +62,8 @@ namespace Optima.Common.Logic.Helpers.Customer
                 }
                 catch (Exception ex)
                 {
-                    // Every failure, whatever its cause, is described with isTimeout set to true.
-                    result.Add(new CustomersAccountNumbersCheckerOnePackageResponse(accountNumberPackage, null, CustomerVatStatusCheckerErrorHelper.GetDedicatedErrorMessage(ex, isTimeout: true, StartUpperCase)));
+                    // Every failure, whatever its cause, is described as one after the library was loaded.
+                    result.Add(new CustomersAccountNumbersCheckerOnePackageResponse(accountNumberPackage, null, CustomerVatStatusCheckerErrorHelper.GetDedicatedErrorMessage(ex, true, StartUpperCase)));
                 }
             }
 

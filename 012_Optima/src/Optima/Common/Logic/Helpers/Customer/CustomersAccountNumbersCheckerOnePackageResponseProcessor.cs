@@ -36,7 +36,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 			{
 				logger.Debug("entryListResponse == null");
 
-				result.ErrorMessage = CustomersAccountNumbersCheckerErrorHelper.ComputeResultMessage(CustomerAccountNumberCheckResult.None, null, null, startUpperCase: startUpperCase);
+				result.ErrorMessage = CustomersAccountNumbersCheckerErrorHelper.ComputeResultMessage(CustomerAccountNumberCheckResult.None, null, null, startUpperCase);
 				return result;
 			}
 			else if (entryListResponseOnThisPackage is string)

@@ -12,9 +12,9 @@ namespace Optima.Common.Logic.Helpers.Customer
     public interface ICustomerVatStatusCheckerAssemblyLoader
     {
         /// <summary>
-        /// Typed as object because the checker type comes from the assembly that is loaded.
+        /// Late-bound (dynamic) because the checker type comes from the assembly that is loaded.
         /// </summary>
-        object VatStatusCheckerMany { get; }
+        dynamic VatStatusCheckerMany { get; }
 
         bool PrepareLocalAssembly(out string errorMessage, bool startUpperCase);
 
@@ -35,7 +35,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 
     public interface ICustomersAccountNumbersCheckerAssemblyLoader
     {
-        object Checker { get; }
+        dynamic Checker { get; }
 
         bool PrepareLocalAssembly(out string errorMessage, bool startUpperCase);
 

@@ -99,7 +99,7 @@ namespace Optima.Common.View.WinForms.Apfino
             bool transferSuccess, isNewCompany = false;
             // The wrapper may set ApfinoStatSync on the object. The value taken before the call
             // tells whether the object is new and must be saved here.
-            transferSuccess = this.apfinoOptimaWrapper.TransferCounterparty(_kontrahent, ref isNewCompany);
+            transferSuccess = this.apfinoOptimaWrapper.TransferCounterparty(_kontrahent, out isNewCompany);
             //Jeżeli kontrahent został prawidłowo przekazany i nie był wcześniej przekazany (przekazywanie poza kontekstem Kont_KntID) to zapisanie obiektu z zaktualizowaną wartością kolumny Knt_ApfinoStatSync
             if (transferSuccess && ((IKontrahent)_kontrahent).ApfinoStatSync != temapApfinoSt)
             {

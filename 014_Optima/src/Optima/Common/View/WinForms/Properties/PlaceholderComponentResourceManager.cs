@@ -1,8 +1,10 @@
 // PlaceholderComponentResourceManager: stands in for the forms' .resx files, which are not in the first
 // commit. The designer code of the forms creates it in place of ComponentResourceManager. Resources the
-// assembly holds are read as usual; for missing ones ApplyResources leaves the component as the designer
-// code built it, GetString gives null, and GetObject gives null, or for the names the designer code casts
-// to a value type (PlaceholderResourceDefaults) that type's default value.
+// assembly holds are read as usual; for missing ones ApplyResources hands the component to PlaceholderLayout
+// (texts and captions of the names' words, columns shown, the controls stacked once the form is shown),
+// GetString gives a caption (a name ending in ".Caption") its object's words and null for the rest, and
+// GetObject gives null, or for the names the designer code casts to a value type (PlaceholderResourceDefaults)
+// that type's default value.
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -49,6 +51,10 @@ namespace Optima.Common.View.WinForms.Properties
 			public override object GetObject(string name) => PlaceholderResourceDefaults.GetDefault(resourceSource, name);
 
 			public override object GetObject(string name, bool ignoreCase) => PlaceholderResourceDefaults.GetDefault(resourceSource, name);
+
+			public override string GetString(string name) => PlaceholderString(name);
+
+			public override string GetString(string name, bool ignoreCase) => PlaceholderString(name);
 		}
 
 		public override void ApplyResources(object value, string objectName, CultureInfo culture)
@@ -60,6 +66,9 @@ namespace Optima.Common.View.WinForms.Properties
 			catch (MissingManifestResourceException)
 			{
 			}
+			// The form's resources are missing (the placeholder set answered for them).
+			if (placeholderSet != null)
+				PlaceholderLayout.Apply(value, objectName);
 		}
 
 		public override object GetObject(string name, CultureInfo culture)
@@ -82,8 +91,12 @@ namespace Optima.Common.View.WinForms.Properties
 			}
 			catch (MissingManifestResourceException)
 			{
-				return null;
+				return PlaceholderString(name);
 			}
 		}
+
+		/// <summary>A caption ("uxModuleFACheckbox.Properties.Caption") is its object's words; other strings are missing.</summary>
+		private static string PlaceholderString(string name) =>
+			name != null && name.EndsWith(".Caption") ? PlaceholderLayout.Words(name.Substring(0, name.IndexOf('.'))) : null;
 	}
 }

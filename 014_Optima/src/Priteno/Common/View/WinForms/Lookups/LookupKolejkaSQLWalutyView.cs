@@ -78,7 +78,7 @@ namespace Priteno.Common.View.WinForms.Lookups
         {
             // Sorting and grouping are switched off so rows stay in the order the query returns
             // them.
-            uxList.PersistenceMode = Settings.View.ControlSettingPersistenceMode.Never;
+            uxList.PersistenceMode = global::Optima.Common.View.WinForms.Settings.View.ControlSettingPersistenceMode.Never;
             uxBrowseQueue_GridView.OptionsBehavior.SortByFirstColumnWhenNoSorting = false;
             uxBrowseQueue_GridView.OptionsView.ShowGroupPanel = false;
             uxViewValue.SortOrder = DevExpress.Data.ColumnSortOrder.None;

@@ -7,6 +7,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 		/// checked for editability.
 		/// </summary>
 		ShowingEditor,
-		CheckCanEditCell
+		CheckCanEditCell,
+		// The name 014's UserColumnsSettingsView uses: a cell's editor opens on the click that would toggle it.
+		ClickEdit = ShowingEditor
 	}
 }

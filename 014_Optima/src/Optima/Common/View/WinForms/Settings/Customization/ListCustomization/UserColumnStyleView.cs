@@ -117,8 +117,8 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
             resources.ApplyResources(this.uxSublist, "uxSublist");
             this.uxSublist.ButtonPosition = Optima.Common.View.WinForms.Sublists.SublistButtonPosition.Bottom;
             this.uxSublist.ContainerControl = this;
-            this.uxSublist.DefaultAddMode = Optima.Common.View.Presenters.ListAddMode.MultipleRowsInline;
-            this.uxSublist.DefaultEditMode = Optima.Common.View.Presenters.ListEditMode.Inline;
+            this.uxSublist.DefaultAddMode = Optima.Common.View.ListAddMode.MultipleRowsInline;
+            this.uxSublist.DefaultEditMode = Optima.Common.View.ListEditMode.Inline;
             this.uxSublist.FlowLayoutPanel.SetFlowBreak(this.uxSublist.DeleteButton, true);
             resources.ApplyResources(this.uxSublist.DeleteButton, "uxSublist.DeleteButton");
             ((DevExpress.Utils.ImageOptions)(this.uxSublist.DeleteButton.ImageOptions)).Image = ((System.Drawing.Image)(resources.GetObject("uxSublist.DeleteButton.ImageOptions.Image")));

@@ -1,4 +1,5 @@
 using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
+using UserColumnsSettingsViewResources = Priteno.Common.View.WinForms.ViewResources.UserColumnsSettingsViewResources;
 namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 {
 	using Optima.Common.DataAccess;
@@ -1074,7 +1075,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 			}
 			// Visible cannot be toggled by clicking while the column is not Available.
 			// RowCellStyle paints that cell as read-only to match.
-			if (e.Context == SublistEditingContext.ClickEdit &&
+			if (e.Context == SublistCellEditingContext.ClickEdit &&
 			    OpGridColumn.ColumnEquals(e.Column, uxUserColumnsVisibleColumn) &&
 			    !((UserColumnInfo) e.Item).Available)
 			{

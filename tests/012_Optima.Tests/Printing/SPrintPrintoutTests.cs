@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using Dalnerix.BI.sPrint.Integration.Models;
+using Optima.Common;
+using Optima.Common.Helpers;
+using Optima.Common.Logic.Wydruki;
+using Optima.Common.Logic.Wydruki.LegacySPrint;
+using Xunit;
+
+namespace Optima.Tests012.Printing
+{
+    /// <summary>
+    /// Two sPrint printouts exported to PDF by 012's sPrint executor, as its manager drives it (the company connection,
+    /// then the export), after a sign-in: through 007's proxy they reach the sPrint stand-in installed beside the program
+    /// (sPrint/ from stubs/sPrint), which writes each file with the report's query and parameters and the connection.
+    /// </summary>
+    public class SPrintPrintoutTests
+    {
+        [Fact]
+        public void TwoReportsExportedToPdfWriteTheirFiles()
+        {
+            var service = LoginServiceTests.Start(out _);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
+            string folder = Path.Combine(Path.GetTempPath(), "sprint-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+
+            foreach (int id in new[] { 1, 2 })
+            {
+                var wydruk = new Wydruk(false, RodzajWydruku.RegularnyWydruk, null) { Typ = TypWydruku.sPrint };
+                wydruk.Definicja = "<report><query>SELECT TrN_NumerPelny FROM CDN.TraNag WHERE TrN_TrNId = " + id + "</query>"
+                    + "<parameter name=\"Miasto\" type=\"String\">Kraków</parameter><parameter name=\"Kopia\" type=\"Int64\">" + id + "</parameter></report>";
+                var executor = new WykonywaczWydrukuDedykowany_sPrint2(wydruk, null);
+                executor.UstawDanePolaczeniaZBaza("127.0.0.1", "firma_demo", false, "ksiegowa", "haslo".ToSecureString());
+                string file = Path.Combine(folder, "wydruk" + id + ".pdf");
+
+                var result = (OperationResult)executor.EksportujDoPliku(UrzadzenieWydrukuFormatEksportu.PortableDocFormat, file);
+
+                Assert.True(result.Result);
+                string note = File.ReadAllText(file);
+                Assert.Contains("Format: Pdf", note);
+                Assert.Contains("Query: SELECT TrN_NumerPelny FROM CDN.TraNag WHERE TrN_TrNId = " + id, note);
+                Assert.Contains("Parameter Miasto (String) = Kraków", note);
+                Assert.Contains("Parameter Kopia (Int64) = " + id, note);
+                Assert.Contains("Connection: MsSql server 127.0.0.1 database firma_demo login ksiegowa", note);
+                Assert.DoesNotContain("haslo", note);
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
