@@ -114,6 +114,18 @@ namespace Optima.Tests012
             return Start(out context, out _);
         }
 
+        /// <summary>
+        /// The company's access string (CDN.Bazy) names no user, so the sign-in leaves the company connection without
+        /// one; this server asks for a password: the company connection gets the test server's.
+        /// </summary>
+        internal static void UseTestServerCredential(OptimaContext context)
+        {
+            var server = new NpgsqlConnectionStringBuilder(AdminConnectionString);
+            context.Data.CompanyConnectionInfo = new OpDbSecureConnectionInfo(
+                new CalrebexConnectionString("NETPGSQL:" + DatabaseName + "," + server.Host + ",NT=0").SqlConnectionString,
+                new OpDbCredential(server.Username, new NetworkCredential(string.Empty, server.Password).SecurePassword));
+        }
+
         private static LoginService Start(out OptimaContext context, out Core core)
         {
             var db = database.Value;

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Net;
 using CDNBase;
-using Npgsql;
 using Optima.Common;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.SqlClient;
@@ -30,13 +28,7 @@ namespace OptimaCommonView.Tests
             var service = LoginServiceTests.Start(out OptimaContext context);
             service.GetOperatorProperties("ADMIN", true);
             service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
-            // The company's access string names no user: the company connection gets the test server's (as
-            // DynamicExpressionHandlerTests does).
-            var server = new NpgsqlConnectionStringBuilder(Environment.GetEnvironmentVariable("OPTIMA_TEST_PGSQL")
-                ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres;Database=postgres");
-            context.Data.CompanyConnectionInfo = new OpDbSecureConnectionInfo(
-                new CalrebexConnectionString("NETPGSQL:optima_012_tests," + server.Host + ",NT=0").SqlConnectionString,
-                new OpDbCredential(server.Username, new NetworkCredential(string.Empty, server.Password).SecurePassword));
+            LoginServiceTests.UseTestServerCredential(context);
             new SmsConfigParameters(context).SmsFirmaNadawcaId = 7;
             IAdoSession session = context.OptimaAccess.CreateSession();
             var faktura = new OptimaObjectTypeInfoClass(null) { Type = 302, ID = 15, Name = "FA/1/2024", SubjectType = 1, SubjectId = 5 };

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using Npgsql;
 using Optima.Common;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.SqlClient;
@@ -28,13 +26,7 @@ namespace Optima.Tests012.Dynamic
             var service = LoginServiceTests.Start(out OptimaContext context);
             service.GetOperatorProperties("ADMIN", true);
             service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
-            // The company's access string (CDN.Bazy) names no user, so the sign-in leaves the company connection without
-            // one; this server asks for a password: the company connection gets the test server's.
-            var server = new NpgsqlConnectionStringBuilder(Environment.GetEnvironmentVariable("OPTIMA_TEST_PGSQL")
-                ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres;Database=postgres");
-            context.Data.CompanyConnectionInfo = new OpDbSecureConnectionInfo(
-                new CalrebexConnectionString("NETPGSQL:optima_012_tests," + server.Host + ",NT=0").SqlConnectionString,
-                new OpDbCredential(server.Username, new NetworkCredential(string.Empty, server.Password).SecurePassword));
+            LoginServiceTests.UseTestServerCredential(context);
 
             var type = typeof(OptimaContext).Assembly.GetType("DynamicExpressions.DynamicExpressionHandler", true);
             var handler = (IDynamicExpressionHandler)Activator.CreateInstance(type, true);
