@@ -39,6 +39,7 @@ namespace ApfinoService.Model
         public string Type { get; set; }
         public string Text { get; set; }
         public bool Required { get; set; }
+        public bool Selected { get; set; }
     }
 
     public class Terms
@@ -48,7 +49,13 @@ namespace ApfinoService.Model
         public string Text { get; set; }
     }
 
-    public class UserData { }
+    public class UserData
+    {
+        public string Name { get; set; }
+        public string Surname { get; set; }
+        public string Email { get; set; }
+        public string Phone { get; set; }
+    }
 
     public class CompanyData
     {
@@ -132,7 +139,11 @@ namespace ApfinoService.Model
         public string Phone { get; set; }
     }
 
-    public class DictionaryEntry { }
+    public class DictionaryEntry
+    {
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
 
     public class PaymentLink
     {
@@ -154,7 +165,12 @@ namespace ApfinoService.Model
         public string CompanyName { get; set; }
     }
 
-    public class RegistrationConsentsResponse { }
+    public class RegistrationConsentsResponse
+    {
+        public string ApplicationId { get; set; }
+        public Consent[] Consents { get; set; }
+        public DictionaryEntry[] RegistrationTypes { get; set; }
+    }
 
     public class RegistrationDataRequest
     {
@@ -211,6 +227,9 @@ namespace ApfinoService.Model
     public class CaseConditionsResponse
     {
         public Terms Terms { get; set; }
+        public decimal AmountToRecover { get; set; }
+        public decimal PredictedFee { get; set; }
+        public Consent[] consents { get; set; }
     }
 
     public class CaseRequest

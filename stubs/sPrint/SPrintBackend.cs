@@ -4,7 +4,9 @@
 // <parameter name="..." type="String|Int64|Double|Boolean|DateTime">value</parameter></report>; any other report has no
 // query and no parameters. Nothing is rendered and no database is read: PrintToFile writes the requested file as a
 // short text note (report, format, query, parameters, connection; not a real PDF, DOCX or XLSX), PrintToDevice prints
-// nowhere, the preview and the designer open no window and hand back no changed report.
+// nowhere, the preview and the designer open no window and hand back no changed report. Where the program hands the
+// backend its licence server (LicenseInfo in the custom data), the backend checks its licence there first: no licence
+// server answers here (as the program's key answers, it refuses), so each of these operations is refused.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,6 +58,18 @@ namespace Dalnerix.BI.Sprint.Integration.Backend
         }
     }
 
+    /// <summary>The backend's licence check against the licence server the program hands over: it refuses.</summary>
+    internal static class Licence
+    {
+        public static OperationResult Refusal(Dictionary<string, object> customData)
+        {
+            object info;
+            if (customData == null || !customData.TryGetValue(LicenseInfo.CustomDataKey, out info) || !(info is LicenseInfo licence))
+                return null;
+            return new OperationResult(false, "sPrint: the licence server " + licence.Server + " refused the licence of key " + licence.Key + ".");
+        }
+    }
+
     public class DocumentPrinter : ISPrintDocumentPrinter
     {
         private readonly string _reportId;
@@ -82,12 +96,18 @@ namespace Dalnerix.BI.Sprint.Integration.Backend
 
         public Task<OperationResult> PrintToDevice(PrintingSettings printingSettings, PackageModification packageModification)
         {
+            OperationResult refusal = Licence.Refusal(_customData);
+            if (refusal != null)
+                return Task.FromResult(refusal);
             _logger?.LogInformation("sPrint stand-in: report " + _reportId + " printed nowhere (printer " + printingSettings?.PrinterName + ")");
             return Task.FromResult(new OperationResult(true, null));
         }
 
         public Task<OperationResult> PrintToFile(PackageModification packageModification, string outFilePath)
         {
+            OperationResult refusal = Licence.Refusal(_customData);
+            if (refusal != null)
+                return Task.FromResult(refusal);
             object format;
             if (_customData == null || !_customData.TryGetValue("FileFormat", out format))
                 format = FileFormat.Pdf;
@@ -111,12 +131,14 @@ namespace Dalnerix.BI.Sprint.Integration.Backend
     {
         private readonly Report _report;
         private readonly ILogger _logger;
+        private readonly Dictionary<string, object> _customData;
 
         public DocumentPreview(SPrintInstallation installation, ClientInfo clientInfo, byte[] encryptedReport, ILogger logger, Options options,
             Dictionary<string, object> customData)
         {
             _report = Report.Read(encryptedReport);
             _logger = logger;
+            _customData = customData;
         }
 
         public string GetSqlQuery() => _report.Query;
@@ -127,6 +149,9 @@ namespace Dalnerix.BI.Sprint.Integration.Backend
 
         public Task<OperationResult> OpenPreviewReport(PackageModification packageModification)
         {
+            OperationResult refusal = Licence.Refusal(_customData);
+            if (refusal != null)
+                return Task.FromResult(refusal);
             _logger?.LogInformation("sPrint stand-in: no preview window");
             return Task.FromResult(new OperationResult(true, null));
         }
@@ -135,11 +160,13 @@ namespace Dalnerix.BI.Sprint.Integration.Backend
     public class DocumentEditor : ISPrintDocumentEditor
     {
         private readonly ILogger _logger;
+        private readonly Dictionary<string, object> _customData;
 
         public DocumentEditor(SPrintInstallation installation, ClientInfo clientInfo, string reportId, string userId, Func<byte[], Task<bool>> reportSaveCallback,
             byte[] encryptedReport, ILogger logger, Options options, Dictionary<string, object> customData)
         {
             _logger = logger;
+            _customData = customData;
         }
 
         public ICollection<DatabaseConnectionInfo> GetConnections() => new List<DatabaseConnectionInfo>();
@@ -150,6 +177,9 @@ namespace Dalnerix.BI.Sprint.Integration.Backend
 
         private Task<OperationResult> NoDesigner()
         {
+            OperationResult refusal = Licence.Refusal(_customData);
+            if (refusal != null)
+                return Task.FromResult(refusal);
             _logger?.LogInformation("sPrint stand-in: no designer window, the report is unchanged");
             return Task.FromResult(new OperationResult(true, null));
         }

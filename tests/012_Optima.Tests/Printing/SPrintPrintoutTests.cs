@@ -12,12 +12,12 @@ namespace Optima.Tests012.Printing
     /// <summary>
     /// Two sPrint printouts exported to PDF by 012's sPrint executor, as its manager drives it (the company connection,
     /// then the export), after a sign-in: through 007's proxy they reach the sPrint stand-in installed beside the program
-    /// (sPrint/ from stubs/sPrint), which writes each file with the report's query and parameters and the connection.
+    /// (sPrint/ from stubs/sPrint), whose licence check at the licence server the program hands it refuses.
     /// </summary>
     public class SPrintPrintoutTests
     {
         [Fact]
-        public void TwoReportsExportedToPdfWriteTheirFiles()
+        public void TwoReportsExportedToPdfStopAtTheBackendsLicenceCheck()
         {
             var service = LoginServiceTests.Start(out _);
             service.GetOperatorProperties("ADMIN", true);
@@ -34,16 +34,12 @@ namespace Optima.Tests012.Printing
                 executor.UstawDanePolaczeniaZBaza("127.0.0.1", "firma_demo", false, "ksiegowa", "haslo".ToSecureString());
                 string file = Path.Combine(folder, "wydruk" + id + ".pdf");
 
-                var result = (OperationResult)executor.EksportujDoPliku(UrzadzenieWydrukuFormatEksportu.PortableDocFormat, file);
+                // The backend checks its licence at the licence server the program hands it, which refuses: the
+                // executor's own error for an sPrint failure, and no file.
+                var error = Assert.Throws<Exception>(() => executor.EksportujDoPliku(UrzadzenieWydrukuFormatEksportu.PortableDocFormat, file));
 
-                Assert.True(result.Result);
-                string note = File.ReadAllText(file);
-                Assert.Contains("Format: Pdf", note);
-                Assert.Contains("Query: SELECT TrN_NumerPelny FROM CDN.TraNag WHERE TrN_TrNId = " + id, note);
-                Assert.Contains("Parameter Miasto (String) = Kraków", note);
-                Assert.Contains("Parameter Kopia (Int64) = " + id, note);
-                Assert.Contains("Connection: MsSql server 127.0.0.1 database firma_demo login ksiegowa", note);
-                Assert.DoesNotContain("haslo", note);
+                Assert.Contains("refused the licence", error.Message);
+                Assert.False(File.Exists(file));
             }
             Directory.Delete(folder, true);
         }

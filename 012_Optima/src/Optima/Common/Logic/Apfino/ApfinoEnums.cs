@@ -15,6 +15,7 @@ namespace Optima.Common.Logic.Apfino
         AmlGetRiskAssessments,
         ApfinoRegistrationAskForMailCode,
         Debtcollection,
+        debtCollection = Debtcollection, // as 014 ApfinoDebtcollectionWizardView names it
         DebtcollectionGoCaseForInvoice,
         Factoring,
         FundInvoice,
@@ -29,6 +30,9 @@ namespace Optima.Common.Logic.Apfino
         ViewCounterpartiesVerificationReport,
         GetCounterpartyVerificationReportUrl,
         GetDocumentsPaymentLink,
+        // The invoice-transfer create-account wizard's registration data (014 ApfinoInvoicesCreateAccountWizardView); no
+        // file gives its number: README reserved range from -1001.
+        ctRegistrationBasicData = -1001,
     }
 
     /// <summary>

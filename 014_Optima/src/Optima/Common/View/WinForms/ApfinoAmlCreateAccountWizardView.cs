@@ -132,7 +132,7 @@ namespace Optima.Common.View.WinForms
 
             uxCompanyNameLabel.Text = apfinoOptimaWrapper.CompanyFullNameFirstLine;
             uxCompanyAddressLabel.Text = apfinoOptimaWrapper.CompanyOneStringAddress;
-            uxCompanyTaxIdLabel.Text = string.Format(format: ApfinoResources.NipWithLabel, arg0: ApfinoOptimaWrapper.CompanyNip(context: Presenter.Context));
+            uxCompanyTaxIdLabel.Text = string.Format(format: ApfinoResources.NipWithLabel, arg0: ApfinoOptimaWrapper.CompanyNip(Presenter.Context));
 
             uxConsent1.Properties.HyperlinkClick += Consent1_HyperlinkClick;
             uxConsent2.Properties.HyperlinkClick += Consent2_HyperlinkClick;
@@ -331,44 +331,44 @@ namespace Optima.Common.View.WinForms
 
         private void LinkLabel5_LinkClicked(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: "https://apfino.pl/aml-dla-biur-rachunkowych/?utm_source=dalnerix_erp&utm_medium=optima&utm_campaign=komunikat_systemowy");
+            new UrlRunner(Presenter.Context).Run(url: "https://apfino.pl/aml-dla-biur-rachunkowych/?utm_source=dalnerix_erp&utm_medium=optima&utm_campaign=komunikat_systemowy");
         }
 
         private void Consent1_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: e.Link);
+            new UrlRunner(Presenter.Context).Run(url: e.Link);
         }
 
         private void Consent2_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: e.Link);
+            new UrlRunner(Presenter.Context).Run(url: e.Link);
         }
 
         private void Consent3_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: e.Link);
+            new UrlRunner(Presenter.Context).Run(url: e.Link);
         }
 
         private void Consent4_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: e.Link);
+            new UrlRunner(Presenter.Context).Run(url: e.Link);
         }
 
         private void uxLabel1_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: e.Link);
+            new UrlRunner(Presenter.Context).Run(url: e.Link);
         }
 
         private void uxLabel1_LinkClicked(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: "https://apfino.pl");
+            new UrlRunner(Presenter.Context).Run(url: "https://apfino.pl");
         }
 
         private void uxErrorContactLabel_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
             // Any link other than the contact link opens the onboarding page.
             string uri = e.Link == "https://apfino.pl/c/optima/kontakt/(?)" ? "https://apfino.pl/c/optima/kontakt/(?)" : "https://app.apfino.pl/ext/optima/onboarding/";
-            new UrlRunner(context: Presenter.Context).Run(url: uri);
+            new UrlRunner(Presenter.Context).Run(url: uri);
         }
 
         private void uxRegistrationCodeSendNewMailLabel_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
@@ -413,19 +413,19 @@ namespace Optima.Common.View.WinForms
         {
             // Widths are given at 96 DPI and scaled to the current font. For example, 132 becomes
             // 198 at 150 percent scaling.
-            get { return FontFactory.CalcWidth(w96: BUTTON_WIDTH); }
+            get { return FontFactory.CalcWidth(BUTTON_WIDTH); }
         }
         private int HelpPositionX
         {
-            get { return FontFactory.CalcWidth(w96: MARGIN); }
+            get { return FontFactory.CalcWidth(MARGIN); }
         }
         private int NextPositionX
         {
-            get { return Width - FontFactory.CalcWidth(w96: MARGIN) - ButtonWidth; }
+            get { return Width - FontFactory.CalcWidth(MARGIN) - ButtonWidth; }
         }
         private int FinishPositionX
         {
-            get { return Width - FontFactory.CalcWidth(w96: MARGIN) - ButtonWidth; }
+            get { return Width - FontFactory.CalcWidth(MARGIN) - ButtonWidth; }
         }
 
         private void uxWizard_CustomizeCommandButtons(object sender, CustomizeCommandButtonsEventArgs e)
@@ -465,7 +465,7 @@ namespace Optima.Common.View.WinForms
 
         private void uxWizard_HelpClick(object sender, WizardButtonClickEventArgs e)
         {
-            new UrlRunner(context: Presenter.Context).Run(url: "https://help.example/optima/pl/ogolne/16/1");
+            new UrlRunner(Presenter.Context).Run(url: "https://help.example/optima/pl/ogolne/16/1");
         }
 
         private void ApfinoWizardAMLView_FormClosing(object sender, FormClosingEventArgs e)
@@ -478,7 +478,7 @@ namespace Optima.Common.View.WinForms
                     (uxWizard.SelectedPage == uxWizardPageStart || uxWizard.SelectedPage == uxWizardPageRegistrationData1 || uxWizard.SelectedPage == uxWizardPageRegistrationCode))
                 {
                     // Choosing Cancel in the message keeps the wizard open.
-                    if (Presenter.Context.MessageShower.ShowMessage(id: OptimaMessageId.ApfinoCancelWizardAsk) == ViewResult.Cancel)
+                    if (Presenter.Context.MessageShower.ShowMessage(OptimaMessageId.ApfinoCancelWizardAsk) == ViewResult.Cancel)
                     {
                         e.Cancel = true;
                         return;
@@ -746,7 +746,7 @@ namespace Optima.Common.View.WinForms
             uxWizardPageSuccess.Visible = false;
             if (ex != null)
             {
-                ApfinoOptimaWrapper.HandleApfinoException(exception: ex, context: Presenter.Context, isSync: true);
+                ApfinoOptimaWrapper.HandleApfinoException(ex, Presenter.Context, true);
                 uxWizardPageError.Visible = true;
                 return;
             }
@@ -776,7 +776,7 @@ namespace Optima.Common.View.WinForms
             this.uxConsentsLinePanel = new OpPanel();
             this.uxCompanyDataLinePanel = new OpPanel();
             this.uxDataHeaderLinePanel = new OpPanel();
-            this.uxCompanyRegistrationTypeDropDown = new OpDropDown();
+            this.uxCompanyRegistrationTypeDropDown = new Controls.OpDropDown();
             this.uxCompanyTaxIdLabel = new OpLabel();
             this.uxConsent4_Label = new OpLabel();
             this.uxConsent4Req = new OpLabel();
@@ -1510,7 +1510,15 @@ namespace Optima.Common.View.WinForms
         private OpLabel uxGoToConfigLabel;
         private OpLabel opLabel45;
         private OpLabel uxGoToDalnerixLabel;
-        private OpDropDown uxCompanyRegistrationTypeDropDown;
+        private Controls.OpDropDown uxCompanyRegistrationTypeDropDown;
+        private OpLabel uxCompanyTaxIdLabel;
+        private OpLabel uxConsentsHeaderLabel;
+        private OpLabel uxCompanyNameLabel;
+        private OpLabel uxCompanyRegistrationTypeRequiredLabel;
+        private OpLabel uxUserEMailRequiredLabel;
+        private OpLabel uxUserSurnameRequiredLabel;
+        private OpTextBox uxUserPhoneTextBox;
+        private OpTextBox uxUserEMailTextBox;
         private OpPanel uxConsentsLinePanel;
         private OpPanel uxCompanyDataLinePanel;
         private OpPanel uxDataHeaderLinePanel;

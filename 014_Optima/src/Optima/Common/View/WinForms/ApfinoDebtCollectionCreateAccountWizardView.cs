@@ -31,7 +31,7 @@ namespace Optima.Common.View.WinForms
         /// checked in that order.
         /// </summary>
         public bool WithoutInvoices;
-        public DokumentHaMag DokumentHaMag { get; set; }
+        public CDNHlmn.DokumentHaMag DokumentHaMag { get; set; }
         public int[] DokumentyHaMagIDs { get; set; }
         public bool Success => _success;
         public bool Abort => _abort;

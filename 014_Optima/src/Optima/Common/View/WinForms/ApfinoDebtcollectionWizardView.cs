@@ -324,7 +324,7 @@ namespace Optima.Common.View.WinForms
 
             // The phone rule is Critical while the email rule set in SetTextValues is only a
             // Warning, so only a bad phone number counts as a hard error.
-            Optima.Common.View.WinForms.Apfino.Views.OpApfinoPhponeValidationRule phoneValidationRule = new Optima.Common.View.WinForms.Apfino.Views.OpApfinoPhponeValidationRule();
+            OpApfinoPhponeValidationRule phoneValidationRule = new OpApfinoPhponeValidationRule();
             phoneValidationRule.ErrorType = ErrorType.Critical;
 
             this.validationProvider.SetValidationRule(this.uxCustomerPhone, phoneValidationRule);
@@ -678,13 +678,13 @@ namespace Optima.Common.View.WinForms
             {
                 // The status names and the page names do not line up one to one. This mapping must
                 // stay the same as the one in _wasCaseSentCorrect and SetWizardToLastPage.
-                if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract)
+                if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract)
                     wizardPageWhereToGo = this.uxWizardPageNoAuth_BROnClientDB;
-                else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt)
+                else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt)
                     wizardPageWhereToGo = this.uxWizardPageTimeout;
-                else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorApfinoServerIsNotAvailableTryAgainInFewMinutes)
+                else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorApfinoServerIsNotAvailableTryAgainInFewMinutes)
                     wizardPageWhereToGo = this.uxWizardPageCaseRejected;
-                else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorTheCaseWasTemporarilyRejected)
+                else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorTheCaseWasTemporarilyRejected)
                     wizardPageWhereToGo = this.uxWizardPageCaseAlreadySent;
                 else
                     wizardPageWhereToGo = this.uxWizardPageConditionsError;
@@ -711,7 +711,7 @@ namespace Optima.Common.View.WinForms
             caseConditionsResponse = null;
             Optima.Common.Logic.Apfino.ApfinoDebtcollectionAdditionalData parameters = null;
             customerData = null;
-            apfinoInvoiceOperationStatus = Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE;
+            apfinoInvoiceOperationStatus = Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE;
 
             try
             {
@@ -720,16 +720,16 @@ namespace Optima.Common.View.WinForms
 
                 // A response counts only when it is non-null and the status is still NONE. A
                 // non-null response with an error status is also treated as a failure.
-                if (caseConditionsResponse == null || apfinoInvoiceOperationStatus != Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
+                if (caseConditionsResponse == null || apfinoInvoiceOperationStatus != Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
                 {
 
                     _log.Error("  GetCaseConditions FAILED with caseConditionsResponse = null. apfinoInvoiceOperationStatus = " + apfinoInvoiceOperationStatus.ToString());
 
                     // A missing authorisation keeps _abort true. In the table variant, a missing
                     // active contract does the same.
-                    if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) this._abort = true;
+                    if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) this._abort = true;
 
-                    if (apfinoInvoiceOperationStatus != Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE) this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
+                    if (apfinoInvoiceOperationStatus != Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE) this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
                     else
                     {
                         // A null response with status NONE is accepted only when one of the Tester
@@ -773,7 +773,7 @@ namespace Optima.Common.View.WinForms
             caseConditionsResponse = null;
             Optima.Common.Logic.Apfino.ApfinoDebtcollectionAdditionalData parameters = null;
             customerData = null;
-            apfinoInvoiceOperationStatus = Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE;
+            apfinoInvoiceOperationStatus = Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE;
             ApfinoService.Model.Invoice[] loadedInvoices = null;
 
             try
@@ -781,15 +781,15 @@ namespace Optima.Common.View.WinForms
                 _log.Debug("Getting debtcollection conditions for invoices table...");
                 caseConditionsResponse = this._presenter.GetCaseConditions(this.DokumentyHaMagIDs, ref loadedInvoices, ref parameters, ref apfinoInvoiceOperationStatus);
 
-                if (caseConditionsResponse == null || apfinoInvoiceOperationStatus != Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
+                if (caseConditionsResponse == null || apfinoInvoiceOperationStatus != Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
                 {
 
                     _log.Error("  GetCaseConditions FAILED with caseConditionsResponse = null. apfinoInvoiceOperationStatus = " + apfinoInvoiceOperationStatus.ToString());
 
-                    if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract ||
-                        apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) this._abort = true;
+                    if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract ||
+                        apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) this._abort = true;
 
-                    if (apfinoInvoiceOperationStatus != Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE) this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
+                    if (apfinoInvoiceOperationStatus != Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE) this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
                     else
                     {
                         if (this._apfinoOptimaWrapper.Tester.test_debtcollectionCaseFailed() || this._apfinoOptimaWrapper.Tester.test_debtcollectionOK)
@@ -932,13 +932,13 @@ namespace Optima.Common.View.WinForms
             }
             else
             {
-                if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract)
+                if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract)
                     wizardPageWhereToGo = this.uxWizardPageNoAuth_BROnClientDB;
-                else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt)
+                else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt)
                     wizardPageWhereToGo = this.uxWizardPageTimeout;
-                else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorApfinoServerIsNotAvailableTryAgainInFewMinutes)
+                else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorApfinoServerIsNotAvailableTryAgainInFewMinutes)
                     wizardPageWhereToGo = this.uxWizardPageCaseRejected;
-                else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorTheCaseWasTemporarilyRejected)
+                else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorTheCaseWasTemporarilyRejected)
                     wizardPageWhereToGo = this.uxWizardPageCaseAlreadySent;
                 else if(shouldWizardBeClosed)
                     wizardPageWhereToGo = this.uxWizardPageSendingError;
@@ -972,12 +972,12 @@ namespace Optima.Common.View.WinForms
                         this.uxComment.Text, this.uxCustomerEMail.Text, this.uxCustomerPhone.Text), ref apfinoInvoiceOperationStatus);
                 }
 
-                if (apfinoInvoiceOperationStatus != Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
+                if (apfinoInvoiceOperationStatus != Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
                 {
                     _log.Error("  GoCase FAILED with _apfinoInvoiceOperationStatus = " + apfinoInvoiceOperationStatus.ToString());
                     // A missing authorisation only keeps _abort true here. Every other error
                     // status shows its result page.
-                    if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) 
+                    if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) 
                         this._abort = true;
                     else this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
                     return false;
@@ -1011,13 +1011,13 @@ namespace Optima.Common.View.WinForms
                 if (this.checkStatus == false) this.uxWizardPageConditionsError.Visible = true;
                 else this.uxWizardPageSendingError.Visible = true;
             }
-            else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract)
+            else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveActiveContract)
                 this.uxWizardPageNoAuth_BROnClientDB.Visible = true;
-            else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt)
+            else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt)
                 this.uxWizardPageTimeout.Visible = true;
-            else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorApfinoServerIsNotAvailableTryAgainInFewMinutes)
+            else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorApfinoServerIsNotAvailableTryAgainInFewMinutes)
                 this.uxWizardPageCaseRejected.Visible = true;
-            else if (apfinoInvoiceOperationStatus == Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorTheCaseWasTemporarilyRejected)
+            else if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorTheCaseWasTemporarilyRejected)
                 this.uxWizardPageCaseAlreadySent.Visible = true;
             else this.Close();
 

@@ -11,6 +11,11 @@ namespace Optima.Common.View.WinForms.Components.Validation.Rule
 	{
 		private readonly EmailValidator _emailValidator;
 
+		public OpEmailValidationRule()
+			: this(null)
+		{
+		}
+
 		public OpEmailValidationRule([Localizable(false)] string name)
 			: base(name)
 		{
