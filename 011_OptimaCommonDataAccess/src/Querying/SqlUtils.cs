@@ -707,23 +707,10 @@ namespace Optima.Common.DataAccess.Querying
 							item.Value = DBNull.Value;
 						}
 					}
-					// The caller's SqlParameter objects are attached to a SqlClient command as they
-					// are. For a procedure call, this is what lets the output values be read back
-					// from the same objects. Another provider (Npgsql) takes its own parameter with
-					// the same name, type, direction and value.
-					if (command.Parameters is SqlParameterCollection)
-					{
-						command.Parameters.Add(item);
-					}
-					else
-					{
-						IDbDataParameter parameter = command.CreateParameter();
-						parameter.ParameterName = item.ParameterName;
-						parameter.DbType = item.DbType;
-						parameter.Direction = item.Direction;
-						parameter.Value = item.Value;
-						command.Parameters.Add(parameter);
-					}
+					// The caller's SqlParameter objects are attached to this command as they are.
+					// For a procedure call, this is what lets the output values be read back from
+					// the same objects.
+					command.Parameters.Add(item);
 				}
 			}
 		}

@@ -7,9 +7,9 @@ using Npgsql;
 namespace Optima.Common.DataAccess.SqlClient.PgSql
 {
     /// <summary>
-    /// The parameters of a PostgreSQL command as the code adds them: a SqlClient parameter becomes an Npgsql parameter
-    /// with the same name, type, direction and value (as SqlUtils hands its SqlParameters to another provider);
-    /// everything else is the Npgsql command's own collection.
+    /// The parameters of a PostgreSQL command as the code adds them (SqlUtils and the code's own commands alike): a
+    /// SqlClient parameter becomes an Npgsql parameter with the same name, type, direction and value; everything else
+    /// is the Npgsql command's own collection.
     /// </summary>
     internal class PgSqlParameterCollection : IDataParameterCollection
     {
