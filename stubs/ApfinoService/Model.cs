@@ -18,6 +18,7 @@ namespace ApfinoService.Model
         PayU = -1001,
         Undefined = -1002,
         GetBack = -1003,
+        Knf327 = -1004, // compared only (014 ApfinoOptimaFlow)
     }
 
     public class Address

@@ -56,11 +56,12 @@ WHERE DKF_NIP = @Nip AND DKF_DKFID <> @KsefDocumentId";
         }
 
         /// <summary>
-        /// The e-invoice XML is kept by the KSeF import library (Optima.Core), which is not in this repository.
+        /// No part reads or writes the e-invoice XML of a CDN.DokumentyKSeF document: the documents come from the KSeF
+        /// import service (Optima.Core's IKSeFImportService), which is in no part.
         /// </summary>
         public string GetInvoiceXml(int ksefDocumentId)
         {
-            throw new NotSupportedException("The KSeF invoice XML store (Optima.Core KSeF import) is not in this build.");
+            throw new NotSupportedException("No part stores the e-invoice XML of a KSeF document (the KSeF import service, Optima.Core, is in no part).");
         }
 
         private class HistoryRow

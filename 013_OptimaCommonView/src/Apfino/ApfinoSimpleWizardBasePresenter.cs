@@ -6,7 +6,7 @@ using Optima.Common.Logic.Apfino;
 
 namespace Optima.Common.View.Presenters
 {
-    public class ApfinoSimpleWizardBasePresenter : Presenter<IApfinoWizardView>
+    public class ApfinoSimpleWizardBasePresenter : Presenter<IView>
     {
         protected readonly ApfinoOptimaWrapper apfinoOptimaWrapper;
         protected readonly ILog log;

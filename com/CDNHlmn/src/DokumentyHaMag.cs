@@ -29,6 +29,8 @@ namespace CDNHlmn
         int NoVerify { get; set; }
         int KPRID { get; }
         int RycID { get; }
+        int ApfinoStatFakt { get; set; }
+        int ApfinoStatSync { get; set; }
         ICollection Elementy { get; }
 
         /// <summary>The warehouse given (when it exists and is active), else the first active local one; 0 when there is none.</summary>
@@ -100,7 +102,7 @@ namespace CDNHlmn
         public object Podmiot => PodmiotTyp == 1 && PodID != 0 ? Obiekt("CDN.Kontrahenci", "Knt_KntID = " + PodID) : null;
 
         /// <summary>The counterparty that pays the document.</summary>
-        public object Platnik
+        public dynamic Platnik
         {
             get
             {

@@ -56,7 +56,8 @@ CREATE TABLE IF NOT EXISTS CDN.Operatorzy (
   Ope_ModulRetailProSRW SMALLINT NOT NULL DEFAULT 0, Ope_ModulHRProPKP SMALLINT NOT NULL DEFAULT 0,
   Ope_ModulDodatkowyFA SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyOBD SMALLINT NOT NULL DEFAULT 0,
   Ope_ModulDodatkowyCRM SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyKH SMALLINT NOT NULL DEFAULT 0,
-  Ope_ModulDodatkowyOW SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyST SMALLINT NOT NULL DEFAULT 0
+  Ope_ModulDodatkowyOW SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyST SMALLINT NOT NULL DEFAULT 0,
+  Ope_Apfino_PrawoDoSprawdzaniaKntWRejDluzn SMALLINT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS CDN.BazZakazy (
@@ -202,3 +203,12 @@ CREATE TABLE IF NOT EXISTS CDN.Sms (
   SMS_ObjId INTEGER NULL,
   SMS_SzablonId INTEGER NULL
 );
+
+-- The system currency: SqlUtils' SystemCurrencySymbol reads the symbol of the currency with ID 1 from the configuration
+-- database (012's analyses, which a form with an analyses component loads when it opens, e.g. 014's list-column
+-- customization screen). Only the columns that read uses.
+CREATE TABLE IF NOT EXISTS CDN.WalNazwy (
+  WNa_WNaID INTEGER PRIMARY KEY,
+  WNa_Symbol VARCHAR(3) NOT NULL
+);
+INSERT INTO CDN.WalNazwy (WNa_WNaID, WNa_Symbol) VALUES (1, 'PLN') ON CONFLICT DO NOTHING;

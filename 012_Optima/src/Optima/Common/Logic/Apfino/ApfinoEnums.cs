@@ -28,6 +28,10 @@ namespace Optima.Common.Logic.Apfino
         VerifyCounterparty,
         VerifyCounterparties,
         ViewCounterpartiesVerificationReport,
+        // As 014 ApfinoCounterpartiesVerificationWizardView names them: the counterparties whose verification is due, and
+        // those verified lately (IsCounterpartyToAct gives the two as exact complements).
+        _AHK = VerifyCounterparties,
+        _AHP = ViewCounterpartiesVerificationReport,
         GetCounterpartyVerificationReportUrl,
         GetDocumentsPaymentLink,
         // The invoice-transfer create-account wizard's registration data (014 ApfinoInvoicesCreateAccountWizardView); no

@@ -7,5 +7,8 @@ namespace Optima.Common.Logic.Apfino
         BACK,
         ALL,
         ONLY_NOT_VERIFIED,
+        // As 014 ApfinoCounterpartiesVerificationWizardView names them: verify all; no answer (nothing is verified).
+        All = ALL,
+        None = BACK,
     }
 }

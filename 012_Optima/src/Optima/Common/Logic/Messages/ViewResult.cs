@@ -15,6 +15,8 @@ namespace Optima.Common.Logic.Messages
         Retry,    // Try the operation again.
         Yes,      // Why yes we want that prompted action to be taken.
         /// <summary>The message's button that opens the configuration window (014 IWDUIHelper compares with it).</summary>
-        OpenConfigurationWindow
+        OpenConfigurationWindow,
+        /// <summary>The message's "all" answer (014 ApfinoOptimaFlow compares with it).</summary>
+        All
     }
 }
