@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using log4net;
 using Optima.Common.Logic;
@@ -40,9 +41,10 @@ namespace Optima.Common.Logic.Apfino
     {
         public static IEnumerable<DataRow> Read(OptimaContext _context, int[] _kontrahenciIDs)
         {
-            string filter = _context.Data.Where.In("Knt_KntID", _kontrahenciIDs.Cast<object>().ToArray()).ToString();
+            SqlParameter[] ids = _kontrahenciIDs.Select((id, i) => new SqlParameter("@Knt" + i, id)).ToArray();
+            string filter = ids.Length == 0 ? "1 = 0" : "Knt_KntID IN (" + string.Join(", ", ids.Select(x => x.ParameterName)) + ")";
             return _context.Data.SqlUtils.GetSqlDataTable("SELECT Knt_KntID, Knt_Kod, Knt_Nip, Knt_NipKraj, Knt_ApfinoVerifDate " +
-                "FROM cdn.Kontrahenci WHERE " + filter, false).Rows.Cast<DataRow>();
+                "FROM cdn.Kontrahenci WHERE " + filter, false, ids).Rows.Cast<DataRow>();
         }
     }
 }
