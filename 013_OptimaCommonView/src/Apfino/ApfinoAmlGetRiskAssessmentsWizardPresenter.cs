@@ -81,8 +81,7 @@ namespace Optima.Common.View.Presenters
                 if (!_accountValid)
                     return;
                 apfinoOptimaWrapper.GetAmlServiceState(false);
-                if (apfinoOptimaWrapper.IsAccountingOfficeOnClientDB)
-                    _noAuthorization = !apfinoOptimaWrapper.ClientAuthorizedDataExchangeWithAccountingOffice();
+                _noAuthorization = NoAccountingOfficeAuthorization;
             }
             catch (Exception ex)
             {

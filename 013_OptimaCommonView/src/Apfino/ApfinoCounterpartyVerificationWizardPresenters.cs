@@ -101,8 +101,7 @@ namespace Optima.Common.View.Presenters
             if (!_keyAccepted)
                 return;
             apfinoOptimaWrapper.GetVycServiceState(false);
-            if (apfinoOptimaWrapper.IsAccountingOfficeOnClientDB)
-                _noAuth = !apfinoOptimaWrapper.ClientAuthorizedDataExchangeWithAccountingOffice();
+            _noAuth = NoAccountingOfficeAuthorization;
         }
 
         /// <summary>The order's outcome by the portal's errors: none is Ordered.</summary>

@@ -49,8 +49,7 @@ namespace Optima.Common.View.Presenters
                 ApfinoService.Wrapper.Model.ApfinoServiceState state = apfinoOptimaWrapper.GetDebtcollectionServiceState(false);
                 _accountIsOK = state != null && state.accountExists;
                 _contractIsOK = state != null && state.contractExists;
-                if (_accountIsOK && apfinoOptimaWrapper.IsAccountingOfficeOnClientDB)
-                    _noAuth = !apfinoOptimaWrapper.ClientAuthorizedDataExchangeWithAccountingOffice();
+                _noAuth = _accountIsOK && NoAccountingOfficeAuthorization;
             }
             catch (Exception ex)
             {

@@ -29,6 +29,12 @@ namespace Optima.Common.View.Presenters
         /// secret and client ID, and these are stored for the company. A failed check is handled as the wrapper's
         /// errors are (message, log) and gives false.
         /// </summary>
+        /// <summary>
+        /// The accounting office works on the client's database without the client's authorisation of the data exchange.
+        /// </summary>
+        protected bool NoAccountingOfficeAuthorization =>
+            apfinoOptimaWrapper.IsAccountingOfficeOnClientDB && !apfinoOptimaWrapper.ClientAuthorizedDataExchangeWithAccountingOffice();
+
         public bool CheckExchangeKey(string _exchangeKey)
         {
             try
