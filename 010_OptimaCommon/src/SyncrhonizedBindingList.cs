@@ -19,12 +19,17 @@ namespace Optima.Common
 		{
 			// BeginInvoke queues the event, so handlers run after this call returns and may see
 			// later list state.
-			_threadInvoker.BeginInvoke((Action<AddingNewEventArgs>)base.OnAddingNew, e);
+			_threadInvoker.BeginInvoke((Action<AddingNewEventArgs>)BaseOnAddingNew, e);
 		}
 
 		protected override void OnListChanged(ListChangedEventArgs e)
 		{
-			_threadInvoker.BeginInvoke((Action<ListChangedEventArgs>)base.OnListChanged, e);
+			_threadInvoker.BeginInvoke((Action<ListChangedEventArgs>)BaseOnListChanged, e);
 		}
+
+		// Mono's Control.BeginInvoke calls a delegate bound to a base method virtually (the override again): these raise the base events.
+		private void BaseOnAddingNew(AddingNewEventArgs e) => base.OnAddingNew(e);
+
+		private void BaseOnListChanged(ListChangedEventArgs e) => base.OnListChanged(e);
 	}
 }

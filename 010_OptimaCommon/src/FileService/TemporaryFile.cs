@@ -26,6 +26,8 @@ namespace Optima.Common.FileService
             // until it is written over.
             if (!this.fileInfo_.Exists)
                 this.fileInfo_.Create().Dispose();
+            // Mono's FileInfo keeps the state Exists read: refreshed, its attributes are set on the file just created.
+            this.fileInfo_.Refresh();
 
             // Replaces all existing attributes with Temporary alone, clearing for example ReadOnly
             // or Hidden.

@@ -24,7 +24,7 @@ namespace KsefDataAccess
         {
             existsInDictionary = false;
             string sql = @"
-SELECT ISNULL(DKF_NIP, '') AS DKF_NIP, ISNULL(DKF_PelnaNazwa, '') AS DKF_PelnaNazwa, ISNULL(DKF_PodmiotId, 0) AS DKF_PodmiotId
+SELECT COALESCE(DKF_NIP, '') AS DKF_NIP, COALESCE(DKF_PelnaNazwa, '') AS DKF_PelnaNazwa, COALESCE(DKF_PodmiotId, 0) AS DKF_PodmiotId
 FROM CDN.DokumentyKSeF
 WHERE DKF_DKFID = @KsefDocumentId";
 

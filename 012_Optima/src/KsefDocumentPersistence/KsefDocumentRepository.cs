@@ -24,7 +24,7 @@ namespace KsefDocumentPersistence
             using (var connection = _connectionFactory.CreateCompanyConnection())
             {
                 return connection.QueryFirstOrDefault<string>(
-                    "SELECT ISNULL(DKF_NIP, '') FROM CDN.DokumentyKSeF WHERE DKF_DKFID = @KsefDocumentId",
+                    "SELECT COALESCE(DKF_NIP, '') FROM CDN.DokumentyKSeF WHERE DKF_DKFID = @KsefDocumentId",
                     new { KsefDocumentId = ksefDocumentId });
             }
         }
@@ -43,8 +43,8 @@ namespace KsefDocumentPersistence
 
             string sql = @"
 SELECT
-    SUM(CASE WHEN ISNULL(DKF_TrNId, 0) <> 0 THEN 1 ELSE 0 END) AS FzCount,
-    SUM(CASE WHEN ISNULL(DKF_VaNId, 0) <> 0 THEN 1 ELSE 0 END) AS RvCount
+    SUM(CASE WHEN COALESCE(DKF_TrNId, 0) <> 0 THEN 1 ELSE 0 END) AS FzCount,
+    SUM(CASE WHEN COALESCE(DKF_VaNId, 0) <> 0 THEN 1 ELSE 0 END) AS RvCount
 FROM CDN.DokumentyKSeF
 WHERE DKF_NIP = @Nip AND DKF_DKFID <> @KsefDocumentId";
 

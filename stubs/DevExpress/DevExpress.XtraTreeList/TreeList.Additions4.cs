@@ -62,7 +62,7 @@ namespace DevExpress.XtraTreeList
         /// <summary>Loads the nodes from the data source again (the focus goes back to the node with the same id), or only lays the tree out again.</summary>
         protected void LoadDataSource(bool reloadNodes, bool layoutChanged)
         {
-            if (reloadNodes) RefreshDataSource();
+            if (reloadNodes) ReloadNodes();
             else if (layoutChanged) LayoutChanged();
         }
 

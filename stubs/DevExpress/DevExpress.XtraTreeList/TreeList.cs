@@ -139,13 +139,16 @@ namespace DevExpress.XtraTreeList
 
         protected virtual void DoDataSourceChanged()
         {
-            if (IsLoading) return;
+            if (initCount > 0) return;
             if (dataSource != null && columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
-            RefreshDataSource();
+            ReloadNodes();
         }
 
         /// <summary>Rebuilds the nodes from the data source.</summary>
-        public virtual void RefreshDataSource()
+        public virtual void RefreshDataSource() => ReloadNodes();
+
+        /// <summary>Rebuilds the nodes: a new data source, the end of initialization and LoadDataSource load them whatever a RefreshDataSource override holds back.</summary>
+        private void ReloadNodes()
         {
             if (dataSource == null && data is UnboundData) { LayoutChanged(); RaiseNodesReloaded(); return; }
             var focusedId = focusedNode?.Id;
@@ -624,7 +627,7 @@ namespace DevExpress.XtraTreeList
         {
             if (initCount > 0 && --initCount == 0)
             {
-                if (dataSource != null) RefreshDataSource(); else host.Rebuild();
+                if (dataSource != null) ReloadNodes(); else host.Rebuild();
                 if (!loaded) { loaded = true; OnLoadedCore(); }
             }
         }

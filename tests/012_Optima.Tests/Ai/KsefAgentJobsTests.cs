@@ -11,7 +11,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using CDNBase;
 using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
 using Optima.Common;
+using Optima.Common.DataAccess.SqlClient;
+using Optima.Common.DataAccess.SqlClient.PgSql;
 using Optima.Common.Logic;
 using Optima.Common.Logic.AiAgent;
 using Optima.Common.Logic.AiAgent.Operations.CategorizeKsefDocument;
@@ -31,12 +34,12 @@ namespace Optima.Tests012
     /// <summary>
     /// The KSeF agent jobs as the program registers them (CommonViewInit.RegisterBackgroundJobs) and as its scheduler
     /// runs one (a Quartz job of the registered class, the parameters and the job context in its data map): each job
-    /// calls its operation of OptimaServices' AiAgentService, which reads the document from the company database (here
-    /// a scripted one: the agents' T-SQL needs MS SQL Server) and asks the agents' host for a session (AgentOptions.BaseUrl,
-    /// which the app setting AiHubUrl gives; Mono's app settings are read-only at run time, so the test sets it to a
-    /// listener of its own that answers 503). The qualification stops before the host: the e-invoice XML store is in no
-    /// part. What the test adds to the process-wide job and service registries it takes out again (the start's test
-    /// registers the same jobs).
+    /// calls its operation of OptimaServices' AiAgentService, which reads the document from the company database (a
+    /// scripted one: the categorizer's read is the first commit's T-SQL; the verification also over PostgreSQL) and
+    /// asks the agents' host for a session (AgentOptions.BaseUrl, which the app setting AiHubUrl gives; Mono's app
+    /// settings are read-only at run time, so the test sets it to a listener of its own that answers 503). The
+    /// qualification stops before the host: the e-invoice XML store is in no part. What the test adds to the
+    /// process-wide job and service registries it takes out again (the start's test registers the same jobs).
     /// </summary>
     public class KsefAgentJobsTests
     {
@@ -69,6 +72,58 @@ namespace Optima.Tests012
                 new[] { typeof(string), typeof(int), typeof(int), typeof(string), typeof(string), typeof(int), typeof(string) },
                 new object[] { "5250001122", 7, 2, "Hurtownia Papieru sp. z o.o.", "FV/12/2024", 3, "HURTPAP" }));
 
+            var requests = await RunAsync(db,
+                (BackgroundJobType.VerifyContractor, new VerifyContractorJobParameters { KsefDocumentId = 7 }),
+                (BackgroundJobType.CategorizeKsefDocument, new CategorizeKsefDocumentJobParameters { KsefDocumentId = 7 }),
+                (BackgroundJobType.QualifyKsefInvoice, new QualifyKsefInvoiceJobParameters { KsefDocumentId = 7 }));
+
+            // Verification and categorization read the document and ask the host for a session (on each of their
+            // attempts); qualification reads the document's tax id and stops at the missing invoice XML.
+            Assert.True(requests[0].Length > 0 && requests[1].Length > 0 && requests[2].Length == 0, string.Join(",", requests.Select(r => r.Length)));
+            Assert.All(requests.SelectMany(r => r), r => Assert.Equal("GET /api/encryptor", r));
+            Assert.Contains(db.Company.Commands, c => c.Sql.Contains("SELECT COALESCE(DKF_NIP, '') FROM CDN.DokumentyKSeF"));
+        }
+
+        /// <summary>
+        /// The verification job over a PostgreSQL company database (the program's own connection factory over the
+        /// context's data) reads the document and asks the agents' host for a session.
+        /// </summary>
+        [Fact]
+        public async Task VerificationOverPostgreSqlCompanyReachesTheAgentsHost()
+        {
+            var admin = new NpgsqlConnectionStringBuilder(Environment.GetEnvironmentVariable("OPTIMA_TEST_PGSQL")
+                ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres;Database=postgres") { Pooling = false };
+            var company = new NpgsqlConnectionStringBuilder(admin.ConnectionString) { Database = "optima_012_ksef_agents" };
+            foreach (var (server, sql) in new[] { (admin, "DROP DATABASE IF EXISTS optima_012_ksef_agents WITH (FORCE)"),
+                (admin, "CREATE DATABASE optima_012_ksef_agents"), (company, "CREATE SCHEMA CDN; CREATE TABLE CDN.DokumentyKSeF (DKF_DKFID serial PRIMARY KEY, DKF_NIP varchar(20), DKF_PelnaNazwa varchar(255)," +
+                    " DKF_PodmiotId integer, DKF_ContractorVerificationStatus integer, DKF_ContractorVerificationResult integer);" +
+                    " INSERT INTO CDN.DokumentyKSeF (DKF_NIP, DKF_PelnaNazwa, DKF_ContractorVerificationStatus) VALUES (NULL, 'Osoba prywatna', 4)") })
+                using (var connection = new NpgsqlConnection(server.ConnectionString))
+                {
+                    connection.Open();
+                    new NpgsqlCommand(sql, connection).ExecuteNonQuery();
+                }
+            var data = OptimaContext.Instance.Data;
+            var info = new OpDbSecureConnectionInfo(company.ConnectionString);
+            OptimaContext.Instance.Data = new PgSqlDataContext(new OptimaAccess(), info) { CompanyConnectionInfo = info };
+            try
+            {
+                var requests = await RunAsync(null, (BackgroundJobType.VerifyContractor, new VerifyContractorJobParameters { KsefDocumentId = 1 }));
+                Assert.NotEmpty(requests[0]);
+                Assert.All(requests[0], r => Assert.Equal("GET /api/encryptor", r));
+            }
+            finally
+            {
+                OptimaContext.Instance.Data = data;
+            }
+        }
+
+        /// <summary>
+        /// Runs each job as the scheduler does, with the agents' host at a listener that answers 503; the requests
+        /// each job made. Without a factory of its own, the jobs read the company through OptimaServices' one.
+        /// </summary>
+        private static async Task<List<string[]>> RunAsync(IOptimaDbConnectionFactory db, params (BackgroundJobType Type, IBackgroundJobParameters Parameters)[] jobs)
+        {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
@@ -100,7 +155,8 @@ namespace Optima.Tests012
                 // The registry is process-wide: the start (start.Tests) may have filled it already.
                 if (!known.Contains(BackgroundJobType.VerifyContractor))
                     new CommonViewInit().RegisterBackgroundJobs(registry);
-                OptimaServicesRegistry.Instance.AddSingletonService(typeof(IOptimaDbConnectionFactory), db);
+                if (db != null)
+                    OptimaServicesRegistry.Instance.AddSingletonService(typeof(IOptimaDbConnectionFactory), db);
                 var services = new OptimaServices(new ApplicationClass());
                 services.GetService<AgentOptions>().BaseUrl = $"http://127.0.0.1:{port}/";
                 var access = new OptimaAccess();
@@ -112,13 +168,8 @@ namespace Optima.Tests012
                 scheduler.ListenerManager.AddJobListener(done);
                 await scheduler.Start();
 
-                var requests = new List<int>();
-                foreach (var (type, parameters) in new (BackgroundJobType, IBackgroundJobParameters)[]
-                {
-                    (BackgroundJobType.VerifyContractor, new VerifyContractorJobParameters { KsefDocumentId = 7 }),
-                    (BackgroundJobType.CategorizeKsefDocument, new CategorizeKsefDocumentJobParameters { KsefDocumentId = 7 }),
-                    (BackgroundJobType.QualifyKsefInvoice, new QualifyKsefInvoiceJobParameters { KsefDocumentId = 7 }),
-                })
+                var requests = new List<string[]>();
+                foreach (var (type, parameters) in jobs)
                 {
                     int before = asked.Count;
                     IJobDetail job = JobBuilder.Create(type.GetBackgroundJobClassType()).Build();
@@ -126,14 +177,9 @@ namespace Optima.Tests012
                     job.JobDataMap["background-job-context"] = new FullBackgroundJobContext(OptimaContext.Instance, null, null);
                     await scheduler.ScheduleJob(job, TriggerBuilder.Create().StartNow().Build());
                     Assert.True(await done.Ran.WaitAsync(TimeSpan.FromSeconds(60)), type + " did not end");
-                    requests.Add(asked.Count - before);
+                    requests.Add(asked.Skip(before).ToArray());
                 }
-
-                // Verification and categorization read the document and ask the host for a session (on each of their
-                // attempts); qualification reads the document's tax id and stops at the missing invoice XML.
-                Assert.True(requests[0] > 0 && requests[1] > 0 && requests[2] == 0, string.Join(",", requests));
-                Assert.All(asked, r => Assert.Equal("GET /api/encryptor", r));
-                Assert.Contains(db.Company.Commands, c => c.Sql.Contains("SELECT ISNULL(DKF_NIP, '') FROM CDN.DokumentyKSeF"));
+                return requests;
             }
             finally
             {

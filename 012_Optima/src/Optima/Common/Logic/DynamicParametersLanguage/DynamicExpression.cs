@@ -55,7 +55,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
                 {
                     object affected;
                     ADODB.Recordset rs = ((ADODB._Connection)connection).Execute(
-                        "SELECT TOP 1 SUBSTRING(Fir_Wartosc,1,3) FROM cdn.Firma WHERE Fir_Numer = 3", out affected);
+                        "SELECT SUBSTRING(Fir_Wartosc,1,3) FROM cdn.Firma WHERE Fir_Numer = 3", out affected);
                     string value = rs == null || rs.State == 0 || rs.EOF ? string.Empty : Convert.ToString(rs.Fields[0].Value);
                     if (rs != null && rs.State != 0)
                         rs.Close();

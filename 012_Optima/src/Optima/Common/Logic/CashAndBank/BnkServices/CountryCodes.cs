@@ -14,7 +14,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             if (string.IsNullOrEmpty(_kraj))
                 return string.Empty;
             var parameter = new SqlParameter("@Kraj", SqlDbType.NVarChar) { Value = _kraj.Trim() };
-            return _context.Data.SqlUtils.GetSqlString("SELECT TOP 1 Kra_Kod FROM CDN.Kraje WHERE Kra_Nazwa = @Kraj OR Kra_Kod = @Kraj", false, parameter) ?? string.Empty;
+            return _context.Data.SqlUtils.GetSqlString("SELECT Kra_Kod FROM CDN.Kraje WHERE Kra_Nazwa = @Kraj OR Kra_Kod = @Kraj", false, parameter) ?? string.Empty;
         }
     }
 
