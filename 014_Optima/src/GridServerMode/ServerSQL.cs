@@ -13,6 +13,7 @@ namespace GridControl2
     {
         public ServerSQL()
         {
+            FilterExpression = string.Empty;
             SortFields = new string[0];
             CurrentColumns = new string[0];
             GroupByClause = new string[0];

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
+using Optima.Common;
 using Optima.Common.DataAccess;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Filters;
@@ -14,6 +15,7 @@ using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Filters.Parser;
 using Optima.Common.View.WinForms.Settings.View;
 using Optima.Common.View.WinForms.ViewResources;
+using Optima.Tests012;
 using OptimaCommonView.Tests;
 using Priteno.Common.View.WinForms.Messages;
 using Xunit;
@@ -53,7 +55,7 @@ namespace Optima.Tests.WinFormsScreens
         /// Opens the screen on an STA thread and returns the names of the given controls that are missing or not
         /// shown once it has loaded; throws with the texts of the messages the screen showed.
         /// </summary>
-        private static List<string> Open(ViewId viewId, Func<Form, IEnumerable<string>> check, Func<string, bool> expectedMessage = null)
+        private static List<string> Open(ViewId viewId, Func<Form, IEnumerable<string>> check, Func<string, bool> expectedMessage = null, Func<OptimaContext> signIn = null)
         {
             List<string> missing = null;
             var messages = new List<string>();
@@ -63,7 +65,7 @@ namespace Optima.Tests.WinFormsScreens
                 try
                 {
                     Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException, true);
-                    OptimaContext context = LoginPresenterTests.Context(null);
+                    OptimaContext context = signIn?.Invoke() ?? LoginPresenterTests.Context(null);
                     ViewTypeRegistry registry = Registry();
                     // As ApplicationInitializer.InitOptimaContextWithoutViewManager prepares the context for the screens.
                     context.FilterParserFactory = new FilterParserFactory();
@@ -224,6 +226,33 @@ namespace Optima.Tests.WinFormsScreens
                 return columns.Count == 2 && names.SequenceEqual(companies.OrderBy(name => name)) ? new string[0]
                     : new[] { $"columns [{string.Join(", ", columns.Select(column => column.HeaderText))}], rows [{string.Join(", ", names)}]" };
             }));
+        }
+
+        [Fact]
+        public void OperationsRegisterOpensForASignedInOperatorUpToItsListsTSql()
+        {
+            // The company's own data the form reads for a signed-in operator, made by hand as 012's tests make theirs: no
+            // stamps (printing) and no cooperation with XL (the ribbon's BI analyses button).
+            LoginServiceTests.Execute("CREATE TABLE IF NOT EXISTS CDN.Pieczatki (PC_PCID serial PRIMARY KEY, PC_DataOd timestamp, PC_DataDo timestamp);" +
+                "CREATE TABLE IF NOT EXISTS CDN.PieczatkiJS (PCJS_PCJSID serial PRIMARY KEY, PCJS_DataOd timestamp, PCJS_DataDo timestamp);" +
+                "WITH f AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT 1, 'ROOT2' WHERE NOT EXISTS (SELECT 1 FROM CDN.CfgKlucze WHERE CFK_Nazwa = 'Współpraca z XL') RETURNING CFK_CfkId)," +
+                " p AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT CFK_CfkId, 'Płace' FROM f RETURNING CFK_CfkId)," +
+                " r AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT CFK_CfkId, 'Parametry' FROM p RETURNING CFK_CfkId)," +
+                " x AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT CFK_CfkId, 'Współpraca z XL' FROM r RETURNING CFK_CfkId)" +
+                " INSERT INTO CDN.CfgWartosci (CFW_CfkId, CFW_Nazwa, CFW_Typ, CFW_Wartosc) SELECT CFK_CfkId, '', 0, '0' FROM x");
+            var error = Assert.Throws<Exception>(() => Open(ViewId.RejestrOperacjiListaView, form => new string[0], signIn: () =>
+            {
+                var service = LoginServiceTests.Start(out OptimaContext context);
+                service.GetOperatorProperties("ADMIN", true);
+                service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
+                context.Version = VersionFactory.GetAssemblyFileVersion(); // as the start's LoginService sets it
+                LoginServiceTests.UseTestServerCredential(context);
+                return context;
+            }));
+            // Its ribbon, stored filters and MRU lists read the configuration database; the list's own T-SQL (ISNULL) then
+            // stops on PostgreSQL as the grid binds.
+            Assert.Contains("42883: function isnull", error.InnerException.Message);
+            Assert.Contains("BindListPart", error.InnerException.StackTrace);
         }
     }
 }

@@ -57,7 +57,8 @@ CREATE TABLE IF NOT EXISTS CDN.Operatorzy (
   Ope_ModulDodatkowyFA SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyOBD SMALLINT NOT NULL DEFAULT 0,
   Ope_ModulDodatkowyCRM SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyKH SMALLINT NOT NULL DEFAULT 0,
   Ope_ModulDodatkowyOW SMALLINT NOT NULL DEFAULT 0, Ope_ModulDodatkowyST SMALLINT NOT NULL DEFAULT 0,
-  Ope_Apfino_PrawoDoSprawdzaniaKntWRejDluzn SMALLINT NOT NULL DEFAULT 0
+  Ope_Apfino_PrawoDoSprawdzaniaKntWRejDluzn SMALLINT NOT NULL DEFAULT 0,
+  Ope_UzywaAnalizBI SMALLINT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS CDN.BazZakazy (
@@ -84,6 +85,31 @@ CREATE TABLE IF NOT EXISTS CDN.BazModulyOperatora (
   BMO_ModulSRW SMALLINT NOT NULL DEFAULT 0, BMO_ModulOBD SMALLINT NOT NULL DEFAULT 0, BMO_ModulKB SMALLINT NOT NULL DEFAULT 0,
   BMO_ModulKBP SMALLINT NOT NULL DEFAULT 0, BMO_ModulHAP SMALLINT NOT NULL DEFAULT 0,
   PRIMARY KEY (BMO_OpeID, BMO_BazID)
+);
+
+-- The lists' stored filters (012 DatabaseFilterRepository, FilterHelper): shared and the operators' own, per procedure
+-- and list.
+CREATE TABLE IF NOT EXISTS CDN.Filtry (
+  FIL_ProcID INTEGER NOT NULL,
+  FIL_ListaID INTEGER NOT NULL,
+  FIL_Lp INTEGER NOT NULL,
+  FIL_StaTyp SMALLINT NOT NULL DEFAULT 0,
+  FIL_StaFirma INTEGER NOT NULL DEFAULT 0,
+  FIL_StaNumer INTEGER NOT NULL DEFAULT 0,
+  FIL_Nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  FIL_FiltrSym TEXT NOT NULL DEFAULT '',
+  FIL_FiltrSQL TEXT NOT NULL DEFAULT '',
+  FIL_Domyslny SMALLINT NOT NULL DEFAULT 0
+);
+
+-- The operators' most-used values per company (013 MruManager, which every form reads as it opens).
+CREATE TABLE IF NOT EXISTS CDN.Statystyki (
+  Stt_OpeId INTEGER NOT NULL,
+  Stt_FirmGuid VARCHAR(1024) NOT NULL,
+  Stt_Kontekst INTEGER NOT NULL,
+  Stt_Data TIMESTAMP NOT NULL,
+  Stt_Wartosc VARCHAR(1024) NULL,
+  Stt_Statystyka INTEGER NOT NULL
 );
 
 CREATE TABLE IF NOT EXISTS CDN.Konfig (
@@ -118,6 +144,22 @@ CREATE OR REPLACE FUNCTION CDN.RejestrOperacjiDodaj("ObiektTyp" INTEGER, "Obiekt
   INSERT INTO CDN.RejestrOperacji (ROP_ObiektTyp, ROP_ObiektSubTyp, ROP_ObiektID, ROP_ObiektNazwa, ROP_OperacjaTyp, ROP_Opis)
   VALUES ($1, $2, $3, $4, $5, $6);
 $$ LANGUAGE SQL;
+
+-- The names of the register's operation and object types per UI language (LCID), which its lists join.
+CREATE TABLE IF NOT EXISTS CDN.RejestrOperacjiTypyOperacji (
+  ROPTOp_Typ INTEGER NOT NULL,
+  ROPTOp_Jezyk INTEGER NOT NULL,
+  ROPTOp_Nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  PRIMARY KEY (ROPTOp_Typ, ROPTOp_Jezyk)
+);
+
+CREATE TABLE IF NOT EXISTS CDN.RejestrOperacjiTypyObiektow (
+  ROPTOb_Typ INTEGER NOT NULL,
+  ROPTOb_SubTyp INTEGER NOT NULL DEFAULT 0,
+  ROPTOb_Jezyk INTEGER NOT NULL,
+  ROPTOb_Nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  PRIMARY KEY (ROPTOb_Typ, ROPTOb_SubTyp, ROPTOb_Jezyk)
+);
 
 -- The program's mail and SMS objects (com/FenleTroSrv: CDN.Wiadomosci, CDN.OptimaSmsy), in the configuration database
 -- where 011's message and SMS lists and 012's mail code read them: mail accounts with their SMTP server and login, the
@@ -212,3 +254,14 @@ CREATE TABLE IF NOT EXISTS CDN.WalNazwy (
   WNa_Symbol VARCHAR(3) NOT NULL
 );
 INSERT INTO CDN.WalNazwy (WNa_WNaID, WNa_Symbol) VALUES (1, 'PLN') ON CONFLICT DO NOTHING;
+
+-- The analyses (012 Analizy, 011's ListaAnalizDataProvider): standard and the users' own, the columns the analyses
+-- list reads.
+CREATE TABLE IF NOT EXISTS CDN.Analizy (
+  Anl_Standardowa SMALLINT NOT NULL,
+  Anl_ID INTEGER NOT NULL,
+  Anl_Nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  Anl_Typ INTEGER NOT NULL DEFAULT 0,
+  Anl_Wersja VARCHAR(50) NULL,
+  PRIMARY KEY (Anl_Standardowa, Anl_ID)
+);

@@ -73,7 +73,8 @@ namespace DevExpress.XtraGrid.Views.Base
         [Browsable(false)] public bool IsFocusedView => gridControl != null && gridControl.FocusedView == this;
         [Browsable(false)] public object SourceRow { get; protected internal set; }
         [Browsable(false)] public int SourceRowHandle { get; protected internal set; } = GridControl.InvalidRowHandle;
-        [Browsable(false)] public virtual bool IsVisible => gridControl != null && gridControl.Visible;
+        /// <summary>The grid's main view is always visible; another view while its grid is shown.</summary>
+        [Browsable(false)] public virtual bool IsVisible => gridControl != null && (gridControl.MainView == this || gridControl.Visible);
         [Browsable(false)] public Rectangle ViewRect => gridControl?.ClientRectangle ?? Rectangle.Empty;
         #endregion
 

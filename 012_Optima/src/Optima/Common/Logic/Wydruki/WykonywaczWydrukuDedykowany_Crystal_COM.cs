@@ -1914,6 +1914,28 @@ namespace Optima.Common.Logic.Wydruki
          this.ustawFormulyDynamiczne();
       }
       /// <summary>
+      /// Driver i port drukarki z kolejek System.Printing; osobna metoda, by brak tego zestawu (Mono) trafił do catch wołającego.
+      /// </summary>
+      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+      private static void znajdzDriverIPortDrukarki(string printerName, ref string printerDriver, ref string printerPort)
+      {
+         using (System.Printing.LocalPrintServer l_printServer = new System.Printing.LocalPrintServer())
+         {
+            // Driver and port are looked up among local and connected print queues by full
+            // name. If nothing matches or the lookup fails, both are sent as empty strings.
+            foreach (System.Printing.PrintQueue pq in l_printServer.GetPrintQueues(
+               new System.Printing.EnumeratedPrintQueueTypes[] { System.Printing.EnumeratedPrintQueueTypes.Local, System.Printing.EnumeratedPrintQueueTypes.Connections }))
+            {
+               if (pq.FullName == printerName)
+               {
+                  printerDriver = pq.QueueDriver.Name;
+                  printerPort = pq.QueuePort.Name;
+                  break;
+               }
+            }
+         }
+      }
+      /// <summary>
       /// Ustala ustawienia drukarki dla procesu proxy na podstawie definicji drukarki w urządzeniu wydruku.
       /// </summary>
       private void wykonaj_bf_PodgladLubDruk_ustaw_URZADZENIE()
@@ -1938,21 +1960,7 @@ namespace Optima.Common.Logic.Wydruki
          string printerPort = string.Empty;
          try
          {
-            using (System.Printing.LocalPrintServer l_printServer = new System.Printing.LocalPrintServer())
-            {
-               // Driver and port are looked up among local and connected print queues by full
-               // name. If nothing matches or the lookup fails, both are sent as empty strings.
-               foreach (System.Printing.PrintQueue pq in l_printServer.GetPrintQueues(
-                  new System.Printing.EnumeratedPrintQueueTypes[] { System.Printing.EnumeratedPrintQueueTypes.Local, System.Printing.EnumeratedPrintQueueTypes.Connections }))
-               {
-                  if (pq.FullName == printerName)
-                  {
-                     printerDriver = pq.QueueDriver.Name;
-                     printerPort = pq.QueuePort.Name;
-                     break;
-                  }
-               }
-            }
+            znajdzDriverIPortDrukarki(printerName, ref printerDriver, ref printerPort);
          }
          catch (Exception ex)
          {

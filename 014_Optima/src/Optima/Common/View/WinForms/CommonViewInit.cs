@@ -36,6 +36,13 @@ namespace Optima.Common.View.WinForms
             registry[ViewId.DDfListaView] =
                 () => typeof(Definicje.DDfListaView);
 
+            // The lists the operator and document-definition lookups (CallLookupOpeLista, CallLookupDDfLista) open.
+            registry[ViewId.LookupOpeZdarzenia] =
+                () => typeof(Optima.Common.View.WinForms.OpeListaLoginView);
+
+            registry[ViewId.LookupDDfDlaSpec] =
+                () => typeof(Definicje.DDfListaView);
+
             registry[ViewId.DDfSeriaEdycjaView] =
                 () => typeof(Optima.Common.View.WinForms.Definicje.DDfSeriaEdycjaView);
 
