@@ -51,6 +51,9 @@ namespace Optima.Tests012
                 // The banks' per-operator login methods and certificates (CDN.Banki's SposobyLogowania, Certyfikaty), empty.
                 Execute(db, "CREATE TABLE CDN.BnkSposobyLogowania (BSL_BSLID serial PRIMARY KEY, BSL_BNaID integer, BSL_OpeID integer, BSL_TypLogowania integer, BSL_TypCertyfikatu integer, BSL_Login varchar(100));" +
                     "CREATE TABLE CDN.BnkCertyfikaty (BCe_BCeID serial PRIMARY KEY, BCe_BNaID integer, BCe_OpeID integer, BCe_TypOperacji integer, BCe_Thumbprint varchar(100), BCe_Content text)");
+                // The company stamps a signed-in operator's forms and printouts read, none.
+                Execute(db, "CREATE TABLE CDN.Pieczatki (PC_PCID serial PRIMARY KEY, PC_DataOd timestamp, PC_DataDo timestamp);" +
+                    "CREATE TABLE CDN.PieczatkiJS (PCJS_PCJSID serial PRIMARY KEY, PCJS_DataOd timestamp, PCJS_DataDo timestamp)");
             }
             return builder;
         });

@@ -11,10 +11,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using CDNBase;
 using Microsoft.Extensions.DependencyInjection;
-using Npgsql;
 using Optima.Common;
-using Optima.Common.DataAccess.SqlClient;
-using Optima.Common.DataAccess.SqlClient.PgSql;
 using Optima.Common.Logic;
 using Optima.Common.Logic.AiAgent;
 using Optima.Common.Logic.AiAgent.Operations.CategorizeKsefDocument;
@@ -86,36 +83,24 @@ namespace Optima.Tests012
 
         /// <summary>
         /// The verification job over a PostgreSQL company database (the program's own connection factory over the
-        /// context's data) reads the document and asks the agents' host for a session.
+        /// signed-in company's data, LoginServiceTests' database) reads the document and asks the agents' host for a session.
         /// </summary>
         [Fact]
         public async Task VerificationOverPostgreSqlCompanyReachesTheAgentsHost()
         {
-            var admin = new NpgsqlConnectionStringBuilder(Environment.GetEnvironmentVariable("OPTIMA_TEST_PGSQL")
-                ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres;Database=postgres") { Pooling = false };
-            var company = new NpgsqlConnectionStringBuilder(admin.ConnectionString) { Database = "optima_012_ksef_agents" };
-            foreach (var (server, sql) in new[] { (admin, "DROP DATABASE IF EXISTS optima_012_ksef_agents WITH (FORCE)"),
-                (admin, "CREATE DATABASE optima_012_ksef_agents"), (company, "CREATE SCHEMA CDN; CREATE TABLE CDN.DokumentyKSeF (DKF_DKFID serial PRIMARY KEY, DKF_NIP varchar(20), DKF_PelnaNazwa varchar(255)," +
-                    " DKF_PodmiotId integer, DKF_ContractorVerificationStatus integer, DKF_ContractorVerificationResult integer);" +
-                    " INSERT INTO CDN.DokumentyKSeF (DKF_NIP, DKF_PelnaNazwa, DKF_ContractorVerificationStatus) VALUES (NULL, 'Osoba prywatna', 4)") })
-                using (var connection = new NpgsqlConnection(server.ConnectionString))
-                {
-                    connection.Open();
-                    new NpgsqlCommand(sql, connection).ExecuteNonQuery();
-                }
-            var data = OptimaContext.Instance.Data;
-            var info = new OpDbSecureConnectionInfo(company.ConnectionString);
-            OptimaContext.Instance.Data = new PgSqlDataContext(new OptimaAccess(), info) { CompanyConnectionInfo = info };
-            try
-            {
-                var requests = await RunAsync(null, (BackgroundJobType.VerifyContractor, new VerifyContractorJobParameters { KsefDocumentId = 1 }));
-                Assert.NotEmpty(requests[0]);
-                Assert.All(requests[0], r => Assert.Equal("GET /api/encryptor", r));
-            }
-            finally
-            {
-                OptimaContext.Instance.Data = data;
-            }
+            LoginServiceTests.Execute("DROP TABLE IF EXISTS CDN.DokumentyKSeF; CREATE TABLE CDN.DokumentyKSeF (DKF_DKFID serial PRIMARY KEY," +
+                " DKF_NIP varchar(20), DKF_PelnaNazwa varchar(255), DKF_PodmiotId integer, DKF_ContractorVerificationStatus integer," +
+                " DKF_ContractorVerificationResult integer);" +
+                " INSERT INTO CDN.DokumentyKSeF (DKF_NIP, DKF_PelnaNazwa, DKF_ContractorVerificationStatus) VALUES (NULL, 'Osoba prywatna', 4)");
+            var service = LoginServiceTests.Start(out OptimaContext context);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Optima.Common.Module.Faktury);
+            LoginServiceTests.UseTestServerCredential(context);
+
+            var requests = await RunAsync(null, (BackgroundJobType.VerifyContractor, new VerifyContractorJobParameters { KsefDocumentId = 1 }));
+
+            Assert.NotEmpty(requests[0]);
+            Assert.All(requests[0], r => Assert.Equal("GET /api/encryptor", r));
         }
 
         /// <summary>

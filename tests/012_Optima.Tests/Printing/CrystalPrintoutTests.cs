@@ -22,9 +22,6 @@ namespace Optima.Tests012.Printing
             service.GetOperatorProperties("ADMIN", true);
             service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
             context.Version = VersionFactory.GetAssemblyFileVersion(); // as the start's LoginService sets it
-            // The company stamps the printouts' global variables read, none.
-            LoginServiceTests.Execute("CREATE TABLE IF NOT EXISTS CDN.Pieczatki (PC_PCID serial PRIMARY KEY, PC_DataOd timestamp, PC_DataDo timestamp);" +
-                "CREATE TABLE IF NOT EXISTS CDN.PieczatkiJS (PCJS_PCJSID serial PRIMARY KEY, PCJS_DataOd timestamp, PCJS_DataDo timestamp)");
             string folder = Path.Combine(Path.GetTempPath(), "crystal-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
 

@@ -232,10 +232,8 @@ namespace Optima.Tests.WinFormsScreens
         public void OperationsRegisterOpensForASignedInOperatorUpToItsListsTSql()
         {
             // The company's own data the form reads for a signed-in operator, made by hand as 012's tests make theirs: no
-            // stamps (printing) and no cooperation with XL (the ribbon's BI analyses button).
-            LoginServiceTests.Execute("CREATE TABLE IF NOT EXISTS CDN.Pieczatki (PC_PCID serial PRIMARY KEY, PC_DataOd timestamp, PC_DataDo timestamp);" +
-                "CREATE TABLE IF NOT EXISTS CDN.PieczatkiJS (PCJS_PCJSID serial PRIMARY KEY, PCJS_DataOd timestamp, PCJS_DataDo timestamp);" +
-                "WITH f AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT 1, 'ROOT2' WHERE NOT EXISTS (SELECT 1 FROM CDN.CfgKlucze WHERE CFK_Nazwa = 'Współpraca z XL') RETURNING CFK_CfkId)," +
+            // cooperation with XL (the ribbon's BI analyses button).
+            LoginServiceTests.Execute("WITH f AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT 1, 'ROOT2' WHERE NOT EXISTS (SELECT 1 FROM CDN.CfgKlucze WHERE CFK_Nazwa = 'Współpraca z XL') RETURNING CFK_CfkId)," +
                 " p AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT CFK_CfkId, 'Płace' FROM f RETURNING CFK_CfkId)," +
                 " r AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT CFK_CfkId, 'Parametry' FROM p RETURNING CFK_CfkId)," +
                 " x AS (INSERT INTO CDN.CfgKlucze (CFK_ParentId, CFK_Nazwa) SELECT CFK_CfkId, 'Współpraca z XL' FROM r RETURNING CFK_CfkId)" +
