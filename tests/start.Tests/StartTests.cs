@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Npgsql;
 using Optima.Common.Helpers;
+using Optima.Common.Logic;
+using Optima.Common.Logic.Log;
 using Optima.Common.View;
 using Optima.Common.View.WinForms;
 using Optima.Common.View.WinForms.Log;
@@ -94,6 +96,25 @@ namespace Start.Tests
             Assert.Equal(new[] { true, true }, run.SchedulersStarted);
         }
 
+        /// <summary>
+        /// The overview of a log with an info, a warning and an error (LogManager.OpenProgress) opens at errors and
+        /// warnings: its tree lists the warning and the error, not the info.
+        /// </summary>
+        [Fact]
+        public void LogOverview_OpensListingTheWarningAndTheError()
+        {
+            Assert.Null(run.Error(nameof(StartRun.ShowLogOverview)));
+            Assert.Equal(new[] { "Brak NIP | Warning", "Zły kod pocztowy | HardError" }, run.OverviewRows);
+        }
+
+        /// <summary>The overview's export (LogManager.ExportToFile) writes a line for each event, ending in its description.</summary>
+        [Fact]
+        public void LogOverviewExport_WritesEachEventsDescription()
+        {
+            Assert.Null(run.Error(nameof(StartRun.ShowLogOverview)));
+            Assert.Equal(new[] { "Wczytano plik", "Brak NIP", "Zły kod pocztowy" }, run.ExportLines.Select(line => line.Substring(line.LastIndexOf('\t') + 1)));
+        }
+
         public class StartRun
         {
             public MainView Main;
@@ -104,6 +125,8 @@ namespace Start.Tests
             public Exception EnterError;
             public bool FaqTookTheKey, MainAfterEnter;
             public bool[] SchedulersStarted;
+            public List<string> OverviewRows;
+            public string[] ExportLines;
             private readonly Dictionary<string, Exception> errors = new Dictionary<string, Exception>();
             // The running step's own look at the open windows, before the messages are closed (true: it acted).
             private Func<bool> watch;
@@ -112,7 +135,7 @@ namespace Start.Tests
 
             public StartRun()
             {
-                var steps = new Queue<Action>(new Action[] { ShowProblemScreen, ShowLogAndWait, ShowExceptionAndReport, PressEnterOnFaq, LogIn });
+                var steps = new Queue<Action>(new Action[] { ShowProblemScreen, ShowLogAndWait, ShowExceptionAndReport, PressEnterOnFaq, ShowLogOverview, LogIn });
                 bool busy = false;
                 RunStart(() =>
                 {
@@ -224,6 +247,33 @@ namespace Start.Tests
                 };
                 Main.Context.ViewManager.ShowMessage(new InvalidOperationException("Błąd próbny"));
                 MainAfterEnter = !Main.IsDisposed && Main.Visible;
+            }
+
+            public void ShowLogOverview()
+            {
+                ILogManager logs = OptimaContext.Instance.LogManager;
+                ILog log = logs.Start("Import kontrahentów");
+                log.Advise(l =>
+                {
+                    l.Append(EventType.Information, "Wczytano plik");
+                    l.Append(EventType.Warning, "Brak NIP");
+                    l.Append(EventType.Error, "Zły kod pocztowy");
+                });
+                watch = () =>
+                {
+                    LogOverviewView overview = Application.OpenForms.OfType<LogOverviewView>().FirstOrDefault(f => f.Visible);
+                    if (overview == null)
+                        return false;
+                    TreeView shown = overview.Controls.Find("uxBrowseQueue", true).Single().Controls.OfType<TreeView>().Single();
+                    OverviewRows = shown.Nodes.Cast<TreeNode>().Select(node => node.Text).ToList();
+                    string file = Path.GetTempFileName();
+                    logs.ExportToFile(overview.Log, file);
+                    ExportLines = File.ReadAllLines(file);
+                    File.Delete(file);
+                    overview.Close();
+                    return true;
+                };
+                logs.OpenProgress(log, Main);
             }
 
             public void LogIn()

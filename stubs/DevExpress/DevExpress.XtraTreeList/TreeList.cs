@@ -159,6 +159,7 @@ namespace DevExpress.XtraTreeList
                 data = CreateData();
                 data.CreateAllNodesInternal();
                 if (Columns.Cast<TreeListColumn>().Any(c => c.SortOrder != System.Windows.Forms.SortOrder.None)) Sort(nodes, false, true);
+                if (OptionsBehavior.EnableFiltering) FilterNodes(nodes);
                 if (OptionsBehavior.ExpandNodesOnLoad) ExpandAll();
             }
             finally { EndUpdate(); }
@@ -560,7 +561,7 @@ namespace DevExpress.XtraTreeList
         public void EndSort() { if (sortLock > 0 && --sortLock == 0) Sort(nodes, true, true); }
         public void ClearSorting() { BeginSort(); try { foreach (TreeListColumn c in columns) c.SortOrder = System.Windows.Forms.SortOrder.None; } finally { sortLock--; } host.Rebuild(); }
 
-        /// <summary>Hides the nodes FilterNode rejects.</summary>
+        /// <summary>Hides the nodes FilterNode rejects (ReloadNodes runs it on the loaded nodes while EnableFiltering is on).</summary>
         public virtual void FilterNodes(TreeListNodes nodes)
         {
             if (nodes == null) return;
@@ -568,7 +569,8 @@ namespace DevExpress.XtraTreeList
             {
                 var e = new FilterNodeEventArgs(n);
                 RaiseFilterNode(e);
-                if (e.Handled) n.Visible = e.Node.Visible;
+                // Unhandled, the node passes the tree's own filter (the stand-in evaluates no criteria) and shows.
+                n.Visible = !e.Handled || e.Node.Visible;
                 if (n.HasNodesCollection) FilterNodes(n.Nodes);
             }
         }

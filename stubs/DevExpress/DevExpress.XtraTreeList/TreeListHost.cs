@@ -130,7 +130,7 @@ namespace DevExpress.XtraTreeList
 
         public void RefreshNode(TreeListNode node)
         {
-            if (node == null || !map.TryGetValue(node, out var tn)) { Rebuild(); return; }
+            if (node == null || !map.TryGetValue(node, out var tn) || !node.Visible) { Rebuild(); return; }
             syncing = true;
             try
             {

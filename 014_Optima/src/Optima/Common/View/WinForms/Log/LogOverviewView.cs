@@ -294,6 +294,7 @@ namespace Optima.Common.View.WinForms.Log {
 				this.uxBledyOstrzezRadioGroupItem,
 				this.uxOstrzezeniaRadioGroupItem,
 				this.uxBledyRadioGroupItem});
+			this.uxRadioGroup.EditValue = 1;
 			// 
 			// uxWszystkieRadioGroupItem
 			// 
