@@ -574,7 +574,8 @@ namespace DevExpress.XtraTreeList
                 if (n.HasNodesCollection) FilterNodes(n.Nodes);
             }
         }
-        public void FilterNodes() => FilterNodes(nodes);
+        /// <summary>Filters every node in one update batch: the view is rebuilt once, not for each node the filter shows or hides.</summary>
+        public void FilterNodes() { BeginUpdate(); try { FilterNodes(nodes); } finally { EndUpdate(); } }
         [DefaultValue(null)]
         public CriteriaOperator ActiveFilterCriteria { get => activeFilterCriteria; set { activeFilterCriteria = value; OnActiveFilterCriteriaChanged(); } }
         [DefaultValue("")] public string ActiveFilterString { get => ReferenceEquals(activeFilterCriteria, null) ? string.Empty : activeFilterCriteria.ToString(); set => ActiveFilterCriteria = string.IsNullOrEmpty(value) ? null : CriteriaOperator.Parse(value); }
