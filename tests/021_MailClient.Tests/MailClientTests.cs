@@ -91,6 +91,7 @@ namespace MailClient.Tests
             Assert.Equal(1, result.Error);
             Assert.Equal("550", result.StatusCode);
             Assert.Contains("nikt@refused.example", result.FailedRecipient);
+            Assert.Matches(@"^[^{]*nikt@refused\.example Status/Bład: 550/[^{]*Recipient address rejected[^{]*$", result.ErrorText);
             lock (m_Servers.Smtp.Received)
                 Assert.Equal(new[] { "jan@firma.example" }, m_Servers.Smtp.Received.Single(m => Encoding.ASCII.GetString(m.Value).Contains(subject)).Key);
         }
