@@ -63,6 +63,7 @@ namespace AdeClient
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -544,6 +545,7 @@ namespace AdeClient
             {
                 try
                 {
+                    admin.Login(user, password, realName());
                     foreach (IDivision val in value)
                     {
                         DivisionInfo inf = new DivisionInfo();
