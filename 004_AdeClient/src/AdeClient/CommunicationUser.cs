@@ -348,15 +348,9 @@ namespace AdeClient
             try
             {
                 int chunkSize = config.GetIntValue("Ade.ChunkSize", 61440); // In pre-UWD versions 4080 bytes of text was uploaded in a SOAP request, so bigger chunks will have the same effect (bulk insert)
-                // This path builds the certificate directly instead of calling
-                // getCurrentDivisionCertificate. An empty setting is not turned into 33746, and
-                // the operator and message headers keep whatever values they had before.
-                byte[] cert = System.Convert.FromBase64String(
-                    config.GetValue("ADE.CurrentDivision.Certificate"));
-                X509Certificate2 x509 = new X509Certificate2(cert, "");
-                ws.ClientCertificates.Clear();
-                ws.ClientCertificates.Add(x509);
-                CheckValidityPeriod(x509);
+                // The certificate is loaded and the per-call headers are reset by
+                // getCurrentDivisionCertificate.
+                X509Certificate2 x509 = getCurrentDivisionCertificate();
                 MessageInfo mi = ws.GetMessageInformation(Id);
 
                 // The buffer is sized from the server-reported Size. Each chunk request asks for
