@@ -204,6 +204,10 @@ namespace AdeClient
       {
          _r1.Add("#" + _n.Attributes["id"].Value);
       }
+      if (_r1.Count == 0)
+      {
+        _r1.Add("faktura.pdf");
+      }
 
       List<string> _r2 = new List<string>();
       foreach (Reference _r in _signed.Signature.SignedInfo.References)
