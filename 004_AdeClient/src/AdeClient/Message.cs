@@ -32,7 +32,7 @@ namespace AdeClient
 
       accData.SetSigningCertificate(this.SignatureCertificate.Certificate);
       accData.WriteXml(_element);
-      statistics.WriteXml(_element);
+      Statistics.WriteXml(_element);
       payableDocs.WriteXML(_element);
     }
 
@@ -105,6 +105,7 @@ namespace AdeClient
       }
       set
       {
+        EnsureAccountingData();
         accData.SetRawData(value);
         outerXml = null;
       }
@@ -114,6 +115,7 @@ namespace AdeClient
     {
       if (outerXml == null)
       {
+        EnsureAccountingData();
         outerXml = new XmlDocument();
         accData.SetCompressionType(CompressionType.Zip);
         WriteXml(outerXml);
