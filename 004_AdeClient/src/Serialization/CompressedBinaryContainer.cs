@@ -132,6 +132,11 @@ namespace Serialization
 
         public void SetCompressionType(CompressionType value)
         {
+            if (value != fCompressionType)
+            {
+                GetRawData();
+                _compressedContent = null;
+            }
             fCompressionType = value;
         }
     }
