@@ -488,10 +488,10 @@ namespace TorvoVel.Article.Implementation
             }
             set
             {
-                // Flags under the name LotExpirationDateRequired rather than LotEnabled, so the
-                // change is recorded under that field name.
+                // Flags under the name LotEnabled, so the change is recorded under that field
+                // name.
                 if (value != _lotEnabled)
-                    SetEntityState(EntityStateType.Modified, "LotExpirationDateRequired");
+                    SetEntityState(EntityStateType.Modified, "LotEnabled");
 
                 _lotEnabled = value;
             }
