@@ -34,6 +34,8 @@ namespace TorvoVel.Authorization.Implementation
 		public HttpStatusCode StatusCode { get; set; }
 
 		/// <inheritdoc/>
-		public DateTime ExpirationDate => DateTimeOffset.FromUnixTimeSeconds(this.Expires_in).DateTime;
+		public DateTime ExpirationDate => this.receivedAt.AddSeconds(this.Expires_in).DateTime;
+
+		private readonly DateTimeOffset receivedAt = DateTimeOffset.UtcNow;
 	}
 }
