@@ -151,7 +151,7 @@ namespace TorvoVel.Configuration.Extensions
             //sprawdzanie konkretnych wartoœci
             var result = configurationList.FirstOrDefault(a => a.Code == code
                 && ((stringValue1 == null && (!nullOrWhiteSpaceAsValue || string.IsNullOrWhiteSpace(a.StringValue)))
-                    || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue.Trim() == stringValue1.Trim()))
+                    || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue?.Trim() == stringValue1.Trim()))
                 && ((intValue1 == null && (!nullOrWhiteSpaceAsValue || (a.IntValue == null)))
                     || (intValue1 != null && a.IntValue == intValue1))
                 && ((numericValue1 == null && (!nullOrWhiteSpaceAsValue || (a.NumericValue == null)))
@@ -168,7 +168,7 @@ namespace TorvoVel.Configuration.Extensions
                 {
                     result = configurationList.FirstOrDefault(a => a.Code == code
                         && ((stringValue1 == null && (!nullOrWhiteSpaceAsValue || string.IsNullOrWhiteSpace(a.StringValue)))
-                            || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue.Trim() == stringValue1.Trim()))
+                            || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue?.Trim() == stringValue1.Trim()))
                     );
                 }
             }
@@ -218,7 +218,7 @@ namespace TorvoVel.Configuration.Extensions
             IConfiguration result = configurationList.FirstOrDefault(a =>
                         ((code == null) || (a.Code == code))
                         && ((stringValue1 == null && (!nullOrWhiteSpaceAsValue || string.IsNullOrWhiteSpace(a.StringValue)))
-                            || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue.Trim() == stringValue1.Trim()))
+                            || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue?.Trim() == stringValue1.Trim()))
                         && ((intValue1 == null && (!nullOrWhiteSpaceAsValue || (a.IntValue == null)))
                             || (intValue1 != null && a.IntValue == intValue1))
                         && ((numericValue1 == null && (!nullOrWhiteSpaceAsValue || (a.NumericValue == null)))
@@ -236,7 +236,7 @@ namespace TorvoVel.Configuration.Extensions
                     result = configurationList.FirstOrDefault(a =>
                         ((code == null) || (a.Code == code))
                         && ((stringValue1 == null && (!nullOrWhiteSpaceAsValue || string.IsNullOrWhiteSpace(a.StringValue)))
-                            || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue.Trim() == stringValue1.Trim()))
+                            || (stringValue1 != null && stringValue1.Length > 0 && a.StringValue?.Trim() == stringValue1.Trim()))
                     );
                 }
             }
