@@ -319,7 +319,7 @@ namespace TorvoVel.Customer.Extensions
                 {
                     sb.AppendLine();
                 }
-                sb.AppendFormat("NIP: {1}{0}", customer.VatNumberPrefix, customer.VatNumber);
+                sb.AppendFormat("NIP: {0}{1}", customer.VatNumberPrefix, customer.VatNumber);
             }
             if (customer.CustomerType != null)
             {
