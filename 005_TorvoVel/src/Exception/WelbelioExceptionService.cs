@@ -34,8 +34,8 @@ namespace TorvoVel.Exception
 
                 exceptionMessage.AppendFormat("Walidacja {0}='{1}': ", axcObject.GetType().Name.ToString(), axcObject.ToString());
                 // Each failure reports its message, first member name and that property's current
-                // value; a result with no member name makes GetProperty fail.
-                validationResults.ForEach(x => exceptionMessage.Append(string.Format("{0} ({1}='{2}'); ", x.ErrorMessage, x.MemberNames.FirstOrDefault(), type.GetProperty(x.MemberNames.FirstOrDefault()).GetValue(axcObject, null))));
+                // value; a result with no matching property shows an empty value.
+                validationResults.ForEach(x => exceptionMessage.Append(string.Format("{0} ({1}='{2}'); ", x.ErrorMessage, x.MemberNames.FirstOrDefault(), x.MemberNames.FirstOrDefault() == null || type.GetProperty(x.MemberNames.FirstOrDefault()) == null ? null : type.GetProperty(x.MemberNames.FirstOrDefault()).GetValue(axcObject, null))));
             }
 
             // Plain Exception, so callers cannot catch it by a specific type.
