@@ -19,8 +19,14 @@ namespace TorvoVel.Helpers
                 return null;
             }
 
-            // Invariant culture means "1.5" parses but a comma decimal such as "1,5" does not
-            // parse as one and a half.
+            // Invariant culture means "1.5" parses, and a single comma decimal such as "1,5"
+            // with no dot is read as one and a half.
+            int comma = value.IndexOf(',');
+            if (comma >= 0 && comma == value.LastIndexOf(',') && value.IndexOf('.') < 0)
+            {
+                value = value.Replace(',', '.');
+            }
+
             if (decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal result))
             {
                 return result;
