@@ -28,7 +28,7 @@ namespace TorvoVel.Infrastructure.DataFilter
             return new DatasourcePagedResult<U>()
             {
                 TotalCount = TotalCount,
-                Data = Data.Cast<U>().ToList()
+                Data = Data?.Cast<U>().ToList()
             };
         }
 
