@@ -129,12 +129,13 @@ namespace Dalnerix.SSO.Client
             _execute.Run(() => {
                 _log.InfoFormat(Texts.SSO_AddCertificate,certFile.Length);
                 _initializationGuard();
+                SecurePayload payload = null;
                 try
                 {
-                    // The payload is added before validation, so if the store below rejects it
-                    // with a CryptographicException, the bad entry stays in the list and is
-                    // included again in every later store.
-                    _certificates.Add(new SecurePayload(certFile, ByteConverter.ToSecureString(password)));
+                    // The payload is added before validation, so if the store below rejects it,
+                    // the entry is taken out of the list again.
+                    payload = new SecurePayload(certFile, ByteConverter.ToSecureString(password));
+                    _certificates.Add(payload);
                     // The store is opened and disposed at once only to make it load every
                     // certificate, including the new one, so an invalid file or password fails
                     // here rather than on the first request.
@@ -145,7 +146,15 @@ namespace Dalnerix.SSO.Client
                 catch (CryptographicException ex)
                 {
                     _log.Error(ex);
+                    if (payload != null)
+                        _certificates.Remove(payload);
                     throw new CertificateConfigurationException(Messages.GetTextDTwo());
+                }
+                catch (CertificateConfigurationException)
+                {
+                    // The store reports a wrong password or a corrupt file this way.
+                    _certificates.Remove(payload);
+                    throw;
                 }
             }
                 );
