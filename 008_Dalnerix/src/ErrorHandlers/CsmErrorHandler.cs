@@ -31,8 +31,15 @@ namespace ErrorHandlers
         /// <seealso cref="BaseResponseHandler.ValidateResponse"/>
         protected override void ValidateResponse(IRestResponse response)
         {
+            // A response with no content type, such as a transport failure, is reported as an
+            // unexpected error.
+            if (response.ContentType == null)
+            {
+                throw new CSMUnexpectedErrorException(response.ErrorMessage);
+            }
+
             // A response that is not JSON is ignored without an exception, and the caller then
-            // receives empty data. A null ContentType would throw here.
+            // receives empty data.
             if (!response.ContentType.StartsWith(StringDecoder.GetString87()))
             {
                 return;
@@ -41,9 +48,9 @@ namespace ErrorHandlers
             // Deserialisation errors are not caught here, so a malformed JSON error body
             // propagates as a Newtonsoft exception.
             var csmResponse = JsonConvert.DeserializeObject<ErrorResponse>(response.Content);
-            // A JSON body without an error object passes without an exception, even though the
-            // status was not successful.
-            if (csmResponse.Error != null)
+            // A JSON body without an error object, or an empty one, passes without an exception,
+            // even though the status was not successful.
+            if (csmResponse != null && csmResponse.Error != null)
             {
                 var error = csmResponse.Error;
 
