@@ -50,9 +50,8 @@ namespace ErrorHandlers
                 throw new SSOUnexpectedErrorException(StringDecoder.GetString147() + response.StatusCode.ToString(), ex);
             }
 
-            // A null result from an empty body would throw a null reference here rather than an
-            // SSO exception.
-            if (csmResponse.Error != null)
+            // A null result from an empty body carries no service error, so it passes.
+            if (csmResponse != null && csmResponse.Error != null)
             {
                 var error = csmResponse.Error;
 
