@@ -313,6 +313,8 @@ namespace Optima.Common
 		{
 			var konfiguracjaKey = GetConfiguration()._Key(key, dateTime);
 			var oldValues = konfiguracjaKey.Values;
+			dateTimeCacheDateTime.Remove(key);
+			cacheDateTime.Remove(key);
 
 			// Exact DateTime comparison: values are edited in place only when the key's period
 			// starts at exactly this moment; otherwise a new period key is added from dateTime.
@@ -623,6 +625,8 @@ namespace Optima.Common
 			ICfgKey keyParent = GetConfiguration()._Key(GetPathFromKey(key), dateTime);
 			CfgKey konfiguracjaKey = GetConfiguration()._Key(key, dateTime);
 			((ICfgKeys)keyParent.Keys).Delete(konfiguracjaKey);
+			dateTimeCacheDateTime.Remove(key);
+			cacheDateTime.Remove(key);
 		}
 		
 		public void SetDefaultValueNewKey([Localizable(false)] string path, [Localizable(false)] string key, DateTime dateTime, object value, CfgTypesEnum type, bool removeOldValueWhenTypeIsDifferent)
