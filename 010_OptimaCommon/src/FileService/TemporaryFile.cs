@@ -42,9 +42,9 @@ namespace Optima.Common.FileService
         {
             TemporaryFile temporaryFile = new TemporaryFile(fileName);
 
-            // OpenWrite does not truncate, so writing shorter text over an existing longer file
-            // leaves its old tail in place.
-            using (TextWriter textWriter = new StreamWriter(temporaryFile.FileInfo.OpenWrite()))
+            // FileMode.Create truncates an existing file, so none of its old content remains after
+            // the new text.
+            using (TextWriter textWriter = new StreamWriter(temporaryFile.FileInfo.Open(FileMode.Create, FileAccess.Write)))
                 textWriter.Write(text);
 
             return temporaryFile;
