@@ -713,8 +713,8 @@ namespace Optima.Common.Helpers
 
 			var i = 0;
 			object cdnObject = null;
-			// Counts the collection, so a failing item leaves no row and does not advance i;
-			// indexes stay consecutive over the rows that loaded.
+			// Counts the collection, so a failing item leaves no row; each loaded row keeps the
+			// position j of its item in the collection.
 			for (var j = 0; j < collection.Count; j++)
 			{
 				try
@@ -741,7 +741,7 @@ namespace Optima.Common.Helpers
 						row[field] = cdnObject.GetProperty(field);
 					}
 
-					row.SetCollectionIndex(i);
+					row.SetCollectionIndex(j);
 					i++;
 					// The hash code stands in for a bookmark because the items are objects without
 					// a recordset cursor.
