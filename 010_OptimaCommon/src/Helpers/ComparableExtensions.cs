@@ -12,17 +12,16 @@ namespace Optima.Common.Helpers
         }
 
         /// <summary>
-        /// Clamps arg into [min, max]: 7 with 1..5 gives 5, and 0 gives 1. The checks compare
-        /// CompareTo against -1 and 1 exactly, so a comparer returning other magnitudes can give
-        /// arg back unclamped.
+        /// Clamps arg into [min, max]: 7 with 1..5 gives 5, and 0 gives 1. The checks use only
+        /// the sign of CompareTo, so a comparer returning any magnitude is handled.
         /// </summary>
         public static T Normalize<T>(this T arg, T min, T max) where T : IComparable<T>
         {
-            if (arg.CompareTo(min) == -1)
+            if (arg.CompareTo(min) < 0)
             {
                 return min;
             }
-            if (arg.CompareTo(max) != 1)
+            if (arg.CompareTo(max) <= 0)
             {
                 return arg;
             }
