@@ -8,8 +8,7 @@ namespace Optima.Common.Helpers
     {
         /// <summary>
         /// Compares case-insensitively by the current culture's text. When texts tie, active sorts
-        /// before inactive. Throws if only one Value is null, because ToString is then called on
-        /// null.
+        /// before inactive. A null Value compares as empty text.
         /// </summary>
         public int Compare(IComplexValue x, IComplexValue y)
         {
@@ -17,8 +16,8 @@ namespace Optima.Common.Helpers
             {
                 return 0;
             }
-            string textX = x.Value.ToString();
-            string textY = y.Value.ToString();
+            string textX = x.Value.IsNullOrDBNull() ? string.Empty : x.Value.ToString();
+            string textY = y.Value.IsNullOrDBNull() ? string.Empty : y.Value.ToString();
             int num = CultureInfo.CurrentCulture.CompareInfo.Compare(textX, textY, CompareOptions.IgnoreCase);
             if (num == 0)
             {
