@@ -524,11 +524,11 @@ namespace Optima.Common.Helpers
                 return 0;
             }
             DateTime refDate = NullDateTime;
-            // The result packs time as hours*100 + minutes; for example 90 minutes gives 150 + 30
-            // = 180.
+            // The result packs time as hours*100 + minutes; for example 90 minutes gives 100 + 30
+            // = 130.
             double d = (date - refDate).TotalDays;
             double d2 = Math.Round(d * 24 * 60, 1);
-            double t = d2 / 60;
+            double t = Math.Truncate(d2 / 60);
             double m = d2 % 60;
             return (long)(100 * t + m);
         }
