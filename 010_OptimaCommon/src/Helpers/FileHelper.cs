@@ -329,7 +329,7 @@ namespace Optima.Common.Helpers
                     // The short time string depends on the current culture and may contain
                     // characters invalid in file names, which MakeValidFileName turns into
                     // underscores.
-                    dodatkowySufigs = string.Format(@"{0}{1}", DateTime.Now.ToShortTimeString(), i != 0 ? "_" + i++ : string.Empty);
+                    dodatkowySufigs = string.Format(@"{0}{1}", DateTime.Now.ToShortTimeString(), i++ != 0 ? "_" + (i - 1) : string.Empty);
                 }
             }
             while (utworzony);
