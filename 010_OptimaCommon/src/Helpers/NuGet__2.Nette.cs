@@ -220,7 +220,7 @@ namespace Optima.Common.Helpers
 
 
         /// <summary>
-        /// The error code is read but not checked here, unlike Zip, so failures are not reported.
+        /// The error code is checked here as in Zip, so failures are reported.
         /// </summary>
         public void ZipFile(string fileToZip, string zippedFile)
         {
@@ -230,6 +230,14 @@ namespace Optima.Common.Helpers
 
             int lErrorCode;
             objZip.m_KompresujPlik(out lErrorCode, 0);
+
+            if (lErrorCode != 0)
+            {
+				var ex = new OptimaMessageException(
+					OptimaMessageId.TXR_blad_transmisji,
+					new MessageParameter("1", string.Format(Optima.Common.ViewResources.CommonResources.StrUtils_Zip_CompressionError, lErrorCode)));
+				throw ex;
+            }
         }
 
 
@@ -241,6 +249,14 @@ namespace Optima.Common.Helpers
 
             int lErrorCode;
             objZip.m_DekompresujPlik(out lErrorCode);
+
+            if (lErrorCode != 0)
+            {
+				var ex = new OptimaMessageException(
+					OptimaMessageId.TXR_blad_transmisji,
+					new MessageParameter("1", string.Format(Optima.Common.ViewResources.CommonResources.StrUtils_UnZip_DecompressionError, lErrorCode)));
+				throw ex;
+            }
         }
     }
 } // namespace Optima.Common.Helpers
