@@ -12,7 +12,7 @@ namespace Optima.Common.Helpers
         /// and 1125 otherwise. ObjectName is the display expression, and ObjectFrom is the table to
         /// select from.
         /// </summary>
-        private static System.Collections.Generic.Dictionary<string, OptimaObjectTypeInfoSql> _contextDict = new System.Collections.Generic.Dictionary<string, OptimaObjectTypeInfoSql>
+        private static System.Collections.Generic.Dictionary<string, OptimaObjectTypeInfoSql> _contextDict = new System.Collections.Generic.Dictionary<string, OptimaObjectTypeInfoSql>(System.StringComparer.OrdinalIgnoreCase)
         {
             { "KNT_KNTID", new OptimaObjectTypeInfoSql(System.Convert.ToString(1103), "0", "Knt_Kod", "cdn.Kontrahenci") },
             { "URZ_URZID", new OptimaObjectTypeInfoSql(System.Convert.ToString(1105), "0", "Urz_Akronim", "cdn.Urzedy") },
@@ -79,8 +79,8 @@ namespace Optima.Common.Helpers
         /// </summary>
         private static System.Collections.Generic.Dictionary<string, OptimaObjectTypeInfoSql> _configDBDict = new System.Collections.Generic.Dictionary<string, OptimaObjectTypeInfoSql>
         {
-            { "WNA_WNAID", new OptimaObjectTypeInfoSql(System.Convert.ToString(4005), "0", "WNa_Symbol", "cdn.WalKursy") },
-            { "WKU_WUKID", new OptimaObjectTypeInfoSql(System.Convert.ToString(4006), "0", "WKu_Symbol", "cdn.WalNazwy") },
+            { "WNA_WNAID", new OptimaObjectTypeInfoSql(System.Convert.ToString(4005), "0", "WNa_Symbol", "cdn.WalNazwy") },
+            { "WKU_WUKID", new OptimaObjectTypeInfoSql(System.Convert.ToString(4006), "0", "WKu_Symbol", "cdn.WalKursy") },
             { "WNO_WNOID", new OptimaObjectTypeInfoSql(System.Convert.ToString(4007), "0", "''''", "cdn.WalNotowania") },
             { "KRST_KRSTID", new OptimaObjectTypeInfoSql(System.Convert.ToString(1200), "0", "KRST_Symbol", "cdn.KRST") },
         };
@@ -101,8 +101,8 @@ namespace Optima.Common.Helpers
             _objectName = string.Empty;
             _objectFrom = string.Empty;
 
-            // The name is upper-cased before the lookup, and the dictionaries use the default
-            // case-sensitive comparer. Only keys stored fully in upper case can ever be matched.
+            // The name is upper-cased before the lookup. The company dictionary compares keys
+            // ignoring case, so keys stored in mixed case are matched too.
             bool resultOk = _inConfigDB ?
                 _configDBDict.TryGetValue(_identitySqlColumnName.ToUpper(), out optimaObjectTypeInfoSql) :
                 _contextDict.TryGetValue(_identitySqlColumnName.ToUpper(), out optimaObjectTypeInfoSql);
