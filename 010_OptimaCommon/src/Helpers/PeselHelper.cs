@@ -41,9 +41,9 @@ namespace Optima.Common.Helpers
             }
             else
             {
-                // A non-digit third character throws instead of returning false, because this
-                // check sits outside the try block.
-                throw new OptimaMessageException(OptimaMessageId.HM_NiepoprawnyPESEL);
+                // A non-digit third character returns false, as the other parse failures below do.
+                birthDate = DateTime.MinValue;
+                return false;
             }
 
             try
