@@ -28,9 +28,12 @@ namespace Optima.Common.Helpers
             }
             catch (OverflowException)
             {
-                // With no separator present, IndexOf returns -1 and Substring throws; the outer
-                // catch handles this and returns zero.
+                // With no separator present, IndexOf returns -1 and zero is returned.
                 int days, index = str.IndexOf(culture.DateTimeFormat.TimeSeparator);
+                if (index < 0)
+                {
+                    return new TimeSpan(0);
+                }
                 string daysString = str.Substring(0, index);
                 str = str.Remove(0, index);
                 str = str.Insert(0, "00");
