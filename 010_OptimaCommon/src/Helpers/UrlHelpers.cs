@@ -42,7 +42,7 @@ namespace Optima.Common.Helpers
             string matchString = match.ToString();
 
             // Has to be handled otherwise it may result in "//" colliding with network path "\\"
-            if (!SchemeNeedsConversion(schemeGroup.Value, newScheme))
+            if (SchemeNeedsConversion(schemeGroup.Value, newScheme))
             {
                 StringBuilder sb = new StringBuilder(matchString);
                 // IndexOf finds the first occurrence, which is the scheme itself because the
