@@ -171,9 +171,9 @@ namespace Optima.Common
 
         public byte[] ToByteArray()
         {
-            // One byte per enum name, including None, so the array is one longer than
-            // FromByteArray accepts back.
-            var byteArraySize = Enum.GetNames(typeof (Module)).Length;
+            // One byte per enum name, excluding None, matching the size FromByteArray accepts
+            // back.
+            var byteArraySize = Enum.GetNames(typeof (Module)).Length - 1;
             var result = new byte[byteArraySize];
 
             foreach (var module in modules)

@@ -209,8 +209,8 @@ namespace Optima.Core.COM
         private static object[] ModuleNumbers(byte[] modules)
         {
             var numbers = new List<object>();
-            // The bytes are ModuleCollection.ToByteArray's: slot i set to 1 for module i + 1 (one slot per Module name, a
-            // byte longer than FromByteArray takes back), so they are read here in that layout.
+            // The bytes are ModuleCollection.ToByteArray's: slot i set to 1 for module i + 1 (one slot per Module name but None,
+            // the size FromByteArray takes back), so they are read here in that layout.
             if (modules != null)
                 for (int i = 0; i < modules.Length; i++)
                     if (modules[i] == 1)
