@@ -190,7 +190,11 @@ namespace Optima.Common.Proxy
 		protected TS NewProxy<TS>(TS o, string property)
 		{
 			var result = _proxyProvider.NewProxy(o);
-            var pr = (IProxy)result;
+            var pr = result as IProxy;
+            if (pr == null)
+            {
+                return result;
+            }
             _childProxies[property] = pr;
 			// A new child starts at the parent's suspend depth, so a later resume of the parent
 			// leaves both in balance.
@@ -232,9 +236,14 @@ namespace Optima.Common.Proxy
 
         public override int GetHashCode()
         {
-            // The hash uses the item, not its ID, so two proxies that Equals treats as equal by ID
-            // can give different hash codes.
-            return _item.GetHashCode();
+            // The hash follows Equals: the ID for items of type T with a record identity,
+            // otherwise the fully unwrapped item.
+            object obj1 = ProxyExtensions.GetRealItem((object)this);
+            if (obj1 is T && obj1 is CDNBase.IIdentity)
+            {
+                return ((CDNBase.IIdentity) obj1).ID.GetHashCode();
+            }
+            return obj1 == null ? 0 : obj1.GetHashCode();
         }
 
         public static bool operator ==(ProxyBase<T> a, object b)
