@@ -196,7 +196,7 @@ namespace Optima.Common.Proxy
 			// itself under the same lowercased name.
 			if (field == null)
 			{
-				field = proxy.vG90kT6Ql6().DefineField(GetFieldName(setMethod), setMethod.ReturnType, FieldAttributes.Private);
+				field = proxy.vG90kT6Ql6().DefineField(GetFieldName(setMethod), property.PropertyType, FieldAttributes.Private);
 			}
 			MethodInfo method = getMethod ?? setMethod;
 			MethodInfo itemGetMethod = proxy.Item.GetGetMethod();
@@ -208,31 +208,34 @@ namespace Optima.Common.Proxy
 			// proxy as a value.
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Ldarg_1);
-			il.EmitCall(OpCodes.Call, proxy.GetRealItem(method.ReturnType), null);
-			il.Emit(OpCodes.Starg_S, 1);
+			il.EmitCall(OpCodes.Call, proxy.GetRealItem(property.PropertyType), null);
+			il.Emit(OpCodes.Starg_S, (byte)1);
 			// The current value is read inside a try block; if that read throws, the exception is
 			// dropped and the write still happens.
-			var exceptionBlock = il.BeginExceptionBlock();
-			il.Emit(OpCodes.Ldarg_0);
-			il.Emit(OpCodes.Ldarg_0);
-			EmitArguments(itemGetMethod, proxy, il);
-			il.EmitCall(OpCodes.Call, itemGetMethod, null);
-			EmitArguments(method, proxy, il);
-			il.EmitCall(OpCodes.Callvirt, method, null);
-			il.EmitCall(OpCodes.Call, proxy.GetRealItem(method.ReturnType), null);
-			il.Emit(OpCodes.Ldarg_1);
-			il.EmitCall(OpCodes.Call, proxy.Equals, null);
-			// When the current value equals the new one, the method returns at once with no write
-			// and no change notification.
-			il.Emit(OpCodes.Brfalse_S, notEqualLabel);
-			il.Emit(OpCodes.Leave_S, label);
-			il.MarkLabel(notEqualLabel);
-			il.Emit(OpCodes.Leave_S, endLabel);
-			il.BeginCatchBlock(proxy.GKL08wEqTw());
-			il.Emit(OpCodes.Pop);
+			if (getMethod != null)
+			{
+				var exceptionBlock = il.BeginExceptionBlock();
+				il.Emit(OpCodes.Ldarg_0);
+				il.Emit(OpCodes.Ldarg_0);
+				EmitArguments(itemGetMethod, proxy, il);
+				il.EmitCall(OpCodes.Call, itemGetMethod, null);
+				EmitArguments(method, proxy, il);
+				il.EmitCall(OpCodes.Callvirt, method, null);
+				il.EmitCall(OpCodes.Call, proxy.GetRealItem(method.ReturnType), null);
+				il.Emit(OpCodes.Ldarg_1);
+				il.EmitCall(OpCodes.Call, proxy.Equals, null);
+				// When the current value equals the new one, the method returns at once with no write
+				// and no change notification.
+				il.Emit(OpCodes.Brfalse_S, notEqualLabel);
+				il.Emit(OpCodes.Leave_S, label);
+				il.MarkLabel(notEqualLabel);
+				il.Emit(OpCodes.Leave_S, endLabel);
+				il.BeginCatchBlock(proxy.GKL08wEqTw());
+				il.Emit(OpCodes.Pop);
 			
-			il.Emit(OpCodes.Leave_S, endLabel);
-			il.EndExceptionBlock();
+				il.Emit(OpCodes.Leave_S, endLabel);
+				il.EndExceptionBlock();
+			}
 			il.MarkLabel(endLabel);
 			// The cached child proxy is cleared before the write, so a failed write leaves no
 			// stale proxy behind.
@@ -249,7 +252,7 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ldstr, property.Name);
 			// The stored value is wrapped in a new child proxy registered under the property name,
 			// then the change is announced.
-			il.EmitCall(OpCodes.Call, proxy.NewProxy(method.ReturnType), null);
+			il.EmitCall(OpCodes.Call, proxy.NewProxy(property.PropertyType), null);
 			il.Emit(OpCodes.Stfld, field);
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Ldstr, property.Name);
@@ -307,7 +310,7 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ldarg_0);
 			il.EmitCall(OpCodes.Call, proxy.Item.GetGetMethod(), null);
 			EmitArguments(getMethod, proxy, il);
-			il.EmitCall(OpCodes.Call, getMethod, null);
+			il.EmitCall(OpCodes.Callvirt, getMethod, null);
 			il.Emit(OpCodes.Ret);
 		}
 
