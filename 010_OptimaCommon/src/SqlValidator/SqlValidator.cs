@@ -49,7 +49,7 @@ namespace Optima.Common.SqlValidator
                 return true;
             }
 
-            // Usuwa komentarze jednoliniowe oraz zawartość literałów tekstowych w apostrofach
+            // Usuwa komentarze jednoliniowe i blokowe oraz zawartość literałów tekstowych w apostrofach
             string sqlToValidate = RemoveCommentsAndStrings(sqlQuery);
 
             // Only the first match by position is reported. For "DELETE …; DROP …" the result is
@@ -88,6 +88,16 @@ namespace Optima.Common.SqlValidator
                 {
                     while (i < sql.Length && sql[i] != '\n' && sql[i] != '\r') i++;
                     i--; // Cofnięcie indeksu, aby znak nowej linii został dołączony w kolejnej iteracji
+                    continue;
+                }
+
+                // Usuwanie komentarzy blokowych (/* ... */)
+                if (!insideString && c == '/' && i + 1 < sql.Length && sql[i + 1] == '*')
+                {
+                    i += 2;
+                    while (i + 1 < sql.Length && !(sql[i] == '*' && sql[i + 1] == '/')) i++;
+                    i++; // Ustawienie indeksu na '/', pętla przejdzie za koniec komentarza
+                    sb.Append(' ');
                     continue;
                 }
 
