@@ -244,7 +244,7 @@ namespace Optima.Common.Versioning
             /// <summary>
             /// GetSystemInfo returns nothing, so there is no error to read and no SetLastError.
             /// </summary>
-            [DllImport("kernel32.dll", CharSet = CharSet.Auto, EntryPoint = "GetSystemInfo")]
+            [DllImport("kernel32.dll", CharSet = CharSet.Auto, EntryPoint = "GetNativeSystemInfo")]
             public static extern void GetSystemInfo([MarshalAs(UnmanagedType.Struct)] ref SystemInfo p0);
 
             private NativeMethods()
