@@ -10,7 +10,7 @@ namespace Optima.Common.Wrappers
         public override ICustomTypeDescriptor GetTypeDescriptor(System.Type objectType, object instance)
         {
             ICustomTypeDescriptor parent =
-                base.GetTypeDescriptor(objectType, instance);
+                provider.GetTypeDescriptor(objectType, instance);
             // Every instance gets a key-aware descriptor built on the default one.
             return new KeyCustomTypeDescriptor(parent, instance);
         }
