@@ -86,7 +86,7 @@ namespace oG6r3IXeCMvl6kIMvlP
                 // Reference-1. The first match in document order is swapped for the earlier copy,
                 // and AppendChild puts that copy last among its parent's children.
                 reference = XmlHelpers.XmlHelper.FindElementByAttribute(document.DocumentElement, "Id", "Reference-1");
-                var referenceCloneParent = reference.ParentNode;
+                var referenceCloneParent = reference != null ? reference.ParentNode : null;
                 if (referenceCloneParent != null)
                 {
                     referenceCloneParent.RemoveChild(reference);
