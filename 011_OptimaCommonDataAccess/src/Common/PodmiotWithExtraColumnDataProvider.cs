@@ -250,7 +250,7 @@ namespace Optima.Common.DataAccess.Common
 		{
 			// The inner query is aliased innerFrom so the base class can filter and sort it by the
 			// shared column names.
-			get { return "( " + this.FromKontrahenci + " UNION ALL " + this.FromKontrahenciJoinOsoby + "UNION ALL " + this.FromBnkNazwy + "UNION ALL " + this.FromPracKod + "UNION ALL " + this.FromUrzedy + ") AS innerFrom"; }
+			get { return "( " + this.FromKontrahenci + " UNION ALL " + this.FromKontrahenciJoinOsoby + " UNION ALL " + this.FromBnkNazwy + " UNION ALL " + this.FromPracKod + " UNION ALL " + this.FromUrzedy + ") AS innerFrom"; }
 		}
 
 		/// <summary>
