@@ -61,9 +61,13 @@ namespace Optima.Common.DataAccess
 
 		public override IList<object> GetKeyPage(int startIndex, int count, string filterExpression, string[] sortExpressions)
 		{
-			IList<object> keys = base.GetKeyPage(startIndex, count, filterExpression, sortExpressions);
-			// Custom keys are added to every page, not just the first one.
-			GetCustomRows(keys, filterExpression, true);
+			// Custom keys come first in the combined list, so the page is taken across both.
+			IList<object> customKeys = new List<object>();
+			GetCustomRows(customKeys, filterExpression, true);
+			int skippedCustom = Math.Min(startIndex, customKeys.Count);
+			List<object> keys = customKeys.Skip(startIndex).Take(count).ToList();
+			if (keys.Count < count)
+				keys.AddRange(base.GetKeyPage(startIndex - skippedCustom, count - keys.Count, filterExpression, sortExpressions));
 			return keys;
 		}
 
