@@ -33,7 +33,7 @@ namespace Optima.Common.DataAccess
 			// The previous fields are removed before the new ones are added, so the field list
 			// never holds stale names.
 			foreach (string fieldName in nonCustomizedFieldNames)
-				fieldExpressions.Remove(fieldName);
+				fieldExpressions.Remove(GetFullFieldName(fieldName));
 
 			nonCustomizedFieldNames = fieldNames ?? new string[0];
 			string[] expressions = ConvertNonCustomizedFieldNamesForSelectExpression(nonCustomizedFieldNames);
