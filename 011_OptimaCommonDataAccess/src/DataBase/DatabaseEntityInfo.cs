@@ -135,6 +135,7 @@ namespace Optima.Common.DataAccess.DataBase
         protected DatabaseEntityInfo()
         {
             columns = new ColumnInfo[0];
+            CacheColumns();
             foreignKeys = new ForeignKeyInfo[0];
             indexes = new IndexInfo[0];
             visibleForPrefixSearch = true;
