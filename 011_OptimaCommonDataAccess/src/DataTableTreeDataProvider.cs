@@ -181,7 +181,7 @@ namespace Optima.Common.DataAccess
         public override DataRow GetRowByKey(object key, string[] fieldNames)
         {
             // A null or empty string key always returns null.
-            if (_source != null && !(key is string && string.IsNullOrEmpty(((string)key))))
+            if (_source != null && key != null && !(key is string && string.IsNullOrEmpty(((string)key))))
             {
                 var view = _source.DefaultView;
                 if (_dataRowIndexesByKeValues.ContainsKey(key))
