@@ -63,7 +63,7 @@ namespace Optima.Common.DataAccess.Deklaracje
         {
             get
             {
-                return "(DkN_TypDeklar=" + (int)TypDeklaracji.INFM + " OR DkN_TypDeklar=" + (int)TypDeklaracji.INFD + " OR DkN_TypDeklar=" + (int)TypDeklaracji.WND + ") AND DkE_Numer=7";
+                return "(DkN_TypDeklar=" + (int)TypDeklaracji.WNU + " OR DkN_TypDeklar=" + (int)TypDeklaracji.INFD + " OR DkN_TypDeklar=" + (int)TypDeklaracji.WND + ") AND DkE_Numer=7";
             }
         }
 
