@@ -107,6 +107,8 @@ namespace Optima.Common.DataAccess.Deklaracje
                         @"WHEN 301 THEN '{1}' " +
                         @"WHEN 302 THEN '{1}' " +
                         @"WHEN 303 THEN '{1}' " +
+                        @"WHEN 304 THEN '{1}' " +
+                        @"WHEN 305 THEN '{1}' " +
                         @"WHEN 306 THEN '{1}' " +
                         @"WHEN 400 THEN '{6}' " +
                         @"WHEN 401 THEN '{6}' " +
