@@ -34,9 +34,9 @@ namespace Optima.Common.DataAccess.Handel
         protected override string From
         {
             // Inner joins drop lines that have no matching party or warehouse. The warehouse join
-            // accepts either the source or the target warehouse, so a document with both yields
-            // two rows per line.
-            get { return "CDN.TraElem B JOIN CDN.TraNag C ON B.TrE_TrNId = C.TrN_TrNId JOIN CDN.PodmiotyView D ON D.Pod_PodId = B.TrE_PodId AND D.Pod_PodmiotTyp = B.TrE_PodmiotTyp JOIN CDN.Magazyny A ON A.Mag_MagId = C.TrN_MagZrdId OR A.Mag_MagId = C.TrN_MagDocId "; }
+            // takes the source warehouse, or the target warehouse when no source warehouse matches,
+            // so each line yields one row.
+            get { return "CDN.TraElem B JOIN CDN.TraNag C ON B.TrE_TrNId = C.TrN_TrNId JOIN CDN.PodmiotyView D ON D.Pod_PodId = B.TrE_PodId AND D.Pod_PodmiotTyp = B.TrE_PodmiotTyp JOIN CDN.Magazyny A ON A.Mag_MagId = C.TrN_MagZrdId OR (A.Mag_MagId = C.TrN_MagDocId AND NOT EXISTS (SELECT 1 FROM CDN.Magazyny M WHERE M.Mag_MagId = C.TrN_MagZrdId)) "; }
         }
     }
 }
