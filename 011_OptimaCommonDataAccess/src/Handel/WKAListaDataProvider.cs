@@ -59,8 +59,8 @@ namespace Optima.Common.DataAccess.Handel
         }
 
         /// <summary>
-        /// When a total needs TRS_WARTOSC, elements and their sub-elements are joined onto the
-        /// normal FROM so the sum can reach them. The match is case-sensitive, so the field name
+        /// When a total needs TRS_WARTOSC, the sub-element values summed per document are joined
+        /// onto the normal FROM so the sum can reach them. The match is case-sensitive, so the field name
         /// must be spelled exactly as in GetCustomSumExpression.
         /// </summary>
         protected override string GetFromForSummaries(IEnumerable<string> fieldNames, string filterExpression, bool groupSummary,
@@ -68,8 +68,8 @@ namespace Optima.Common.DataAccess.Handel
         {
             if (fieldNames.Contains("TRS_WARTOSC"))
             {
-                return String.Format(@"{0} LEFT OUTER JOIN CDN.TRAELEM ON TRE_TRNID = TRN_TRNID
-                                           LEFT OUTER JOIN CDN.TRASELEM ON TRS_TREID = TRE_TREID", GetFrom(fieldNames, true, filterExpression, out innerQueryUsed));
+                return String.Format(@"{0} LEFT OUTER JOIN (SELECT TRE_TRNID, SUM(TRS_WARTOSC) AS TRS_WARTOSC FROM CDN.TRAELEM
+                                           JOIN CDN.TRASELEM ON TRS_TREID = TRE_TREID GROUP BY TRE_TRNID) TRS ON TRS.TRE_TRNID = TRN_TRNID", GetFrom(fieldNames, true, filterExpression, out innerQueryUsed));
             }
             return base.GetFromForSummaries(fieldNames, filterExpression, groupSummary, summaryExpressions, out innerQueryUsed);
         }

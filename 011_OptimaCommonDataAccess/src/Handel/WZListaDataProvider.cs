@@ -69,8 +69,8 @@ namespace Optima.Common.DataAccess.Handel
             {
                 return new SummaryExpression(
                     SummaryExpression.CustomOrderExpression,
-                    "SUM(CASE WHEN ISNULL(TRE_KOSZTUSLUGI,0) != 0 THEN ISNULL(TRE_KOSZTUSLUGI,0) ELSE ISNULL(TRS_WARTOSC,0) END )",
-                    "TRS_WARTOSC", "TRE_KOSZTUSLUGI");
+                    "SUM(COALESCE(TRS_WARTOSC,0))",
+                    "TRS_WARTOSC");
             }
             return base.GetCustomSumExpression(fieldName);
         }
@@ -83,10 +83,10 @@ namespace Optima.Common.DataAccess.Handel
                 // the element joins are added once.
                 if (fieldName.Contains("TRS_WARTOSC"))
                 {
-                    // Joining elements multiplies header rows, so the summary built on this FROM
-                    // must sum element-level values, not header columns.
-                    return String.Format(@"{0} LEFT OUTER JOIN CDN.TRAELEM ON TRE_TRNID = TRN_TRNID
-                                           LEFT OUTER JOIN CDN.TRASELEM ON TRS_TREID = TRE_TREID", GetFrom(fieldNames, true, filterExpression, out innerQueryUsed));
+                    // Element values are summed per document first, so header rows are not
+                    // multiplied and the other header totals stay right.
+                    return String.Format(@"{0} LEFT OUTER JOIN (SELECT TRE_TRNID, SUM(CASE WHEN ISNULL(TRE_KOSZTUSLUGI,0) != 0 THEN ISNULL(TRE_KOSZTUSLUGI,0) ELSE ISNULL(TRS_WARTOSC,0) END ) AS TRS_WARTOSC FROM CDN.TRAELEM
+                                           LEFT OUTER JOIN CDN.TRASELEM ON TRS_TREID = TRE_TREID GROUP BY TRE_TRNID) TRS ON TRS.TRE_TRNID = TRN_TRNID", GetFrom(fieldNames, true, filterExpression, out innerQueryUsed));
                 }
             }
 
