@@ -51,8 +51,8 @@ namespace Optima.Common.DataAccess.KasaBank
                 // Each subquery looks up the variant of the bank's format header by its id. If the
                 // bank has no format, the subquery yields NULL and that side of the comparison is
                 // not true.
-                return string.Format("BRa_Nieaktywny = 0 AND (SELECT BFN_CDCWariant FROM cdn.BnkFormatyNag WHERE BFN_BFNId = B.BNa_Format) = {0} ", (int)CDCVariant.CDCPLIv55)
-                    + string.Format("OR (SELECT BFN_CDCWariant FROM cdn.BnkFormatyNag WHERE BFN_BFNId = B.BNa_FormatSplitPay) = {0}", (int)CDCVariant.CDCPLIv55);
+                return string.Format("BRa_Nieaktywny = 0 AND ((SELECT BFN_CDCWariant FROM cdn.BnkFormatyNag WHERE BFN_BFNId = B.BNa_Format) = {0} ", (int)CDCVariant.CDCPLIv55)
+                    + string.Format("OR (SELECT BFN_CDCWariant FROM cdn.BnkFormatyNag WHERE BFN_BFNId = B.BNa_FormatSplitPay) = {0})", (int)CDCVariant.CDCPLIv55);
             }
         }
 
