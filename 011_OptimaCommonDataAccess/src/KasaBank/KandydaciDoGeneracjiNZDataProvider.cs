@@ -91,7 +91,7 @@ namespace Optima.Common.DataAccess.KasaBank
         // WalutaSymbol must be set before loading; it is compared as stored, so the system
         // currency must be passed as the stored code.
         filter += " AND BZd_Waluta = " + WalutaSymbol.ToSql();
-        filter += " AND BZd_Rozliczono = " + ((int)CommonEnums.StanRozliczenia.Rozliczony).ToString();
+        filter += " AND BZd_Rozliczono <> " + ((int)CommonEnums.StanRozliczenia.Rozliczony).ToString();
         // Only items already overdue on the document date qualify, again measured from the first
         // working day after the due date.
         filter += " AND cdn.fn_GetWorkingDayAfter(BZd_Termin) < " + DataDok.ToSql(DataContext.ServerType);
