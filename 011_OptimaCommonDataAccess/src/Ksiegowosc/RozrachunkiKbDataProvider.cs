@@ -107,7 +107,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
         /// Only settlements linked to a bank amount are listed, because Kwota and Waluta come from
         /// BnkRozKwoty.
         /// </summary>
-        protected override string MandatoryFilter => "dokumenty.KRo_BRKId Is Not Null";
+        protected override string MandatoryFilter => "rozliczenie.KRo_BRKId Is Not Null";
         
         protected override void UpdateRequiredFields(IList<string> fields)
         {
