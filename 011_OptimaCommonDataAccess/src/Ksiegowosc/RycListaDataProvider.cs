@@ -190,7 +190,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 		/// </summary>
 		public override SummaryExpression GetCustomCountExpression(string fieldName)
 		{
-			if (fieldName == "Ryc_Przychod")
+			if (string.Equals(fieldName, "Ryc_Przychod", System.StringComparison.OrdinalIgnoreCase))
 			{
 				return new SummaryExpression(
 					"COUNT(CASE WHEN RYC_Skreslony <> 1 THEN Ryc_Przychod END)",
@@ -202,7 +202,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 
 		public override SummaryExpression GetCustomMinExpression(string fieldName)
 		{
-			if (fieldName == "Ryc_Przychod")
+			if (string.Equals(fieldName, "Ryc_Przychod", System.StringComparison.OrdinalIgnoreCase))
 			{
 				return new SummaryExpression(
 					"MIN(CASE WHEN RYC_Skreslony <> 1 THEN Ryc_Przychod END)",
@@ -214,7 +214,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 
 		public override SummaryExpression GetCustomMaxExpression(string fieldName)
 		{
-			if (fieldName == "Ryc_Przychod")
+			if (string.Equals(fieldName, "Ryc_Przychod", System.StringComparison.OrdinalIgnoreCase))
 			{
 				return new SummaryExpression(
 					"MAX(CASE WHEN RYC_Skreslony <> 1 THEN Ryc_Przychod END)",
@@ -226,7 +226,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 
 		public override SummaryExpression GetCustomSumExpression(string fieldName)
 		{
-			if (fieldName == "Ryc_Przychod")
+			if (string.Equals(fieldName, "Ryc_Przychod", System.StringComparison.OrdinalIgnoreCase))
 			{
 				return new SummaryExpression(
 					"SUM(CASE WHEN RYC_Skreslony <> 1 THEN Ryc_Przychod END)",
