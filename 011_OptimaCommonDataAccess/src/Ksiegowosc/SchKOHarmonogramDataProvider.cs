@@ -11,7 +11,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 		public SchKOHarmonogramDataProvider(IDataContext dataContext)
 			: base(dataContext)
 		{
-			KeyField = "OkN_OkNId";
+			KeyField = "OkE_OkEId";
 			ParentKeyField = "OkE_OkNId";
 
 			AddFields(new[]
