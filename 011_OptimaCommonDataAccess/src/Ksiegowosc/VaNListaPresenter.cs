@@ -161,7 +161,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
                 filter.And.Equals("VaN_RozliczacVatUE", 1)
                     .And.Between("VaN_DeklRokMies", (lRokMiesOd, lRokMiesDo), AppendIf.IsTrue, bUwzglDekl)
                     // Typ dokumentów: Dostawy i usługi do złożenia deklaracji - Wszytkie rozliczane w podanym okresie i deklaracji
-                    .And.Between("VaN_RokMies", (lRokMiesOd, lRokMiesDo), AppendIf.IsTrue, bUwzglDekl && lEkrDokumentyVATUE == 2 || bUwzglDekl && lEkrDokumentyVATUE == 4)
+                    .And.Between("VaN_RokMies", (lRokMiesOd, lRokMiesDo), AppendIf.IsTrue, bUwzglDekl && lEkrDokumentyVATUE == 2 || lEkrDokumentyVATUE == 4)
                     // Typ dokumentów: Dostawy i usługi do złożenia deklaracji -  Zaległe
                     .And.Condition(dataContext.Where.LesserThan("VaN_RokMies", lRokMiesOd).Or.GreaterThan("VaN_RokMies", lRokMiesDo), AppendIf.IsTrue, (lEkrDokumentyVATUE == 3))
                     // Typ dokumentów: Dostawy i usługi do złożenia deklaracji - Zaległe z deklaracji
