@@ -173,7 +173,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 				.And.Equals("VaN_Rejestr", sEkrRejestr, AppendIf.IsTrue, sEkrRejestr != Helper.AllItem.Wszystkie && sEkrRejestr.Length != 0)
 				.And.Equals("VaN_ZakID", lEkrZakID, AppendIf.IsTrue, lEkrZakID != 0)
 				.And.Equals("VaN_KatID", lEkrKatID, AppendIf.IsTrue, lEkrKatID != 0 && !lEkrKatPoz && !lEkrKat2Poz)
-				.And.Equals("VaN_KatID", lEkrKatID, AppendIf.IsTrue, lEkrKatID != 0 && lEkrKatPoz && !lEkrKat2Poz)
+				.And.Equals("VaT_KatID", lEkrKatID, AppendIf.IsTrue, lEkrKatID != 0 && lEkrKatPoz && !lEkrKat2Poz)
 				.And.Condition(dataContext.Where.Equals("VaT_KatID", lEkrKatID).Or.Equals("VaT_Kat2ID", lEkrKatID), AppendIf.IsTrue, lEkrKatID != 0 && lEkrKatPoz && lEkrKat2Poz)
 				.And.Equals("VaT_Kat2ID", lEkrKatID, AppendIf.IsTrue, lEkrKatID != 0 && lEkrKat2Poz && !lEkrKatPoz);
 
