@@ -77,7 +77,7 @@ namespace Optima.Common.DataAccess.Logistyka.Common
             {
                 return new SummaryExpression(1, "MIN(DaT_WartoscDecimal)", new[] { "DaT_WartoscDecimal", "DeA_Format" });
             }
-            return base.GetCustomSumExpression(fieldName);
+            return base.GetCustomMinExpression(fieldName);
         }
 
         public override SummaryExpression GetCustomMaxExpression(string fieldName)
@@ -86,7 +86,7 @@ namespace Optima.Common.DataAccess.Logistyka.Common
             {
                 return new SummaryExpression(1, "MAX(DaT_WartoscDecimal)", new[] { "DaT_WartoscDecimal", "DeA_Format" });
             }
-            return base.GetCustomSumExpression(fieldName);
+            return base.GetCustomMaxExpression(fieldName);
         }
 
         public override SummaryExpression GetCustomSumExpression(string fieldName)
