@@ -87,7 +87,7 @@ namespace Optima.Common.DataAccess.Logistyka
 
             var sb = new StringBuilder("CASE " + idColumnName);
             // An id with no matching stage gives NULL. Codes are inserted as quoted literals.
-            EtapyLookup.ForEach(etap => sb.AppendFormat(" WHEN {0} THEN '{1}'", etap.Key, etap.Value));
+            EtapyLookup.ForEach(etap => sb.AppendFormat(" WHEN {0} THEN '{1}'", etap.Key, (etap.Value ?? string.Empty).Replace("'", "''")));
             sb.Append(" END");
             return sb.ToString();
 
