@@ -121,14 +121,14 @@ namespace Optima.Common.DataAccess.Logistyka
             // value shown in the column.
             if (fieldName == "AtrybutWartosc")
                 return new SummaryExpression(1, "MIN(DaT_WartoscDecimal)", new string[] { "DaT_WartoscDecimal", "DeA_Format" });
-            return base.GetCustomSumExpression(fieldName);
+            return base.GetCustomMinExpression(fieldName);
         }
 
         public override SummaryExpression GetCustomMaxExpression(string fieldName)
         {
             if (fieldName == "AtrybutWartosc")
                 return new SummaryExpression(1, "MAX(DaT_WartoscDecimal)", new string[] { "DaT_WartoscDecimal", "DeA_Format" });
-            return base.GetCustomSumExpression(fieldName);
+            return base.GetCustomMaxExpression(fieldName);
         }
 
         public override SummaryExpression GetCustomSumExpression(string fieldName)
