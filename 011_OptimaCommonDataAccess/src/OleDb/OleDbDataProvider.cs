@@ -187,8 +187,12 @@ namespace Optima.Common.DataAccess.OleDb
             // Setting Data Source through the builder quotes the path, so paths containing
             // semicolons or quotes survive parsing.
             DbConnectionStringBuilder csb = new DbConnectionStringBuilder();
-            csb.ConnectionString = connectionString.ToString();
+            csb["Provider"] = this.ProviderString;
             csb["Data Source"] = this.DataSourceString;
+            if (!string.IsNullOrEmpty(this.ExtendedPropertiesString))
+            {
+                csb["Extended Properties"] = this.ExtendedPropertiesString;
+            }
             this.ConnectionString = csb.ConnectionString;
         }
 
