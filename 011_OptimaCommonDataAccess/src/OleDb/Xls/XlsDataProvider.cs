@@ -380,6 +380,7 @@ namespace Optima.Common.DataAccess.OleDb.Xls
 			{
 				using (OleDbConnection connection = new OleDbConnection(ConnectionString))
 				{
+					connection.Open();
 					dt = connection.GetSchema("Tables");
 				}
 			}
@@ -415,6 +416,7 @@ namespace Optima.Common.DataAccess.OleDb.Xls
 			{
 				using (OleDbConnection connection = new OleDbConnection(ConnectionString))
 				{
+					connection.Open();
 					dt = connection.GetSchema("Tables");
 				}
 			}
