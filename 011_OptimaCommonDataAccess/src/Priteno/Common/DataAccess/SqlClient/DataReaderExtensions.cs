@@ -118,9 +118,9 @@ namespace Optima.Common.DataAccess.SqlClient
 
         public static float GetSafeFloat(this IDataReader reader, int i)
         {
-            // Reads through GetDouble and narrows, so the column must be readable as double;
+            // Reads the raw value and converts it to float, so real and float columns both work;
             // values beyond float range become infinity and extra precision is lost.
-            return reader.IsDBNull(i) ? default(float) : (float)reader.GetDouble(i);
+            return reader.IsDBNull(i) ? default(float) : Convert.ToSingle(reader.GetValue(i));
         }
 
         public static short GetSafeInt16(this IDataReader reader, string name)
