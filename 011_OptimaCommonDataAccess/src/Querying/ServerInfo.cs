@@ -56,7 +56,7 @@ namespace Optima.Common.DataAccess.Querying
 
         /// <summary>
         /// Takes the text before the first "-" (or before "," for PostgreSQL) of the version
-        /// string. If that separator is missing, IndexOf returns -1 and Substring throws.
+        /// string. If that separator is missing, the whole version string is used.
         /// </summary>
         public String SimpleVersionName
         {
@@ -64,8 +64,12 @@ namespace Optima.Common.DataAccess.Querying
             {
                 if (string.IsNullOrEmpty(VersionName)) return String.Empty;
                 if (_serverType == DbServerType.PostgreSql)
-                    return VersionName.Substring(0, VersionName.IndexOf(",", StringComparison.InvariantCulture));
-                string result1 = VersionName.Substring(0, VersionName.IndexOf("-", StringComparison.InvariantCulture));
+                {
+                    int commaIndex = VersionName.IndexOf(",", StringComparison.InvariantCulture);
+                    return commaIndex < 0 ? VersionName : VersionName.Substring(0, commaIndex);
+                }
+                int dashIndex = VersionName.IndexOf("-", StringComparison.InvariantCulture);
+                string result1 = dashIndex < 0 ? VersionName : VersionName.Substring(0, dashIndex);
                 // Only the SQL Server 2005 name gets the product level appended in parentheses.
                 if (result1.Contains("Microsoft SQL Server 2005"))
 
