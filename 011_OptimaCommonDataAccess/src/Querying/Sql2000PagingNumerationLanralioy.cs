@@ -50,11 +50,13 @@ namespace Optima.Common.DataAccess.Querying
                 createMapTableScript = "DECLARE @joinCondition NVARCHAR(4000) SET @joinCondition = ''";
                 select = @",
     @joinCondition=@joinCondition+'( temp." + myColumn + @"'+column_name+' = '+column_name+') AND'";
-                columnWherePart=GetKeyWhere(keyFields);
+                dropTempTableScript = "IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL DROP TABLE tempTable";
+                createTempTableScript = "SELECT TOP 0 " + string.Join(",", keyFields) + " INTO tempTable FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter);
+                columnWherePart=GetKeyWhere(keyFields) + " AND (table_name='tempTable') ";
                 // Drops the trailing "AND" that each key column added to the join condition.
                 joinCondition = "SET @joinCondition = SUBSTRING ( @joinCondition,1,LEN(@joinCondition)-3)";
                 string wherePart = (!string.IsNullOrEmpty(selectFilter)) ? " WHERE " + selectFilter : string.Empty;
-                resultSelect = @"SELECT " + selectSupplementEncoded + selectFields + _nullSqlStringParameterValueProvider.GetComma(selectFunctionExpression) + " FROM " + selectFromClause + " JOIN @tb temp ON " + @"'+@joinCondition+' " + wherePart + " ORDER BY " + selectSorting;
+                resultSelect = @"SELECT " + selectSupplementEncoded + selectFields + _nullSqlStringParameterValueProvider.GetComma(selectFunctionExpression) + " FROM " + selectFromClause + " JOIN @tb temp ON " + @"'+@joinCondition+N' " + wherePart + " ORDER BY " + selectSorting;
             }
             else
             {
@@ -192,7 +194,7 @@ SET @commaSepNames = SUBSTRING ( @commaSepNames, 1, LEN(@commaSepNames) - 1 )");
 @declareTableStatement + ')
 
 DECLARE PagingCursor CURSOR DYNAMIC READ_ONLY FOR");
-            script.AppendLine("SELECT " + selectSupplementEncoded + "' + @commaSepFields + '");
+            script.AppendLine("SELECT " + selectSupplementEncoded + "' + @commaSepFields + N'");
             script.AppendLine("FROM " + selectFromClause);
             script.Append(_nullSqlStringParameterValueProvider.GetWhere("WHERE ", selectFilter));
             script.AppendLine("ORDER BY " + selectSorting);
@@ -207,7 +209,7 @@ INTO ' + @commaSepVars + '
 WHILE @count>0 and @@FETCH_STATUS=0
 BEGIN
     INSERT @tb(' + @commaSepNames + ') VALUES (' + @commaSepVars + ')
-    FETCH  NEXT FROM PagingCursor INTO '+@commaSepVars+'
+    FETCH  NEXT FROM PagingCursor INTO '+@commaSepVars+N'
     SET @count = @count-1
 END
 
@@ -233,12 +235,12 @@ DEALLOCATE PagingCursor
             string selectFilter = SqlEncode(filter);
             string selectKeyFilter = SqlEncode(keyFilter);
             string selectSupplementEncoded = SqlEncode(selectSupplement ?? string.Empty);
-            script.AppendLine("DECLARE @sorting VARCHAR(4000) SET @sorting = '" + selectSorting + "'");
-            script.AppendLine("DECLARE @fromClause VARCHAR(4000) SET @fromClause = '" + selectFromClause + "'");
-            script.AppendLine("DECLARE @filter VARCHAR(4000) SET @filter = '" + selectFilter + "'");
-            script.AppendLine("DECLARE @keyFilter VARCHAR(4000) SET @keyFilter = '" + selectKeyFilter + "'");
+            script.AppendLine("DECLARE @sorting NVARCHAR(4000) SET @sorting = N'" + selectSorting + "'");
+            script.AppendLine("DECLARE @fromClause NVARCHAR(4000) SET @fromClause = N'" + selectFromClause + "'");
+            script.AppendLine("DECLARE @filter NVARCHAR(4000) SET @filter = N'" + selectFilter + "'");
+            script.AppendLine("DECLARE @keyFilter NVARCHAR(4000) SET @keyFilter = N'" + selectKeyFilter + "'");
 script.AppendLine(@"
-DECLARE @whereFilter VARCHAR(4000) SET @whereFilter=
+DECLARE @whereFilter NVARCHAR(4000) SET @whereFilter=
     CASE
         WHEN @filter='' THEN ''
         else ' WHERE '+@filter
