@@ -65,8 +65,10 @@ namespace Optima.Common.DataAccess.Querying
                         
             sb.Append("SELECT RowNumber FROM (SELECT ");
             sb.Append(SelectSupplement);
-            // "*" keeps every source column visible, so the key filter can name any of them.
-            sb.Append("*, ROW_NUMBER() OVER(ORDER BY ");
+            // Only the key columns are exposed (all columns if no keys are given), so joined tables
+            // sharing a column name do not clash, and the key filter can still name the keys.
+            sb.Append(keyFields != null && keyFields.Length > 0 ? string.Join(", ", keyFields) + ", " : "*, ");
+            sb.Append("ROW_NUMBER() OVER(ORDER BY ");
             sb.Append(sorting);
             sb.Append(") AS RowNumber FROM ");
             sb.Append(fromClause);            
