@@ -51,6 +51,7 @@ namespace Optima.Common.DataAccess.Querying.Tools
 			while (r.Read())
 			{
 				// read the buffer
+				startIndex = 0;
 				bytesReaded = r.GetBytes(_fieldNoInSql, startIndex, buffer, 0, PortionSize);
 			   
 				// until the end of the field
