@@ -6,6 +6,7 @@ namespace Optima.Common.DataAccess.Slowniki
    using System.ComponentModel;
    using System.Data;
    using System.Data.Common;
+   using System.Globalization;
 
    using Optima.Common.DataAccess.Common;
    using Optima.Common.DataAccess.Helper;
@@ -42,7 +43,7 @@ namespace Optima.Common.DataAccess.Slowniki
       }
 
       /// <summary>
-      /// Builds "1=1 AND filter AND selector=t0 OR selector=t1 ...". Keys that repeat overwrite
+      /// Builds "1=1 AND filter AND (selector=t0 OR selector=t1 ...)". Keys that repeat overwrite
       /// earlier values, so the last row wins; a generic lookup item is added before any row.
       /// </summary>
       public IDictionary<int, string> LoadDictionaryWithDistinct(string from, bool useDistinct, string key, string dicValue, string selector, int[] types, string filter, string orderBy, LookupItemType addGenericItemType, bool configDataBase)
@@ -64,12 +65,14 @@ namespace Optima.Common.DataAccess.Slowniki
             // one element.
             if ((selector.Length > 0) && (types != null) && (types.Length != 0))
             {
-               builder.And.Equals(selector, types[0]);
+               var typeCondition = String.Format(CultureInfo.InvariantCulture, "{0} = {1}", selector, types[0]);
 
-               // The OR terms are appended without parentheses, so they combine with the earlier
-               // AND terms according to SQL precedence.
+               // The OR terms are grouped in parentheses, so they combine with the earlier
+               // AND terms as a single condition.
                for (int i = 1; i < types.Length; i++)
-                  builder.Or.Equals(selector, types[i]);
+                  typeCondition += String.Format(CultureInfo.InvariantCulture, " OR {0} = {1}", selector, types[i]);
+
+               builder.And.Condition("(" + typeCondition + ")");
             }
 
             var where = builder.ToString();
@@ -129,10 +132,12 @@ namespace Optima.Common.DataAccess.Slowniki
 
             if ((selector.Length > 0) && (types != null) && (types.Length != 0))
             {
-               builder.And.Equals(selector, types[0]);
+               var typeCondition = String.Format(CultureInfo.InvariantCulture, "{0} = {1}", selector, types[0]);
 
                for (int i = 1; i < types.Length; i++)
-                  builder.Or.Equals(selector, types[i]);
+                  typeCondition += String.Format(CultureInfo.InvariantCulture, " OR {0} = {1}", selector, types[i]);
+
+               builder.And.Condition("(" + typeCondition + ")");
             }
 
             var where = builder.ToString();
