@@ -91,9 +91,9 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
                 dataConsumer.SetCompanyConnectionInfo(CompanyConnectionInfo);
             if (ConfigConnectionInfo != null)
                 dataConsumer.SetConfigConnectionInfo(ConfigConnectionInfo);
-            // Evaluated twice and never null, but reading it throws when ConfigConnectionInfo is
-            // null.
-            if (ConfigAdoConnectionInfo != null)
+            // Read only when ConfigConnectionInfo is set, since reading it throws when
+            // ConfigConnectionInfo is null.
+            if (ConfigConnectionInfo != null)
                 dataConsumer.SetAdoConfigConnectionInfo(ConfigAdoConnectionInfo);
         }
 
