@@ -118,9 +118,9 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
             {
                 dataConsumer.SetConfigConnectionInfo(ConfigConnectionInfo);
             }
-            // This property never returns null, so the getter runs here; it reads
-            // ConfigConnectionInfo without a null check and throws when no config info is set.
-            if (ConfigConnectionInfoForAdo != null)
+            // The ADO info is built from the config info, so it is only set when config info
+            // exists.
+            if (ConfigConnectionInfo != null)
             {
                 dataConsumer.SetAdoConfigConnectionInfo(ConfigConnectionInfoForAdo);
             }
