@@ -215,10 +215,11 @@ namespace Optima.Common.DataAccess.SqlClient.PgSql
                         value = value.Replace(externalDecimalSep, ".");
                     }
 
-                    // The row count comes from a subquery over the FROM clause alone, without the
-                    // WHERE filter. For 25 percent of 200 rows this gives 50.
+                    // The row count comes from a subquery over the FROM clause with the same
+                    // WHERE filter, so the percentage is taken of the filtered rows.
                     q.Append(" LIMIT(SELECT (COUNT(*) *  "); q.Append(value); q.Append(")::integer FROM ");
                     q.Append(_fromExpression);
+                    q.Append(_nullHandling.GetWhere("WHERE", _filterExpression));
                     q.Append(")");
                 }
             }
