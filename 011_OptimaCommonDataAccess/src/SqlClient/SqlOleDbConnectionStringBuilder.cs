@@ -1,3 +1,4 @@
+using System;
 using System.Data.OleDb;
 using Npgsql;
 
@@ -37,7 +38,7 @@ namespace Optima.Common.DataAccess.SqlClient
         /// <summary>
         /// Limit czasu połączenia z MS SQL'em w sekundach.
         /// </summary>
-        public override int ConnectTimeout { get => (int)InnerConnectionStringBuilder["Connect Timeout"]; set => InnerConnectionStringBuilder["Connect Timeout"] = value; }
+        public override int ConnectTimeout { get => Convert.ToInt32(InnerConnectionStringBuilder["Connect Timeout"]); set => InnerConnectionStringBuilder["Connect Timeout"] = value; }
 
         /// <summary>
         /// Lokalizacja MS SQL'a.
@@ -47,7 +48,7 @@ namespace Optima.Common.DataAccess.SqlClient
         /// <summary>
         /// Nie wykorzystywane.
         /// </summary>
-        public override bool Encrypt { get => (bool)InnerConnectionStringBuilder["Use Encryption for Data"]; set => InnerConnectionStringBuilder["Use Encryption for Data"] = value; }
+        public override bool Encrypt { get => InnerConnectionStringBuilder.TryGetValue("Use Encryption for Data", out object encrypt) && Convert.ToBoolean(encrypt); set => InnerConnectionStringBuilder["Use Encryption for Data"] = value; }
 
         /// <summary>
         /// Nazwa bazy docelowej.
@@ -57,7 +58,7 @@ namespace Optima.Common.DataAccess.SqlClient
         /// <summary>
         /// Czy połączenie będzie używać uprawnień przypisanych do konta uruchamiającego proces.
         /// </summary>
-        public override bool IntegratedSecurity { get => ((string)InnerConnectionStringBuilder["Trusted_Connection"]) == "yes"; set => InnerConnectionStringBuilder["Trusted_Connection"] = value ? "yes" : "no"; }
+        public override bool IntegratedSecurity { get => InnerConnectionStringBuilder.TryGetValue("Trusted_Connection", out object trusted) && Convert.ToString(trusted) == "yes"; set => InnerConnectionStringBuilder["Trusted_Connection"] = value ? "yes" : "no"; }
 
         /// <summary>
         /// Hasło do użytego konta MS SQL'a.
