@@ -377,6 +377,8 @@ namespace Optima.Common.DataAccess
                 // level, and currentNode (the parent) becomes the next node.
                 currentKey = node.ParentId;
                 node = currentNode;
+                if (!down && !object.Equals(currentKey, NodeData.RootValue) && keys.Contains(currentKey))
+                    return currentKey;
             }
             if (allowLoop)
             {
@@ -436,8 +438,8 @@ namespace Optima.Common.DataAccess
                 {
                     result.Add(childKey);
                     readToggle = !readToggle;
-                    if (down) continue;
-                    else break;
+                    if (down) break;
+                    else continue;
                 }
 
                 if (readToggle) result.Add(childKey);
