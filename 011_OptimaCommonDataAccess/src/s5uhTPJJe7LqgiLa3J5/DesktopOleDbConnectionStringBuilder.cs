@@ -38,9 +38,9 @@ namespace s5uhTPJJe7LqgiLa3J5
 
         public override int ConnectTimeout
         {
-            // The indexer throws for a keyword that was never set, and the cast fails if the
-            // stored value is a string rather than a boxed int.
-            get => (int)GetInnerBuilder()["Connect Timeout"];
+            // The indexer throws for a keyword that was never set; a parsed value is text, so it is
+            // converted rather than cast.
+            get => System.Convert.ToInt32(GetInnerBuilder()["Connect Timeout"]);
             set => GetInnerBuilder()["Connect Timeout"] = value;
         }
 
@@ -52,7 +52,7 @@ namespace s5uhTPJJe7LqgiLa3J5
 
         public override bool Encrypt
         {
-            get => (bool)GetInnerBuilder()["Use Encryption for Data"];
+            get => GetInnerBuilder().TryGetValue("Use Encryption for Data", out object encrypt) && System.Convert.ToBoolean(encrypt);
             set => GetInnerBuilder()["Use Encryption for Data"] = value;
         }
 
@@ -65,7 +65,7 @@ namespace s5uhTPJJe7LqgiLa3J5
         public override bool IntegratedSecurity
         {
             // Stored as the text "yes" or "no"; any other value, including "true", reads as false.
-            get => (string)GetInnerBuilder()["Trusted_Connection"] == "yes";
+            get => GetInnerBuilder().TryGetValue("Trusted_Connection", out object trusted) && System.Convert.ToString(trusted) == "yes";
             set => GetInnerBuilder()["Trusted_Connection"] = value ? "yes" : "no";
         }
 
