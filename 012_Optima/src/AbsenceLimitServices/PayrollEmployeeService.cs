@@ -150,11 +150,11 @@ internal class PayrollEmployeeService
 		foreach (string f in files)
 		{
 			string[] fileParts = f.Split('_');
-			int fileVersion = System.Convert.ToInt32(fileParts[1]);
+			int fileVersion;
 			// Only names that split on '_' into exactly two parts count, and the largest second
 			// part wins. For example, "a_12" and "a_9" give 12. The result is 0 when no name
 			// qualifies.
-			if ((fileParts.Count() == 2) && (VersionInRes < fileVersion))
+			if ((fileParts.Count() == 2) && int.TryParse(fileParts[1], out fileVersion) && (VersionInRes < fileVersion))
 			{
 				VersionInRes = fileVersion;
 			}
