@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using AiAssistantCommands;
 using CDNBase;
 using CommandAttributes;
@@ -47,7 +48,7 @@ namespace AddVatForCashAndAutomaticSettle
             if (string.IsNullOrEmpty(netto))
                 return;
             decimal nettoDecimal;
-            if (!decimal.TryParse(netto.Replace(',', '.'), out nettoDecimal))
+            if (!decimal.TryParse(netto.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out nettoDecimal))
                 return;
             if (!IsParam(parameters, "rejestr"))
                 return;
@@ -88,10 +89,12 @@ namespace AddVatForCashAndAutomaticSettle
             if (string.IsNullOrEmpty(stawkaVat))
                 return -1;
             stawkaVat = stawkaVat.Replace("%", "").Replace(',', '.');
-            if (double.TryParse(stawkaVat, out double stawkaDouble))
+            if (double.TryParse(stawkaVat, NumberStyles.Float, CultureInfo.InvariantCulture, out double stawkaDouble))
             {
                 if (stawkaDouble < 0) return -1;
             }
+            else
+                return -1;
             return stawkaDouble;
         }
 
@@ -101,7 +104,7 @@ namespace AddVatForCashAndAutomaticSettle
             string filtr = $"Knt_Nazwa1 LIKE '%{escapedNazwa}%'";
             var licznikKontrahentow = Context.Data.SqlUtils.GetSqlInt("SELECT COUNT(*) FROM cdn.Kontrahenci WHERE Knt_Nieaktywny = 0 AND " + filtr, false);
             if (licznikKontrahentow == 1)
-                return (CDNHeal.Kontrahent)session.CreateObject("CDN.Kontrahenci", filtr);
+                return (CDNHeal.Kontrahent)session.CreateObject("CDN.Kontrahenci", "Knt_Nieaktywny = 0 AND " + filtr);
             else
                 return null;
         }
