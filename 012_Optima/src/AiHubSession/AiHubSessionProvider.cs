@@ -87,6 +87,13 @@ namespace AiHubSession
                 }
 
                 refreshTask = this._refreshTask;
+
+                if (refreshTask.IsCompleted)
+                {
+                    // A refresh that finished synchronously ran its finally before the assignment
+                    // above, so the slot is cleared here instead.
+                    this._refreshTask = null;
+                }
             }
 
             var session = await WaitWithCancellation(refreshTask, cancellationToken);
