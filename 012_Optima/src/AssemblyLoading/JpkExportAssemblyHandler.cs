@@ -24,13 +24,19 @@ namespace AssemblyLoading
         {
             get
             {
-                // Unlike the other members, this has no null check on jpkType, so it throws
-                // NullReferenceException when the module did not load.
-                return jpkType.GetProperty("BussinesObject").GetValue(jpkInstance, null);
+                // Like the other members, this returns null when the module did not load.
+                if (jpkType != null)
+                {
+                    return jpkType.GetProperty("BussinesObject").GetValue(jpkInstance, null);
+                }
+                return null;
             }
             set
             {
-                jpkType.GetProperty("BussinesObject").SetValue(jpkInstance, value, null);
+                if (jpkType != null)
+                {
+                    jpkType.GetProperty("BussinesObject").SetValue(jpkInstance, value, null);
+                }
             }
         }
 
