@@ -74,6 +74,7 @@ namespace AssetDepreciationCommands
                 result.srodek_trwaly = srt_sr_nr;
                 result.rok = rok;
                 result.miesiac = tmpl_mont;
+                result.IsEnabled(true);
             }
         }
 
