@@ -85,13 +85,13 @@ namespace CopyTradeDocument
                 var doc = (IDokumentHaMag)session.CreateObject("CDN.DokumentyHaMag", "TrN_TrNID=" + trNId);
                 doc.BlokadaGeneracjiPlatnosciPrzyZapisie(1);
                 doc.NoVerify = 1;
-                ((ICollection)session.CreateObject("CDN.DokumentyHaMag", null)).AddNew(doc);
+                var copy = (IDokumentHaMag)((ICollection)session.CreateObject("CDN.DokumentyHaMag", null)).AddNew(doc);
                 session.Save();
                 // Keeps the session reachable until after the save, so the COM session is not
                 // collected while still in use.
                 System.GC.KeepAlive(session);
                 // The reported number is the copy's number, replacing the requested one.
-                result.SetDocumentNumber(doc.NumerPelny);
+                result.SetDocumentNumber(copy.NumerPelny);
                 result.IsEnabled(true);
             }
         }
