@@ -65,6 +65,7 @@ protected override void ExecuteCore(IDictionary<string, object> parameters, TaxI
         }
         if (customerGusImportHandler != null)
         {
+            gusInfo = null;
             customerGusImportHandler.ImportFinished += ImportFinished;
             try
             {
