@@ -740,9 +740,9 @@ namespace DynamicParameterStorage
     {
       using (RegistryKey baseKey = OpenRegistryKeyForRead(name, isStandardParameter, isMultivalueParameter, parameterNumber))
       {
-        // The cast expects a string value; a DWORD written through SaveObjectValue with a number
-        // makes this cast throw InvalidCastException.
-        return (string)baseKey?.GetValue(parameterKey);
+        // The value is turned into text, so a DWORD written through SaveObjectValue with a number
+        // reads back as its decimal string.
+        return baseKey?.GetValue(parameterKey)?.ToString();
       }
     }
 
@@ -759,8 +759,8 @@ namespace DynamicParameterStorage
       using (RegistryKey baseKey = OpenRegistryKeyForRead(windowKey, tableKey, columnKey))
       {
         // Same rule as for parameters: a missing key or value gives null, and a value of another
-        // type than string throws on the cast.
-        return (string)baseKey?.GetValue(filterKey);
+        // type than string is turned into text.
+        return baseKey?.GetValue(filterKey)?.ToString();
       }
     }
 
