@@ -55,8 +55,8 @@ namespace EmployeeCalendarCommands
                 // The calendar is assigned by name from the given date. The boolean result becomes
                 // the outcome flag.
                 output.IsEnabled(commandManager.AssignCalendar(connection, employeeAcronym, date, calendarName));
-                output.SetCalendarName(employeeAcronym);
-                output.SetEmployeeAcronym(calendarName);
+                output.SetCalendarName(calendarName);
+                output.SetEmployeeAcronym(employeeAcronym);
                 output.Data = date.ToShortDateString();
             }
         }
