@@ -78,7 +78,7 @@ namespace ExcelExport
             var sampleValues = table.Rows.Cast<DataRow>()
                 .OrderBy(x => rng.Next())
                 .Take(sampleSize)
-                .Select(row => row[columnIndex]?.ToString()?.Trim())
+                .Select(row => Convert.ToString(row[columnIndex], CultureInfo.InvariantCulture)?.Trim())
                 .Where(value => !string.IsNullOrEmpty(value))
                 .ToList();
             if (!sampleValues.Any()) return ColDT.String;
@@ -153,7 +153,9 @@ namespace ExcelExport
             {
                 for (int col = 0; col < table.Columns.Count; col++)
                 {
-                    var value = table.Rows[row][col]?.ToString()?.Trim();
+                    var value = (columnTypes[col] == ColDT.Decimal
+                        ? Convert.ToString(table.Rows[row][col], CultureInfo.InvariantCulture)
+                        : table.Rows[row][col]?.ToString())?.Trim();
                     var cell = worksheet.Cell(row + 2, col + 1);
                     if (string.IsNullOrEmpty(value))
                     {
