@@ -57,7 +57,7 @@ namespace JpkExport
             DevExpress.Export.Xl.IXlExporter exportXls = XlExport.CreateExporter(XlDocumentFormat.Xlsx);
             // GetDirectoryName returns empty for a bare file name, and CreateDirectory rejects
             // that.
-            if (!System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(fileName)))
+            if (!string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(fileName)) && !System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(fileName)))
             {
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fileName));
             }
@@ -352,7 +352,7 @@ namespace JpkExport
             {
                 sheet.Name = getSheetName(title);
                 // MAG takes each aggregate as a found value, JPK_KR_PD reads values by path and
-                // keys them by the last path segment, and every other schema sums over the whole
+                // keys them by the full path, and every other schema sums over the whole
                 // document.
                 if (jpkObject.GetType().FullName == "JPK.Schemas.MAG.JPK")
                 {
@@ -372,7 +372,7 @@ namespace JpkExport
                         var objV = PropertyPathResolver.GetDoubleValue(jpkObject, item);
                         if (objV != null)
                         {
-                            dicSums[PropertyPathResolver.GetLastSegment(item)] = objV;
+                            dicSums[item] = objV;
                         }
                     }
                 }
@@ -490,7 +490,7 @@ namespace JpkExport
                     {
                         dicSums[name] = System.Convert.ToDouble(value) + System.Convert.ToDouble(dicSums[name]);
                     }
-                    else if (pType.Name.Equals("Integer"))
+                    else if (pType.Name.Equals("Int32"))
                     {
                         dicSums[name] = System.Convert.ToInt32(value) + System.Convert.ToInt32(dicSums[name]);
                     }

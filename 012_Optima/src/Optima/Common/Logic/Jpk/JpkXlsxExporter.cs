@@ -33,7 +33,7 @@ namespace Optima.Common.Logic.JPK
         {
             // Creates the target folder first, because the xlsx writer expects the folder to
             // exist.
-            if (!Directory.Exists(Path.GetDirectoryName(outputPath)))
+            if (!string.IsNullOrEmpty(Path.GetDirectoryName(outputPath)) && !Directory.Exists(Path.GetDirectoryName(outputPath)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(outputPath));
             }
