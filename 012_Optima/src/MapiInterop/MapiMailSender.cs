@@ -172,7 +172,7 @@ namespace MapiInterop
                 foreach (MailAddress adr in mail.CC)
                     mailManager.CC += adr.DisplayName + "<" + adr.Address + ">; ";
                 foreach (System.Net.Mail.Attachment att in mail.Attachments)
-                    mailManager.CommonAttachments.Add(new Optima.Common.Logic.Wydruki.EMailAttachement() { AttachementType = 9, Path = (att.ContentStream as FileStream) == null ? string.Empty : ((att.ContentStream as FileStream).Name)  });
+                    mailManager.CommonAttachments.Add(new Optima.Common.Logic.Wydruki.EMailAttachement() { AttachementType = 9, Path = GetAttachmentPath(att) });
 
                 mailManager.HTML = mail.IsBodyHtml;
                 mailManager.Priorytet = (int)mail.Priority;
@@ -308,6 +308,25 @@ namespace MapiInterop
         {
             if (MailSent != null)
                 MailSent(this, args);
+        }
+
+        /// <summary>
+        /// Attachments backed by a FileStream keep their path; attachments built from other
+        /// streams are written to a temporary file first.
+        /// </summary>
+        private static string GetAttachmentPath(System.Net.Mail.Attachment att)
+        {
+            if (att.ContentStream is FileStream)
+                return ((FileStream)att.ContentStream).Name;
+
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, String.IsNullOrEmpty(att.Name) ? "attachment" : Path.GetFileName(att.Name));
+            if (att.ContentStream.CanSeek)
+                att.ContentStream.Position = 0;
+            using (var fs = File.Create(path))
+                att.ContentStream.CopyTo(fs);
+            return path;
         }
 
         /// <summary>

@@ -154,9 +154,9 @@ namespace MapiMailSending
 
                 foreach (Attachment att in mail.Attachments)
                 {
-                    // Only attachments backed by a FileStream keep their path; attachments built
-                    // from other streams get an empty path.
-                    _email.CommonAttachments.Add(new EMailAttachement() { AttachementType = 9, Path = att.ContentStream is FileStream ? ((FileStream)att.ContentStream).Name : String.Empty });
+                    // Attachments backed by a FileStream keep their path; attachments built from
+                    // other streams are written to a temporary file first.
+                    _email.CommonAttachments.Add(new EMailAttachement() { AttachementType = 9, Path = GetAttachmentPath(att) });
                 }
 
                 _email.HTML = mail.IsBodyHtml;
@@ -351,6 +351,30 @@ namespace MapiMailSending
         public void Read()
 		{
             _parameters.Action = Optima.Common.Logic.Mail.MapiParameters.Action.Read;
+        }
+
+        private static string GetAttachmentPath(Attachment att)
+        {
+            if (att.ContentStream is FileStream)
+            {
+                return ((FileStream)att.ContentStream).Name;
+            }
+
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string name = String.IsNullOrEmpty(att.Name) ? "attachment" : Path.GetFileName(att.Name);
+            string path = Path.Combine(dir, name);
+            if (att.ContentStream.CanSeek)
+            {
+                att.ContentStream.Position = 0;
+            }
+
+            using (var fs = File.Create(path))
+            {
+                att.ContentStream.CopyTo(fs);
+            }
+
+            return path;
         }
 
         private void OnSend(MailSendEventArgs e)
