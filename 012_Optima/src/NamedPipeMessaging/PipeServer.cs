@@ -90,9 +90,9 @@ namespace NamedPipeMessaging
                 return;
             }
 
-            // Blocks this thread until a client connects; returns zero on failure, though a client
-            // that connected first also yields zero here.
-            if (ConnectNamedPipe(clientHandle, IntPtr.Zero) == 0)
+            // Blocks this thread until a client connects; returns zero on failure. A client that
+            // connected first also yields zero, with ERROR_PIPE_CONNECTED, and is served.
+            if (ConnectNamedPipe(clientHandle, IntPtr.Zero) == 0 && Marshal.GetLastWin32Error() != 535) // ERROR_PIPE_CONNECTED
             {
                 return;
             }
@@ -126,11 +126,26 @@ namespace NamedPipeMessaging
 
                 foreach (PipeConnection client in clientsList)
                 {
-                    client.PipeStream.Write(bytes, 0, bytes.Length);
-                    client.PipeStream.Flush();
-                    // Closing after writing signals end of message to the reader.
-                    client.PipeStream.Close();
-                    client.PipeHandle.Close();
+                    try
+                    {
+                        client.PipeStream.Write(bytes, 0, bytes.Length);
+                        client.PipeStream.Flush();
+                    }
+                    catch (IOException)
+                    {
+                    }
+                    finally
+                    {
+                        // Closing after writing signals end of message to the reader.
+                        try
+                        {
+                            client.PipeStream.Close();
+                        }
+                        catch (IOException)
+                        {
+                        }
+                        client.PipeHandle.Close();
+                    }
                 }
 
                 clientsList.Clear();
