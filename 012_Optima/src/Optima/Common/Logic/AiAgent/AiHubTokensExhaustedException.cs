@@ -9,4 +9,13 @@ public sealed class AiHubTokensExhaustedException : Exception
 {
     private readonly string _agentId;
     public string AgentId => _agentId;
+
+    public AiHubTokensExhaustedException()
+    {
+    }
+
+    public AiHubTokensExhaustedException(string agentId)
+    {
+        _agentId = agentId;
+    }
 }
