@@ -57,8 +57,8 @@ namespace Optima.Common.Logic.AiAssistant.Commands.PostRps {
                     // Keeps the session reachable until after the save.
                     System.GC.KeepAlive(session);
 
-                    // Reports the number of the source document, not of the new copy.
-                    result.dokument_numer_wynikowy = dokument.NumerPelny;
+                    // Reports the number of the new copy.
+                    result.dokument_numer_wynikowy = PInew.NumerPelny;
                     result.SetValid(true);
                 }
             } else {
