@@ -2457,7 +2457,7 @@ namespace Optima.Common.Logic.Analizy
             using (IDbConnection sqlConnection = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand sqlCommand = sqlConnection.CreateCommand();
-                sqlCommand.CommandText = "UPDATE cdn.AnlUlubione SET AnU_Standardowa = " + bool2string(ulubienie.Standardowa) + ", AnU_ID = " + ulubienie.ID.ToString() + ", AnU_OpeID = " + ulubienie.OpeID.ToString() + ", AnU_AnlID = " + ulubienie.Analiza.ID.ToString() + " WHERE AnU_Standardowa = " + bool2string(ulubienie.Standardowa) + " AND AnU_ID = " + ulubienie.ID.ToString();
+                sqlCommand.CommandText = "UPDATE cdn.AnlUlubione SET AnU_Standardowa = " + bool2string(ulubienie.Standardowa) + ", AnU_OpeID = " + ulubienie.OpeID.ToString() + ", AnU_AnlID = " + ulubienie.Analiza.ID.ToString() + " WHERE AnU_Standardowa = " + bool2string(ulubienie.Standardowa) + " AND AnU_ID = " + ulubienie.ID.ToString();
                 sqlCommand.ExecuteScalar();
 
                 sqlConnection.Close();
@@ -2499,6 +2499,18 @@ namespace Optima.Common.Logic.Analizy
                         " VALUES (" + bool2string(zakaz.Standardowa) + ", " +
                         zakaz.OpeID.ToString() + ", " + zakaz.Analiza.ID.ToString() + ")";
                     sqlCommand.ExecuteScalar();
+
+                    // The new ban is the highest ID for this operator and analysis.
+                    sqlCommand.CommandText = "SELECT MAX(AnZ_AnZID) FROM cdn.AnlZakazy WHERE AnZ_OpeID = @opeID AND AnZ_AnlID = @anlID";
+                    IDbDataParameter parOpeID = sqlCommand.CreateParameter();
+                    parOpeID.ParameterName = "@opeID";
+                    parOpeID.Value = zakaz.OpeID;
+                    sqlCommand.Parameters.Add(parOpeID);
+                    IDbDataParameter parAnlID = sqlCommand.CreateParameter();
+                    parAnlID.ParameterName = "@anlID";
+                    parAnlID.Value = zakaz.Analiza.ID;
+                    sqlCommand.Parameters.Add(parAnlID);
+                    result = Convert.ToInt32(sqlCommand.ExecuteScalar());
 
                     zakaz.ID = result;
 
