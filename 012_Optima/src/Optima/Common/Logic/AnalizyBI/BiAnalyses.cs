@@ -173,7 +173,7 @@ namespace Optima.Common.Logic.AnalizyBI
         {
             // The required flag is cleared only after a successful synchronization, so a failed or
             // skipped run is retried on the next activation.
-            if ((bool)e.Result)
+            if (e.Error == null && (bool)e.Result)
                 _context.ConfigService.WymaganaSynchronizacjaOperatorowBI = false;
 
             _activationInProgress = false;
