@@ -429,10 +429,12 @@ namespace Optima.Common.Logic.Apfino
 			{
 				try
 				{
-					// _noAuth is overwritten on each pass, so after the loop it reflects only the
-					// last document processed.
-					if (GetDocumentHaMagPaymentsLinks(dokumentHaMagID, _serviceWrapper, null, _calledFromSerialOperationsOnFALista, out _noAuth) == true)
+					// _noAuth stays true once access was denied for any document processed.
+					bool noAuthDocument;
+					if (GetDocumentHaMagPaymentsLinks(dokumentHaMagID, _serviceWrapper, null, _calledFromSerialOperationsOnFALista, out noAuthDocument) == true)
 						numerOfSuccesses++;
+					if (noAuthDocument)
+						_noAuth = true;
 				}
 				catch (Exception exception)
 				{
