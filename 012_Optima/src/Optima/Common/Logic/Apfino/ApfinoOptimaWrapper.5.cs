@@ -843,13 +843,12 @@ namespace Optima.Common.Logic.Apfino
     {
       var identsPassed = _identificablesPassed.ToDictionary(
         x => x.ID, x => x.Name);
-      return _identificablesReturned.SelectMany(identsListReturnedValue =>
+      foreach (var identsListReturnedValue in _identificablesReturned)
       {
         foreach (string s in identsListReturnedValue)
           identsPassed.Remove(s);
-        return identsPassed.Keys;
-      })
-      .ToList();
+      }
+      return identsPassed.Keys.ToList();
     }
 
 
