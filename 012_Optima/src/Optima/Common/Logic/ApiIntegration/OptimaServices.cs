@@ -221,8 +221,13 @@ namespace Optima.Common.Logic.ApiIntegration
         public void ProvideLogin(CDNBase.ILogin login)
         {
             // The credentials are copied from an external login so that container services see the
-            // same firm and configuration databases. No container rebuild is done here, so calling
-            // this after Logout fails on _optimaApplication.
+            // same firm and configuration databases. The container is recreated here if Logout
+            // cleared it.
+            if (_serviceProvider == null)
+            {
+                _serviceProvider = CreateServiceProvider();
+            }
+
             _credentialsContainer.CompanyName = login.Firm.Name;
             _credentialsContainer.CompanyDatabaseName = login.Firm.Database;
             _credentialsContainer.CompanyDatabaseServer = login.Firm.Server;
