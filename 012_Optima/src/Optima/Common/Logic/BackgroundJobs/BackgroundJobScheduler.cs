@@ -258,6 +258,7 @@ namespace Optima.Common.Logic.BackgroundJobs
 					if (executingJob.JobDetail.JobDataMap["parameters"] is IBackgroundJobParameters parameters)
 					{
 						InterruptJobIfExists(executingJob.JobDetail.Key);													// Jeżeli nie nastąpi szybkie zakończenie zadania, to lepiej przerwać to wykonywanie niż zwalniać watek tak długo, jak wiele tych zadań
+						_mainScheduler.DeleteJob(executingJob.JobDetail.Key).GetAwaiter().GetResult();
 						result.Add((backgroundJobType, parameters));
 					}
 				}
@@ -541,7 +542,7 @@ namespace Optima.Common.Logic.BackgroundJobs
 				job.JobDataMap["job-id"] = jobId.Value;
 			}
 
-			scheduler.ScheduleJob(job, trigger); // Dodaj do planu zadań do wykonania
+			scheduler.ScheduleJob(job, trigger).GetAwaiter().GetResult(); // Dodaj do planu zadań do wykonania
 		}
 
 		private bool HasRequiredLicenses(BackgroundJobType jobType)
