@@ -102,9 +102,8 @@ namespace Optima.Common.Logic.Cache
 		{
 			// A missing operator or procedure throws KeyNotFoundException.
 			get { return innerCache[key.Key][key.Value]; }
-			// Unlike Add, the setter never creates an operator's map, so setting a value for an
-			// operator with no entries throws.
-			set { innerCache[key.Key][key.Value] = value; }
+			// Like Add, the setter creates an operator's map when the operator has no entries.
+			set { Add(key, value); }
 		}
 	}
 }
