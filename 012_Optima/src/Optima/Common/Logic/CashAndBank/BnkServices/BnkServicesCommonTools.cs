@@ -424,7 +424,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 string toVerify =
                     customerUtils.CzyObowiazujeLimitKwotyPrzyWeryfikacjiNumeruRachunku ?
                         string.Format(
-@"toVerify = CASE WHEN (BZd_SplitPay = 0 AND BZd_Kierunek = {0} AND BZd_PodmiotTyp = {1} AND IsNull(BZd_RachunekNr, '') <> '' AND BZd_Stan = {2} AND BZd_Rozliczono <> {3} AND BRa_Typ = {4} AND (BZd_DokumentTyp*BZd_DokumentID = 0 AND BZd_KwotaSys > {5} OR BZd_DokumentTyp*BZd_DokumentID <> 0 AND (SELECT SUM(A1.BZd_KwotaSys) FROM cdn.BnkZdarzenia A1 WHERE A1.BZd_DokumentTyp = A.BZd_DokumentTyp AND A1.BZd_DokumentID = A.BZd_DokumentID) > {5}) AND (IsNull(K.Knt_Nip, '') <> '' AND (ISNUMERIC(K.Knt_Nip) = 1 OR LEN(K.Knt_Nip) > 2 AND SUBSTRING(K.Knt_Nip, 0, 2) = 'PL'))) THEN 1 ELSE 0 END",
+@"toVerify = CASE WHEN (BZd_SplitPay = 0 AND BZd_Kierunek = {0} AND BZd_PodmiotTyp = {1} AND IsNull(BZd_RachunekNr, '') <> '' AND BZd_Stan = {2} AND BZd_Rozliczono <> {3} AND BRa_Typ = {4} AND (BZd_DokumentTyp*BZd_DokumentID = 0 AND BZd_KwotaSys > {5} OR BZd_DokumentTyp*BZd_DokumentID <> 0 AND (SELECT SUM(A1.BZd_KwotaSys) FROM cdn.BnkZdarzenia A1 WHERE A1.BZd_DokumentTyp = A.BZd_DokumentTyp AND A1.BZd_DokumentID = A.BZd_DokumentID) > {5}) AND (IsNull(K.Knt_Nip, '') <> '' AND (ISNUMERIC(K.Knt_Nip) = 1 OR LEN(K.Knt_Nip) > 2 AND SUBSTRING(K.Knt_Nip, 1, 2) = 'PL'))) THEN 1 ELSE 0 END",
                             (int)KierunekKB.Rozchod,
                             (int)PodmiotType.Kontrahent,
                             (int)StanZdarzenia.DoRealizacji,
@@ -433,7 +433,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                             limitKwotowyAsString)
                     :
                         string.Format(
-@"toVerify = CASE WHEN (BZd_SplitPay = 0 AND BZd_Kierunek = {0} AND BZd_PodmiotTyp = {1} AND IsNull(BZd_RachunekNr, '') <> '' AND BZd_Stan = {2} AND BZd_Rozliczono <> {3} AND BRa_Typ = {4} AND (IsNull(K.Knt_Nip, '') <> '' AND (ISNUMERIC(K.Knt_Nip) = 1 OR LEN(K.Knt_Nip) > 2 AND SUBSTRING(K.Knt_Nip, 0, 2) = 'PL'))) THEN 1 ELSE 0 END",
+@"toVerify = CASE WHEN (BZd_SplitPay = 0 AND BZd_Kierunek = {0} AND BZd_PodmiotTyp = {1} AND IsNull(BZd_RachunekNr, '') <> '' AND BZd_Stan = {2} AND BZd_Rozliczono <> {3} AND BRa_Typ = {4} AND (IsNull(K.Knt_Nip, '') <> '' AND (ISNUMERIC(K.Knt_Nip) = 1 OR LEN(K.Knt_Nip) > 2 AND SUBSTRING(K.Knt_Nip, 1, 2) = 'PL'))) THEN 1 ELSE 0 END",
                             (int)KierunekKB.Rozchod,
                             (int)PodmiotType.Kontrahent,
                             (int)StanZdarzenia.DoRealizacji,
@@ -1492,7 +1492,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         public static string PobierzFiltrPrzelewowPaczek(Recordset _rsZaznaczenia, string _sqlFilter, OptimaContext _context)
         {
             List<int> identifiers = GetBatchIdentifiers(_rsZaznaczenia, _sqlFilter, _context);
-            if (identifiers.Count == 0) { return "1=1"; }
+            if (identifiers == null || identifiers.Count == 0) { return "1=1"; }
 
             var idLst = new System.Text.StringBuilder("PcPN_PcPNID IN (");
             for (int p = 0; p < identifiers.Count; p++)
@@ -2107,13 +2107,20 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
                 // The list is sorted, so equal entries are adjacent. A group is closed when any
                 // key field changes, with descriptions compared without spaces and account numbers
-                // normalised. When the loop reaches the last element, the pending group is closed
-                // and the last element always forms a separate group of one.
-                if (i == daneImpRSLoc.Count - 1 || it.dataDokStr != currentDataDokStr ||
+                // normalised. When the loop reaches the last element, it joins the pending group if
+                // its key matches, otherwise it forms a separate group of one.
+                bool keyChanged = it.dataDokStr != currentDataDokStr ||
                   it.przychod != currentPrzychod || it.rozchod != currentRozchod || it.waluta != currentWaluta ||
                   !RachunekNrIsEqual(it.rachunekNr, currentRachunekNr) ||
                   it.CDCOpis.Replace(" ", "") != currentCDCOpis.Replace(" ", "") ||
-                  it.CDCIdentPrzelewuBank != currentCDCIdentPrzelewuBank || it.ExpImpID != currentExpImpID)
+                  it.CDCIdentPrzelewuBank != currentCDCIdentPrzelewuBank || it.ExpImpID != currentExpImpID;
+                bool isLast = i == daneImpRSLoc.Count - 1;
+                if (isLast && !keyChanged)
+                {
+                    currentOrgLps.Add(it.orgLp);
+                    currentN += 1;
+                }
+                if (isLast || keyChanged)
                 {
                     // wczytano kolejną grupę do zweryfikowania
                     currentGrupa = new DaneImpRSGrupa();
@@ -2145,10 +2152,12 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
                     grupy.Add(currentGrupa);
 
-                    // The final element is added as its own group with n = 1 and its own original
-                    // index, and the loop ends here.
+                    // When its key differs, the final element is added as its own group with n = 1
+                    // and its own original index, and the loop ends here.
                     if (i == daneImpRSLoc.Count - 1)
                     {
+                        if (!keyChanged)
+                            break;
                         currentGrupa = new DaneImpRSGrupa();
                         currentGrupa.daneImpRS = it;
                         currentGrupa.daneImpRS.opis = currentGrupa.daneImpRS.CDCOpis;
