@@ -107,7 +107,16 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                     // payment keeps only the copied flag, date and remarks, but it is still
                     // stamped with the message id.
                     if (odpowiedzNaPostValidate != null && odpowiedzNaPostValidate.Document != null)
-                        ApplyStatusFromDocument(odpowiedzNaPostValidate.Document, id, zCDC.ExpImpID, count, ref csp);
+                    {
+                        try
+                        {
+                            ApplyStatusFromDocument(odpowiedzNaPostValidate.Document, id, zCDC.ExpImpID, count, ref csp);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogHelper.LogError(logger, log, ex.Message, null);
+                        }
+                    }
                     zCDC.CDCIdentPrzelewuBank = csp.IdentPrzelewuBank;
 
                     // Each event is saved in its own session, so a failed save is logged and the
@@ -149,7 +158,16 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                         // and the group's end-to-end id. All of them therefore get the same bank
                         // status, and csp is shared and overwritten on each pass.
                         if (odpowiedzNaPostValidate != null && odpowiedzNaPostValidate.Document != null)
-                            ApplyStatusFromDocument(odpowiedzNaPostValidate.Document, id, zZ.zdarzenieCDC.ExpImpID, count, ref csp);
+                        {
+                            try
+                            {
+                                ApplyStatusFromDocument(odpowiedzNaPostValidate.Document, id, zZ.zdarzenieCDC.ExpImpID, count, ref csp);
+                            }
+                            catch (Exception ex)
+                            {
+                                LogHelper.LogError(logger, log, ex.Message, null);
+                            }
+                        }
                         OP_KASBOLib.IZdarzenieKB zKB = (OP_KASBOLib.IZdarzenieKB)session.CreateObject("CDN.ZdarzeniaKB", "BZd_BZdID=" + BZdID);
                         zZ.zdarzenieCDC.CDCStatus = csp;
                         zZ.zdarzenieCDC.dataWyslania = csp.dataKomunikatu;
