@@ -167,7 +167,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
             cdcErrors = new List<global::CDCService.CDCError>();
 
-            CDNBase.IAdoSession session;
+            CDNBase.IAdoSession session = null;
             string komunikat = string.Empty;
             // sldPobraneRejestry holds all loaded registers, and only those whose ID is also in
             // sldZaznaczoneRejestry are processed.
@@ -196,7 +196,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                         continue;
 
                     // Each register gets its own session, which the inner finally disposes. A
-                    // "continue" before the inner try skips that dispose.
+                    // "continue" or error before the inner try leaves it to the outer finally.
                     session = Context.OptimaAccess.CreateSession();
 
                     currentAccount = (IRachunek)session.CreateObject("CDN.Rachunki", "BRa_BRaID=" + id);
@@ -248,6 +248,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                     finally
                     {
                         (session as IDisposable).Dispose();
+                        session = null;
                     }
 
                     if (log != null && pobranoSalda == true)
@@ -258,6 +259,14 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 catch (Exception ex)
                 {
                     LogCDCError(ex, string.Format(CashAndBankResources.cdcSaldaRejestruNiePobrane, komunikat));
+                }
+                finally
+                {
+                    if (session != null)
+                    {
+                        (session as IDisposable).Dispose();
+                        session = null;
+                    }
                 }
 
                 // Stop is checked after each register, so the register in progress always
