@@ -352,8 +352,8 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             if (_wysylaniePaczekPrzelewow)
             {
                 //jeżeli jest wysyłanie paczek to zaznaczone są pojedyncze przelewy
-                expRSZaznaczenia = null;
                 string filtrIDPaczek = BnkServicesCommonTools.PobierzFiltrPrzelewowPaczek(expRSZaznaczenia, expSqlFilter, Context);
+                expRSZaznaczenia = null;
                 expSqlFilter = filtrIDPaczek;
             }
 
@@ -612,7 +612,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                                 StartNewBatch(
                                         zdarzenieKB, dr,
                                         zdarzenieElixirO_CALOŚĆ_ŁĄCZONE_PODPISANE_SkarbonkowePrzelewyTestowe,
-                                        OP_US, OP_ZUS, OP_FormalnieZUS, OP_IC, OP_UC,
+                                        OP_US, OP_ZUS, OP_FormalnieZUS, OP_UC, OP_IC,
                                         out NewZbiorczeZdarzenie_NA
                                         );
 
@@ -857,7 +857,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
         }
 
         /// <summary>
-        /// The last two parameters are in the order _uc, _ic, while callers pass OP_IC, OP_UC in
+        /// The last two parameters are in the order _uc, _ic, and callers pass OP_UC, OP_IC in
         /// that order.
         /// </summary>
         private void StartNewBatch(IZdarzenieKB _zdarzenieKB, DataRow _drPrzelew, string _zdarzenieElixirO_CALOŚĆ_PODPISANE_SKARBONKOWE, 
