@@ -1332,7 +1332,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             pmtInf.BeneficiaryAddress_City = _zdarzenieOpakowane.PodmiotAdres_Miasto;
             pmtInf.BeneficiaryAddress_CtrySubDvsn = _zdarzenieOpakowane.PodmiotAdres_Wojewodztwo;
 
-            var tBeneficiaryCountryCode = this.KodKraju(_zdarzenieOpakowane.BankKraj);
+            var tBeneficiaryCountryCode = this.KodKraju(_zdarzenieOpakowane.PodmiotKraj);
             pmtInf.BeneficiaryCountryCode = tBeneficiaryCountryCode;
 
             // Beneficiary type is set again here with the same rules as above.
