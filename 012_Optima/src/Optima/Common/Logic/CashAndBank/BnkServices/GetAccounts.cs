@@ -94,11 +94,10 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 
                             //Definicja banku i danych bankowych
                             var bnkID = Convert.ToInt32(row["CDCBnkServiceID"]);
-                            // A selected direct-exchange row with no bank service id ends the
-                            // whole loop with return, not continue, so the rows after it are left
-                            // unprocessed.
+                            // A selected direct-exchange row with no bank service id is skipped,
+                            // and the rows after it are still processed.
                             if (bnkID == 0)
-                                return;
+                                continue;
 
                             getAccounts(row, handlers);
                             // The stop request is checked only after a register has finished, so
