@@ -166,8 +166,10 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 				recordset = accountHistory.Recordset;
 				sessionToken = accountHistory.SessionToken;
 			}
-			// Saving uses SaveParams balances, not the balances fetched above, so a caller must
-			// copy fetched balances into SaveParams beforehand for CDC balance checks to use them.
+			// Saving uses SaveParams balances, so the balances above are copied into SaveParams
+			// for CDC balance checks to use them.
+			processParms.SaveParams.OpeningBalance = openingBalance;
+			processParms.SaveParams.CloseBalance = closeBalance;
 			ImportAccountStatementsOrHistoryProcessSaveToDbResult importAccountStatementsOrHistoryProcessSaveToDbResult = SaveStatementOrHistoryToDb(processParms, recordset, log);
 			return new ImportAccountStatementsOrHistoryProcessResult
 			{
