@@ -1015,7 +1015,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 #endregion
 
                 // dodaj ostatni przelew grupowy, jeżeli pętla nie zdążyła zamknąć ostatniej grupy
-                if (isGroupPayments && wpg.BZdIDs.Count > 0)
+                if (isGroupPaymentsInThisRun && wpg.BZdIDs.Count > 0)
                     AddExtendedPayment(wpg, result);
 
                 if (result.Count == 0)
