@@ -687,10 +687,12 @@ public class SignPaymentsWithCertificate : BnkServicesBase
                     paymentFound = true;
 
                     bool signedPayment = SignedPayment.PaymentSignedOK;
+                    if (!signedPayment)
+                        break;
 
                     IAdoSession session = Context.OptimaAccess.CreateSession();
                     IZdarzenieKB paymentCom = (IZdarzenieKB)session.CreateObject("CDN.ZdarzeniaKB", "BZd_BZdID=" + ZdarzenieOpakowane.BZdID.ToString());
-                    // The signature record is added even when PaymentSignedOK is false.
+                    // The signature record is added only when PaymentSignedOK is true.
                     WriteSignature(paymentCom, ZdarzenieOpakowane, SignedPayment);
 
                     try
