@@ -183,6 +183,10 @@ namespace Optima.Common.Logic.DalnerixShippingConnector
                 {
                     return await Login(arg).ConfigureAwait(false);
                 }).Result;
+                if (response == null)
+                {
+                    throw new OptimaMessageException(OptimaMessageId.CSCP35225);
+                }
                 int status = response.status;
                 // Status 8 gets one more attempt with credentials fetched again through
                 // RefreshLogin; any other status is handled below without a retry.
@@ -194,6 +198,10 @@ namespace Optima.Common.Logic.DalnerixShippingConnector
                     {
                         return await Login(arg).ConfigureAwait(false);
                     }).Result;
+                    if (response == null)
+                    {
+                        throw new OptimaMessageException(OptimaMessageId.CSCP35225);
+                    }
                     status = response.status;
                 }
 
@@ -341,9 +349,17 @@ namespace Optima.Common.Logic.DalnerixShippingConnector
 
             var (jsonResult, response) = await SendRequest(requestData, cancellationToken);
 
-            // Deserialize returns null on an empty body, "[]" or an error response, so the next
-            // line then throws NullReferenceException.
+            // Deserialize returns null on an empty body, "[]" or an error response; errors are
+            // rethrown and an empty result gives null.
             var shipperTemplate = Deserialize<ShipperTemplate>(jsonResult, response);
+            if (response.ReponseErrors != null && response.ReponseErrors.Count > 0)
+            {
+                throw response.ReponseErrors[0];
+            }
+            if (shipperTemplate == null)
+            {
+                return null;
+            }
             shipperTemplate.TemplateValue = DeserializeJson<ShipperTemplateValue>(shipperTemplate.value);
 
             FixShipperTemplate(shipperTemplate);
@@ -543,14 +559,17 @@ namespace Optima.Common.Logic.DalnerixShippingConnector
             };
 
             var (jsonResult, response) = await SendRequest(requestData, cancellationToken);
-            // Only a not-found error is rethrown; other errors fall through, and Deserialize then
-            // returns null, so order.detailsJson throws NullReferenceException.
+            // A not-found error is rethrown first; any other error is rethrown after it.
             foreach (var testError in response.ReponseErrors)
             {
                 if (testError is DalnerixShippingNotFoundException)
                 {
                     throw testError;
                 }
+            }
+            if (response.ReponseErrors.Count > 0)
+            {
+                throw response.ReponseErrors[0];
             }
             var order = Deserialize<ShipmentOrderDto>(jsonResult, response);
 
