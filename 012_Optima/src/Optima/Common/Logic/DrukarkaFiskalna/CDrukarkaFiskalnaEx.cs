@@ -587,13 +587,14 @@ namespace Optima.Common.Logic.DrukarkaFiskalna
             }
             catch( OFPException ex )
             {
-                // If the open failed for a reason the user can fix, the prompt loop runs and
-                // execution continues as if the receipt opened. Otherwise the receipt is cancelled
-                // and the original driver error is rethrown.
+                // If the open failed for a reason the user can fix, the prompt loop runs and the
+                // open is tried once more. Otherwise the receipt is cancelled and the original
+                // driver error is rethrown.
                 bool he = true;
                 try
                 {
                     prepareReadyReminder( ex );
+                    driver.OpenReceipt( fullNr, null, false, nip );
                     he = false;
                 }
                 catch
@@ -612,8 +613,8 @@ namespace Optima.Common.Logic.DrukarkaFiskalna
                 }
             }
 
-            // Receipt state is set only after the open succeeded or the user resolved the
-            // readiness issue.
+            // Receipt state is set only after the open succeeded, possibly on the retry after
+            // the user resolved the readiness issue.
             m_Otwrt = true;
 
             return true;
