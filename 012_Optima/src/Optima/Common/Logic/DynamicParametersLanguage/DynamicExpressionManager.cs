@@ -158,8 +158,8 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
 						if (Source == null || string.IsNullOrEmpty(Source))
 								Source = string.Empty;
 
-						// This overload does not set ScriptLanguageType, so it stays at its
-						// default.
+						// ScriptLanguageType is read from the source, as in the other
+						// overloads.
 						_optSrc = Source;
 						_src = _optSrc;
 						_dynamicVariables = dynamicVariables;
@@ -167,6 +167,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
 						_checkedIDs = checkedIDs;
 						this.InitVariablesNamesForOOTI();
 						this.FillDynamicVariablesFromOOTI();
+						this.ScriptLanguageType = DynamicParametersLanguage.DynamicExpressionManager.ReadScriptLanguage(_src);
 				}
 
 				/// <summary>
@@ -596,14 +597,15 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
 				public string Compute()
 				{
 						// Overwrites _src with the result, so a second call works on already
-						// computed text. This uses the raw fields, so DynamicParameters is not
-						// built on demand here.
+						// computed text. DynamicParameters is built on demand from the source
+						// before it is stripped.
 						this._LastError = string.Empty;
+						IDictionary<string, DynamicParameter> _dynPars = this.DynamicParameters;
 						_src = RemoveBelkotFromSources(_src);
 
-						_src = this.ReplaceQueryParameters(_src, this._dynamicParameters, this._checkedIDs);
+						_src = this.ReplaceQueryParameters(_src, _dynPars, this._checkedIDs);
 
-						_src = this._ComputeStep1(_src, this._dynamicParameters, this._checkedIDs, false);
+						_src = this._ComputeStep1(_src, _dynPars, this._checkedIDs, false);
 						// oczyszczenie ze znaków specjalnych
 						_src = this.UnEscapeOptimaHtmlText(_src);
 
