@@ -403,7 +403,7 @@ public class CallLookupList
     [Localizable(false)]
     public virtual String GetSelectedItemFields(String fieldNames)
     {
-        return String.Join(",", GetSelectedItemFields(fieldNames.Split(new char[]{',',' '})));
+        return String.Join(",", GetSelectedItemFields(fieldNames.Split(new char[]{',',' '}, StringSplitOptions.RemoveEmptyEntries)));
     }
 
     [Localizable(false)]
