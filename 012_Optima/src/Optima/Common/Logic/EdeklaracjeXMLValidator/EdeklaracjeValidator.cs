@@ -408,6 +408,10 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 				if (type.ToLower() == "tznakowy" || type.ToLower() == "ttekstowy" || type.ToLower() == "token")
 				{
 					int length;
+					if (restrictions == null)
+					{
+						return retString + " ";
+					}
 					if (!string.IsNullOrEmpty(restrictions.MaxLength) && int.TryParse(restrictions.MaxLength, out length) && value.Length > length)
 					{
 						return retString + " " + string.Format(Properties.Resources.EDeklaracjeValidator_MaksymalnaDlugoscTekstu, restrictions.MaxLength) + " ";
@@ -598,7 +602,11 @@ namespace Optima.Common.Logic.EdeklaracjeXMLValidator
 				{
 					if(reader.SchemaInfo.SchemaElement.ElementSchemaType.Annotation != null)
 					{
-						description = (reader.SchemaInfo.SchemaElement.ElementSchemaType.Annotation.Items[0] as XmlSchemaDocumentation).Markup[0].InnerText;
+						XmlSchemaDocumentation documentation = reader.SchemaInfo.SchemaElement.ElementSchemaType.Annotation.Items.OfType<XmlSchemaDocumentation>().FirstOrDefault();
+						if (documentation != null && documentation.Markup != null && documentation.Markup.Length > 0 && documentation.Markup[0] != null)
+						{
+							description = documentation.Markup[0].InnerText;
+						}
 					}
 
 					try
