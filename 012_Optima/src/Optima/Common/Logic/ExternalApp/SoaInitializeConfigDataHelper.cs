@@ -24,7 +24,7 @@ namespace Optima.Common.Logic.ExternalApp
             string srv = string.Empty;
             Microsoft.Win32.RegistryKey keyServerRegistryKey = new Optima.Common.Helpers.RegistryHelper().KeyServerRegistryKey;
             if (keyServerRegistryKey != null)
-                srv = keyServerRegistryKey.GetValue("Serwer").ToString();
+                srv = Convert.ToString(keyServerRegistryKey.GetValue("Serwer"));
             return !srv.IsNullOrEmpty() ? srv : string.Empty;
         }
 
