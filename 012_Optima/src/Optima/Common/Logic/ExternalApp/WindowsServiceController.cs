@@ -87,8 +87,8 @@ namespace Optima.Common.Logic.ExternalApp
                 return false;
             }
 
-            // Status is not refreshed before this check, so it reflects the last Refresh or the
-            // lookup in the constructor.
+            // Status is refreshed before this check, so a change made elsewhere is seen.
+            _serviceController.Refresh();
             if (_serviceController.Status != ServiceControllerStatus.Running)
             {
                 try
@@ -138,6 +138,7 @@ namespace Optima.Common.Logic.ExternalApp
 
             // Already stopped counts as success, unlike StartService, which returns false when the
             // service is already running.
+            _serviceController.Refresh();
             if (_serviceController.Status == ServiceControllerStatus.Stopped)
             {
                 return true;
