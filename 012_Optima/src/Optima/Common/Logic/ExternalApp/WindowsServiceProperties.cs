@@ -78,7 +78,7 @@ namespace Optima.Common.Logic.ExternalApp
             {
                 using (var service = new System.Management.ManagementObject(new System.Management.ManagementPath(string.Format("Win32_Service.Name='{0}'", _serviceName))))
                 {
-                    if (service.Properties["StartMode"].Value.ToString().EqualsIC("Automatic")) { return WindowsServiceStartMode.Automatic; }
+                    if (service.Properties["StartMode"].Value.ToString().EqualsIC("Auto") || service.Properties["StartMode"].Value.ToString().EqualsIC("Automatic")) { return WindowsServiceStartMode.Automatic; }
                     if (service.Properties["StartMode"].Value.ToString().EqualsIC("Manual")) { return WindowsServiceStartMode.Manual; }
                 }
                 // Any other mode, such as Disabled or Boot, is reported as Manual.
