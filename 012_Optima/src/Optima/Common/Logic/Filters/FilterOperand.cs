@@ -219,7 +219,7 @@ namespace Optima.Common.Logic.Filters
                 DateTime dt = (DateTime)_Value;
                 sb.Append("#" + dt.ToString("d", CultureInfo.InvariantCulture) + "#");
             }
-            else if ((_Value is string) && _HasParameter)
+            else if (_Value is string)
                 sb.Append("\"" + _Value?.ToString() + "\"");
 
             else
