@@ -42,7 +42,7 @@ namespace Optima.Common.Logic.Filters.Repository
             // Insert, Update and Remove must all build this same path, or they would read and
             // write different keys.
             string subKey = ErpResources.ApplicationRegistryPathRoot + @"\Wspólne\Filtry\" + procId.ToString() + @"\" + listName;
-            RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKey, true);
+            RegistryKey rk = Registry.CurrentUser.CreateSubKey(subKey);
             string[] values = rk.GetValueNames();
             int i = 0;
             // Finds the highest N among the FiltrN_Nazwa values. The new filter gets max + 1, so
