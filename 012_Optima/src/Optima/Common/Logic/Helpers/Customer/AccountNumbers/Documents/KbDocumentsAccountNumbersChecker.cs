@@ -264,7 +264,7 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents
         }
 
         /// <summary>
-        /// Every document with a result is logged, but only a definite Yes or No leads to an
+        /// Every document with a result is logged, but only a definite Yes leads to an
         /// account being assigned; other results are just logged.
         /// </summary>
         private void ProcessCheckResults(List<KbDocumentWithAccountNumberToCheck> kbDocsToCheck,
@@ -298,9 +298,8 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents
                     ? $"{kbDoc.DocNumber} - {accountResult.Message}"
                     : $"{kbDoc.DocNumber} - {defaultMessage}";
                 LogMessage(log, isPositive ? EventType.Info : EventType.Warning, logMessage);
-                // Note that a negative (No) result still falls through to the account assignment
-                // below.
-                if (!(isPositive || isNegative))
+                // Only a positive (Yes) result reaches the account assignment below.
+                if (!isPositive)
                 {
                     continue;
                 }
