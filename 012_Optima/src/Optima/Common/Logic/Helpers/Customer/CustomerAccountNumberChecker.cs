@@ -161,6 +161,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 			// On a miss the service is queried for today, and that date is returned through _dt.
 			_dt = GetTodaySQL();
 			status = GetStatusFromService(_nip, _rachunekNr, _dt, out idOdpytania, out _komunikat, _zWielkiejLitery);
+			_idOdpytania = idOdpytania;
 
 			if (_saveInHistory)
 			{
