@@ -153,16 +153,19 @@ namespace Optima.Common.Logic.Helpers.Customer
             }
 
             // A single result with OK is returned only when every customer was found in the
-            // history. Otherwise the result comes from the service call for the customers that
-            // were not found.
+            // history. Otherwise the stored results come first, followed by the service results
+            // for the customers that were not found.
+            vatCheckAllResult.OK = true;
             if (customersNotFoundInDatabaseList.Count == 0) // wszystko mamy w bazie
             {
-                vatCheckAllResult.OK = true;
                 return new List<VatCheckMultiResult> { vatCheckAllResult };
             }
             else
             {
-                return GetManyStatusesFromService(customersNotFoundInDatabaseList, _zWielkiejLitery);
+                var serviceResults = GetManyStatusesFromService(customersNotFoundInDatabaseList, _zWielkiejLitery);
+                if (vatCheckAllResult.VatCheckResultsList.Count > 0)
+                    serviceResults.Insert(0, vatCheckAllResult);
+                return serviceResults;
             }
         }
 
@@ -189,7 +192,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 
         private ActiveVATPayerCheckResult GetStatusOnExactDateSingleCustomer(CustomerBasicData customer, DateTime _dt)
         {
-            SqlParameter[] pars = new SqlParameter[] { new SqlParameter("@KntID", customer.Id), new SqlParameter("@KntNIP", customer.Nip), new SqlParameter("@OnDate", _dt) };
+            SqlParameter[] pars = new SqlParameter[] { new SqlParameter("@KntID", customer.Id), new SqlParameter("@KntNIP", (object)customer.Nip ?? string.Empty), new SqlParameter("@OnDate", _dt) };
 
             // Unlike WewGetStatusOnDate, this compares the date through a parameter, so _dt must
             // carry no time part to match a stored date.
