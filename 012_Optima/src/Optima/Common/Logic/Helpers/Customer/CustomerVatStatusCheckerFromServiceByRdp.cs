@@ -74,21 +74,23 @@ namespace Optima.Common.Logic.Helpers.Customer
                     }
                     else
                         message = CustomerVatStatusCheckerErrorHelper.GetDedicatedErrorMessage(ex, startUpperCase: _startUpperCase);
-                    // The computed message is placed in a local result that is not returned, so
-                    // the caller receives only packages completed before the failure.
+                    // The computed message is returned as an entry for the customers of the
+                    // packages not completed before the failure.
                     VatCheckMultiResult resultVatCheck = new VatCheckMultiResult();
                     resultVatCheck.OK = false;
                     resultVatCheck.ErrorMessage = message;
+                    resultPack.Add(new CustomerVatStatusCheckerOnePackageResponse(packages.Skip(resultPack.Count).SelectMany(p => p).ToList(), null, message));
                 }
             }
             else
             {
                 _log.Debug("TestRDPConnection FAILED");
-                // When the connection test fails, the returned list is empty and carries no error
-                // entry.
+                // When the connection test fails, the returned list carries one error entry for
+                // all customers.
                 VatCheckMultiResult resultVatCheck = new VatCheckMultiResult();
                 resultVatCheck.OK = false;
                 resultVatCheck.ErrorMessage = CustomerVatStatusCheckerErrorHelper.ComputeResultMessage(ActiveVATPayerCheckResult.RDPConnectionFail, null, null, null, _startUpperCase);
+                resultPack.Add(new CustomerVatStatusCheckerOnePackageResponse(customers, null, resultVatCheck.ErrorMessage));
             }
 
             return resultPack;
