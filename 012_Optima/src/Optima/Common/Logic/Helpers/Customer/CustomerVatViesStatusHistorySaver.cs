@@ -91,9 +91,9 @@ namespace Optima.Common.Logic.Helpers.Customer
 
         private void SaveHistoryItemVat(string _nip, IKontrahent _kontrahent, int _kntID, ActiveVATPayerCheckResult _stat, bool _aktualizujKarteKnt = true)
         {
-            // Only None, Yes and Free statuses are recorded. Any other result returns here without
+            // Only None, Yes, No and Free statuses are recorded. Any other result returns here without
             // writing a history row or touching the partner's card.
-            if (_stat != ActiveVATPayerCheckResult.None && _stat != ActiveVATPayerCheckResult.Yes && _stat != ActiveVATPayerCheckResult.Free)
+            if (_stat != ActiveVATPayerCheckResult.None && _stat != ActiveVATPayerCheckResult.Yes && _stat != ActiveVATPayerCheckResult.No && _stat != ActiveVATPayerCheckResult.Free)
                 return;
             IKontrahent dokonreddok = null;
             IAdoSession session = null;
