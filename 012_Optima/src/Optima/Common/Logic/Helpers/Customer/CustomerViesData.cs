@@ -44,9 +44,8 @@ namespace Optima.Common.Logic.Helpers.Customer
 
             if (string.IsNullOrEmpty(data.Street))
             {
-                // The fallback copies FullAddress without the 40-character cut applied to Street,
-                // so Street can end up longer than 40 here.
-                data.Street = data.FullAddress;
+                // The fallback copies FullAddress with the same 40-character cut applied to Street.
+                data.Street = ConvertValue(data.FullAddress, 40);
             }
 
             return data;

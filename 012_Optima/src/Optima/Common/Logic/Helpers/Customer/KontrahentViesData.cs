@@ -58,9 +58,9 @@ namespace Optima.Common.Logic.Helpers.Customer
 
             if (string.IsNullOrEmpty(rv.Street))
             {
-                // With no street given, the full address is used unchanged; it is not cut to the
-                // 40-character street limit, since FullAddress is read with no length limit.
-                rv.Street = rv.FullAddress;
+                // With no street given, the full address is used, cut to the 40-character street
+                // limit.
+                rv.Street = ConvertValue(rv.FullAddress, 40);
             }
 
             return rv;
