@@ -134,7 +134,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 		}
 
 		/// <summary>
-		/// Per-customer results are keyed by Nip, not Id, so two customers sharing a Nip share one
+		/// Per-customer results are keyed by Id, so two customers sharing a Nip each get their own
 		/// result entry in this package.
 		/// </summary>
 		private CustomerAccountNumbersCheckResult GetOrAddCustomerResult(CustomerWithAccountNumbersData customer, CustomersAccountNumbersCheckResult packageCheckResult)
@@ -143,9 +143,9 @@ namespace Optima.Common.Logic.Helpers.Customer
 
 			var customerNip = customer.Nip;
 
-			if (packageCheckResult.PerCustomersResults.Any(r => r.CustomerNip == customerNip))
+			if (packageCheckResult.PerCustomersResults.Any(r => r.CustomerId == customer.Id))
 			{
-				result = packageCheckResult.PerCustomersResults.Find(c1 => c1.CustomerNip == customerNip);
+				result = packageCheckResult.PerCustomersResults.Find(c1 => c1.CustomerId == customer.Id);
 			}
 			else
 			{
