@@ -35,6 +35,8 @@ namespace Optima.Common.Logic.Helpers
 				return filePath;
 
 			var image = Image.FromFile(filePath);
+			try
+			{
             if (!image.RawFormat.Equals(ImageFormat.Jpeg)) 
                 return filePath;
 
@@ -50,6 +52,11 @@ namespace Optima.Common.Logic.Helpers
             image.Save(newFilePath, encoder, param);
 
             return newFilePath;
+			}
+			finally
+			{
+				image.Dispose();
+			}
 		}
 
         private static bool RotateImageIf(ref Image image, int rotatingRate = 0)
