@@ -296,7 +296,7 @@ namespace Optima.Common.Logic.Helpers
       bool crmDbSameForAllFirms = SqlDataAccessor.GetIntegratedSecurity(dbDostep);
       SqlDataAccessor dbGateway = new SqlDataAccessor(serverName, "master", crmDbSameForAllFirms);
       if (!dbGateway.DatabaseExists(dbName, soaTimeout))
-        return true;
+        return false;
       dbGateway = new SqlDataAccessor(serverName, dbName, crmDbSameForAllFirms);
       return dbGateway.QueryScalarWithTimeout(q.ToString(), soaTimeout, new SqlParameter("@opeId", opeId.ToString())).ToInt() > 0;
     }
