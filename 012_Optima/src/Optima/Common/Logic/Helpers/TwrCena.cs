@@ -110,9 +110,9 @@ namespace Optima.Common.Logic.Helpers
             {
                 Wartosc = reader.GetSafeDecimal("TwC_Wartosc")
             };
-            // True when the value has no significant third or fourth decimal: 12.34 gives true,
-            // 12.3456 gives false.
-            twc.CenaZCzteremaMiejscami = Math.Round(twc.Wartosc, 2) == Math.Round(twc.Wartosc, 4);
+            // True when the value has a significant third or fourth decimal: 12.3456 gives true,
+            // 12.34 gives false.
+            twc.CenaZCzteremaMiejscami = Math.Round(twc.Wartosc, 2) != Math.Round(twc.Wartosc, 4);
             return twc;
         }
        
