@@ -108,9 +108,9 @@ namespace Optima.Common.Logic.IBard24.Backup.Helpers
                     return false;
                 }
 
-                // Drops the last two characters before parsing, e.g. "2019.5.1.12" becomes
+                // Drops the last two characters and any trailing dot before parsing, e.g. "2019.5.1.12" becomes
                 // "2019.5.1".
-                version = version.Remove(version.Length - 2);
+                version = version.Remove(version.Length - 2).TrimEnd('.');
                 if (!System.Version.TryParse(version, out Version dbVersion))
                 {
                     return false;
