@@ -62,6 +62,13 @@ namespace Optima.Common.Logic.IBard24
             // This assigns the shared static name, so IsLogged on other instances now compares
             // against this user. The password is kept per instance, and Login uses the password of
             // the instance it is called on.
+            if (m_LoginName != user)
+            {
+                iBardTocken = string.Empty;
+                m_RootFolderID = -999999L;
+                m_RootFolderPath = string.Empty;
+            }
+
             m_LoginName = user;
         }
 
@@ -222,13 +229,15 @@ namespace Optima.Common.Logic.IBard24
         /// </summary>
         public void Logout()
         {
-            // Logout only clears the name and token. The connector object and the cached root id
-            // and path stay.
+            // Logout clears the name, the token and the cached root id and path. The connector
+            // object stays.
             if (IsLogged)
             {
                 string loggedOutName = m_LoginName;
                 m_LoginName = "";
                 iBardTocken = "";
+                m_RootFolderID = -999999L;
+                m_RootFolderPath = string.Empty;
                 logger.Debug("Wylogowano z IBARD: " + loggedOutName);
             }
         }
@@ -240,9 +249,8 @@ namespace Optima.Common.Logic.IBard24
         {
             get
             {
-                // -999999 marks "not fetched yet". Once a real id is cached it is never refetched,
-                // and Logout does not reset it, so a later login as another user sees the first
-                // user's root id.
+                // -999999 marks "not fetched yet". Once a real id is cached it is not refetched
+                // until Logout or a change of user resets it.
                 const long undefinedId = -999999L;
                 if (m_RootFolderID != undefinedId)
                 {
