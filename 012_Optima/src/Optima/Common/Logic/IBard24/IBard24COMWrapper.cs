@@ -16,10 +16,14 @@ namespace Optima.Common.Logic.IBard24
     public class IBard24COMWrapper : IIBard24COMWrapper
     {
         /// <summary>
-        /// This is created on the first LogOnEx and reused afterwards; before that every member
-        /// works on a null instance.
+        /// This is created on LogOnEx and reused while the credentials stay the same; before that
+        /// every member works on a null instance.
         /// </summary>
         private IBard24 _iBard24;
+
+        private string _user;
+
+        private string _password;
 
         /// <summary>
         /// The null check keeps the bool cast from throwing; before LogOnEx this yields false.
@@ -28,11 +32,12 @@ namespace Optima.Common.Logic.IBard24
 
         public void LogOnEx(string user, string password, bool forceGUI)
         {
-            if (_iBard24 == null)
+            if (_iBard24 == null || _user != user || _password != password)
             {
-                // The connector is built only once, so credentials passed to a later LogOnEx are
-                // ignored and the first login is logged in again.
+                // The connector is built again whenever the credentials differ from the last ones.
                 _iBard24 = new IBard24(user, password);
+                _user = user;
+                _password = password;
             }
 
             _iBard24.Login(true);
