@@ -229,6 +229,7 @@ namespace Optima.Common.Logic.IBard24
                     // children.
                     result.Add(new IBard24ItemInfo(false, ++id, parentId, depth,
                                                     IBard24ItemType.Folder, info.Path, true));
+                    var folderId = id;
 
                     if (asFile)
                     {
@@ -244,9 +245,9 @@ namespace Optima.Common.Logic.IBard24
                         }
                     }
 
-                    // After any files have been added, id holds the last file id, not the folder
-                    // id, so with asFile the subfolders get a file as their parent.
-                    ExtendTreeData(ref result, id, ref id, depth, info.Path, iBard24, asFile);
+                    // After any files have been added, id holds the last file id, so the folder
+                    // id captured earlier is passed as the parent of the subfolders.
+                    ExtendTreeData(ref result, folderId, ref id, depth, info.Path, iBard24, asFile);
                 }
             }
         }
