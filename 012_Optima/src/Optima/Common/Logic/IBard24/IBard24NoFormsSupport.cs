@@ -166,8 +166,8 @@ namespace Optima.Common.Logic.IBard24
             // Uploads to the requested path, not to destinationPath; the two differ only when the
             // requested name had no folder part handled above.
             var uploadFileResult = new IBard24FileServiceBase().UploadFileEx(localPath, iBard24Path);
-            // The local file is deleted after the upload call returns, whatever id it returned.
-            if (deleteLocalFile)
+            // The local file is deleted after the upload call returns, only when it returned a non-zero id.
+            if (deleteLocalFile && uploadFileResult != 0)
             {
                 FileHelper.DeleteFile(localPath, false);
             }

@@ -264,11 +264,11 @@ namespace Optima.Common.View.WinForms.IBard24
 
       var fileService = new IBard24FileService();
 
-      fileService.UploadFileEx( localPath, iBardPath );
+      var uploadFileResult = fileService.UploadFileEx( localPath, iBardPath );
 
-      // Runs only after UploadFileEx returns; an exception from the upload leaves the local file
-      // in place.
-      if ( deleteLocalFile )
+      // Runs only after UploadFileEx returns a non-zero id; an exception from the upload, or an
+      // id of 0, leaves the local file in place.
+      if ( deleteLocalFile && uploadFileResult != 0 )
         FileHelper.DeleteFile( localPath, false );
     }
 
