@@ -137,8 +137,8 @@ namespace Optima.Common.Logic.IWD
 
 		private static void PerformAutomaticAction(ImportExportType _importExportType, bool _onlyNew, bool _tylkoZamkniecieMiesiaca, string _dbGuid, OptimaContext _optimaContext, bool _noScreenLog)
 		{
-			// This session is disposed only inside the progress callback. It is not disposed on
-			// the early return or on the no-screen-log path.
+			// This session is disposed inside the progress callback, or after the action on the
+			// no-screen-log path. It is not disposed on the early return.
 			m_Log.Debug("PerformAutomaticAction - START for _importExportType = " + _importExportType.ToString() + ", _tylkoZamkniecieMiesiaca = " + _tylkoZamkniecieMiesiaca.ToString() + ", _dbGuid = " + _dbGuid);
 			IProgressEvents progressEvents = _optimaContext.LogManager.StartProgressEvents();
 			CDNBase.ILogin login = _optimaContext.OptimaAccess.LoginInfo;
@@ -176,7 +176,17 @@ namespace Optima.Common.Logic.IWD
 				return;
 			}
 
-			ExportOrImportPR(_importExportType, offLineExpImp);
+			try
+			{
+				ExportOrImportPR(_importExportType, offLineExpImp);
+			}
+			finally
+			{
+				if (session != null)
+				{
+					session.Dispose();
+				}
+			}
 		}
 
 		private static void ExportOrImportPR(ImportExportType _importExportType, OP_IMPEXPLib.IOffLineExpImp _offLineExpImp)
@@ -210,7 +220,7 @@ namespace Optima.Common.Logic.IWD
 			int typBazy = 0;
 			IwdApplicationID applicationID = IwdApplicationID.Brak;
 			// The application id is read only for export. Import starts from Brak and is resolved
-			// later only for the month-closing item.
+			// later, when the items are chosen.
 			if (_importExportType == ImportExportType.Export)
 			{
 				applicationID = GetIwdApplicationId(_optimaContext, dbID);
@@ -298,6 +308,11 @@ namespace Optima.Common.Logic.IWD
 						rOffLineExpImp.SetItem(item, 1);
 					}
 
+					if ((int)applicationID == 0)
+					{
+						applicationID = GetIwdApplicationId(_optimaContext, dbID);
+					}
+
 					if (applicationID == IwdApplicationID.XTMBR)
 					{
 						rOffLineExpImp.SetItem(34, 1);
@@ -306,7 +321,7 @@ namespace Optima.Common.Logic.IWD
 				}
 			}
 
-			// For import the id is still Brak, which is 0, so it is fetched here to decide whether
+			// For a month-closing import the id is still Brak, which is 0, so it is fetched here to decide whether
 			// month closing applies.
 			IwdApplicationID applicationForMonthClosing = applicationID;
 			if ((int)applicationForMonthClosing == 0)
