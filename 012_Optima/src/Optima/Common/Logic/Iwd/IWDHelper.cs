@@ -166,6 +166,7 @@ namespace Optima.Common.Logic.Iwd
             else
             {
                 ExportOrImportPR(_importExportType, offLineExpImp);
+                session?.Dispose();
             }
         }
 
@@ -319,6 +320,11 @@ namespace Optima.Common.Logic.Iwd
                         offLineExpImp.SetItem(i, 1);
                     }
 
+                    if ((int)applicationID == 0)
+                    {
+                        applicationID = GetIwdApplicationId(_optimaContext, dbId);
+                    }
+
                     if (applicationID == IwdApplicationID.XTMBR)
                     {
                         offLineExpImp.SetItem(34, 1);
@@ -327,7 +333,7 @@ namespace Optima.Common.Logic.Iwd
                 }
             }
 
-            // An import never resolved the application id above, so it is looked up here before
+            // An import that has not resolved the application id yet looks it up here before
             // the month-closing and print items are chosen.
             if ((int)applicationID == 0)
             {
