@@ -459,6 +459,11 @@ namespace Optima.Common.Logic.KSeF
             obj = new KSeFDynamicAssemblyHandler(OptimaContext.Instance.Data);
             connectionService = new KSeFServiceCIV(context.OptimaAccess.KSeFThumbPrint, null);
             OptimaTokenChcekCIV(context);
+            _context = context;
+            this.firmaName = context.LoginData.Login.Firm.Name.Replace(":", "_").Replace("*", "_")
+                .Replace("?", "_").Replace("\"", "_").Replace("<", "_")
+                .Replace(">", "_").Replace("/", "_").Replace("\\", "_")
+                .Replace("|", "_");
 
             Logger.Info("KSeFClass::KSeFClass:PassB");
         }
@@ -547,8 +552,8 @@ namespace Optima.Common.Logic.KSeF
             Assembly assembly = obj.LoadedAssembly();
 
             if (assembly == null) Logger.Info("Assembly is NULL");
-            Logger.Info("assembly.Location = " + assembly.Location);
-            Logger.Info("assembly.FullName = " + assembly.FullName);
+            Logger.Info("assembly.Location = " + assembly?.Location);
+            Logger.Info("assembly.FullName = " + assembly?.FullName);
 
             return obj.SessionInitialized();
         }
