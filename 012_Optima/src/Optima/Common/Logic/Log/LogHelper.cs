@@ -63,7 +63,7 @@ namespace Optima.Common.Logic.Log
             {
                 return;
             }
-            RollingFileAppender rollingFileAppender = (RollingFileAppender)((IEnumerable<IAppender>)hierarchy.GetAppenders()).FirstOrDefault((IAppender appender) => appender.Name.Equals("DalnerixOptimaRunnerAppender", StringComparison.InvariantCultureIgnoreCase));
+            RollingFileAppender rollingFileAppender = (RollingFileAppender)((IEnumerable<IAppender>)hierarchy.GetAppenders()).FirstOrDefault((IAppender appender) => string.Equals(appender.Name, "DalnerixOptimaRunnerAppender", StringComparison.InvariantCultureIgnoreCase));
             if (rollingFileAppender == null)
             {
                 return;
