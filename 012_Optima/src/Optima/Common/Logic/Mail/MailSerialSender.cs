@@ -360,7 +360,7 @@ namespace Optima.Common.Logic.Mail
     }
 
     /// <summary>
-    /// Adds the manager's fixed BCC entries, minus the {email} placeholder compared
+    /// Adds the manager's fixed BCC entries, minus the {eEMail} placeholder compared
     /// case-insensitively, and the object's address to mailingKnt, skipping exact duplicates.
     /// </summary>
     private void CheckHeadquartersBCC(List<string> mailingKnt, OptimaObjectTypeInfoClass ootiPrzedstawiciel)
@@ -370,7 +370,7 @@ namespace Optima.Common.Logic.Mail
       {
         foreach (string mail in _eMailManager.BCC.Trim().Split(';').ToList())
         {
-          if (!String.IsNullOrWhiteSpace(mail) && mail.ToLower() != "{email}")
+          if (!String.IsNullOrWhiteSpace(mail) && mail.ToLower() != "{eemail}")
           {
             bccList.Add(mail);
           }
