@@ -345,7 +345,7 @@ namespace Optima.Common.Logic.Messages
 
             // A placeholder with no value set, or an unknown one, becomes an empty string rather
             // than staying in the text.
-            return messageRegex.Replace(messageText, match => (parameters[GetKey(match.Value)] ?? string.Empty).ToString());
+            return messageRegex.Replace(messageText ?? string.Empty, match => (parameters[GetKey(match.Value)] ?? string.Empty).ToString());
         }
 
         /// <summary>
