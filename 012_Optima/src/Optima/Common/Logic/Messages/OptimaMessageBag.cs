@@ -14,6 +14,7 @@ namespace Optima.Common.Logic.Messages
         public OptimaMessageBag()
         {
             messages = new OptimaMessage[0];
+            RefreshDictionary();
         }
 
         [XmlArrayItem(typeof (OptimaMessage))]
