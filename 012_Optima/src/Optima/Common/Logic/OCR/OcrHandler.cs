@@ -374,9 +374,8 @@ namespace Optima.Common.Logic.OCR
             // DocumentId is converted with Convert.ToInt32, so a value outside the int range
             // throws an OverflowException.
             int documentID = Convert.ToInt32(e.GetType().GetProperty("DocumentId").GetValue(e, null));
-            // Like CustomerDuplication, DocumentClicked must be set while the add-on can raise
-            // this event.
-            DocumentClicked(documentID);
+            // Unlike CustomerDuplication, an unset DocumentClicked means the click is ignored.
+            DocumentClicked?.Invoke(documentID);
         }
 
         protected override void UpdateAssemblyVersion()
