@@ -23,7 +23,7 @@ namespace Optima.Common.Logic.Services
         /// </summary>
         private string SafeGetSqlScalar(string query, bool returnNullIfEmpty)
         {
-            return DataContext.SqlUtils.GetSqlScalar(query, returnNullIfEmpty).ToString();
+            return DataContext.SqlUtils.GetSqlScalar(query, returnNullIfEmpty)?.ToString() ?? string.Empty;
         }
 
         private string SafeGetSqlScalar(string query)
