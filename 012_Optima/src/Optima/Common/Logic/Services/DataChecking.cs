@@ -259,9 +259,9 @@ namespace Optima.Common.Logic.Services
                 int mc = harmMc + iLatUrl;
                 int rok = harmRok;
 
-                if (mc < 0)
+                while (mc < 1)
                 {
-                    // Adds 12 only once, e.g. month 5 gives -15, then -3, still negative.
+                    // Adds 12 until the month is valid, e.g. month 5 gives -15, then -3, then 9.
                     mc = 12 + mc;
                     rok -= 1;
                 }
