@@ -88,7 +88,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
         {
             var search = @"{""DeclarationData"":{""Dochody_wolne";
             var replace = @"{""DeclarationData"":{""Deklaracja_CIT_8"":{""Dochody_wolne";
-            if (_jValue.IndexOf(replace) == -1)
+            if (_jValue.IndexOf(replace) == -1 && _jValue.IndexOf(search) != -1)
             {
                 _jValue = _jValue.Replace(search, replace);
                 // The closing brace is added to every occurrence of this text, not just the one
