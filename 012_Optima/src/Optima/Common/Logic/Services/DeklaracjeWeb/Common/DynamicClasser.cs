@@ -42,7 +42,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
             bool is_array = false;
 
             if (_value != null) {
-                is_array = (_value.LastIndexOf("[]") == _value.Length - 2);
+                is_array = _value.EndsWith("[]", StringComparison.Ordinal);
             }
 
             return is_array;
@@ -114,7 +114,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
                     }
                 }
                 else {
-                    current = current[properties[i]];
+                    current = (current != null) ? current[properties[i]] : null;
                 }
             }
 
@@ -162,11 +162,10 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
                         string name = ArrayNameV2(properties[i]);
                         int index = ArrayIndex(properties[i]);
 
-                        dynamic object_array = current[name];
+                        dynamic object_array = (name != string.Empty) ? current[name] : current;
                         // The remaining segments are rejoined with '.', so "a[1]/b/c" continues as
                         // "b.c" on a[1].
-                        LastValue = GetV2(object_array[index], MakePropertyPath(i + 1, properties));
-                        break;
+                        return GetV2(object_array[index], MakePropertyPath(i + 1, properties));
                     }
                 }
             }
@@ -187,7 +186,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
                     }
                 }
                 else {
-                    current = current[properties[i]];
+                    current = (current != null) ? current[properties[i]] : null;
                 }
             }
 
@@ -234,8 +233,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
                         dynamic object_array = object_array_dynamic;
 
                         // Wywołanie rekurencyjne tej metody dla elementu z tablicy
-                        LastValue = GetV2(object_array[index], MakePropertyPath(i + 1, properties));
-                        break;
+                        return GetV2(object_array[index], MakePropertyPath(i + 1, properties));
                     }
                 }
             }
@@ -258,7 +256,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
                 for (int i = 0; i < array_properties_count; ++i) {
                     if (i == array_properties_count - 1) {
                         if (current != null) {
-                            LastValue = current[array_properties[i]];
+                            current = current[array_properties[i]];
                         }
                     } else {
                         current = current[array_properties[i]];
@@ -294,7 +292,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common {
                 for (int i = 0; i < array_properties_count; ++i) {
                     if (i == array_properties_count - 1) {
                         if (current != null) {
-                            LastValue = current[array_properties[i]];
+                            current = current[array_properties[i]];
                         }
                     } else {
                         current = current[array_properties[i]];
