@@ -11,7 +11,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
     {
         public virtual void Set(string _propertyPath, object _value)
         {
-            // Set accepts both '.' and '/' as separators, while Get splits only on '/'.
+            // Set accepts both '.' and '/' as separators, as does Get.
             string[] pathItems = _propertyPath.Split(new char[] { '.', '/' });
             int count = pathItems.Count();
 
@@ -47,8 +47,8 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
         {
             object result = null;
 
-            // Only '/' separates segments here, so "A.B" is looked up as one property name.
-            string[] pathItems = _propertyPath.Split(new char[] { '/' });
+            // Both '.' and '/' separate segments here, as in Set.
+            string[] pathItems = _propertyPath.Split(new char[] { '.', '/' });
             int count = pathItems.Count();
 
             object obj = this;
