@@ -43,13 +43,11 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
         /// </summary>
         public Reprezentacja_Podatnika()
         {
-            // Every new instance starts with these fixed name, surname and phone values rather
-            // than null or empty strings. Any caller that fills in only some fields will still
-            // send the others with these defaults, so code that builds a return must overwrite all
-            // three. A non-empty value here does not show that real data was supplied.
-            Imie = "Lucyfer";
-            Nazwisko = "Morginster";
-            Telefon = "666-66-66";
+            // Every new instance starts with empty name, surname and phone values rather
+            // than null, so a field the caller does not fill in is sent empty.
+            Imie = string.Empty;
+            Nazwisko = string.Empty;
+            Telefon = string.Empty;
         }
     }
 }
