@@ -350,6 +350,7 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
             {
                 await SendFormDefinitionAsync();
 
+                DocumentInfo.ReadOnly = false;
                 DocumentInfo.Token = await DeklaracjeHttpClient.RegisterPreviouslyFilledFormForEdit(DocumentInfo);
 
                 Logger.Debug($"DeklaracjaWeb::EditAsync()::Token = {DocumentInfo.Token}");
@@ -483,8 +484,8 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
                 await SendFormDefinitionAsync();
 
                 // Preview uses the same registration as Edit, with ReadOnly set first so the
-                // service opens the form without allowing changes. ReadOnly is never reset on this
-                // instance, so a later Edit here still sends it as true.
+                // service opens the form without allowing changes. Edit clears ReadOnly again
+                // before it registers the form.
                 DocumentInfo.ReadOnly = true;
 
                 DocumentInfo.Token = await DeklaracjeHttpClient.RegisterPreviouslyFilledFormForEdit(DocumentInfo);
