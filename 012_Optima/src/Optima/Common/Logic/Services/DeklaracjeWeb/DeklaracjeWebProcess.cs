@@ -153,15 +153,32 @@ namespace Optima.Common.Logic.Services.DeklaracjeWeb
         public static void KillZombies()
         {
             // Repeats every 10 ms until no Deklaracje process owned by this user is left. It kills
-            // every process of that name, including those of other users. The loop never ends if a
-            // process cannot be killed.
+            // only processes owned by the current user and stops when none of them can be killed.
+            var currentUser = Process.GetCurrentProcess().WindowsIdentity().Name;
             while (IsRunning(false))
             {
                 var processes = Process.GetProcessesByName("Deklaracje");
+                bool killed = false;
                 foreach (var item in processes)
                 {
-                    output("Killing: " + item.ProcessName);
-                    Kill(item);
+                    try
+                    {
+                        if (item.WindowsIdentity().Name != currentUser)
+                        {
+                            continue;
+                        }
+                        output("Killing: " + item.ProcessName);
+                        item.Kill();
+                        killed = true;
+                    }
+                    catch
+                    {
+                        //owner cannot be read or the process cannot be killed
+                    }
+                }
+                if (!killed)
+                {
+                    break;
                 }
                 Thread.Sleep(10);
             }
