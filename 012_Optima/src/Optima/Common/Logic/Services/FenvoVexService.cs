@@ -268,7 +268,7 @@ namespace Optima.Common.Logic.Services
                                 {
                                     if (optimaMessageId == OptimaMessageId.OP_RECORD_NOT_EXIST)
                                     {
-                                        dzienDocelowy = _kalendarz.AddNew(_dataOd);
+                                        dzienDocelowy = _kalendarz.AddNew(settedDay);
                                     }
                                 }
                                 else
@@ -317,11 +317,10 @@ namespace Optima.Common.Logic.Services
                                 {
                                     if (optimaMessageId == OptimaMessageId.OP_RECORD_NOT_EXIST)
                                     {
-                                        // When the holiday has no record, a new day is added at 1
-                                        // January of the chosen year rather than at the holiday
-                                        // date. The date that is stored in the list comes from
-                                        // that new record.
-                                        dzienDocelowy = _kalendarz.AddNew(_dataOd);
+                                        // When the holiday has no record, a new day is added at
+                                        // the holiday date. The date that is stored in the list
+                                        // comes from that new record.
+                                        dzienDocelowy = _kalendarz.AddNew(settedDay);
                                     }
                                 }
                                 else
