@@ -1396,11 +1396,13 @@ namespace Optima.Common.Logic.Services
 
 		public void CzyNumerRachunkuKlasycznyOK(string _numerRachunku, bool _dopuszczajPustyBank, bool _dopuszczajPusteKonto)
 		{
-			// _dopuszczajPustyBank appears twice here, so _dopuszczajPusteKonto plays no part in
-			// this early exit. An empty number with empty-bank allowed returns at once. A null
-			// number with empty-bank not allowed fails on IndexOf.
-			if (string.IsNullOrEmpty(_numerRachunku) & _dopuszczajPustyBank & _dopuszczajPustyBank)
+			// An empty number returns at once only when both an empty bank and an empty account
+			// are allowed. Otherwise a null or empty number is rejected.
+			if (string.IsNullOrEmpty(_numerRachunku) & _dopuszczajPustyBank & _dopuszczajPusteKonto)
 				return;
+
+			if (string.IsNullOrEmpty(_numerRachunku))
+				throw new OptimaMessageException(OptimaMessageId.BNK_NiepoprawnyNrRachunku);
 
 			int pozycja = _numerRachunku.IndexOf("-");
 
