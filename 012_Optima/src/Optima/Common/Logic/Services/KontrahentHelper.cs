@@ -219,7 +219,7 @@ namespace Optima.Common.Logic.Services
             // than the shared data context.
             var rs1 = (ADODB._Recordset)session.Connection.Execute(sql, out recordsAffected, (int)ADODB.CommandTypeEnum.adCmdText);
 
-            object val = rs1.Fields["KnO_KntId"].Value;
+            object val = rs1.EOF ? null : rs1.Fields["KnO_KntId"].Value;
 
             // Null or DBNull leaves the result at 0, and a value that does not parse also leaves
             // 0.
