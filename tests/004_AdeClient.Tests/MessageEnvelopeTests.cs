@@ -57,6 +57,21 @@ namespace AdeClient.Tests
         }
 
         [Fact]
+        public void Received_message_with_new_data_is_sealed_again()
+        {
+            var message = new Message();
+            message.SignatureCertificate = new Certificate(certificates.Division);
+            message.XML = Seal(certificates.Division, certificates.Division);
+            message.AccountingData = "<Dane><Dokument Numer=\"FS/2/2026\" /></Dane>";
+            message.EncryptionCertificates = new ICertificate[] { new Certificate(new X509Certificate2(certificates.Division.RawData)) };
+
+            string data;
+            Open(message.XML, certificates.Division, out data);
+
+            Assert.Equal("<Dane><Dokument Numer=\"FS/2/2026\" /></Dane>", data);
+        }
+
+        [Fact]
         public void Signature_of_a_certificate_without_a_trusted_root_is_not_verified()
         {
             string envelope = Seal(certificates.Untrusted, certificates.Division);

@@ -179,6 +179,17 @@ namespace TorvoVel.Tests
         }
 
         [Fact]
+        public void ConfigurationSkipsEntriesWithoutStringValue()
+        {
+            var list = new List<Config>
+            {
+                new Config { Code = "MAP", IntValue = 5, StringValue2 = "Pięć", IntValue2 = 5 },
+                new Config { Code = "MAP", StringValue = "PL", StringValue2 = "Polska", IntValue2 = 1 },
+            };
+            Assert.Equal("Polska", list.ConfigurationList_GetMappedConfigurationIAVByValue1("MAP", "PL", null, false).Code);
+        }
+
+        [Fact]
         public void AmazonMarketplaceGivesIdCountryAndShop()
         {
             Assert.Equal("A1C3SOZRARQ6R3", AmazonMarketplace.Poland.GetMarketplaceId());

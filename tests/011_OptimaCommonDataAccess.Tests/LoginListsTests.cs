@@ -56,6 +56,26 @@ namespace OptimaCommonDataAccess.Tests
         }
 
         [Fact]
+        public void OperatorListWithAllItem_PagesRunAcrossTheAllItemAndTheOperators()
+        {
+            var ids = new System.Collections.Generic.List<object>();
+            using (var db = new NpgsqlConnection(PgSqlServer.ConfigurationConnectionString))
+            {
+                db.Open();
+                new NpgsqlCommand("INSERT INTO CDN.Operatorzy (Ope_Kod, Ope_Nazwisko) VALUES ('STRONA1', 'Strona'), ('STRONA2', 'Strona'), ('STRONA3', 'Strona')", db).ExecuteNonQuery();
+                using (var reader = new NpgsqlCommand("SELECT Ope_OpeID FROM CDN.Operatorzy WHERE Ope_Kod LIKE 'STRONA%' ORDER BY Ope_Kod", db).ExecuteReader())
+                    while (reader.Read())
+                        ids.Add(reader.GetInt32(0));
+            }
+            var operators = new OpeListaLoginDataProvider(CreateConfigurationContext()) { AddAllItem = true };
+            string filter = "Ope_Kod LIKE 'STRONA%' OR Ope_OpeId = -1";
+
+            // The list reads: the all item, STRONA1, STRONA2, STRONA3.
+            Assert.Equal(new object[] { -1, ids[0] }, operators.GetKeyPage(0, 2, filter, new[] { "Ope_Kod" }));
+            Assert.Equal(new object[] { ids[1], ids[2] }, operators.GetKeyPage(2, 2, filter, new[] { "Ope_Kod" }));
+        }
+
+        [Fact]
         public void CompanyList_GivesTheRowIndexTheGridFocusesOnPostgreSql()
         {
             using (var db = new NpgsqlConnection(PgSqlServer.ConfigurationConnectionString))

@@ -6,6 +6,7 @@ using Moq;
 using Npgsql;
 using Optima.Common;
 using Optima.Common.DataAccess;
+using Optima.Common.DataAccess.Logistyka;
 using Optima.Common.DataAccess.SqlClient;
 using Optima.Common.DataAccess.SqlClient.PgSql;
 using Optima.Common.Enums;
@@ -79,6 +80,23 @@ namespace OptimaCommonDataAccess.Tests
             var codes = context.SqlUtils.GetList(sql);
 
             Assert.Equal(new[] { "ALFA", "GAMMA" }, codes);
+        }
+
+        [Fact]
+        public void StageCodeCase_KeepsACodeWithAnApostrophe()
+        {
+            // The document lists show the stage through this CASE (DokListaDataProviderBase's Status column).
+            using (var db = new NpgsqlConnection(PgSqlServer.CompanyConnectionString))
+            {
+                db.Open();
+                new NpgsqlCommand(@"CREATE TABLE IF NOT EXISTS CDN.DefEtapy (DeT_DeTID SERIAL PRIMARY KEY, DeT_Kod VARCHAR(20) NOT NULL, DeT_Typ SMALLINT NOT NULL, DeT_Lp INT NOT NULL);
+                    INSERT INTO CDN.DefEtapy (DeT_Kod, DeT_Typ, DeT_Lp) VALUES ('NOWY', 3, 1), ('D''ALEJ', 3, 2)", db).ExecuteNonQuery();
+            }
+            var context = CreateContext();
+
+            var stageCase = new Etapy(context, 3).SqlCaseGetKodEtapu("DeT_DeTID");
+
+            Assert.Equal(new[] { "NOWY", "D'ALEJ" }, context.SqlUtils.GetList("SELECT " + stageCase + " FROM CDN.DefEtapy WHERE DeT_Typ = 3 ORDER BY DeT_Lp"));
         }
 
         [Fact]

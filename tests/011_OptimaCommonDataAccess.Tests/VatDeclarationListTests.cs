@@ -22,5 +22,17 @@ namespace OptimaCommonDataAccess.Tests
             list.UpdateVAT7Filter(false, false, false, 2026, 11, 1, 3, 9, 666, 2, 10, 2, 2, 2, 2, 10, "", 0, 0, false, false);
             Assert.Matches(@"VaT_RodzajZakupu\]? IN \(3, ?5, ?6\)", list.Where);
         }
+
+        [Fact]
+        public void Vat7Filter_FirstItemCategoryMatchesTheItemCategory()
+        {
+            var context = new MsSqlDataContext(new Mock<IOptimaAccess>().Object, new OpDbSecureConnectionInfo("Data Source=.;Initial Catalog=Konfig"));
+            var list = new VaNListaVat7DataProvider(context, 1);
+
+            // Category 5, matched on the first item category only.
+            list.UpdateVAT7Filter(false, false, false, 2026, 11, 1, 3, 10, 666, 2, 10, 2, 2, 2, 2, 10, "", 0, 5, true, false);
+            Assert.Matches(@"VaT_KatID\]? = 5", list.Where);
+            Assert.DoesNotMatch(@"VaN_KatID", list.Where);
+        }
     }
 }

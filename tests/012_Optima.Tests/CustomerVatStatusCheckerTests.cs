@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CDNHeal;
 using Moq;
 using Optima.Common;
@@ -43,6 +44,37 @@ namespace Optima.Tests012
 
             Assert.Equal(ActiveVATPayerCheckResult.OtherWebServiceError, status);
             Assert.Equal(CustomerVatStatusCheckerErrorHelper.ComputeResultMessage(ActiveVATPayerCheckResult.OtherWebServiceError, null, null, null, false), message);
+        }
+
+        [Fact]
+        public void AccountsOfTwoCustomersSharingANipStayWithEachCustomer()
+        {
+            var service = LoginServiceTests.Start(out OptimaContext context);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
+            dynamic subject = new System.Dynamic.ExpandoObject();
+            subject.Nip = "5250001122";
+            dynamic entry1 = new System.Dynamic.ExpandoObject();
+            entry1.Identifier = "11111111111111111111111111";
+            entry1.Subjects = new List<object> { subject };
+            dynamic entry2 = new System.Dynamic.ExpandoObject();
+            entry2.Identifier = "22222222222222222222222222";
+            entry2.Subjects = new List<object> { subject };
+            dynamic response = new System.Dynamic.ExpandoObject();
+            response.Exception = null;
+            response.RequestId = "R1";
+            response.Entries = new List<object> { entry1, entry2 };
+            var customers = new List<CustomerWithAccountNumbersData>
+            {
+                new CustomerWithAccountNumbersData(1, "5250001122", "ODDZIAL1", new List<string> { "11111111111111111111111111" }),
+                new CustomerWithAccountNumbersData(2, "5250001122", "ODDZIAL2", new List<string> { "22222222222222222222222222" }),
+            };
+
+            CustomersAccountNumbersCheckResult result = new CustomersAccountNumbersCheckerOnePackageResponseProcessor().ProcessOnePackageResponse(
+                customers, new List<string> { "11111111111111111111111111", "22222222222222222222222222" }, response, DateTime.Today, 1, false);
+
+            Assert.Equal(2, result.PerCustomersResults.Count);
+            Assert.Equal("22222222222222222222222222", result.PerCustomersResults.Find(r => r.CustomerId == 2).AccountNumbersCheckResults.Single().AccountNumber);
         }
     }
 }

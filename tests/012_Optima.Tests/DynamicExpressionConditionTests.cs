@@ -24,5 +24,14 @@ namespace Optima.Tests012
             Assert.Equal(new System.DateTime(1801, 1, 1), exp.Evaluate("Cla2DateTime(4)", vars, false));
             Assert.Equal(80000, exp.ClarionDateInt((System.DateTime)exp.Evaluate("Cla2DateTime(80000)", vars, false)));
         }
+
+        [Fact]
+        public void ComputeFillsAReferenceWithTheDeclaredParameterValue()
+        {
+            // a declared text parameter and a "??" reference to it; the text value comes quoted
+            var dm = new DynamicExpressionManager("@PAR ?@S20|Miasto|Miasto:Krakow@? PAR@Dostawa do ??Miasto", new Dictionary<string, DynamicVariable>());
+
+            Assert.Equal("Dostawa do 'Krakow'", dm.Compute());
+        }
     }
 }

@@ -22,5 +22,25 @@ namespace Optima.Tests012
             Assert.Equal("dd-MM-yyyy", new PictureParser().Parse("@d6-").Value);
             Assert.Throws<System.ArgumentException>(() => new PictureParser().Parse("@d99"));
         }
+
+        [Fact]
+        public void FirstFilterOfAListIsStoredInTheRegistry()
+        {
+            string listName = "Test" + System.Guid.NewGuid().ToString("N");
+            string subKey = Optima.ERP.ErpResources.ApplicationRegistryPathRoot + @"\Wspólne\Filtry\" + Optima.Common.ProcedureId.None + @"\" + listName;
+            try
+            {
+                var filter = new Optima.Common.Logic.Filters.Filter { Name = "Mój filtr", SymbolicExpression = "[Kod] = 'A'", SQLExpression = "Kod = 'A'" };
+                new Optima.Common.Logic.Filters.Repository.RegistryFilterMapper(Optima.Common.ProcedureId.None, listName).Insert(filter);
+
+                Assert.Equal(1, filter.Lp);
+                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey))
+                    Assert.Equal("Mój filtr", key.GetValue("Filtr1_Nazwa"));
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
+            }
+        }
     }
 }

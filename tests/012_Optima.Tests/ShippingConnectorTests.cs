@@ -118,5 +118,17 @@ namespace Optima.Tests012
             Assert.Equal(Optima.Common.OptimaMessageId.CSCP35242, Assert.IsType<OptimaMessageException>(ex).MessageId);
             Assert.Single(requests);
         }
+
+        [Fact]
+        public async Task LoginServerErrorStopsTheCallWithTheLoginMessage()
+        {
+            answer = r => (500, "");
+
+            var ex = await Assert.ThrowsAnyAsync<Exception>(() => NewHandler("5250000003").GetShippers());
+            while (ex is AggregateException && ex.InnerException != null) ex = ex.InnerException;
+            // A failed login request gives the general login message; the shipper list is never asked for.
+            Assert.Equal(Optima.Common.OptimaMessageId.CSCP35225, Assert.IsType<OptimaMessageException>(ex).MessageId);
+            Assert.Single(requests);
+        }
     }
 }

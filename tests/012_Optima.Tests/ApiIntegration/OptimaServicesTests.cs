@@ -44,5 +44,20 @@ namespace Optima.Tests012
                 Assert.Null(ComServiceLocator.ServiceProvider);
             }
         }
+
+        [Fact]
+        public void AnExternalLoginCanBeProvidedAgainAfterLogout()
+        {
+            using (var services = new OptimaServices(LoginServiceTests.NewApplication()))
+            {
+                services.LoginOperator("ADMIN", string.Empty, "Firma Demo", null);
+                CDNBase.ILogin login = services.Login;
+                services.Logout();
+
+                services.ProvideLogin(login);
+                Assert.Same(login, services.Login);
+                Assert.NotNull(ComServiceLocator.ServiceProvider);
+            }
+        }
     }
 }

@@ -39,5 +39,22 @@ namespace Optima.Tests012.Dynamic
                 Registry.CurrentUser.DeleteSubKeyTree(Root + @"Filtry\" + name, false);
             }
         }
+
+        [Fact]
+        public void ANumberSavedAsObjectReadsBackAsText()
+        {
+            var type = typeof(OptimaContext).Assembly.GetType("DynamicParameterStorage.RegistryParameterHandler", true);
+            var handler = (IDynamicParameterHandler)Activator.CreateInstance(type, true);
+            string name = "Test" + Guid.NewGuid().ToString("N");
+            try
+            {
+                handler.SaveObjectValue(name, false, false, 1, "ILOSC", 42);
+                Assert.Equal("42", handler.ReadRawValue(name, false, false, 1, "ILOSC"));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(Root + name, false);
+            }
+        }
     }
 }

@@ -28,6 +28,26 @@ namespace Optima.Tests012.Printing
         }
 
         [Fact]
+        public void SetDataWithAOneLetterFieldStoresTheValueNotAnArray()
+        {
+            var deklaracja = new DeklaracjaWeb();
+            deklaracja.SetDeklarationType(17, 3);
+
+            deklaracja.SetData("Naglowek.P", 5);
+
+            Assert.Equal("{\"Naglowek\":{\"P\":5}}", deklaracja.InputDataJson);
+        }
+
+        [Fact]
+        public void GetDataCountsAnArrayInsideIndexedElements()
+        {
+            var deklaracja = new DeklaracjaWeb();
+            deklaracja.DocumentInfo.OutputDataModel = "{\"A\":[{\"B\":[{\"C\":[1,2,3]}]}]}";
+
+            Assert.Equal(3, deklaracja.GetData("A[0].B[0].C[]"));
+        }
+
+        [Fact]
         public void RefusedRequestThrowsWithTheMissingFields()
         {
             var response = new HttpResponseMessage(HttpStatusCode.BadRequest)
