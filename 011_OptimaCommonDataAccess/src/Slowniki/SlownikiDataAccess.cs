@@ -6,7 +6,6 @@ namespace Optima.Common.DataAccess.Slowniki
    using System.ComponentModel;
    using System.Data;
    using System.Data.Common;
-   using System.Globalization;
 
    using Optima.Common.DataAccess.Common;
    using Optima.Common.DataAccess.Helper;
@@ -43,7 +42,7 @@ namespace Optima.Common.DataAccess.Slowniki
       }
 
       /// <summary>
-      /// Builds "1=1 AND filter AND (selector=t0 OR selector=t1 ...)". Keys that repeat overwrite
+      /// Builds "1=1 AND filter AND selector IN (t0, t1, ...)". Keys that repeat overwrite
       /// earlier values, so the last row wins; a generic lookup item is added before any row.
       /// </summary>
       public IDictionary<int, string> LoadDictionaryWithDistinct(string from, bool useDistinct, string key, string dicValue, string selector, int[] types, string filter, string orderBy, LookupItemType addGenericItemType, bool configDataBase)
@@ -65,14 +64,9 @@ namespace Optima.Common.DataAccess.Slowniki
             // one element.
             if ((selector.Length > 0) && (types != null) && (types.Length != 0))
             {
-               var typeCondition = String.Format(CultureInfo.InvariantCulture, "{0} = {1}", selector, types[0]);
-
-               // The OR terms are grouped in parentheses, so they combine with the earlier
-               // AND terms as a single condition.
-               for (int i = 1; i < types.Length; i++)
-                  typeCondition += String.Format(CultureInfo.InvariantCulture, " OR {0} = {1}", selector, types[i]);
-
-               builder.And.Condition("(" + typeCondition + ")");
+               // One IN list, so the types combine with the earlier AND terms as a single
+               // condition.
+               builder.And.In(selector, Array.ConvertAll(types, t => (object)t));
             }
 
             var where = builder.ToString();
@@ -132,12 +126,7 @@ namespace Optima.Common.DataAccess.Slowniki
 
             if ((selector.Length > 0) && (types != null) && (types.Length != 0))
             {
-               var typeCondition = String.Format(CultureInfo.InvariantCulture, "{0} = {1}", selector, types[0]);
-
-               for (int i = 1; i < types.Length; i++)
-                  typeCondition += String.Format(CultureInfo.InvariantCulture, " OR {0} = {1}", selector, types[i]);
-
-               builder.And.Condition("(" + typeCondition + ")");
+               builder.And.In(selector, Array.ConvertAll(types, t => (object)t));
             }
 
             var where = builder.ToString();
