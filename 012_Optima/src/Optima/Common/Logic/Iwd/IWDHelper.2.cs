@@ -220,7 +220,7 @@ namespace Optima.Common.Logic.IWD
 			int typBazy = 0;
 			IwdApplicationID applicationID = IwdApplicationID.Brak;
 			// The application id is read only for export. Import starts from Brak and is resolved
-			// later, when the items are chosen.
+			// before the items are chosen.
 			if (_importExportType == ImportExportType.Export)
 			{
 				applicationID = GetIwdApplicationId(_optimaContext, dbID);
@@ -289,6 +289,12 @@ namespace Optima.Common.Logic.IWD
 			rExpImpCfg.OBD = _optimaContext.ConfigAccess.GetIntValue("PRPrzenosOBD");
 			rOffLineExpImp.InitDoc();
 
+			// An import resolves the application id here, before the items are chosen.
+			if ((int)applicationID == 0)
+			{
+				applicationID = GetIwdApplicationId(_optimaContext, dbID);
+			}
+
 			// For month closing, the regular items are not selected. Only the month-closing item
 			// and item 59 are set.
 			if (!_tylkoZamkniecieMiesiaca)
@@ -306,11 +312,6 @@ namespace Optima.Common.Logic.IWD
 					for (int item = 0; item <= 33; item++)
 					{
 						rOffLineExpImp.SetItem(item, 1);
-					}
-
-					if ((int)applicationID == 0)
-					{
-						applicationID = GetIwdApplicationId(_optimaContext, dbID);
 					}
 
 					if (applicationID == IwdApplicationID.XTMBR)

@@ -301,6 +301,13 @@ namespace Optima.Common.Logic.Iwd
 
             offLineExpImp.InitDoc();
 
+            // An import that has not resolved the application id yet looks it up here before
+            // the items are chosen.
+            if ((int)applicationID == 0)
+            {
+                applicationID = GetIwdApplicationId(_optimaContext, dbId);
+            }
+
             // wszystkie paczki
             if (!_tylkoZamkniecieMiesiaca)
             {
@@ -320,24 +327,12 @@ namespace Optima.Common.Logic.Iwd
                         offLineExpImp.SetItem(i, 1);
                     }
 
-                    if ((int)applicationID == 0)
-                    {
-                        applicationID = GetIwdApplicationId(_optimaContext, dbId);
-                    }
-
                     if (applicationID == IwdApplicationID.XTMBR)
                     {
                         offLineExpImp.SetItem(34, 1);
                         offLineExpImp.SetItem(35, 1);
                     }
                 }
-            }
-
-            // An import that has not resolved the application id yet looks it up here before
-            // the month-closing and print items are chosen.
-            if ((int)applicationID == 0)
-            {
-                applicationID = GetIwdApplicationId(_optimaContext, dbId);
             }
 
             // domyślnie ZAMKNIĘCIE MIESIĄCA
