@@ -218,11 +218,11 @@ namespace Optima.Common.Logic.Services
 
                 sqlQuery.Append("ELSE IF EXISTS (SELECT * FROM CDN.DekretyNag Join CDN.DziennikZakazy ON DeN_DziId=DzZ_DziId WHERE DeN_DeNId=@DekId AND ");
                 // AND binds tighter than OR in SQL. Deletion is refused when the operator is
-                // banned from deleting own entries, or is banned from deleting others' entries and
-                // someone else entered this one.
-                sqlQuery.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", loginOpeID);
+                // banned from deleting own entries and entered this one, or is banned from deleting
+                // others' entries and someone else entered this one.
+                sqlQuery.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 AND DeN_OpeZalId={0} OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", loginOpeID);
                 sqlQuery.Append("OR EXISTS (SELECT * FROM CDN.DekretyNag Join CDN.DziennikZakazy ON DeN_DziId=DzZ_DziId WHERE DeN_OrgId=@DekId AND ");
-                sqlQuery.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", loginOpeID);
+                sqlQuery.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 AND DeN_OpeZalId={0} OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", loginOpeID);
                 sqlQuery.Append("exec CDN.RaiseOptimaException 34314, 's1',  @document ");
                 sqlQuery.Append("ELSE IF EXISTS (SELECT * FROM CDN.DekretyNag Join CDN.DekretyKonta ON DeN_DeNId=DeK_DeNId join CDN.KontaZakazy on (AcZ_AccId=DeK_AccId) ");
                 sqlQuery.AppendFormat("WHERE DeN_DeNId=@DekId  and AcZ_OpeId = {0}) ", loginOpeID);
@@ -510,11 +510,17 @@ namespace Optima.Common.Logic.Services
                 if (context.ConfigAccess.GetIntValue("PrRozpStatusServer") > 0)
                 {
                     var idSession = context.OptimaAccess.CreateSession();
-                    var kbazy = idSession.CreateObject("CDN.KonfiguracjaBaz", string.Format("UKn_BazID={0}", idSession.Login.Firm.ID)) as OP_IMPEXPLib.IKonfBazy;
-                    if (kbazy.TypWymiany != (int)OP_IMPEXPLib.TypWymianyEnum.wym_OffLine)
-                        return true;
-                    idSession.Dispose();
-                    idSession = null;
+                    try
+                    {
+                        var kbazy = idSession.CreateObject("CDN.KonfiguracjaBaz", string.Format("UKn_BazID={0}", idSession.Login.Firm.ID)) as OP_IMPEXPLib.IKonfBazy;
+                        if (kbazy.TypWymiany != (int)OP_IMPEXPLib.TypWymianyEnum.wym_OffLine)
+                            return true;
+                    }
+                    finally
+                    {
+                        idSession.Dispose();
+                        idSession = null;
+                    }
                 }
                 return false;
             }
