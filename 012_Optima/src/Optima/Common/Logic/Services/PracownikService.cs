@@ -14,9 +14,9 @@ namespace Optima.Common.Logic.Services
 
 		public object Create(CDNBase.ISession session, PodmiotType typ, int id, DateTime dateTime, OptimaType objOptimaType, int objId)
 		{
-			// Any zero argument means there is nothing to load, so null is returned without a COM
+			// A zero entity type or id means there is nothing to load, so null is returned without a COM
 			// call.
-			if (objOptimaType == 0 || typ == 0 || id == 0)
+			if (typ == 0 || id == 0)
 			{
 				return null;
 			}
