@@ -251,7 +251,7 @@ namespace Optima.Common.Logic.Services
                 foreach (IFormaPlatnosci formaPlatnosciCol in formyPlatnosci)
                 {
                     if (formaPlatnosciCol.ID == formaPlatnosciIndentyfikator)
-                        formyPlatnosciDict[formaPlatnosciCol] = new ComplexValue(formaPlatnosci.Nazwa, formaPlatnosciCol.Nieaktywny == 0);
+                        formyPlatnosciDict[formaPlatnosci] = new ComplexValue(formaPlatnosci.Nazwa, formaPlatnosciCol.Nieaktywny == 0);
                     else
                         formyPlatnosciDict[formaPlatnosciCol] = new ComplexValue(formaPlatnosciCol.Nazwa, formaPlatnosciCol.Nieaktywny == 0);
                 }
