@@ -61,9 +61,13 @@ namespace Optima.Common.Logic.Services
                     // Zmiana nazwy
                     string fileName = Path.GetFileName(item.Name);
                     // Each extracted file is renamed to the requested name; with several entries,
-                    // later moves target the same name and File.Move fails if it already exists.
+                    // later moves target the same name and replace the file already there.
                     if (fileName.ToUpper() != destFileName.ToUpper())
+                    {
+                        if (File.Exists(Path.Combine(destFolder, destFileName)))
+                            File.Delete(Path.Combine(destFolder, destFileName));
                         File.Move(Path.Combine(destFolder, fileName), Path.Combine(destFolder, destFileName));
+                    }
                 }
             }
         }
