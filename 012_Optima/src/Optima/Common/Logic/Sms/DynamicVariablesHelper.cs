@@ -54,10 +54,9 @@ namespace Optima.Common.Logic.Sms
             this.AddDictionaryValue(localDictionary, "Moduly", string.Empty, DynamicVariableValueType.Text, DynamicVariableValueRange.GlobalLogon);
 
             // DB
-            this.AddDictionaryValue(localDictionary, "CDN_Serwer", _login.Firm.Server, DynamicVariableValueType.Text, DynamicVariableValueRange.GlobalDB);
+            this.AddDictionaryValue(localDictionary, "CDN_Serwer", _login.Firm != null ? _login.Firm.Server : "", DynamicVariableValueType.Text, DynamicVariableValueRange.GlobalDB);
             
-            // Firm is checked for null here, but the server entry just above reads
-            // _login.Firm.Server without that check.
+            // Firm is checked for null here, as it is for the server entry just above.
             var dbName = _login.Firm != null ? _login.Firm.Database : "";
             this.AddDictionaryValue(localDictionary, "CDN_Baza", dbName, DynamicVariableValueType.Text, DynamicVariableValueRange.GlobalDB);
 
