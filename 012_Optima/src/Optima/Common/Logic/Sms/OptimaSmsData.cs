@@ -59,9 +59,9 @@ namespace Optima.Common.Logic.Sms
 
         private string ConvertContent(string template, IOptimaObjectTypeInfo genericItem, IDictionary<string, DynamicVariable> dynamicVariables)
         {
-            // A null dictionary, or one with fewer than two entries, is replaced by the global
+            // A null or empty dictionary is replaced by the global
             // variables of the current login.
-            if (dynamicVariables == null || dynamicVariables.Count < 2)
+            if (dynamicVariables == null || dynamicVariables.Count == 0)
             {
                 DynamicVariablesHelper dynVarHelper = new DynamicVariablesHelper(_context.LoginData.Login);
                 dynamicVariables = dynVarHelper.GlobalDynamicVariables;
