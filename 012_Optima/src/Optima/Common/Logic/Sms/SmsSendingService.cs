@@ -102,7 +102,7 @@ namespace Optima.Common.Logic.Sms
                     anySend = true;
                 }
                 // Pozostało 0 możliwości
-                if (limit <= 0)
+                if (limit == 0)
                     break;
             }
 
@@ -129,8 +129,10 @@ namespace Optima.Common.Logic.Sms
             //zaczytanie z bazy obiektu
             CDNBase.IAdoSession session = this.optimaContext.OptimaAccess.CreateSession();
             // Null when the type has no collection or the lookup failed inside ComHelper.Try; the
-            // next call then dereferences it.
+            // message is then skipped.
             FenleTro.IOptimaSms optimaSms = (FenleTro.IOptimaSms)this.GetOptimaObject(OptimaType.SMS, id, session);
+            if (optimaSms == null)
+                return false;
 
             // Sensitive-data handling is always off for messages sent by database id.
             bool result  = this.SendMessage(optimaSms, false, out limit);
