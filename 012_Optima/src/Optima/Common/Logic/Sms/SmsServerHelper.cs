@@ -19,8 +19,8 @@ namespace Optima.Common.Logic.Sms
         /// </summary>
         private readonly SmsServiceClient serwerSms;
         /// <summary>
-        /// Static, so one cache is shared by all instances and threads; the plain Dictionary is not
-        /// synchronized.
+        /// Static, so one cache is shared by all instances and threads; every access locks the
+        /// plain Dictionary itself.
         /// </summary>
         private static readonly IDictionary<int, string> senderNamesById = new Dictionary<int, string>();
 
@@ -184,28 +184,24 @@ namespace Optima.Common.Logic.Sms
             // An empty string is returned when the gateway has no name for the id.
             string senderName = string.Empty;
 
-            bool cachcedFlag = false;
-            // A cached blank name is treated as missing and fetched again; the flag decides
-            // whether to overwrite it or add a new entry.
-            if (senderNamesById.ContainsKey(senderId))
+            // A cached blank name is treated as missing and fetched again.
+            lock (senderNamesById)
             {
-                senderName = senderNamesById[senderId];
-                cachcedFlag = true;
+                if (senderNamesById.ContainsKey(senderId))
+                {
+                    senderName = senderNamesById[senderId];
+                }
             }
 
             if (senderName.IsNullOrBlank())
             {
                 // Login uses this id, and an id of zero makes the login throw.
                 senderName = this.serwerSms.GetSenderName(senderId);
-                if (cachcedFlag)
+                lock (senderNamesById)
                 {
                     // The indexer is needed here, because Add would throw for a key that already
-                    // exists.
+                    // exists, cached blank or added meanwhile by another thread.
                     senderNamesById[senderId] = senderName;
-                }
-                else
-                {
-                    senderNamesById.Add(senderId, senderName);
                 }
             }
            
