@@ -12,6 +12,6 @@ namespace Optima.Common.Logic.Wydruki
         /// <summary>
         /// Nieprawidłowe znaki w nazwie pliku.
         /// </summary>
-        public const String INCORRECT_FILE_NAME_CHARS = @"\/:*?”<>|";
+        public const String INCORRECT_FILE_NAME_CHARS = @"\/:*?""<>|";
     }
 }
