@@ -186,7 +186,7 @@ namespace Optima.Common.Logic.Wydruki
             var ext = Path.GetExtension(_fullFilePath);
             // The suffix is applied to the name without extension and the original extension is
             // restored, for example "a.pdf" becomes "a<suffix>.pdf".
-            return Path.ChangeExtension(WydrukiNarzedziaLogic.AppendUniqueSuffix(Path.GetFileNameWithoutExtension(_fullFilePath), true), ext);
+            return WydrukiNarzedziaLogic.AppendUniqueSuffix(Path.GetFileNameWithoutExtension(_fullFilePath), true) + ext;
         }
 
         #endregion
