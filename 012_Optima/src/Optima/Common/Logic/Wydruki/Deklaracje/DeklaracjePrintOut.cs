@@ -157,9 +157,9 @@ public class DeklaracjePrintOut
                 break;
         }
 
-        // A zero declaration number skips the lock query and keeps the reference, which stays
-        // valid only if Id and Type are already set.
-        if (!ignoreDkNBlockedStatus && documentData.GetDeclarationNumber() != 0 && !DeclarationIsInBlockedMonth(documentData.GetDeclarationNumber()))
+        // A zero declaration number means no locked declaration exists, so the reference is
+        // cleared unless the locked status is ignored.
+        if (!ignoreDkNBlockedStatus && (documentData.GetDeclarationNumber() == 0 || !DeclarationIsInBlockedMonth(documentData.GetDeclarationNumber())))
         {
             documentData.SetDeclarationNumber(0);
             documentData.Id = documentData.Type = 0;
