@@ -182,16 +182,16 @@ namespace Optima.Common.Logic.Wydruki.EMail
 
             string dataColumns = "MSzP_MSzID, MSzP_Typ, MSz_Predefiniowany, MSz_Nazwa, MSz_Opis, MSz_Edycja, MSz_Temat, MSz_Tresc, MSz_TrescHTML, MSz_DO, MSz_DW, MSz_UDW, MSz_MKEID,"
                                + "MSz_OpeZalID, MSz_OpeZalKod, MSz_OpeZalNazwisko, MSz_TS_Zal, MSz_OpeModID, MSz_OpeModKod, MSz_OpeModNazwisko, MSz_TS_Mod "
-                               + "FROM cdn.MailSzablonyPodlaczenia LEFT OUTER JOIN cdn.MailSzablony ON MSz_MSzID = MSzP_MSzID";
+                               + "FROM cdn.MailSzablonyPodlaczenia LEFT OUTER JOIN cdn.MailSzablony ON MSz_MSzID = MSzP_MSzID ";
             // One query loads the procedure's templates and, when the cache lacks them, the ones
             // linked at procedure 0 too; ordering by ProcID DESC puts the procedure rows first,
             // then by name.
             string commandText = "SELECT ProcID = " + ((int)procID).ToString() + ", " + dataColumns + "WHERE MSzP_ProcID = " + ((int)procID).ToString() + " AND MSzP_Typ=" + ((int)TemplateType).ToString();
             if (!foundMainOnStructure)
             {
-                // This part filters on no template type, so procedure 0 receives links of every
-                // type.
-                commandText += "UNION ALL SELECT ProcID = 0, " + dataColumns + "WHERE MSzP_ProcID = 0";
+                // This part filters on the same template type, so procedure 0 receives only links
+                // of this type.
+                commandText += " UNION ALL SELECT ProcID = 0, " + dataColumns + "WHERE MSzP_ProcID = 0 AND MSzP_Typ=" + ((int)TemplateType).ToString();
             }
             commandText += " ORDER BY ProcID DESC, MSz_Nazwa";
             DataTable data = OptimaContext.Instance.Data.SqlUtils.GetSqlDataTable(commandText, false);
@@ -255,10 +255,10 @@ namespace Optima.Common.Logic.Wydruki.EMail
         /// <param name="full">Flaga okreslajaca czy szablon ma zostac zaladowany calkowicie</param>
         public void LoadTemplateData(EMailTemplate template, bool full)
         {
-            // A cached copy fills only Name and Predefiniowany and returns, even when full is
-            // true.
+            // A cached copy fills only Name and Predefiniowany and returns when full is false;
+            // a full load always reads the database.
             EMailTemplate cacheTemplate = this.cache.LoadTemplate(template);
-            if (cacheTemplate != null)
+            if (cacheTemplate != null && !full)
             {
                 template.LoadingData = true;
                 template.Name = cacheTemplate.Name;
@@ -274,7 +274,7 @@ namespace Optima.Common.Logic.Wydruki.EMail
                 {
                     // IsNull turns missing texts into empty strings so the string casts below
                     // work; MSz_DO, MSz_DW, MSz_UDW and the operator code, name and date columns
-                    // have no such default, and a NULL there fails the cast.
+                    // have no such default and are converted below so that a NULL is accepted.
                     columns += ", MSz_Opis = IsNull(MSz_Opis, ''), MSz_Temat = IsNull(MSz_Temat, ''), MSz_Tresc = IsNull(MSz_Tresc, ''), MSz_TrescHTML = IsNull(MSz_TrescHTML, ''), MSz_DO, MSz_DW, MSz_UDW, MSz_MKEID, MSz_Edycja = IsNull(MSz_Edycja, ''), "
                                + "MSz_OpeZalId = IsNull(MSz_OpeZalId, 0), MSz_OpeZalKod, MSz_OpeZalNazwisko, MSz_TS_Zal, "
                                + "MSz_OpeModId = IsNull(MSz_OpeModId, 0), MSz_OpeModKod, MSz_OpeModNazwisko, MSz_TS_Mod";
@@ -304,27 +304,30 @@ namespace Optima.Common.Logic.Wydruki.EMail
                         template.Subject = (string)reader["MSz_Temat"];
                         template.Body = (string)reader["MSz_Tresc"];
                         template.BodyHTML = (string)reader["MSz_TrescHTML"];
-                        template.Do = (string)reader["MSz_Do"];
-                        template.Dw = (string)reader["MSz_DW"];
-                        template.Udw = (string)reader["MSz_UDW"];
+                        template.Do = Convert.ToString(reader["MSz_Do"]);
+                        template.Dw = Convert.ToString(reader["MSz_DW"]);
+                        template.Udw = Convert.ToString(reader["MSz_UDW"]);
                         template.DefaultMKEID = Convert.ToInt32(reader["MSz_MKEID"]);
                         template.EditedBy = (string)reader["MSz_Edycja"];
 
                         template.OpeZalID = Convert.ToInt32(reader["MSz_OpeZalID"]);
-                        template.OpeZalKod = (string)reader["MSz_OpeZalKod"];
-                        template.OpeZalNazwisko = (string)reader["MSz_OpeZalNazwisko"];
-                        template.TS_Zal = Convert.ToDateTime(reader["MSz_TS_Zal"]);
+                        template.OpeZalKod = Convert.ToString(reader["MSz_OpeZalKod"]);
+                        template.OpeZalNazwisko = Convert.ToString(reader["MSz_OpeZalNazwisko"]);
+                        template.TS_Zal = DBNull.Value.Equals(reader["MSz_TS_Zal"]) ? System.DateTime.MinValue : Convert.ToDateTime(reader["MSz_TS_Zal"]);
 
                         template.OpeModID = Convert.ToInt32(reader["MSz_OpeModID"]);
-                        template.OpeModKod = (string)reader["MSz_OpeModKod"];
-                        template.OpeModNazwisko = (string)reader["MSz_OpeModNazwisko"];
-                        template.TS_Mod = Convert.ToDateTime(reader["MSz_TS_Mod"]);
+                        template.OpeModKod = Convert.ToString(reader["MSz_OpeModKod"]);
+                        template.OpeModNazwisko = Convert.ToString(reader["MSz_OpeModNazwisko"]);
+                        template.TS_Mod = DBNull.Value.Equals(reader["MSz_TS_Mod"]) ? System.DateTime.MinValue : Convert.ToDateTime(reader["MSz_TS_Mod"]);
                     }
                     template.LoadingData = false;
                 }
             }
-            // The template is cached after loading whether or not the ID was found.
-            this.cache.AddTemplate(template);
+            // A template not yet cached is cached after loading whether or not the ID was found.
+            if (cacheTemplate == null)
+            {
+                this.cache.AddTemplate(template);
+            }
         }
 
         /// <summary>
@@ -396,9 +399,8 @@ namespace Optima.Common.Logic.Wydruki.EMail
         {
             List<EMailTemplate> TemplateList = new List<EMailTemplate>();
             string SQL = string.Empty;
-            // This combines an inner join with NOT IN over the same link table, so a template has
-            // to have a link and have none at once.
-            SQL = "SELECT MSz_MSzID, MSz_Nazwa FROM CDN.MailSzablony , CDN.MailSzablonyPodlaczenia WHERE MSz_MSzID = MSzP_MSzID AND MSzP_Typ =" + ((int)TemplateType).ToString() + " AND MSz_MSzID NOT IN " + "(Select MSzP_MSzID from CDN.MailSzablonyPodlaczenia)";
+            // Templates of this type that have no row in the link table.
+            SQL = "SELECT MSz_MSzID, MSz_Nazwa FROM CDN.MailSzablony WHERE MSz_Typ =" + ((int)TemplateType).ToString() + " AND MSz_MSzID NOT IN " + "(Select MSzP_MSzID from CDN.MailSzablonyPodlaczenia)";
             using (IDbConnection connection = OptimaContext.Instance.Data.CreateConfigConnection())
             {
                 IDbCommand command = connection.CreateCommand();
@@ -1055,10 +1057,9 @@ namespace Optima.Common.Logic.Wydruki.EMail
 
                     command.ExecuteScalar();
                     transaction.Commit();
-                    // The cache is set to the chosen template even when the SQL branch removed the
-                    // default, so after a toggle-off the cached value differs from the table until
-                    // the cache is cleared.
-                    this.cache.AddDefault((ProcedureId)procId, templateId);
+                    // The cached default is reset to -1, so the next GetDefaultTemplateID reads it
+                    // again from the table whichever SQL branch ran.
+                    this.cache.AddDefault((ProcedureId)procId, -1);
                     return;
                 }
                 catch (System.Exception)
@@ -1204,10 +1205,10 @@ namespace Optima.Common.Logic.Wydruki.EMail
             parameter.Value = template.Body;
             command.Parameters.Add(parameter);
 
-            // Both the plain and HTML body parameters take template.Body.
+            // The HTML body parameter takes template.BodyHTML.
             parameter = command.CreateParameter();
             parameter.ParameterName = "@Szablon_TrescHTML";
-            parameter.Value = template.Body;
+            parameter.Value = template.BodyHTML;
             command.Parameters.Add(parameter);
 
             parameter = command.CreateParameter();
