@@ -200,7 +200,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                 {
                     // When appending, each side is wrapped in parentheses so an OR inside either
                     // filter cannot change the precedence of the AND joining them.
-                    FiltrBiezacy_Silnik = append ? "(" + FiltrDefinicji_Silnik + ") AND (" + sqlFilter + ")" : sqlFilter;
+                    FiltrBiezacy_Silnik = append && !string.IsNullOrEmpty(FiltrDefinicji_Silnik) ? "(" + FiltrDefinicji_Silnik + ") AND (" + sqlFilter + ")" : sqlFilter;
                     // Replaces everything from filterReplaceStart up to and including the
                     // character at filterTrimmedWhereStartOffset with the new filter, padded by
                     // spaces so it cannot merge with neighbouring SQL tokens. Append mode builds
@@ -454,6 +454,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
         public override async Task PodgladajAsync(IPrintView printView)
         {
             string tempFileName = Path.ChangeExtension(ObliczTymczasowyPlikDefinicji(), ".pdf");
+            Dispatcher callerDispatcher = Dispatcher.CurrentDispatcher;
             WykonywaczWydrukuDedykowany_sPrint2_Exporter exporter = new WykonywaczWydrukuDedykowany_sPrint2_Exporter(SPrintInstallationObj, sPrintObjIdLocal, sPrintObjIdGlobal);
             // The export is started without being awaited, so this method returns before the file
             // exists. default(FileFormat) is passed rather than a PDF format converted from the
@@ -473,10 +474,10 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                     }
                     catch (Exception ex)
                     {
-                        // Rethrows the error through the current thread's dispatcher, because an
-                        // exception thrown inside the continuation would otherwise stay unobserved
-                        // in the task.
-                        Dispatcher.CurrentDispatcher.Invoke(new Action(() => { throw ex; }));
+                        // Rethrows the error through the dispatcher of the thread that started the
+                        // preview, because an exception thrown inside the continuation would
+                        // otherwise stay unobserved in the task.
+                        callerDispatcher.BeginInvoke(new Action(() => { throw ex; }));
                     }
                 }
             });
