@@ -47,9 +47,9 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
 		{
 			// Blocks the calling thread until the preview operation finishes. A failure inside it
 			// arrives wrapped in an AggregateException, not as the original exception. The await
-			// inside SPrintPrintAsync does not use ConfigureAwait(false), so a thread whose
-			// synchronization context must run that continuation can block here indefinitely.
-			return SPrintPrintAsync(m_sPrintInstallation, _reportBytes, _packageModification).Result;
+			// inside SPrintPrintAsync does not use ConfigureAwait(false), so the operation is started
+			// on a thread-pool thread and does not need the caller's synchronization context.
+			return Task.Run(() => SPrintPrintAsync(m_sPrintInstallation, _reportBytes, _packageModification)).Result;
 		}
 		/// <summary>
 		/// Dodaje raport do drukowania
