@@ -242,8 +242,7 @@ namespace Optima.Common.Logic.Wydruki
                     // The cached instance is flagged as loading as well, so reading its properties
                     // while copying does not start a nested load on it.
                     lstWydruk.LadowanieDanych = true;
-                    // Only a subset of fields is copied from the cache. KopiaEl, PodpisCyfrowy,
-                    // eTeczka and OdswiezDanePoWykonaniu are set only on the database path.
+                    // The start data fields are copied from the cached instance.
                     wydruk.RpWID = lstWydruk.RpWID_Raw;
                     wydruk.RpFID = lstWydruk.RpFID_Raw;
                     wydruk.Nazwa = lstWydruk.Nazwa;
@@ -259,11 +258,17 @@ namespace Optima.Common.Logic.Wydruki
                     wydruk.LaczPDF =lstWydruk.LaczPDF;
                     wydruk.IloscKopii = lstWydruk.IloscKopii;
                     wydruk.SortujKopie = lstWydruk.SortujKopie;
+                    wydruk.KopiaEl = lstWydruk.KopiaEl;
+                    wydruk.KopiaElGdzie = lstWydruk.KopiaElGdzie;
+                    wydruk.PodpisCyfrowy = lstWydruk.PodpisCyfrowy;
+                    wydruk.eTeczka = lstWydruk.eTeczka;
+                    wydruk.eTeczkaCzesc = lstWydruk.eTeczkaCzesc;
                     wydruk.MarginesL = lstWydruk.MarginesL;
                     wydruk.MarginesG = lstWydruk.MarginesG;
                     wydruk.Duplex = lstWydruk.Duplex;
                     wydruk.Eco = lstWydruk.Eco;
                     wydruk.ZrodloDanychFirmy = lstWydruk.ZrodloDanychFirmy;
+                    wydruk.OdswiezDanePoWykonaniu = lstWydruk.OdswiezDanePoWykonaniu;
                     wydruk.Wersja = lstWydruk.Wersja;
                     wydruk.Autor = lstWydruk.Autor;
                     wydruk.OpeZalID = lstWydruk.OpeZalID;
@@ -274,6 +279,7 @@ namespace Optima.Common.Logic.Wydruki
                     wydruk.OpeModKod = lstWydruk.OpeModKod;
                     wydruk.OpeModNazwisko = lstWydruk.OpeModNazwisko;
                     wydruk.TS_Mod = lstWydruk.TS_Mod;
+                    wydruk.DaneStartoweZaladowane = true;
                     lstWydruk.LadowanieDanych = false;
                     wydruk.LadowanieDanych = false;
                     return;
