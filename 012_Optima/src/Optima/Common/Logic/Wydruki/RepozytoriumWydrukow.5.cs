@@ -650,7 +650,7 @@ namespace Optima.Common.Logic.Wydruki
                     "JOIN CDN.WdrPodlaczeniaWydrukow ON WdPW_Standardowy = WdZ_Standardowy AND WdPW_WdZID = WdZ_ID " +
                     "JOIN CDN.Wydruki ON Wdr_Standardowy = WdPW_Standardowy AND Wdr_ID = WdPW_WdrID").
                     Where("WdZ_Rodzaj = @rodzaj AND Wdr_Rodzaj = @rodzaj AND " +
-                    " WdZ_Nazwa LIKE '%' + @szukanyTekst + '%' OR Wdr_Nazwa LIKE '%' + @szukanyTekst + '%'").
+                    " (WdZ_Nazwa LIKE '%' + @szukanyTekst + '%' OR Wdr_Nazwa LIKE '%' + @szukanyTekst + '%')").
                     OrderBy("WdPZ_ProcID, WdPZ_KontID, WdZ_Standardowy DESC, WdPZ_Lp, WdPW_Lp").ToString();
 
                 string rodzajStr = Convert.ToString(((int)rodzaj));
