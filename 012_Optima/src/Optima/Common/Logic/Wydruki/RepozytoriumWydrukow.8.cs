@@ -808,7 +808,7 @@ namespace Optima.Common.Logic.Wydruki
 					bool standardowy = Convert.ToBoolean(dr["WdPZ_Standardowy"]);
 					int idZestawu = Convert.ToInt32(dr["WdPZ_WdZID"]);
 					ZestawWydrukow zw = new ZestawWydrukow(standardowy, idZestawu, this);
-					PodlaczenieZestawuWydrukow pzw = new PodlaczenieZestawuWydrukow(idKontekstu, 0, zw, this, true);
+					PodlaczenieZestawuWydrukow pzw = new PodlaczenieZestawuWydrukow(idKontekstu, pIDKontekstu, zw, this, true);
 					if (pzw.ZestawWydrukow.DostepnyDlaOperatora)
 					{
 						kontx.PodlaczeniaZestawowWydrukow.Add(pzw);
