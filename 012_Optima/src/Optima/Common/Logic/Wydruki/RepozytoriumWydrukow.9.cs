@@ -196,9 +196,8 @@ namespace Optima.Common.Logic.Wydruki
                     for (int aFldNo = 0; aFldNo < aIDR.FieldCount; aFldNo++)
                     {
                         aClm = aIDR.GetName(aFldNo);
-                        // The Zmieniono* flags, Wdr_LaczPDF and Wdr_Edycja are never written by
-                        // this loop. Wdr_LaczPDF is skipped here before the whitelist below is
-                        // reached, so listing it there has no effect.
+                        // The Zmieniono* flags and Wdr_Edycja are never written by
+                        // this loop.
                         if (aClm == "Wdr_ZmienionoWarunek") { continue; }
                         if (aClm == "Wdr_ZmienionoIgnorujKluczApp") { continue; }
                         if (aClm == "Wdr_ZmienionoDomyslnyPodglad") { continue; }
@@ -214,7 +213,6 @@ namespace Optima.Common.Logic.Wydruki
                         if (aClm == "Wdr_ZmienionoDomyslnyTypUrzadzenia") { continue; }
                         if (aClm == "Wdr_ZmienionoDomyslnyFormatEksportu") { continue; }
                         if (aClm == "Wdr_ZmienionoWzorzecNazwyPlikuWynikowego") { continue; }
-                        if (aClm == "Wdr_LaczPDF") { continue; }
                         if (aClm == "Wdr_ZmienionoIgnorujFiltrApp") { continue; }
                         if (aClm == "Wdr_Edycja") { continue; }
                         // Ograniczamy pole które są zapisywane
@@ -756,9 +754,8 @@ namespace Optima.Common.Logic.Wydruki
             // the map line.
             aRaportAddOnOrd.LadujDaneStartowe();
 
-            // Prints get no newline prefix, so each print line follows straight after the previous
-            // text.
-            string aTabDrz = "                Wydruk [" + aRaportAddOnOrd.Nazwa + "]";
+            // Each print starts on a new line.
+            string aTabDrz = "\n                Wydruk [" + aRaportAddOnOrd.Nazwa + "]";
             if (!string.IsNullOrEmpty(aRaportAddOnOrd.Warunek))
                 aTabDrz = aTabDrz + ", warunek wyruku: [" + aRaportAddOnOrd.Warunek + "]";
             if (!string.IsNullOrEmpty(pPodlRaportAddOnOrd.Warunek))
