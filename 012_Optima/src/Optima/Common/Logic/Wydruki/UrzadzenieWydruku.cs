@@ -381,7 +381,8 @@ namespace Optima.Common.Logic.Wydruki
                 {
                     Recordset rs = OptimaContext.Instance.Data.SqlUtils.GetSqlRecordset(sql, false);
 
-                    rs.MoveFirst();
+                    if (!(rs.BOF && rs.EOF))
+                        rs.MoveFirst();
                     while (!rs.BOF && !rs.EOF)
                     {
                         for (int i = 0; i < rs.Fields.Count; i++)
