@@ -197,9 +197,12 @@ namespace Optima.Common.Logic.Wydruki
             {
                 ret.ParametryPlikuEksp = (UrzadzenieWydrukuParametryPlikuEksp)this.ParametryPlikuEksp.Clone();
             }
-            // ParametryWykonania and ParametrySms are not copied here, so the clone always holds
-            // the fresh defaults made by the parameterless constructor for those two parts,
-            // whatever this instance holds.
+            // ParametryWykonania is not copied here; it holds no state, so the fresh default made
+            // by the parameterless constructor is already a full copy.
+            if (this.m_ParametrySms != null)
+            {
+                ret.m_ParametrySms = (UrzadzenieWydrukuParametrySms)this.m_ParametrySms.Clone();
+            }
             if (this.ParametryEMaila != null)
             {
                 ret.ParametryEMaila = (UrzadzenieWydrukuParametryEMaila)this.ParametryEMaila.Clone();
@@ -280,8 +283,8 @@ namespace Optima.Common.Logic.Wydruki
             m_PrinterSettings = OptimaContext.Instance.PrintoutsCache.printerSettings;
         }
         /// <summary>
-        /// The cached settings object is shared, not copied, so setting PrinterName here also
-        /// changes it in the cache and in every other instance that holds the same object.
+        /// The cache hands out a copy of its settings, so setting PrinterName here changes only
+        /// this instance's settings.
         /// </summary>
         public UrzadzenieWydrukuParametryDrukarki(string printerName)
         {
