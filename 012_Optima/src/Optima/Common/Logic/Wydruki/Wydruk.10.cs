@@ -591,7 +591,7 @@ namespace Optima.Common.Logic.Wydruki
             // jeżeli trzeba wydrukować do archiwum
             if ((m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.DrukarkaDomyslna || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.DrukarkaInna || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.EMail || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.ePracownik || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.eTeczka || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.eSklep) &&
             ((KopiaEl || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.ePracownik || eTeczka || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.eTeczka || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.eSklep) && string.IsNullOrEmpty(m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Plik)) ||
-            (KopiaEl || eTeczka || m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.PlikEksp && m_Urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp != null && m_Urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp.BIPoint))
+            (m_Urzadzenie.TypUrzadzenia == UrzadzenieWydrukuTyp.PlikEksp && m_Urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp != null && m_Urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp.BIPoint))
             {
                 // A BIPoint export stores the export file itself. Every other case stores a
                 // separate electronic copy.
