@@ -138,8 +138,11 @@ namespace Optima.Common.Logic.Wydruki {
                         && File.Exists(plikJedynycWyeksportowanyPodwydruku)) {
                         logInfo(
                             $"Przenosimy plik do lokalizacji (na serwerze ASP) ustalonej przez kaskadę: {plikPDFZKomendy}");
-                        // File.Move throws if the target already exists, so the target path must
-                        // be free at this point.
+                        // File.Move throws if the target already exists, so a file left at the
+                        // target path is removed first.
+                        if (File.Exists(plikPDFZKomendy)) {
+                            File.Delete(plikPDFZKomendy);
+                        }
                         File.Move(plikJedynycWyeksportowanyPodwydruku, plikPDFZKomendy);
                         // For BIPoint the archive list is reset to hold only the moved file,
                         // because the old entry no longer points at an existing file.
