@@ -232,8 +232,14 @@ namespace Optima.Common.Logic.Wydruki
         public void UruchomSilnik(bool _logujDoBazy)
         {
             Log(string.Format("Uruchamianie silnika {0}", _logujDoBazy ? "z logowaniem do bazy" : "bez logowania do bazy"), LogInfoLevel.Info);
-            // The definition is adjusted before deciding how to hand it to the engine, so both the
-            // file path and the in-memory path carry the change.
+            // The in-memory definition is set first and then adjusted, so both the file path and
+            // the in-memory path carry the change.
+            if (!this.wykonywaczWydrukuDedykowany.CzyDefinicjaWydrukuWPliku)
+            {
+                // Uruchom silnik - musi zostać przekazana definicja wydruku
+                this.wykonywaczWydrukuDedykowany.DefinicjaWydruku = this.Printout.Definicja;
+            }
+
             this.wykonywaczWydrukuDedykowany.ModyfikujDefinicjePrzedZapisaniemDoPliku();
             // When the engine reads its definition from a file, the definition is exported to a
             // temp file. That file is queued for deletion and awaited until closed, so the engine
@@ -250,11 +256,6 @@ namespace Optima.Common.Logic.Wydruki
 
                 // Poczekaj na zapisanie się pliku definicji
                 AnalizyWydrukiService.CzekajNaZamknietyPlik(plikDefinicji, 30, false);
-            }
-            else
-            {
-                // Uruchom silnik - musi zostać przekazana definicja wydruku
-                this.wykonywaczWydrukuDedykowany.DefinicjaWydruku = this.Printout.Definicja;
             }
 
             // Connection data is passed only after the definition is in place. The running flag is
@@ -664,7 +665,7 @@ namespace Optima.Common.Logic.Wydruki
             // This is recorded last, after plikDocelowy has its final value.
             if (podwydrukHaloUstawioneRecznie)
             {
-                this.Printout.NadwydrukPlikiZHaslemUzytkownika.Add(tempExpFile);
+                this.Printout.NadwydrukPlikiZHaslemUzytkownika.Add(plikDocelowy);
             }
 
             // The return value is always null. The outcome is reported through the ref path and
