@@ -611,7 +611,7 @@ namespace Optima.Common.Logic.Wydruki
                   {
                      ret = ret.Substring(0, idxPoczatekFiltra) +
                            " (" + filtr + ") AND (" +
-                           ret.Substring(idxPoczatekFiltra + 1, idxKoniecFiltra - idxPoczatekFiltra) +
+                           ret.Substring(idxPoczatekFiltra, idxKoniecFiltra - idxPoczatekFiltra) +
                            ")" +
                            ret.Substring(idxKoniecFiltra);
                   }
@@ -1674,10 +1674,10 @@ namespace Optima.Common.Logic.Wydruki
          // Only the first occurrence is checked. The marker counts only if it is followed by the
          // end of text, CR, LF or a space, so ??_RES2_KOD does not match inside ??_RES2_KODX.
          Int32 wyszukanaIdx = defTmp.IndexOf("??_RES2_" + _val);
-         if (
+         if ((wyszukanaIdx >= 0) && (
              ((wyszukanaIdx + wyszukanaLen) == (defTmpLen)) ||
              (((wyszukanaIdx + wyszukanaLen) < (defTmpLen)) && ((defTmp.Sub((wyszukanaIdx + wyszukanaLen), 1) == "\r") || (defTmp.Sub((wyszukanaIdx + wyszukanaLen), 1) == "\n") || (defTmp.Sub((wyszukanaIdx + wyszukanaLen), 1) == " ")))
-            )
+            ))
          {
             _czyRes = true;
          }
