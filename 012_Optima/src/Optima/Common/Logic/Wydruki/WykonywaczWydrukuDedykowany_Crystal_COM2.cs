@@ -507,7 +507,7 @@ namespace Optima.Common.Logic.Wydruki
           if (dopisz)
           {
             if (poczFiltr >= 0 && konFiltr >= 0)
-              sqlQueryString = sqlQueryString.Substring(0, poczFiltr) + " (" + filtrPoprawkowy + ") AND (" + sqlQueryString.Substring(poczFiltr + 1, konFiltr - poczFiltr) + ")" + sqlQueryString.Substring(konFiltr);
+              sqlQueryString = sqlQueryString.Substring(0, poczFiltr) + " (" + filtrPoprawkowy + ") AND (" + sqlQueryString.Substring(poczFiltr, konFiltr - poczFiltr) + ")" + sqlQueryString.Substring(konFiltr);
           }
           else
           {
@@ -1100,6 +1100,8 @@ namespace Optima.Common.Logic.Wydruki
       Int32 paramTrimLength = paramTrim.Length;
       Int32 metkaRes2Length = ("??_RES2_" + nazwaTrim).Length;
       Int32 pozMetkaRes2 = paramTrim.IndexOf("??_RES2_" + nazwaTrim);
+      if (pozMetkaRes2 < 0)
+        return czyRes2;
       if (pozMetkaRes2 + metkaRes2Length == paramTrimLength || ((pozMetkaRes2 + metkaRes2Length < paramTrimLength) && (paramTrim.Sub(pozMetkaRes2 + metkaRes2Length, 1) == "\r" || paramTrim.Sub(pozMetkaRes2 + metkaRes2Length, 1) == "\n" || paramTrim.Sub(pozMetkaRes2 + metkaRes2Length, 1) == " ")))
         czyRes2 = true;
       return czyRes2;
