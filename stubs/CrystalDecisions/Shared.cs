@@ -123,6 +123,12 @@ namespace CrystalDecisions.Shared
         public int bottomMargin;
     }
 
+    /// <summary>One discrete value of a report parameter, as the engine holds it in a ParameterValues list.</summary>
+    public class ParameterDiscreteValue
+    {
+        public object Value { get; set; }
+    }
+
     /// <summary>The values given to a report parameter.</summary>
     public class ParameterValues : List<object>
     {

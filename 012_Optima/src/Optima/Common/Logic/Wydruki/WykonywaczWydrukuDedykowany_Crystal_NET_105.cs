@@ -732,7 +732,7 @@ namespace Optima.Common.Logic.Wydruki
         string ktoryZnak = result.Substring(i, 1);
         if (ktoryZnak == "'")
           bCudzyslow = !bCudzyslow;
-        else if (ktoryZnak == "_")
+        else if (!bCudzyslow && ktoryZnak == "_")
         {
           int iPoPrefiksie = i;
           int j = iPoPrefiksie;
@@ -835,7 +835,7 @@ namespace Optima.Common.Logic.Wydruki
           }
           else if (result.Substring(iLewySkraj, 1) == " ")
           {
-            if (k >= 0)
+            if (k == 0)
               break;
             
             iLewySkraj--;
@@ -1007,9 +1007,15 @@ namespace Optima.Common.Logic.Wydruki
             }
           }
 
-          // Nic nie trzeba robić jeśli pole jest już na tej samej pozycji sortowania
+          // Jeśli pole jest już na tej samej pozycji sortowania, ustawiany jest tylko kierunek
           if (daneSortowIstniejacej == j)
+          {
+            m_ReportDocument.DataDefinition.SortFields[j].SortDirection =
+              (pole.Kierunek == PoleSortowaniaWydrukuKierunek.Asc ?
+              CrystalDecisions.Shared.SortDirection.AscendingOrder :
+              CrystalDecisions.Shared.SortDirection.DescendingOrder);
             j++;
+          }
           else
           {
             // daneSortowIstniejacej > -1 jeśli pole jest zdefiniowane w obiekcie SortFields, 
@@ -1158,7 +1164,7 @@ namespace Optima.Common.Logic.Wydruki
 
         object defaultValue = null;
         if (parameter.DefaultValues.Count > 0)
-          defaultValue = parameter.DefaultValues[0];
+          defaultValue = (parameter.DefaultValues[0] as ParameterDiscreteValue)?.Value;
 
         switch (parameter.ParameterValueType)
         {
@@ -1989,13 +1995,14 @@ namespace Optima.Common.Logic.Wydruki
     /// <returns></returns>
     private ExportFormatType UrzadzenieWydrukuFormatEksportu_NaExportFormatType(UrzadzenieWydrukuFormatEksportu a)
     {
-      // Formats without a case here, including PortableDocFormatWithPassword, give NoFormat.
+      // Formats without a case here give NoFormat.
       ExportFormatType result = ExportFormatType.NoFormat;
       switch (a)
       {
         // A password-protected PDF is exported as a plain PDF and encrypted afterwards in
         // EksportujDoPliku.
         case UrzadzenieWydrukuFormatEksportu.PortableDocFormat: result = ExportFormatType.PortableDocFormat; break;
+        case UrzadzenieWydrukuFormatEksportu.PortableDocFormatWithPassword: result = ExportFormatType.PortableDocFormat; break;
         case UrzadzenieWydrukuFormatEksportu.HTML: result = ExportFormatType.HTML32; break;
         case UrzadzenieWydrukuFormatEksportu.Excel: result = ExportFormatType.Excel; break;
         case UrzadzenieWydrukuFormatEksportu.ExcelDataOnly: result = ExportFormatType.ExcelRecord; break;
