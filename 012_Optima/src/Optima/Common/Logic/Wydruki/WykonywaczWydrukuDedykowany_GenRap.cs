@@ -349,8 +349,6 @@ namespace Optima.Common.Logic.Wydruki
                 string.Format("Ustawienie filtra: {0}; dopisz = {1}", filtrSQL, dopisz),
                 Optima.Common.Helpers.LogInfoLevel.BriefMessageOnly);
 
-            filtrSQL = "0=1";
-
             // Przy wydrukach ze zdefiniowana klauzula IN zaznaczenia umieszczane sa w definicji wydruku, a wiec przy zmianie
             // filtra to silnik GenRap musi zostac zrestartowany (jezeli nie zostanie to zaznaczenia pozostana, a bedzie wyswietlony ciagle jeden wybrany rekord)
             if (m_Wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.KlauzulaIn)
