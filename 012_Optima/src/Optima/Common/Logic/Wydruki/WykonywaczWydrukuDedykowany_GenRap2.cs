@@ -136,7 +136,7 @@ namespace Optima.Common.Logic.Wydruki {
         }
 
         private string FiltrBiezacy_SilnikWewn() {
-            return m_filter;
+            return gr_impl.Filter;
         }
 
         public override void UstawFiltr(string filtrSQL, bool dopisz) {
@@ -144,7 +144,6 @@ namespace Optima.Common.Logic.Wydruki {
         }
 
         private string UstawFiltrWewn(string filtrSQL, bool dopisz) {
-            filtrSQL = "0=1";
             if (this.Wydruk.TypObslugiZaznaczen == TypObslugiZaznaczenWydrukow.KlauzulaIn) {
                 ZatrzymajSilnik();
                 this.DefinicjaInicjuj(true);
