@@ -403,10 +403,6 @@ namespace Optima.Common.Logic.Wydruki
                 }
             }
 
-            m_Wydruk.UstawZmiennaDynamiczna("CDN_PrinterType", "FILE",
-                Optima.Common.Logic.DynamicParametersLanguage.DynamicVariableValueType.Text,
-                Optima.Common.Logic.DynamicParametersLanguage.DynamicVariableValueRange.RuntimeOther);
-
             // This manager is used only for the script part, and it is the only one that gets the
             // script language. That lets the script text be computed with that language's rules.
             Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager expressionManager = new Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager(definicja, m_Wydruk.ZmienneDynamiczne, m_Wydruk.Zaznaczenia) { ScriptLanguageType = this.m_ScriptLanguageType };
@@ -825,10 +821,11 @@ namespace Optima.Common.Logic.Wydruki
                 catch (System.Exception _e)
                 {
                     // An error whose message mentions 'ARITHABORT' triggers exactly one more run
-                    // of the same batch. Any other error is rethrown as it is.
+                    // of the query with ARITHABORT on. Any other error is rethrown as it is.
                     if (_e.Message.IndexOf("'ARITHABORT'") >= 0)
                     {
                         object rozrows;
+                        sqlKomenda = "SET ARITHABORT ON; " + sqlKomenda.Substring("SET ARITHABORT OFF; ".Length);
                         oRecordset = co.Execute(sqlKomenda, out rozrows, (int)ADODB.CommandTypeEnum.adCmdText);
                     }
                     else
@@ -893,16 +890,16 @@ namespace Optima.Common.Logic.Wydruki
 
             //obiekt po wykonaniu skryptu
             CDNBase.ParametryAutoWykonFunDod parametryAutoWykonFunDodPoWykonaniu = scriptRunner.GetObject("parametryAutoWykonFunDod") as CDNBase.ParametryAutoWykonFunDod;
-            Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter p;
-            // The result is always stored as the CDN_PRZERWIJZAPIS parameter: it is created when
+            Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter p = null;
+            // When parameters are loaded, the result is stored as the CDN_PRZERWIJZAPIS parameter: it is created when
             // missing and overwritten when present. BooleanValue is true for any non-zero value.
-            if (!m_Wydruk.ParametryDynamiczne.TryGetValue("CDN_PrzerwijZapis".ToUpper(), out p))
+            if (m_Wydruk.ParametryDynamiczne != null && !m_Wydruk.ParametryDynamiczne.TryGetValue("CDN_PrzerwijZapis".ToUpper(), out p))
             {
                 p = new Optima.Common.Logic.DynamicParametersLanguage.DynamicParameter("CDN_PrzerwijZapis".ToUpper(), parametryAutoWykonFunDodPoWykonaniu.PrzerwijZapis);
                 p.BooleanValue = parametryAutoWykonFunDodPoWykonaniu.PrzerwijZapis != 0;
                 m_Wydruk.ParametryDynamiczne.Add("CDN_PrzerwijZapis".ToUpper(), p);
             }
-            else
+            else if (p != null)
             {
                 p.Value = parametryAutoWykonFunDodPoWykonaniu.PrzerwijZapis;
                 p.BooleanValue = parametryAutoWykonFunDodPoWykonaniu.PrzerwijZapis != 0;
