@@ -968,7 +968,7 @@ namespace Optima.Common.Logic.Wydruki
             XmlNode rootXMLNode = xmlDoc.CreateElement("ROOT");
             xmlDoc.AppendChild(rootXMLNode);
 
-            for (int i = 0; i < ds.Tables.Count; i++)
+            for (int i = 0; ds != null && i < ds.Tables.Count; i++)
             {
                 XmlNode recordSetXMLNode = xmlDoc.CreateElement("RECORDSET" + (i + 1).ToString());
                 rootXMLNode.AppendChild(recordSetXMLNode);
