@@ -37,7 +37,7 @@ namespace Optima.Common.Logic.ZestawieniaSchematy
         public int GetZestawienieId(string symbol, int typZestawienia)
         {
             return OptimaContext.Instance.Data.SqlUtils.GetSqlInt("select top 1 ZKN_ZKNID from cdn.zestksinag where ZKN_TypZest = @typZestawienia and ZKN_Symbol = @symbol", false,
-                new SqlParameter("@typZestawienia", 3), new SqlParameter("@symbol", symbol));
+                new SqlParameter("@typZestawienia", typZestawienia), new SqlParameter("@symbol", symbol));
         }
 
         /// <summary>
