@@ -265,9 +265,10 @@ namespace Optima.Common.Logic.eTeczki
 
                                             ibard.SaveFile(_plik, magazynDanychFilePath, true, true, true);
 
-                                            OptimaContext.Instance.Data.SqlUtils.ExecuteSqlQuery("UPDATE cdn.PracTeczkiDokumenty SET PTD_NazwaPliku = @nazwaPliku, PTD_Sciezka = @sciezka",
+                                            OptimaContext.Instance.Data.SqlUtils.ExecuteSqlQuery("UPDATE cdn.PracTeczkiDokumenty SET PTD_NazwaPliku = @nazwaPliku, PTD_Sciezka = @sciezka WHERE PTD_PtdID = @ptdId",
                                                 new SqlParameter("@nazwaPliku", (object)ibardName ?? DBNull.Value),
-                                                new SqlParameter("@sciezka", ibardFolder + "/" + ibardName));
+                                                new SqlParameter("@sciezka", ibardFolder + "/" + ibardName),
+                                                new SqlParameter("@ptdId", result));
                                         }
                                     }
 
