@@ -304,9 +304,9 @@ namespace ReflectionHelpers
         {
             if (item == null)
                 return 0;
-            // Strings also implement IEnumerable. A string is therefore summed char by char as
-            // char codes, not parsed as a number.
-            if (item is IEnumerable)
+            // Strings also implement IEnumerable. A string is therefore excluded here and
+            // converted as a whole number value below.
+            if (item is IEnumerable && !(item is string))
             {
                 double sumVal = 0;
                 foreach (object item1 in (IEnumerable)item)
