@@ -55,8 +55,8 @@ namespace ReservationCommands
             string towarNazwa = parameters["towar_nazwa"].ToString();
 
             // Both names are set before the lookups, so a failure result still carries them.
-            result.SetCustomerName(towarNazwa);
-            result.SetItemName(kontrahentNazwa);
+            result.SetCustomerName(kontrahentNazwa);
+            result.SetItemName(towarNazwa);
 
             SalesDataAccess helper = new SalesDataAccess(Context);
             TypAndId kontrahent = helper.FindEntityByName(kontrahentNazwa);
@@ -87,8 +87,8 @@ namespace ReservationCommands
                 session.Save();
 
                 GC.KeepAlive(session);
-                result.SetCustomerName(towarNazwa);
-                result.SetItemName(kontrahentNazwa);
+                result.SetCustomerName(kontrahentNazwa);
+                result.SetItemName(towarNazwa);
                 result.IsEnabled(true);
             }
         }
