@@ -292,11 +292,12 @@ namespace Sales.Integration
                 object domyslnyMag = new Optima.Common.Logic.DataReaders.Handel.MagListaDataReader(m_Context).Select("Mag_MagId").FromDefaultSource().Where("Mag_Nieaktywny = 0 and Mag_Typ = 1 and Mag_Symbol = @Name ").GetSqlScalar(nazwaParametr);
                 if (domyslnyMag != null && domyslnyMag != DBNull.Value) {
                     idMag = Convert.ToInt32(domyslnyMag); //pobiera domyślny magazyn operatora
+                    dok.MagazynZrodlowyID = idMag;
                 }
             }
 
-            // When the operator's warehouse is found, idMag is never assigned to the document
-            // here, so the source warehouse is left at whatever AddNew set.
+            // When the operator's warehouse is found, it is already set as the source warehouse
+            // above; otherwise a fallback is chosen here.
             if (idMag == 0) { //jeśli nie znaleziono magazynu zgodnego z ustawieniami operatora
                 // Fallback order: operator warehouse, then the document's default warehouse, then
                 // id 1.
