@@ -97,7 +97,7 @@ internal class VatDocumentRepository
 		return sqlEwiDodList
 		  .Select(Id(DocumentObjectKind.KontoKsiegowe))
 		  .FromDefaultSource()
-		  .Where("EDN_NumerPelny = @numerKonta")
+		  .Where("EDN_NumerPelny = @numer")
 		  .GetSqlInt(sqlNumer);
 	}
 
