@@ -30,9 +30,8 @@ namespace App.ListBinding
 
         public ComListDataSourceBinder(object dataSource, IComListPresenter presenter, IComListView view)
         {
-            // The index starts at 1, so the first new table row gets index 1 even if OnItemAdding
-            // was never called; -1 means no index is pending.
-            pendingCollectionIndex = 1;
+            // No index is pending until OnItemAdding is called; -1 means no index is pending.
+            pendingCollectionIndex = -1;
             this.view = view;
             this.presenter = presenter;
             SetDataSource(dataSource);
