@@ -190,6 +190,7 @@ namespace Optima.Common.View.Common
                 dataSource[item] = item.Nazwa;
             }
 
+            zakazy = 0;
             Recordset tmpRecordset = Context.Data.SqlUtils.GetSqlRecordset(SQL, false);
             if (tmpRecordset.RecordCount != 0)
             {
@@ -197,7 +198,7 @@ namespace Optima.Common.View.Common
                 while (!tmpRecordset.EOF)
                 {
                     var zaZak = Int32.Parse(tmpRecordset.Fields[2].Value.ToString());
-                    // Zakazy accumulates across rebuilds because it is never reset, while
+                    // Zakazy counts restrictions of the current build, while
                     // restricted ledgers are left out of the list.
                     zakazy += zaZak;
                     if (zaZak == 0)
@@ -379,9 +380,9 @@ namespace Optima.Common.View.Common
 
         public bool ObslugaKontWalutowych
         {
-            // Returns true when the setting equals the "nieaktywne" value, as the comparison is
+            // Returns true when the setting differs from the "nieaktywne" value, as the comparison is
             // written.
-            get { return (Context.ConfigService.ObslugaKontWalutowych == (int)Optima.Common.Enums.ObslugaKontWalutowych.nieaktywne); }
+            get { return (Context.ConfigService.ObslugaKontWalutowych != (int)Optima.Common.Enums.ObslugaKontWalutowych.nieaktywne); }
         }
     }
 }
