@@ -117,7 +117,9 @@ namespace Optima.Common.View.Common
                 IDekret _prdek = PreDekret;
                 if (_prdek == null)
                     return;
-                // A null value throws here, unlike DataKsiegowania, which ignores null.
+                // A null value is ignored, as in DataKsiegowania.
+                if (value == null)
+                    return;
                 _prdek.DataDok = value.Value;
             }
         }
