@@ -33,6 +33,7 @@ namespace Optima.Common.View.ConfigTree
             {
                 // Trimming works on a clone so the prototype keeps every node for other schemas.
                 ConfigTreeNode configTree = (ConfigTreeNode)configurationRootProtoType.Clone();                
+                configTree.GetNode(CfgViewPaths.Firma).NodeName = configurationRootProtoType.GetNode(CfgViewPaths.Firma).NodeName;
                 RemoveDisabledFolders(configTree, schema);
 
                 if (adminOnly.Contains(schema))
