@@ -76,6 +76,8 @@ namespace Optima.Common.View.DynamicParametersLanguage.CallLookups
                 if (m_DataTable.Columns.Count > 1)
                     m_CodeCol = 1;
             }
+            else if (m_CodeCol == -1)
+                m_CodeCol = m_IDCol;
         }
 
         /// <summary>
