@@ -341,13 +341,13 @@ namespace Optima.Common.View.FenvoVex.ePracownik.OptimaItems
 		/// <returns>Strumień zdarzeń bazodanowych przeznaczony do konsumpcji.</returns>
 		public IDataReader PobierzDaneTekstoweXl(int czyPelnaSynchronizacja)
 		{
-			// The connection is not disposed here; the caller must dispose the reader and the
-			// connection it belongs to.
+			// The connection is not disposed here; it is closed when the caller disposes the
+			// reader.
 			var command = _data.CreateCompanyConnection().CreateCommand();
 			command.CommandType = CommandType.StoredProcedure;
 			command.CommandText = "EP_SyncFramework.XL_PobierzDaneTekstowe";
 			command.Parameters.Add(new SqlParameter("@pelnaSynchronizacja", SqlDbType.SmallInt) { Value = czyPelnaSynchronizacja });
-			return command.ExecuteReader();
+			return command.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		/// <summary>
@@ -361,7 +361,7 @@ namespace Optima.Common.View.FenvoVex.ePracownik.OptimaItems
 			command.CommandType = CommandType.StoredProcedure;
 			command.CommandText = "EP_SyncFramework.OP_PobierzDaneTekstowe";
 			command.Parameters.Add(new SqlParameter("@pierwszaPelna", SqlDbType.Bit) { Value = pierwszaPelna });
-			return command.ExecuteReader();
+			return command.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		/// <summary>
