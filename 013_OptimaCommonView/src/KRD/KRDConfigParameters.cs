@@ -35,9 +35,13 @@ namespace Optima.Common.View.KRD
         }
         public int PayableMonitoring
         {
-            // The stored value must parse as an int. Convert.ToInt32 throws on text that isn't a
-            // number.
-            get { return Convert.ToInt32(GetValue("KRDPayableMonitoring")); }
+            // A non-empty stored value must parse as an int; an empty one gives 0. Convert.ToInt32
+            // throws on text that isn't a number.
+            get
+            {
+                string stored = GetValue("KRDPayableMonitoring");
+                return string.IsNullOrEmpty(stored) ? 0 : Convert.ToInt32(stored);
+            }
             set { SetValue("KRDPayableMonitoring", value.ToString()); }
         }
 
