@@ -122,8 +122,8 @@ namespace Optima.Common.View.KSeF
         /// </summary>
         private async Task SaveConfiguration()
         {
-            // The token is stored before the method is saved, because SaveAuthenticationMethod
-            // resets the client and the next sign-in needs the token in place.
+            // The token is stored before the method is saved, because the client is reset after
+            // the method is saved and the next sign-in needs the token in place.
             if (showAuthenticationView)
                 await PrepareToken();
 
@@ -131,12 +131,14 @@ namespace Optima.Common.View.KSeF
             {
                 showAuthenticationView = false;
                 SaveAuthenticationMethod();
+                await KSeFAuthenticationService.ResetClient();
             }
 
             if (showKSeFCertificateView)
             {
                 showKSeFCertificateView = false;
                 SaveKSeFCertificate();
+                await KSeFAuthenticationService.ResetClient();
                 // An empty thumbprint makes SaveKSeFCertificatePassword resolve it through
                 // KSeFCredencialHelper.Thumbprint(), so this call comes after the certificate has
                 // been written.
@@ -147,6 +149,7 @@ namespace Optima.Common.View.KSeF
             {
                 showQualifiedCertificateView = false;
                 SaveCertificateInStore();
+                await KSeFAuthenticationService.ResetClient();
             }
 
             if (showKSeFCertificatePasswordView)
@@ -454,8 +457,6 @@ namespace Optima.Common.View.KSeF
             Operator.KSeFAuthenticationMethod = AuthenticationMethod;
             session.Save();
             session.Dispose();
-
-            ResetCoreKSeFContext();
         }
 
         /// <summary>
@@ -480,8 +481,6 @@ namespace Optima.Common.View.KSeF
 
             session.Save();
             session.Dispose();
-
-            ResetCoreKSeFContext();
         }
 
         /// <summary>
@@ -501,8 +500,6 @@ namespace Optima.Common.View.KSeF
 
             session.Save();
             session.Dispose();
-
-            ResetCoreKSeFContext();
         }
 
         /// <summary>
