@@ -231,7 +231,16 @@ namespace Optima.Common.View
 
         var sql = $"SELECT TrN_TrNId, TrN_KSeFStatusId, Trn_NumerPelny " +
                   $"FROM CDN.TraNag WHERE TrN_TrNId IN ({ids})";
-        var dt = context.Data.SqlUtils.GetSqlDataTable(sql);
+        DataTable dt;
+        try
+        {
+          dt = context.Data.SqlUtils.GetSqlDataTable(sql);
+        }
+        catch
+        {
+          documentsKSeF.AddRange(docsToCheck.Skip(i));
+          throw;
+        }
         ProcessUpoStatusResults(dt, batchDict);
       }
     }
@@ -295,7 +304,7 @@ namespace Optima.Common.View
 
         if (documentsKSeF.Count > 0)
         {
-          var lastActivity = LastPrintoutCompleted ?? startTime;
+          var lastActivity = LastPrintoutCompleted > startTime ? LastPrintoutCompleted.Value : startTime;
           if (DateTime.Now - lastActivity > timeout)
             break;
 
