@@ -116,6 +116,10 @@ namespace Optima.Common.View.Log
         /// </summary>
         private bool _isEnded;
         /// <summary>
+        /// Czy rozpoczęto kończenie loga (0 - nie, 1 - tak).
+        /// </summary>
+        private int _stopStarted;
+        /// <summary>
         /// Status loga.
         /// </summary>
         private Optima.Common.Logic.Log.EventType _status = EventType.Start;
@@ -567,7 +571,7 @@ namespace Optima.Common.View.Log
         {
             // This method runs only once: later calls do nothing, so it is safe to call both from
             // ExecuteAdvise and from outside.
-            if (!_isEnded)
+            if (Interlocked.Exchange(ref _stopStarted, 1) == 0)
             {
                 // _isEnded is set under the stop semaphore, so no StopRequested reader sees it
                 // change halfway through.
