@@ -300,9 +300,9 @@ namespace Optima.Common.View.Log
             }
             catch (COMException ex)
             {
-               // -2147418113 is the HRESULT of an abort that comes back through COM; that code
+               // -2147467260 is the HRESULT of an abort that comes back through COM; that code
                // counts as a cancel, and any other COM error is passed on.
-               if (ex.ErrorCode != -2147418113)
+               if (ex.ErrorCode != -2147467260)
                {
                   throw;
                }
