@@ -43,7 +43,7 @@ namespace Optima.Common.View.Presenters
                 {
                     CancellationTokenSource cts = new System.Threading.CancellationTokenSource();
                     CancellationToken ctask = cts.Token;
-                    cts.CancelAfter(timeout);
+                    cts.CancelAfter(TimeSpan.FromSeconds(timeout));
                     await conn.OpenAsync(ctask);
                     conn.Close();
                     ret = 1;
@@ -69,7 +69,7 @@ namespace Optima.Common.View.Presenters
                 {
                     CancellationTokenSource cts = new System.Threading.CancellationTokenSource();
                     CancellationToken ctask = cts.Token;
-                    cts.CancelAfter(timeout);
+                    cts.CancelAfter(TimeSpan.FromSeconds(timeout));
                     await conn.OpenAsync(ctask);
                     conn.Close();
                     ret = 1;
