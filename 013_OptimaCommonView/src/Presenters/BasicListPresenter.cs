@@ -71,7 +71,7 @@ namespace Optima.Common.View.Presenters
                 }
             }
 
-            if (e.Cancel)
+            if (!e.Cancel)
             {
                 this.addingSavedHandler = delegate(object o, SavedEventArgs ev)
                 {
@@ -338,6 +338,7 @@ namespace Optima.Common.View.Presenters
         /// </summary>
         protected object ConvertDataSource(object dataSource)
         {
+            this.dataSource = null;
             if (dataSource is IBindingList)
             {
                 this.dataSource = (IBindingList)dataSource;
