@@ -801,6 +801,11 @@ namespace Optima.Common.View.Presenters
 
 		protected virtual void OnItemsDeleted( object[] items )
 		{
+			// The view is marked dirty only when at least one item was actually deleted.
+			if( items.Length != 0 )
+			{
+				View.MakeDirty();
+			}
 			Save( ComListSessionSaveMode.OnDeleted );
 			if( dataSourceHelper != null )
 			{
@@ -814,11 +819,6 @@ namespace Optima.Common.View.Presenters
 				ItemsDeleted( this, new ComListItemsDeletedEventArgs( items, notDeletedItems ) );
 			}
 			OnItemCountChanged();
-			// The view is marked dirty only when at least one item was actually deleted.
-			if( items.Length != 0 )
-			{
-				View.MakeDirty();
-			}
 			View.OnDataChanged();
 		}
 
@@ -1127,12 +1127,13 @@ namespace Optima.Common.View.Presenters
 			{
 				// When Save returns false, ShouldSaveSession is evaluated again, so the printout
 				// or analysis is cancelled only when a save was due but did not run. When Save
-				// throws a COMException, Cancel keeps its earlier value and only the error message
-				// is recorded.
+				// throws a COMException, the printout or analysis is cancelled and the error
+				// message is recorded.
 				args.Cancel |= !Save( mode ) && ShouldSaveSession( mode );
 			}
 			catch( COMException ex )
 			{
+				args.Cancel = true;
 				errorMessage = ex.Message;
 			}
 			if( args.Cancel )
