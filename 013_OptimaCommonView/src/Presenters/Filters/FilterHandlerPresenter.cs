@@ -407,7 +407,7 @@ namespace Optima.Common.View.Presenters.Filters
                             FilterManager.FilterContext.ListName,
                             selectedFilter.Name);
                         filter = this.dynamicExpressionManager.Compute(
-                            selectedFilter.SQLExpression,
+                            this.dynamicExpressionManager.WstawZmienneTekstowe(selectedFilter.SQLExpression),
                             this.dynamicExpressionManager.DynamicParameters,
                             null);
                     }
