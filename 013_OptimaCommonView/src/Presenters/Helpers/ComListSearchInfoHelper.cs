@@ -134,8 +134,9 @@ namespace Optima.Common.View.Presenters.Helpers
             if (!string.IsNullOrEmpty(filterExpression))
             {
                 sb.Insert(0, "( ");
-                sb.Append(" ) AND ");
+                sb.Append(" ) AND (");
                 sb.Append(filterExpression);
+                sb.Append(")");
             }
 
             return sb.ToString();
