@@ -113,7 +113,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
         private void DoLoadStatusList()
         {
             var firms = this.firmHelper.GetFirmsDataTable();
-            OpIBard24BackupTaskInfo[] taskInfos = null;
+            var taskInfosPerServer = new Dictionary<string, OpIBard24BackupTaskInfo[]>();
 
             var list = new List<OpIBard24BackupStatus>();
             var knownErrorServers = new List<string>();
@@ -148,9 +148,14 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
                 }
                 else
                 {
-                    // The task list is fetched once, from the first server that connects, and is
-                    // reused for every later firm in this loop.
-                    taskInfos ??= this.iBard24Connector.GetTasks(connectionData);
+                    // The task list is fetched once per server and reused for later firms on the
+                    // same server in this loop.
+                    if (!taskInfosPerServer.TryGetValue(serverName, out var taskInfos))
+                    {
+                        taskInfos = this.iBard24Connector.GetTasks(connectionData);
+                        taskInfosPerServer[serverName] = taskInfos;
+                    }
+
                     status = this.iBard24Connector.GetDatabaseBackupStatus(connectionData, serverName, databaseName, firmName);
                     FixAndMergeTaskInfo(status.TaskInfo, taskInfos);
                 }
