@@ -211,7 +211,7 @@ namespace Optima.Common.View.Presenters.Lookups
 
           // Fixed-asset history has three setups: booking with a pre-posting flag of 2 counts only
           // entries where _PreDekId is set or unset and selects only entries without a posting
-          // (Srh_DekID IS Null); booking with posted type 1, and every other operation type, use
+          // (Srh_DekID IS Null); every other booking setup, and every other operation type, use
           // the plain document list.
           if (operationType == BookKeepingOperationType.BookKeeping)
           {
@@ -230,7 +230,7 @@ namespace Optima.Common.View.Presenters.Lookups
               // type.
               standAloneObject = true;
             }
-            else if (_ZadekretowaneTyp == 1)
+            else
             {
               clsId = "CDN.DokumentyST";
               tablePrefix = "SrH";
