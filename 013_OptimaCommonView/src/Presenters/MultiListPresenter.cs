@@ -483,9 +483,8 @@ namespace Optima.Common.View.Presenters
         /// <param name="listContextId">Identyfikator listy kontekstowej.</param>
         protected virtual IListDataProvider CreateDataProvider(int listContextId)
         {
-            // Uses the active list's lanralioy, not listContextId. An inactive list with no
-            // override therefore gets the active list's provider.
-            IListPartBehavingLanralioy listPartBehavingLanralioy = this.BehavingLanralioyForActiveList;
+            // Uses the lanralioy registered for listContextId, whether or not that list is active.
+            IListPartBehavingLanralioy listPartBehavingLanralioy = _behavingLanralioies.ContainsKey(listContextId) ? _behavingLanralioies[listContextId] : null;
             return (listPartBehavingLanralioy != null) ? listPartBehavingLanralioy.CreateDataProvider() : null;
         }
 
