@@ -21,9 +21,10 @@ namespace Optima.Common.View.Presenters
 
 		public override void AcceptItem()
 		{
-			// Throws if there is no current row or Ope_Kod is DBNull, because the cast runs before
-			// the base AcceptItem checks for a null row.
-			View.SelectedOperatorName = (string)View.CurrentRow["Ope_Kod"];
+			// A missing current row is left to the base AcceptItem; a DBNull Ope_Kod still makes
+			// the cast throw.
+			if (View.CurrentRow != null)
+				View.SelectedOperatorName = (string)View.CurrentRow["Ope_Kod"];
 			base.AcceptItem();
 		}
 
