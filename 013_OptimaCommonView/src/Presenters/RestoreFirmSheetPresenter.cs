@@ -100,12 +100,13 @@ namespace Optima.Common.View.Presenters
 		{
 			try
 			{
-				// Any restore exception is swallowed here, so the wizard gets no error from this
+				// Any restore exception is passed on, so the wizard gets the error from this
 				// call.
 				new DatabaseRestore() { Presenter = this }.Create();
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
