@@ -473,10 +473,11 @@ namespace Optima.Common.View.Presenters.Wydruki
 							manager.UstawZmiennaDynamiczna("CDN_UruchomienieAutomatyczne", Convert.ToInt32(e.autoAkcja), DynamicVariableValueType.Integer, DynamicVariableValueRange.RuntimeOther);
 						}
 
+						printoutHasEmailBody = false;
 						if (PrintoutCanBeAccidentLogged(e.Printout, e.Device, e.DynamicVariables))
 						{
 							// Set before the printout runs so the check after sending can see it.
-							// Nothing in this class sets it back to false.
+							// It is set back to false before each printout.
 							printoutHasEmailBody = true;
 							Context.MessageShower.ShowMessage(OptimaMessageId.ObslugaWydrukuPasujeDoZdarzenWypadkowych);
 						}
@@ -594,10 +595,10 @@ namespace Optima.Common.View.Presenters.Wydruki
 
 		private bool assigneeWithoutPasswordExists()
 		{
-			const string noPasswordAssigneeExists = "IF EXISTS (SELECT TOP 1 * FROM CDN.PracKod WHERE Pra_HasloDoWydrukow <> '') SELECT 1 ELSE SELECT 0";
-			// Returns true only when the query returns 0, that is, when no CDN.PracKod row has a
-			// non-empty Pra_HasloDoWydrukow.
-			return Context.Data.SqlUtils.GetSqlLong(noPasswordAssigneeExists, false) == 0;
+			const string noPasswordAssigneeExists = "IF EXISTS (SELECT TOP 1 * FROM CDN.PracKod WHERE COALESCE(Pra_HasloDoWydrukow, '') = '') SELECT 1 ELSE SELECT 0";
+			// Returns true only when the query returns 1, that is, when at least one CDN.PracKod row
+			// has an empty Pra_HasloDoWydrukow.
+			return Context.Data.SqlUtils.GetSqlLong(noPasswordAssigneeExists, false) == 1;
 		}
 
 		#endregion
