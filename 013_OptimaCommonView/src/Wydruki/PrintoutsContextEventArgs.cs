@@ -170,10 +170,11 @@ namespace Optima.Common.View.Wydruki
             this.ForcedFilter = manager.FiltrWymuszany;
             this.ApplicationSortOrder = manager.SortowanieAplikacji;
             // The key fields are copied only when the manager has at least one key column.
-            // Otherwise they keep their previous values, which start as false, empty and empty.
+            // Otherwise they keep their previous values, which start as false or empty.
             if (manager.KolumnyKlucza.Length != 0)
             {
                 this.KeysInConfigDB = manager.KluczeWBazieKonfig;
+                this.KeyColumns = manager.KolumnyKlucza;
                 // The first key column is treated as the main key.
                 this.MainKeyColumnName = manager.KolumnyKlucza[0];
                 // This writes the field directly. The effect is the same as the public setter.
