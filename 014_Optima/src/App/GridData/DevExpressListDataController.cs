@@ -42,7 +42,7 @@ namespace App.GridData
         {
           // Assumes the list source yields DataRowView; any other item type throws
           // InvalidCastException.
-          dataRowView = (DataRowView)this.dataController.GetListSourceRow(i);
+          dataRowView = (DataRowView)this.dataController.GetListSourceRow(this.dataController.GetListSourceRowIndex(i));
           result.Add(dataRowView.Row);
         }
       }
