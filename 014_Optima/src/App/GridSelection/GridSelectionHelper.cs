@@ -115,8 +115,9 @@ namespace App.GridSelection
                         BindingChanged(gridView, e.ModifiedExpressions, e.RequireReloadAll);
                     };
                 }
-                // The handler is attached every time an adapter is made. Repeated calls for one
-                // provider therefore subscribe it more than once.
+                // The handler is attached every time an adapter is made. It is detached first so
+                // repeated calls for one provider subscribe it only once.
+                optimaDataProvider.SchemaChanged -= handler;
                 optimaDataProvider.SchemaChanged += handler;
 
                 return gridDataAdapter;
@@ -972,11 +973,11 @@ namespace App.GridSelection
             }
             else if (clientDataAdapter != null)
             {
-                // The client adapter reloads only when someone subscribed to DataReloaded. Without
-                // a subscriber, a client-mode refresh loads nothing.
+                // The client adapter always reloads. DataReloaded is raised only when someone
+                // subscribed to it.
+                clientDataAdapter.LoadAllData();
                 if (DataReloaded != null)
                 {
-                    clientDataAdapter.LoadAllData();
                     DataReloaded(this, new PayloadEventArgs(clientDataAdapter));
                 }
             }
