@@ -149,9 +149,9 @@ namespace ControlStateBinding
                 : false;
 
 
-              if (setValue && isReadOnly)
+              if (!setValue && isReadOnly)
               {
-                setValue = false;
+                setValue = true;
               }
               
               item.Key.LockRecursive(setValue);
