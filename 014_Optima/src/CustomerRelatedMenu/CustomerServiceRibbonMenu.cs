@@ -56,7 +56,7 @@ namespace CustomerRelatedMenu
             if (popupMenu!=null) popupMenu.Dispose();
             popupMenu = new OpPopupMenu(ribbcontrol);
             mainButton = new OpRibbonButton {
-                ButtonStyle = BarButtonStyle.Check,
+                ButtonStyle = BarButtonStyle.DropDown,
                 Caption = Resources.CustomerReleatedZleceniaSrwItems,
                 CategoryGuid = dostawaid,
                 Description = Resources.CustomerReleatedZleceniaSrwItems,
