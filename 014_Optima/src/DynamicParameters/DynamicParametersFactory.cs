@@ -78,7 +78,7 @@ namespace DynamicParameters
                     DynamicVariableValueRange.ConfigurationDependedValue, dynamicExpression);
 
                 bool isCurrencyAccountsUsed = dynamicExpression.PobierzZmKonfig("ObslugaKontWal".ToUpper())
-                    .ToString() == string.Empty;
+                    .ToString() != string.Empty;
                 AddVariable(variables, "KontaWalutowe", isCurrencyAccountsUsed, DynamicVariableValueType.Boolean, DynamicVariableValueRange.ConfigurationDependedValue);
 
                 AddConfigVariable(variables, "TypStronKsiegowych", "TypStronKsiegowych",
