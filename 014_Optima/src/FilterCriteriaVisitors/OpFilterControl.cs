@@ -84,7 +84,17 @@ namespace FilterCriteriaVisitors
 
         public virtual CriteriaOperator Visit(AggregateOperand operand)
         {
-            return VisitChildren(operand, () => operand.AggregatedExpression.Accept(this));
+            return VisitChildren(operand, () =>
+            {
+                if (!ReferenceEquals(operand.AggregatedExpression, null))
+                {
+                    operand.AggregatedExpression.Accept(this);
+                }
+                if (!ReferenceEquals(operand.Condition, null))
+                {
+                    operand.Condition.Accept(this);
+                }
+            });
         }
 
         public virtual CriteriaOperator Visit(OperandProperty theOperand)
@@ -96,7 +106,10 @@ namespace FilterCriteriaVisitors
         {
             return VisitChildren(operand, () =>
             {
-                operand.AggregatedExpression.Accept(this);
+                if (!ReferenceEquals(operand.AggregatedExpression, null))
+                {
+                    operand.AggregatedExpression.Accept(this);
+                }
                 operand.Condition.Accept(this);
             });
         }
