@@ -347,7 +347,7 @@ namespace GridServerMode
             var requestGroupSummaryCalculation = groupSummaryAddedIndexes.Count > 0;
 
             if (groupCountChanged || groupListChanged ||
-                (requestGroupSummaryCalculation && summaryProvider.HasCustomSummaries))
+                (requestGroupSummaryCalculation && summaryProvider != null && summaryProvider.HasCustomSummaries))
             {
                 BuildGroupTree();
             }
@@ -1247,6 +1247,7 @@ namespace GridServerMode
             {
                 var customCounterIndex = 0;
                 var averageCounterIndex = 0;
+                var averageCountCounterIndex = 0;
 
                 foreach (var addedSummariesIndex in addedSummariesIndexes)
                 {
@@ -1267,7 +1268,7 @@ namespace GridServerMode
                                 // the same summary order.
                                 groupAverageSum += childGroup.SumsForAverage[averageCounterIndex];
                                 if (isCustomOrCalculateWithNulls)
-                                    takedCount += childGroup.CountsForAverage[averageCounterIndex];
+                                    takedCount += childGroup.CountsForAverage[averageCountCounterIndex];
                             }
                             if (takedCount > 0)
                                 parentServerModeGroupInfo.SummaryValuesByIndex[addedSummariesIndex] = groupAverageSum / takedCount;
@@ -1278,6 +1279,7 @@ namespace GridServerMode
                             if (isCustomOrCalculateWithNulls)
                             {
                                 parentServerModeGroupInfo.CountsForAverage.Add(takedCount);
+                                averageCountCounterIndex++;
                             }
 
                             // startIndex is advanced here only to mirror the leaf layout; inner
