@@ -110,6 +110,8 @@ namespace GridSummaryControllers
 
             return (groupRowInfo) =>
             {
+                if (summaries_ignore_null_values_is_changeable)
+                    SummariesIgnoreNullValues = summary.SummaryType == SummaryItemType.Average || summary.SummaryType == SummaryItemType.Min;
                 // Takes the custom path whenever a row filter or the view's summary filtering is
                 // on; otherwise the base calculation runs unchanged.
                 object ret = (hasRowFilter || customSummaryFilter) ?
