@@ -519,7 +519,7 @@ namespace GridViewBehaviors {
 				this.gridView.OptionsCustomization.AllowGroup = false;
 				this.gridView.OptionsView.ShowGroupPanel = false;
 			}
-			foreach (GridColumn column in this.gridView.GroupedColumns) {
+			foreach (GridColumn column in this.gridView.GroupedColumns.Cast<GridColumn>().ToList()) {
 				IGridColumn gridColumn = column as IGridColumn;
 				// Grouped columns that customization may not show are ungrouped.
 				if (gridColumn != null && !gridColumn.IsCustomizationAllowShow) {
@@ -662,11 +662,11 @@ namespace GridViewBehaviors {
 
 		private static IEnumerable<string> GetColumnTrimCharacters(GridColumn column) {
 			// Decimal columns use the currency group separator and other numeric types use the
-			// number group separator. Both come from the UI culture.
+			// number group separator. Both come from the current regional format culture.
 			if (column.ColumnType == typeof(decimal)) {
-				return new[] { CultureInfo.CurrentUICulture.NumberFormat.CurrencyGroupSeparator };
+				return new[] { CultureInfo.CurrentCulture.NumberFormat.CurrencyGroupSeparator };
 			} else if (column.ColumnType.IsNumeric()) {
-				return new[] { CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator };
+				return new[] { CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator };
 			}
 			return new string[0];
 		}
