@@ -56,9 +56,9 @@ namespace GroupExpansion {
         }
         private int FindGroupRowHandle(GroupInfo groupInfo, int rowHandle) {
             int parentRowHandle = view.GetParentRowHandle(rowHandle);
-            // Walks up the parents until it reaches the saved level; this assumes that level still
-            // exists above the row.
-            for (; view.GetRowLevel(parentRowHandle) != groupInfo.Level; parentRowHandle = view.GetParentRowHandle(parentRowHandle)) ;
+            // Walks up the parents until it reaches the saved level, or past the top parent if that
+            // level no longer exists above the row.
+            for (; view.IsValidRowHandle(parentRowHandle) && view.GetRowLevel(parentRowHandle) != groupInfo.Level; parentRowHandle = view.GetParentRowHandle(parentRowHandle)) ;
             return parentRowHandle;
         }
         private void ExpandGroup(GroupInfo groupInfo) {
@@ -66,6 +66,7 @@ namespace GroupExpansion {
             // int.MinValue means the key is no longer in the data, so that group is skipped.
             if (nIndex == int.MinValue) return;
             int groupRowHandle = FindGroupRowHandle(groupInfo, nIndex);
+            if (!view.IsValidRowHandle(groupRowHandle)) return;
             // The last argument false expands only this group, not its child groups.
             view.SetRowExpanded(groupRowHandle, true, false);
         }
