@@ -53,9 +53,9 @@ namespace IndexedDictionaryTypes
 
             if (value != null)
             {
-                // A differing count is the only staleness check, so replacing a value without
-                // changing the count leaves the old index in place.
-                if (indexByValue.Count != Count)
+                // A differing count, or an index entry that no longer matches the stored value,
+                // triggers a rebuild.
+                if (indexByValue.Count != Count || !IsIndexCurrent(value))
                 {
                     RebuildIndex();
                 }
@@ -91,6 +91,15 @@ namespace IndexedDictionaryTypes
             }
 
             return true;
+        }
+
+        private bool IsIndexCurrent(TValue value)
+        {
+            int key;
+            TValue current;
+            return indexByValue.TryGetValue(value, out key)
+                && TryGetValue(key, out current)
+                && EqualityComparer<TValue>.Default.Equals(current, value);
         }
 
         private void RebuildIndex()
