@@ -39,7 +39,7 @@ namespace Interop.FormBorders
             var size = new Size();
             // The style is widened to 64 bits so the mask test works the same for 32- and 64-bit
             // handles.
-            var style = GetWindowLongPtr(form.Handle, WindowLongIndex.GWL_STYLE).ToInt64();
+            var style = IntPtr.Size == 8 ? GetWindowLongPtr(form.Handle, WindowLongIndex.GWL_STYLE).ToInt64() : GetWindowLong32(form.Handle, WindowLongIndex.GWL_STYLE);
             // 0x00C00000 is the WS_CAPTION style bits; either bit being set counts as having a
             // caption.
             var hasCaption = (style & 0x00C00000L) != 0;
@@ -102,5 +102,8 @@ namespace Interop.FormBorders
 
         [DllImport("user32.dll", EntryPoint = "GetWindowLongPtr", SetLastError = true)]
         public static extern IntPtr GetWindowLongPtr(IntPtr p0, FormBorderExtensions.WindowLongIndex p1);
+
+        [DllImport("user32.dll", EntryPoint = "GetWindowLong", SetLastError = true)]
+        private static extern int GetWindowLong32(IntPtr p0, FormBorderExtensions.WindowLongIndex p1);
     }
 }
