@@ -100,9 +100,9 @@ namespace Jc48GkDhrKb6fLSgkIu0
 						Control control2 = this.booleanEditor as Control;
 						// Lock targets always follow the editor: a read-only or disabled editor
 						// never unlocks them, whatever the guard says.
-						if (control2 != null && (control2.IsReadOnly() || !control2.Enabled) && flag)
+						if (control2 != null && (control2.IsReadOnly() || !control2.Enabled) && !flag)
 						{
-							flag = false;
+							flag = true;
 						}
 						keyValuePair.Key.LockRecursive(flag);
 						break;
