@@ -366,6 +366,7 @@ namespace LookupConfig {
                     "CNT_Nazwa",
                     "CNT_Nazwa", 
                     "CNT_AdresWezla", 
+                    String.Empty, 
                     ViewId.Centrum, 
                     ProcedureId.LookupwydzialyId,
                     String.Empty,
