@@ -277,7 +277,7 @@ namespace Optima.Common.View.WinForms.Analizy
                     // If this fails, the values from an earlier matching pass are kept.
                     try
                     {
-                        int koniecWywolania = ZnajdzKoniecWywolania(input, pos);
+                        int koniecWywolania = ZnajdzKoniecWywolania(input, match.Index);
                         tekst = input.Substring(match.Index, koniecWywolania - match.Index);
                         selLength = koniecWywolania - match.Index;
                         selStart = match.Index;
