@@ -71,13 +71,13 @@ namespace Optima.Common.View.WinForms.Analizy
     /// <summary>
     /// Every edit of the parameter, the modifiers or the quoting checkbox comes here to rebuild the
     /// preview. Unquoted it is "??" + modifiers + name, e.g. "_X_" and "NAZWA" give "??_X_NAZWA".
-    /// Quoted it is "??_" + modifiers + "Q" + name, e.g. no modifiers and "N" give "??_QN".
+    /// Quoted it is "??_Q" + modifiers + name, e.g. no modifiers and "N" give "??_QN".
     /// </summary>
     void UxParametryDynamiczne_TextChanged(object sender, EventArgs e)
     {
       //Dodaj odwołanie:
       if (uxOtaczajApostrofami.Checked)
-        uxPodglad.Text = "??" + "_" + uxModyfikatory.Text + "Q" + uxParametryDynamiczne.Text;
+        uxPodglad.Text = "??" + "_Q" + uxModyfikatory.Text + uxParametryDynamiczne.Text;
       else
         uxPodglad.Text = "??" + uxModyfikatory.Text + uxParametryDynamiczne.Text;
     }
