@@ -1016,8 +1016,8 @@ namespace Optima.Common.View.WinForms.Analizy
                 presenter.PrzygotowanieDoDodaniaAnalizy(edycja, GetCzyAnalizaStandardowa(uxTree.FocusedNode),
                     -1, -1, GetAnalizaId(uxTree.FocusedNode));
             }
-            Context.ViewManager.ShowModal(this, edycja);
             edycja.ZmianaWezlaEvent += NodeChangedProgramatically;
+            Context.ViewManager.ShowModal(this, edycja);
         }
 
         /// <summary>
@@ -1033,8 +1033,8 @@ namespace Optima.Common.View.WinForms.Analizy
             EdycjaAnalizyView edycja = new EdycjaAnalizyView(this.Context);
             presenter.PrzygotowanieDoEdycjiAnalizy(an, edycja, GetProcID(uxTree.FocusedNode),
                 GetKontID(uxTree.FocusedNode), GetNadAnliID(uxTree.FocusedNode));
-            Context.ViewManager.ShowModal(this, edycja);
             edycja.ZmianaWezlaEvent += NodeChangedReloadAll;
+            Context.ViewManager.ShowModal(this, edycja);
         }
 
         /// <summary>
@@ -1050,9 +1050,9 @@ namespace Optima.Common.View.WinForms.Analizy
             edycja.Clone = true;
             presenter.PrzygotowanieDoEdycjiAnalizy(an, edycja, GetProcID(uxTree.FocusedNode),
                 GetKontID(uxTree.FocusedNode), GetNadAnliID(uxTree.FocusedNode));
+            edycja.ZmianaWezlaEvent += NodeChanged;
             Context.ViewManager.ShowModal(this, edycja);
             edycja.Clone = false;
-            edycja.ZmianaWezlaEvent += NodeChanged;
         }
 
         /// <summary>
@@ -2003,7 +2003,8 @@ namespace Optima.Common.View.WinForms.Analizy
             {
                 Szukaj(uxTree.FocusedNode, uxTree.FocusedNode);
             }
-            if (e.KeyCode == Keys.Return && GetTypWezla(uxTree.FocusedNode) == TypWezla.Analiza)
+            if (e.KeyCode == Keys.Return && e.Modifiers != Keys.Control &&
+                GetTypWezla(uxTree.FocusedNode) == TypWezla.Analiza)
             {
                 Edytuj();
             }
