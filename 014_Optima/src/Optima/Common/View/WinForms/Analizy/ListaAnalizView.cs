@@ -125,9 +125,9 @@ namespace Optima.Common.View.WinForms.Analizy
 			view.Init(analiza, dynamicVariables, zaznaczenia0, -1, -1, -1, new RepozytoriumAnaliz());
 			// Clone is set only for the modal session and cleared once the editor closes.
 			view.Clone = true;
+			view.Saved += view_Saved;
 			Context.ViewManager.ShowModal(this, view);
 			view.Clone = false;
-			view.Saved += view_Saved;
 		}
 
 		/// <summary>
@@ -158,13 +158,13 @@ namespace Optima.Common.View.WinForms.Analizy
 				// Keys.Add is the numeric-keypad plus, so the main-row plus key does not clone.
 				if (e.KeyCode == Keys.Add)
 				{
-					string analizaStandardowa = dataTable.Rows[gridView.FocusedRowHandle]["Anl_Standardowa"].ToString();
+					string analizaStandardowa = dataTable.Rows[gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle)]["Anl_Standardowa"].ToString();
 					// Only the text "1" marks a standard template. Any other value, including an
 					// empty cell, is treated as user-defined.
 					bool standardowaAnaliza = analizaStandardowa == "1";
 					int analizaId;
 					// If Anl_ID does not parse, TryParse leaves analizaId at 0.
-					Int32.TryParse(dataTable.Rows[gridView.FocusedRowHandle]["Anl_ID"].ToString(), out analizaId);
+					Int32.TryParse(dataTable.Rows[gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle)]["Anl_ID"].ToString(), out analizaId);
 					clone(standardowaAnaliza, analizaId);
 				}
 			}
@@ -280,10 +280,10 @@ namespace Optima.Common.View.WinForms.Analizy
 			GridView gridView = (GridView)gridControl.FocusedView;
 			DataTable dataTable = (DataTable)gridControl.DataSource;
 			if (gridView.FocusedRowHandle < 0) return;
-			string analizaStandardowa = dataTable.Rows[gridView.FocusedRowHandle]["Anl_Standardowa"].ToString();
+			string analizaStandardowa = dataTable.Rows[gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle)]["Anl_Standardowa"].ToString();
 			bool standardowaAnaliza = analizaStandardowa == "1";
 			int analizaId;
-			Int32.TryParse(dataTable.Rows[gridView.FocusedRowHandle]["Anl_ID"].ToString(), out analizaId);
+			Int32.TryParse(dataTable.Rows[gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle)]["Anl_ID"].ToString(), out analizaId);
 			SetOperatorWydrukow(new Analiza(standardowaAnaliza, analizaId, new RepozytoriumAnaliz()));
 		}
 
