@@ -56,10 +56,9 @@ namespace Optima.Common.View.WinForms.Analizy
 
 			_presenter = new PivotPresenter(this);
 
-			var analizaTestowa = new Optima.Common.Logic.Analizy.Analiza(true, 278, new Optima.Common.Logic.Analizy.RepozytoriumAnaliz());
-			analizaTestowa.LadujDaneKompletne();
+			analiza.LadujDaneKompletne();
 
-			_presenter.analiza = analizaTestowa;
+			_presenter.analiza = analiza;
 			_presenter.zmienneDynamiczne = zmienneDynamiczne;
 			_presenter.zaznaczenia = zaznaczenia;
 
@@ -240,12 +239,9 @@ namespace Optima.Common.View.WinForms.Analizy
 
 				if (pole.Area == DevExpress.XtraPivotGrid.PivotArea.FilterArea)
 				{
-					/*Przykladowy wybor z wartosc filtrowania*/
-					pole.FilterValues.FilterType = DevExpress.XtraPivotGrid.PivotFilterType.Included;
+					/*Domyslnie wszystkie wartosci sa widoczne*/
+					pole.FilterValues.FilterType = DevExpress.XtraPivotGrid.PivotFilterType.Excluded;
 					pole.FilterValues.Clear();
-					pole.FilterValues.Add("Kraków");
-					pole.FilterValues.Add("Warszawa");
-					pole.FilterValues.Add("Wrocław");
 				}
 
 				if (!string.IsNullOrEmpty(caption))
