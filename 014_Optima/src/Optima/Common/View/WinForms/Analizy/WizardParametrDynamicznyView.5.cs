@@ -115,9 +115,9 @@ namespace Optima.Common.View.WinForms.Analizy
             for (int i = 0; i < tmpComboBoxEdit.Properties.Items.Count; i++)
             {
                 object Item = tmpComboBoxEdit.Properties.Items[i];
-                // The == operator on object compares references, so only the very same item
-                // instance matches. With no match, the value is left as it was.
-                if (parametr2.Value == Item)
+                // Items are matched by value equality, so an equal boxed number or string
+                // matches. With no match, the value is left as it was.
+                if (object.Equals(parametr2.Value, Item))
                 {
                     parametr2.Value = i;
                     return;
