@@ -168,9 +168,9 @@ namespace Optima.Common.View.WinForms.Apfino
                     = new ApfinoCounterpartiesVerificationCreateAccountWizardView(viewContext, apfinoOptimaWrapper))
                 {
                     createApfinoAccountWizard.ShowDialog();
-                    // In the single-counterparty path, verify stays false after the wizard. The
-                    // flag is therefore always set here unless the recursion returns first.
-                    verify = false;
+                    // In the single-counterparty path, verify takes the wizard result. The
+                    // flag is set here only when the wizard failed and the recursion does not return first.
+                    verify = createApfinoAccountWizard.Success;
                     hasKey = createApfinoAccountWizard.UserHasExchangeKey;
                 }
 
@@ -367,7 +367,7 @@ namespace Optima.Common.View.WinForms.Apfino
             string nipKK = Convert.ToString(resultDataTable.Rows[0]["nipKK"]);
 
             //Weryfikacja nie może być wykonana dla kontrahenta bez wypełnionego NIP, jak również kraj innu niż PL
-            if (string.IsNullOrEmpty(nip) || (string.IsNullOrEmpty(nip) && !string.IsNullOrEmpty(nipKK) && nipKK.ToUpper() != "PL"))
+            if (string.IsNullOrEmpty(nip) || (!string.IsNullOrEmpty(nipKK) && nipKK.ToUpper() != "PL"))
             {
                 throw new OptimaMessageException(OptimaMessageId.Apfino_KontrahentBezNIPLubNieZPolski);
             }
