@@ -471,6 +471,11 @@ namespace Optima.Common.View.WinForms
                                 Presenter.Context.LogManager.StartOpenWait(ApfinoResource.TrwaSprawdzanieKontrahentaWRejestrachDluznikow, () => page = OrderReportsIfNessesaryAndSelectWizardPageForDisplayMethod(tempNewReports));
                             }
                         }
+                        catch
+                        {
+                            page = uxWizardPageOtherError;
+                            throw;
+                        }
                         finally
                         {
                             // The flag is cleared first because SelectWizardPageDuringProgram
@@ -565,6 +570,11 @@ namespace Optima.Common.View.WinForms
                             {
                                 Presenter.Context.LogManager.StartOpenWait(ApfinoResource.TrwaSprawdzanieKontrahentaWRejestrachDluznikow, () => page = OrderReportsIfNessesaryAndSelectWizardPageForDisplayMethod(tempNewReports));
                             }
+                        }
+                        catch
+                        {
+                            page = uxWizardPageOtherError;
+                            throw;
                         }
                         finally
                         {
