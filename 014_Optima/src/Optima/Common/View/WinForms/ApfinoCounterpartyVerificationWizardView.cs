@@ -736,9 +736,9 @@ namespace Optima.Common.View.WinForms
             {                
                 if (Created == true && pageToGo != null)
                 {
-                    // isBussy is always false at this point, so the page is only made visible and
-                    // the wizard's selected page is not changed.
-                    ShowWizardPage(pageToGo, isBussy);
+                    // isBussy is always false at this point, so the page is made visible and
+                    // selected in the wizard.
+                    ShowWizardPage(pageToGo, isBussy == false);
                 }
             }
             return pageToGo;
