@@ -439,7 +439,7 @@ namespace Optima.Common.View.WinForms
                                 this.uxWizardPageNoContract.Visible = true;
                                 e.Page = uxWizardPageNoContract;
                             }
-                            else if (this._isExchangeKeyCorrect && this._isAccountingOfficeOnClientDB)
+                            else if (this._isExchangeKeyCorrect && this._isAccountingOfficeOnClientDB && !this._haveActiveContract)
                             {
                                 this.uxWizardPageNoContract.Visible = false;
                                 BaseWizardPage nextPageToGo;
@@ -975,11 +975,11 @@ namespace Optima.Common.View.WinForms
                 if (apfinoInvoiceOperationStatus != Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.NONE)
                 {
                     _log.Error("  GoCase FAILED with _apfinoInvoiceOperationStatus = " + apfinoInvoiceOperationStatus.ToString());
-                    // A missing authorisation only keeps _abort true here. Every other error
+                    // A missing authorisation also keeps _abort true here. Every error
                     // status shows its result page.
                     if (apfinoInvoiceOperationStatus == Optima.Common.Logic.Apfino.ApfinoInvoiceOperationStatus.ErrorExchangeKeyDoesNotHaveDebtCollectionAuthorizationToSendSettlementDocumentsAndDebtsFromIt) 
                         this._abort = true;
-                    else this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
+                    this.SetWizardToLastPage(null, apfinoInvoiceOperationStatus);
                     return false;
                 }
 
