@@ -83,7 +83,7 @@ namespace Optima.Common.View.WinForms
             else if (NumberOfInvoicesSent != 0 && NumberOfInvoicesRejected == 0 && NumberOfInvoicesRejectedCounterpartyLimit == 0)
                 uxSummaryLabel.Text = string.Format(ViewResources.ApfinoResources.FactoringSummaryS, NumberOfInvoicesSent);
             else if (NumberOfInvoicesSent == 0 && NumberOfInvoicesRejected != 0 && NumberOfInvoicesRejectedCounterpartyLimit != 0)
-                uxSummaryLabel.Text = string.Format(ViewResources.ApfinoResources.FactoringSummaryRC, Environment.NewLine, NumberOfInvoicesSent, NumberOfInvoicesRejected, NumberOfInvoicesRejectedCounterpartyLimit);
+                uxSummaryLabel.Text = string.Format(ViewResources.ApfinoResources.FactoringSummaryRC, Environment.NewLine, NumberOfInvoicesRejected, NumberOfInvoicesRejectedCounterpartyLimit);
             else if (NumberOfInvoicesSent == 0 && NumberOfInvoicesRejected != 0 && NumberOfInvoicesRejectedCounterpartyLimit == 0)
                 uxSummaryLabel.Text = string.Format(ViewResources.ApfinoResources.FactoringSummaryR, NumberOfInvoicesRejected);
             else if (NumberOfInvoicesSent == 0 && NumberOfInvoicesRejected == 0 && NumberOfInvoicesRejectedCounterpartyLimit != 0)
