@@ -148,6 +148,7 @@ namespace Optima.Common.View.WinForms
 			this.showWaitWindow = _showWaitWindow;
 
 			Presenter = new ApfinoFactoringWizardPresenter( this, this.ApfinoOptimaWrapper, _log );
+			this._factoringVendorType = this.Presenter.GetFactoringVendorType();
 
 			_log.Info( $"Factoring Wizard for invoice {this._invoiceLp} / {this._invoicesCount}. Invoice number: {this.RecNr.NumerPelny}." );
 
@@ -205,6 +206,7 @@ namespace Optima.Common.View.WinForms
 					this.uxWizardPageNoContract.Visible = false;
 					this.uxWizardPageNoAuth_BROnClientDB.Visible = true;
 					this.uxWizard.SelectedPage = this.uxWizardPageNoAuth_BROnClientDB;
+					result = false;
 				}
 				else
 					result = false;
@@ -275,7 +277,7 @@ namespace Optima.Common.View.WinForms
 						else
 							this._accountIsOK = this._contractIsOK = true;
 
-						if ( this._accountIsOK && this._contractIsOK )
+						if ( this._accountIsOK && this._contractIsOK && !this._authUseFactoringIsOk )
 						{
 							bool _getFundingConditionsResult = this.GetFundingConditions( out BaseWizardPage _page );
 
