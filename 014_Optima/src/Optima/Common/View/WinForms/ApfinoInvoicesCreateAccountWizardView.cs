@@ -239,17 +239,18 @@ namespace Optima.Common.View.WinForms
 												+ (this.uxConsent4_Label.Visible ? 1 : 0);
 
 				string[] checkedconsents = new string[checkedConsentsCount];
+				int checkedIndex = 0;
 				for (int i = 0; i < _consents.Length; i++)
 				{
 					Consent consent = _consents[i];
 					if (i == 0 && this.uxConsent1.Checked)
-						checkedconsents[i] = consent.Id;
+						checkedconsents[checkedIndex++] = consent.Id;
 					else if (i == 1 && this.uxConsent2.Checked)
-						checkedconsents[i] = consent.Id;
+						checkedconsents[checkedIndex++] = consent.Id;
 					else if (i == 2 && this.uxConsent3.Checked)
-						checkedconsents[i] = consent.Id;
-					else if ((i == 3 && this.uxConsent4.Visible && this.uxConsent4.Checked) || this.uxConsent4_Label.Visible)
-						checkedconsents[i] = consent.Id;
+						checkedconsents[checkedIndex++] = consent.Id;
+					else if (i == 3 && ((this.uxConsent4.Visible && this.uxConsent4.Checked) || this.uxConsent4_Label.Visible))
+						checkedconsents[checkedIndex++] = consent.Id;
 				}
 
 				string selecteRegitrationCode = "";
