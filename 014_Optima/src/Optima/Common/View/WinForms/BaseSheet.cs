@@ -618,8 +618,8 @@ namespace Optima.Common.View.WinForms
                 presenter.ResetSqlSettings();
             UpdateWizardButton();
             Write2Log("OnWizardControls_EditValueChanged ->> await ValidateData(PageIndex);");
-            // ValidateData runs on a thread-pool thread while it reads the drop-down's Text.
-            await Task.Run(() => ValidateData(PageIndex));
+            // ValidateData runs on the UI thread, since it reads the drop-down's Text.
+            await ValidateData(PageIndex);
             Write2Log("OnWizardControls_EditValueChanged ->> SetPageData(PageIndex);");
             UpdateCtrls();
             UpdateWizardButton();
