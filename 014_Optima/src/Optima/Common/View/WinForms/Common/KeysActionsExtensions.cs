@@ -62,8 +62,8 @@ namespace Optima.Common.View.WinForms.Common
     /// </summary>
     public static bool IsArrow(this Keys keyData)
     {
-      return keyData.HasFlag(Keys.Left) || keyData.HasFlag(Keys.Right) || keyData.HasFlag(Keys.Up)
-        || keyData.HasFlag(Keys.Down);
+      return (keyData & Keys.KeyCode) == Keys.Left || (keyData & Keys.KeyCode) == Keys.Right || (keyData & Keys.KeyCode) == Keys.Up
+        || (keyData & Keys.KeyCode) == Keys.Down;
     }
 
     /// <summary>
@@ -71,8 +71,8 @@ namespace Optima.Common.View.WinForms.Common
     /// </summary>
     public static bool IsNavigation(this Keys keyData)
     {
-      return keyData.IsArrow() || keyData.HasFlag(Keys.Home) || keyData.HasFlag(Keys.End)
-        || keyData.HasFlag(Keys.PageUp) || keyData.HasFlag(Keys.PageDown);
+      return keyData.IsArrow() || (keyData & Keys.KeyCode) == Keys.Home || (keyData & Keys.KeyCode) == Keys.End
+        || (keyData & Keys.KeyCode) == Keys.PageUp || (keyData & Keys.KeyCode) == Keys.PageDown;
     }
 
     /// <summary>
