@@ -178,7 +178,7 @@ namespace Optima.Common.View.WinForms.Common
                 // control is not blocked, it is sent again through mouse_event. The hooked press
                 // itself is always swallowed.
                 if (focusedControl != null && focusedControl.RectangleToScreen(focusedControl.DisplayRectangle).Contains(e.Location) && IsFocusable(focusedControl) == false)
-                    mouse_event(MouseEventLeftDown, e.Location.X, e.Location.Y, 0, 0);
+                    mouse_event((uint)MouseEventLeftDown, e.Location.X, e.Location.Y, 0, UIntPtr.Zero);
 
                 e.Handled = true;
             }
@@ -192,7 +192,7 @@ namespace Optima.Common.View.WinForms.Common
 
                 // Unlike the press, a release that is sent again is not marked handled.
                 if (focusedControl != null && focusedControl.RectangleToScreen(focusedControl.DisplayRectangle).Contains(e.Location) && IsFocusable(focusedControl) == false)
-                    mouse_event(MouseEventLeftUp, e.Location.X, e.Location.Y, 0, 0);
+                    mouse_event((uint)MouseEventLeftUp, e.Location.X, e.Location.Y, 0, UIntPtr.Zero);
                 else
                     e.Handled = true;
             }
@@ -283,7 +283,7 @@ namespace Optima.Common.View.WinForms.Common
         private const long MouseEventLeftUp = 0x0004;
 
         [DllImport("user32.dll", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
-        public static extern void mouse_event(long dwFlags, long dx, long dy, long cButtons, long dwExtraInfo);
+        public static extern void mouse_event(uint dwFlags, int dx, int dy, uint cButtons, UIntPtr dwExtraInfo);
             
         #endregion
     }
