@@ -93,7 +93,7 @@ namespace Optima.Common.View.WinForms.Common.MainViewHelpers
 
         void LanguageSwitch_DownChanged(object sender, ItemClickEventArgs e)
         {
-            if (!settingLanguageButtonTag && sender is BarButtonItem item)
+            if (!settingLanguageButtonTag && sender is BarButtonItem item && item.Down)
             {
                 LanguageSwitch_ItemClick(item);
             }
