@@ -14,6 +14,7 @@ namespace Optima.Common.View.WinForms.Common
     public class PopupMenuToolTipHandler : IDisposable
     {
         private readonly OpPopupMenu _popupMenu;
+        private RibbonControl _ribbon;
 
         public PopupMenuToolTipHandler(OpPopupMenu menu)
         {
@@ -26,6 +27,12 @@ namespace Optima.Common.View.WinForms.Common
         public void Dispose()
         {
             _popupMenu.RibbonChanged -= menu_RibbonChanged;
+            OnToolTipControllerChanged(GetToolTipController(_ribbon), null);
+            if (_ribbon is OpRibbon opRibbon)
+            {
+                opRibbon.ToolTipControllerChanged -= opRibbon_ToolTipControllerChanged;
+            }
+            _ribbon = null;
         }
 
         public event EventHandler<ToolTipControllerShowEventArgs> BeforeShow;
@@ -33,6 +40,7 @@ namespace Optima.Common.View.WinForms.Common
 
         private void menu_RibbonChanged(object sender, RibbonChangedEventArgs e)
         {
+            _ribbon = e.NewRibbon;
             var oldToolTipController = GetToolTipController(e.OldRibbon);
             var newToolTipController = GetToolTipController(e.NewRibbon);
             // Both ribbons may resolve to the same shared default controller; then the
