@@ -395,19 +395,20 @@ public void ZaladujWidoki()
                         // An empty name adds no button and stores no layout.
                         if (Napis!="")
                         {
+                        // Built the same way as the prefix in ZaladujWidoki and item_Click, so
+                        // this layout is found again by its caption.
+                        string Klucz = string.Format("{0}_{1}_{2}", ((OpForm)currentForm).ViewId, this.CurrentListGridView.Name, Napis);
+                          ((OpForm)currentForm).ViewSettings.Operator[Klucz] = this.CurrentListGridView.GridLayout;
                               OpRibbonButton Actbut = new OpRibbonButton();
                             Actbut.Caption = Napis;
                         Actbut.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.item_Click);
                         ((OpRibbonForm)currentForm).Ribbon.Items.Add(Actbut);
                         this.uxRibbonWidoki.ItemLinks.Add(Actbut);
-                        // Built the same way as the prefix in ZaladujWidoki and item_Click, so
-                        // this layout is found again by its caption.
-                        string Klucz = string.Format("{0}_{1}_{2}", ((OpForm)currentForm).ViewId, this.CurrentListGridView.Name, Napis);
-                          ((OpForm)currentForm).ViewSettings.Operator[Klucz] = this.CurrentListGridView.GridLayout;
                         }
 
-                }  catch (Exception)
+                }  catch (Exception ex)
                 {
+                    MessageBox.Show(currentForm, ex.Message);
                 }
 
             }
