@@ -239,7 +239,7 @@ namespace Optima.Common.View.WinForms.Components
             if (ip != null)
             {
                 ip.RefreshBounds -= ParentRefreshBoundsChanged;
-                if (parent.Parent != null)
+                if (parent.Parent != null && !usageCounter.ContainsKey(parent.Parent))
                 {
                     parentClientSize.Remove(parent.Parent);
                 }
