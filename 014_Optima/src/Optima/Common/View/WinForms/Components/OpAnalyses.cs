@@ -453,7 +453,7 @@ namespace Optima.Common.View.WinForms.Components
                 }
                 _popupMenu.ItemLinks.Add(analysesItem);
                 // The matching item becomes the popup default and is shown checked.
-                if (link.Analiza.ID == args.DefaultAnalysis.ID)
+                if (args.DefaultAnalysis != null && link.Analiza.ID == args.DefaultAnalysis.ID)
                 {
                     _popupMenu.DefaultItem = analysesItem;
                     analysesItem.ButtonStyle = BarButtonStyle.Check;
