@@ -106,13 +106,14 @@ namespace Optima.Common.View.WinForms.Components
         }
 
         /// <summary>
-        /// Reacts to any exception state, whether the data flow was control-to-source or
-        /// source-to-control, because BindingCompleteContext is not checked. The control and its
+        /// Reacts only to an exception state when reading from the data source into the control
+        /// (BindingCompleteContext.ControlUpdate). The control and its
         /// children are locked read-only.
         /// </summary>
         private void OnBindingComplete(object sender, BindingCompleteEventArgs e)
         {
-            if (e.BindingCompleteState == BindingCompleteState.Exception)
+            if (e.BindingCompleteState == BindingCompleteState.Exception
+                && e.BindingCompleteContext == BindingCompleteContext.ControlUpdate)
             {
                 var control = e.Binding.Control;
                 ControlReadOnlyExtensions.LockRecursive(control, true);
