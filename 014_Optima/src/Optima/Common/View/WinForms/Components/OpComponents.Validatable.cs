@@ -159,7 +159,7 @@ namespace Optima.Common.View.WinForms.Components
         }
 
         /// <summary>
-        /// Rules with Warning, Default or Information error types never make the result false. No
+        /// Rules with Warning or Information error types never make the result false. No
         /// early exit, so every rule-bearing control is checked and marked.
         /// </summary>
         public bool ValidateCore()
@@ -167,7 +167,7 @@ namespace Optima.Common.View.WinForms.Components
             bool valid = true;
             foreach (KeyValuePair<Control, ValidationRuleBase> v in modifiedValidationRules)
             {
-                if (v.Value.ErrorType == ErrorType.Warning || v.Value.ErrorType == ErrorType.Default)
+                if (v.Value.ErrorType == ErrorType.Warning)
                 {
                     continue;
                 }
