@@ -133,9 +133,9 @@ namespace Optima.Common.View.WinForms.Components
                     }
                     else if ( valueType == ConfigValueType.DateTime )
                     {
-                        // EditValue must hold a DateTime here. Unboxing throws on null or on any
-                        // other type.
-                        configAccess.SetValue( value, ((DateTime)editValue).ToClarionString(false) );
+                        // A null EditValue is stored as an empty string. Otherwise EditValue must
+                        // hold a DateTime here, and unboxing throws on any other type.
+                        configAccess.SetValue( value, editValue == null ? string.Empty : ((DateTime)editValue).ToClarionString(false) );
                     }
                     else
                     {
