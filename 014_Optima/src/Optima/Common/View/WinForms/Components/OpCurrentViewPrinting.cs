@@ -43,7 +43,7 @@ namespace Optima.Common.View.WinForms.Components
         {
             // view is set only by the Ribbon setter outside design mode. Until then it is null
             // here.
-            PrintingSystem.PrintFooterInfo(e.Graph, view.ApplicationName);
+            PrintingSystem.PrintFooterInfo(e.Graph, view != null ? view.ApplicationName : string.Empty);
         }
 
         private void OnPrintMarginalHeaderComponent(object sender, CreateAreaEventArgs e)
@@ -76,7 +76,7 @@ namespace Optima.Common.View.WinForms.Components
             }
             else
             {
-                PrintingSystem.PrintNameHeader(e.Graph, view.PrintoutName);
+                PrintingSystem.PrintNameHeader(e.Graph, view != null ? view.PrintoutName : string.Empty);
             }
         }
 
