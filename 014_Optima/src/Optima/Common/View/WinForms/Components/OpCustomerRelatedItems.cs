@@ -204,6 +204,7 @@ namespace Optima.Common.View.WinForms.Components
             // In design mode the menu stays empty.
             if (!DesignModeCheck.DesignMode)
             {
+                dropDownMenu.ItemLinks.Clear();
                 CreateCrmEventsItem();
                 CreateEMailsItem();
             }
