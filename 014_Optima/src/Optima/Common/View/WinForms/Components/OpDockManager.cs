@@ -45,7 +45,8 @@ namespace Optima.Common.View.WinForms.Components {
             // The static event holds a reference to this instance until Dispose removes the
             // handler.
             AllowAnimationChanged += OnAllowAnimationChanged;
-            ApplyAnimation();
+            if (!AllowAnimation)
+                ApplyAnimation();
         }
 
         void OnAllowAnimationChanged(object sender, EventArgs e) {
