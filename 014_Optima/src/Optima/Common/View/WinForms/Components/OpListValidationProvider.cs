@@ -182,12 +182,17 @@ namespace Optima.Common.View.WinForms.Components {
         /// </summary>
         public bool Validate() {
             var result = true;
+            var failedRequired = new List<IListColumn>();
             foreach (var column in required.Values.Keys) {
                 var validationRule = this.defaultRule;
-                if (!Validate(column, validationRule))
+                if (!Validate(column, validationRule)) {
                     result = false;
+                    failedRequired.Add(column);
+                }
             }
             foreach (var column in validationRule.Values.Keys) {
+                if (failedRequired.Contains(column))
+                    continue;
                 var validationRule = this.validationRule.GetValue(column);
                 if (!Validate(column, validationRule))
                     result = false;
