@@ -168,6 +168,9 @@ namespace Optima.Common.View.WinForms.Components
 				if (CorrelatedButton != null)
 					CorrelatedButton.ReadOnly = SynchronizeReadOnlyButton.ReadOnly;
 
+				if (CorrelatedRibbonButton != null)
+					CorrelatedRibbonButton.ReadOnly = SynchronizeReadOnlyButton.ReadOnly;
+
 				if (MenuItem != null)
 					MenuItem.Enabled = !SynchronizeReadOnlyButton.ReadOnly;
 			}
