@@ -286,7 +286,6 @@ namespace Optima.Common.View.WinForms.Components
                         
                     var isEnable = true;
                     if(_dropDownButton.ReadOnly || !_dropDownButton.Enabled) isEnable = false;
-                    if(!_dropDownButton.ReadOnly) isEnable = true;
                     if(this.MakeMenuItemDisabled != null)isEnable = isEnable && !this.MakeMenuItemDisabled((T)item.PopupMenuItemButton.Tag);			
                     if(item.PopupMenuItemButton != null)item.PopupMenuItemButton.Enabled = isEnable;			
                     if(item.MenuItem != null)item.MenuItem.Enabled = isEnable;			
@@ -578,10 +577,11 @@ namespace Optima.Common.View.WinForms.Components
 
         /// <summary>
         /// The key is the prefix plus "LastChoosenItem", for example "OrderFormLastChoosenItem".
-        /// This requires a default item with a non-null Tag, and it stores the tag's ToString.
+        /// It stores the default item's Tag as ToString; without either nothing is stored.
         /// </summary>
         public void SaveDefaultSettings(IControlSettings settings)
         {
+            if (_popupMenu.DefaultItem?.Tag == null) return;
             var settingsPrefix = CalculateSettingsPrefix();
             settings[settingsPrefix +"LastChoosenItem"] = _popupMenu.DefaultItem.Tag.ToString();
         }
