@@ -200,8 +200,9 @@ namespace Optima.Common.View.WinForms.Components
 
                     // The entry is written only after the dialog returns, and only if nothing
                     // before it threw. The logging flag goes to the call as an argument, so the
-                    // call is made even when logging is disabled.
-                    _rejestratorOperacji.RejestrOperacjiDodaj(IsLoggingEnabled(), GetOperationType(showPreviewDialog), GetOperationName(),
+                    // call is made even when logging is disabled, whenever the register exists.
+                    if (_rejestratorOperacji != null)
+                        _rejestratorOperacji.RejestrOperacjiDodaj(IsLoggingEnabled(), GetOperationType(showPreviewDialog), GetOperationName(),
                         GetOptimaObjectType(), GetOptimaObjectId(), GetOptimaObjectName(), false);
                 }
                 finally
