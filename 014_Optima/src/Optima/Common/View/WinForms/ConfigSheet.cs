@@ -163,9 +163,9 @@ namespace Optima.Common.View.WinForms
 			// pages reflect the last page shown, not live edits.
 			if (pageConfigBase == activePages[page])  // wybrano nazwe bazy danych
 			{
-				// EditValue is null when the dropdown is left empty, and ToString then throws;
+				// EditValue is null when the dropdown is left empty, so the typed text is used then;
 				// ValidatePage only checks the text.
-				presenter.ConfigBaseName = (drop_ConfigDataBaseName.EditValue).ToString();
+				presenter.ConfigBaseName = (drop_ConfigDataBaseName.EditValue ?? drop_ConfigDataBaseName.Text).ToString();
 			}
 			else
 			{										
@@ -344,6 +344,7 @@ namespace Optima.Common.View.WinForms
 				else if (pageConfigRestoreName == activePages[page])
 				{
 					((BaseSheetPresenter)Presenter).ConfigBaseName = presenter.NormalizeConfigDatabaseName(presenter.NormalizeDatabaseName(((BaseSheetPresenter)Presenter).ConfigBaseName));
+					Presenter.CheckDatabase();
 				}
 				else if (pageConfigAdmin == activePages[page])
 				{
@@ -495,7 +496,7 @@ namespace Optima.Common.View.WinForms
 				}
 				// From the restore-name page, an existing target database sends the user to the
 				// overwrite confirmation, otherwise straight to the summary; ConfigDatabaseExists
-				// must already be set, since CheckDatabase runs only when leaving the base page.
+				// must already be set, since CheckDatabase runs when leaving the base or restore-name page.
 				result = activePages.Select((item, i) => new { Item = item, Index = i }).First(x => x.Item.Name == nextPageName).Index;
 			}
 			else if (activePages[result].Name == pageConfigRestoreName.Name)   // z pageConfigRestoreName
