@@ -349,7 +349,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
                     crit.Add(new BinaryOperator(fName, filterText, BinaryOperatorType.Like));
                 }
             }
-            return CriteriaOperator.Or(crit.ToArray()).ToString();
+            return CriteriaOperator.Or(crit.ToArray())?.ToString() ?? string.Empty;
         }
 
         /// <summary>
