@@ -122,7 +122,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
             if (sortInfoGrouped)
             {
-                if (HasGroupColumns())
+                if (restoringSelection && HasGroupColumns())
                 {
                     DecrementUpdateDepth();
                     RaiseSelectionChanged(true);
