@@ -609,7 +609,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         private void ApplyRowSizingMode()
         {
-            if (multilineTextCells) EnableMemoRowSizing(); else DisableMemoRowSizing();
+            if (multilineTextCells) ReattachRowSizing(); else DisableMemoRowSizing();
         }
 
         /// <summary>
