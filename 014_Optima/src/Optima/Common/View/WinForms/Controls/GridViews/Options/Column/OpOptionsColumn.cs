@@ -415,6 +415,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Column
                     // checks and OnChanged calls are skipped during the copy.
                     useDataProviderCustomSummary = source.UseDataProviderCustomSummary;
                     allowCustomImage = source.AllowCustomImage;
+                    disableGroupSummaries = source.DisableGroupSummaries;
                     // Goes through the property, which raises no notification, so the effect
                     // equals a field write.
                     MaxCustomImageWidth  = source.MaxCustomImageWidth;
@@ -431,6 +432,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Column
                     forceEnableMinSummary = source.ForceEnableMinSummary;
                     forceEnableNoneSummary = source.ForceEnableNoneSummary;
                     forceEnableSumSummary = source.ForceEnableSumSummary;
+                    MoveToLastRowWhenAscSorting = source.MoveToLastRowWhenAscSorting;
                 }
             }
             finally
