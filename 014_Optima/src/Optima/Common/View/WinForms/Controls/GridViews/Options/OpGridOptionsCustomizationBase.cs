@@ -9,9 +9,11 @@ using DevExpress.XtraGrid.Views.Grid;
 namespace Optima.Common.View.WinForms.Controls.GridViews.Options {
 	public abstract class OpGridOptionsCustomizationBase : GridOptionsCustomization {
 		private bool innerAllowClearGrouping;
+		private bool innerAllowColumnCustomization;
 
 		protected OpGridOptionsCustomizationBase() {
 			AllowClearGrouping = true;
+			AllowColumnCustomization = true;
 		}
 
 		[Description("Określa, czy dla użytkownika dostępna jest opcja \"Usuń grupowanie\"")]
@@ -24,15 +26,14 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options {
 		}
 
 		/// <summary>
-		/// This has no field of its own. It reads and writes AllowClearGrouping, so the two flags
-		/// are always equal.
+		/// This has a field of its own and is independent of AllowClearGrouping.
 		/// </summary>
 		[DefaultValue(true)]
 		[Description("Określa, czy dla użytkownika dostępna jest opcja \"Wybór kolumn \"")]
 		public bool AllowColumnCustomization {
-			get { return AllowClearGrouping; }
+			get { return innerAllowColumnCustomization; }
 			set {
-				AllowClearGrouping = value;
+				innerAllowColumnCustomization = value;
 			}
 		}
 
@@ -58,7 +59,8 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options {
 				base.Assign(options);
 				OpGridOptionsCustomizationBase opt = options as OpGridOptionsCustomizationBase;
 				if (opt != null) {
-					AllowClearGrouping = opt.AllowColumnCustomization;
+					AllowClearGrouping = opt.AllowClearGrouping;
+					AllowColumnCustomization = opt.AllowColumnCustomization;
 				}
 			} finally {
 				EndUpdate();
