@@ -232,6 +232,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options
                     DeleteMenuItemCaption = opGridOptionsMenu.DeleteMenuItemCaption;
                     PreviewMenuItemCaption = opGridOptionsMenu.PreviewMenuItemCaption;
                     AddSerialMenuItemCaption = opGridOptionsMenu.AddSerialMenuItemCaption;
+                    SelectMenuItemCaption = opGridOptionsMenu.SelectMenuItemCaption;
                     AllowSelectAll = opGridOptionsMenu.AllowSelectAll;
                     AllowUnselectAll = opGridOptionsMenu.AllowUnselectAll;
                     AllowInvertSelection = opGridOptionsMenu.AllowInvertSelection;
