@@ -63,6 +63,7 @@ namespace Optima.Common.View.WinForms.Controls.GridViews.Options.Sublist
                 if (opts != null)
                 {
                     ColumnChooseModeOnStartEditing = opts.ColumnChooseModeOnStartEditing;
+                    DisableCheckBoxColumnInEip = opts.DisableCheckBoxColumnInEip;
                 }
             }
             finally
