@@ -37,8 +37,8 @@ namespace Optima.Common.View.WinForms.Controls.Helpers
 
         private void ForceValidity()
         {
-            // Compares times of day only, ignoring the dates.
-            if (_endDateEdit.Time.TimeOnly() < _startDateEdit.Time.TimeOnly())
+            // Compares full date and time values.
+            if (_endDateEdit.Time < _startDateEdit.Time)
             {
                 // When both are on the start's day, the end moves to the next day and keeps its
                 // hour and minute, with seconds dropped. E.g. start 22:00, end 06:30 gives 06:30
