@@ -5,6 +5,6 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 		/// <summary>
 		/// Built once when the type loads and shared by all readers.
 		/// </summary>
-		public static readonly Color DisabledControl = Color.FromArgb(0xd9d9d9);
+		public static readonly Color DisabledControl = Color.FromArgb(0xd9, 0xd9, 0xd9);
 	}
 }
