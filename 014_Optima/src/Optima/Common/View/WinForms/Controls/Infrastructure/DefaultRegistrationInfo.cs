@@ -34,7 +34,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure {
 					break;
 				baseType = baseType.BaseType;
 			}
-			if(baseType != null) {
+			if(baseType != null && info.ContainsKey(baseType)) {
 				Func<TValue> defaultValueFunc = info[baseType];
 				// Caches the inherited entry under the derived type so later calls skip the walk.
 				info[objType] = defaultValueFunc;
