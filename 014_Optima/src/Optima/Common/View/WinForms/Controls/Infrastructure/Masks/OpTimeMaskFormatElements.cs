@@ -78,8 +78,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
 
         public override string Format(DateTimeMaskValueEnvelope formattedDateTime)
         {
-            TimeSpan gin = new TimeSpan(formattedDateTime.Day, formattedDateTime.Hour, formattedDateTime.Minute,
-                formattedDateTime.Second, formattedDateTime.Millisecond);
+            TimeSpan gin = new TimeSpan(formattedDateTime.ToDateTime().Ticks);
             return gin.Days.ToString();
         }
 
