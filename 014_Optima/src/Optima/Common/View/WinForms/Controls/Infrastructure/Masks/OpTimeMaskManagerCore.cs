@@ -26,7 +26,11 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
             {
                 // The carry check runs only after the base spin succeeded, on the field that was
                 // spun.
-                SpinPreviousEditor(false, (DateTimeNumericRangeElementEditor)GetCurrentElementEditor(), SelectedFormatInfoIndex);
+                DateTimeNumericRangeElementEditor editor = GetCurrentElementEditor() as DateTimeNumericRangeElementEditor;
+                if (editor != null)
+                {
+                    SpinPreviousEditor(false, editor, SelectedFormatInfoIndex);
+                }
                 CutSecondsOnSwtichNumericUpDirection();
             }
             return res;
@@ -111,7 +115,11 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure.Masks
             bool res = base.SpinUp();
             if (res)
             {
-                SpinPreviousEditor(true, (DateTimeNumericRangeElementEditor)GetCurrentElementEditor(), SelectedFormatInfoIndex);
+                DateTimeNumericRangeElementEditor editor = GetCurrentElementEditor() as DateTimeNumericRangeElementEditor;
+                if (editor != null)
+                {
+                    SpinPreviousEditor(true, editor, SelectedFormatInfoIndex);
+                }
                 CutSecondsOnSwtichNumericUpDirection();
             }
             return res;
