@@ -111,7 +111,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         protected override DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs CreateInstance()
         {
             // The new instance shares the view info and button but gets a null appearance.
-            return new OpDropDownButtonObjectInfoArgs(this.dropDownViewInfo, base.Button, null);
+            return new OpDropDownButtonObjectInfoArgs(base.Cache, this.dropDownViewInfo, base.Button, null);
         }
 
         public override DevExpress.Utils.Drawing.GraphicsCache Cache
