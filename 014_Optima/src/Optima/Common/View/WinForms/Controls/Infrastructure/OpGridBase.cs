@@ -3072,6 +3072,8 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 			foreach (SettingListViewName listViewItem in settingListControlName.Collection)
 			{
 				var listView = base.ViewCollection.Find<ColumnView>(v => v.Name == listViewItem.Name);
+				if (listView == null)
+					continue;
 
 				foreach (SettingListColumnName lvi in listViewItem.Collection)
 				{
