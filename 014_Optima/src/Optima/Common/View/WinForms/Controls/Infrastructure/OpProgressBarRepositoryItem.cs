@@ -70,11 +70,17 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 		/// <param name="progress">Podłączany <see cref="IProgress"/></param>
 		public void Attatch(IProgress progress)
 		{
-			this.progress = progress;
 			// Subscribes to the new source's three events. End removes all three handlers and
 			// drops the source.
 			lock (progressLock)
 			{
+				if (this.progress != null)
+				{
+					this.progress.End -= Progress_End;
+					this.progress.PositionChanged -= Progress_PositionChanged;
+					this.progress.DefinitionChanged -= Progress_DefinitionChanged;
+				}
+				this.progress = progress;
 				if (this.progress != null)
 				{
 					this.progress.End += Progress_End;
@@ -163,7 +169,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 		}
 		private void ChangeDefinition()
 		{
-			if (OwnerEdit.InvokeRequired)
+			if ((OwnerEdit != null) && OwnerEdit.InvokeRequired)
 			{
 				OwnerEdit.Invoke(new Action(CheckOwnerEditDefinition));
 			}
