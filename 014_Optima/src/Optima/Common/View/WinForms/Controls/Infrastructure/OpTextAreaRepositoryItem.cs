@@ -72,7 +72,12 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 			// Handlers of AfterEditValueChanged on the source item are added to this item's, so
 			// copies of the item raise them too.
 			if (res != null)
+			{
 				this.Events.AddHandler(OpTextAreaRepositoryItem.EventAfterEditValueChanged, res.Events[OpTextAreaRepositoryItem.EventAfterEditValueChanged]);
+				this.maxLines = res.maxLines;
+				this.maxLineLength = res.maxLineLength;
+				this.trimEndControlInput = res.trimEndControlInput;
+			}
 		}
 
 		/// <summary>
