@@ -282,7 +282,14 @@ namespace Optima.Common.View.WinForms.Controls
 
         protected internal void Apply (AppearanceObject appearance, bool isFocused)
         {
-            Apply (appearance);
+            if (!isFocused)
+            {
+                Apply (appearance);
+                return;
+            }
+            var size = appearance.Font.Size;
+            appearance.Combine(FocusedAppearance);
+            appearance.Font = new Font(appearance.Font.Name, size, appearance.Font.Style);
         }
 
         public AppearanceObject Appearance { get { return _appearance; } }
