@@ -75,11 +75,11 @@ namespace Optima.Common.View.WinForms.Controls
         public OpGroup DefaultExpandedGroup
         {
             get { return defaultGroup; }
-            // Only registered groups are accepted; any other value is ignored and the previous
-            // group stays.
+            // Only registered groups or null are accepted; any other value is ignored and the
+            // previous group stays.
             set
             {
-                if (registeredControls.ContainsKey(value))
+                if (value == null || registeredControls.ContainsKey(value))
                 {
                     defaultGroup = value;
                 }
@@ -103,7 +103,7 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         internal void CopyStateFrom(OpAccordionContainer sourceAccording)
         {
-            registeredControls.Clear();
+            new List<OpGroup>(registeredControls.Keys).ForEach(Unsubscribe);
             foreach (KeyValuePair<OpGroup, bool> group in sourceAccording.registeredControls)
             {
                 Control[] groupInstances = Controls.Find(group.Key.Name, false);
@@ -131,7 +131,7 @@ namespace Optima.Common.View.WinForms.Controls
                 }
             }
 
-            containerChildren.Clear();
+            new List<Control>(containerChildren).ForEach(RemoveContainerChild);
             foreach (Control containerChild in sourceAccording.containerChildren)
             {
                 // Controls.Find rejects an empty key, and an unnamed control could not be matched
