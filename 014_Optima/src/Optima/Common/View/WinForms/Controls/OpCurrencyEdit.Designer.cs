@@ -49,6 +49,7 @@ namespace Optima.Common.View.WinForms.Controls
 			this.Properties.Name = "Properties";
 			( (System.ComponentModel.ISupportInitialize)( this.fProperties ) ).EndInit();
 			( (System.ComponentModel.ISupportInitialize)( this.Properties ) ).EndInit();
+			base.Properties.Assign( this.fProperties );
 			this.ResumeLayout( false );
 		}
 	}
