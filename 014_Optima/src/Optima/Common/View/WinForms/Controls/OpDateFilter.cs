@@ -157,9 +157,9 @@ namespace Optima.Common.View.WinForms.Controls
               this.CurrentFilteringType = filterEditValue.Type;
               this.DateEditFrom.EditValue = filterEditValue.DateFrom;
               this.DateEditTo.EditValue = filterEditValue.DateTo;
-              this.uxSpinDay.EditValue = filterEditValue.Day;
               this.uxSpinMonth.EditValue = filterEditValue.Month;
               this.uxSpinYear.EditValue = filterEditValue.Year;
+              this.uxSpinDay.EditValue = filterEditValue.Day;
             }
             if (value is DateTime) {
               this.DateTime = (DateTime)value;
@@ -726,7 +726,7 @@ namespace Optima.Common.View.WinForms.Controls
       private void uxSpinDay_EditValueChanging(object sender, ChangingEventArgs e) {
         int daysInMonth = new DateTime(uxSpinYear.IntegerValue,uxSpinMonth.IntegerValue, 1 ).ToMonthEnd().Day;
 
-        if(int.Parse(e.NewValue.ToString()) > daysInMonth) {
+        if(e.NewValue != null && int.Parse(e.NewValue.ToString()) > daysInMonth) {
           e.Cancel = true;
           uxSpinDay.EditValue = daysInMonth;
         }
