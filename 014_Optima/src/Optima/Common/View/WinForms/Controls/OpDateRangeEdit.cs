@@ -709,8 +709,8 @@ namespace Optima.Common.View.WinForms.Controls
 
         public string SQLCondition()
         {
-            // Only the date part of each value is formatted, so times are dropped.
-            const string condition = @"BETWEEN CONVERT(DATETIME, '{0:yyyy-MM-dd}', 120) AND CONVERT(DATETIME, '{1:yyyy-MM-dd}', 120)";
+            // Only the date part of each value is formatted; the upper bound is taken to the end of its day.
+            const string condition = @"BETWEEN CONVERT(DATETIME, '{0:yyyy-MM-dd}', 120) AND CONVERT(DATETIME, '{1:yyyy-MM-dd} 23:59:59.997', 121)";
             return string.Format(condition, FromDate.EditValue, ToDate.EditValue);
         }
 
