@@ -659,6 +659,10 @@ namespace Optima.Common.View.WinForms.Controls
 				AutoSearchText = autoSearchText;
 				SetCurrentItemByKey(null);
 			}
+			else
+			{
+				base.OnEditorEnter(e);
+			}
 		}
 
 		protected override void OnMaskBox_ValueChanged(object sender, EventArgs e)
