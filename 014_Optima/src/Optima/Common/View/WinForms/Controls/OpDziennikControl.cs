@@ -46,14 +46,16 @@ namespace Optima.Common.View.WinForms.Controls
 		}
 
 		/// <summary>
-		/// A stored DziennikId takes precedence over Symbol. With no ID, the presenter's empty-item
-		/// text is selected.
+		/// A stored DziennikId takes precedence over Symbol. With no ID, a stored Symbol is selected,
+		/// otherwise the presenter's empty-item text.
 		/// </summary>
 		protected void Init()
 		{
 			uxDziennikDropDown.DataSource = Presenter.DataSource();
 			if( dziennikID.HasValue )
 				DziennikId = dziennikID;
+			else if( !string.IsNullOrEmpty( symbol ) )
+				Symbol = symbol;
 			else
 				Symbol = Presenter.EmptyItemText;
 		}
