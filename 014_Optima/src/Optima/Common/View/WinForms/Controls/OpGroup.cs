@@ -496,10 +496,10 @@ namespace Optima.Common.View.WinForms.Controls
                         {
                             CollapsingChange(false);
                         }
-                        // CollapsingChange flips isCollapsed itself. This assignment leaves the
-                        // flag equal to value in any case, including when the roll was cancelled
-                        // or collapsing is disabled.
-                        isCollapsed = value;
+                        // CollapsingChange flips isCollapsed itself, and only when the roll
+                        // actually happens. Otherwise only the flag is stored.
+                        else
+                            isCollapsed = value;
                     }
                 }
                 else
@@ -917,6 +917,7 @@ namespace Optima.Common.View.WinForms.Controls
                 ShowCaption = false;
                 if (collapseButton != null)
                     collapseButton.Visible = false;
+                ResumeLayout();
             }
             if (nxt.positionPanel != null)
             {
