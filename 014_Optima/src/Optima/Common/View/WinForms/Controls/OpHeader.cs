@@ -42,6 +42,7 @@ namespace Optima.Common.View.WinForms.Controls
         {
             base.OnLoad(e);
             UserLookAndFeel.Default.StyleChanged += this.Default_StyleChanged;
+            this.Disposed += (s, a) => UserLookAndFeel.Default.StyleChanged -= this.Default_StyleChanged;
             this.InitializeUI();
             this.uxHeaderLabel.SizeChanged += this.uxHeaderLabel_SizeChanged;
             this.SizeChanged += this.OpHeader_SizeChanged;
