@@ -122,6 +122,13 @@ namespace Optima.Common.View.WinForms.Controls {
 				SetStyle(ControlStyles.UserMouse, !_locked);
 			}
 		}
+		protected override void WndProc(ref Message m) {
+			// While locked, mouse button messages are ignored so clicks do not change the selection.
+			if (_locked && m.Msg >= 0x201 && m.Msg <= 0x209) {
+				return;
+			}
+			base.WndProc(ref m);
+		}
 		string INamedValue.Name => this.Name;
 
 		private readonly static object _refreshFilteringHandler = new object();
