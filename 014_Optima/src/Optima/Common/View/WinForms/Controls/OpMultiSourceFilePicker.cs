@@ -447,11 +447,12 @@ namespace Optima.Common.View.WinForms.Controls
         /// </summary>
         protected virtual void OnModeChanged()
         {
+            // The dialog is replaced before ResetFileTypes, whose casts expect the type for
+            // the new mode. It is created in every mode so that a later switch to the local
+            // source finds it; in remote modes it is not updated.
+            _fileDialog = GetNewFileDialog();
             if (!IBard24Mode && !AspMode)
             {
-                // The dialog is replaced before ResetFileTypes, whose casts expect the type for
-                // the new mode. In remote modes no local dialog is created or updated.
-                _fileDialog = GetNewFileDialog();
                 ResetFileTypes();
             }
 
@@ -467,7 +468,7 @@ namespace Optima.Common.View.WinForms.Controls
 
             // Switching to OpenFile drops any stored CreateDirectory action, which the
             // InvalidPathAction setter refuses in this mode. Default then resolves to ShowDialog.
-            if (_mode == FilePickerMode.OpenFile)
+            if (_mode == FilePickerMode.OpenFile && _invalidPathAction == InvalidPathAction.CreateDirectory)
                 this.InvalidPathAction = InvalidPathAction.Default;
 
             ValidateProperty();
@@ -2671,7 +2672,7 @@ namespace Optima.Common.View.WinForms.Controls
                 }
                 else
                 {
-                    string currentPath = fileName.IsNullOrEmpty() ? string.Empty : Path.GetDirectoryName(fileName);
+                    string currentPath = fileName.IsNullOrEmpty() ? string.Empty : Path.GetDirectoryName(selectedPath);
 
                     if (currentPath.IsNullOrEmpty())
                     {
@@ -2902,7 +2903,8 @@ namespace Optima.Common.View.WinForms.Controls
 
         public void ReformatSelectedPathForDirMode()
         {
-            this.SelectedPath = this.SelectedPath.Trim();
+            if (this.SelectedPath != null)
+                this.SelectedPath = this.SelectedPath.Trim();
 
             if (string.IsNullOrEmpty(this.SelectedPath)) return;
 
