@@ -1080,13 +1080,15 @@ namespace Optima.Common.View.WinForms.Controls
             ksiegowanie = false;
             IDekret pred = PreDekret;
             
-            pred.NumerujDekret();
+            if (pred != null)
+                pred.NumerujDekret();
 
             switch (DokumentTyp)
             {
                 case Optima.Common.View.Common.SchematKsiegowyDataSource.TypDokumentu.Payments:
                 case Optima.Common.View.Common.SchematKsiegowyDataSource.TypDokumentu.Corrections_and_Refunds_From_Customers:
-                    pred.Parameters = 70;
+                    if (pred != null)
+                        pred.Parameters = 70;
                     break;
             }
 
