@@ -102,7 +102,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 			for( int i = 0; i < ItemCount; i++ )
 			{
-				if( !name.Equals( Items[ i ].ToString() ) )
+				if( !string.Equals( name, Items[ i ].ToString() ) )
 				{
 					continue;
 				}
