@@ -60,8 +60,8 @@ namespace Optima.Common.View.WinForms.Controls
             // In design mode nothing is loaded and the drop-down stays empty.
             if (DesignModeCheck.DesignMode == false)
             {
-                this.Presenter.Typ = SchematTyp;
-                this.Presenter.PodTyp = SchematPodTyp;
+                this.Presenter.Typ = ADokumentTyp;
+                this.Presenter.PodTyp = ADokumentPodTyp;
                 this.uxSchematksiegowyDropDown.DataSource = this.Presenter.DataSource();
                 // An id assigned before the presenter existed was only stored, so it is applied
                 // again now that the items are loaded.
