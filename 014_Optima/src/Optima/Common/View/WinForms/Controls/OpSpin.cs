@@ -542,9 +542,9 @@ namespace Optima.Common.View.WinForms.Controls
 
 		public void LoadDefaultSettings(IControlSettings settings)
 		{
-			// The current value is the fallback. It is unboxed as decimal, so EditValue must hold
-			// a decimal here.
-			EditValue = settings.GetDecimal(String.Empty, (decimal)EditValue);
+			// The current value is the fallback. It is read through Value, so an empty EditValue
+			// is converted rather than unboxed.
+			EditValue = settings.GetDecimal(String.Empty, Value);
 		}
 
 		#endregion
