@@ -488,7 +488,7 @@ namespace Optima.Common.View.WinForms.Controls
                 }
                 else
                 {
-                    return base.NodesCount;
+                    return base.UnfilteredNodesCount;
                 }
             }
         }
