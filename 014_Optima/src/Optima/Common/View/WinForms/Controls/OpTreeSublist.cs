@@ -673,8 +673,8 @@ namespace Optima.Common.View.WinForms.Controls
             if (IsCurrentRowEditing)
             {
                 EndCurrentRowEditing();
-                // Returns whether the row is still in edit after the attempt to end it.
-                return IsCurrentRowEditing;
+                // Returns whether the row left edit after the attempt to end it.
+                return !IsCurrentRowEditing;
             }
             return true;
         }
