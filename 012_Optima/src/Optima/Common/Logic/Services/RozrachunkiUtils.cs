@@ -963,9 +963,9 @@ namespace Optima.Common.Logic.Services
 			Loc.AppendFormat("OR EXISTS (SELECT * FROM CDN.DekretyNag WHERE DeN_OrgId=@DekId AND DeN_OObId<>{0}) ", backDate);
 			Loc.Append("select -2 ");
 			Loc.Append("ELSE IF EXISTS (SELECT * FROM CDN.DekretyNag Join CDN.DziennikZakazy ON DeN_DziId=DzZ_DziId WHERE DeN_DeNId=@DekId AND ");
-			Loc.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", operatorId);
+			Loc.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 AND DeN_OpeZalId={0} OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", operatorId);
 			Loc.Append("OR EXISTS (SELECT * FROM CDN.DekretyNag Join CDN.DziennikZakazy ON DeN_DziId=DzZ_DziId WHERE DeN_OrgId=@DekId AND ");
-			Loc.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", operatorId);
+			Loc.AppendFormat("DzZ_OpeId={0} AND (DzZ_KasowanieWlas=1 AND DeN_OpeZalId={0} OR DzZ_KasowanieInne=1 AND DeN_OpeZalId<>{0})) ", operatorId);
 			Loc.Append("select -4 ");
 			Loc.Append("ELSE IF EXISTS (SELECT * FROM CDN.DekretyNag Join CDN.DekretyKonta ON DeN_DeNId=DeK_DeNId join CDN.KontaZakazy on (AcZ_AccId=DeK_AccId) ");
 			Loc.AppendFormat("WHERE DeN_DeNId=@DekId  and AcZ_OpeId = {0}) ", operatorId);
