@@ -31,7 +31,8 @@ namespace Optima.Common.View.Presenters
 		public override void AcceptItem()
 		{
 			// Remembers the chosen company name before the base class accepts the row.
-			this.View.SelectedCompanyName = (string)this.View.CurrentRow["Baz_Nazwa"];
+			if (this.View.CurrentRow != null)
+				this.View.SelectedCompanyName = (string)this.View.CurrentRow["Baz_Nazwa"];
 			base.AcceptItem();
 		}
 
