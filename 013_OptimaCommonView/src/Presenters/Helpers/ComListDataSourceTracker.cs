@@ -19,7 +19,7 @@ namespace Optima.Common.View.Presenters.Helpers
         private Optima.Common.IAddingNewBindingList addingNewList;
         private DataTable dataTable;
         private IList list;
-        private int pendingCollectionIndex = 1;
+        private int pendingCollectionIndex = -1;
         private object pendingItem;
         private IComListView view;
         private IComListPresenter presenter;
