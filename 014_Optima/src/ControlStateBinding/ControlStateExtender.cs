@@ -110,11 +110,12 @@ namespace ControlStateBinding
 
                     case StateOnChecked.Editable:
                     case StateOnChecked.ReadOnly:
-                        // This check runs for Editable and ReadOnly even when ManageStates is off.
+                        // A read-only or disabled editor keeps Editable and ReadOnly targets locked, even
+                        // when ManageStates is off.
                         var isREadOnlySub = (editor as Control)?.IsReadOnly() == true || (editor as Control)?.Enabled == false;
-                        if (state && isREadOnlySub)
+                        if (!state && isREadOnlySub)
                         {
-                            state = false;
+                            state = true;
                         }
 
                         item.Key.LockRecursive(state);

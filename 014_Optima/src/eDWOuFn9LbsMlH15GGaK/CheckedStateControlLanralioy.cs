@@ -85,7 +85,7 @@ namespace eDWOuFn9LbsMlH15GGaK
                         case StateOnChecked.ReadOnly:
                             // An editable or read-only target is unlocked only while the checkbox
                             // itself is editable and enabled.
-                            flag &= !((this.checkBox as Control) != null && ((this.checkBox as Control).IsReadOnly() || !(this.checkBox as Control).Enabled));
+                            flag |= (this.checkBox as Control) != null && ((this.checkBox as Control).IsReadOnly() || !(this.checkBox as Control).Enabled);
                             keyValuePair.Key.LockRecursive(flag);
                             continue;
                         case StateOnChecked.Visible:
