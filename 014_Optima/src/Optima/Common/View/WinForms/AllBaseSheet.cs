@@ -433,8 +433,8 @@ namespace Optima.Common.View.WinForms
         }
 
         /// <summary>
-        /// async void event handler. Controls are read into the presenter synchronously. Only
-        /// ValidateData runs on a worker thread.
+        /// async void event handler. Controls are read into the presenter synchronously, and
+        /// ValidateData runs on the UI thread too.
         /// </summary>
         protected async void OnWizardControls_EditValueChanged(object sender, EventArgs e)
         {
@@ -450,9 +450,8 @@ namespace Optima.Common.View.WinForms
             this.UpdateWizardButton();
 
             Write2Log("OnConfigServerServer_Validated ->> await ValidateData(PageIndex);");
-            // ValidateData runs on a thread-pool thread. Overrides must not touch controls beyond
-            // reading them as the base does.
-            await Task.Run(() => this.ValidateData(this.PageIndex));
+            // ValidateData runs on the UI thread, since it reads the drop-down's Text.
+            await this.ValidateData(this.PageIndex);
 
             Write2Log("OnConfigServerServer_Validated ->> SetPageData(PageIndex);");
             // After the background check the whole page is rebuilt from the presenter, so results
