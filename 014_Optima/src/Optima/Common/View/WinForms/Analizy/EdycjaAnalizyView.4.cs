@@ -402,9 +402,9 @@ namespace Optima.Common.View.WinForms.Analizy
 				GridControl grid = itemsListGrid;
 				GridView view = grid.FocusedView as GridView;
 				DataTable table = grid.DataSource as DataTable;
-				// The focused row handle is used directly as the table index. Any exception, e.g.
-				// from a negative handle, is swallowed, and the form is then not marked dirty.
-				table.Rows[view.FocusedRowHandle].Delete();
+				// The focused row handle is mapped to its table index. Any exception, e.g. from a
+				// negative handle, is swallowed, and the form is then not marked dirty.
+				table.Rows[view.GetDataSourceRowIndex(view.FocusedRowHandle)].Delete();
 				MakeDirty();
 			}
 			catch (Exception ) { }
