@@ -97,10 +97,11 @@ namespace Optima.Common.View.WinForms.Common
       if (!string.IsNullOrEmpty(filterExpression))
       {
         // Parentheses keep the search condition grouped before the caller's filter is ANDed on,
-        // e.g. "( Name Like 'ab%' ) AND Active = 1".
+        // e.g. "( Name Like 'ab%' ) AND (Active = 1)".
         filterBuilder.Insert(0, "( ");
-        filterBuilder.Append(" ) AND ");
+        filterBuilder.Append(" ) AND (");
         filterBuilder.Append(filterExpression);
+        filterBuilder.Append(")");
       }
       
       return filterConverter.ConvertToAdoFilter(filterBuilder.ToString());
@@ -115,8 +116,9 @@ namespace Optima.Common.View.WinForms.Common
       if (!string.IsNullOrEmpty(filterExpression))
       {
         filterBuilder.Insert(0, "( ");
-        filterBuilder.Append(" ) AND ");
+        filterBuilder.Append(" ) AND (");
         filterBuilder.Append(filterExpression);
+        filterBuilder.Append(")");
       }
 
       return filterConverter.ConvertToAdoFilter(filterBuilder.ToString());
