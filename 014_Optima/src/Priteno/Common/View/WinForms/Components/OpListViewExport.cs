@@ -540,7 +540,7 @@ namespace Priteno.Common.View.WinForms.Components
 			// Zapis rejestratora
 			OptimaOperationType operationType = GetOperationType(ListExportType.Data);
 			string operationMessage = GetExportMessage(filePath, destinationFilePath);
-			_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
+			_rejestrator?.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
 				_ribbonForm.OptimaObjectType, _ribbonForm.OptimaObjectId, _ribbonForm.OptimaObjectName, false);
 			// Opening is offered after the registry entry has been written.
 			RunFileAfterExport(filePath, destinationFilePath, toIBard24);
@@ -628,7 +628,7 @@ namespace Priteno.Common.View.WinForms.Components
 
 				// Zapis rejestratora
 				OptimaOperationType operationType = GetOperationType(ListExportType.Clipboard);
-				_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, string.Empty,
+				_rejestrator?.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, string.Empty,
 					_ribbonForm.OptimaObjectType, _ribbonForm.OptimaObjectId, _ribbonForm.OptimaObjectName, false);
 			}
 		}
@@ -683,7 +683,7 @@ namespace Priteno.Common.View.WinForms.Components
 				// Zapis rejestratora
 				OptimaOperationType operationType = GetOperationType(exportType);
 				string operationMessage = GetExportMessage(filePath, destinationFilePath);
-				_rejestrator.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
+				_rejestrator?.RejestrOperacjiDodaj(_ribbonForm.LogEventsAsCommon, operationType, operationMessage,
 					_ribbonForm.OptimaObjectType, _ribbonForm.OptimaObjectId, _ribbonForm.OptimaObjectName, false);
 				RunFileAfterExport(filePath, destinationFilePath, toIBard24);
 			}
