@@ -347,7 +347,7 @@ namespace ServerModeGridData
             bool summaryChanged = changedGroupSummaryIndexes.Count > 0;
             // When custom summaries exist, a summary change rebuilds the whole group tree instead
             // of refreshing only the changed summaries.
-            if (groupedColumnsChanged || groupingChanged || (summaryChanged && summaryProvider.HasCustomSummaries))
+            if (groupedColumnsChanged || groupingChanged || (summaryChanged && summaryProvider != null && summaryProvider.HasCustomSummaries))
                 RebuildGroupInfo();
             else if (summaryChanged)
                 RefreshGroupSummaries();
@@ -954,6 +954,7 @@ namespace ServerModeGridData
             else
             {
                 int averageIndex = 0;
+                int averageCountIndex = 0;
                 int customCountIndex = 0;
                 foreach (int index in addedSummariesIndexes)
                 {
@@ -974,7 +975,7 @@ namespace ServerModeGridData
                                 sum += childGroup.SumsForAverage[averageIndex];
                                 if (rowCountForAvgRequired)
                                 {
-                                    count += childGroup.CountsForAverage[averageIndex];
+                                    count += childGroup.CountsForAverage[averageCountIndex];
                                 }
                             }
                             if (count > 0)
@@ -989,6 +990,7 @@ namespace ServerModeGridData
                             if (rowCountForAvgRequired)
                             {
                                 groupInfo.CountsForAverage.Add(count);
+                                averageCountIndex++;
                             }
 
                             summaryStartIndex++;
