@@ -40,5 +40,16 @@ namespace Optima.Tests012
             var two = Split(new SmsData("1", new string('a', 161), 1, false));
             Assert.Equal(new[] { 160, 1 }, two.Select(p => p.MessageText.Length).ToArray());
         }
+
+        [Fact]
+        public void MessageOfAnIdWithNoRecordIsSkipped()
+        {
+            LoginServiceTests.Execute("DELETE FROM CDN.Sms");
+            var service = LoginServiceTests.Start(out Optima.Common.Logic.OptimaContext context);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Optima.Common.Module.Faktury);
+
+            Assert.False(new SmsSendingService(context).SendMessagesFromDB(new object[] { 999 }));
+        }
     }
 }

@@ -1,5 +1,7 @@
+using Moq;
 using Npgsql;
 using Optima.Common;
+using Optima.Common.View;
 using Optima.Common.View.Presenters;
 using Xunit;
 
@@ -48,6 +50,18 @@ namespace OptimaCommonView.Tests
                     Execute(db, "DELETE FROM CDN.Bazy WHERE Baz_BazID = " + company);
                 }
             }
+        }
+
+        [Fact]
+        public void AcceptingManyCompaniesWithNoCurrentRowAcceptsTheChoice()
+        {
+            LoginPresenterTests.Context(null, loggedIn: true);
+            var view = new Mock<IBazListaView>();
+            view.SetupGet(v => v.CanAcceptManyItems).Returns(true);
+
+            new BazListaPresenter(view.Object).AcceptItem();
+
+            view.Verify(v => v.OnItemAccepted(), Times.Once());
         }
 
         private static void Execute(NpgsqlConnection connection, string sql)

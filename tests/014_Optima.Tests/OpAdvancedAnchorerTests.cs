@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Components;
+using Optima.Common.View.WinForms.Controls;
 using Xunit;
 
 namespace Optima.Tests.WinForms
@@ -54,6 +56,38 @@ namespace Optima.Tests.WinForms
                 Assert.Equal(new Rectangle(10, 10, 200, 30), child.Bounds);
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void ChildKeepsFollowingItsParentWhenAContainerInsideThatParentLosesItsLastChild()
+        {
+            using (var anchorer = new OpAdvancedAnchorer())
+            using (var form = CreateForm(out var parent, out var child))
+            {
+                var container = new LayoutPanel { Bounds = new Rectangle(200, 100, 150, 80) };
+                var inner = new Button { Bounds = new Rectangle(5, 5, 50, 20) };
+                container.Controls.Add(inner);
+                parent.Controls.Add(container);
+                form.Show();
+                anchorer.SetAnchorProportions(child, new AnchorProportions(30, 0, 40, 0));
+                anchorer.SetAnchorProportions(inner, new AnchorProportions(30, 0, 40, 0));
+
+                // The container's only tracked child is let go; the parent still tracks child.
+                anchorer.SetAnchorProportions(inner, AnchorProportions.Empty);
+                parent.Width += 100;
+
+                Assert.Equal(new Rectangle(40, 10, 140, 30), child.Bounds);
+                form.Close();
+            }
+        }
+
+        private class LayoutPanel : Panel, IAdvancedLayoutContainer
+        {
+            public bool Locked { get { return false; } }
+
+            public event EventHandler RefreshBounds { add { } remove { } }
+
+            Rectangle IAdvancedLayoutContainer.Bounds { set { Bounds = value; } }
         }
     }
 }

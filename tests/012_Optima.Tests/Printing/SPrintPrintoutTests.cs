@@ -43,5 +43,22 @@ namespace Optima.Tests012.Printing
             }
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void AFilterAppendedAgainToAReportWithoutWhereStandsAlone()
+        {
+            var service = LoginServiceTests.Start(out _);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
+            var wydruk = new Wydruk(false, RodzajWydruku.RegularnyWydruk, null) { Typ = TypWydruku.sPrint };
+            wydruk.Definicja = "<report><query>SELECT TrN_NumerPelny FROM CDN.TraNag</query></report>";
+            var executor = new WykonywaczWydrukuDedykowany_sPrint2(wydruk, null);
+
+            // The first filter adds the WHERE; the second, appended, has no definition filter to join.
+            executor.UstawFiltr("TrN_TrNId = 1", true);
+            executor.UstawFiltr("TrN_TrNId = 2", true);
+
+            Assert.Equal("TrN_TrNId = 2", executor.FiltrBiezacy_Silnik);
+        }
     }
 }

@@ -204,6 +204,18 @@ namespace Optima.Tests.WinFormsScreens
         }
 
         [Fact]
+        public void FunctionReferenceDialogTakesTheCallUnderTheCursorUpToItsClosingParenthesis()
+        {
+            // The reference the registered function-reference dialog replaces when nothing is selected (ZaznaczonyTekst):
+            // with the cursor just after the call's "(", it is "Today()", not the rest of the text.
+            using (var view = new Optima.Common.View.WinForms.Analizy.DodanieOdwolaniaDoFunkcjiLubProceduryView())
+            {
+                Assert.Equal("Today()", view.PobierzOdwolanie("Today()+1", 6, out int start, out int length));
+                Assert.Equal(new[] { 0, 7 }, new[] { start, length });
+            }
+        }
+
+        [Fact]
         public void CompanyListShowsVisibleColumnsHoldingTheRowsOfCdnBazy()
         {
             // The forms' .resx (column visibility, captions, sizes) are not in the first commit: the placeholder layout
