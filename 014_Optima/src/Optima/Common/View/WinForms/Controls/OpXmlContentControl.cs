@@ -96,7 +96,16 @@ namespace Optima.Common.View.WinForms.Controls
     {
       Task.Run(() =>
       {
-        string html = Transform(xml, xslt);
+        string html;
+        try
+        {
+          html = Transform(xml, xslt);
+        }
+        catch (Exception)
+        {
+          this.isGenerating.Remove(hashCode);
+          throw;
+        }
         this.cache[hashCode] = new CacheEntry(html, cssStyles);
         bool display = this.isGenerating[hashCode];
         this.isGenerating.Remove(hashCode);
