@@ -548,12 +548,12 @@ namespace Optima.Common.View.WinForms.Controls.Ribbon
         BarItemMenuAdapter MenuConverters.IMenuConverterFactory.CreateMenuConverter(BarItemLink link)
         {
             BarButtonItemLink buttonLink = link as BarButtonItemLink;
-            // The PopupMenu and Check tests are checked before the DropDown style. A
-            // DropDown-style button with a PopupMenu therefore gets a ButtonItemMenuAdapter.
+            // The PopupMenu and DropDown tests are checked before the Check style. A
+            // Check-style button with a PopupMenu therefore gets a ButtonItemMenuAdapter.
             // buttonLink is null when link is not a BarButtonItemLink.
-            if (DropDownControl is PopupMenu || ButtonStyle == BarButtonStyle.Check)
+            if (DropDownControl is PopupMenu || ButtonStyle == BarButtonStyle.DropDown)
                 return new ButtonItemMenuAdapter(this, buttonLink);
-            if (ButtonStyle == BarButtonStyle.DropDown)
+            if (ButtonStyle == BarButtonStyle.Check)
                 return new CheckItemMenuAdapter(this, buttonLink);
             // Any other case gets the general adapter, built with the untyped link.
             return new BarItemMenuAdapter(this, link);
