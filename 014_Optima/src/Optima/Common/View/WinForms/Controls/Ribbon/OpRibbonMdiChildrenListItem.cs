@@ -60,15 +60,17 @@ namespace Optima.Common.View.WinForms.Controls.Ribbon
             get { return base.ItemIndex; }
             set
             {
-                // The base setter runs first because it changes the active child. Reading
-                // ActiveMdiChild before it would inspect the previously active window.
+                // The base setter runs first because it changes the active child. The chosen
+                // child is then taken from the visible list by index.
                 base.ItemIndex = value;
-                Form child = Form.ActiveMdiChild;
+                var children = MdiChildren;
+                Form child = (children != null && value >= 0 && value < children.Length) ? children[value] : null;
                 // Only a minimized window is restored to Normal. A maximized or normal child keeps
                 // its state.
                 if (child != null && child.WindowState == FormWindowState.Minimized)
                 {
                     child.WindowState = FormWindowState.Normal;
+                    child.Activate();
                 }
             }
         }
