@@ -63,6 +63,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Data
         public override void CreateRootNodes()
         {
             this._virtualNodeToDataRowCacheFieldInfo.Clear();
+            this._root = null;
 
             object dataSource = this.VirtualDataHelper.GetDataSource();
             if (dataSource != null)
