@@ -67,7 +67,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Data
         protected internal int GetChildCount(object parentKey)
         {
             object dataSource = GetDataSource();
-            if (dataSource is ITreeListDataAdapter)
+            if (dataSource is ITreeListAdapter)
             {
                 return ((ITreeListAdapter) dataSource).GetChildCount(parentKey);
             }
