@@ -121,7 +121,7 @@ public class OpServerModeIncrementalSearchState : OpIncrementalSearchState
                 // Otherwise walks visible nodes again from where the first pass stopped, matching
                 // by key instead of text.
                 TreeListNode node2 = node;
-                isFirst = true;
+                isFirst = node == startNode;
                 do
                 {
                     if (isFirst && e.IgnoreStartNode)
