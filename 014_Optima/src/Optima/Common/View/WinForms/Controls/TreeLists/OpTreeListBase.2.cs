@@ -478,17 +478,20 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists {
         protected internal void RefreshDataCore(bool keepSelection, bool keepPosition) {
             if (DataSource != null && pageIndex == 0) {
                 pageIndex++;
-                SaveNodesLayout();
-                if (base.DataSource is ITreeListDataAdapter) {
-                    (base.DataSource as ITreeListDataAdapter).Refresh();
-                } else {
-                    // Calls the base method directly, bypassing this class's RefreshDataSource
-                    // override, so AllowRefreshDataSource set to false does not block an explicit
-                    // RefreshData.
-                    base.RefreshDataSource();
+                try {
+                    SaveNodesLayout();
+                    if (base.DataSource is ITreeListDataAdapter) {
+                        (base.DataSource as ITreeListDataAdapter).Refresh();
+                    } else {
+                        // Calls the base method directly, bypassing this class's RefreshDataSource
+                        // override, so AllowRefreshDataSource set to false does not block an explicit
+                        // RefreshData.
+                        base.RefreshDataSource();
+                    }
+                    RestoreNodesLayout(keepSelection, keepPosition);
+                } finally {
+                    pageIndex--;
                 }
-                RestoreNodesLayout(keepSelection, keepPosition);
-                pageIndex--;
                 OnDataReloaded();
                 RaiseDataRefreshed();
             }
