@@ -82,10 +82,10 @@ namespace Optima.Common.View.WinForms.DataAccess
             {
                 var command = connection.CreateCommand();
                 // Without full login info, only rows with a NULL operator are read. With it, the
-                // operator's own rows are read too, and for the same setting and name the row read
-                // last wins.
+                // operator's own rows are read too, after the shared ones, so for the same setting
+                // and name the operator's own row wins.
                 var taggedOperatorOrNull = Feature ? string.Format("or UCu_Operator = {0}", TaggedOperator) : string.Empty;
-                command.CommandText = string.Format("select UCu_Ustawienie, UCu_Nazwa, UCu_Wartosc from {0} where UCu_Widok= {1} and (UCu_Operator is NULL {2})", "CDN.UstawieniaCustomizacji", (int)id, taggedOperatorOrNull);
+                command.CommandText = string.Format("select UCu_Ustawienie, UCu_Nazwa, UCu_Wartosc from {0} where UCu_Widok= {1} and (UCu_Operator is NULL {2}) order by case when UCu_Operator is NULL then 0 else 1 end", "CDN.UstawieniaCustomizacji", (int)id, taggedOperatorOrNull);
                 var reader = command.ExecuteReader();
                 while (reader.Read())
                 {
