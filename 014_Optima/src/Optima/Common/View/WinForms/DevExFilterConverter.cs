@@ -295,16 +295,17 @@ namespace Optima.Common.View.WinForms
 
                     var cultureInfoCurrentCulture = CultureInfo.CurrentCulture.NumberFormat;
                     var cultureInfoInvariantCulture = CultureInfo.InvariantCulture.NumberFormat;
-                    // The invariant point is removed first, since in such cultures it isn't the
-                    // decimal mark, and only then is the local mark turned into a point. With a
-                    // comma decimal and space grouping, "1 234,5" ends as "1234.5".
+                    // The local group mark is removed first, then the invariant point, since in
+                    // such cultures it isn't the decimal mark, and only then is the local mark
+                    // turned into a point. With a comma decimal and space grouping, "1 234,5" ends
+                    // as "1234.5".
+                    result = result.Replace(cultureInfoCurrentCulture.NumberGroupSeparator, string.Empty);
                     if (cultureInfoCurrentCulture.NumberDecimalSeparator != cultureInfoInvariantCulture.NumberDecimalSeparator)
                     {
                         result = result.Replace(cultureInfoInvariantCulture.NumberDecimalSeparator, string.Empty);
                         result = result.Replace(cultureInfoCurrentCulture.NumberDecimalSeparator, cultureInfoInvariantCulture.NumberDecimalSeparator);
                     }
 
-                    result = result.Replace(cultureInfoCurrentCulture.NumberGroupSeparator, string.Empty);
                     result = result.Replace(cultureInfoCurrentCulture.NegativeSign, cultureInfoInvariantCulture.NegativeSign);
                     result = result.Replace(cultureInfoCurrentCulture.PositiveSign, cultureInfoInvariantCulture.PositiveSign);
 
@@ -314,9 +315,9 @@ namespace Optima.Common.View.WinForms
                     {
                         // NumberStyles.Any also accepts exponents such as "1.5E3". Unparsable text
                         // is returned without the CONVERT wrapper, flagged and logged.
-                        if (decimal.TryParse(result, NumberStyles.Any, CultureInfo.InvariantCulture, out _))
+                        if (decimal.TryParse(result, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal parsedValue))
                         {
-                            result = ConvertScientificNotationToNumber(result, cultureInfoInvariantCulture.NumberDecimalSeparator);
+                            result = ConvertScientificNotationToNumber(parsedValue.ToString(CultureInfo.InvariantCulture), cultureInfoInvariantCulture.NumberDecimalSeparator);
                         }
                         else
                         {
