@@ -120,7 +120,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 			if (dataSource != null)
 			{
 				// Keys built from other columns cannot be compared, so collecting starts over.
-				if (this.visibleColumnsChanged(grid))
+				if (this.visibleColumnsChanged(grid) || e.ListSourceRow == 0)
 					tempRows.Clear();
 				string fieldTemp = string.Empty;
 				foreach (GridColumn column in grid.VisibleColumns)
@@ -130,7 +130,7 @@ namespace Optima.Common.View.WinForms.Dialogs
 					object row = dataSource[e.ListSourceRow];
 					PropertyInfo property = row.GetType().GetProperty(column.FieldName);
 					object value = property.GetValue(row, null);
-					fieldTemp += value.ToString() + ";";
+					fieldTemp += Convert.ToString(value) + ";";
 				}
 				// With no visible columns there is no key, and the grid filters the row as usual.
 				if (fieldTemp == string.Empty)
