@@ -395,7 +395,7 @@ namespace Optima.Common.View.WinForms.Filters
 		{
 			if (e.PrevPage == uxTab__Ogolne)
 			{
-				previousAdvancedFilterExpression = filter.SQLExpressionAdvanced;
+				previousAdvancedFilterExpression = filter.SQLExpressionAdvanced.Trim();
 			}
 			if (e.Page == uxTab__Ogolne)
 			{
