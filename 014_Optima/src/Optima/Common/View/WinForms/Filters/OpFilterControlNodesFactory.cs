@@ -101,10 +101,11 @@ namespace Optima.Common.View.WinForms.Filters
 					else {
 						filterOperand = new FilterOperand();
 					}
-					// The cast throws unless the model creates OpClauseNode instances, as
-					// OpWinFilterTreeNodeModel does.
-					var filterLogic = (OpClauseNode)node;
-					filterLogic.Operands.Add(filterOperand);
+					// Only OpClauseNode instances, as OpWinFilterTreeNodeModel creates, keep
+					// the FilterOperand values.
+					var filterLogic = node as OpClauseNode;
+					if (filterLogic != null)
+						filterLogic.Operands.Add(filterOperand);
 				}
 			}
 
