@@ -380,7 +380,7 @@ public class DevExFilterParser : IFilterParser
             if (sqlString.StartsWith("?@S"))
                 result = sqlString.Replace('\'', '"');
             else
-                result = sqlString.Trim('\'');
+                result = sqlString.Trim('\'').Replace("'", "''");
 
             return result;
         }
