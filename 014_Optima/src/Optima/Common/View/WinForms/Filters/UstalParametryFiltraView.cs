@@ -514,7 +514,7 @@ namespace Optima.Common.View.WinForms.Filters
 
                         dropdown.Text = CommonResources.Brak;
                         bool Founded = false;
-                        if (dropdown.Properties.Items != null)
+                        if (parameter.DropItems != null && dropdown.Properties.Items != null)
                         {
                             int i = 0;
                             foreach (var pair in parameter.DropItems)
@@ -758,7 +758,7 @@ namespace Optima.Common.View.WinForms.Filters
         {
             var control = (OpDropDown)sender;
             var _param = (DynamicParameter)control.Tag;
-            if (_param != null && control.Properties.Items != null)
+            if (_param != null && _param.DropItems != null && control.Properties.Items != null)
             {
                 int iter = 0;
                 foreach (var pair in _param.DropItems)
