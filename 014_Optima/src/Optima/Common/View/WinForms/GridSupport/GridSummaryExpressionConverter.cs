@@ -155,7 +155,7 @@ namespace Optima.Common.View.WinForms.GridSupport
                             {
                                 res.Add(GetCountNotNull(SummaryDescriptorToString(summaryDescriptor)));
                             }
-                            else if(!string.IsNullOrEmpty(providerInfo.SummaryFilter.FilterExpression))
+                            else if(providerInfo != null && !string.IsNullOrEmpty(providerInfo.SummaryFilter.FilterExpression))
                             {
                                 res.Add(GetCount(SummaryDescriptorToString(summaryDescriptor)));
                             }
@@ -234,9 +234,10 @@ namespace Optima.Common.View.WinForms.GridSupport
 
         private SummaryExpression GetCountNotNull(string field)
         {
-            // Counts only rows where the field is not NULL; no summary filter is applied here.
+            // Counts only rows where the field is not NULL and the summary filter, if any, holds.
+            string fieldWhenFilter = GetStringWhenCalcSummary(field);
             return new SummaryExpression(
-                $"{GetAggregateOperatorOrNull(Aggregate.Count)}(CASE WHEN {field} IS NOT NULL THEN {field} END)", new[] { field });
+                $"{GetAggregateOperatorOrNull(Aggregate.Count)}(CASE WHEN {field} IS NOT NULL THEN {fieldWhenFilter} END)", GetUsedFields(field));
         }
 
         private string GetStringWhenCalcSummary(string field)
