@@ -224,7 +224,7 @@ namespace Optima.Common.View.WinForms.GridSupport
             DataRow recRow = this.infraGridView.GetDataRow(e.RowHandle);
             object recordsetRow = GetRecordsetRow(recRow);
             var col = (OpGridColumn)e.Column;
-            if (!string.IsNullOrEmpty(col.ObjectBehindRecordsetFieldName) && !string.IsNullOrEmpty(col.FieldName))
+            if (recordsetRow != null && !string.IsNullOrEmpty(col.ObjectBehindRecordsetFieldName) && !string.IsNullOrEmpty(col.FieldName))
             {
                 PropertyDescriptorCollection columnDescriptors = TypeDescriptor.GetProperties(recordsetRow.GetType());
 
@@ -282,7 +282,7 @@ namespace Optima.Common.View.WinForms.GridSupport
             var recRow = ((DataRowView)this.treeListControl.GetDataRecordByNode(e.Node)).Row;
             var recordsetRow = GetRecordsetRow(recRow);
             var col = (OpTreeListColumn)e.Column;
-            if (!string.IsNullOrEmpty(col.ObjectBehindRecordsetFieldName) && !string.IsNullOrEmpty(col.FieldName))
+            if (recordsetRow != null && !string.IsNullOrEmpty(col.ObjectBehindRecordsetFieldName) && !string.IsNullOrEmpty(col.FieldName))
             {
                 PropertyDescriptorCollection columnDescriptors = TypeDescriptor.GetProperties(recordsetRow.GetType());
                 object oldRecordsetValue = null;
@@ -411,6 +411,8 @@ namespace Optima.Common.View.WinForms.GridSupport
             if (recRow != null)
             {
                 object recordsetRow = GetRecordsetRow(recRow);
+                if (recordsetRow == null)
+                    return;
                 PropertyDescriptorCollection columnDescriptors = TypeDescriptor.GetProperties(recordsetRow.GetType());
                 var valuePropertyDescriptor = columnDescriptors[e.ValueProperty];
                 if (e.WasSaved)
