@@ -120,7 +120,7 @@ namespace Optima.Common.View.WinForms.IBard24
             // uxSelect
             // 
             resources.ApplyResources(this.uxSelect, "uxSelect");
-            this.uxSelect.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.uxSelect.DialogResult = System.Windows.Forms.DialogResult.None;
             this.uxSelect.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("uxSelect.ImageOptions.Image")));
             this.uxSelect.Name = "uxSelect";
             // 
