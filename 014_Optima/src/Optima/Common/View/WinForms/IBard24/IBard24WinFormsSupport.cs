@@ -338,6 +338,9 @@ namespace Optima.Common.View.WinForms.IBard24
 
       fileName = CheckFileNameDuplicate( fileName, folderName );
 
+      if ( fileName.IsNullOrEmpty() )
+        return string.Empty;
+
       var destination = IBard24Path.Combine( folderName, fileName );
 
       return destination;
