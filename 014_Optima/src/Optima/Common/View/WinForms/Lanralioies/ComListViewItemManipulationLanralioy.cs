@@ -57,13 +57,13 @@ namespace Optima.Common.View.WinForms.Lanralioies
         #endregion
 
         /// <summary>
-        /// The parameter argument is not used here; null is passed in the arguments object. The add
+        /// The parameter argument is passed on in the arguments object. The add
         /// mode is read from CurrentAddMode when the arguments are built.
         /// </summary>
         protected override ComListItemAddingEventArgs CreateItemAddingEventArgs(AddCause cause, object item, OpEditForm form,
                                                                                 object parameter, bool addingSerial)
         {
-            return new ComListItemAddingEventArgs(form, cause, CurrentAddMode, item, EditInPlaceHelper, null, addingSerial);
+            return new ComListItemAddingEventArgs(form, cause, CurrentAddMode, item, EditInPlaceHelper, parameter, addingSerial);
         }
 
 
