@@ -84,6 +84,7 @@ namespace Optima.Common.View.WinForms.Layouts.QuickAccessToolbar
 			int insertIndex = lastItem.StartIndex + lastItem.ItemLayout.Length;
 			string insertStr = Environment.NewLine + "    " + newItem.ItemLayout;
 			m_layout = m_layout.Insert(insertIndex, insertStr);
+			newItem.OffsetLayout(insertIndex + insertStr.Length - newItem.ItemLayout.Length - newItem.StartIndex);
 
 			Items.Add(newItem);
 			SetItemsCount(Items.Count - 1);
