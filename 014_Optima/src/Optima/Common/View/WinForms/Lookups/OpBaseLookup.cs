@@ -623,7 +623,7 @@ namespace Optima.Common.View.WinForms.Lookups
         public void PerformLookup()
         {
             // jeżeli kontener jest zamknięty, to nie wykonujemy lookupa.
-            if (FindLookupContainer().IsClosed) return;
+            if (HasLookupContainer() && FindLookupContainer().IsClosed) return;
 
             // The force request is consumed here, so the next validation does not reopen the list
             // again.
