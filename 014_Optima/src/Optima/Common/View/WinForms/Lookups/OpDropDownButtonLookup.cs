@@ -250,7 +250,7 @@ namespace Optima.Common.View.WinForms.Lookups
                 {
                     // Both the option and the caller must allow a lookup; menu clicks and
                     // SelectedLookupOption allow it, while LookupOptions and Initialize do not.
-                    bool doLookup = newOption.RequirePerformLookup & allowPerformLookup;
+                    bool doLookup = newOption != null && (newOption.RequirePerformLookup & allowPerformLookup);
                     if (PerformLookupOnSelectedOptionChange && doLookup)
                     {
                         // The option stays pending here; it becomes selected only when
