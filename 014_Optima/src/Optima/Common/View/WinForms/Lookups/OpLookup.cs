@@ -328,7 +328,7 @@ namespace Optima.Common.View.WinForms.Lookups
     {
       // Forcing is raised only after the container's first validation, and never during bulk
       // validation.
-      if (this.InValidation.AfterFirstValidated && !this.InValidation.BulkValidation)
+      if (this.InValidation != null && this.InValidation.AfterFirstValidated && !this.InValidation.BulkValidation)
       {
         if (this.bindingForceNeeded != null)
         {
@@ -368,7 +368,7 @@ namespace Optima.Common.View.WinForms.Lookups
     public bool ClearDescriptionWhenValueCleared
     {
       // The description is cleared together with the value only when its editor is read-only.
-      get { return this.DescriptionEditor.ReadOnly; }
+      get { return this.DescriptionEditor != null && this.DescriptionEditor.ReadOnly; }
     }
 
     /// <summary>
@@ -377,7 +377,7 @@ namespace Optima.Common.View.WinForms.Lookups
     [Browsable(false)]
     public bool ClearDescription2WhenValueCleared
     {
-      get { return this.DescriptionEditor2.ReadOnly; }
+      get { return this.DescriptionEditor2 != null && this.DescriptionEditor2.ReadOnly; }
     }
 
     public void ClearEditorValue()
