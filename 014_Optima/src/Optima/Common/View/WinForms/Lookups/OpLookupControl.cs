@@ -2498,7 +2498,7 @@ namespace Optima.Common.View.WinForms.Lookups
         {
             if (registerValueChangeOnFocusLost)
             {
-                if (editValueOnEnter != EditValue && !IsBindingResuming)
+                if (!Equals(editValueOnEnter, EditValue) && !IsBindingResuming)
                 {
                     modificationCounter++;
                 }
