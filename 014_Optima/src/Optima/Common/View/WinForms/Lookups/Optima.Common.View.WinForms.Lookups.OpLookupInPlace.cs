@@ -960,7 +960,7 @@ namespace Optima.Common.View.WinForms.Lookups
 
         private void prepareDataViewerColumn()
         {
-            dataViewer = Column == null ? null : Column.DataViewer;
+            DataViewer = Column == null ? null : Column.DataViewer;
         }
 
         private IView createLookupListView()
