@@ -199,6 +199,7 @@ namespace Optima.Common.View.WinForms.Lookups
 				this.uxCheckBoxNiezadekretowane.Checked = true;
 			}
 
+			this.UpdateCtrlsZadekretowane();
 			this.UpdateCtrlsSchemat();
 			this.UpdateCtrlsNiezadekretowane();
 
