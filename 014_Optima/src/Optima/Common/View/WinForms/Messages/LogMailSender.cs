@@ -106,7 +106,7 @@ namespace Optima.Common.View.WinForms.Messages
         {
             // Gives the user's text, a blank line, then the client code, installation number and
             // modules lines.
-            string problemInformation = text +
+            string problemInformation = text.Replace("{", "{{").Replace("}", "}}") +
                                         "\r\n\r\n{0}{1}{2}{3}";
 
             string hasp = EnvironmentInfo.GetHASPUserName();
