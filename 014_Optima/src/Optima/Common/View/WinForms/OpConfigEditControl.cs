@@ -558,7 +558,7 @@ namespace Optima.Common.View.WinForms
 					{
 						return false;
 					}
-					this.OnSaved(true);
+					this.OnSaved(requestClose);
 				}
 				else
 				{
