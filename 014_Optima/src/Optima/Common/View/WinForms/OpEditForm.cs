@@ -106,7 +106,7 @@ namespace Optima.Common.View.WinForms
         public bool CanCloseImmediately
         {
             get { return allowClose; }
-            set { allowClose = false; }
+            set { allowClose = value; }
         }
 
         [Description("Kontrolka, która dostanie focusa przy pokazaniu tab paga, null - dostanie pierwsza edytowalna")]
