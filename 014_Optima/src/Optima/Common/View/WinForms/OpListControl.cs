@@ -579,7 +579,8 @@ namespace Optima.Common.View.WinForms
                 }
                 else
                 {
-                    this.TreeListControl = null;
+                    if (this.mainTreeListControl != null)
+                        this.TreeListControl = null;
                     // Handlers are detached from the previous list before the new one is wired.
                     // Otherwise, reassigning the same list would subscribe every handler twice.
                     if (this.mainListControl != null)
