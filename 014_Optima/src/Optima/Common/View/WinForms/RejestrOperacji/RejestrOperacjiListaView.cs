@@ -258,10 +258,10 @@ namespace Optima.Common.View.WinForms.RejestrOperacji
             if (HasValue(dataOd) || HasValue(dataDo))
                 where += " WHERE ";
 
-            // The lower bound is moved one day back and compared strictly. With dataOd at midnight
-            // on 10.03, rows after midnight on 09.03 pass.
+            // The lower bound is inclusive. With dataOd at midnight on 10.03, rows from 10.03
+            // 00:00 onward pass.
             if (HasValue(dataOd))
-                where += "ROP_Data>" + dataOd.AddDays(-1).ToSql(_presenter.Context.Data.ServerType);
+                where += "ROP_Data>=" + dataOd.ToSql(_presenter.Context.Data.ServerType);
             if (HasValue(dataOd) && HasValue(dataDo))
                 where += " AND ";
             // The upper bound is moved one day forward and compared strictly, so the whole dataDo
