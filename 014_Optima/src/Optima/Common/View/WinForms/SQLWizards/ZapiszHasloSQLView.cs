@@ -130,7 +130,7 @@ namespace Optima.Common.View.WinForms.SQLWizards
             {
                 pbZapisUsluga = false;
                 RegistryHelper reg = new RegistryHelper();
-                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(reg.ApplicationRegistrySubPath).OpenSubKey("Login", true))
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(reg.ApplicationRegistrySubPath).CreateSubKey("Login"))
                 {
                     key.SetValue("SQLUser", uxLogin.Text);
                 }
