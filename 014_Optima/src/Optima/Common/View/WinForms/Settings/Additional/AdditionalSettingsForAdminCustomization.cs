@@ -76,10 +76,10 @@ namespace Optima.Common.View.WinForms.Settings.Additional
             {
                 if (settings == null)
                 {
-                    settings = new Dictionary<int, AdditionalSettings>();
+                    var loaded = new Dictionary<int, AdditionalSettings>();
                     // The logged operator's entry is filled here, which is why the loop below
                     // skips that id.
-                    settings[loggedOperatorId] = currentOperatorSettings.Clone();
+                    loaded[loggedOperatorId] = currentOperatorSettings.Clone();
 
                     using (var cn = optimaContext.Data.CreateConfigConnection())
                     {
@@ -131,9 +131,10 @@ namespace Optima.Common.View.WinForms.Settings.Additional
 
                             // An operator with no stored rows still gets an entry, holding a fresh
                             // AdditionalSettings.
-                            settings[operatorId] = oneOperatorSettings;
+                            loaded[operatorId] = oneOperatorSettings;
                         }
                     }
+                    settings = loaded;
                 }
                 return settings;
             }
@@ -163,6 +164,7 @@ namespace Optima.Common.View.WinForms.Settings.Additional
                     cmd.CommandText = string.Format("delete from CALREBEX.UstawieniaCustomizacji where UCu_Widok={0}", viewId);
                     cmd.ExecuteNonQuery();
 
+                    var writtenGlobalSettings = new HashSet<int>();
                     foreach (var singleOperatorSettings in settings)
                     {
                         // Set on the objects held in the dictionary, so the flag is still true in
@@ -173,6 +175,8 @@ namespace Optima.Common.View.WinForms.Settings.Additional
                         foreach (var setting in singleOperatorSettings.Value.AvailableSettings)
                         {
                             var settingId = (int) setting.SettingId;
+                            if (setting.Global && !writtenGlobalSettings.Add(settingId))
+                                continue;
                             // Global settings are stored with a NULL operator column instead of
                             // the operator id.
                             var globalOrNot = setting.Global ? "NULL" : operatorId.ToString();
