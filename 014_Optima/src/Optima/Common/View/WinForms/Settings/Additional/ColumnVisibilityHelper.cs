@@ -170,7 +170,8 @@ namespace Optima.Common.View.WinForms.Settings.Additional
         {
             gridView.OptionsLayout.Columns.StoreAllOptions = true;
             // With RemoveOldColumns off and the view reused, columns restored by an earlier call
-            // are not removed by a later layout. They then appear in that later call's result.
+            // would not be removed by a later layout, so they are cleared here first.
+            gridView.Columns.Clear();
             gridView.OptionsLayout.Columns.RemoveOldColumns = false;
         }
 
@@ -211,7 +212,7 @@ namespace Optima.Common.View.WinForms.Settings.Additional
         private IDictionary<string, int> GetColumnVisibilityTree(string layout)
         {
             // The tree list is created without a GridControl. When it is reused, its columns are
-            // cleared before each restore, unlike the grid views above.
+            // cleared before each restore, as the grid views' are.
             if (treeList == null)
             {
                 this.treeList = (OpTreeList)Activator.CreateInstance(typeof(OpTreeList));
