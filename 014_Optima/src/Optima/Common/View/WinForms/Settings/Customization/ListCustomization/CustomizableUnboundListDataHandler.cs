@@ -454,6 +454,11 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
         private void storeDefaultColumnsForType(Type type, object item)
         {
             object itemToStore = getFirstEnumerableItem(item);
+            if ((itemToStore is DataRowView) && !type.IsInstanceOfType(itemToStore))
+            {
+                // A row view carries no instance of the element type, so only its field names are kept.
+                itemToStore = null;
+            }
             Dictionary<string, object> dictionary = GetRowValuesDictionary(type, itemToStore);
             storePredefinedStorage(dictionary, itemToStore != null);
         }
