@@ -180,18 +180,29 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
             // After load, FormatString follows this box, so the caller gets whatever was typed
             // last, preset or not.
             this.formatString = this.uxFormatCode.Text;
-            switch (this.formatType)
+            try
             {
-                case DisplayFormatTypeExtended.Numeric:
-                    this.uxNumberPositiveFormatPreview.Text = NumericSampleValuePositive.ToString(this.formatString);
-                    this.uxNumberNegativeFormatPreview.Text = NumericSampleValueNegative.ToString(this.formatString);
-                    this.uxNumberZeroFormatPreview.Text = NumericSampleValueZero.ToString(this.formatString);
-                    break;
-                case DisplayFormatTypeExtended.DateTime:
-                    this.uxDateTimeFormatPreview.Text = DateTimeSampleValue.ToString(this.formatString);
-                    break;
-                default:
-                    throw new ArgumentOutOfRangeException();
+                switch (this.formatType)
+                {
+                    case DisplayFormatTypeExtended.Numeric:
+                        this.uxNumberPositiveFormatPreview.Text = NumericSampleValuePositive.ToString(this.formatString);
+                        this.uxNumberNegativeFormatPreview.Text = NumericSampleValueNegative.ToString(this.formatString);
+                        this.uxNumberZeroFormatPreview.Text = NumericSampleValueZero.ToString(this.formatString);
+                        break;
+                    case DisplayFormatTypeExtended.DateTime:
+                        this.uxDateTimeFormatPreview.Text = DateTimeSampleValue.ToString(this.formatString);
+                        break;
+                    default:
+                        throw new ArgumentOutOfRangeException();
+                }
+            }
+            catch (FormatException)
+            {
+                // A partially typed code may not be a valid format yet; show no preview until it is.
+                this.uxNumberPositiveFormatPreview.Text = String.Empty;
+                this.uxNumberNegativeFormatPreview.Text = String.Empty;
+                this.uxNumberZeroFormatPreview.Text = String.Empty;
+                this.uxDateTimeFormatPreview.Text = String.Empty;
             }
         }
 
