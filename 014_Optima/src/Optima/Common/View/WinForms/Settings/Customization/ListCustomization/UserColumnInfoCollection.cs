@@ -75,12 +75,12 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 
             if (e.ListChangedType == ListChangedType.ItemChanged)
             {
-                if (e.PropertyDescriptor.Name == "ColumnExpression")
+                if (e.PropertyDescriptor != null && e.PropertyDescriptor.Name == "ColumnExpression")
                 {
                     this.RebuildAliases();
                     this.ExecuteRecalculateFields();
                 }
-                if (e.PropertyDescriptor.Name == "StyleByColumn")
+                if (e.PropertyDescriptor != null && e.PropertyDescriptor.Name == "StyleByColumn")
                 {
                     this.ExecuteRecalculateFields();
                 }
@@ -132,6 +132,8 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
             foreach (UserColumnInfo userColumn in this)
                 if (!String.IsNullOrEmpty(userColumn.ColumnExpression.DataExpression))
                     userColumn.ColumnExpression.Alias = GetColumnAlias(expressionColumnIndex++);
+                else
+                    userColumn.ColumnExpression.Alias = String.Empty;
 
             this.localListChanged = false;
         }
