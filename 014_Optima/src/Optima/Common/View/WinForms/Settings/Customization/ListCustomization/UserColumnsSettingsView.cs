@@ -1716,7 +1716,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 			this.uxUserTablesJoinExpressionColumn.Name = "uxUserTablesJoinExpressionColumn";
 			this.uxUserTablesJoinExpressionColumn.OptionsColumn.AllowEdit = true;
 			this.uxListValidationProvider.SetRequired(this.uxUserTablesJoinExpressionColumn, true);
-			this.uxUserTablesJoinExpressionColumn.UnboundType = DevExpress.Data.UnboundColumnType.Integer;
+			this.uxUserTablesJoinExpressionColumn.UnboundType = DevExpress.Data.UnboundColumnType.Bound;
 			// 
 			// uxUserTablesFullExpressionColumn
 			// 
