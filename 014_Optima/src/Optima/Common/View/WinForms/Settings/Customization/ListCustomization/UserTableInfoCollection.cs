@@ -14,6 +14,8 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 		/// </summary>
 		private int _indexing;
 
+		private int _removedIndex;
+
 		public string GetTablesExpression()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -75,11 +77,17 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
 			if (prop != null && prop.Name == "Index")
 				reindex(item);
 		}
+		protected override void RemoveItem(int index)
+		{
+			_removedIndex = this[index].Index;
+			base.RemoveItem(index);
+		}
+
 		private void OnItemRemoved(int idx)
 		{
-			// Moving down with no upper bound lowers every index above the removed list position:
-			// removing at 2 turns indexes 3 and 4 into 2 and 3.
-			correctIndexes(null, true, int.MaxValue, idx);
+			// Moving down with no upper bound lowers every index above the removed item's index:
+			// removing index 2 turns indexes 3 and 4 into 2 and 3.
+			correctIndexes(null, true, int.MaxValue, _removedIndex);
 		}
 
 		void reindex(UserTableInfo item)
