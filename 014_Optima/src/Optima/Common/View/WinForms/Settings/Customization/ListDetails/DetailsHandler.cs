@@ -29,6 +29,9 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListDetails
 
 		private readonly OpCustomDataLayoutControl _layout;
 
+		private int _loadVersion;
+		private volatile DataRow _currentRow;
+
 		public DetailsHandler(ViewContext context, Control parentControl, IListControl listControl, ICustomDetailsDataProvider dataProvider)
 		{
 			if (context == null) throw new ArgumentNullException("context");
@@ -124,7 +127,16 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListDetails
 		/// </summary>
 		private async void OnListItemSelected(object sender, EventArgs e)
 		{
-			await fillDataAsync();
+			try
+			{
+				await fillDataAsync();
+			}
+			catch (Exception ex)
+			{
+				// Loader errors go to the application's thread-exception handler instead of
+				// escaping the async void handler.
+				Application.OnThreadException(ex);
+			}
 		}
 
 		private async Task fillDataAsync()
@@ -132,28 +144,40 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListDetails
 			// This clears before the visibility check, so a hidden panel never keeps the previous
 			// row's values.
 			clearDetaiLData();
+			int version = ++_loadVersion;
 			if (_parentControl.Visible)
 			{
 				var splash = _splashScreenManager.ShowOverlayForm(_parentControl);
-
-				var cbag = new ConcurrentDictionary<string, object>();
-				var tasks = new List<Task>();
-				foreach (string key in _detailColumnsControls.Keys)
+				try
 				{
-					// Loaders run on the thread pool and only fill the concurrent dictionary.
-					// Controls are touched after the await, back on the UI thread's context. Each
-					// iteration captures its own key.
-					tasks.Add(Task.Run(() => cbag[key] = getControlData(key)));
+					_currentRow = (DataRow)_listControl.CurrentItem;
+
+					var cbag = new ConcurrentDictionary<string, object>();
+					var tasks = new List<Task>();
+					foreach (string key in _detailColumnsControls.Keys)
+					{
+						// Loaders run on the thread pool and only fill the concurrent dictionary.
+						// Controls are touched after the await, back on the UI thread's context. Each
+						// iteration captures its own key.
+						tasks.Add(Task.Run(() => cbag[key] = getControlData(key)));
+					}
+
+					await Task.WhenAll(tasks);
+
+					if (version != _loadVersion)
+					{
+						return;
+					}
+
+					foreach (var kvp in cbag)
+					{
+						setColumnData(kvp.Key, kvp.Value);
+					}
 				}
-
-				await Task.WhenAll(tasks);
-
-				foreach (var kvp in cbag)
+				finally
 				{
-					setColumnData(kvp.Key, kvp.Value);
+					splash.Close();
 				}
-
-				splash.Close();
 			}
 		}
 
@@ -174,7 +198,7 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListDetails
 
 		private string getFieldData(string fieldName)
 		{
-			DataRow row = (DataRow)_listControl.CurrentItem;
+			DataRow row = _currentRow;
 			// The DataRow indexer returns DBNull rather than null for empty values, so such fields
 			// show an empty string.
 			return row[fieldName] != null ? row[fieldName].ToString() : null;
