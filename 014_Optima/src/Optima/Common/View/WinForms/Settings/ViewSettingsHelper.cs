@@ -83,10 +83,13 @@ namespace Optima.Common.View.WinForms.Settings
             // Strings are returned as stored, with no parsing.
             if (typeof(T) == typeof(string))
                 return (T)(object)collectionValue;
-            // Only public static methods are searched, by name alone. A type with no TryParse
-            // always gets the default.
+            // Only public static TryParse(string, out T) is searched. A type without it always
+            // gets the default.
             var tryParseMethod = type.GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public)
-                .Where(m => m.Name == "TryParse")
+                .Where(m => m.Name == "TryParse"
+                    && m.GetParameters().Length == 2
+                    && m.GetParameters()[0].ParameterType == typeof(string)
+                    && m.GetParameters()[1].ParameterType == type.MakeByRefType())
                 .FirstOrDefault();
 
             if (tryParseMethod == null)
@@ -98,7 +101,9 @@ namespace Optima.Common.View.WinForms.Settings
             if (tryParseResult != null && (bool)tryParseResult)
             {
                 tryParseMethod = type.GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public)
-                    .Where(m => m.Name == "Parse")
+                    .Where(m => m.Name == "Parse"
+                        && m.GetParameters().Length == 1
+                        && m.GetParameters()[0].ParameterType == typeof(string))
                     .FirstOrDefault();
 
                 if (tryParseMethod == null)
