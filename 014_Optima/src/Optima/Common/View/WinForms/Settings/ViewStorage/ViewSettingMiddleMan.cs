@@ -132,7 +132,8 @@ namespace Optima.Common.View.WinForms.Settings.ViewStorage
                 }
                 else
                 {
-                    location = new Point();
+                    if (location == null)
+                        location = new Point();
                     location = new Point(location.Value.X, int.Parse(value));
                 }
             }
@@ -180,7 +181,8 @@ namespace Optima.Common.View.WinForms.Settings.ViewStorage
                 }
                 else
                 {
-                    size = new Size();
+                    if (size == null)
+                        size = new Size();
                     size = new Size(size.Value.Width, int.Parse(value));
                 }
             }
