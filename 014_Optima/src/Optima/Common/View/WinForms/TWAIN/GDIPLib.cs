@@ -74,6 +74,14 @@ namespace Optima.Common.View.WinForms.TWAIN
 		internal static extern IntPtr GlobalFree( IntPtr hglb );
 
 		/// <summary>
+		/// Metoda odblokowująca obiekt pamięci globalnej.
+		/// </summary>
+		/// <param name="hglb">Uchwyt do pamięci.</param>
+		/// <returns>Wartość różna od 0, jeżeli obiekt pozostaje zablokowany.</returns>
+		[DllImport( "kernel32.dll" )]
+		private static extern bool GlobalUnlock( IntPtr hglb );
+
+		/// <summary>
 		/// Konstruktor klasy dostarczającej metody i elementy do komunikacji i operacji na obrazach zwracanych za pomocą biblioteki GDI+.
 		/// </summary>
 		public GDIPLib()
@@ -121,7 +129,8 @@ namespace Optima.Common.View.WinForms.TWAIN
 			// Usuwanie obiektu bitmapy ze źródła (DIB) z pamięci.
 			GdipDisposeImage( imgptr );
 			// Usuwanie źródła DIB z pamięci.
-			GdipDisposeImage( dibptr );
+			GlobalUnlock( dib );
+			GlobalFree( dib );
 
 			// codecInfo is set only in this method. SaveFirstMultiFrame therefore has a TIFF
 			// encoder only on an instance that has already converted at least one DIB.
