@@ -37,6 +37,7 @@ namespace Optima.Common.View.WinForms.TraceListener
 
         #region Properties
 
+        [ThreadStatic]
         private static AssertForm assertForm;
 
         private static readonly OptimaTraceListener Instance;
@@ -46,7 +47,7 @@ namespace Optima.Common.View.WinForms.TraceListener
         private static readonly IDictionary<string, string> IgnoredAsserts;
 
         /// <summary>
-        /// Created on first use and then reused for every assert.
+        /// Created on first use on each thread and then reused for every assert on that thread.
         /// </summary>
         private static AssertForm AssertForm
         {
