@@ -276,11 +276,14 @@ namespace Optima.Common.View.WinForms
     private void RegisterViewWithProcedure(Type viewType, ViewId viewId, ProcedureId procedureId)
     {
       // pairs holds one view per procedure, so a later registration with the same procedure
-      // replaces the earlier one. A view without the attribute is recorded under procedure 0 and
-      // replaces the link EndInit set for it.
+      // replaces the earlier one. A view without the attribute is recorded under procedure 0 only
+      // in pairsReverse, so the link EndInit set for procedure 0 is kept.
       viewTypes[viewId] = viewType;
       pairsReverse[viewId] = procedureId;
-      pairs[procedureId] = viewId;
+      if (procedureId != (ProcedureId)0)
+      {
+        pairs[procedureId] = viewId;
+      }
     }
 
     private void RegisterViewForProcedure(ProcedureId procedureId)
