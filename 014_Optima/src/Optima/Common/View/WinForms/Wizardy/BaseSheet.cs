@@ -676,10 +676,10 @@ namespace Optima.Common.View.WinForms.Wizardy
 
             Write2Log($"OnWizardControls_EditValueChanged ->> await ValidateData(PageIndex);");
 
-            // ValidateData runs on a thread-pool thread, and it reads PageIndex when it starts.
+            // ValidateData starts on the UI thread, and it reads PageIndex when it starts.
             // After the await, execution resumes on the UI thread, so UpdateCtrls and
             // UpdateWizardButton can touch controls.
-            await Task.Run(() => ValidateData(PageIndex));
+            await ValidateData(PageIndex);
 
             Write2Log($"OnWizardControls_EditValueChanged ->> SetPageData(PageIndex);");
 
