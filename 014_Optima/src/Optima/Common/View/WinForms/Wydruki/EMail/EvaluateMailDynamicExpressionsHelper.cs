@@ -102,6 +102,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
         private void EvaluateRichEditAsHtml()
         {
             string richEditHtmlText = _richEditControl.Document.HtmlText;
+            _oryginalRichEditText = richEditHtmlText;
             // If evaluation throws, the HTML is written back unevaluated.
             DynamicExpressionManager dynManager = new DynamicExpressionManager(richEditHtmlText, _dynamicVariables, _objectWithDynamicExpression);
             try
@@ -113,8 +114,6 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
             }
 
             _richEditControl.Document.HtmlText = richEditHtmlText;
-            // This is read after evaluation, so it holds the evaluated HTML.
-            _oryginalRichEditText = _richEditControl.Document.HtmlText;
         }
 
         public void EvaluateRichEditAsCodes()
