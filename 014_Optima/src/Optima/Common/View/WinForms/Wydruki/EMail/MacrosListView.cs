@@ -64,8 +64,8 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
             });
             this.uxMacroList.Properties.DataSource = _dataToDisplay;
             this.uxMacroList.Properties.DisplayMember = "Key";
-            // The editor's value is the description. The text shown is the macro name.
-            this.uxMacroList.Properties.ValueMember = "Value";
+            // The editor's value is the macro name. The text shown is the macro name.
+            this.uxMacroList.Properties.ValueMember = "Key";
         }
 
         #endregion
@@ -78,8 +78,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
             get
             {
                 var cmb = this.uxMacroList;
-                // Text is the displayed Key (the macro name), not the EditValue, which holds the
-                // description.
+                // Text is the displayed Key (the macro name), which the EditValue also holds.
                 string result = cmb.Text;
                 return result;
             }
