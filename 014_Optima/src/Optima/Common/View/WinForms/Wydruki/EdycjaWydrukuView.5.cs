@@ -404,7 +404,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 // replaces the whole list with a single error row carrying the exception message.
                 list = printout.ParametryDynamiczne;
             }
-            catch (OptimaMessageException ex)
+            catch (OptimaMessageException ex) when ((UInt32)ex.MessageId == (UInt32)OptimaMessageId.BlednaDefinicjaParamDynamicznegoWNapisie)
             {
                 // A parameter-definition error in the text shows only the error row, without a
                 // message box.
