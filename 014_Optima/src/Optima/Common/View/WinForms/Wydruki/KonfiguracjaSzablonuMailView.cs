@@ -379,7 +379,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 if (!this.presenter.SupervisorMode()) this.uxDodaj.Lock(true);
                 this.uxUsun.Lock(this.readOnly || showItemReadOnly && !this.presenter.SupervisorMode());
                 this.uxPodlacz.Lock(true);
-                this.uxOdlacz.Lock(showItemReadOnly && !this.presenter.SupervisorMode());
+                this.uxOdlacz.Lock(this.readOnly || showItemReadOnly && !this.presenter.SupervisorMode());
                 this.uxSelect.Enabled = this.LookupMode;
                 this.uxTree.AddingEnabled = false;
                 this.uxTree.EditingEnabled = !this.readOnly;
@@ -608,9 +608,9 @@ namespace Optima.Common.View.WinForms.Wydruki
             var frmViewList = new ListaSzablonowMailView(this.context, this.printOutContextEventArgs, this.presenter.Template);
 
             frmViewList.LinkProcId = this.controller.GetFocusedProcedureId();
-            this.Context.ViewManager.ShowModal(this, frmViewList);
-            // The handler is attached only after ShowModal returns.
+            // The handler is attached before ShowModal is called.
             frmViewList.ViewClosed += this.JestNastepnyToKontynujDalej;
+            this.Context.ViewManager.ShowModal(this, frmViewList);
             this.uxTree.Focus();
         }
 
