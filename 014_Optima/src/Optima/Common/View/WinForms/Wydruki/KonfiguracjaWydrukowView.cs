@@ -549,9 +549,8 @@ namespace Optima.Common.View.WinForms.Wydruki
             }
 
             listaWydrukowView.InitLista(_dataSource.PobierzProcIdWezla(uxTree.FocusedNode), _dataSource.PobierzKontIdWezla(uxTree.FocusedNode), PodlaczonyZestawWydrukow_temp);
-            Context.ViewManager.ShowModal(this, listaWydrukowView);
-
             listaWydrukowView.ViewClosed += new EventHandler(ListaWydrukowView_ViewClosed);
+            Context.ViewManager.ShowModal(this, listaWydrukowView);
         }
 
         /// <summary>
@@ -1200,7 +1199,7 @@ namespace Optima.Common.View.WinForms.Wydruki
                 if (row["domyslny"] == null || row["domyslny"] == DBNull.Value)
                     ListRowStyle.ReadOnlyCell.Apply(e.Appearance);
             }
-            if (e.Column.FieldName == "dostepny" && _zaznaczoneWezly.Count == 0 && uxPersonalizacjaTreeList.FocusedNode.Id >= 0)
+            if (e.Column.FieldName == "dostepny" && _zaznaczoneWezly.Count == 0 && uxPersonalizacjaTreeList.FocusedNode != null && uxPersonalizacjaTreeList.FocusedNode.Id >= 0)
             {
                 int zesId = (int)uxPersonalizacjaTreeList.FocusedNode.GetValue("zesid");
                 if (zesId <= 0)
