@@ -97,8 +97,8 @@ namespace Optima.Common.View.WinForms.Wydruki
 			m_Context = context;
 			this.wydruk = wydruk;
 			systemowySlownikZmiennychDynamicznych = zmienneDynamiczne;
-			// The panel and the registry save both work on wydruk.ParametryDynamiczne.
-			systemowySlownikParametrow = wydruk.ParametryDynamiczne;
+			// The panel and the registry save both work on the passed parameter dictionary.
+			systemowySlownikParametrow = parametryDynamiczne;
 			this.zaznaczenia = zaznaczenia;
 			presenter = new ParametryDynamiczneWydrukowPresenter(wydruk, this, zmienneDynamiczne, zaznaczenia);
 			if (prezentacjaKontrolki != null) prezentacjaKontrolki.Dispose();
