@@ -329,7 +329,6 @@ namespace Optima.Common.View.WinForms.iKsg24
             // Clearing this flag is the only way to load more pages after an earlier page came
             // back empty.
             additionalThreadsLoaded = false;
-            threadsList = null;
             loadStartIndex = 0;
             break;
 
@@ -549,7 +548,7 @@ namespace Optima.Common.View.WinForms.iKsg24
     {
       if(e.ScrollOrientation == ScrollOrientation.VerticalScroll && e.NewValue != e.OldValue)
       {
-        if(e.NewValue > e.OldValue && getLastVisibleThreadItemIndex() == this.uxThreads.ItemCount - 1)
+        if(e.NewValue > e.OldValue && getLastVisibleThreadItemIndex() >= this.uxThreads.ItemCount)
           threads_VScrollBar_Update(ScrollDirection.LastItemOnScrollBar);
       }
     }
@@ -764,8 +763,8 @@ namespace Optima.Common.View.WinForms.iKsg24
       this.removeNewThreadView();
 
       this.newThreadViewChild = new iKsg24ChatNowyWatekView(this.Context, this.forClientId);
-      this.newThreadViewChild.ShowModal(this);
       this.newThreadViewChild.ViewClosed += this.newThreadViewChild_closingCallback;
+      this.newThreadViewChild.ShowModal(this);
     }
 
     /// <summary>
@@ -1082,9 +1081,9 @@ namespace Optima.Common.View.WinForms.iKsg24
       this.uxMessagesTypingBox.HtmlTemplate.Styles = Optima.Common.View.WinForms.Properties.iKsiegowosc24Resources.message_typingbox_css;
     }
 
-    private void uxRibbon_Item2_itemClick(object sender, ItemClickEventArgs e) { WyślijDaneIWD(false); }
+    private void uxRibbon_Item2_itemClick(object sender, ItemClickEventArgs e) { WyślijDaneIWD(true); }
 
-    private void uxRibbon_Item3_itemClick(object sender, ItemClickEventArgs e) { WyślijDaneIWD(true); }
+    private void uxRibbon_Item3_itemClick(object sender, ItemClickEventArgs e) { WyślijDaneIWD(false); }
 
     private void uxRibbon_uxiKsg24ChatWymianaDanychIWDOdbierzDanePopupMenuItem_TylkoNowe_itemClick(object sender, ItemClickEventArgs e) { OdbierzDaneIWD(true); }
 

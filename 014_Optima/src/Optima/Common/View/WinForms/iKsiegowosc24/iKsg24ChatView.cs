@@ -1277,7 +1277,8 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
                 new IBard24Starter(this).Initialize(string.Empty, string.Empty);
             }
             
-            iwduihelper.IwdAutomaticExport(sendAll);
+            // The helper's flag is the exchange's OnlyNew, so sending all passes false.
+            iwduihelper.IwdAutomaticExport(!sendAll);
         }
         
         private void IWDImportOperator(bool receiveAll)
