@@ -26,6 +26,7 @@ using log4net;
 using log4net.Core;
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Optima.Common.View.iKsg24;
@@ -165,7 +166,8 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
 
         public bool EnsureAuthorizedSilently()
         {
-            // Serializes concurrent callers so only one of them probes or re-logs in at a time.
+            // Serializes concurrent callers so only one of them probes at a time; the gate is released
+            // while waiting on the UI thread.
             // The others then see the fresh verifiedUntil and skip the probe.
             lock (sessionGate)
             {
@@ -235,7 +237,17 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
                 bool uiResult = false;
                 // uiResult is read as soon as Invoke returns, so this relies on Invoke running the
                 // delegate synchronously on the UI thread.
-                optimaContext.MainThreadInvoker.Invoke(new Action(() => uiResult = operation()));
+                // The session gate is released while waiting so a UI-thread caller cannot block on it.
+                bool heldGate = Monitor.IsEntered(sessionGate);
+                if (heldGate) Monitor.Exit(sessionGate);
+                try
+                {
+                    optimaContext.MainThreadInvoker.Invoke(new Action(() => uiResult = operation()));
+                }
+                finally
+                {
+                    if (heldGate) Monitor.Enter(sessionGate);
+                }
                 return uiResult;
             }
             catch (Exception ex)
