@@ -315,7 +315,6 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
                         {
                             allThreadsLoaded = false;
 
-                            ThreadList = null;
                             startIndex = 0;
 
                             break;
@@ -417,7 +416,7 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
                                 break;
 
                             case LoadMode.RefreshThreads:
-                                for (int j = 0; j < loadedThreads.Count; j++) 
+                                for (int j = 0; j < loadedThreads.Count && topIndex + j < ThreadList.Length; j++) 
                                 {
                                     ThreadList[topIndex + j] = loadedThreads[j];
                                 }
@@ -588,10 +587,10 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
                 if (e.NewValue != e.OldValue)
                 {
                     // Reacts only to downward movement that ends with the computed bottom on the
-                    // last item. Example: TopIndex 7 with 5 rows gives 12, which matches a 13-item
-                    // list.
+                    // last item. Example: TopIndex 8 with 5 rows gives 13, which reaches the end of
+                    // a 13-item list.
                     if (e.NewValue > e.OldValue &&
-                        uxThreads_VerticalScroll_GetBottom() == uxThreads.ItemCount -1)
+                        uxThreads_VerticalScroll_GetBottom() >= uxThreads.ItemCount)
                     {
                         uxThreads_KeyDown_PageDown(ScrollDirection.Scroll);
                     }
@@ -850,8 +849,8 @@ namespace Optima.Common.View.WinForms.iKsiegowosc24
             CloseIKsg24ChatNowyWatekView();
 
             iKsg24ChatNowyWatekView = new iKsg24ChatNowyWatekView(Context, ForClientId);
-            iKsg24ChatNowyWatekView.ShowModal(this);
             iKsg24ChatNowyWatekView.ViewClosed += new EventHandler(iKsg24ChatNowyWatekView_OnClosed);            
+            iKsg24ChatNowyWatekView.ShowModal(this);
         }
 
         private void iKsg24ChatNowyWatekView_OnClosed(object sender, EventArgs e)
