@@ -1433,10 +1433,10 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         public void UsunWykresyZHistorii(int start, int koniec)
         {
-            for (int i = start; i < koniec; i++)
+            for (int i = start; i < start + koniec; i++)
             {
-                ((OpChartControl)HistoriaWykresow[start]).Visible = false;
-                ((OpChartControl)HistoriaWykresow[start]).Dispose();
+                ((OpChartControl)HistoriaWykresow[i]).Visible = false;
+                ((OpChartControl)HistoriaWykresow[i]).Dispose();
             }
             HistoriaWykresow.RemoveRange(start, koniec);
         }
