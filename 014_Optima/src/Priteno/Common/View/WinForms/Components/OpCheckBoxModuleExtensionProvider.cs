@@ -256,9 +256,12 @@ namespace Priteno.Common.View.WinForms.Components
 
 				// The current Checked state is kept only if MRP, Priteno, non-demo and
 				// AllowFullAnalysesMenu all hold.
-				FullAnalysesMenuCheckBox.Visible = modules.ContainsExaclty(Module.MRP) && !_isDemo && ErpInfo.IsPriteno;
-				RaiseStateEvents(FullAnalysesMenuCheckBox, 0, (FullAnalysesMenuCheckBox.Checked && modules.ContainsExaclty(Module.MRP) && ErpInfo.IsPriteno && !_isDemo && AllowFullAnalysesMenu),
-					(!_changesRegister && modules.Contains(Module.MRP) && ErpInfo.IsPriteno && AllowFullAnalysesMenu && (!_isCiv || (_isCiv && !DisableFullAnalysesMenuInCIV))));
+				if (FullAnalysesMenuCheckBox != null)
+				{
+					FullAnalysesMenuCheckBox.Visible = modules.ContainsExaclty(Module.MRP) && !_isDemo && ErpInfo.IsPriteno;
+					RaiseStateEvents(FullAnalysesMenuCheckBox, 0, (FullAnalysesMenuCheckBox.Checked && modules.ContainsExaclty(Module.MRP) && ErpInfo.IsPriteno && !_isDemo && AllowFullAnalysesMenu),
+						(!_changesRegister && modules.Contains(Module.MRP) && ErpInfo.IsPriteno && AllowFullAnalysesMenu && (!_isCiv || (_isCiv && !DisableFullAnalysesMenuInCIV))));
+				}
 
 				// Restored before the notification, so a handler that triggers another update is
 				// processed.
