@@ -64,8 +64,8 @@ namespace Priteno.Common.View.WinForms.Controls
 			var opB = mainControl as OpButton;
 			if (opB != null)
 				opB.ReadOnlyChanged += (sender, e) => ReadOnly = ((OpButton)sender).ReadOnly;
-			else mainControl.EnabledChanged += (sender, e) => ReadOnly = !((SimpleButton)sender).Enabled;
-			mainControl.VisibleChanged += (sender, e) => Visible = ((SimpleButton)sender).Visible;
+			else mainControl.EnabledChanged += (sender, e) => ReadOnly = !((Control)sender).Enabled;
+			mainControl.VisibleChanged += (sender, e) => Visible = ((Control)sender).Visible;
 		}
 
 		/// <summary>
