@@ -77,11 +77,11 @@ namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
                 if (!string.IsNullOrEmpty(caption))
                     columnInfoList.Add(new XlsDataColumnInfo(caption, columnType));
             }
+            var rowHandles = GetRowHandles(selectedOnly);
+            dataProvider.OpenConnection();
             // Set before any cell is read, so IsDisplayTextExport answers true for display-text
             // columns during the row loop.
             IsDataExporting = true;
-            var rowHandles = GetRowHandles(selectedOnly);
-            dataProvider.OpenConnection();
             try
             {
                 dataProvider.CreateSheet(sheetName, columnInfoList.ToArray());
@@ -156,11 +156,17 @@ namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
                 _formatCaching = FillFormatCache();
 
                 IsViewExporting = true;
-                ExportView(filePath, sheetName, exportType);
-                IsViewExporting = false;
+                try
+                {
+                    ExportView(filePath, sheetName, exportType);
+                }
+                finally
+                {
+                    IsViewExporting = false;
 
-                if (LayoutView != null && _formatCaching != null)
-                    RestoreFormatFromCache(_formatCaching);
+                    if (_formatCaching != null)
+                        RestoreFormatFromCache(_formatCaching);
+                }
 
                 OnAfterCreatingFile();
             }
@@ -239,8 +245,8 @@ namespace Priteno.Common.View.WinForms.Controls.GridViews.Infrastructure
                 if (rowHandle < GridView.DataRowCount - 1)
                     cellValues.Append(Environment.NewLine);
             }
-            Clipboard.SetDataObject(cellValues.ToString());
             IsClipboardExporting = false;
+            Clipboard.SetDataObject(cellValues.ToString());
         }
 
         /// <summary>
