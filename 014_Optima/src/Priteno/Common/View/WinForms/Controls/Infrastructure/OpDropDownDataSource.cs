@@ -44,7 +44,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
                 {
                     // Uses object.Equals, so the types must match as well as the values: a boxed
                     // int 0 marker doesn't match a long 0.
-                    available = !Equals(inactiveValue, ReflectionHelper.GetProperty(entry, inactiveProperty));
+                    available = !Equals(inactiveValue, ReflectionHelper.GetProperty(entry.Value, inactiveProperty));
                 }
                 // Entries that already carry a value and flag are kept as they are; the marker
                 // check doesn't change them.
