@@ -46,7 +46,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
         {
             // The result reflects whether the item was in the list before the removal.
             bool result = Contains(item);
-            List.Remove(item);
+            if (result) List.Remove(item);
             return result;
         }
 
