@@ -360,9 +360,10 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
         private void WM_NCMOUSEMOVE(MouseEventArgs e)
         {
             FormCaptionButton button = this.FindCustomButton(e.Location);
-            // Pressed follows the button under the cursor only while the left button is held, so
-            // returning to the pressed button re-presses it.
-            this.Pressed = Control.MouseButtons == MouseButtons.Left ? button : null;
+            // Pressed is kept only while the left button is held, so returning to the pressed
+            // button re-presses it.
+            if (Control.MouseButtons != MouseButtons.Left)
+                this.Pressed = null;
             this.Hovered = button;
             this.UpdateToolTip(e);
         }
@@ -460,7 +461,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
         {
             // LParam holds screen coordinates. They are made relative to the form's screen bounds
             // to match the button bounds.
-            Point point = new Point(msg.LParam.ToInt32());
+            Point point = new Point(unchecked((int)msg.LParam.ToInt64()));
             Rectangle bounds = FormFrameExtensions.GetScreenBounds(this.Form);
             Point formPoint = new Point(point.X - bounds.X, point.Y - bounds.Y);
             FormCaptionButton button = this.FindCustomButton(formPoint);
@@ -562,9 +563,9 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
             try
             {
                 // Point(int) splits the value into signed 16-bit halves, so negative multi-monitor
-                // coordinates survive. A value too large for int throws, and the point then falls
-                // back to Point.Empty.
-                point = new Point((int)dwPoint);
+                // coordinates survive. Only the low 32 bits are taken, so a 64-bit value does not
+                // throw.
+                point = new Point(unchecked((int)dwPoint.ToInt64()));
             }
             catch (Exception)
             {
