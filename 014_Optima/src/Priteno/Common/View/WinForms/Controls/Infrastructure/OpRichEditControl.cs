@@ -165,6 +165,7 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
             }
             set
             {
+                value = value ?? string.Empty;
                 // If padding or margin appears nowhere in the value, every styled paragraph gets
                 // zero padding and margin. A single occurrence turns this off for all paragraphs.
                 // The inserted text must match the strings the getter removes.
