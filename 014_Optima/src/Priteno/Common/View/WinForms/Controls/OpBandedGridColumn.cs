@@ -335,10 +335,10 @@ namespace Priteno.Common.View.WinForms.Controls
           return;
 
         showValueAsDataSourceOrder = value;
-        UnboundType = UnboundColumnType.Integer;
+        UnboundType = value ? UnboundColumnType.Integer : UnboundColumnType.Bound;
         // The count summary stays allowed.
         OptionsColumn.DisableAverageSummary = OptionsColumn.DisableMaxSummary = OptionsColumn.DisableMinSummary =
-          OptionsColumn.DisableSumSummary = true;
+          OptionsColumn.DisableSumSummary = value;
       }
     }
 
