@@ -416,14 +416,14 @@ namespace Priteno.Common.View.WinForms.Controls
 		{
 			_isLastArrowButtonAutoSizeChangeNotPerformed = false;
 			int lastWidth = Width;
+			// Record the style the width will fit before resizing, so the LayoutChanged raised by
+			// the resize does not resize again.
+			_isLastPerformedSiteApplyArrowButtonAutoSize = GetIsSplitOrDefaultDropDownArrowStyle();
 			// The width grows by the arrow width when the style is split or default, and shrinks
 			// by it otherwise. For example, with Width 52 and ArrowButtonWidth 16 it becomes 68 or
 			// 36.
-			Size = new Size(Width + (GetIsSplitOrDefaultDropDownArrowStyle() ? ViewInfo.ArrowButtonWidth : -ViewInfo.ArrowButtonWidth), Height);
+			Size = new Size(Width + (_isLastPerformedSiteApplyArrowButtonAutoSize ? ViewInfo.ArrowButtonWidth : -ViewInfo.ArrowButtonWidth), Height);
 
-			// Record the style the width now fits, so the next LayoutChanged does not resize
-			// again.
-			_isLastPerformedSiteApplyArrowButtonAutoSize = GetIsSplitOrDefaultDropDownArrowStyle();
 			if (Anchor.HasFlag(AnchorStyles.Right))
 			{
 				// A right-anchored button keeps its right edge in place. With X 100, old width 52
