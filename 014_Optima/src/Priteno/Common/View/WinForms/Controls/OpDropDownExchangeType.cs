@@ -192,7 +192,7 @@ namespace Priteno.Common.View.WinForms.Controls {
 			}
 
 			set {
-				if (value != exchangeType) {
+				if (value != exchangeType || (value == null && EditValue != null)) {
 					// The data source is created first, so that an id assigned to EditValue can be
 					// resolved against the list.
 					CreateData();
@@ -209,6 +209,8 @@ namespace Priteno.Common.View.WinForms.Controls {
 						{
 							EditValue = exchangeType.ID;
 						}
+					} else {
+						EditValue = null;
 					}
 					OnExchangeTypeChanged(EventArgs.Empty);
 				}
@@ -267,10 +269,11 @@ namespace Priteno.Common.View.WinForms.Controls {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ExchangeTypeSymbol {
 			get {
-				return ExchangeTypeId == 0
-					? string.Empty
+				DataRow row = ExchangeTypeId == 0
+					? null
 					: GetExchangeTypeDataRow(Properties.DataSource as DataTable,
-					ExchangeTypeId)[FIELD_SYMBOL].ToString();
+					ExchangeTypeId);
+				return row == null ? string.Empty : row[FIELD_SYMBOL].ToString();
 			}
 		}
 
