@@ -360,7 +360,7 @@ namespace Priteno.Common.View.WinForms.Controls
                         foreach (var control in changingControls)
                         {
                             control.Size = new Size(control.Width - (step > newOverdue ? newOverdue : step), control.Height);
-                            newOverdue -= step;
+                            newOverdue = Math.Max(0, newOverdue - step);
                         }
                     }
                     else
@@ -372,7 +372,7 @@ namespace Priteno.Common.View.WinForms.Controls
                         foreach (var control in changingControls)
                         {
                             control.Size = new Size(control.Width, control.Height - (step > newOverdue ? newOverdue : step));
-                            newOverdue -= step;
+                            newOverdue = Math.Max(0, newOverdue - step);
                         }
                     }
                 }
