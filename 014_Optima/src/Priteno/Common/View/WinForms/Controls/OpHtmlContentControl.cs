@@ -131,7 +131,7 @@ namespace Priteno.Common.View.WinForms.Controls
 			}
 			foreach (var node in nodes)
 			{
-				string src = node.Attributes["src"].Value;
+				string src = node.GetAttributeValue("src", string.Empty);
 				var image = ConvertTotImage(src);
       
 				// Sources that are not one of the recognised data URIs keep their src unchanged.
@@ -159,7 +159,7 @@ namespace Priteno.Common.View.WinForms.Controls
 		void SetImagesFromCSSTag(ref string styles, UniversalImageCollection images)
 		{
 			// get all background-image values from styles
-			var regex = "background-image:\\s*url\\(['\"](.*)['\"]\\)";
+			var regex = "background-image:\\s*url\\(['\"](.*?)['\"]\\)";
 			// Only quoted url(...) values after background-image match. Group 1 is the text
 			// between the quotes.
 			var matches = Regex.Matches(styles, regex);
@@ -196,7 +196,10 @@ namespace Priteno.Common.View.WinForms.Controls
 				var bytes = Convert.FromBase64String(@string);
 				using (MemoryStream ms = new MemoryStream(bytes))
 				{
-					return Image.FromStream(ms);
+					using (var image = Image.FromStream(ms))
+					{
+						return new Bitmap(image);
+					}
 				}
 			}
 
