@@ -45,7 +45,7 @@ namespace Priteno.Common.View.WinForms.Controls
       string tempFileName = Path.Combine(PathHelper.GetTempPathWithCreateIfDoesNotExist(),
         System.Guid.NewGuid() + Path.GetExtension(imageLocation));
       File.Copy(imageLocation, tempFileName);
-      Image newImage = Image.FromFile(imageLocation);
+      Image newImage = Image.FromFile(tempFileName);
 
       imageControl.ImageBase = newImage;
       if (oldImage != null) oldImage.DisposeIfNotNull();
