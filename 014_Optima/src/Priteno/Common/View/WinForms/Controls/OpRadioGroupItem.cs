@@ -69,7 +69,7 @@ namespace Optima.Common.View.WinForms.Controls
 
             ShowToolTips = true;
             ToolTip = string.Empty;
-            ToolTipIconType = ToolTipIconType.WindLogo;
+            ToolTipIconType = ToolTipIconType.None;
 
             ToolTipTitle = string.Empty;
             SuperTip = null;
