@@ -655,6 +655,7 @@ namespace Priteno.Common.View.WinForms.Controls
             this.uxFromSpin.Name = "uxFromSpin";
             this.uxFromSpin.Properties.ValidateOnEnterKey = true;
             this.uxFromSpin.AfterEditValueChanged += new System.EventHandler(this.uxSpin_AfterEditValueChanged);
+            this.uxFromSpin.Validating += new System.ComponentModel.CancelEventHandler(this.uxSpin_Validating);
             // 
             // uxToSpin
             // 
@@ -662,6 +663,7 @@ namespace Priteno.Common.View.WinForms.Controls
             this.uxToSpin.Name = "uxToSpin";
             this.uxToSpin.Properties.ValidateOnEnterKey = true;
             this.uxToSpin.AfterEditValueChanged += new System.EventHandler(this.uxSpin_AfterEditValueChanged);
+            this.uxToSpin.Validating += new System.ComponentModel.CancelEventHandler(this.uxSpin_Validating);
             // 
             // uxMainPanel
             // 
