@@ -49,6 +49,13 @@ namespace Priteno.Common.View.WinForms.Design.Designers
 
 		#region Public properties
 
+		public bool DateAvailable
+		{
+			get { return this.baseControl.DataKurVisible; }
+			// The value goes through PropertySetter rather than straight onto the control.
+			set { PropertySetter.SetPropertyValue(this.baseControl, "DataKurVisible", value); }
+		}
+
 		public bool AmountAvailable
 		{
 			get { return this.baseControl.AmountAvailable; }
