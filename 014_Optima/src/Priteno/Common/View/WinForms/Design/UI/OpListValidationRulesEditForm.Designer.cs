@@ -649,7 +649,7 @@ namespace Priteno.Common.View.WinForms.Design.UI
             System.ComponentModel.CancelEventArgs e)
         {
             System.Windows.Forms.GridItem item = this.ruleProperties.SelectedGridItem;
-            if (item == null)
+            if (item == null || item.PropertyDescriptor == null)
             {
                 e.Cancel = true;
             }
