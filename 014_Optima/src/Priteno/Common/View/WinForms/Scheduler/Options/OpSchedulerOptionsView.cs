@@ -26,8 +26,8 @@ namespace Priteno.Common.View.WinForms.Scheduler.Options
     [NotifyParentProperty(true)]
     public new SchedulerResourceHeaderOptions ResourceHeaders
     {
-      // Every call returns a fresh OpSchedulerResourceHeaderOptions rather than a stored instance.
-      get { return CreateSchedulerResourceHeaderOptions(); }
+      // Returns the instance held by the base options view.
+      get { return base.ResourceHeaders; }
     }
 
     protected virtual SchedulerResourceHeaderOptions CreateSchedulerResourceHeaderOptions()
