@@ -451,11 +451,12 @@ namespace Priteno.Common.View.WinForms.Settings.Common
         }
 
         /// <summary>
-        /// A group still listed in the new settings is left disabled.
+        /// A group still listed in the new settings, or on a page still listed, is left disabled.
         /// </summary>
         private void SetPageGroupRibbonEnabledItems(RibbonPageGroup ribbonPageGroup, BarItems barItems)
         {
-            if (!this.exceptReadOnlyItems.Contains(ribbonPageGroup.Name))
+            if (!this.exceptReadOnlyItems.Contains(ribbonPageGroup.Name) &&
+                (ribbonPageGroup.Page == null || !this.exceptReadOnlyItems.Contains(ribbonPageGroup.Page.Name)))
             {
                 foreach (BarItemLink barLink in ribbonPageGroup.ItemLinks)
                 {
