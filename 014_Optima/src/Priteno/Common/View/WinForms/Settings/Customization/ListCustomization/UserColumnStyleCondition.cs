@@ -22,7 +22,7 @@ namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
                 if (value != _SqlCondition)
                 {
                     _SqlCondition = value;
-                    OnPropertyChanged("SqlCondition");
+                    OnPropertyChanged("SqlExpression");
                 }
             }
         }
@@ -39,7 +39,7 @@ namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
                 if (value != _CriteriaCondition)
                 {
                     _CriteriaCondition = value;
-                    OnPropertyChanged("CriteriaCondition");
+                    OnPropertyChanged("CriteriaExpression");
                 }
             }
         }
