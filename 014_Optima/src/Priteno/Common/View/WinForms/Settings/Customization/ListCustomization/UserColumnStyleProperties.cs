@@ -38,6 +38,7 @@ namespace Priteno.Common.View.WinForms.Settings.Customization.ListCustomization
             set { FontColor = value == 0 ? Color.Empty: Color.FromKnownColor((KnownColor)value); }
         }
 
+        [DefaultValue(0)]
         public int FontNotKnownColor
         {
             // Known colours and Empty give 0. A 0 is left out of the XML by DefaultValue(0), so it
