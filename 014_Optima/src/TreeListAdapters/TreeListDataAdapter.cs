@@ -516,10 +516,10 @@ namespace TreeListAdapters
         {
             object[] keys = new object[0];
 
-            // The cache is keyed by field name only, so a later call with different
-            // startsWithFilter text for the same field returns the earlier keys until the cache is
-            // cleared by a filter, sort or Refresh.
-            if (TryGetCachedAllMatchingKeys(columnFieldName, ref keys))
+            // The cache is keyed by field name and startsWithFilter text, so each text for a field
+            // is cached separately until the cache is cleared by a filter, sort or Refresh.
+            string cacheKey = columnFieldName + "|" + startsWithFilter;
+            if (TryGetCachedAllMatchingKeys(cacheKey, ref keys))
                 return keys;
 
             if (dataProvider != null)            
@@ -532,7 +532,7 @@ namespace TreeListAdapters
                         );
                 keys = keysColl.ToArray();
 
-                AddToQueryCache(columnFieldName, keys);
+                AddToQueryCache(cacheKey, keys);
             }
             return keys;
         }
@@ -655,12 +655,12 @@ namespace TreeListAdapters
                         column.OptionsFilter.AllowAutoFilter = false;
                         column.AllowIncrementalSearch = false;
 
-                        // This break also ends the loop over custom fields, so when a custom-field
-                        // column is found, later custom fields are not configured.
+                        // Sorting stays enabled when the column defines its own sort fields; the
+                        // loop goes on to configure the remaining custom fields.
                         if (column.SortFieldNames != null && column.SortFieldNames.Length > 0)
-                            break;
+                            continue;
                         column.OptionsColumn.AllowSort = false;
-                        break;
+                        continue;
                     }
                 }
             }
@@ -886,7 +886,7 @@ namespace TreeListAdapters
                 for (int i = topVisibleNodeIndex; i < actualLayoutRows; i++)
                 {
                     //if we are past the visible range and have collected enough keys or none at all then break the loop
-                    if (i > topVisibleNodeIndex + 2 * treeList.PageSize && ((keysToLoad.Count >= pageSize) || (keysToLoad.Count == 0)))
+                    if (i > topVisibleNodeIndex + 2 * pageSize && ((keysToLoad.Count >= pageSize) || (keysToLoad.Count == 0)))
                         break;
 
                     //collect keys of nodes that are not loaded yet
