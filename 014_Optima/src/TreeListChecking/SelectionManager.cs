@@ -197,6 +197,7 @@ namespace TreeListChecking
             // rows. Otherwise only focus and scroll position are put back.
             if (HasLayoutToRestore())
             {
+                treeList.BeginUpdate();
                 BeginSelectionBatch();
                 BeginTreeUpdate();
 
