@@ -56,7 +56,8 @@ namespace NorvoNor
             {
                 return LoadConfiguration(instanceDirectory);
             }
-            catch (FileNotFoundException exception)
+            catch (IOException exception) when (exception is FileNotFoundException ||
+                exception is DirectoryNotFoundException)
             {
                 throw new XlDatabaseUnavailableException(
                     "Brak konfiguracji Webservice XL.", exception);
