@@ -78,9 +78,17 @@ namespace IBARDConnector
         private void HandlePublicApiException(HttpResponseMessage response)
         {
             // Assumes the 404 body is JSON. A null Error means a generic not-found.
-            var errorResponse = JsonConvert.DeserializeObject<PublicApiBaseErrorResponse>(response.Content.ReadAsStringAsync().Result);
+            PublicApiBaseErrorResponse errorResponse;
+            try
+            {
+                errorResponse = JsonConvert.DeserializeObject<PublicApiBaseErrorResponse>(response.Content.ReadAsStringAsync().Result);
+            }
+            catch (JsonException)
+            {
+                return;
+            }
 
-            if (errorResponse.Error == null)
+            if (errorResponse == null || errorResponse.Error == null)
             {
                 return;
             }
@@ -122,12 +130,12 @@ namespace IBARDConnector
         {
             // A new handler and cookie container are built for each call, so each request carries
             // the authenticator's current session.
-            using (HttpClientHandler handler = new HttpClientHandler())
+            HttpClientHandler handler = new HttpClientHandler();
             {
                 handler.CookieContainer = new CookieContainer();
                 handler.CookieContainer.Add(CookiesManager.CreateCookie(_ibardEnvironment, _authenticator));
 
-                using (HttpClient httpClient = new HttpClient(handler))
+                HttpClient httpClient = new HttpClient(handler);
                 {
                     try
                     {
