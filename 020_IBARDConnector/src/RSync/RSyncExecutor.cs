@@ -81,13 +81,23 @@ namespace IBARDConnector.RSync
 			try
 			{
 				IRSyncClient rSyncClient = CreateAuthenticatedStream();
-				action(rSyncClient.ClientStream);
-				rSyncClient.Close();
+				try
+				{
+					action(rSyncClient.ClientStream);
+				}
+				finally
+				{
+					rSyncClient.Close();
+				}
 			}
 			catch (ErrorPackageRecievedException e)
 			{
 				// This always throws, so a server error never returns quietly from here.
 				IdentifyRsyncException(e);
+			}
+			catch (Exceptions.UnauthorizedAccessException)
+			{
+				throw;
 			}
 			catch (Exception e)
 			{
@@ -100,13 +110,23 @@ namespace IBARDConnector.RSync
 			try
 			{
 				IRSyncClient rSyncClient = CreateAuthenticatedStream();
-				T result = action(rSyncClient.ClientStream);
-				rSyncClient.Close();
-				return result;
+				try
+				{
+					T result = action(rSyncClient.ClientStream);
+					return result;
+				}
+				finally
+				{
+					rSyncClient.Close();
+				}
 			}
 			catch (ErrorPackageRecievedException e)
 			{
 				IdentifyRsyncException(e);
+				throw;
+			}
+			catch (Exceptions.UnauthorizedAccessException)
+			{
 				throw;
 			}
 			catch (Exception e)
