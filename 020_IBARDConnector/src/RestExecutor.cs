@@ -50,6 +50,8 @@ namespace IBARDConnector
                 _authenticator.RenewSession();
                 if (oldSessionId != _authenticator.Session)
                 {
+                    restClient.CookieContainer = new CookieContainer();
+                    restClient.CookieContainer.Add(CookiesManager.CreateCookie(_ibardEnvironment, _authenticator));
                     return restClient.Execute<T>(request);
                 }
             }
