@@ -177,6 +177,7 @@ namespace MailClient.IMAP {
                     }
                 }
                 // Only folders deferred in this pass are checked again.
+                if (result.Count == checkList.Count) result.Clear();
                 checkList = result.ToList<ImapMailBoxNode>();
                 result.Clear();
 			}
@@ -596,6 +597,7 @@ namespace MailClient.IMAP {
                     }
                 }
 
+                if (checkList.Count == mailBoxList.Count) checkList.Clear();
                 mailBoxList = checkList;
 
 			}
