@@ -30,8 +30,8 @@ namespace MailClient
 
         private int newMessagesCount;
 
-        private static AutoResetEvent NeedNextDataEvent;
-        private static AutoResetEvent DataReadyEvent;
+        private AutoResetEvent NeedNextDataEvent;
+        private AutoResetEvent DataReadyEvent;
         private IMAP_r_u_Fetch mailItem;
         private long mailItemUID;
         private bool mailItemIsDraft;
@@ -249,7 +249,11 @@ namespace MailClient
             // Any heartbeat left over from an earlier session is aborted first. A newly started
             // one may immediately set requestStop if the account's timestamp is NULL.
             if (TimeStampWorkThread != null)
+            {
                 TimeStampWorkThread.Abort();
+                TimeStampWorkThread.Join();
+            }
+            requestStop = false;
 
             TimeStampWorkThread = new Thread(TimeStampWorker);
             TimeStampWorkThread.Start();
@@ -690,12 +694,14 @@ namespace MailClient
                 imap.LogAddException(String.Format(Resources.MailReceiverImap_NieMoznaOtworzycFolderu, mailbox, UIDVal), z);
 
                 // A missing folder triggers reconciliation, which normally throws
-                // ImapMailboxChangedException. If it returns without throwing, msgCounts is still
-                // null.
+                // ImapMailboxChangedException. If it returns without throwing, the folder exists
+                // but cannot be selected, so the error is raised in a form that does not restart
+                // the pass.
                 if (z.StatusCode.ToUpper() == "NO")
                 {
                     //nie ma folderu na serwerze, zmieniamy na niesynchronizowany
                     UpdateAfterServerMailboxChanged();
+                    throw new MailClientException(z.Message, z);
                 }
                 else
                     throw;
@@ -1146,8 +1152,8 @@ namespace MailClient
             conn.CursorLocation = CursorLocationEnum.adUseClient;
             conn.Open(ConfigConnectionString, "", "", -1);
             object retVal, recordsAffected = Type.Missing;
-            string s = string.Format("UPDATE [CDN].[MailFoldery] SET MFL_ImapUIDNext={0}, MFL_ImapMessages = {1} " +
-                "WHERE MFL_ImapUIDValidity = {2} AND MFL_ImapMailBox = N'{3}' AND MFL_MKEID = {4}", mailboxInfio.UIdNext, mailboxInfio.Messages, mailboxInfio.UIdValidity, mailboxInfio.ServerPath.Replace("'", "''"),
+            string s = string.Format("UPDATE [CDN].[MailFoldery] SET MFL_ImapUIDNext={0}, MFL_ImapMessages = {1}, MFL_ImapUIDValidity = {2} " +
+                "WHERE (MFL_ImapUIDValidity = {2} OR COALESCE(MFL_ImapUIDValidity, 0) = 0) AND MFL_ImapMailBox = N'{3}' AND MFL_MKEID = {4}", mailboxInfio.UIdNext, mailboxInfio.Messages, mailboxInfio.UIdValidity, mailboxInfio.ServerPath.Replace("'", "''"),
                 Mkeid
                 );
             comm.CommandText = s;
@@ -1513,8 +1519,8 @@ namespace MailClient
             if (imap == null)
                 ConnectAndAutheticate();
             mailItem = null;
-            // These events are static fields, so calling this while a session's fetch thread is
-            // running replaces that thread's events.
+            // These events are shared with this object's fetch thread, so calling this while a
+            // session's fetch thread is running replaces that thread's events.
             NeedNextDataEvent = new AutoResetEvent(true);
             DataReadyEvent = new AutoResetEvent(false);
             imap.SelectFolder(mailbox);
