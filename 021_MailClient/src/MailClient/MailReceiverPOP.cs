@@ -161,18 +161,30 @@ namespace MailClient
 
         public override void EndSession(bool everythingOK)
         {
-            if (pop3 != null)
+            try
             {
-                // On failure Reset is sent before Disconnect so the server discards deletion marks
-                // from this session; on success Disconnect commits them.
-                if(!everythingOK)
-                    pop3.Reset();
-                pop3.Disconnect();
+                if (pop3 != null)
+                {
+                    // On failure Reset is sent before Disconnect so the server discards deletion marks
+                    // from this session; on success Disconnect commits them.
+                    try
+                    {
+                        if(!everythingOK)
+                            pop3.Reset();
+                    }
+                    finally
+                    {
+                        pop3.Disconnect();
+                    }
+                }
             }
-
-            // Clearing pop3 makes the next CreateClient build a new client.
-            pop3 = null;
-	        CloseLogFile();
+            finally
+            {
+                // Clearing pop3 makes the next CreateClient build a new client.
+                pop3 = null;
+                emailsToFetch = null;
+                CloseLogFile();
+            }
         }
 
         public override long TotalMessagesToDownload
