@@ -38,11 +38,11 @@ namespace MailClient {
             set { acceptedCertificate = value; }
         }
 
-        static byte[] LastInvalidCertificate;
-        static SslPolicyErrors LastSslPolicyErrors;
-        static string ConfigConnectionString;
-        static string FirmConnectionString;
-        static int Mkeid;
+        byte[] LastInvalidCertificate;
+        SslPolicyErrors LastSslPolicyErrors;
+        string ConfigConnectionString;
+        string FirmConnectionString;
+        int Mkeid;
 
         public bool SuppressValidateCertyficate = false;
 
