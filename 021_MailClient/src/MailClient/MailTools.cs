@@ -64,7 +64,7 @@ namespace MailClient {
             if (!string.IsNullOrEmpty(htmlTextFile)) {
                 file.AddFile(htmlTextFile, 3);
             }
-            Stream fs = File.OpenWrite(outputFile);
+            Stream fs = File.Create(outputFile);
             BinaryFormatter bf = new BinaryFormatter();
             bf.Serialize(fs, file);
             fs.Close();
@@ -170,7 +170,7 @@ namespace MailClient {
                 if (file.HtmlContentType == 0 || file.HtmlContentType == 1) {
                     System.IO.Directory.CreateDirectory(fileName);
                 }
-                using (System.IO.Stream stream = System.IO.File.OpenWrite(System.IO.Path.Combine(fileName, file.FileName))) {
+                using (System.IO.Stream stream = System.IO.File.Create(System.IO.Path.Combine(fileName, System.IO.Path.GetFileName(file.FileName)))) {
                     if (file.Compress) {
                         using (System.IO.MemoryStream memory = new System.IO.MemoryStream()) {
                             memory.Write(file.Content, 0, file.Content.Length);
