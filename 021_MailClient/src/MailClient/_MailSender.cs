@@ -341,8 +341,8 @@ namespace MailClient
             {
                 mailLogger.AddException("", null, "Connection to the SMTP server failed", null, null, se);
 
-                // A single failed recipient is returned the same way. All other SMTP errors are
-                // rethrown.
+                // A single failed recipient is returned the same way. A rejected certificate is
+                // thrown as MailClientException with its data; all other SMTP errors are rethrown.
                 if (se is SmtpFailedRecipientException)
                 {
                     SmtpFailedRecipientException sfre = (SmtpFailedRecipientException)se;
@@ -358,6 +358,14 @@ namespace MailClient
                     smtpClientException.FailedRecipient = sfre.FailedRecipient;
 
                     return smtpClientException;
+                }
+
+                AuthenticationException authEx = se.InnerException as AuthenticationException;
+                if (authEx != null && (LastInvalidCertificate != null || LastSslPolicyErrors != SslPolicyErrors.None))
+                {
+                    MailClientException certException = new MailClientException(authEx.Message, authEx);
+                    certException.OtherExceptionData = new List<object>() { LastInvalidCertificate, LastSslPolicyErrors, smtp.Host + ":" + smtp.Port.ToString() };
+                    throw certException;
                 }
 
                 throw;
