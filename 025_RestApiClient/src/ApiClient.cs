@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Security;
@@ -37,7 +38,19 @@ namespace RestApiClient
 
             _restExecutor = new RestExecutor(apiAddress);
 
-            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) => CertificateValidator.Validate(new X509Certificate2(certificate));
+            Uri apiUri;
+            Uri.TryCreate(apiAddress, UriKind.Absolute, out apiUri);
+
+            ServicePointManager.ServerCertificateValidationCallback += (sender, certificate, chain, sslPolicyErrors) =>
+            {
+                var request = sender as HttpWebRequest;
+                if (apiUri == null || request == null || Uri.Compare(request.RequestUri, apiUri, UriComponents.SchemeAndServer, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) != 0)
+                {
+                    return sslPolicyErrors == SslPolicyErrors.None;
+                }
+
+                return CertificateValidator.Validate(new X509Certificate2(certificate));
+            };
         }
 
         /// <summary>
