@@ -64,13 +64,13 @@ namespace RestApiClient
         }
 
         /// <summary>
-        /// Checks if subkey exists in classes root.
+        /// Checks if subkey exists in the local machine hive.
         /// </summary>
         /// <param name="key">The key.</param>
         /// <returns>True if subkey exists</returns>
         private static bool CheckIfSubKeyExistsInClassesRoot(string key)
         {
-            var subKey = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32).OpenSubKey(key);
+            var subKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32).OpenSubKey(key);
             if (subKey == null)
             {
                 return false;
