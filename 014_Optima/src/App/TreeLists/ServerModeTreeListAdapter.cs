@@ -575,7 +575,6 @@ namespace App.TreeLists
 						{
 							column.OptionsColumn.AllowSort = false; 
 						} 
-						break; 
 					} 
 				} 
 			} 
@@ -664,7 +663,7 @@ namespace App.TreeLists
 					// Past two pages below the top row, stop once a full page of keys is gathered,
 					// or if every row passed so far was already loaded. With a page size of 50 and
 					// a top index of 100, scanning goes at least to index 200.
-					if (i > topIndex + 2 * treeList.PageSize &&
+					if (i > topIndex + 2 * pageSize &&
 					(keysToLoad.Count >= pageSize || keysToLoad.Count == 0))
 					{
 						break; 
