@@ -135,7 +135,7 @@ namespace Optima.Common.View.WinForms.Controls.TreeLists.Infrastructure
                     // Otherwise, visible nodes are walked again from where the first scan stopped,
                     // taking the first one whose key is among the matches.
                     DevExpress.XtraTreeList.Nodes.TreeListNode node2 = node;
-                    flag = true;
+                    flag = node == startNode;
                     do
                     {
                         if (flag && e.IgnoreStartNode)
