@@ -577,10 +577,10 @@ namespace Optima.Common.View.WinForms.Filters.Controls
                     }
 
                     // One FilterOperand is added per criteria operand, so Operands stays parallel
-                    // to AdditionalOperands. The model must create OpClauseNode instances, or this
-                    // cast throws.
-                    OpClauseNode opNode = (OpClauseNode)node;
-                    opNode.Operands.Add(operand);
+                    // to AdditionalOperands on OpClauseNode instances, which keep them.
+                    OpClauseNode opNode = node as OpClauseNode;
+                    if (opNode != null)
+                        opNode.Operands.Add(operand);
                 }
             }
         }
