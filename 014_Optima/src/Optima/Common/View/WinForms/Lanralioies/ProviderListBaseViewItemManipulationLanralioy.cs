@@ -35,8 +35,8 @@ namespace Optima.Common.View.WinForms.Lanralioies
         protected override ProviderListItemAddingEventArgs CreateItemAddingEventArgs(AddCause cause, object item, OpEditForm form, object parameter, bool addingSerial)
         {
             // The item is passed on as a DataRow. Any item of another type arrives in the
-            // arguments as null.
-            return new ProviderListItemAddingEventArgs(form, cause, CurrentAddMode, item as DataRow, addingSerial);
+            // arguments as null. The parameter is passed on.
+            return new ProviderListItemAddingEventArgs(form, cause, CurrentAddMode, item as DataRow, addingSerial) { Parameter = parameter };
         }
 
         protected override void CheckEditedItem(object item)
