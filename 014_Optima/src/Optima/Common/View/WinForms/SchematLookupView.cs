@@ -148,6 +148,7 @@ namespace Optima.Common.View.WinForms
       // Niezadekretowane is checked again.
       if (controller.SchematTyp == 7) uxCheckBoxZadekretowane.Checked = !uxCheckBoxNiezadekretowane.Checked;   //Not
       if (!uxCheckBoxZadekretowane.Checked && !uxCheckBoxNiezadekretowane.Checked) uxCheckBoxNiezadekretowane.Checked = true;
+      UpdateCtrlsZadekretowane();
       UpdateCtrlsSchemat();
       UpdateCtrlsNiezadekretowane();
       isCheckBoxZadekretowaneEvent = false;
