@@ -2112,8 +2112,8 @@ namespace Optima.Common.View.WinForms.Analizy
                     break;
             }
             presenter.PodlaczAnalizy(podpinany, standard, uzytk, procID, kontekstID, nadAnalID, ls);
-            Context.ViewManager.ShowModal(this, (OpForm) podpinany);
             podpinany.ViewClosed += Przed;
+            Context.ViewManager.ShowModal(this, (OpForm) podpinany);
         }
 
         private void Przed(object sender, EventArgs e)
@@ -2206,8 +2206,8 @@ namespace Optima.Common.View.WinForms.Analizy
         {
             ListaAnalizView lista = new ListaAnalizView(contextt);
             lista.Init(true, true, zmienne, wartoscizaznaczenia, null);
-            Context.ViewManager.ShowModal(this, lista);
             lista.ViewClosed += Przed;
+            Context.ViewManager.ShowModal(this, lista);
         }
 
         private void uxTreePrzegladAnalizWstawek_Click(object sender, EventArgs e)

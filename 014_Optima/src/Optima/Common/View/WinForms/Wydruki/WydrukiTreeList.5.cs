@@ -552,9 +552,9 @@ namespace Optima.Common.View.WinForms.Wydruki
                 presenter.PodlaczZestawWydrukow(listaWydrukow, procId, kontId);
             else if (zestawWydrukow != null)
                 presenter.PodlaczWydruk(listaWydrukow, procId, kontId, zestawWydrukow);
-            viewContext.ViewManager.ShowModal(ParentForm, listaWydrukow);
             // When the list closes, the tree is reloaded so new attachments appear.
             listaWydrukow.Closed += OnListClosed;
+            viewContext.ViewManager.ShowModal(ParentForm, listaWydrukow);
         }
 
         private void OnListClosed(Object a, EventArgs b)

@@ -386,9 +386,9 @@ public Dictionary<string,int> PersonalizacjaListaUstawienDomyslnosciOp {get { re
 				return;
 			}
 			WarunekAutoView warunekAutoView = new WarunekAutoView(viewContext, presenter.Repozytorium, printoutKind);
-			viewContext.ViewManager.ShowModal(ParentForm, warunekAutoView);
 			// The tree is reloaded from scratch when the condition window closes.
 			warunekAutoView.ViewClosed += OnConditionWindowClosed;
+			viewContext.ViewManager.ShowModal(ParentForm, warunekAutoView);
 		}
 
 		private void OnConditionWindowClosed(object sender, EventArgs e) {

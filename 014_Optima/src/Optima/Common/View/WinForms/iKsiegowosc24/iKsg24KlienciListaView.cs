@@ -254,9 +254,8 @@ namespace Optima.Common.View.WinForms.iKsg24
             ZwolnijOknoDodajKlienta();
 
             KIOKdodaj = new iKsg24KlienciEdycjaView(Context);
-            KIOKdodaj.ShowModal(this);
-
             KIOKdodaj.ViewClosed += KIOKdodaj_ViewClosed;
+            KIOKdodaj.ShowModal(this);
         }
 
         private void KIOKdodaj_ViewClosed(object sender, EventArgs e)
@@ -392,8 +391,9 @@ namespace Optima.Common.View.WinForms.iKsg24
             }
 
             // A value of true exports everything. A value of false comes from the default menu
-            // item, whose name says it exports items not yet exported or changed.
-            uiHelper.IwdAutomaticExport(automaticExportAll);
+            // item, whose name says it exports items not yet exported or changed. The helper's flag
+            // is the exchange's OnlyNew, so it gets the opposite.
+            uiHelper.IwdAutomaticExport(!automaticExportAll);
         }
 
         private void OdbierzDaneZiWD(bool newOnly)
