@@ -287,7 +287,7 @@ namespace Optima.Common.View.WinForms.Wydruki.EMail
                 uxUsun.Lock(_disableInsertEditDelete || (czyTenSam && !(presenter.SupervisorMode())));
 
                 uxPodlacz.Lock(true);
-                uxOdlacz.Lock(czyTenSam && !(presenter.SupervisorMode()));
+                uxOdlacz.Lock(_disableInsertEditDelete || (czyTenSam && !(presenter.SupervisorMode())));
 
                 uxSelect.Enabled = LookupMode;
 
