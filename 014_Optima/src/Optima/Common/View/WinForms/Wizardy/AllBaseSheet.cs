@@ -1435,9 +1435,9 @@ namespace Optima.Common.View.WinForms.Wizardy
             UpdateWizardButton();
 
             Write2Log("OnConfigServerServer_Validated ->> await ValidateData(PageIndex);");
-            // Task.Run with an async lambda returns the inner task, so this await lasts until
-            // TestSqlServer finishes. The code after it resumes on the UI thread.
-            await Task.Run(() => ValidateData(PageIndex));
+            // ValidateData starts on the UI thread, since it reads the drop-down's Text. The code
+            // after the await resumes on the UI thread.
+            await ValidateData(PageIndex);
 
             Write2Log("OnConfigServerServer_Validated ->> SetPageData(PageIndex);");
             UpdateCtrls();
