@@ -412,11 +412,11 @@ namespace Optima.Common.View.WinForms.Controls
                 if (showValueAsDataSourceOrder_ != value)
                 {
                     showValueAsDataSourceOrder_ = value;
-                    UnboundType = DevExpress.Data.UnboundColumnType.Integer;
-                    OptionsColumn.DisableAverageSummary = true;
-                    OptionsColumn.DisableMaxSummary = true;
-                    OptionsColumn.DisableMinSummary = true;
-                    OptionsColumn.DisableSumSummary = true;
+                    UnboundType = value ? DevExpress.Data.UnboundColumnType.Integer : DevExpress.Data.UnboundColumnType.Bound;
+                    OptionsColumn.DisableAverageSummary = value;
+                    OptionsColumn.DisableMaxSummary = value;
+                    OptionsColumn.DisableMinSummary = value;
+                    OptionsColumn.DisableSumSummary = value;
                 }
             }
 		}
@@ -637,8 +637,9 @@ namespace Optima.Common.View.WinForms.Controls
                 PrefixWidth = newColumn.PrefixWidth;
                 ShowValueAsYesNo = newColumn.ShowValueAsYesNo;
                 SortFieldNames = newColumn.SortFieldNames;
-                // This setter acts only when the value differs. It then also sets UnboundType to
-                // Integer and disables four summary kinds, overwriting what base.Assign copied.
+                // This setter acts only when the value differs. It then also sets UnboundType
+                // (Integer or Bound) and the four summary Disable flags, overwriting what
+                // base.Assign copied.
                 ShowValueAsDataSourceOrder = newColumn.ShowValueAsDataSourceOrder;
                 ValueSeparators = newColumn.ValueSeparators;
                 RequiredFields = newColumn.RequiredFields;
