@@ -132,6 +132,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
             }
             set
             {
+                value = value ?? string.Empty;
                 // The zero padding and margin the getter strips are restored on write, but only
                 // when the input has no padding or margin at all and has a styled <p>. Every p
                 // style=" occurrence gets the prefix; single-quoted styles are left as they are.
