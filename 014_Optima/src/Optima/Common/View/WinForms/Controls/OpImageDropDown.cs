@@ -224,7 +224,7 @@ namespace Optima.Common.View.WinForms.Controls
             // editor handles the message.
             if (msg.Msg == WM_CONTEXTMENU && Properties.TextEditStyle == TextEditStyles.HideTextEditor)
             {
-                Point point = new Point(msg.LParam.ToInt32());
+                Point point = new Point(unchecked((int)msg.LParam.ToInt64()));
                 // A (-1,-1) point from the message is kept as is; any other point is replaced by
                 // the current cursor position in client coordinates.
                 point = (point == new Point(-1, -1)) ? point : PointToClient(Control.MousePosition);

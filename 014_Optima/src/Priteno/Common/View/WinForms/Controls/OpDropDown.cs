@@ -1393,7 +1393,7 @@ namespace Optima.Common.View.WinForms.Controls
             if (msg.Msg == WM_CONTEXTMENU && Properties.TextEditStyle == TextEditStyles.HideTextEditor)
             {
                 // LParam packs screen X in the low word and Y in the high word.
-                Point p = new Point(msg.LParam.ToInt32());
+                Point p = new Point(unchecked((int)msg.LParam.ToInt64()));
                 // (-1, -1) from keyboard invocation is kept. Any other point is replaced with the
                 // mouse position in client coordinates.
                 p = p == new Point(-1, -1) ? p : PointToClient(Control.MousePosition);
