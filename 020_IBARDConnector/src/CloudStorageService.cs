@@ -218,14 +218,16 @@ namespace IBARDConnector
         {
             try
             {
-                var client = _rSyncExecutor.Create();
-                client.Connect();
-                client.Authenticate(_authenticator.Session);
+                using (var client = _rSyncExecutor.Create())
+                {
+                    client.Connect();
+                    client.Authenticate(_authenticator.Session);
 
-                var uploader = new FileUploader(client.ClientStream, fileName, parentId, fileSource);
-                uploader.UploadFile();
+                    var uploader = new FileUploader(client.ClientStream, fileName, parentId, fileSource);
+                    uploader.UploadFile();
 
-                return uploader.FileId;
+                    return uploader.FileId;
+                }
             }
             catch (RSyncLib.Exceptions.ErrorPackageRecievedException e)
             {
@@ -256,14 +258,16 @@ namespace IBARDConnector
 
         public long OverwriteFile(long fileId, IFileSource fileSource)
         {
-            var client = _rSyncExecutor.Create();
-            client.Connect();
-            client.Authenticate(_authenticator.Session);
+            using (var client = _rSyncExecutor.Create())
+            {
+                client.Connect();
+                client.Authenticate(_authenticator.Session);
 
-            var uploader = new FileOverwriter(client.ClientStream, fileId, fileSource);
-            uploader.UploadFile();
-            
-            return uploader.FileId;
+                var uploader = new FileOverwriter(client.ClientStream, fileId, fileSource);
+                uploader.UploadFile();
+
+                return uploader.FileId;
+            }
         }
 
         public string ShareFileOutside(long fileId, string fileName,
