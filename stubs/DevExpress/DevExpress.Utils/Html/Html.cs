@@ -230,7 +230,7 @@ namespace DevExpress.Utils.Html
         }
         public void Add(string name, Image image, bool overwrite) { if (overwrite || !ContainsKey(name)) this[name] = image; }
         /// <summary>Adds a bitmap, or an SVG image rendered at its own size.</summary>
-        public void Add(string name, object image) => Add(name, image is DevExpress.Utils.Svg.SvgImage svg ? svg.Render(null) : (Image)image);
+        public void Add(string name, object image) => base.Add(name, image is DevExpress.Utils.Svg.SvgImage svg ? svg.Render(null) : (Image)image);
     }
 }
 
