@@ -128,6 +128,31 @@ namespace MailClient.Tests
         }
 
         [Fact]
+        public void ReceivePop3_SecondSessionOnTheSameReceiverGetsTheNewMessage()
+        {
+            string first = "POP3 1 " + Guid.NewGuid().ToString("N");
+            string second = "POP3 2 " + Guid.NewGuid().ToString("N");
+            MailSender sender = Sender(first, "x", out _);
+            sender.AddTo("pop@localhost", "");
+            Assert.Equal(0, sender.Send().Error);
+            MailReceiverPOP receiver = new MailReceiverPOP();
+            receiver.SetCredentials("pop", Dovecot.Password, "127.0.0.1", m_Servers.Dovecot.Pop3Port, 0, AuthMethod.PLAIN, "", 0);
+            int uidlSupported = 0;
+            receiver.OpenSession("", "", ref uidlSupported, 0);
+            Assert.Contains(receiver.GetAllNewMessages(false, new MailClientException()), m => m.Topic == first);
+            receiver.EndSession(true);
+
+            sender = Sender(second, "y", out _);
+            sender.AddTo("pop@localhost", "");
+            Assert.Equal(0, sender.Send().Error);
+            receiver.OpenSession("", "", ref uidlSupported, 0);
+            IMailMessage[] messages = receiver.GetAllNewMessages(false, new MailClientException());
+            receiver.EndSession(true);
+
+            Assert.Contains(messages, m => m.Topic == second);
+        }
+
+        [Fact]
         public void ReceiveImap_GetsTheSentMessageWithItsAttachment()
         {
             string subject = "IMAP " + Guid.NewGuid().ToString("N");
@@ -172,6 +197,24 @@ namespace MailClient.Tests
             Assert.Equal(new byte[] { 137, 80, 78, 71, 1, 2, 3 }, File.ReadAllBytes(Path.Combine(target, "htmlImages", "2", "logo.png")));
             Assert.Equal("<html><body>" + new string('x', 2000) + "</body></html>", File.ReadAllText(Path.Combine(target, "html", "body.html")));
             Assert.Equal("tekst", File.ReadAllText(Path.Combine(target, "msg", "body.txt")));
+        }
+
+        [Fact]
+        public void MailPackage_ExtractedOverALongerFileOfTheSameNameReplacesIt()
+        {
+            string source = Path.Combine(m_Servers.TempDir, "package-over-src");
+            Directory.CreateDirectory(Path.Combine(source, "att1"));
+            File.WriteAllText(Path.Combine(source, "att1", "umowa.txt"), "umowa");
+            string package = Path.Combine(m_Servers.TempDir, "package-over.bin");
+            string target = Path.Combine(m_Servers.TempDir, "package-over-out");
+            Directory.CreateDirectory(Path.Combine(target, "1"));
+            File.WriteAllText(Path.Combine(target, "1", "umowa.txt"), "umowa z poprzedniego pobrania");
+
+            MailTools tools = new MailTools();
+            tools.AddDirectoryToPackage(source, package);
+            tools.ExtractPackageToDirectory(package, target);
+
+            Assert.Equal("umowa", File.ReadAllText(Path.Combine(target, "1", "umowa.txt")));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using Priteno.Common.View.WinForms.Controls;
 using Xunit;
 
@@ -26,6 +27,25 @@ namespace Optima.Tests.WinForms
                 range.HigherBound = 0;
                 Assert.Equal(0m, range.HigherBound);
                 Assert.NotEqual(0m, range.LowerBound);
+            }
+        }
+
+        [Fact]
+        public void ALowerBoundTypedAboveTheUpperIsClosedWhenTheEditorIsLeft()
+        {
+            using (var form = new Form())
+            using (var range = new OpRangeEdit())
+            {
+                form.Controls.Add(range);
+                range.HigherBound = 10;
+
+                // While the user types, the correction waits for the editor's validation.
+                range.FromSpin.IsModified = true;
+                range.FromSpin.EditValue = 20m;
+                form.ValidateChildren();
+
+                Assert.Equal(10m, range.LowerBound);
+                Assert.Equal(10m, range.HigherBound);
             }
         }
     }

@@ -67,5 +67,17 @@ namespace Optima.Tests.WinFormsScreens
             registry[ViewId.LoginView] = () => typeof(Form);
             Assert.Throws<ArgumentException>(() => registry.GetType(ViewId.LoginView));
         }
+
+        [Fact]
+        public void ScreenWithoutProcedureLeavesTheDefaultProcedureOnViewZero()
+        {
+            ViewTypeRegistry registry = Registry();
+            registry[ViewId.MacrosListView] = () => typeof(Screen);
+
+            Assert.Equal(typeof(Screen), registry.GetType(ViewId.MacrosListView));
+            Assert.Equal((ProcedureId)0, registry.GetProcedureId(ViewId.MacrosListView));
+            // EndInit links the default procedure to view 0, and resolving the screen keeps that link.
+            Assert.Equal((ViewId)0, registry.GetViewId((ProcedureId)0));
+        }
     }
 }
