@@ -115,7 +115,7 @@ namespace MailClient
                     }
                     // The sender is read from the embedded message only when the body is one;
                     // otherwise it is left empty.
-                    string senderName = (Mime.Body as MIME_b_MessageRfc822) != null ? ((MIME_b_MessageRfc822)Mime.Body).Message.From[0].DisplayName : string.Empty;
+                    string senderName = Mime.Body is MIME_b_MessageRfc822 messageBody ? messageBody.Message.From[0].DisplayName : string.Empty;
                     // Only the sender is formatted; the date argument at index 0 is not used by
                     // the format string.
                     return string.Format("Email from {1}", messageDate, senderName);

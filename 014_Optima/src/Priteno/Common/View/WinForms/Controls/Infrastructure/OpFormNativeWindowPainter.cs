@@ -559,18 +559,10 @@ namespace Priteno.Common.View.WinForms.Controls.Infrastructure
 
         private Point GetPoint(IntPtr dwPoint)
         {
-            Point point = Point.Empty;
-            try
-            {
-                // Point(int) splits the value into signed 16-bit halves, so negative multi-monitor
-                // coordinates survive. Only the low 32 bits are taken, so a 64-bit value does not
-                // throw.
-                point = new Point(unchecked((int)dwPoint.ToInt64()));
-            }
-            catch (Exception)
-            {
-                point = Point.Empty;
-            }
+            // Point(int) splits the value into signed 16-bit halves, so negative multi-monitor
+            // coordinates survive. Only the low 32 bits are taken, so a 64-bit value does not
+            // throw.
+            Point point = new Point(unchecked((int)dwPoint.ToInt64()));
             return this.ToWindowPoint(point);
         }
 
