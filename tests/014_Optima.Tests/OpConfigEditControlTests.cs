@@ -1,3 +1,4 @@
+using Optima.Common;
 using Optima.Common.View.WinForms;
 using Xunit;
 
@@ -8,11 +9,15 @@ namespace Optima.Tests.WinForms
     /// </summary>
     public class OpConfigEditControlTests
     {
+        // A real panel names its procedure; the constructor logs it when info logging is on.
+        [Procedure(ProcedureId.MsgPrinted)]
+        private class Panel : OpConfigEditControl { }
+
         [Fact]
         public void SaveWithoutClosingReportsTheViewStaysOpen()
         {
             // Shift+Save asks to save and keep the panel open (requestClose false).
-            using (var panel = new OpConfigEditControl())
+            using (var panel = new Panel())
             {
                 bool? viewClosed = null;
                 panel.Saved += (sender, e) => viewClosed = e.ViewClosed;
