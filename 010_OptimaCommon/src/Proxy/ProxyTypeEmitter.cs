@@ -266,33 +266,37 @@ namespace Optima.Common.Proxy
 			Label label = il.DefineLabel();
 			Label label2 = il.DefineLabel();
 			Label label3 = il.DefineLabel();
-			var exceptionBlock = il.BeginExceptionBlock();
 			MethodInfo method = getMethod ?? setMethod;
 			MethodInfo itemGetMethod = proxy.Item.GetGetMethod();
-			il.Emit(OpCodes.Ldarg_0);
-			il.EmitCall(OpCodes.Call, itemGetMethod, null);
-			EmitArguments(method, proxy, il);
-			il.EmitCall(OpCodes.Callvirt, method, null);
-			// Value types are boxed so that Equals(object, object) compares values and not
-			// references.
-			if (method.ReturnType.IsValueType)
+			// A write-only property has no current value to compare, so it is always written.
+			if (getMethod != null)
 			{
-				il.Emit(OpCodes.Box, method.ReturnType);
+				var exceptionBlock = il.BeginExceptionBlock();
+				il.Emit(OpCodes.Ldarg_0);
+				il.EmitCall(OpCodes.Call, itemGetMethod, null);
+				EmitArguments(method, proxy, il);
+				il.EmitCall(OpCodes.Callvirt, method, null);
+				// Value types are boxed so that Equals(object, object) compares values and not
+				// references.
+				if (method.ReturnType.IsValueType)
+				{
+					il.Emit(OpCodes.Box, method.ReturnType);
+				}
+				il.Emit(OpCodes.Ldarg_1);
+				if (method.ReturnType.IsValueType)
+				{
+					il.Emit(OpCodes.Box, method.ReturnType);
+				}
+				il.EmitCall(OpCodes.Call, proxy.Equals, null);
+				il.Emit(OpCodes.Brfalse_S, label3);
+				il.Emit(OpCodes.Leave_S, label2);
+				il.MarkLabel(label3);
+				il.Emit(OpCodes.Leave_S, label);
+				il.BeginCatchBlock(proxy.GKL08wEqTw());
+				il.Emit(OpCodes.Pop);
+				il.Emit(OpCodes.Leave_S, label);
+				il.EndExceptionBlock();
 			}
-			il.Emit(OpCodes.Ldarg_1);
-			if (method.ReturnType.IsValueType)
-			{
-				il.Emit(OpCodes.Box, method.ReturnType);
-			}
-			il.EmitCall(OpCodes.Call, proxy.Equals, null);
-			il.Emit(OpCodes.Brfalse_S, label3);
-			il.Emit(OpCodes.Leave_S, label2);
-			il.MarkLabel(label3);
-			il.Emit(OpCodes.Leave_S, label);
-			il.BeginCatchBlock(proxy.GKL08wEqTw());
-			il.Emit(OpCodes.Pop);
-			il.Emit(OpCodes.Leave_S, label);
-			il.EndExceptionBlock();
 			il.MarkLabel(label);
 			il.Emit(OpCodes.Ldarg_0);
 			il.EmitCall(OpCodes.Call, itemGetMethod, null);
