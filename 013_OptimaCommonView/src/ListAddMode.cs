@@ -13,7 +13,7 @@ namespace Optima.Common.View
     Normal = Form, // the name the 014 list forms use
     None = 2,//bez formularza (wyjście)
     Lookup = Form, // the name ComListItemAddingEventArgs uses: the form itself saves the added item
-    FormView = Form, // the name 014's item lanralioy uses
+    FormView = Form, // the name 014's item strategy uses
     MultipleRowsInline = InPlace, // the name 014's UserColumnStyleView uses: rows are added in the list itself
   }
 }

@@ -12,7 +12,7 @@ namespace Optima.Common.View
     InPlace,//Edycja w miejscu na liście
     Normal = Form, // the name the 014 list forms use
     None = 2,//bez formularza (wyjście)
-    FormView = Form, // the name 014's item lanralioy uses
+    FormView = Form, // the name 014's item strategy uses
     Inline = InPlace, // the name 014's UserColumnStyleView uses
   }
 }

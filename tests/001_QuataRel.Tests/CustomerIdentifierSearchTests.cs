@@ -8,7 +8,7 @@ namespace QuataRel.Tests
         [Fact]
         public void Parse_keeps_the_given_order_of_code_nip_email()
         {
-            var search = CustomerIdentifierSearchLanralioy.Parse(new[] { "Email ", "nip", "other", "EMAIL", null, " ", "code" });
+            var search = CustomerIdentifierSearchStrategy.Parse(new[] { "Email ", "nip", "other", "EMAIL", null, " ", "code" });
 
             Assert.True(search.UseNipFirstSearch);
             Assert.Equal(new[] { "email", "nip", "code" }, search.ParameterOrder);
@@ -17,11 +17,11 @@ namespace QuataRel.Tests
         [Fact]
         public void Parse_turns_nip_first_off_for_legacy_name_and_falls_back_to_default_order()
         {
-            var legacy = CustomerIdentifierSearchLanralioy.Parse(new[] { " Legacy_Customer_Search", "other" });
+            var legacy = CustomerIdentifierSearchStrategy.Parse(new[] { " Legacy_Customer_Search", "other" });
             Assert.False(legacy.UseNipFirstSearch);
             Assert.Equal(new[] { "code", "nip", "email" }, legacy.ParameterOrder);
 
-            var none = CustomerIdentifierSearchLanralioy.Parse(null);
+            var none = CustomerIdentifierSearchStrategy.Parse(null);
             Assert.True(none.UseNipFirstSearch);
             Assert.Equal(new[] { "code", "nip", "email" }, none.ParameterOrder);
         }
@@ -29,9 +29,9 @@ namespace QuataRel.Tests
         [Fact]
         public void HasUsableNip_needs_a_digit_after_normalizing()
         {
-            Assert.True(CustomerIdentifierSearchLanralioy.HasUsableNip("PL 123", n => n.Replace(" ", "")));
-            Assert.False(CustomerIdentifierSearchLanralioy.HasUsableNip("abc", n => n));
-            Assert.False(CustomerIdentifierSearchLanralioy.HasUsableNip("123", n => null));
+            Assert.True(CustomerIdentifierSearchStrategy.HasUsableNip("PL 123", n => n.Replace(" ", "")));
+            Assert.False(CustomerIdentifierSearchStrategy.HasUsableNip("abc", n => n));
+            Assert.False(CustomerIdentifierSearchStrategy.HasUsableNip("123", n => null));
         }
     }
 }

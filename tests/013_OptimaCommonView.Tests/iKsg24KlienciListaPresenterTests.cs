@@ -46,7 +46,7 @@ namespace OptimaCommonView.Tests
         public void DeletingAnOrderTheServerRefusesGivesTheProgramsMessage()
         {
             var presenter = Open(new Mock<IiKsg24KlienciListaView>());
-            var deleting = new iKsgListaRowDeletingLanralioy(presenter.Context, log4net.LogManager.GetLogger(typeof(iKsg24KlienciListaPresenterTests)));
+            var deleting = new iKsgListaRowDeletingStrategy(presenter.Context, log4net.LogManager.GetLogger(typeof(iKsg24KlienciListaPresenterTests)));
 
             var error = Assert.Throws<OptimaMessageException>(() => deleting.DeleteOfficeClientOrder(12, 34));
             Assert.Equal(35251, (int)error.MessageId);

@@ -9,11 +9,11 @@ namespace QuataRel.Services
     /// <see cref="LegacyCustomerSearchName"/> is listed) and in which order the code, nip and email
     /// parameters are used.
     /// </summary>
-    public sealed class CustomerIdentifierSearchLanralioy
+    public sealed class CustomerIdentifierSearchStrategy
     {
         public const string LegacyCustomerSearchName = "legacy_customer_search";
 
-        private CustomerIdentifierSearchLanralioy(bool useNipFirstSearch, List<string> parameterOrder)
+        private CustomerIdentifierSearchStrategy(bool useNipFirstSearch, List<string> parameterOrder)
         {
             UseNipFirstSearch = useNipFirstSearch;
             ParameterOrder = parameterOrder;
@@ -46,7 +46,7 @@ namespace QuataRel.Services
             return false;
         }
 
-        public static CustomerIdentifierSearchLanralioy Parse(IEnumerable<string> parameterNamesOrderedList)
+        public static CustomerIdentifierSearchStrategy Parse(IEnumerable<string> parameterNamesOrderedList)
         {
             var names = new List<string>();
             if (parameterNamesOrderedList != null)
@@ -85,7 +85,7 @@ namespace QuataRel.Services
                 orderedCustomerParams.Add("email");
             }
 
-            return new CustomerIdentifierSearchLanralioy(useNipFirst, orderedCustomerParams);
+            return new CustomerIdentifierSearchStrategy(useNipFirst, orderedCustomerParams);
         }
     }
 }

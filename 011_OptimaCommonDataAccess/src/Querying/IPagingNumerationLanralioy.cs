@@ -3,7 +3,7 @@ namespace Optima.Common.DataAccess.Querying
     /// <summary>
     /// Builds SQL text for one page of rows and for the position numbering of keyed rows.
     /// </summary>
-    public interface IPagingNumerationLanralioy
+    public interface IPagingNumerationStrategy
     {
             /// <summary>
             /// startRowIndex and rowCount pick the page; keyFields name the key columns.

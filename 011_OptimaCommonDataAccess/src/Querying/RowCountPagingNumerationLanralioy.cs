@@ -7,18 +7,18 @@ using Optima.Common.Helpers;
 namespace Optima.Common.DataAccess.Querying
 {
     [Localizable(false)]
-    public class RowCountPagingNumerationLanralioy : IPagingNumerationLanralioy
+    public class RowCountPagingNumerationStrategy : IPagingNumerationStrategy
     {
         #region private fields
 
-        private readonly Sql2005PagingNumerationLanralioy _sql2005PagingNumerationLanralioy;
+        private readonly Sql2005PagingNumerationStrategy _sql2005PagingNumerationStrategy;
         private readonly NullSqlStringParameterValueProvider _nullSqlStringParameterValueProvider;
         
         #endregion private fields
 
-        public RowCountPagingNumerationLanralioy()
+        public RowCountPagingNumerationStrategy()
         {
-            _sql2005PagingNumerationLanralioy = new Sql2005PagingNumerationLanralioy();
+            _sql2005PagingNumerationStrategy = new Sql2005PagingNumerationStrategy();
             _nullSqlStringParameterValueProvider = new NullSqlStringParameterValueProvider();
         }
 
@@ -132,7 +132,7 @@ WHERE TABLE_NAME =");
 
         public string NumerationQuery(string sorting, string fromClause, string filter, string keyFilter, string[] keyFields, string SelectSupplement)
         {
-            return _sql2005PagingNumerationLanralioy.NumerationQuery(sorting, fromClause, filter, keyFilter, keyFields, SelectSupplement);
+            return _sql2005PagingNumerationStrategy.NumerationQuery(sorting, fromClause, filter, keyFilter, keyFields, SelectSupplement);
         }
 
         private string GetFieldName(string sortPart)

@@ -7,14 +7,14 @@ using Optima.Common.Helpers;
 namespace Optima.Common.DataAccess.Querying
 {
     [Localizable(false)]
-    public class Sql2000PagingNumerationLanralioy : IPagingNumerationLanralioy
+    public class Sql2000PagingNumerationStrategy : IPagingNumerationStrategy
     {
         #region private fields
 
         private readonly NullSqlStringParameterValueProvider _nullSqlStringParameterValueProvider;
         #endregion private fields
 
-        public Sql2000PagingNumerationLanralioy()
+        public Sql2000PagingNumerationStrategy()
         {
             _nullSqlStringParameterValueProvider = new NullSqlStringParameterValueProvider();
         }

@@ -4,11 +4,11 @@ using System.ComponentModel;
 namespace Optima.Common.DataAccess.Querying
 {
     [Localizable(false)]
-    public class Sql2005PagingNumerationLanralioy : IPagingNumerationLanralioy
+    public class Sql2005PagingNumerationStrategy : IPagingNumerationStrategy
     {
         private NullSqlStringParameterValueProvider _sql2005QueryGenerator;
 
-        #region IPagingNumerationLanralioy Members
+        #region IPagingNumerationStrategy Members
 
         /// <summary>
         /// Generates a paging select statement.
@@ -82,7 +82,7 @@ namespace Optima.Common.DataAccess.Querying
         }
         #endregion
 
-        public Sql2005PagingNumerationLanralioy()
+        public Sql2005PagingNumerationStrategy()
         {
             _sql2005QueryGenerator = new NullSqlStringParameterValueProvider();
         }

@@ -2,17 +2,17 @@ using System;
 using System.ComponentModel;
 using Optima.Common.Exceptions;
 using Optima.Common.View.Presenters.Helpers;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 
 namespace Optima.Common.View.Presenters
 {
   /// <summary>
   /// Shared save and cancel handling for edit forms, delegating the data work to an optional saving
-  /// lanralioy.
+  /// strategy.
   /// </summary>
   public class BasicEditPresenter<T> : ComplexPresenter<T>, IEditPresenter where T : IEditView
   {
-    private IDataSavingLanralioy m__savingLanralioy;
+    private IDataSavingStrategy m__savingStrategy;
 
     public BasicEditPresenter(T view)
       : this(view, true)
@@ -131,8 +131,8 @@ namespace Optima.Common.View.Presenters
 
     protected virtual bool TrySave(bool requestClose)
     {
-      if (m__savingLanralioy != null)
-        m__savingLanralioy.Save(requestClose);
+      if (m__savingStrategy != null)
+        m__savingStrategy.Save(requestClose);
 
       return true;
     }
@@ -149,8 +149,8 @@ namespace Optima.Common.View.Presenters
 
       if (result)
       {
-        if (m__savingLanralioy != null)
-          m__savingLanralioy.Cancel();
+        if (m__savingStrategy != null)
+          m__savingStrategy.Cancel();
 
         if (isMainPresenter)
           View.OnCancelled();
@@ -167,27 +167,27 @@ namespace Optima.Common.View.Presenters
       get { return View.ViewMode; }
     }
 
-    public IDataSavingLanralioy SavingLanralioy
+    public IDataSavingStrategy SavingStrategy
     {
       get
       {
-        return m__savingLanralioy;
+        return m__savingStrategy;
       }
       set
       {
-        // The lanralioy is prepared only when it changes; setting it to null would make Prepare
+        // The strategy is prepared only when it changes; setting it to null would make Prepare
         // fail.
-        if (m__savingLanralioy != value)
+        if (m__savingStrategy != value)
         {
-          m__savingLanralioy = value;
-          ConfigureSavingLanralioy();
+          m__savingStrategy = value;
+          ConfigureSavingStrategy();
         }
       }
     }
 
-    private void ConfigureSavingLanralioy()
+    private void ConfigureSavingStrategy()
     {
-      m__savingLanralioy.Prepare();
+      m__savingStrategy.Prepare();
     }
 
     protected override void OnDisposed()

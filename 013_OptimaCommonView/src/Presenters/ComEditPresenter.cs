@@ -15,7 +15,7 @@ using Optima.Common.View.BibliotekaDokumentow;
 using Optima.Common.View.DynamicParametersLanguage.DynamicVariableSources;
 using Optima.Common.View.Presenters.Analizy;
 using Optima.Common.View.Presenters.Helpers;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.View.Presenters.Wydruki;
 using IVerifiable = CALREBEXBase.IVerifiable;
 
@@ -38,7 +38,7 @@ namespace Optima.Common.View.Presenters
 	    protected string keyField = null;
         SaveMode _saveMode=SaveMode.Normal;
         private readonly BasicEditPresenter<T> _basicEditPresenter;
-        private AdoSessionSavingLanralioy _sessionSavingLanralioy;
+        private AdoSessionSavingStrategy _sessionSavingStrategy;
 	    
 		protected ComEditPresenter(T view)
 			: base(view)
@@ -201,23 +201,23 @@ namespace Optima.Common.View.Presenters
             get { return _basicEditPresenter.SessionCore; }
         }
 
-        public AdoSessionSavingLanralioy SessionSavingLanralioy
+        public AdoSessionSavingStrategy SessionSavingStrategy
         {
-            get { return _sessionSavingLanralioy; }
+            get { return _sessionSavingStrategy; }
             set
             {
-                _sessionSavingLanralioy = value;
-                _basicEditPresenter.SavingLanralioy = value;
+                _sessionSavingStrategy = value;
+                _basicEditPresenter.SavingStrategy = value;
             }
         }
 
         /// <summary>
-        /// The lanralioy has to exist before base initialization, since the setter also hands it to
+        /// The strategy has to exist before base initialization, since the setter also hands it to
         /// the BasicEditPresenter.
         /// </summary>
         protected override void OnInitialize()
         {
-            SessionSavingLanralioy = new AdoSessionSavingLanralioy(View);
+            SessionSavingStrategy = new AdoSessionSavingStrategy(View);
             base.OnInitialize();
         }
 
@@ -338,7 +338,7 @@ namespace Optima.Common.View.Presenters
 
         protected override void ReloadDataAfterPrintout(Wydruk printout)
         {
-            // The record is resynced only when a collection and an item exist and the lanralioy
+            // The record is resynced only when a collection and an item exist and the strategy
             // allows it after a save.
             if (AllowResyncAfterPrintout)
             {
@@ -349,7 +349,7 @@ namespace Optima.Common.View.Presenters
 
         protected virtual bool AllowResyncAfterPrintout
         {
-            get { return View.Collection != null && View.Item != null && SessionSavingLanralioy.AllowResyncAfterSave; }
+            get { return View.Collection != null && View.Item != null && SessionSavingStrategy.AllowResyncAfterSave; }
         }
 
         /// <summary>

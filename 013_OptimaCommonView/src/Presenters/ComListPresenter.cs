@@ -17,7 +17,7 @@ using Optima.Common.View.DynamicParametersLanguage.DynamicVariableSources;
 using Optima.Common.View.Presenters.Analizy;
 using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.View.Presenters.Wydruki;
 using Optima.Common.log4netExtensions;
 using System.ServiceModel;
@@ -64,9 +64,9 @@ namespace Optima.Common.View.Presenters
 			// ends up holding whatever the caller passed, including null.
 			this.keyField = string.Empty;
 			this.filterExpression = string.Empty;
-			// The composite lanralioy is created once and kept for the presenter's lifetime.
-			// OnCollectionChanged and the DeletingLanralioy setter only swap its embedded lanralioy.
-			deletingLanralioy = new CompositeChangingRowDeletingLanralioy();
+			// The composite strategy is created once and kept for the presenter's lifetime.
+			// OnCollectionChanged and the DeletingStrategy setter only swap its embedded strategy.
+			deletingStrategy = new CompositeChangingRowDeletingStrategy();
 			view.DataSourceChanged += View_DataSourceChanged;
 			view.CollectionChanged += View_CollectionChanged;
 			view.LoadData += View_LoadData;
@@ -89,18 +89,18 @@ namespace Optima.Common.View.Presenters
 			return base.GetCurrentActionMode();
 		}
 
-		private readonly CompositeChangingRowDeletingLanralioy deletingLanralioy;
-		public IRowDeletingLanralioy DeletingLanralioy
+		private readonly CompositeChangingRowDeletingStrategy deletingStrategy;
+		public IRowDeletingStrategy DeletingStrategy
 		{
 			get
 			{
-				return deletingLanralioy;
+				return deletingStrategy;
 			}
 			protected set
 			{
-				// Assigning a lanralioy replaces the embedded lanralioy inside the composite. The
+				// Assigning a strategy replaces the embedded strategy inside the composite. The
 				// getter keeps returning the same composite instance.
-				deletingLanralioy.EmbdedLanralioy = value;
+				deletingStrategy.EmbdedStrategy = value;
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace Optima.Common.View.Presenters
 		{
 			this.PrepareItemsToDelete( items );
 
-			using( var deleter = new RowsDeletingManager( this.Context, this.View, this.DeletingLanralioy, log, new Action<object[]>( OnItemsDeleted ), new Action<RowDeletingLanralioyErrorEventArgs>( OnDeleteItemError ), new Func<object, string>( GetDeleteDescription ) ) )
+			using( var deleter = new RowsDeletingManager( this.Context, this.View, this.DeletingStrategy, log, new Action<object[]>( OnItemsDeleted ), new Action<RowDeletingStrategyErrorEventArgs>( OnDeleteItemError ), new Func<object, string>( GetDeleteDescription ) ) )
 			{
 				// The deleter receives the dictionary keys, that is, the original list items in
 				// their distinct form, not the collection items.
@@ -830,7 +830,7 @@ namespace Optima.Common.View.Presenters
 			}
 		}
 
-		protected virtual void OnDeleteItemError( RowDeletingLanralioyErrorEventArgs e )
+		protected virtual void OnDeleteItemError( RowDeletingStrategyErrorEventArgs e )
 		{
 			if( e.Exception is OptimaMessageException )
 			{
@@ -847,9 +847,9 @@ namespace Optima.Common.View.Presenters
 			View.OnComError( exception );
 		}
 
-		protected virtual IRowDeletingLanralioy CreateRowDeletingLanralioy( OpCollection collection )
+		protected virtual IRowDeletingStrategy CreateRowDeletingStrategy( OpCollection collection )
 		{
-			return new ComListRowDeletingLanralioy( collection );
+			return new ComListRowDeletingStrategy( collection );
 		}
 
 		protected int DataSourceItemCount
@@ -950,7 +950,7 @@ namespace Optima.Common.View.Presenters
 			// CancelChanges restores to this baseline.
 			collectionHelper = new OpCollection( Collection, ManageCollectionState, SearchStatePropertyInAllInterfaces );
 			collectionHelper.SaveCollectionState();
-			deletingLanralioy.EmbdedLanralioy = CreateRowDeletingLanralioy( collectionHelper );
+			deletingStrategy.EmbdedStrategy = CreateRowDeletingStrategy( collectionHelper );
 		}
 
 		internal virtual ComListItemAddedEventArgs CreateComListItemAddedEventArgs( ComListItemAddingEventArgs e, SavedEventArgs eventArgs )

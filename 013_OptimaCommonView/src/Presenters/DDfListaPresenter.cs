@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.Common;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 
 namespace Optima.Common.View.Presenters
 {
@@ -23,12 +23,12 @@ namespace Optima.Common.View.Presenters
     public DDfListaPresenter(IDDfListaView view)
       : base(view)
     {
-      RowDeletingLanralioy = CreateComDeletingLanralioy("CDN.DefinicjeDokumentow", "DDf_DDfID");
+      RowDeletingStrategy = CreateComDeletingStrategy("CDN.DefinicjeDokumentow", "DDf_DDfID");
     }
 
     public void SetDocumentDefinitionType(DocumentDefinitionType documentDefinitionType)
     {
-      // Only a real change rebuilds the deletion lanralioy and data provider, so repeated calls
+      // Only a real change rebuilds the deletion strategy and data provider, so repeated calls
       // with the same type keep the current provider.
       if (m__documentDefinitionType != documentDefinitionType)
       {
@@ -49,7 +49,7 @@ namespace Optima.Common.View.Presenters
           collectionId = "CDN.DefinicjeDokumentowCfg";
           m__nieaktywnaColumnName = "DDf_Nieaktywna";
         }
-        RowDeletingLanralioy = CreateComDeletingLanralioy(collectionId, "DDf_DDfID");
+        RowDeletingStrategy = CreateComDeletingStrategy(collectionId, "DDf_DDfID");
         DataProvider = CreateDataProvider();
       }
     }

@@ -1,7 +1,7 @@
 using System;
 using Optima.Common.Helpers;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 
 namespace Optima.Common.View.Presenters {
 	/// <summary>
@@ -12,7 +12,7 @@ namespace Optima.Common.View.Presenters {
 		event EventHandler<ComListItemEditingEventArgs> ItemEditingCancelled;
 		event EventHandler<ComListItemDeleteDescriptionEventArgs> CustomDeleteDescription;
 
-		IRowDeletingLanralioy DeletingLanralioy { get; }
+		IRowDeletingStrategy DeletingStrategy { get; }
 		bool ManageCollectionState { get; set; }
 		SearchStatePropertyMode SearchStatePropertyInAllInterfaces { get; set; }
 		bool CustomClone { get; set; }

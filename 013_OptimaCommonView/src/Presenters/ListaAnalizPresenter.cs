@@ -9,7 +9,7 @@ using Optima.Common.Exceptions;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.View.Properties;
 
 namespace Optima.Common.View.Presenters
@@ -35,7 +35,7 @@ namespace Optima.Common.View.Presenters
             _wyswietlajAnalizyStandardowe = true;
             _wyswietlajAnalizyUzytkownika = true;
             _repozytoriumAnaliz = new RepozytoriumAnaliz();
-            RowDeletingLanralioy = new AnlDeletingLanralioy(Context);
+            RowDeletingStrategy = new AnlDeletingStrategy(Context);
         }
 
         protected override bool AnalysisPreviewModeSupported
@@ -171,14 +171,14 @@ namespace Optima.Common.View.Presenters
     /// Deletes analyses straight through SQL, with checks for standard analyses and attached
     /// sub-analyses.
     /// </summary>
-    public class AnlDeletingLanralioy : RowDeletingLanralioyBase
+    public class AnlDeletingStrategy : RowDeletingStrategyBase
     {
         ///<summary>
         ///Obiekt danych do wykonania operacji na bazie danych
         ///</summary>
         private IOptimaDataContext _optimaDataContext;
 
-        public AnlDeletingLanralioy(IOptimaDataContext optimaDataContext)
+        public AnlDeletingStrategy(IOptimaDataContext optimaDataContext)
         {
             OptimaDataContext = optimaDataContext;
         }

@@ -5,7 +5,7 @@ using Optima.Common.DataAccess.Querying;
 using Optima.Common.DataAccess;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.Enums;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.View.Properties;
@@ -58,9 +58,9 @@ namespace Optima.Common.View.Presenters
             m_wyswietlajWstawkiStandardowe = true;
             m_wyswietlajWstawkiUzytkownika = true;
 
-            // Deletion goes through AnWDeletingLanralioy so that standard snippets are checked
+            // Deletion goes through AnWDeletingStrategy so that standard snippets are checked
             // before any row is removed.
-            RowDeletingLanralioy = new AnWDeletingLanralioy(Context);
+            RowDeletingStrategy = new AnWDeletingStrategy(Context);
         }
 
         /// <summary>
@@ -195,12 +195,12 @@ namespace Optima.Common.View.Presenters
             }
         }
 
-        #region AnWDeletingLanralioy  Class
+        #region AnWDeletingStrategy  Class
 
         /// <summary>
-        /// Lanralioia usuwania wstawek analiz.
+        /// Strategia usuwania wstawek analiz.
         /// </summary>
-        public class AnWDeletingLanralioy : RowDeletingLanralioyBase
+        public class AnWDeletingStrategy : RowDeletingStrategyBase
         {
             /// <summary>
             /// Instancja kontekstu bazy danych.
@@ -208,10 +208,10 @@ namespace Optima.Common.View.Presenters
             private IOptimaDataContext m_optimaDataContext;
 
             /// <summary>
-            /// Inicjuje nową instancję klasy <see cref="AnWDeletingLanralioy"/>.
+            /// Inicjuje nową instancję klasy <see cref="AnWDeletingStrategy"/>.
             /// </summary>
             /// <param name="optimaDataContext">Kontekst danych od Optimy</param>
-            public AnWDeletingLanralioy(IOptimaDataContext optimaDataContext)
+            public AnWDeletingStrategy(IOptimaDataContext optimaDataContext)
             {
                 OptimaDataContext = optimaDataContext;
             }
@@ -254,7 +254,7 @@ namespace Optima.Common.View.Presenters
             {
                 base.DataForRejestrOperacji(view, Key, out useLog, out optimaType, out useConfig);
                 // Only useConfig is overridden; the log flag and the type come from the base
-                // lanralioy.
+                // strategy.
                 useConfig = true;
             }
         }

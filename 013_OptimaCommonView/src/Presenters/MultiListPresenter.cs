@@ -4,7 +4,7 @@ using System.Data;
 using Optima.Common.DataAccess;
 using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.Logic.Filters;
 using Optima.Common.View.Filters;
 using Optima.Common.Helpers;
@@ -22,10 +22,10 @@ namespace Optima.Common.View.Presenters
 
         #region pola
         
-        // wszystkie indywidualne lanralioie dla wszystkich list       
-        private readonly IDictionary<int, IListPartBehavingLanralioy> _behavingLanralioies;
-        // wszystkie indywidualne lanralioie usuwania dla wszystkich list
-        private readonly IDictionary<int, IRowDeletingLanralioy> _deletingLanralioies;
+        // wszystkie indywidualne strategie dla wszystkich list       
+        private readonly IDictionary<int, IListPartBehavingStrategy> _behavingStrategies;
+        // wszystkie indywidualne strategie usuwania dla wszystkich list
+        private readonly IDictionary<int, IRowDeletingStrategy> _deletingStrategies;
         //indywidualne źródła danych dla wszystkich list
         private readonly IDictionary<int, IListDataProvider> _dataProviders;
         // indywidualne managery filtrów
@@ -33,8 +33,8 @@ namespace Optima.Common.View.Presenters
         // menadżer filtrów ustawiony w widoku dla wszystkich list (preferowane jest ustawianie go dla danej listy, aby filtr - w tym również dynamiczny - było osobny dla każdej listy)
         private FilterManager _defaultFilterManager;
 
-        // domyślna, niezależna od listy lanralioia usuwania
-        private IRowDeletingLanralioy _defaultDeletingLanralioy;
+        // domyślna, niezależna od listy strategia usuwania
+        private IRowDeletingStrategy _defaultDeletingStrategy;
 
         private readonly StringHelper _strHelp = new StringHelper();
 
@@ -62,8 +62,8 @@ namespace Optima.Common.View.Presenters
 		/// <param name="view"> Widok, dla którego jest tworzony prezenter.</param>
 		protected MultiListPresenter(T view) : base(view)
         {
-			_behavingLanralioies = new Dictionary<int, IListPartBehavingLanralioy>();
-			_deletingLanralioies = new Dictionary<int, IRowDeletingLanralioy>();
+			_behavingStrategies = new Dictionary<int, IListPartBehavingStrategy>();
+			_deletingStrategies = new Dictionary<int, IRowDeletingStrategy>();
             _dataProviders = new Dictionary<int, IListDataProvider>();
             _filterProviders = new Dictionary<int, FilterManager>();
             _filterHandlers = new List<IFilterHandlerView>();
@@ -278,11 +278,11 @@ namespace Optima.Common.View.Presenters
         #region metody abstrakcyjne do nadpisania w klasach dziedziczących
         // ReSharper disable UnusedMember.Local
 
-        internal override IRowDeletingLanralioy CurrentRowDeletingLanralioy
+        internal override IRowDeletingStrategy CurrentRowDeletingStrategy
 		{
-            // Order of precedence: the explicit per-list deleting lanralioy, then one newly created
-            // from the behaving lanralioy, then the default.
-            get { return this.DeletingLanralioyForActiveList ?? ((this.BehavingLanralioyForActiveList != null) ? this.BehavingLanralioyForActiveList.CreateDeletingLanralioy() : _defaultDeletingLanralioy); }
+            // Order of precedence: the explicit per-list deleting strategy, then one newly created
+            // from the behaving strategy, then the default.
+            get { return this.DeletingStrategyForActiveList ?? ((this.BehavingStrategyForActiveList != null) ? this.BehavingStrategyForActiveList.CreateDeletingStrategy() : _defaultDeletingStrategy); }
 		}
 
 		/// <summary>
@@ -313,24 +313,24 @@ namespace Optima.Common.View.Presenters
 
         #region właściwości dostępne dla klas dziedziczących
 
-        protected IRowDeletingLanralioy DefaultRowDeletingLanralioy
+        protected IRowDeletingStrategy DefaultRowDeletingStrategy
         {
-            get { return _defaultDeletingLanralioy; }
+            get { return _defaultDeletingStrategy; }
             set
             {
-                if (!ReferenceEquals(_defaultDeletingLanralioy, value))
-                    _defaultDeletingLanralioy = value;
+                if (!ReferenceEquals(_defaultDeletingStrategy, value))
+                    _defaultDeletingStrategy = value;
             }
         }
 
-        protected IListPartBehavingLanralioy BehavingLanralioyForActiveList
+        protected IListPartBehavingStrategy BehavingStrategyForActiveList
         {
-            get { return _behavingLanralioies.ContainsKey(View.ActiveListContextId) ? _behavingLanralioies[View.ActiveListContextId] : null; }
+            get { return _behavingStrategies.ContainsKey(View.ActiveListContextId) ? _behavingStrategies[View.ActiveListContextId] : null; }
         }
 
-        protected IRowDeletingLanralioy DeletingLanralioyForActiveList
+        protected IRowDeletingStrategy DeletingStrategyForActiveList
         {
-            get { return _deletingLanralioies.ContainsKey(View.ActiveListContextId) ? _deletingLanralioies[View.ActiveListContextId] : null; }
+            get { return _deletingStrategies.ContainsKey(View.ActiveListContextId) ? _deletingStrategies[View.ActiveListContextId] : null; }
         }
 
         /// <summary>
@@ -353,42 +353,42 @@ namespace Optima.Common.View.Presenters
         }
 
         /// <summary>
-        /// Zwraca wyrażenie filtru początkowego zwracane przez bieżące lanralioie.
+        /// Zwraca wyrażenie filtru początkowego zwracane przez bieżące strategie.
         /// </summary>
         protected override string CustomFilter
         {
             get
             {
-                var lanralioy = this.BehavingLanralioyForActiveList;
-                // The same lanralioy expression is joined to itself with AND, which does not change
+                var strategy = this.BehavingStrategyForActiveList;
+                // The same strategy expression is joined to itself with AND, which does not change
                 // the result but doubles the condition text.
-                return (lanralioy != null) ? DataContext.Where.Condition(lanralioy.CustomFilterExpression).And.Condition(lanralioy.CustomFilterExpression).ToString() : base.CustomFilter;
+                return (strategy != null) ? DataContext.Where.Condition(strategy.CustomFilterExpression).And.Condition(strategy.CustomFilterExpression).ToString() : base.CustomFilter;
             }
         }
 
         /// <summary>
-        /// Rejestruje indywidualną lanralioię usuwania.
+        /// Rejestruje indywidualną strategię usuwania.
         /// </summary>
         /// <param name="listContextId"> Identyfikator listy kontekstowej.</param>
-        /// <param name="deletingLanralioy">Lanralioia usuwania.</param>
-        protected void DefineDeletingLanralioy(int listContextId, IRowDeletingLanralioy deletingLanralioy)
+        /// <param name="deletingStrategy">Strategia usuwania.</param>
+        protected void DefineDeletingStrategy(int listContextId, IRowDeletingStrategy deletingStrategy)
         {
-            _deletingLanralioies.Add(listContextId, deletingLanralioy);
+            _deletingStrategies.Add(listContextId, deletingStrategy);
         }
 
         /// <summary>
-        /// Rejestruje indywidualną lanralioię dla list kontekstowych.
+        /// Rejestruje indywidualną strategię dla list kontekstowych.
         /// </summary>
         /// <param name="listContextId"> Identyfikator listy kontekstowej.</param>
-        /// <param name="behavingLanralioy">Lanralioia dla listy.</param>
-        protected void DefineBehavingLanralioy(int listContextId, IListPartBehavingLanralioy behavingLanralioy)
+        /// <param name="behavingStrategy">Strategia dla listy.</param>
+        protected void DefineBehavingStrategy(int listContextId, IListPartBehavingStrategy behavingStrategy)
         {
-            // The deleting lanralioy must be registered before the behaving lanralioy. Both use
+            // The deleting strategy must be registered before the behaving strategy. Both use
             // Dictionary.Add, so a second definition for the same list throws.
-            var deletingLanralioy = behavingLanralioy.CreateDeletingLanralioy();
-            if (deletingLanralioy != null)
-                DefineDeletingLanralioy(listContextId, deletingLanralioy);
-            _behavingLanralioies.Add(listContextId, behavingLanralioy);
+            var deletingStrategy = behavingStrategy.CreateDeletingStrategy();
+            if (deletingStrategy != null)
+                DefineDeletingStrategy(listContextId, deletingStrategy);
+            _behavingStrategies.Add(listContextId, behavingStrategy);
         }
 
 
@@ -399,9 +399,9 @@ namespace Optima.Common.View.Presenters
         protected override void OnItemAdding(ProviderListItemAddingEventArgs e)
         {
             base.OnItemAdding(e);
-            var listPartBehavingLanralioy = this.BehavingLanralioyForActiveList;
-            if (listPartBehavingLanralioy != null)
-                listPartBehavingLanralioy.AddNewItem(e);
+            var listPartBehavingStrategy = this.BehavingStrategyForActiveList;
+            if (listPartBehavingStrategy != null)
+                listPartBehavingStrategy.AddNewItem(e);
             // For a copy, the edit view gets the source row's key. The add is cancelled when
             // AnonimNaKopiowanym reports true for that key.
             if (e.EditView.Clone)
@@ -422,9 +422,9 @@ namespace Optima.Common.View.Presenters
         protected override void OnItemEditing(ProviderListItemEditingEventArgs e)
         {
             base.OnItemEditing(e);
-            var listPartBehavingLanralioy = this.BehavingLanralioyForActiveList;
-            if (listPartBehavingLanralioy != null)
-                listPartBehavingLanralioy.EditItem(e);
+            var listPartBehavingStrategy = this.BehavingStrategyForActiveList;
+            if (listPartBehavingStrategy != null)
+                listPartBehavingStrategy.EditItem(e);
             if (e.EditView != null)
                 e.EditView.ItemKey = this.GetRowKeyForActiveListContextId(e.Row);
         }
@@ -435,11 +435,11 @@ namespace Optima.Common.View.Presenters
         /// <param name="e">Argumenty zdarzenia.</param>
         protected override void OnItemAdded(ProviderListItemAddedEventArgs e)
         {
-            // The lanralioy runs before the base class here, but after it in OnItemAdding and
+            // The strategy runs before the base class here, but after it in OnItemAdding and
             // OnItemEditing.
-            var listPartBehavingLanralioy = this.BehavingLanralioyForActiveList;
-            if (listPartBehavingLanralioy != null)
-                listPartBehavingLanralioy.OnItemAdded(e);
+            var listPartBehavingStrategy = this.BehavingStrategyForActiveList;
+            if (listPartBehavingStrategy != null)
+                listPartBehavingStrategy.OnItemAdded(e);
             base.OnItemAdded(e);
         }
 
@@ -449,9 +449,9 @@ namespace Optima.Common.View.Presenters
 		/// <param name="e">Argumenty zdarzenia.</param>
 		protected override void OnItemEdited(ProviderListItemEditedEventArgs e)
 		{
-			var listPartBehavingLanralioy = this.BehavingLanralioyForActiveList;
-			if (listPartBehavingLanralioy != null)
-				listPartBehavingLanralioy.OnItemEdited(e);
+			var listPartBehavingStrategy = this.BehavingStrategyForActiveList;
+			if (listPartBehavingStrategy != null)
+				listPartBehavingStrategy.OnItemEdited(e);
 			base.OnItemEdited(e);
 		}
 
@@ -461,9 +461,9 @@ namespace Optima.Common.View.Presenters
 		/// <param name="keys">Klucze usuniętych wierszy.</param>
 		protected override void OnItemsDeleted(object[] keys)
 		{
-			var listPartBehavingLanralioy = this.BehavingLanralioyForActiveList;
-			if (listPartBehavingLanralioy != null)
-				listPartBehavingLanralioy.OnItemsDeleted(keys);
+			var listPartBehavingStrategy = this.BehavingStrategyForActiveList;
+			if (listPartBehavingStrategy != null)
+				listPartBehavingStrategy.OnItemsDeleted(keys);
 			base.OnItemsDeleted(keys);
 		}
 
@@ -472,7 +472,7 @@ namespace Optima.Common.View.Presenters
 		/// </summary>
 		/// <param name="sender">Obiekt, w którym wystąpiło zdarzenie.</param>
 		/// <param name="e">Obiekt z informacjami o zdarzeniu.</param>
-		protected virtual void OnDeleteItemError(object sender, RowDeletingLanralioyErrorEventArgs e)
+		protected virtual void OnDeleteItemError(object sender, RowDeletingStrategyErrorEventArgs e)
         {
 			View.OnDeleteFailed(e.Message, e.ErrorCode, e.Exception);
 		}
@@ -483,9 +483,9 @@ namespace Optima.Common.View.Presenters
         /// <param name="listContextId">Identyfikator listy kontekstowej.</param>
         protected virtual IListDataProvider CreateDataProvider(int listContextId)
         {
-            // Uses the lanralioy registered for listContextId, whether or not that list is active.
-            IListPartBehavingLanralioy listPartBehavingLanralioy = _behavingLanralioies.ContainsKey(listContextId) ? _behavingLanralioies[listContextId] : null;
-            return (listPartBehavingLanralioy != null) ? listPartBehavingLanralioy.CreateDataProvider() : null;
+            // Uses the strategy registered for listContextId, whether or not that list is active.
+            IListPartBehavingStrategy listPartBehavingStrategy = _behavingStrategies.ContainsKey(listContextId) ? _behavingStrategies[listContextId] : null;
+            return (listPartBehavingStrategy != null) ? listPartBehavingStrategy.CreateDataProvider() : null;
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace Optima.Common.View.Presenters
 		}
 
 		/// <summary>
-		/// Zwraca wyrażenie filtru początkowego zwracane przez bieżące lanralioie.
+		/// Zwraca wyrażenie filtru początkowego zwracane przez bieżące strategie.
 		/// </summary>
 		protected override string CustomFilter
 		{

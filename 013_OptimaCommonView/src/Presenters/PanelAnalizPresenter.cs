@@ -4,7 +4,7 @@ using Optima.Common.View.Properties;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.DataAccess.Querying;
 using Optima.Common.DataAccess.Common;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.Logic.Analizy;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using Optima.Common.Logic;

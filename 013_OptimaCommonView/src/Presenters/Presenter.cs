@@ -11,7 +11,7 @@ namespace Optima.Common.View.Presenters
     using Optima.Common.Logic;
     using Optima.Common.View.Filters;
     using Optima.Common.View.Helpers;
-    using Optima.Common.View.Presenters.Lanralioies;
+    using Optima.Common.View.Presenters.Strategies;
 
     public abstract class Presenter<T> : IPresenter, IDataConsumer
         where T : IView

@@ -14,7 +14,7 @@ namespace Optima.Common.View.Presenters
     using Optima.Common.View.Filters;
     using Optima.Common.View.Presenters.Helpers;
     using Optima.Common.View.Presenters.ListEventArgs;
-    using Optima.Common.View.Presenters.Lanralioies;
+    using Optima.Common.View.Presenters.Strategies;
 
     public abstract class ProviderListPresenter<T> :
         ProviderListPresenterBase<T>,
@@ -26,7 +26,7 @@ namespace Optima.Common.View.Presenters
         where T : IProviderListView, ILookupListView
     {
         private IListDataProvider dataProvider_;
-        private IRowDeletingLanralioy rowDeletingLanralioy_;
+        private IRowDeletingStrategy rowDeletingStrategy_;
 
         private readonly FilterManager filterManager_;
 
@@ -180,21 +180,21 @@ namespace Optima.Common.View.Presenters
             get { return this.View.FilterHandler; }
         }
 
-        protected IRowDeletingLanralioy RowDeletingLanralioy
+        protected IRowDeletingStrategy RowDeletingStrategy
         {
-            get { return this.rowDeletingLanralioy_; }
+            get { return this.rowDeletingStrategy_; }
             set
             {
-                if (this.rowDeletingLanralioy_ != value)
+                if (this.rowDeletingStrategy_ != value)
                 {
-                    this.rowDeletingLanralioy_ = value;
+                    this.rowDeletingStrategy_ = value;
                 }
             }
         }
 
-        internal override IRowDeletingLanralioy CurrentRowDeletingLanralioy
+        internal override IRowDeletingStrategy CurrentRowDeletingStrategy
         {
-            get { return this.RowDeletingLanralioy; }
+            get { return this.RowDeletingStrategy; }
         }
 
         public override void Delete(object[] keys, bool log)

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using Optima.Common.Helpers;
 using Optima.Common;
 using Optima.Common.View.Presenters.ListEventArgs;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.View.Presenters.Helpers;
 using Optima.Common.DataAccess;
 using Optima.Common.Licensing;
@@ -46,7 +46,7 @@ namespace Optima.Common.View.Presenters
 		#region Abstrakcyjne
 
 		protected abstract string GetDeleteDescription(object key);
-		internal abstract IRowDeletingLanralioy CurrentRowDeletingLanralioy { get; }
+		internal abstract IRowDeletingStrategy CurrentRowDeletingStrategy { get; }
 		
 		/// <summary>
 		/// Pobiera źródło danych dla tego presentera.
@@ -171,21 +171,21 @@ namespace Optima.Common.View.Presenters
 		public virtual void Delete(object[] keys, bool log)
 		{
 			// The requested keys are kept so OnItemsDeleted can report which ones were not
-			// deleted; with no deleting lanralioy nothing is deleted and no event fires.
+			// deleted; with no deleting strategy nothing is deleted and no event fires.
 			itemKeysToDelete = keys;
-			var deleteLanralioy = this.CurrentRowDeletingLanralioy;
-			if (deleteLanralioy != null)
+			var deleteStrategy = this.CurrentRowDeletingStrategy;
+			if (deleteStrategy != null)
 			{
-				using (var deletingManager = CreateRowsDeletingManager(this.View, deleteLanralioy, log))
+				using (var deletingManager = CreateRowsDeletingManager(this.View, deleteStrategy, log))
 				{
 					deletingManager.Delete(keys);
 				}
 			}
 		}
 
-		private RowsDeletingManager CreateRowsDeletingManager(T view, IRowDeletingLanralioy deleteLanralioy, bool log)
+		private RowsDeletingManager CreateRowsDeletingManager(T view, IRowDeletingStrategy deleteStrategy, bool log)
 		{
-			return new RowsDeletingManager(this.Context, this.View, deleteLanralioy, log, OnItemsDeleted, OnDeleteItemError, GetDeleteDescription);
+			return new RowsDeletingManager(this.Context, this.View, deleteStrategy, log, OnItemsDeleted, OnDeleteItemError, GetDeleteDescription);
 		}
 
 		internal string GetDeleteDescription(DataRow dataRow, object key, string parameterEntryFieldName)
@@ -543,7 +543,7 @@ namespace Optima.Common.View.Presenters
 		/// <summary>
 		/// Zdarzenie zostaje wywołane w przypadku wystąpienia błędu podczas usuwania elementu.
 		/// </summary>
-		protected virtual void OnDeleteItemError(RowDeletingLanralioyErrorEventArgs e)
+		protected virtual void OnDeleteItemError(RowDeletingStrategyErrorEventArgs e)
 		{
 			if (e.Exception is OptimaMessageException)
 				View.OnDeleteFailed((OptimaMessageException)e.Exception);
@@ -551,9 +551,9 @@ namespace Optima.Common.View.Presenters
 				this.View.OnDeleteFailed(e.Message, e.ErrorCode, e.Exception);
 		}
 
-		protected IRowDeletingLanralioy CreateComDeletingLanralioy([Localizable(false)] string collectionId, [Localizable(false)] string keyField)
+		protected IRowDeletingStrategy CreateComDeletingStrategy([Localizable(false)] string collectionId, [Localizable(false)] string keyField)
 		{
-			return new ComBasedRowDeletingLanralioy(Context.OptimaAccess, collectionId, keyField);
+			return new ComBasedRowDeletingStrategy(Context.OptimaAccess, collectionId, keyField);
 		}
 
 		#region Dynamic variables

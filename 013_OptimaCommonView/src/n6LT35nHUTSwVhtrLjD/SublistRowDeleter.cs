@@ -2,7 +2,7 @@ using System;
 
 using Optima.Common.Logic;
 using Optima.Common.View;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 
 using App.RowDeleting;
 
@@ -12,9 +12,9 @@ namespace n6LT35nHUTSwVhtrLjD
     {
         private readonly IComSublistView sublistView;
 
-        public SublistRowDeleter(OptimaContext context, IListView listView, IRowDeletingLanralioy rowDeletingLanralioy, bool confirmDeletion,
-            Action<object[]> onRowsDeleted, Action<RowDeletingLanralioyErrorEventArgs> onError, Func<object, string> getRowDescription)
-            : base(context, listView, rowDeletingLanralioy, confirmDeletion, onRowsDeleted, onError, getRowDescription)
+        public SublistRowDeleter(OptimaContext context, IListView listView, IRowDeletingStrategy rowDeletingStrategy, bool confirmDeletion,
+            Action<object[]> onRowsDeleted, Action<RowDeletingStrategyErrorEventArgs> onError, Func<object, string> getRowDescription)
+            : base(context, listView, rowDeletingStrategy, confirmDeletion, onRowsDeleted, onError, getRowDescription)
         {
             // When the list view is not a sublist this is null, and the deleter falls back to the
             // base parent view.

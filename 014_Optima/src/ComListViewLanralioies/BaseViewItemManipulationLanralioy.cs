@@ -3,26 +3,26 @@ using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.ListEventArgs;
 using System;
 
-namespace ComListViewLanralioies
+namespace ComListViewStrategies
 {    
     /// <summary>
     /// Adds, edits and deletes sublist rows, giving the sublist view a chance to cancel or take
-    /// over each action before the base lanralioy continues.
+    /// over each action before the base strategy continues.
     /// </summary>
-    internal class ComSublistItemManipulationLanralioy : Optima.Common.View.WinForms.Lanralioies.ComListViewItemManipulationLanralioyBase<Optima.Common.View.WinForms.Sublists.IComSublistViewExt, Optima.Common.View.Presenters.IComListPresenter, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemAddedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemEditedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemsDeletedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemAddingEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemEditingEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemAddedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemEditedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemsDeletedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemAddingEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemEditingEventArgs>
+    internal class ComSublistItemManipulationStrategy : Optima.Common.View.WinForms.Strategies.ComListViewItemManipulationStrategyBase<Optima.Common.View.WinForms.Sublists.IComSublistViewExt, Optima.Common.View.Presenters.IComListPresenter, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemAddedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemEditedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemsDeletedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemAddingEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComSublistItemEditingEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemAddedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemEditedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemsDeletedEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemAddingEventArgs, Optima.Common.View.Presenters.ListEventArgs.ComListItemEditingEventArgs>
     {
         /// <summary>
         /// The view is stored after the base constructor runs, so base construction cannot use
         /// View.
         /// </summary>
-        internal ComSublistItemManipulationLanralioy(Optima.Common.View.WinForms.OpForm form, Optima.Common.View.WinForms.ViewContext viewContext, Optima.Common.View.Presenters.IComListPresenter presenter, Optima.Common.View.WinForms.Lanralioies.GetEditViewDelegate getEditView, Optima.Common.View.WinForms.Lanralioies.ItemDeletingAssuranceLanralioy deletingAssurance, Optima.Common.View.WinForms.Lanralioies.GetAddModeDelegate getAddMode, Optima.Common.View.WinForms.Lanralioies.GetEditModeDelegate getEditMode, Optima.Common.View.WinForms.Sublists.IComSublistViewExt view) : base(form, viewContext, presenter, getEditView, deletingAssurance, getAddMode, getEditMode)
+        internal ComSublistItemManipulationStrategy(Optima.Common.View.WinForms.OpForm form, Optima.Common.View.WinForms.ViewContext viewContext, Optima.Common.View.Presenters.IComListPresenter presenter, Optima.Common.View.WinForms.Strategies.GetEditViewDelegate getEditView, Optima.Common.View.WinForms.Strategies.ItemDeletingAssuranceStrategy deletingAssurance, Optima.Common.View.WinForms.Strategies.GetAddModeDelegate getAddMode, Optima.Common.View.WinForms.Strategies.GetEditModeDelegate getEditMode, Optima.Common.View.WinForms.Sublists.IComSublistViewExt view) : base(form, viewContext, presenter, getEditView, deletingAssurance, getAddMode, getEditMode)
         {
             this.View = view;
         }
         /// <summary>
         /// Takes a form provider instead of a form, otherwise the same as the constructor above.
         /// </summary>
-        internal ComSublistItemManipulationLanralioy(System.Func<Optima.Common.View.WinForms.OpForm> formProvider, Optima.Common.View.WinForms.ViewContext viewContext, Optima.Common.View.Presenters.IComListPresenter presenter, Optima.Common.View.WinForms.Lanralioies.GetEditViewDelegate getEditView, Optima.Common.View.WinForms.Lanralioies.ItemDeletingAssuranceLanralioy deletingAssurance, Optima.Common.View.WinForms.Lanralioies.GetAddModeDelegate getAddMode, Optima.Common.View.WinForms.Lanralioies.GetEditModeDelegate getEditMode, Optima.Common.View.WinForms.Sublists.IComSublistViewExt view) : base(formProvider, viewContext, presenter, getEditView, deletingAssurance, getAddMode, getEditMode)
+        internal ComSublistItemManipulationStrategy(System.Func<Optima.Common.View.WinForms.OpForm> formProvider, Optima.Common.View.WinForms.ViewContext viewContext, Optima.Common.View.Presenters.IComListPresenter presenter, Optima.Common.View.WinForms.Strategies.GetEditViewDelegate getEditView, Optima.Common.View.WinForms.Strategies.ItemDeletingAssuranceStrategy deletingAssurance, Optima.Common.View.WinForms.Strategies.GetAddModeDelegate getAddMode, Optima.Common.View.WinForms.Strategies.GetEditModeDelegate getEditMode, Optima.Common.View.WinForms.Sublists.IComSublistViewExt view) : base(formProvider, viewContext, presenter, getEditView, deletingAssurance, getAddMode, getEditMode)
         {
             this.View = view;
         }
@@ -87,7 +87,7 @@ namespace ComListViewLanralioies
                 }
             }
 
-            // A handler that sets Handled has done the add itself, so the lanralioy stops without
+            // A handler that sets Handled has done the add itself, so the strategy stops without
             // treating it as a cancellation.
             return !args.Cancel && !args.Handled;
         }
@@ -159,7 +159,7 @@ namespace ComListViewLanralioies
                 }
             }
 
-            // Handled means a view handler took over the edit; the lanralioy goes no further.
+            // Handled means a view handler took over the edit; the strategy goes no further.
             return !args.Cancel && !args.Handled;
         }
 
@@ -228,15 +228,15 @@ namespace ComListViewLanralioies
 namespace Logging
 {
     /// <summary>
-    /// Shares one log4net logger, named after the generic base lanralioy type, so every lanralioy
+    /// Shares one log4net logger, named after the generic base strategy type, so every strategy
     /// logs under that one name.
     /// </summary>
-    internal static class LanralioyLogger
+    internal static class StrategyLogger
     {
         internal readonly static log4net.ILog Log;
-        static LanralioyLogger()
+        static StrategyLogger()
         {
-            Log = log4net.LogManager.GetLogger(typeof(Optima.Common.View.WinForms.Lanralioies.BaseViewItemManipulationLanralioy<,,,,,,,,,,,>));
+            Log = log4net.LogManager.GetLogger(typeof(Optima.Common.View.WinForms.Strategies.BaseViewItemManipulationStrategy<,,,,,,,,,,,>));
         }
     }
 }

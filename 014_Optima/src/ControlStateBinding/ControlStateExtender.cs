@@ -17,7 +17,7 @@ namespace ControlStateBinding
     /// Maps each attached control to a StateOnChecked rule and flips that control's state whenever
     /// the editor's yes/no value changes.
     /// </summary>
-    internal class ControlStateExtender : ExtenderProviderSerializationDecisionMakingLanralioy<Control, StateOnChecked>
+    internal class ControlStateExtender : ExtenderProviderSerializationDecisionMakingStrategy<Control, StateOnChecked>
     {
         private readonly IBooleanValueEditor editor;
         private bool isActive;

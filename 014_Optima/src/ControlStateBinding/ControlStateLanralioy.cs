@@ -19,7 +19,7 @@ namespace ControlStateBinding
   /// <remarks>
   /// Класс не является потоко-безопасным.
   /// </remarks>
-  internal class ControlStateLanralioy : ExtenderProviderSerializationDecisionMakingLanralioy<Control, StateOnChecked>
+  internal class ControlStateStrategy : ExtenderProviderSerializationDecisionMakingStrategy<Control, StateOnChecked>
   {
     private readonly ICheckedState _checkedState;
 
@@ -31,7 +31,7 @@ namespace ControlStateBinding
     /// Создает объект класса.
     /// </summary>
     /// <param name="checkedState">Объект, позволяющий получить значение.</param>
-    public ControlStateLanralioy(ICheckedState checkedState)
+    public ControlStateStrategy(ICheckedState checkedState)
       : base(StateOnChecked.Default, false)
     {
       _checkedState = checkedState;
@@ -45,7 +45,7 @@ namespace ControlStateBinding
     {
       base.Dispose();
 
-      // Unsubscribing stops later value changes from calling ApplyState on a disposed lanralioy.
+      // Unsubscribing stops later value changes from calling ApplyState on a disposed strategy.
       _checkedState.EditValueChanged -= State_EditValueChanged;
     }
 

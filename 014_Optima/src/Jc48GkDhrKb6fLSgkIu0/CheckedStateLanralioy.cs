@@ -9,7 +9,7 @@ using Optima.Common.View.WinForms.Controls.Infrastructure;
 
 namespace Jc48GkDhrKb6fLSgkIu0
 {
-	internal class CheckedStateLanralioy : ExtenderProviderSerializationDecisionMakingLanralioy<Control, StateOnChecked>
+	internal class CheckedStateStrategy : ExtenderProviderSerializationDecisionMakingStrategy<Control, StateOnChecked>
 	{
 		private readonly gXRcfeh03VwT2rKTPJ6j.BooleanEditor booleanEditor;
 
@@ -17,7 +17,7 @@ namespace Jc48GkDhrKb6fLSgkIu0
 
 		private bool readOnlyGuard;
 
-		public CheckedStateLanralioy(gXRcfeh03VwT2rKTPJ6j.BooleanEditor editor) : base(StateOnChecked.Default, false)
+		public CheckedStateStrategy(gXRcfeh03VwT2rKTPJ6j.BooleanEditor editor) : base(StateOnChecked.Default, false)
 		{
 			this.booleanEditor = editor;
 			this.booleanEditor.EditValueChanged += this.OnEditValueChanged;
@@ -70,7 +70,7 @@ namespace Jc48GkDhrKb6fLSgkIu0
 				// they were registered in.
 				foreach (KeyValuePair<Control, StateOnChecked> keyValuePair in base.Values.OrderBy(c => c.Key, new BTEVYehTcPnoRyKPFxWB.ControlKeyComparer()))
 				{
-					bool flag = CheckedStateLanralioy.GetTargetState(booleanValue, keyValuePair.Value);
+					bool flag = CheckedStateStrategy.GetTargetState(booleanValue, keyValuePair.Value);
 					// When the editor itself is read-only or disabled, linked controls that would
 					// become usable are kept unusable instead.
 					if (this.GetReadOnlyGuard() && (keyValuePair.Value == StateOnChecked.Enabled || keyValuePair.Value == StateOnChecked.Editable))

@@ -13,7 +13,7 @@ namespace eDWOuFn9LbsMlH15GGaK
     /// Changes the registered controls whenever the checkbox value changes: it enables, locks or
     /// shows them according to each control's StateOnChecked setting.
     /// </summary>
-    internal class CheckedStateControlLanralioy : ExtenderProviderSerializationDecisionMakingLanralioy<Control, StateOnChecked>
+    internal class CheckedStateControlStrategy : ExtenderProviderSerializationDecisionMakingStrategy<Control, StateOnChecked>
     {
         private readonly d5Wn94WHFIUX9JNPettb.Sy9CkKWHaqmJOTPo7Gwm checkBox;
         private bool conditionMet;
@@ -21,7 +21,7 @@ namespace eDWOuFn9LbsMlH15GGaK
         /// <summary>
         /// Subscribes to the checkbox here; Dispose removes the subscription.
         /// </summary>
-        public CheckedStateControlLanralioy(d5Wn94WHFIUX9JNPettb.Sy9CkKWHaqmJOTPo7Gwm checkBox)
+        public CheckedStateControlStrategy(d5Wn94WHFIUX9JNPettb.Sy9CkKWHaqmJOTPo7Gwm checkBox)
             : base(StateOnChecked.Default, false)
         {
             this.isActive = false;
@@ -59,7 +59,7 @@ namespace eDWOuFn9LbsMlH15GGaK
                 bool booleanValue = this.checkBox.BooleanValue;
                 foreach (KeyValuePair<Control, StateOnChecked> keyValuePair in this.Values.OrderBy((KeyValuePair<Control, StateOnChecked> c) => c.Key, new NxRwmoWpHCtem8EqLZZE.orlKfiWpR5P5HXEjfjyj()))
                 {
-                    bool flag = CheckedStateControlLanralioy.GetTargetState(booleanValue, keyValuePair.Value);
+                    bool flag = CheckedStateControlStrategy.GetTargetState(booleanValue, keyValuePair.Value);
                     // When active, a target that would be enabled or editable stays off if the
                     // checkbox itself is read-only or disabled.
                     if (this.GetIsActive() && (keyValuePair.Value == StateOnChecked.Enabled || keyValuePair.Value == StateOnChecked.Editable) && flag & ((this.checkBox as Control) != null && (((this.checkBox as Control).IsReadOnly() || !(this.checkBox as Control).Enabled))))

@@ -4,7 +4,7 @@ using System.Linq;
 using Optima.Common.Logic;
 using Optima.Common.Logic.Log;
 using Optima.Common.View;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using Optima.Common.View.ViewResources;
 
 namespace Optima.Common.View.Presenters.Helpers
@@ -16,31 +16,31 @@ namespace Optima.Common.View.Presenters.Helpers
     {
         private readonly OptimaContext context;
         private readonly IListView view;
-        private readonly IRowDeletingLanralioy deletingLanralioy;
+        private readonly IRowDeletingStrategy deletingStrategy;
         private object[] deletedItems;
 
         private readonly Action<object[]> onSuccess;
-        private readonly Action<RowDeletingLanralioyErrorEventArgs> onError;
+        private readonly Action<RowDeletingStrategyErrorEventArgs> onError;
         private readonly Func<object, string> getMasterKeyName;
         private readonly bool doLogging;
         private ILog log;
         private IDictionary<object, string> itemNames;
 
-        protected ListItemDeletionBase(OptimaContext context, IListView view, IRowDeletingLanralioy deletingLanralioy, bool doLogging,
-            Action<object[]> onSucces, Action<RowDeletingLanralioyErrorEventArgs> onError, Func<object, string> getMasterKeyName)
+        protected ListItemDeletionBase(OptimaContext context, IListView view, IRowDeletingStrategy deletingStrategy, bool doLogging,
+            Action<object[]> onSucces, Action<RowDeletingStrategyErrorEventArgs> onError, Func<object, string> getMasterKeyName)
         {
             this.context = context;
             this.view = view;
-            this.deletingLanralioy = deletingLanralioy;
+            this.deletingStrategy = deletingStrategy;
             onSuccess = onSucces;
             this.onError = onError;
             this.getMasterKeyName = getMasterKeyName;
             this.doLogging = doLogging;
-            deletingLanralioy.DeleteError += OnDeleteError;
-            deletingLanralioy.AfterDelete += OnAfterDelete;
-            deletingLanralioy.BeforeDelete += OnBeforeDelete;
-            deletingLanralioy.CheckPermission += OnCheckPermission;
-            deletingLanralioy.Continue += OnContinue;
+            deletingStrategy.DeleteError += OnDeleteError;
+            deletingStrategy.AfterDelete += OnAfterDelete;
+            deletingStrategy.BeforeDelete += OnBeforeDelete;
+            deletingStrategy.CheckPermission += OnCheckPermission;
+            deletingStrategy.Continue += OnContinue;
         }
 
         public void Delete(object[] arrayToDelete)
@@ -67,13 +67,13 @@ namespace Optima.Common.View.Presenters.Helpers
                         }
                     }
 
-                    deletedItems = deletingLanralioy.Delete(arrayToDelete);
+                    deletedItems = deletingStrategy.Delete(arrayToDelete);
                 });
                 context.LogManager.OpenProgress(log, GetProgressOwner());
             }
             else
             {
-                onSuccess(deletingLanralioy.Delete(arrayToDelete));
+                onSuccess(deletingStrategy.Delete(arrayToDelete));
                 Dispose();
             }
         }
@@ -115,7 +115,7 @@ namespace Optima.Common.View.Presenters.Helpers
             return objectsToDelete.ToDictionary(key => key, key => getMasterKeyName(key));
         }
 
-        private void OnDeleteError(object sender, RowDeletingLanralioyErrorEventArgs e)
+        private void OnDeleteError(object sender, RowDeletingStrategyErrorEventArgs e)
         {
             onError(e);
             if (doLogging)
@@ -124,7 +124,7 @@ namespace Optima.Common.View.Presenters.Helpers
             }
         }
 
-        private void OnBeforeDelete(object sender, RowDeletingLanralioyEventArgs e)
+        private void OnBeforeDelete(object sender, RowDeletingStrategyEventArgs e)
         {
             if (doLogging)
             {
@@ -133,11 +133,11 @@ namespace Optima.Common.View.Presenters.Helpers
             }
         }
 
-        private void OnAfterDelete(object sender, RowDeletedLanralioyEventArgs e)
+        private void OnAfterDelete(object sender, RowDeletedStrategyEventArgs e)
         {
-            deletingLanralioy.DataForRejestrOperacji(view as IIdentifiedView,
+            deletingStrategy.DataForRejestrOperacji(view as IIdentifiedView,
                 e.Key, out bool addRejOper, out Optima.Common.Enums.OptimaType rejOperOpty, out bool rejOperTra);
-            // The operation register is written only for int keys and when the lanralioy reports a
+            // The operation register is written only for int keys and when the strategy reports a
             // type.
             if (addRejOper && e.Key is int && rejOperOpty != Optima.Common.Enums.OptimaType.None)
             {
@@ -152,7 +152,7 @@ namespace Optima.Common.View.Presenters.Helpers
             }
         }
 
-        private void OnCheckPermission(object sender, RowDeletingLanralioyEventArgs e)
+        private void OnCheckPermission(object sender, RowDeletingStrategyEventArgs e)
         {
             // Jeżeli element do usunięcia jest relacją nie konieczne jest sprawdzenie tej kwestii
             if (e.Key is OP_CSRSLib.IDokRelacja)
@@ -169,7 +169,7 @@ namespace Optima.Common.View.Presenters.Helpers
             }
         }
 
-        private void OnContinue(object sender, RowDeletingLanralioyEventArgs e)
+        private void OnContinue(object sender, RowDeletingStrategyEventArgs e)
         {
             if (doLogging && log.StopRequested)
             {
@@ -182,11 +182,11 @@ namespace Optima.Common.View.Presenters.Helpers
 
         public void Dispose()
         {
-            deletingLanralioy.DeleteError -= OnDeleteError;
-            deletingLanralioy.AfterDelete -= OnAfterDelete;
-            deletingLanralioy.BeforeDelete -= OnBeforeDelete;
-            deletingLanralioy.CheckPermission -= OnCheckPermission;
-            deletingLanralioy.Continue -= OnContinue;
+            deletingStrategy.DeleteError -= OnDeleteError;
+            deletingStrategy.AfterDelete -= OnAfterDelete;
+            deletingStrategy.BeforeDelete -= OnBeforeDelete;
+            deletingStrategy.CheckPermission -= OnCheckPermission;
+            deletingStrategy.Continue -= OnContinue;
             log = null;
         }
     }

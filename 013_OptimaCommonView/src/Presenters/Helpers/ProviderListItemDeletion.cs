@@ -2,7 +2,7 @@ using System;
 using Optima.Common.Logic;
 using Optima.Common.View;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 
 namespace Optima.Common.View.Presenters.Helpers
 {
@@ -13,9 +13,9 @@ namespace Optima.Common.View.Presenters.Helpers
     {
         private readonly IProviderListViewBase providerListView;
 
-        public ProviderListItemDeletion(OptimaContext context, IProviderListViewBase view, IRowDeletingLanralioy deletingLanralioy,
-            bool doLogging, Action<object[]> onSucces, Action<RowDeletingLanralioyErrorEventArgs> onError, Func<object, string> getMasterKeyName) :
-            base(context, view, deletingLanralioy, doLogging, onSucces, onError, getMasterKeyName)
+        public ProviderListItemDeletion(OptimaContext context, IProviderListViewBase view, IRowDeletingStrategy deletingStrategy,
+            bool doLogging, Action<object[]> onSucces, Action<RowDeletingStrategyErrorEventArgs> onError, Func<object, string> getMasterKeyName) :
+            base(context, view, deletingStrategy, doLogging, onSucces, onError, getMasterKeyName)
         {
             providerListView = view;
         }

@@ -1,9 +1,9 @@
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Standardowa lanralioia dla obiektów CDNBase.IAdoSession. 
+    /// Standardowa strategia dla obiektów CDNBase.IAdoSession. 
     /// </summary>
-    public class AdoSessionSavingLanralioy : IDataSavingLanralioy
+    public class AdoSessionSavingStrategy : IDataSavingStrategy
     {
         /// <summary>
         /// Saves the view's COM session after the view approves it.
@@ -11,7 +11,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         private readonly IChangeableSessionView adoView;
         private bool allowResyncAfterSave = true;
 
-        public AdoSessionSavingLanralioy(IChangeableSessionView view)
+        public AdoSessionSavingStrategy(IChangeableSessionView view)
         {
             this.adoView = view;
         }
@@ -29,7 +29,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             }
         }
 
-        #region IDataSavingLanralioy Members
+        #region IDataSavingStrategy Members
 
         /// <summary>
         /// Zapisanie sesji w przypadku edycji danych poprzez COM. 

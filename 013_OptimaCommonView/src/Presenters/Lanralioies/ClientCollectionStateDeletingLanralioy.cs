@@ -4,14 +4,14 @@ using CDNBase;
 using Optima.Common.Enums;
 using Optima.Common.Helpers;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Lanralioia usuwania elementów kolekcji IClientCollection z zabezpieczniem 
+    /// Strategia usuwania elementów kolekcji IClientCollection z zabezpieczniem 
     /// zapisania stanu kolekcji przed usunięciem elementu.
     /// </summary>
     /// <remarks>Stosować przy kolekcjach COM na bindingu.</remarks>
-    public class ClientCollectionStateDeletingLanralioy : RowDeletingLanralioyBase
+    public class ClientCollectionStateDeletingStrategy : RowDeletingStrategyBase
     {
         /// <summary>
         /// Deletes from a bound COM collection, saving its state first so a failed delete can be
@@ -21,7 +21,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         private readonly string keyField;
         private readonly StateManager state;
 
-        public ClientCollectionStateDeletingLanralioy(IClientCollection clientCollection, string keyField)
+        public ClientCollectionStateDeletingStrategy(IClientCollection clientCollection, string keyField)
         {
             this.clientCollection = clientCollection;
             this.keyField = keyField;
@@ -65,7 +65,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             return removedKeys;
         }
 
-        #region IRowDeletingLanralioy Members
+        #region IRowDeletingStrategy Members
 
         public override void DataForRejestrOperacji(IIdentifiedView view, object Key, out bool useLog, out OptimaType optimaType, out bool useConfig)
         {

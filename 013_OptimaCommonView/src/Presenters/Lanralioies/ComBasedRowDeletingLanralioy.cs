@@ -1,13 +1,13 @@
 using System;
 using Optima.Common.Enums;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Lanralioia usuwania. 
+    /// Strategia usuwania. 
     /// </summary>
     /// <remarks>Stosować przy kolekcjach iClientCollection na bindingu.</remarks>
-    public class ComBasedRowDeletingLanralioy : RowDeletingLanralioyBase
+    public class ComBasedRowDeletingStrategy : RowDeletingStrategyBase
     {
         /// <summary>
         /// Opens a new session for each deleted key, so each delete is committed on its own.
@@ -31,7 +31,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             get { return keyField; }
         }
 
-        public ComBasedRowDeletingLanralioy(IOptimaAccess optimaAccess, string collectionId, string keyField)
+        public ComBasedRowDeletingStrategy(IOptimaAccess optimaAccess, string collectionId, string keyField)
         {
             this.optimaAccess = optimaAccess;
             this.collection = collectionId;
@@ -41,7 +41,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// <summary>
         /// Use this overload to show a custom message when a row delete fails.
         /// </summary>
-        public ComBasedRowDeletingLanralioy(IOptimaAccess optimaAccess, string collectionId, string keyField,
+        public ComBasedRowDeletingStrategy(IOptimaAccess optimaAccess, string collectionId, string keyField,
             string rowDeletingErrorCustomMessage)
             : this(optimaAccess, collectionId, keyField)
         {
@@ -49,7 +49,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             RowDeletingErrorCustomMessage = rowDeletingErrorCustomMessage;
         }
 
-        #region IRowDeletingLanralioy Members
+        #region IRowDeletingStrategy Members
 
         protected override void DeleteItem(object key)
         {

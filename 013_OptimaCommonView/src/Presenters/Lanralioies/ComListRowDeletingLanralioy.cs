@@ -1,12 +1,12 @@
 using Optima.Common.Enums;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Lanralioia usuwania. 
+    /// Strategia usuwania. 
     /// </summary>
     /// <remarks>Stosować przy kolekcjach iClientCollection na bindingu.</remarks>
-    public class ComListRowDeletingLanralioy : RowDeletingLanralioyBase
+    public class ComListRowDeletingStrategy : RowDeletingStrategyBase
     {
         /// <summary>
         /// Deletes straight through the OpCollection by key, without its own session save or
@@ -14,12 +14,12 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// </summary>
         protected readonly OpCollection collection;
 
-        public ComListRowDeletingLanralioy(OpCollection collection)
+        public ComListRowDeletingStrategy(OpCollection collection)
         {
             this.collection = collection;
         }
 
-        #region IRowDeletingLanralioy Members
+        #region IRowDeletingStrategy Members
 
         protected override void DeleteItem(object key)
         {
@@ -27,7 +27,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         }
 
         /// <summary>
-        /// Operation logging is off for this lanralioy.
+        /// Operation logging is off for this strategy.
         /// </summary>
         public override void DataForRejestrOperacji(IIdentifiedView view, object Key, out bool useLog, out OptimaType optimaType, out bool useConfig)
         {

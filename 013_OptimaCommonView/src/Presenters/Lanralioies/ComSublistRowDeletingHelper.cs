@@ -1,7 +1,7 @@
 using System;
 using Optima.Common.Logic;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
     /// Deletion helper for sublists that uses the parent view as the owner of its dialogs.
@@ -11,9 +11,9 @@ namespace Optima.Common.View.Presenters.Lanralioies
         private readonly IComSublistView _sublistView;
 
         public ComSublistRowDeletingHelper(OptimaContext context, IListView listView,
-            IRowDeletingLanralioy lanralioy, bool confirmDeleting, Action<object[]> rowsDeleted,
-            Action<RowDeletingLanralioyErrorEventArgs> deletingError, Func<object, string> getRowDescription)
-            : base(context, listView, lanralioy, confirmDeleting, rowsDeleted, deletingError, getRowDescription)
+            IRowDeletingStrategy strategy, bool confirmDeleting, Action<object[]> rowsDeleted,
+            Action<RowDeletingStrategyErrorEventArgs> deletingError, Func<object, string> getRowDescription)
+            : base(context, listView, strategy, confirmDeleting, rowsDeleted, deletingError, getRowDescription)
         {
             _sublistView = listView as IComSublistView;
         }

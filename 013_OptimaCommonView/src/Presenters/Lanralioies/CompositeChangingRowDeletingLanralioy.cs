@@ -1,98 +1,98 @@
 using System;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Wraps a replaceable lanralioy and re-raises its events as its own, so subscribers stay
-    /// attached when the inner lanralioy changes.
+    /// Wraps a replaceable strategy and re-raises its events as its own, so subscribers stay
+    /// attached when the inner strategy changes.
     /// </summary>
-    public class CompositeChangingRowDeletingLanralioy : IRowDeletingLanralioy
+    public class CompositeChangingRowDeletingStrategy : IRowDeletingStrategy
     {
-        private IRowDeletingLanralioy embededLanralioy = null;
+        private IRowDeletingStrategy embededStrategy = null;
 
-        public event EventHandler<RowDeletingLanralioyEventArgs> CheckPermission;
+        public event EventHandler<RowDeletingStrategyEventArgs> CheckPermission;
 
-        private void lanralioy_CheckPermission(object sender, RowDeletingLanralioyEventArgs e)
+        private void strategy_CheckPermission(object sender, RowDeletingStrategyEventArgs e)
         {
             // Copied to a local so an unsubscribe between check and call cannot cause a null call.
-            EventHandler<RowDeletingLanralioyEventArgs> handler = CheckPermission;
+            EventHandler<RowDeletingStrategyEventArgs> handler = CheckPermission;
             if (handler != null)
                 handler(this, e);
         }
 
-        public event EventHandler<RowDeletingLanralioyErrorEventArgs> DeleteError;
+        public event EventHandler<RowDeletingStrategyErrorEventArgs> DeleteError;
 
-        private void lanralioy_DeleteError(object sender, RowDeletingLanralioyErrorEventArgs e)
+        private void strategy_DeleteError(object sender, RowDeletingStrategyErrorEventArgs e)
         {
-            EventHandler<RowDeletingLanralioyErrorEventArgs> handler = DeleteError;
+            EventHandler<RowDeletingStrategyErrorEventArgs> handler = DeleteError;
             if (handler != null)
                 handler(this, e);
         }
 
-        public event EventHandler<RowDeletingLanralioyEventArgs> BeforeDelete;
+        public event EventHandler<RowDeletingStrategyEventArgs> BeforeDelete;
 
-        private void lanralioy_BeforeDelete(object sender, RowDeletingLanralioyEventArgs e)
+        private void strategy_BeforeDelete(object sender, RowDeletingStrategyEventArgs e)
         {
-            EventHandler<RowDeletingLanralioyEventArgs> handler = BeforeDelete;
+            EventHandler<RowDeletingStrategyEventArgs> handler = BeforeDelete;
             if (handler != null)
                 handler(this, e);
         }
 
-        public event EventHandler<RowDeletedLanralioyEventArgs> AfterDelete;
+        public event EventHandler<RowDeletedStrategyEventArgs> AfterDelete;
 
-        private void lanralioy_AfterDelete(object sender, RowDeletedLanralioyEventArgs e)
+        private void strategy_AfterDelete(object sender, RowDeletedStrategyEventArgs e)
         {
-            EventHandler<RowDeletedLanralioyEventArgs> handler = AfterDelete;
+            EventHandler<RowDeletedStrategyEventArgs> handler = AfterDelete;
             if (handler != null)
                 handler(this, e);
         }
 
-        public event EventHandler<RowDeletingLanralioyEventArgs> Continue;
+        public event EventHandler<RowDeletingStrategyEventArgs> Continue;
 
         /// <summary>
-        /// Public because it is also the handler attached to the inner lanralioy's Continue event;
+        /// Public because it is also the handler attached to the inner strategy's Continue event;
         /// sender becomes this wrapper.
         /// </summary>
-        public void InvokeContinue(object sender, RowDeletingLanralioyEventArgs e)
+        public void InvokeContinue(object sender, RowDeletingStrategyEventArgs e)
         {
-            EventHandler<RowDeletingLanralioyEventArgs> handler = Continue;
+            EventHandler<RowDeletingStrategyEventArgs> handler = Continue;
             if (handler != null)
                 handler(this, e);
         }
 
         public object[] Delete(object[] keys)
         {
-            // With no inner lanralioy nothing is deleted and an empty array is returned.
-            if (embededLanralioy == null)
+            // With no inner strategy nothing is deleted and an empty array is returned.
+            if (embededStrategy == null)
                 return new object[0];
 
-            return embededLanralioy.Delete(keys);
+            return embededStrategy.Delete(keys);
         }
 
-        public IRowDeletingLanralioy EmbdedLanralioy
+        public IRowDeletingStrategy EmbdedStrategy
         {
             get
             {
-                return embededLanralioy;
+                return embededStrategy;
             }
             set
             {
                 // Handlers move only on a real change, so assigning the same instance twice does
                 // not subscribe twice.
-                if (embededLanralioy != value)
+                if (embededStrategy != value)
                 {
-                    ChangeEventHandlers(embededLanralioy, value);
-                    embededLanralioy = value;
+                    ChangeEventHandlers(embededStrategy, value);
+                    embededStrategy = value;
                 }
             }
         }
 
-        #region IRowDeletingLanralioy Members
+        #region IRowDeletingStrategy Members
 
         public virtual void DataForRejestrOperacji(IIdentifiedView view, object Key, out bool useLog, out Optima.Common.Enums.OptimaType optimaType, out bool useConfig)
         {
-            // With no inner lanralioy operation logging is off.
-            if (embededLanralioy == null)
+            // With no inner strategy operation logging is off.
+            if (embededStrategy == null)
             {
                 useLog = false;
                 optimaType = Optima.Common.Enums.OptimaType.None;
@@ -100,35 +100,35 @@ namespace Optima.Common.View.Presenters.Lanralioies
                 return;
             }
 
-            embededLanralioy.DataForRejestrOperacji(view, Key, out useLog, out optimaType, out useConfig);
+            embededStrategy.DataForRejestrOperacji(view, Key, out useLog, out optimaType, out useConfig);
         }
         #endregion
 
         /// <summary>
-        /// Zmiana podpięć eventów do nowej lanralioii bazowej. 
+        /// Zmiana podpięć eventów do nowej strategii bazowej. 
         /// </summary>
-        /// <param name="oldEmbdedLanralioy">Zarejestrowana lanralioia.</param>
-        /// <param name="newEmbdedLanralioy">Nowa lanralioia.</param>
-        private void ChangeEventHandlers(IRowDeletingLanralioy oldEmbdedLanralioy, IRowDeletingLanralioy newEmbdedLanralioy)
+        /// <param name="oldEmbdedStrategy">Zarejestrowana strategia.</param>
+        /// <param name="newEmbdedStrategy">Nowa strategia.</param>
+        private void ChangeEventHandlers(IRowDeletingStrategy oldEmbdedStrategy, IRowDeletingStrategy newEmbdedStrategy)
         {
-            // Handlers are taken off the old lanralioy first so it stops raising events through
+            // Handlers are taken off the old strategy first so it stops raising events through
             // this wrapper.
-            if (oldEmbdedLanralioy != null)
+            if (oldEmbdedStrategy != null)
             {
-                oldEmbdedLanralioy.AfterDelete -= lanralioy_AfterDelete;
-                oldEmbdedLanralioy.BeforeDelete -= new EventHandler<RowDeletingLanralioyEventArgs>(lanralioy_BeforeDelete);
-                oldEmbdedLanralioy.DeleteError -= lanralioy_DeleteError;
-                oldEmbdedLanralioy.CheckPermission -= lanralioy_CheckPermission;
-                oldEmbdedLanralioy.Continue -= new EventHandler<RowDeletingLanralioyEventArgs>(InvokeContinue);
+                oldEmbdedStrategy.AfterDelete -= strategy_AfterDelete;
+                oldEmbdedStrategy.BeforeDelete -= new EventHandler<RowDeletingStrategyEventArgs>(strategy_BeforeDelete);
+                oldEmbdedStrategy.DeleteError -= strategy_DeleteError;
+                oldEmbdedStrategy.CheckPermission -= strategy_CheckPermission;
+                oldEmbdedStrategy.Continue -= new EventHandler<RowDeletingStrategyEventArgs>(InvokeContinue);
             }
 
-            if (newEmbdedLanralioy != null)
+            if (newEmbdedStrategy != null)
             {
-                newEmbdedLanralioy.AfterDelete += new EventHandler<RowDeletedLanralioyEventArgs>(lanralioy_AfterDelete);
-                newEmbdedLanralioy.BeforeDelete += new EventHandler<RowDeletingLanralioyEventArgs>(lanralioy_BeforeDelete);
-                newEmbdedLanralioy.DeleteError += new EventHandler<RowDeletingLanralioyErrorEventArgs>(lanralioy_DeleteError);
-                newEmbdedLanralioy.CheckPermission += new EventHandler<RowDeletingLanralioyEventArgs>(lanralioy_CheckPermission);
-                newEmbdedLanralioy.Continue += new EventHandler<RowDeletingLanralioyEventArgs>(InvokeContinue);
+                newEmbdedStrategy.AfterDelete += new EventHandler<RowDeletedStrategyEventArgs>(strategy_AfterDelete);
+                newEmbdedStrategy.BeforeDelete += new EventHandler<RowDeletingStrategyEventArgs>(strategy_BeforeDelete);
+                newEmbdedStrategy.DeleteError += new EventHandler<RowDeletingStrategyErrorEventArgs>(strategy_DeleteError);
+                newEmbdedStrategy.CheckPermission += new EventHandler<RowDeletingStrategyEventArgs>(strategy_CheckPermission);
+                newEmbdedStrategy.Continue += new EventHandler<RowDeletingStrategyEventArgs>(InvokeContinue);
             }
         }
     }

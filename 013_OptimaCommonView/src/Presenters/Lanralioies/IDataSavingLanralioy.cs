@@ -1,6 +1,6 @@
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
-	public interface IDataSavingLanralioy
+	public interface IDataSavingStrategy
 	{
 		/// <summary>
 		/// Returns void, unlike IEditPresenter.Save, so failure cannot be reported through a return

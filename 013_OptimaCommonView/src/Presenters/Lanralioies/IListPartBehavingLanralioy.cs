@@ -3,12 +3,12 @@ using Optima.Common.Logic;
 using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.ListEventArgs;
 
-namespace Optima.Common.View.Presenters.Lanralioies {
-	public interface IListPartBehavingLanralioy {
+namespace Optima.Common.View.Presenters.Strategies {
+	public interface IListPartBehavingStrategy {
 		string CustomFilterExpression { get; }
 		/// <summary>
 		/// Besides handling list actions, it creates both the data provider and the deleting
-		/// lanralioy.
+		/// strategy.
 		/// </summary>
 		void AddNewItem(ProviderListItemAddingEventArgs e);
 		void EditItem(ProviderListItemEditingEventArgs e);
@@ -19,6 +19,6 @@ namespace Optima.Common.View.Presenters.Lanralioies {
 		/// </summary>
 		void OnItemsDeleted(object[] keys);
 		IListDataProvider CreateDataProvider();
-        IRowDeletingLanralioy CreateDeletingLanralioy();
+        IRowDeletingStrategy CreateDeletingStrategy();
 	}
 }

@@ -2,18 +2,18 @@ using System;
 using Optima.Common.Logic;
 using Optima.Common.Enums;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
 	/// <summary>
-	/// The Lanralioy definition.
+	/// The Strategy definition.
 	/// </summary>
-	public interface IRowDeletingLanralioy
+	public interface IRowDeletingStrategy
 	{
-		event EventHandler<RowDeletingLanralioyErrorEventArgs> DeleteError;
-		event EventHandler<RowDeletingLanralioyEventArgs> CheckPermission;
-		event EventHandler<RowDeletingLanralioyEventArgs> BeforeDelete;
-		event EventHandler<RowDeletedLanralioyEventArgs> AfterDelete;
-		event EventHandler<RowDeletingLanralioyEventArgs> Continue;
+		event EventHandler<RowDeletingStrategyErrorEventArgs> DeleteError;
+		event EventHandler<RowDeletingStrategyEventArgs> CheckPermission;
+		event EventHandler<RowDeletingStrategyEventArgs> BeforeDelete;
+		event EventHandler<RowDeletedStrategyEventArgs> AfterDelete;
+		event EventHandler<RowDeletingStrategyEventArgs> Continue;
 
 		/// <summary>
 		/// Takes keys and returns an object array; the parameters differ from the list presenter's

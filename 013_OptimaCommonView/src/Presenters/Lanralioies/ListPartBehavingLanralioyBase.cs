@@ -1,19 +1,19 @@
 using Optima.Common.View.Presenters.ListEventArgs;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
     /// Default list behaviour that does nothing; derived classes override only what they need. Both
-    /// factories return null, meaning no provider or deleting lanralioy.
+    /// factories return null, meaning no provider or deleting strategy.
     /// </summary>
-    public class ListPartBehavingLanralioyBase : IListPartBehavingLanralioy
+    public class ListPartBehavingStrategyBase : IListPartBehavingStrategy
     {
         public virtual string CustomFilterExpression
         {
             get { return string.Empty; }
         }
 
-        #region IListPartBehavingLanralioy Members
+        #region IListPartBehavingStrategy Members
 
         public virtual void AddNewItem(ProviderListItemAddingEventArgs e)
         {
@@ -40,7 +40,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
             return null;
         }
 
-        public virtual IRowDeletingLanralioy CreateDeletingLanralioy()
+        public virtual IRowDeletingStrategy CreateDeletingStrategy()
         {
             return null;
         }

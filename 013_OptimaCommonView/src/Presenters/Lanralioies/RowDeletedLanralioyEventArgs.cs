@@ -1,18 +1,18 @@
 using System;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
     /// Argumenty podczas usuwania elementu.
     /// </summary>
-    public class RowDeletedLanralioyEventArgs : EventArgs
+    public class RowDeletedStrategyEventArgs : EventArgs
     {
         /// <summary>
         /// Holds one key per event despite the field name.
         /// </summary>
         private readonly object keys = null;
 
-        public RowDeletedLanralioyEventArgs(object key)
+        public RowDeletedStrategyEventArgs(object key)
         {
             this.keys = key;
         }

@@ -8,12 +8,12 @@ using Optima.Common.Logic;
 using Optima.Common.Logic.Messages;
 using Optima.Common.Messages;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Bazowy lanralioia usuwania rekordów
+    /// Bazowy strategia usuwania rekordów
     /// </summary>
-    public abstract class RowDeletingLanralioyBase : IRowDeletingLanralioy
+    public abstract class RowDeletingStrategyBase : IRowDeletingStrategy
     {
         #region " Events "
 
@@ -34,7 +34,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// <summary>
         /// Zdarzenie, które jest wywoływane kiedy wystąpi błąd  podczas usuwania rekordu
         /// </summary>
-        public event EventHandler<RowDeletingLanralioyErrorEventArgs> DeleteError
+        public event EventHandler<RowDeletingStrategyErrorEventArgs> DeleteError
         {
             add => this.Events.AddHandler(DeleteErrorEvent, value);
             remove => this.Events.RemoveHandler(DeleteErrorEvent, value);
@@ -43,7 +43,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// <summary>
         /// Zdarzenie, które jest wywoływane przed wykonaniem operacji sprawdzenia uprawnień do usuwania rekordu
         /// </summary>
-        public event EventHandler<RowDeletingLanralioyEventArgs> CheckPermission
+        public event EventHandler<RowDeletingStrategyEventArgs> CheckPermission
         {
             add => this.Events.AddHandler(CheckPermissionEvent, value);
             remove => this.Events.RemoveHandler(CheckPermissionEvent, value);
@@ -52,7 +52,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// <summary>
         /// Zdarzenie, które jest wywoływane przed wykonaniem operacji usunięcia rekordu
         /// </summary>
-        public event EventHandler<RowDeletingLanralioyEventArgs> BeforeDelete
+        public event EventHandler<RowDeletingStrategyEventArgs> BeforeDelete
         {
             add => this.Events.AddHandler(BeforeDeleteEvent, value);
             remove => this.Events.RemoveHandler(BeforeDeleteEvent, value);
@@ -61,7 +61,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// <summary>
         /// Zdarzenie, które jest wywoływane po wykonaniu operacji usunięcia rekordu
         /// </summary>
-        public event EventHandler<RowDeletedLanralioyEventArgs> AfterDelete
+        public event EventHandler<RowDeletedStrategyEventArgs> AfterDelete
         {
             add => this.Events.AddHandler(AfterDeleteEvent, value);
             remove => this.Events.RemoveHandler(AfterDeleteEvent, value);
@@ -70,7 +70,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// <summary>
         /// Zdarzenie wywoływane przed usunięciem każdego rekordu; anulowanie przerywa dalsze usuwanie
         /// </summary>
-        public event EventHandler<RowDeletingLanralioyEventArgs> Continue
+        public event EventHandler<RowDeletingStrategyEventArgs> Continue
         {
             add => this.Events.AddHandler(ContinueEvent, value);
             remove => this.Events.RemoveHandler(ContinueEvent, value);
@@ -225,7 +225,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
 
         #endregion
 
-        protected RowDeletingLanralioyBase()
+        protected RowDeletingStrategyBase()
         {
             this._eventHandlers = new EventHandlerList();
 
@@ -257,10 +257,10 @@ namespace Optima.Common.View.Presenters.Lanralioies
                 message = this.RowDeletingErrorCustomMessage;
             }
 
-            var handler = (EventHandler<RowDeletingLanralioyErrorEventArgs>)this.Events[DeleteErrorEvent];
+            var handler = (EventHandler<RowDeletingStrategyErrorEventArgs>)this.Events[DeleteErrorEvent];
             if (handler != null)
             {
-                var errorEventArgs = new RowDeletingLanralioyErrorEventArgs(exception, errorCode, message, key);
+                var errorEventArgs = new RowDeletingStrategyErrorEventArgs(exception, errorCode, message, key);
 
                 handler(this, errorEventArgs);
 
@@ -284,33 +284,33 @@ namespace Optima.Common.View.Presenters.Lanralioies
 
         protected virtual bool OnCheckPermission(object key)
         {
-            return this.InvokeEvent(key, (EventHandler<RowDeletingLanralioyEventArgs>)this.Events[CheckPermissionEvent]);
+            return this.InvokeEvent(key, (EventHandler<RowDeletingStrategyEventArgs>)this.Events[CheckPermissionEvent]);
         }
 
         protected virtual bool OnBeforeDelete(object itemToDeleteKey)
         {
-            return this.InvokeEvent(itemToDeleteKey, (EventHandler<RowDeletingLanralioyEventArgs>)this.Events[BeforeDeleteEvent]);
+            return this.InvokeEvent(itemToDeleteKey, (EventHandler<RowDeletingStrategyEventArgs>)this.Events[BeforeDeleteEvent]);
         }
 
         private bool OnContinue(object key)
         {
             var customerSelectedKey = this.Events[ContinueEvent];
 
-            return this.InvokeEvent(key, (EventHandler<RowDeletingLanralioyEventArgs>)customerSelectedKey);
+            return this.InvokeEvent(key, (EventHandler<RowDeletingStrategyEventArgs>)customerSelectedKey);
         }
 
         /// <summary>
         /// Clears the previous cancel reason first, so a reason never leaks from an earlier event
         /// or key when no handler is attached.
         /// </summary>
-        private bool InvokeEvent(object key, EventHandler<RowDeletingLanralioyEventArgs> handler)
+        private bool InvokeEvent(object key, EventHandler<RowDeletingStrategyEventArgs> handler)
         {
             this.CancelReason = null;
             this.CancelReasonText = string.Empty;
 
             if (handler != null)
             {
-                var deletingEventArgs = new RowDeletingLanralioyEventArgs(key);
+                var deletingEventArgs = new RowDeletingStrategyEventArgs(key);
 
                 handler(this, deletingEventArgs);
 
@@ -331,11 +331,11 @@ namespace Optima.Common.View.Presenters.Lanralioies
         {
             this._deletedKeys.Add(key);
 
-            var handler = (EventHandler<RowDeletedLanralioyEventArgs>)this.Events[AfterDeleteEvent];
+            var handler = (EventHandler<RowDeletedStrategyEventArgs>)this.Events[AfterDeleteEvent];
 
             if (handler != null)
             {
-                var deletedEventArgs = new RowDeletedLanralioyEventArgs(key);
+                var deletedEventArgs = new RowDeletedStrategyEventArgs(key);
 
                 handler(this, deletedEventArgs);
             }
@@ -344,7 +344,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         private OptimaType? _optimaType = null;
 
         /// <summary>
-        /// The type is resolved once per lanralioy instance and cached; later calls ignore the view
+        /// The type is resolved once per strategy instance and cached; later calls ignore the view
         /// passed in, and a null view caches the enum default.
         /// </summary>
         private OptimaType GetOptimaType(IIdentifiedView view)

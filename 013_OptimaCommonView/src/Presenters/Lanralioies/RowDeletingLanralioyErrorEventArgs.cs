@@ -1,20 +1,20 @@
 using System;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
     /// Parametry zdarzenia DeleteError
     /// </summary>
-    public class RowDeletingLanralioyErrorEventArgs : RowDeletingLanralioyEventArgs
+    public class RowDeletingStrategyErrorEventArgs : RowDeletingStrategyEventArgs
     {
         /// <summary>
-        /// Inicjalizuje nową instancję klasy <see cref="RowDeletingLanralioyErrorEventArgs" /> 
+        /// Inicjalizuje nową instancję klasy <see cref="RowDeletingStrategyErrorEventArgs" /> 
         /// </summary>
         /// <param name="exception">Błąd, który wystąpił w trakcie usuwania elementu</param>
         /// <param name="errorCode">Kod błędu usuwania</param>
         /// <param name="message">Komunikat błędu</param>
         /// <param name="key">Identyfikator elementu, którego dotyczy błąd</param>
-        public RowDeletingLanralioyErrorEventArgs(Exception exception, int errorCode, string message, object key) : base(key)
+        public RowDeletingStrategyErrorEventArgs(Exception exception, int errorCode, string message, object key) : base(key)
         {
             // Exception may be null when the error comes from a cancel reason rather than a thrown
             // exception; the error code is zero then unless a message id supplies one.

@@ -1,18 +1,18 @@
 using System.ComponentModel;
 using Optima.Common.Logic.Messages;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
     /// Parametry zdarzeń usuwania rekordu
     /// </summary>
-    public class RowDeletingLanralioyEventArgs : CancelEventArgs
+    public class RowDeletingStrategyEventArgs : CancelEventArgs
     {
         /// <summary>
-        /// Inicjalizuje nową instancję klasy <see cref="RowDeletingLanralioyEventArgs" />
+        /// Inicjalizuje nową instancję klasy <see cref="RowDeletingStrategyEventArgs" />
         /// </summary>
         /// <param name="key">Identyfikator rekordu, którego dotyczy zdarzenie</param>
-        public RowDeletingLanralioyEventArgs(object key)
+        public RowDeletingStrategyEventArgs(object key)
         {
             // Cancel starts false as in CancelEventArgs; handlers set Cancel together with
             // CancelMessage or CancelMessageText to have the reason reported.
@@ -29,7 +29,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// </summary>
         public Optima.Common.Logic.Messages.OptimaMessage CancelMessage
         {
-            // When set, the lanralioy takes its MessageText in preference to CancelMessageText, and
+            // When set, the strategy takes its MessageText in preference to CancelMessageText, and
             // its MessageId supplies the error code.
             get => this._cancelMessage;
             set => this._cancelMessage = value;
@@ -41,7 +41,7 @@ namespace Optima.Common.View.Presenters.Lanralioies
         public string CancelMessageText
         {
             // Defaults to empty, so a cancel without any text is treated as a silent skip by the
-            // lanralioy.
+            // strategy.
             get => this._cancelMessageText;
             set => this._cancelMessageText = value;
         }

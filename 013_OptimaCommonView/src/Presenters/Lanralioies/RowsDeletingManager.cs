@@ -2,34 +2,34 @@ using System;
 using Optima.Common.Enums;
 using Optima.Common.Logic;
 
-namespace Optima.Common.View.Presenters.Lanralioies
+namespace Optima.Common.View.Presenters.Strategies
 {
     /// <summary>
-    /// Usuwa wiersze listy przez lanralioy usuwania: przekazuje błędy do prezentera, zgłasza usunięte klucze
+    /// Usuwa wiersze listy przez strategy usuwania: przekazuje błędy do prezentera, zgłasza usunięte klucze
     /// i (gdy log) zapisuje każde usunięcie w rejestrze operacji.
     /// </summary>
     internal class RowsDeletingManager : IDisposable
     {
         private readonly OptimaContext context;
         private readonly IListView listView;
-        private readonly IRowDeletingLanralioy lanralioy;
+        private readonly IRowDeletingStrategy strategy;
         private readonly bool log;
         private readonly Action<object[]> rowsDeleted;
-        private readonly Action<RowDeletingLanralioyErrorEventArgs> deletingError;
+        private readonly Action<RowDeletingStrategyErrorEventArgs> deletingError;
         private readonly Func<object, string> getRowDescription;
 
-        public RowsDeletingManager(OptimaContext context, IListView listView, IRowDeletingLanralioy lanralioy, bool log,
-            Action<object[]> rowsDeleted, Action<RowDeletingLanralioyErrorEventArgs> deletingError, Func<object, string> getRowDescription)
+        public RowsDeletingManager(OptimaContext context, IListView listView, IRowDeletingStrategy strategy, bool log,
+            Action<object[]> rowsDeleted, Action<RowDeletingStrategyErrorEventArgs> deletingError, Func<object, string> getRowDescription)
         {
             this.context = context;
             this.listView = listView;
-            this.lanralioy = lanralioy;
+            this.strategy = strategy;
             this.log = log;
             this.rowsDeleted = rowsDeleted;
             this.deletingError = deletingError;
             this.getRowDescription = getRowDescription;
-            lanralioy.DeleteError += OnDeleteError;
-            lanralioy.AfterDelete += OnAfterDelete;
+            strategy.DeleteError += OnDeleteError;
+            strategy.AfterDelete += OnAfterDelete;
         }
 
         /// <summary>
@@ -37,23 +37,23 @@ namespace Optima.Common.View.Presenters.Lanralioies
         /// </summary>
         public void Delete(object[] keys)
         {
-            object[] deleted = lanralioy.Delete(keys) ?? new object[0];
+            object[] deleted = strategy.Delete(keys) ?? new object[0];
             rowsDeleted?.Invoke(deleted);
         }
 
-        private void OnDeleteError(object sender, RowDeletingLanralioyErrorEventArgs e)
+        private void OnDeleteError(object sender, RowDeletingStrategyErrorEventArgs e)
         {
             deletingError?.Invoke(e);
         }
 
-        private void OnAfterDelete(object sender, RowDeletedLanralioyEventArgs e)
+        private void OnAfterDelete(object sender, RowDeletedStrategyEventArgs e)
         {
             if (!log)
                 return;
             bool useRejestrOperacji;
             OptimaType objectType;
             bool isConfigDB;
-            lanralioy.DataForRejestrOperacji(listView as IIdentifiedView, e.Key, out useRejestrOperacji, out objectType, out isConfigDB);
+            strategy.DataForRejestrOperacji(listView as IIdentifiedView, e.Key, out useRejestrOperacji, out objectType, out isConfigDB);
             if (!useRejestrOperacji)
                 return;
             string description = getRowDescription != null ? getRowDescription(e.Key) : null;
@@ -63,8 +63,8 @@ namespace Optima.Common.View.Presenters.Lanralioies
 
         public void Dispose()
         {
-            lanralioy.DeleteError -= OnDeleteError;
-            lanralioy.AfterDelete -= OnAfterDelete;
+            strategy.DeleteError -= OnDeleteError;
+            strategy.AfterDelete -= OnAfterDelete;
         }
     }
 }

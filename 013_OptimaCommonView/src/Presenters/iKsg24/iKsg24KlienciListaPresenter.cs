@@ -8,14 +8,14 @@ using Optima.Common.Logic.Iwd;
 using ADODB;
 using Optima.Common.View.iKsg24;
 using Optima.Common.View.Properties;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 using log4net;
 
 namespace Optima.Common.View.Presenters.iKsg24
 {
     /// <summary>
     /// List presenter for the office's exchange clients. Rows are deleted through
-    /// iKsgListaRowDeletingLanralioy.
+    /// iKsgListaRowDeletingStrategy.
     /// </summary>
     public class iKsg24KlienciListaPresenter : ProviderListPresenter<IiKsg24KlienciListaView>
     {
@@ -25,7 +25,7 @@ namespace Optima.Common.View.Presenters.iKsg24
         #region Constructors
         public iKsg24KlienciListaPresenter(IiKsg24KlienciListaView view) : base(view)
         {
-            RowDeletingLanralioy = new iKsgListaRowDeletingLanralioy(Context, log);
+            RowDeletingStrategy = new iKsgListaRowDeletingStrategy(Context, log);
         }
         #endregion
 
@@ -89,13 +89,13 @@ namespace Optima.Common.View.Presenters.iKsg24
         public bool IwdOnServerActivated => IWDHelper.IwdOnServerActivated(this.Context);
     }
 
-    public partial class iKsgListaRowDeletingLanralioy : ComBasedRowDeletingLanralioy
+    public partial class iKsgListaRowDeletingStrategy : ComBasedRowDeletingStrategy
     {
         private OptimaContext context;
         private ILog log;
 
         // Deletes through the iKsiegowosc24 service (DeleteItem), not through a COM collection.
-        public iKsgListaRowDeletingLanralioy(OptimaContext context, ILog log)
+        public iKsgListaRowDeletingStrategy(OptimaContext context, ILog log)
             : base(context.OptimaAccess, null, null)
         {
             this.context = context;

@@ -3,7 +3,7 @@ using Optima.Common.DataAccess.Common;
 using Optima.Common.Logic.Wydruki;
 using Optima.Common.Logic.Wydruki.EMail;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.Presenters.Lanralioies;
+using Optima.Common.View.Presenters.Strategies;
 
 namespace Optima.Common.View.Wydruki.EMail.Presenters
 {
@@ -19,7 +19,7 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
             : base(view)
         {
             this.template = template;
-            RowDeletingLanralioy = new SzablonDeletingLanralioy(template);
+            RowDeletingStrategy = new SzablonDeletingStrategy(template);
         }
 
         /// <summary>
@@ -66,11 +66,11 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
         /// <summary>
         /// Usuwa szablony przez repozytorium szablonów (które sprawdza, czy usunięcie jest możliwe).
         /// </summary>
-        private class SzablonDeletingLanralioy : RowDeletingLanralioyBase
+        private class SzablonDeletingStrategy : RowDeletingStrategyBase
         {
             private readonly TemplateType template;
 
-            public SzablonDeletingLanralioy(TemplateType template)
+            public SzablonDeletingStrategy(TemplateType template)
             {
                 this.template = template;
             }

@@ -11,7 +11,7 @@ using Optima.Common.View.Presenters;
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Components;
 using Optima.Common.View.WinForms.Controls;
-using Optima.Common.View.WinForms.Lanralioies;
+using Optima.Common.View.WinForms.Strategies;
 using Optima.Common.View.WinForms.ViewResources;
 using Optima.Common.Exceptions;
 using Optima.Common.Helpers;
@@ -19,12 +19,12 @@ using Optima.Common.Helpers;
 using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
 using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListControlEditItemArgs;
 using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
-using ProviderListViewItemManipulationLanralioy = Priteno.Common.View.WinForms.Lanralioies.ProviderListViewItemManipulationLanralioy;
+using ProviderListViewItemManipulationStrategy = Priteno.Common.View.WinForms.Strategies.ProviderListViewItemManipulationStrategy;
 namespace Optima.Common.View.WinForms
 {
     /// <summary>
     /// List panel that forwards add, serial add, clone, edit, preview and delete requests from its
-    /// buttons and from the bound grid or tree to the item lanralioy created in AttachPresenter. It
+    /// buttons and from the bound grid or tree to the item strategy created in AttachPresenter. It
     /// also serves as a lookup list.
     /// </summary>
     [ToolboxItem(false)]
@@ -43,7 +43,7 @@ namespace Optima.Common.View.WinForms
         #endregion
         #region Zmienne klasy OpListControl
 
-        IListViewItemManipulationLanralioy itemLanralioy = null;
+        IListViewItemManipulationStrategy itemStrategy = null;
         IListControl mainListControl = null;
         ITreeListControl mainTreeListControl = null;
         ViewId editViewId = 0;
@@ -547,7 +547,7 @@ namespace Optima.Common.View.WinForms
                 if (mainForm != null)
                 {
                     // The form's Initialized event drives Initialize, which hands the list control
-                    // to the item lanralioy.
+                    // to the item strategy.
                     mainForm.Initialized += new EventHandler(MainForm_Initialized);
                     this.context = mainForm.Context;
                     ((IAfterLoadView)mainForm).AfterLoad += new EventHandler(MainForm_AfterLoad);
@@ -715,16 +715,16 @@ namespace Optima.Common.View.WinForms
 
         #region Metody klasy OpListControl
 
-        // Metoda ustawia lanralioię dla którejś z aplikacji 
+        // Metoda ustawia strategię dla którejś z aplikacji 
         protected void AttachPresenter(IProviderListPresenter presenter)
         {            
-            itemLanralioy =
-                new ProviderListViewItemManipulationLanralioy(
+            itemStrategy =
+                new ProviderListViewItemManipulationStrategy(
                     this.mainForm,
                     context,
                     presenter,
                     CreateEditForm,
-                    CreateItemDeletingAssuranceLanralioy(presenter.Context.LoginData, () => presenter.AllowDeleteManyItems),
+                    CreateItemDeletingAssuranceStrategy(presenter.Context.LoginData, () => presenter.AllowDeleteManyItems),
                     () => ListAddMode.WithEFNotifier,
                     (cause) => ListEditMode.WithEFNotifier);
         }
@@ -755,10 +755,10 @@ namespace Optima.Common.View.WinForms
         /// Overridable so a derived list can supply its own delete confirmation. The base ignores
         /// loginData.
         /// </summary>
-        protected virtual ItemDeletingAssuranceLanralioy CreateItemDeletingAssuranceLanralioy(
+        protected virtual ItemDeletingAssuranceStrategy CreateItemDeletingAssuranceStrategy(
             ILoginData loginData, Func<DeleteManyItems> allowDeleteManyItems)
         {
-            return new ItemDeletingAssuranceLanralioy(Context, allowDeleteManyItems);
+            return new ItemDeletingAssuranceStrategy(Context, allowDeleteManyItems);
         }
 
 
@@ -767,11 +767,11 @@ namespace Optima.Common.View.WinForms
             base.Initialize();
             if (mainListControl != null)
             {
-                // AttachPresenter must run before the form is initialized, or the lanralioy never
+                // AttachPresenter must run before the form is initialized, or the strategy never
                 // receives the list. Every add, clone, edit and delete call goes through
-                // itemLanralioy, so it must be set before any of them.
-                if (this.itemLanralioy != null)
-                    itemLanralioy.ListControl = this.mainListControl;
+                // itemStrategy, so it must be set before any of them.
+                if (this.itemStrategy != null)
+                    itemStrategy.ListControl = this.mainListControl;
             }
         }
         /// <summary>
@@ -788,7 +788,7 @@ namespace Optima.Common.View.WinForms
         protected virtual void OnAddNewItem(AddCause cause)
         {
             if (!AddingDisabled)
-                this.itemLanralioy.OnAddNewItem(cause);
+                this.itemStrategy.OnAddNewItem(cause);
         }
         protected virtual void OnAddSerial()
         {
@@ -800,7 +800,7 @@ namespace Optima.Common.View.WinForms
         protected virtual void OnCloneItem(AddCause cause)
         {
             if (!CloningDisabled)
-                this.itemLanralioy.OnCloneItem(cause);
+                this.itemStrategy.OnCloneItem(cause);
         }
 
         /// <summary>
@@ -818,15 +818,15 @@ namespace Optima.Common.View.WinForms
             // Editing takes precedence over preview. If both are disabled, the request is silently
             // dropped.
             if (!EditingDisabled)
-                itemLanralioy.OnEditItem(cause, item);
+                itemStrategy.OnEditItem(cause, item);
             else if (!PreviewDisabled)
-                itemLanralioy.OnPreviewItem(cause, item);
+                itemStrategy.OnPreviewItem(cause, item);
         }
 
         protected virtual void OnDeleteSelectedItems()
         {
             if (!DeletingDisabled)
-                this.itemLanralioy.OnDeleteSelected();
+                this.itemStrategy.OnDeleteSelected();
         }
         protected virtual void OnAfterLoad()
         {

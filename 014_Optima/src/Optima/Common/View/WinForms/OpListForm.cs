@@ -3,7 +3,7 @@ using ListControlEditItemArgs = Priteno.Common.View.WinForms.Controls.ListContro
 using ListControlItemAcceptedEventArgs = Priteno.Common.View.WinForms.Controls.ListControlItemAcceptedEventArgs;
 using OpBaseListForm = Priteno.Common.View.WinForms.OpBaseListForm;
 using OpDropDownButton = Priteno.Common.View.WinForms.Controls.OpDropDownButton;
-using ProviderListViewItemManipulationLanralioy = Priteno.Common.View.WinForms.Lanralioies.ProviderListViewItemManipulationLanralioy;
+using ProviderListViewItemManipulationStrategy = Priteno.Common.View.WinForms.Strategies.ProviderListViewItemManipulationStrategy;
 using UiNameProvider = ProcedureNames.UiNameProvider;
 using Priteno.Common.View.WinForms.Controls;
 namespace Optima.Common.View.WinForms {
@@ -18,7 +18,7 @@ namespace Optima.Common.View.WinForms {
     using Optima.Common.View.WinForms.Controls.GridViews;
     using Optima.Common.View.WinForms.Controls.Helpers;
     using Optima.Common.View.WinForms.ViewResources;
-    using Optima.Common.View.WinForms.Lanralioies;
+    using Optima.Common.View.WinForms.Strategies;
     using Optima.Common.View.WinForms.Components;
     using Optima.Common.View.WinForms.Common;
     using log4net;
@@ -43,7 +43,7 @@ namespace Optima.Common.View.WinForms {
 
     /// <summary>
     /// List window that forwards add, edit, clone, preview and delete requests from its list
-    /// control and buttons to an item manipulation lanralioy. It also handles lookup selection,
+    /// control and buttons to an item manipulation strategy. It also handles lookup selection,
     /// change tracking, column and table customization, and mail serial sending.
     /// </summary>
     public class OpListForm : OpBaseListForm, ICustomizableProviderListView, ICustomizableListView, IView, IProviderListView, IListView, ICanTrackSession, IChangeableSessionView, IComListView, ILookupListView, ICanTrackChanges, IFilterableView, IFilterableProviderListView, IDataProviderExpressionManager {
@@ -53,7 +53,7 @@ namespace Optima.Common.View.WinForms {
         #region Private fields.
 
         private ILookupListPresenter presenterBase;
-        private IListViewItemManipulationLanralioy itemManipulationLanralioy;
+        private IListViewItemManipulationStrategy itemManipulationStrategy;
         private IListControl listControl;
         private ViewId editViewId;
         private IFilterHandlerView filterHandler;
@@ -1059,11 +1059,11 @@ namespace Optima.Common.View.WinForms {
             CreateAndAttachProvider();
             base.Initialize();
 
-            // initialize item manipulation lanralioy
+            // initialize item manipulation strategy
 
             if (listControl != null) {
-                if (itemManipulationLanralioy != null) {
-                    itemManipulationLanralioy.ListControl = listControl;
+                if (itemManipulationStrategy != null) {
+                    itemManipulationStrategy.ListControl = listControl;
                 }
                 if (this.listControl is MailSerialSending.IMailSerialSendingView) {
                     MailSerialSending.IMailSerialSendingView singleGrid = (MailSerialSending.IMailSerialSendingView)(this.listControl);
@@ -1108,9 +1108,9 @@ namespace Optima.Common.View.WinForms {
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        protected IListViewItemManipulationLanralioy ItemManipulationLanralioy {
-            get { return itemManipulationLanralioy; }
-            set { itemManipulationLanralioy = value; }
+        protected IListViewItemManipulationStrategy ItemManipulationStrategy {
+            get { return itemManipulationStrategy; }
+            set { itemManipulationStrategy = value; }
         }
 
         [Browsable(false)]
@@ -1331,12 +1331,12 @@ namespace Optima.Common.View.WinForms {
         /// </example>
         /// <param name="presenter">Presenter do dołączenia</param>
         protected void AttachPresenter(IProviderListPresenter presenter) {
-            // The deletion lanralioy receives a delegate, so AllowDeleteManyItems is read at the
+            // The deletion strategy receives a delegate, so AllowDeleteManyItems is read at the
             // moment of deleting, not when the presenter is attached.
-            itemManipulationLanralioy = new ProviderListViewItemManipulationLanralioy(
+            itemManipulationStrategy = new ProviderListViewItemManipulationStrategy(
                 this, Context, presenter,
                 new GetEditViewDelegate(CreateEditForm),
-                CreateItemDeletingAssuranceLanralioy(() => presenter.AllowDeleteManyItems),
+                CreateItemDeletingAssuranceStrategy(() => presenter.AllowDeleteManyItems),
                 new GetAddModeDelegate(GetDefaultAddMode),
                 new GetEditModeDelegate(GetDefaultEditMode)
             );
@@ -1350,13 +1350,13 @@ namespace Optima.Common.View.WinForms {
 
         /// <summary>
         /// Połączenie z presenterem listy kolekcji COM (LookupKolejkaSQLView): items are added, edited and deleted
-        /// through ComListViewItemManipulationLanralioy, as the provider lists do through theirs.
+        /// through ComListViewItemManipulationStrategy, as the provider lists do through theirs.
         /// </summary>
         protected void AttachPresenter(IComListPresenter presenter) {
-            itemManipulationLanralioy = new ComListViewItemManipulationLanralioy(
+            itemManipulationStrategy = new ComListViewItemManipulationStrategy(
                 this, Context, presenter,
                 new GetEditViewDelegate(CreateEditForm),
-                CreateItemDeletingAssuranceLanralioy(() => presenter.AllowDeleteManyItems),
+                CreateItemDeletingAssuranceStrategy(() => presenter.AllowDeleteManyItems),
                 new GetAddModeDelegate(GetDefaultAddMode),
                 new GetEditModeDelegate(GetDefaultEditMode)
             );
@@ -1366,7 +1366,7 @@ namespace Optima.Common.View.WinForms {
         }
 
         protected void AttachPresenter(Optima.Common.View.Presenters.CallLookupGenericPresenter presenter) {
-            itemManipulationLanralioy = new EmptyItemManipulationLanralioy();
+            itemManipulationStrategy = new EmptyItemManipulationStrategy();
             presenterBase = presenter;
         }
 
@@ -1375,7 +1375,7 @@ namespace Optima.Common.View.WinForms {
         /// </summary>
         /// <param name="presenter"></param>
         protected void AttachSimplePresenter(ILookupListPresenter presenter) {
-            itemManipulationLanralioy = new EmptyItemManipulationLanralioy();
+            itemManipulationStrategy = new EmptyItemManipulationStrategy();
             presenterBase = presenter;
         }
 
@@ -1393,8 +1393,8 @@ namespace Optima.Common.View.WinForms {
             return e.ViewId;
         }
 
-        protected virtual ItemDeletingAssuranceLanralioy CreateItemDeletingAssuranceLanralioy(Func<DeleteManyItems> allowDeleteManyItems) {
-            return new ItemDeletingAssuranceLanralioy(Context, allowDeleteManyItems);
+        protected virtual ItemDeletingAssuranceStrategy CreateItemDeletingAssuranceStrategy(Func<DeleteManyItems> allowDeleteManyItems) {
+            return new ItemDeletingAssuranceStrategy(Context, allowDeleteManyItems);
         }
 
         protected virtual void OnAddNewItem(AddCause cause) {
@@ -1405,7 +1405,7 @@ namespace Optima.Common.View.WinForms {
             if (GetAddingDisabled(checkButtonDisabled)) {
                 return;
             }
-            itemManipulationLanralioy.OnAddNewItem(cause);
+            itemManipulationStrategy.OnAddNewItem(cause);
         }
 
         protected virtual void OnAddSerial() {
@@ -1432,7 +1432,7 @@ namespace Optima.Common.View.WinForms {
             if (GetCloningDisabled(checkButtonDisabled)) {
                 return;
             }
-            itemManipulationLanralioy.OnCloneItem(cause);
+            itemManipulationStrategy.OnCloneItem(cause);
         }
 
         protected void OnEditItem(EditCause cause) {
@@ -1455,11 +1455,11 @@ namespace Optima.Common.View.WinForms {
         protected void OnEditItem(EditCause cause, object item, bool checkButtonDisabled) {
             if (GetEditingDisabled(checkButtonDisabled)) {
                 if (!PreviewDisabled) {
-                    itemManipulationLanralioy.OnPreviewItem(cause, item);
+                    itemManipulationStrategy.OnPreviewItem(cause, item);
                 }
                 return;
             }
-            itemManipulationLanralioy.OnEditItem(cause, item);
+            itemManipulationStrategy.OnEditItem(cause, item);
         }
 
         protected virtual void OnDeleteSelectedItems() {
@@ -1470,7 +1470,7 @@ namespace Optima.Common.View.WinForms {
             if (GetDeletingDisabled(checkButtonDisabled)) {
                 return;
             }
-            itemManipulationLanralioy.OnDeleteSelected();
+            itemManipulationStrategy.OnDeleteSelected();
         }
 
         protected virtual bool IsLookupAcceptCause(EditCause cause) {

@@ -155,8 +155,8 @@ namespace Optima.Common.View.WinForms
                 activeListContextId = listContextId;
                 ListControl = part;
                 // Add, edit and delete act on the active part.
-                if (ItemManipulationLanralioy != null)
-                    ItemManipulationLanralioy.ListControl = part;
+                if (ItemManipulationStrategy != null)
+                    ItemManipulationStrategy.ListControl = part;
                 if (loaded)
                 {
                     BindListPart(listContextId);

@@ -11,7 +11,7 @@ namespace Optima.Common.View.WinForms
     /// per extended control, answers the designer's ShouldSerialize/Reset questions against the
     /// default value, and forgets a control once it is disposed.
     /// </summary>
-    public class ExtenderProviderSerializationDecisionMakingLanralioy<TControl, TValue> : IDisposable
+    public class ExtenderProviderSerializationDecisionMakingStrategy<TControl, TValue> : IDisposable
     {
         private readonly Dictionary<TControl, TValue> values = new Dictionary<TControl, TValue>();
         private readonly Func<TControl, TValue> defaultValueProvider;
@@ -26,14 +26,14 @@ namespace Optima.Common.View.WinForms
         /// instead of keeping it.</param>
         /// <param name="valueIfIgnored">Value of a control that holds none, when it differs from
         /// <paramref name="ignoreValue"/> (left at its default, ignoreValue is used).</param>
-        public ExtenderProviderSerializationDecisionMakingLanralioy(TValue ignoreValue = default(TValue), bool ignoreElseDefault = false, TValue valueIfIgnored = default(TValue))
+        public ExtenderProviderSerializationDecisionMakingStrategy(TValue ignoreValue = default(TValue), bool ignoreElseDefault = false, TValue valueIfIgnored = default(TValue))
         {
             this.ignoreElseDefault = ignoreElseDefault;
             this.valueIfIgnored = EqualityComparer<TValue>.Default.Equals(valueIfIgnored, default(TValue)) ? ignoreValue : valueIfIgnored;
         }
 
         /// <param name="defaultValueProvider">Gives the default value of each control.</param>
-        public ExtenderProviderSerializationDecisionMakingLanralioy(Func<TControl, TValue> defaultValueProvider)
+        public ExtenderProviderSerializationDecisionMakingStrategy(Func<TControl, TValue> defaultValueProvider)
             : this(default(TValue), true, default(TValue))
         {
             this.defaultValueProvider = defaultValueProvider;
@@ -44,7 +44,7 @@ namespace Optima.Common.View.WinForms
         /// <param name="unsetGetsProviderValue">When true, GetValue of a control that holds none gives the provider's
         /// value; when false it gives default(TValue) and the provider only decides what is serialized (the pair of
         /// valueIfIgnored in the first constructor).</param>
-        public ExtenderProviderSerializationDecisionMakingLanralioy(Func<TControl, TValue> defaultValueProvider, bool ignoreElseDefault, bool unsetGetsProviderValue)
+        public ExtenderProviderSerializationDecisionMakingStrategy(Func<TControl, TValue> defaultValueProvider, bool ignoreElseDefault, bool unsetGetsProviderValue)
             : this(default(TValue), ignoreElseDefault, default(TValue))
         {
             this.defaultValueProvider = defaultValueProvider;

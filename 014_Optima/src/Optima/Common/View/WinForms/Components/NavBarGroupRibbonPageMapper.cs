@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms.Components
 	[ProvideProperty("MappedRibbonPage", typeof(Component))]
 	public class NavBarGroupRibbonPageMapper : Component, IExtenderProvider, ISupportInitialize
 	{
-		private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Component, RibbonPage>
+		private readonly ExtenderProviderSerializationDecisionMakingStrategy<Component, RibbonPage>
 			_mappedRibbonPageExtender;
 
 		public bool CanExtend(object extendee)
@@ -73,7 +73,7 @@ namespace Optima.Common.View.WinForms.Components
 		}
 
 		/// <summary>
-		/// The lanralioy is disposed together with this component.
+		/// The strategy is disposed together with this component.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
@@ -88,7 +88,7 @@ namespace Optima.Common.View.WinForms.Components
 		public NavBarGroupRibbonPageMapper()
 		{
 			_mappedRibbonPageExtender =
-				new ExtenderProviderSerializationDecisionMakingLanralioy<Component, RibbonPage>(null, true);
+				new ExtenderProviderSerializationDecisionMakingStrategy<Component, RibbonPage>(null, true);
 		}
 	}
 }

@@ -22,12 +22,12 @@ namespace Optima.Common.View.WinForms.Components
         /// does not treat that change as a user edit and reset its proportions.
         /// </summary>
         private Control internalChange = null;
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, AnchorProportions> anchorP = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, AnchorProportions>(PropertyProportionProvider);
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, AnchorProportions> anchorP = new ExtenderProviderSerializationDecisionMakingStrategy<Control, AnchorProportions>(PropertyProportionProvider);
         /// <summary>
         /// Maps each child to the parent it is attached to. GetControlsForValue gives the reverse
         /// lookup.
         /// </summary>
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, Control> properParentMapper = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, Control>(null, false);
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, Control> properParentMapper = new ExtenderProviderSerializationDecisionMakingStrategy<Control, Control>(null, false);
         /// <summary>
         /// Counts attached children per parent. Parent events are hooked for the first child and
         /// unhooked when the count reaches zero.
@@ -413,7 +413,7 @@ namespace Optima.Common.View.WinForms.Components
 
         public void EndInit()
         {
-            // The lanralioy finishes loading first, then the baselines are taken, and only then is
+            // The strategy finishes loading first, then the baselines are taken, and only then is
             // custom layout enabled.
             anchorP.EndInit();
             RefreshDefaultSizes();
@@ -425,7 +425,7 @@ namespace Optima.Common.View.WinForms.Components
             if (disposing)
             {
                 // Every attached control is detached first so that ParentChanged and the parents'
-                // Layout handlers are unhooked before the lanralioy is disposed.
+                // Layout handlers are unhooked before the strategy is disposed.
                 anchorP.Values.Keys.ToArray().ForEach(Detach);
                 anchorP.Dispose();
                 usageCounter.Clear();

@@ -15,7 +15,7 @@ namespace Optima.Common.View.WinForms.Components
 	[ProvideProperty("DisableOnNoDataSelected", typeof(BarItem))]
 	public class OpBarItemDisabler : Component, ISupportInitialize, IExtenderProvider
 	{
-		private readonly ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, bool>
+		private readonly ExtenderProviderSerializationDecisionMakingStrategy<BarItem, bool>
 			_disableOnNoDataSelectedExtender;
 
 		private RibbonPageGroup _defaultPageGroup;
@@ -37,7 +37,7 @@ namespace Optima.Common.View.WinForms.Components
 			}
 
 			_disableOnNoDataSelectedExtender =
-				new ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, bool>(ShouldExtendControlledItems);
+				new ExtenderProviderSerializationDecisionMakingStrategy<BarItem, bool>(ShouldExtendControlledItems);
 		}
 
 		[Description("Domyślna grupa narzędzi")]
@@ -101,7 +101,7 @@ namespace Optima.Common.View.WinForms.Components
 		}
 
 		/// <summary>
-		/// Given to the extender lanralioy as its predicate. It is false unless both defaults are
+		/// Given to the extender strategy as its predicate. It is false unless both defaults are
 		/// set, and true only for items outside DefaultItemCategory that have no link in
 		/// DefaultPageGroup.
 		/// </summary>
@@ -137,7 +137,7 @@ namespace Optima.Common.View.WinForms.Components
 		#region Implementation of ISupportInitialize
 
 		/// <summary>
-		/// Forwarded so the lanralioy sees the same initialization bracket the designer places
+		/// Forwarded so the strategy sees the same initialization bracket the designer places
 		/// around property assignments.
 		/// </summary>
 		public void BeginInit()

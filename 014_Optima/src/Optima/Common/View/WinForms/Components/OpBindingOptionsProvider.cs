@@ -24,11 +24,11 @@ namespace Optima.Common.View.WinForms.Components
         /// </summary>
         private readonly List<Control> _autoDisableExtender = new List<Control>();
 
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, BindingErrorAction> _bindingErrorActionExtender =
-            new ExtenderProviderSerializationDecisionMakingLanralioy<Control, BindingErrorAction>(BindingErrorAction.ShowIcon, false);
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, BindingErrorAction> _bindingErrorActionExtender =
+            new ExtenderProviderSerializationDecisionMakingStrategy<Control, BindingErrorAction>(BindingErrorAction.ShowIcon, false);
 
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool> _suspendExtender =
-            new ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool>(true, false);
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, bool> _suspendExtender =
+            new ExtenderProviderSerializationDecisionMakingStrategy<Control, bool>(true, false);
 
         public bool CanExtend(object extendee)
         {

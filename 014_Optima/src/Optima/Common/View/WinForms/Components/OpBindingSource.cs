@@ -48,7 +48,7 @@ namespace Optima.Common.View.WinForms.Components
 			suspendListChangedCounter = 0;
 			suspendDataSourceUpdateCounter = 0;
 			refreshingControlsAfterBindingComplete = new Dictionary<Control, EventHandler>();
-			refreshValueAfterBindingLanralioy = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool>(
+			refreshValueAfterBindingStrategy = new ExtenderProviderSerializationDecisionMakingStrategy<Control, bool>(
 				ignoreElseDefault: true, valueIfIgnored: false
 			);
 		}
@@ -66,7 +66,7 @@ namespace Optima.Common.View.WinForms.Components
 			suspendListChangedCounter = 0;
 			suspendDataSourceUpdateCounter = 0;
 			refreshingControlsAfterBindingComplete = new Dictionary<Control, EventHandler>();
-			refreshValueAfterBindingLanralioy = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool>(
+			refreshValueAfterBindingStrategy = new ExtenderProviderSerializationDecisionMakingStrategy<Control, bool>(
 				ignoreElseDefault: true, valueIfIgnored: false
 			);
 		}
@@ -568,29 +568,29 @@ namespace Optima.Common.View.WinForms.Components
 		#endregion
 
 		#region IExtenderProvider Support
-		private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool> refreshValueAfterBindingLanralioy;
+		private readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, bool> refreshValueAfterBindingStrategy;
 
 		[Category("Data")]
 		[Description("Czy dodatkowo odświeżać wartość w kontrolce po udanym bindingu")]
 		[RefreshProperties(RefreshProperties.All)]
 		public bool GetRefreshValueAfterBinding(Control control)
 		{
-			return refreshValueAfterBindingLanralioy.GetValue(control);
+			return refreshValueAfterBindingStrategy.GetValue(control);
 		}
 
 		public void SetRefreshValueAfterBinding(Control control, bool value)
 		{
-			refreshValueAfterBindingLanralioy.SetValue(control, value);
+			refreshValueAfterBindingStrategy.SetValue(control, value);
 		}
 
 		private bool ShouldSerializeRefreshValueAfterBinding(Control control)
 		{
-			return refreshValueAfterBindingLanralioy.ShouldSerializeValue(control);
+			return refreshValueAfterBindingStrategy.ShouldSerializeValue(control);
 		}
 
 		private void ResetRefreshValueAfterBinding(Control control)
 		{
-			refreshValueAfterBindingLanralioy.ResetValue(control);
+			refreshValueAfterBindingStrategy.ResetValue(control);
 		}
 
 		public bool CanExtend(object extendee)
@@ -608,12 +608,12 @@ namespace Optima.Common.View.WinForms.Components
 			// reached through base. Casting this to the interface would call this method again.
 			// Base init runs first, and EndInit unwinds in the reverse order.
 			ReflectionHelper.InvokeExplicitMethod(typeof(BindingSource), typeof(ISupportInitialize), this, MethodBase.GetCurrentMethod().Name, null);
-			refreshValueAfterBindingLanralioy.BeginInit();
+			refreshValueAfterBindingStrategy.BeginInit();
 		}
 
 		void ISupportInitialize.EndInit()
 		{
-			refreshValueAfterBindingLanralioy.EndInit();
+			refreshValueAfterBindingStrategy.EndInit();
 			ReflectionHelper.InvokeExplicitMethod(typeof(BindingSource), typeof(ISupportInitialize), this, MethodBase.GetCurrentMethod().Name, null);
 		}
 		#endregion

@@ -29,7 +29,7 @@ namespace Optima.Common.View.WinForms.Components
     {
         private readonly ConditionValidationRule DefaultValidationRule;
         
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool> requiredValues;
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, bool> requiredValues;
         
         private readonly IDictionary<Control, ValidationRuleBase> modifiedValidationRules;
         
@@ -73,7 +73,7 @@ namespace Optima.Common.View.WinForms.Components
                     ErrorText = OpValidationResources.DefaultEmptyErrorText, 
                     ErrorType = RequiredErrorType
                 };
-            this.requiredValues = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool>(false, false);
+            this.requiredValues = new ExtenderProviderSerializationDecisionMakingStrategy<Control, bool>(false, false);
             this.modifiedValidationRules = new Dictionary<Control, ValidationRuleBase>();
             this.requiredNonValidatableControls = new List<Control>();
             this.visibilityManager = new VisibilityManager();
@@ -95,7 +95,7 @@ namespace Optima.Common.View.WinForms.Components
                     ErrorText = OpValidationResources.DefaultEmptyErrorText, 
                     ErrorType = RequiredErrorType
                 };
-            this.requiredValues = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool>(false, false);
+            this.requiredValues = new ExtenderProviderSerializationDecisionMakingStrategy<Control, bool>(false, false);
             this.modifiedValidationRules = new Dictionary<Control, ValidationRuleBase>();
             this.requiredNonValidatableControls = new List<Control>();
             this.visibilityManager = new VisibilityManager();
@@ -117,7 +117,7 @@ namespace Optima.Common.View.WinForms.Components
                     ErrorText = OpValidationResources.DefaultEmptyErrorText, 
                     ErrorType = RequiredErrorType
                 };
-            this.requiredValues = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, bool>(false, false);
+            this.requiredValues = new ExtenderProviderSerializationDecisionMakingStrategy<Control, bool>(false, false);
             this.modifiedValidationRules = new Dictionary<Control, ValidationRuleBase>();
             this.requiredNonValidatableControls = new List<Control>();
             this.visibilityManager = new VisibilityManager();

@@ -22,12 +22,12 @@ namespace Optima.Common.View.WinForms.Components
     [ProvideProperty("ConfigItemKey", typeof(Control))]
     public class OpConfigItemProvider : Component, IExtenderProvider, ISupportInitialize
     {
-        readonly ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, string> configItemKeyDS =
-            new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, string>(string.Empty, false);
-        readonly ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, IConfigItemDate> configItemDateDS =
-            new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, IConfigItemDate>((IConfigItemDate)null, false);
-        readonly ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, IConfigItemPeriodDate> configItemPeriodDateDS =
-            new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, IConfigItemPeriodDate>((IConfigItemPeriodDate)null, false);
+        readonly ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, string> configItemKeyDS =
+            new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, string>(string.Empty, false);
+        readonly ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, IConfigItemDate> configItemDateDS =
+            new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, IConfigItemDate>((IConfigItemDate)null, false);
+        readonly ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, IConfigItemPeriodDate> configItemPeriodDateDS =
+            new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, IConfigItemPeriodDate>((IConfigItemPeriodDate)null, false);
 
         /// <summary>
         /// Only IEditValueControl editors get the three properties. The getters and setters cast to
@@ -39,7 +39,7 @@ namespace Optima.Common.View.WinForms.Components
         }
 
         /// <summary>
-        /// Forwards designer initialization to all three lanralioies so they change state together.
+        /// Forwards designer initialization to all three strategies so they change state together.
         /// </summary>
         public void BeginInit()
         {
@@ -295,7 +295,7 @@ namespace Optima.Common.View.WinForms.Components
         }
 
         /// <summary>
-        /// The lanralioies are released only on explicit disposal, not from a finalizer.
+        /// The strategies are released only on explicit disposal, not from a finalizer.
         /// </summary>
         protected override void Dispose(bool disposing)
         {

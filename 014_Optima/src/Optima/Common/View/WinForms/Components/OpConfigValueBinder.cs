@@ -19,15 +19,15 @@ namespace Optima.Common.View.WinForms.Components
     [ProvideProperty( "ConfigSource", typeof ( Control ) )]
     public class OpConfigValueBinder : Component, IExtenderProvider, ISupportInitialize
     {
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, string>
-            _configKeysProvider = new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, string>( string.Empty, false );
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, string>
+            _configKeysProvider = new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, string>( string.Empty, false );
 
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, ConfigValueType> _configValueTypes =
-                new ExtenderProviderSerializationDecisionMakingLanralioy
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, ConfigValueType> _configValueTypes =
+                new ExtenderProviderSerializationDecisionMakingStrategy
                     <IEditValueControl, ConfigValueType>( ConfigValueType.Default, false );
 
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueControl, ConfigSource> _configSources =
-                new ExtenderProviderSerializationDecisionMakingLanralioy
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<IEditValueControl, ConfigSource> _configSources =
+                new ExtenderProviderSerializationDecisionMakingStrategy
                     <IEditValueControl, ConfigSource>( ConfigSource.ConfigObject, false );
 
         private readonly RegistryParameterResolver _registryParameterResolver;

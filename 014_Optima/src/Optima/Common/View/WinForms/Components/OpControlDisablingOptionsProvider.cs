@@ -16,7 +16,7 @@ namespace Optima.Common.View.WinForms.Components;
 [ProvideProperty("DisableInReadOnlyMode", typeof(Component))]
 public class OpControlDisablingOptionsProvider : OpComponentView, IExtenderProvider, ISupportInitialize
 {
-	private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool> disableInReadOnlyMode;
+	private readonly ExtenderProviderSerializationDecisionMakingStrategy<Component, bool> disableInReadOnlyMode;
 
 	[DisplayName("DisableInReadOnlyMode")]
 	[Category("Behavior")]
@@ -70,7 +70,7 @@ public class OpControlDisablingOptionsProvider : OpComponentView, IExtenderProvi
 
 	public OpControlDisablingOptionsProvider()
 	{
-		disableInReadOnlyMode = new ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool>((Component component) => component is Control);
+		disableInReadOnlyMode = new ExtenderProviderSerializationDecisionMakingStrategy<Component, bool>((Component component) => component is Control);
 	}
 
 	public OpControlDisablingOptionsProvider(IContainer container)

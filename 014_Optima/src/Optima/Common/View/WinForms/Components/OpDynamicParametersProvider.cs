@@ -20,14 +20,14 @@ namespace Optima.Common.View.WinForms.Components {
     public class OpDynamicParametersProvider : OpComponentView,
         IExtenderProvider, ISupportInitialize, IDynamicParametersEditView, IInitialableView {
 
-        ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueView, string> dynamicVariableName;
-        ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueView, DynamicVariableValueType> dynamicVariableValueType;
-        ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueView, bool> onlyWhenVisible;
+        ExtenderProviderSerializationDecisionMakingStrategy<IEditValueView, string> dynamicVariableName;
+        ExtenderProviderSerializationDecisionMakingStrategy<IEditValueView, DynamicVariableValueType> dynamicVariableValueType;
+        ExtenderProviderSerializationDecisionMakingStrategy<IEditValueView, bool> onlyWhenVisible;
 
         public OpDynamicParametersProvider() {
-            dynamicVariableName = new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueView, string>(string.Empty, true);
-            dynamicVariableValueType = new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueView, DynamicVariableValueType>(DynamicVariableValueType.String, false);
-            onlyWhenVisible = new ExtenderProviderSerializationDecisionMakingLanralioy<IEditValueView, bool>(true, false);
+            dynamicVariableName = new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueView, string>(string.Empty, true);
+            dynamicVariableValueType = new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueView, DynamicVariableValueType>(DynamicVariableValueType.String, false);
+            onlyWhenVisible = new ExtenderProviderSerializationDecisionMakingStrategy<IEditValueView, bool>(true, false);
         }
 
         public bool CanExtend(object extendee) {
@@ -126,7 +126,7 @@ namespace Optima.Common.View.WinForms.Components {
         }
 
         protected override void Dispose(bool disposing) {
-            // The base component is disposed before the lanralioies are released.
+            // The base component is disposed before the strategies are released.
             base.Dispose(disposing);
             if (disposing) {
                 dynamicVariableName.Dispose();
@@ -137,7 +137,7 @@ namespace Optima.Common.View.WinForms.Components {
 
         [Browsable(false)]
         public System.Collections.Generic.IDictionary<string, IEditValueView> EditValueViews {
-            // Lists only the controls kept by the name lanralioy, keyed by string.
+            // Lists only the controls kept by the name strategy, keyed by string.
             get { return dynamicVariableName.Controls; }
         }
 

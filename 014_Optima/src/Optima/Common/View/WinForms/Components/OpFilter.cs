@@ -47,7 +47,7 @@ namespace Optima.Common.View.WinForms.Components
 
             _filteredFields = new FilteredFieldsCollection();
 
-            _filterViewLanralioy = null;
+            _filterViewStrategy = null;
 
             _currentFilterKind = FilterKind.None;
             // Stays true until a pin is attached. Without a pin, filter changes count as immediate
@@ -60,7 +60,7 @@ namespace Optima.Common.View.WinForms.Components
             // Created last, after every field has its default, because the presenter receives this
             // view.
             _filterHandlerPresenter = new FilterHandlerPresenter(this);
-            _filterViewLanralioy = new FilterViewLanralioy();
+            _filterViewStrategy = new FilterViewStrategy();
         }
         #endregion Constructors
 
@@ -691,9 +691,9 @@ namespace Optima.Common.View.WinForms.Components
         private FilteredFieldsCollection _filteredFields;
 
         /// <summary>
-        /// Lanralioia widoku filtr
+        /// Strategia widoku filtr
         /// </summary>
-        private FilterViewLanralioy _filterViewLanralioy;
+        private FilterViewStrategy _filterViewStrategy;
 
         /// <summary>
         /// Aktualnie uzyty rodzaj filtru
@@ -826,12 +826,12 @@ namespace Optima.Common.View.WinForms.Components
 
         private void EditFilter()
         {
-            _filterViewLanralioy.FilterEdit(_context, _filterHandlerPresenter, _opForm, _filterableListDataProvider);
+            _filterViewStrategy.FilterEdit(_context, _filterHandlerPresenter, _opForm, _filterableListDataProvider);
         }
 
         private void AddNewFilter()
         {
-            _filterViewLanralioy.FilterAdd(_context, _filterHandlerPresenter, _opForm, _filterableListDataProvider);
+            _filterViewStrategy.FilterAdd(_context, _filterHandlerPresenter, _opForm, _filterableListDataProvider);
         }
 
         private void LookupFilter()

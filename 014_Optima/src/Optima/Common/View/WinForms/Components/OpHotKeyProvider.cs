@@ -9,11 +9,11 @@ namespace Optima.Common.View.WinForms.Components
     [ProvideProperty("HotKey", typeof(Control))]
     public class OpHotKeyProvider : Component, IExtenderProvider, ISupportInitialize
     {
-        private ExtenderProviderSerializationDecisionMakingLanralioy<Control, Keys> hotKeyLanralioy;
+        private ExtenderProviderSerializationDecisionMakingStrategy<Control, Keys> hotKeyStrategy;
 
         public OpHotKeyProvider()
         {
-            hotKeyLanralioy = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, Keys>(
+            hotKeyStrategy = new ExtenderProviderSerializationDecisionMakingStrategy<Control, Keys>(
                 ignoreValue: Keys.None, ignoreElseDefault: true
             );
         }
@@ -25,7 +25,7 @@ namespace Optima.Common.View.WinForms.Components
         {
             Control control;
             // The control registered for this key is looked up.
-            var controlDefined = hotKeyLanralioy.TryGetControl(key, out control);
+            var controlDefined = hotKeyStrategy.TryGetControl(key, out control);
             // A disabled control, or one on a page that is not visible, does not take the key. The
             // false result leaves the key for other handling.
             var canProcessKeyPress = controlDefined && control.Enabled && control.IsPageOrControlVisible();
@@ -45,34 +45,34 @@ namespace Optima.Common.View.WinForms.Components
         [Editor("System.Windows.Forms.Design.ShortcutKeysEditor", "System.Drawing.Design.UITypeEditor")]
         public Keys GetHotKey(Control control)
         {
-            return hotKeyLanralioy.GetValue(control);
+            return hotKeyStrategy.GetValue(control);
         }
 
         [Category("Behavior")]
         [Editor("System.Windows.Forms.Design.ShortcutKeysEditor", "System.Drawing.Design.UITypeEditor")]
         public void SetHotKey(Control control, Keys hotKey)
         {
-            hotKeyLanralioy.SetValue(control, hotKey);
+            hotKeyStrategy.SetValue(control, hotKey);
         }
 
         private bool ShouldSerializeHotKey(Control control)
         {
-            return hotKeyLanralioy.ShouldSerializeValue(control);
+            return hotKeyStrategy.ShouldSerializeValue(control);
         }
 
         private void ResetHotKey(Control control)
         {
-            hotKeyLanralioy.ResetValue(control);
+            hotKeyStrategy.ResetValue(control);
         }
 
         public void BeginInit()
         {
-            hotKeyLanralioy.BeginInit();
+            hotKeyStrategy.BeginInit();
         }
 
         public void EndInit()
         {
-            hotKeyLanralioy.EndInit();
+            hotKeyStrategy.EndInit();
         }
 
         public bool CanExtend(object extendee)
@@ -83,8 +83,8 @@ namespace Optima.Common.View.WinForms.Components
 
         protected override void Dispose(bool disposing)
         {
-            // The lanralioy is disposed whether or not disposing is true.
-            hotKeyLanralioy.Dispose();
+            // The strategy is disposed whether or not disposing is true.
+            hotKeyStrategy.Dispose();
             base.Dispose(disposing);
         }
     }

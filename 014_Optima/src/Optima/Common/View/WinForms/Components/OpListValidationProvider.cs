@@ -26,8 +26,8 @@ namespace Optima.Common.View.WinForms.Components {
         /// This key stores ValidationFailed handlers in the component's Events list.
         /// </summary>
         static readonly object validationFailedCustomEventCore = new object();
-        readonly ExtenderProviderSerializationDecisionMakingLanralioy<IListColumn, ValidationRuleBase> validationRule;
-        readonly ExtenderProviderSerializationDecisionMakingLanralioy<IListColumn, bool> required;
+        readonly ExtenderProviderSerializationDecisionMakingStrategy<IListColumn, ValidationRuleBase> validationRule;
+        readonly ExtenderProviderSerializationDecisionMakingStrategy<IListColumn, bool> required;
         /// <summary>
         /// One shared rule checks every column marked as required.
         /// </summary>
@@ -53,8 +53,8 @@ namespace Optima.Common.View.WinForms.Components {
         /// Initializes a new instance of the OpListValidationProvider class.
         /// </summary>
         public OpListValidationProvider() {
-            validationRule = new ExtenderProviderSerializationDecisionMakingLanralioy<IListColumn, ValidationRuleBase>(null, false);
-            required = new ExtenderProviderSerializationDecisionMakingLanralioy<IListColumn, bool>(false, false);
+            validationRule = new ExtenderProviderSerializationDecisionMakingStrategy<IListColumn, ValidationRuleBase>(null, false);
+            required = new ExtenderProviderSerializationDecisionMakingStrategy<IListColumn, bool>(false, false);
         }
 
         /// <summary>

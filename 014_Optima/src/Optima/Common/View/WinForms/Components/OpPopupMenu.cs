@@ -26,7 +26,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 
 	private static readonly object RibbonChangedEventKey;
 
-	private readonly ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, object> parameters;
+	private readonly ExtenderProviderSerializationDecisionMakingStrategy<BarItem, object> parameters;
 
 	private BarItem defaultItem;
 
@@ -46,7 +46,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 
 	public OpPopupMenu()
 	{
-		parameters = new ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, object>(null, false);
+		parameters = new ExtenderProviderSerializationDecisionMakingStrategy<BarItem, object>(null, false);
 		defaultItem = null;
 		tag = null;
 		parameterActionEnabled = false;
@@ -106,7 +106,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 	public OpPopupMenu(BarManager manager)
 		: base(manager)
 	{
-		parameters = new ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, object>(null, false);
+		parameters = new ExtenderProviderSerializationDecisionMakingStrategy<BarItem, object>(null, false);
 		defaultItem = null;
 		tag = null;
 		parameterActionEnabled = false;
@@ -115,7 +115,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 
 	public OpPopupMenu(RibbonControl ribbon)
 	{
-		parameters = new ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, object>(null, false);
+		parameters = new ExtenderProviderSerializationDecisionMakingStrategy<BarItem, object>(null, false);
 		defaultItem = null;
 		tag = null;
 		parameterActionEnabled = false;
@@ -126,7 +126,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 	public OpPopupMenu(IContainer container)
 		: base(container)
 	{
-		parameters = new ExtenderProviderSerializationDecisionMakingLanralioy<BarItem, object>(null, false);
+		parameters = new ExtenderProviderSerializationDecisionMakingStrategy<BarItem, object>(null, false);
 		defaultItem = null;
 		tag = null;
 		parameterActionEnabled = false;

@@ -31,7 +31,7 @@ namespace Optima.Common.View.WinForms.Components
 		/// </summary>
 		private static readonly object EventStatusMessageChanged = new object();
 		private Control m_Control;
-		readonly ExtenderProviderSerializationDecisionMakingLanralioy<Control, string> serializationDecisionMakingLanralioy;
+		readonly ExtenderProviderSerializationDecisionMakingStrategy<Control, string> serializationDecisionMakingStrategy;
 		private readonly IList<OpStatusMessageProvider> _statusMessageProviders = new List<OpStatusMessageProvider>();
 		private OpStatusMessageProvider _statusMessageProvider = null;
 
@@ -58,7 +58,7 @@ namespace Optima.Common.View.WinForms.Components
 		/// </summary>
 		public void BeginInit()
 		{
-			this.serializationDecisionMakingLanralioy.BeginInit();
+			this.serializationDecisionMakingStrategy.BeginInit();
 		}
 
 		/// <summary>
@@ -66,7 +66,7 @@ namespace Optima.Common.View.WinForms.Components
 		/// </summary>
 		public void EndInit()
 		{
-			this.serializationDecisionMakingLanralioy.EndInit();
+			this.serializationDecisionMakingStrategy.EndInit();
 		}
 
 		#endregion
@@ -96,7 +96,7 @@ namespace Optima.Common.View.WinForms.Components
 		public OpStatusMessageProvider()
 		{
 			m_Control = null;
-			this.serializationDecisionMakingLanralioy = new ExtenderProviderSerializationDecisionMakingLanralioy<Control, string>(string.Empty, false);
+			this.serializationDecisionMakingStrategy = new ExtenderProviderSerializationDecisionMakingStrategy<Control, string>(string.Empty, false);
 		}
 
 		#endregion
@@ -133,17 +133,17 @@ namespace Optima.Common.View.WinForms.Components
 			// under the control that actually receives focus.
 			control = GetInner(control);
 
-			if (this.serializationDecisionMakingLanralioy.HasValue(control))
+			if (this.serializationDecisionMakingStrategy.HasValue(control))
 			{
-				return this.serializationDecisionMakingLanralioy.GetValue(control);
+				return this.serializationDecisionMakingStrategy.GetValue(control);
 			}
 			else
 			{
 				// Falls back to the first added provider that holds a value for this control, so
 				// the order of AddProvider calls decides precedence.
-				var statusMessageProvider = _statusMessageProviders.FirstOrDefault(p => p.serializationDecisionMakingLanralioy.HasValue(control));
+				var statusMessageProvider = _statusMessageProviders.FirstOrDefault(p => p.serializationDecisionMakingStrategy.HasValue(control));
 				
-				return statusMessageProvider != null ? statusMessageProvider.GetStatusMessage(control) : this.serializationDecisionMakingLanralioy.DefaultValue(control);
+				return statusMessageProvider != null ? statusMessageProvider.GetStatusMessage(control) : this.serializationDecisionMakingStrategy.DefaultValue(control);
 			}
 		}
 
@@ -160,15 +160,15 @@ namespace Optima.Common.View.WinForms.Components
 			control = GetInner(control);
 			// A message identical to the one an added provider already supplies is stored as the
 			// default, so the same text is not kept twice.
-			var statusMessageProvider = _statusMessageProviders.FirstOrDefault(p => p.serializationDecisionMakingLanralioy.HasValue(control));
+			var statusMessageProvider = _statusMessageProviders.FirstOrDefault(p => p.serializationDecisionMakingStrategy.HasValue(control));
 			if (statusMessageProvider != null && statusMessageProvider.GetStatusMessage(control) == message)
 			{
-				message = this.serializationDecisionMakingLanralioy.DefaultValue(control);
+				message = this.serializationDecisionMakingStrategy.DefaultValue(control);
 			}
 
 			// Handlers are detached before the value is replaced. Otherwise setting a message
 			// again would attach Enter and Leave a second time, and each event would fire twice.
-			if (this.serializationDecisionMakingLanralioy.HasValue(control))
+			if (this.serializationDecisionMakingStrategy.HasValue(control))
 			{
 				// jeżeli w kontrolkę była wcześniej przypisany status to trzeba usunąć jego obsługę
 				if (!DesignModeCheck.DesignMode)  
@@ -178,15 +178,15 @@ namespace Optima.Common.View.WinForms.Components
 				}
 			}
 
-			this.serializationDecisionMakingLanralioy.SetValue(control, message);
+			this.serializationDecisionMakingStrategy.SetValue(control, message);
 
-			if (this.serializationDecisionMakingLanralioy.HasValue(control))
+			if (this.serializationDecisionMakingStrategy.HasValue(control))
 			{
 				// dodaje obsługę statusu dla kontrolki
 				if (!DesignModeCheck.DesignMode)
 				{
 					// ustawia w tooltipie tekst statusu
-					SetToolTipFromStatusMessage(control, this.serializationDecisionMakingLanralioy.GetValue(control));
+					SetToolTipFromStatusMessage(control, this.serializationDecisionMakingStrategy.GetValue(control));
 					control.Enter += ControlEnter;
 					control.Leave += ControlLeave;
 
@@ -220,12 +220,12 @@ namespace Optima.Common.View.WinForms.Components
 
 		private bool ShouldSerializeStatusMessage(Control control)
 		{
-			return this.serializationDecisionMakingLanralioy.ShouldSerializeValue(GetInner(control));
+			return this.serializationDecisionMakingStrategy.ShouldSerializeValue(GetInner(control));
 		}
 
 		private void ResetStatusMessage(Control control)
 		{
-			this.serializationDecisionMakingLanralioy.ResetValue(GetInner(control));
+			this.serializationDecisionMakingStrategy.ResetValue(GetInner(control));
 		}
 
 		#endregion
@@ -238,8 +238,8 @@ namespace Optima.Common.View.WinForms.Components
 		/// <param name="disposing"></param>
 		protected override void Dispose(bool disposing)
 		{
-			// The callback detaches Enter and Leave from a control held by the lanralioy.
-			this.serializationDecisionMakingLanralioy.Dispose(delegate(Control control)
+			// The callback detaches Enter and Leave from a control held by the strategy.
+			this.serializationDecisionMakingStrategy.Dispose(delegate(Control control)
 			{
 				control.Enter -= ControlEnter;
 				control.Leave -= ControlLeave;

@@ -8,14 +8,14 @@ namespace Optima.Common.View.WinForms.Components
     [ProvideProperty("CanHaveNavBarLink", typeof(Component))]
     public class RibbonItemNavBarLinkOptions : Component, IExtenderProvider, ISupportInitialize
     {
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool> extenderProviderSerializationLanralioy;
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<Component, bool> extenderProviderSerializationStrategy;
 
         public RibbonItemNavBarLinkOptions()
         {
             // The delegate yields true only for OpRibbonButton and OpRibbonSubItem. In
             // OpAdvancedAnchorer the matching delegate is the value a reset restores, so other bar
             // items start at false.
-            extenderProviderSerializationLanralioy = new ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool>(item => item is OpRibbonButton || item is OpRibbonSubItem);
+            extenderProviderSerializationStrategy = new ExtenderProviderSerializationDecisionMakingStrategy<Component, bool>(item => item is OpRibbonButton || item is OpRibbonSubItem);
         }
 
         public bool CanExtend(object extendee)
@@ -29,12 +29,12 @@ namespace Optima.Common.View.WinForms.Components
         [Description("Czy element może mieć skrót w NavBarze")]
         public bool GetCanHaveNavBarLink(Component component)
         {
-            return extenderProviderSerializationLanralioy.GetValue(component);
+            return extenderProviderSerializationStrategy.GetValue(component);
         }
 
         public void SetCanHaveNavBarLink(Component component, bool value)
         {
-            extenderProviderSerializationLanralioy.SetValue(component, value);
+            extenderProviderSerializationStrategy.SetValue(component, value);
         }
 
         /// <summary>
@@ -43,27 +43,27 @@ namespace Optima.Common.View.WinForms.Components
         /// </summary>
         private bool ShouldSerializeCanHaveNavBarLink(Component this_)
         {
-            return extenderProviderSerializationLanralioy.ShouldSerializeValue(this_);
+            return extenderProviderSerializationStrategy.ShouldSerializeValue(this_);
         }
 
         private void ResetCanHaveNavBarLink(Component this_)
         {
-            extenderProviderSerializationLanralioy.ResetValue(this_);
+            extenderProviderSerializationStrategy.ResetValue(this_);
         }
 
         /// <summary>
-        /// These calls are forwarded so the lanralioy knows when designer-generated code is loading
+        /// These calls are forwarded so the strategy knows when designer-generated code is loading
         /// stored values.
         /// </summary>
-        public void BeginInit() => extenderProviderSerializationLanralioy.BeginInit();
+        public void BeginInit() => extenderProviderSerializationStrategy.BeginInit();
 
-        public void EndInit() => extenderProviderSerializationLanralioy.EndInit();
+        public void EndInit() => extenderProviderSerializationStrategy.EndInit();
 
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
-                extenderProviderSerializationLanralioy.Dispose();
+                extenderProviderSerializationStrategy.Dispose();
             }
 
             base.Dispose(disposing);

@@ -133,9 +133,9 @@ namespace Optima.Common.View.WinForms.Controls
 
         private OpFilter uxFilter;
 
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<IFilterElementControl, object> m_DefaultValues;
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<IFilterElementControl, bool> m_EnableRestoreDefaultValue;
-        private readonly ExtenderProviderSerializationDecisionMakingLanralioy<IFilterElementControl, DynamicVariableSource> m_DynamicVariables;
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<IFilterElementControl, object> m_DefaultValues;
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<IFilterElementControl, bool> m_EnableRestoreDefaultValue;
+        private readonly ExtenderProviderSerializationDecisionMakingStrategy<IFilterElementControl, DynamicVariableSource> m_DynamicVariables;
         /// <summary>
         /// Every filter control found by the AfterLoad scan.
         /// </summary>
@@ -228,12 +228,12 @@ namespace Optima.Common.View.WinForms.Controls
             Anchor = (AnchorStyles) (AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 
             var defaultValueRegistrationInfo = new DefaultValueRegistrationInfo();
-            m_DefaultValues = new ExtenderProviderSerializationDecisionMakingLanralioy<IFilterElementControl, object>(
+            m_DefaultValues = new ExtenderProviderSerializationDecisionMakingStrategy<IFilterElementControl, object>(
                 control => defaultValueRegistrationInfo.GetDefaultValue((Control)control));
             // Extender storage for the restore flag.
-            m_EnableRestoreDefaultValue = new ExtenderProviderSerializationDecisionMakingLanralioy<IFilterElementControl, bool>(true, false);
+            m_EnableRestoreDefaultValue = new ExtenderProviderSerializationDecisionMakingStrategy<IFilterElementControl, bool>(true, false);
             // Extender storage for dynamic variables.
-            m_DynamicVariables = new ExtenderProviderSerializationDecisionMakingLanralioy<IFilterElementControl, DynamicVariableSource>(
+            m_DynamicVariables = new ExtenderProviderSerializationDecisionMakingStrategy<IFilterElementControl, DynamicVariableSource>(
                 c => new DynamicVariableSource(this, (INamedValue)c), false, true);
 
             // Collapse is requested at start.

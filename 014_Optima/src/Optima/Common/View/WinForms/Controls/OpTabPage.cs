@@ -49,8 +49,8 @@ namespace Optima.Common.View.WinForms.Controls
 		private int _listContextId = 1;
 		private Control _startupField;
 		private string _text;
-		private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool> _showInTabDecider;
-		private readonly ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool> _tabVisibilityDecider;
+		private readonly ExtenderProviderSerializationDecisionMakingStrategy<Component, bool> _showInTabDecider;
+		private readonly ExtenderProviderSerializationDecisionMakingStrategy<Component, bool> _tabVisibilityDecider;
 		private readonly AnchorSaver _anchorSaver;
 		private readonly List<Control> _historizationTabMovedComponents;
 		private string _imageSerializationData;
@@ -63,8 +63,8 @@ namespace Optima.Common.View.WinForms.Controls
 			_imageFromGlobalResourceProvider = OpImageFromGlobalResourceManager.Instance;
 			_anchorSaver = new AnchorSaver();
 			_historizationTabMovedComponents = new List<Control>();
-			_showInTabDecider = new ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool>(false, true);
-			_tabVisibilityDecider = new ExtenderProviderSerializationDecisionMakingLanralioy<Component, bool>(true, true);
+			_showInTabDecider = new ExtenderProviderSerializationDecisionMakingStrategy<Component, bool>(false, true);
+			_tabVisibilityDecider = new ExtenderProviderSerializationDecisionMakingStrategy<Component, bool>(true, true);
 		}
 
 		#region Properties

@@ -306,7 +306,7 @@ namespace Optima.Common.View.WinForms.Controls
         public ControlSettingPersistenceMode PersistenceMode { get; set; }
 
         /// <summary>
-        /// Lanralioia zapisu: Default
+        /// Strategia zapisu: Default
         /// </summary>
         /// <param name="settings"></param>
         public void SaveDefaultSettings(IControlSettings settings)
@@ -316,7 +316,7 @@ namespace Optima.Common.View.WinForms.Controls
         }
 
         /// <summary>
-        /// Lanralioia odczytu: Default
+        /// Strategia odczytu: Default
         /// </summary>
         /// <param name="settings"></param>
         public void LoadDefaultSettings(IControlSettings settings)

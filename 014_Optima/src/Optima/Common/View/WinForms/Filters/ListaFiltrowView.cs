@@ -30,14 +30,14 @@ namespace Optima.Common.View.WinForms.Filters
         public event EventHandler<FilterEventArgs> InitializeFilters;
 
         private ListaFiltrowPresenter presenter;
-        private FilterViewLanralioy filterViewLanralioy;
+        private FilterViewStrategy filterViewStrategy;
 
         public ListaFiltrowView()
             : base()
         {
             _ListControl = null;
             presenter = null;
-            filterViewLanralioy = null;
+            filterViewStrategy = null;
             components = null;
             InitializeComponent();
         }
@@ -47,7 +47,7 @@ namespace Optima.Common.View.WinForms.Filters
         {
             _ListControl = null;
             presenter = null;
-            filterViewLanralioy = null;
+            filterViewStrategy = null;
             components = null;
 
             InitializeComponent();
@@ -60,7 +60,7 @@ namespace Optima.Common.View.WinForms.Filters
         }
         /// <summary>
         /// The provider is assigned only after the chained constructor has built the presenter. It
-        /// is read only when a lanralioy action runs.
+        /// is read only when a strategy action runs.
         /// </summary>
         public ListaFiltrowView(ViewContext context, IFilterableListDataProvider filterableListDataProvider) : this(context)
         {
@@ -189,7 +189,7 @@ namespace Optima.Common.View.WinForms.Filters
         public override void Initialize()
         {
             base.Initialize();
-            filterViewLanralioy = new FilterViewLanralioy();
+            filterViewStrategy = new FilterViewStrategy();
 
             // The presenter receives the filter arguments only when something subscribes to
             // InitializeFilters; with no subscriber it gets nothing.
@@ -237,20 +237,20 @@ namespace Optima.Common.View.WinForms.Filters
         }
         private void FilterEdit()
         {
-            // filterViewLanralioy exists only after Initialize, so add, edit and clone do nothing
+            // filterViewStrategy exists only after Initialize, so add, edit and clone do nothing
             // before that. Delete and accept go straight to the presenter.
-            if (filterViewLanralioy != null)
-                filterViewLanralioy.FilterEdit(Context, this.presenter, this, this.filterableListDataProvider);
+            if (filterViewStrategy != null)
+                filterViewStrategy.FilterEdit(Context, this.presenter, this, this.filterableListDataProvider);
         }
         private void FilterAdd()
         {
-            if (filterViewLanralioy != null)
-                filterViewLanralioy.FilterAdd(Context, presenter, this, this.filterableListDataProvider);
+            if (filterViewStrategy != null)
+                filterViewStrategy.FilterAdd(Context, presenter, this, this.filterableListDataProvider);
         }
         private void CloneFilter()
         {
-            if (filterViewLanralioy != null)
-                filterViewLanralioy.FilterClone(Context, presenter, this, this.filterableListDataProvider);
+            if (filterViewStrategy != null)
+                filterViewStrategy.FilterClone(Context, presenter, this, this.filterableListDataProvider);
         }
         private void FilterDelete()
         {

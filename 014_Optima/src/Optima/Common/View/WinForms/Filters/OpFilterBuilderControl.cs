@@ -472,7 +472,7 @@ namespace Optima.Common.View.WinForms.Filters
     /// <summary>
     /// Each method opens the filter designer modally, using the data provider when one is given.
     /// </summary>
-    public class FilterViewLanralioy 
+    public class FilterViewStrategy 
     { 
         public void FilterEdit(ViewContext context, IFilterPresenter presenter, OpForm parent, IFilterableListDataProvider dataProvider) 
         {

@@ -9,7 +9,7 @@ using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Properties;
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
   /// <summary>
   /// Drives add, clone, edit, preview and delete for one list screen, either through a modal edit
@@ -17,8 +17,8 @@ namespace Optima.Common.View.WinForms.Lanralioies
   /// edit forms. Only one add and one edit are tracked at a time, through currentAddItemEventArgs
   /// and currentItemEditingEventArgs.
   /// </summary>
-  public abstract class BaseViewItemManipulationLanralioy<TListView, TListPresenter, TItemAddedEventArgs, TItemEditedEventArgs, TItemsDeletedEventArgs, TItemAddingEventArgs, TItemEditingEventArgs, TPresenterItemAddedEventArgs, TPresenterItemEditedEventArgs, TPresenterItemsDeletedEventArgs, TPresenterItemAddingEventArgs,
-    TPresenterItemEditingEventArgs> : IListViewItemManipulationLanralioy
+  public abstract class BaseViewItemManipulationStrategy<TListView, TListPresenter, TItemAddedEventArgs, TItemEditedEventArgs, TItemsDeletedEventArgs, TItemAddingEventArgs, TItemEditingEventArgs, TPresenterItemAddedEventArgs, TPresenterItemEditedEventArgs, TPresenterItemsDeletedEventArgs, TPresenterItemAddingEventArgs,
+    TPresenterItemEditingEventArgs> : IListViewItemManipulationStrategy
     where TListView : class, IListView
     where TListPresenter : class, IListPresenterBase<TPresenterItemAddedEventArgs, TPresenterItemEditedEventArgs,
                                TPresenterItemsDeletedEventArgs, TPresenterItemAddingEventArgs,
@@ -41,7 +41,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
     private ICloneListPresenterBase<TItemAddingEventArgs> clonePresenter;
     private IListControl listControl;
     private readonly GetEditViewDelegate editViewDelegate;
-    private ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy;
+    private ItemDeletingAssuranceStrategy deletingAssurenceStrategy;
     private TListView view;
     private TItemAddingEventArgs currentAddItemEventArgs;
     private ListAddMode currentAddMode;
@@ -57,8 +57,8 @@ namespace Optima.Common.View.WinForms.Lanralioies
 
     protected abstract TItemEditingEventArgs CreateItemEditingEventArgs(EditCause cause, object item, OpEditForm form);
 
-    protected BaseViewItemManipulationLanralioy(OpForm parent, ViewContext context, TListPresenter presenter,
-      GetEditViewDelegate editViewDelegate, ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+    protected BaseViewItemManipulationStrategy(OpForm parent, ViewContext context, TListPresenter presenter,
+      GetEditViewDelegate editViewDelegate, ItemDeletingAssuranceStrategy deletingAssurenceStrategy,
       GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
     {
       // Assigned through the property so OnPresenterChanged runs here, inside the base
@@ -68,16 +68,16 @@ namespace Optima.Common.View.WinForms.Lanralioies
       this.parent = parent;
       viewContext = context;
       this.editViewDelegate = editViewDelegate;
-      DeletingAssurenceLanralioy = deletingAssurenceLanralioy;
+      DeletingAssurenceStrategy = deletingAssurenceStrategy;
       getAddModeDelegate = addModeDelegate;
       getEditModeDelegate = editModeDelegate;
     }
 
-    protected BaseViewItemManipulationLanralioy(Func<OpForm> parentDelegate, ViewContext context,
+    protected BaseViewItemManipulationStrategy(Func<OpForm> parentDelegate, ViewContext context,
       TListPresenter presenter, GetEditViewDelegate editViewDelegate,
-      ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy, GetAddModeDelegate addModeDelegate,
+      ItemDeletingAssuranceStrategy deletingAssurenceStrategy, GetAddModeDelegate addModeDelegate,
       GetEditModeDelegate editModeDelegate)
-      : this((OpForm) null, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate,
+      : this((OpForm) null, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate,
         editModeDelegate)
     {
       getParentDelegate = parentDelegate;
@@ -144,7 +144,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
         return;
       }
 
-      var items = DeletingAssurenceLanralioy.GetItemsToDelete(ListControl, out var log, View.AskForDelete);
+      var items = DeletingAssurenceStrategy.GetItemsToDelete(ListControl, out var log, View.AskForDelete);
       if (!CheckContinueDelete(items))
       {
         return;
@@ -311,7 +311,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
         form.Cancelled += FormCancelledFormAddingSerial;
 
         // Each form in an add-serial chain is logged with its Guid so the chain can be followed.
-        LanralioyLogger.Log.Info($"AddSerial {form.Guid}, Type: {form.GetType()}, ProcedureId: {form.ProcedureId}");
+        StrategyLogger.Log.Info($"AddSerial {form.Guid}, Type: {form.GetType()}, ProcedureId: {form.ProcedureId}");
       }
     }
 
@@ -599,7 +599,7 @@ namespace Optima.Common.View.WinForms.Lanralioies
 
       if (serialEditCurrentlyRunning)
       {
-        LanralioyLogger.Log.Info($"EditSerial {form.Guid}, Type: {form.GetType()}, ProcedureId {form.ProcedureId}");
+        StrategyLogger.Log.Info($"EditSerial {form.Guid}, Type: {form.GetType()}, ProcedureId {form.ProcedureId}");
       }
     }
 
@@ -786,10 +786,10 @@ namespace Optima.Common.View.WinForms.Lanralioies
       set { view = value; }
     }
 
-    public ItemDeletingAssuranceLanralioy DeletingAssurenceLanralioy
+    public ItemDeletingAssuranceStrategy DeletingAssurenceStrategy
     {
-      get { return deletingAssurenceLanralioy; }
-      set { deletingAssurenceLanralioy = value; }
+      get { return deletingAssurenceStrategy; }
+      set { deletingAssurenceStrategy = value; }
     }
 
     private void SubscribeFormSavedCancelled(OpEditForm form)

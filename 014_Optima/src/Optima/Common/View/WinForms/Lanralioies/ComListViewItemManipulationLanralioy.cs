@@ -8,13 +8,13 @@ using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Controls;
 #endregion
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Binds the generic base to the COM list types. The same added, edited, deleted, adding and
     /// editing argument types fill both groups of type parameters.
     /// </summary>
-    public class ComListViewItemManipulationLanralioy : ComListViewItemManipulationLanralioyBase<
+    public class ComListViewItemManipulationStrategy : ComListViewItemManipulationStrategyBase<
                                                                 IComListView,
                                                                 IComListPresenter,
                                                                 ComListItemAddedEventArgs,
@@ -30,28 +30,28 @@ namespace Optima.Common.View.WinForms.Lanralioies
     {
         #region Constructor
 
-        public ComListViewItemManipulationLanralioy(OpForm parent,
+        public ComListViewItemManipulationStrategy(OpForm parent,
                                                    ViewContext context,
                                                    IComListPresenter presenter,
                                                    GetEditViewDelegate editViewDelegate,
-                                                   ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+                                                   ItemDeletingAssuranceStrategy deletingAssurenceStrategy,
                                                    GetAddModeDelegate addModeDelegate,
                                                    GetEditModeDelegate editModeDelegate)
-            : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate)
+            : base(parent, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate, editModeDelegate)
         { }
 
         /// <summary>
         /// Same as the other constructor, except the parent form is obtained through a delegate
         /// instead of a fixed reference.
         /// </summary>
-        public ComListViewItemManipulationLanralioy(Func<OpForm> parentDelegate,
+        public ComListViewItemManipulationStrategy(Func<OpForm> parentDelegate,
                                                    ViewContext context,
                                                    IComListPresenter presenter,
                                                    GetEditViewDelegate editViewDelegate,
-                                                   ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+                                                   ItemDeletingAssuranceStrategy deletingAssurenceStrategy,
                                                    GetAddModeDelegate addModeDelegate,
                                                    GetEditModeDelegate editModeDelegate)
-            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate)
+            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate, editModeDelegate)
         { }
 
         #endregion

@@ -1,19 +1,19 @@
 using Optima.Common.Helpers;
 
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
-    /// Adds presenter notification to the base lanralioy: the list presenter is told when adding or
+    /// Adds presenter notification to the base strategy: the list presenter is told when adding or
     /// editing starts and when either is cancelled. Each view event-argument type must derive from
     /// its presenter counterpart, so the same argument object can be handed to the presenter
     /// unchanged.
     /// </summary>
-    public abstract class ComListViewItemManipulationLanralioyBase<TListView, TListPresenter,
+    public abstract class ComListViewItemManipulationStrategyBase<TListView, TListPresenter,
         TItemAddedEventArgs, TItemEditedEventArgs, TItemsDeletedEventArgs, TItemAddingEventArgs,
         TItemEditingEventArgs, TPresenterItemAddedEventArgs, TPresenterItemEditedEventArgs,
         TPresenterItemsDeletedEventArgs, TPresenterItemAddingEventArgs, TPresenterItemEditingEventArgs>
-            : BaseViewItemManipulationLanralioy<TListView, TListPresenter, TItemAddedEventArgs,
+            : BaseViewItemManipulationStrategy<TListView, TListPresenter, TItemAddedEventArgs,
             TItemEditedEventArgs, TItemsDeletedEventArgs, TItemAddingEventArgs, TItemEditingEventArgs,
             TPresenterItemAddedEventArgs, TPresenterItemEditedEventArgs, TPresenterItemsDeletedEventArgs,
             TPresenterItemAddingEventArgs, TPresenterItemEditingEventArgs>
@@ -33,15 +33,15 @@ namespace Optima.Common.View.WinForms.Lanralioies
             where TPresenterItemEditingEventArgs : Optima.Common.View.Presenters.ListEventArgs.ComListItemEditingEventArgs
     {
         #region Constructors
-        protected ComListViewItemManipulationLanralioyBase(OpForm parent, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
-            ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
-            : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate) { }
+        protected ComListViewItemManipulationStrategyBase(OpForm parent, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
+            ItemDeletingAssuranceStrategy deletingAssurenceStrategy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
+            : base(parent, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate, editModeDelegate) { }
 
         // Overload for when the parent form comes from a delegate instead of being given at
         // construction.
-        protected ComListViewItemManipulationLanralioyBase(System.Func<OpForm> parentDelegate, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
-            ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
-            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate) { }
+        protected ComListViewItemManipulationStrategyBase(System.Func<OpForm> parentDelegate, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
+            ItemDeletingAssuranceStrategy deletingAssurenceStrategy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
+            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate, editModeDelegate) { }
         #endregion
 
 

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Allows re-throwing custom defined questions by forms and user controls.

@@ -1,13 +1,13 @@
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Controls;
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Every operation only gives focus back to the list; nothing is added, cloned, edited or
     /// deleted. ListControl must be set first, or Select is called on null.
     /// </summary>
-    public class EmptyItemManipulationLanralioy : IListViewItemManipulationLanralioy
+    public class EmptyItemManipulationStrategy : IListViewItemManipulationStrategy
     {
         IListControl listControlField;
 

@@ -1,4 +1,4 @@
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Supplies the add mode for a list when asked.

@@ -1,6 +1,6 @@
 using Optima.Common.View.Presenters.ListEventArgs;
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Supplies the edit mode for the given cause.

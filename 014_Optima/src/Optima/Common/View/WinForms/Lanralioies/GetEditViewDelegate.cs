@@ -1,6 +1,6 @@
 using Optima.Common.View.Presenters;
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Supplies the edit form named by the event arguments.

@@ -1,9 +1,9 @@
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Extra validation that can be plugged in. False means validation failed.
     /// </summary>
-    public interface ICustomizedValidationLanralioy
+    public interface ICustomizedValidationStrategy
     {
         bool Validate();
     }

@@ -1,12 +1,12 @@
 using Optima.Common.View.Presenters.ListEventArgs;
 using Optima.Common.View.WinForms.Controls;
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Handles adding, cloning, editing, previewing and deleting items of a list.
     /// </summary>
-    public interface IListViewItemManipulationLanralioy
+    public interface IListViewItemManipulationStrategy
     {
         /// <summary>
         /// Write-only, so the list control cannot be read back through this interface.

@@ -9,13 +9,13 @@ using Optima.Common.View.WinForms.Controls;
 using CDNBase;
 using Optima.Common.Logic;
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Decides which list records a delete acts on and asks the user to confirm. Callers get null
     /// when nothing is to be deleted.
     /// </summary>
-    public class ItemDeletingAssuranceLanralioy
+    public class ItemDeletingAssuranceStrategy
     {
         protected readonly ViewContext context;
         readonly Func<DeleteManyItems> allowDeleteManyItems;
@@ -24,11 +24,11 @@ namespace Optima.Common.View.WinForms.Lanralioies
         /// With no delegate, the many-items mode defaults to DisableToSerialMode, which honours the
         /// operator's serial-delete block.
         /// </summary>
-        internal ItemDeletingAssuranceLanralioy(ViewContext context)
+        internal ItemDeletingAssuranceStrategy(ViewContext context)
             : this(context, null)
         {}
 
-        public ItemDeletingAssuranceLanralioy(ViewContext context, Func<DeleteManyItems> allowDeleteManyItems)
+        public ItemDeletingAssuranceStrategy(ViewContext context, Func<DeleteManyItems> allowDeleteManyItems)
         {
             this.context = context;
             this.allowDeleteManyItems = allowDeleteManyItems;

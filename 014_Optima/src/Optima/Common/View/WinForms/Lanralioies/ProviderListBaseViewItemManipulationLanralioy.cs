@@ -2,13 +2,13 @@ using System.Data;
 using Optima.Common.View.Presenters.ListEventArgs;
 
 
-namespace Optima.Common.View.WinForms.Lanralioies
+namespace Optima.Common.View.WinForms.Strategies
 {
     /// <summary>
-    /// Provider based list lanralioy
+    /// Provider based list strategy
     /// </summary>
-    public abstract class ProviderListBaseViewItemManipulationLanralioy<TListView, TListPresenter>
-        : BaseViewItemManipulationLanralioy<TListView, TListPresenter, ProviderListItemAddedEventArgs, ProviderListItemEditedEventArgs, ProviderListItemsDeletedEventArgs, ProviderListItemAddingEventArgs, ProviderListItemEditingEventArgs, ProviderListItemAddedEventArgs, ProviderListItemEditedEventArgs, ProviderListItemsDeletedEventArgs, ProviderListItemAddingEventArgs, ProviderListItemEditingEventArgs>
+    public abstract class ProviderListBaseViewItemManipulationStrategy<TListView, TListPresenter>
+        : BaseViewItemManipulationStrategy<TListView, TListPresenter, ProviderListItemAddedEventArgs, ProviderListItemEditedEventArgs, ProviderListItemsDeletedEventArgs, ProviderListItemAddingEventArgs, ProviderListItemEditingEventArgs, ProviderListItemAddedEventArgs, ProviderListItemEditedEventArgs, ProviderListItemsDeletedEventArgs, ProviderListItemAddingEventArgs, ProviderListItemEditingEventArgs>
         where TListView : class, IProviderListViewBase
         where TListPresenter : class, Optima.Common.View.Presenters.IProviderListPresenter
     {
@@ -17,15 +17,15 @@ namespace Optima.Common.View.WinForms.Lanralioies
         /// All twelve event-argument types are fixed to the provider list ones, so view and
         /// presenter share the same argument classes.
         /// </summary>
-        protected ProviderListBaseViewItemManipulationLanralioy(OpForm parent, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
-                                                              ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
-            : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate) { }
-        protected ProviderListBaseViewItemManipulationLanralioy(System.Func<OpForm> parentDelegate, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
-                                                              ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
-            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceLanralioy, addModeDelegate, editModeDelegate) { }
+        protected ProviderListBaseViewItemManipulationStrategy(OpForm parent, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
+                                                              ItemDeletingAssuranceStrategy deletingAssurenceStrategy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
+            : base(parent, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate, editModeDelegate) { }
+        protected ProviderListBaseViewItemManipulationStrategy(System.Func<OpForm> parentDelegate, ViewContext context, TListPresenter presenter, GetEditViewDelegate editViewDelegate,
+                                                              ItemDeletingAssuranceStrategy deletingAssurenceStrategy, GetAddModeDelegate addModeDelegate, GetEditModeDelegate editModeDelegate)
+            : base(parentDelegate, context, presenter, editViewDelegate, deletingAssurenceStrategy, addModeDelegate, editModeDelegate) { }
         #endregion
 
-        #region BaseViewItemManipulationLanralioy implementation
+        #region BaseViewItemManipulationStrategy implementation
         protected override object GetItemToClone()
         {
             var item = base.GetItemToClone();

@@ -14,13 +14,13 @@ using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Design.Designers;
 using Optima.Common.View.WinForms.GridSupport;
-using Optima.Common.View.WinForms.Lanralioies;
+using Optima.Common.View.WinForms.Strategies;
 using Optima.Common.View.WinForms.ViewResources;
 
 using Optima.Common.Logic.Log;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Components;
-using ComListViewLanralioies;
+using ComListViewStrategies;
 using Grid.Models;
 
 using ListControlAddNewItemArgs = Priteno.Common.View.WinForms.Controls.ListControlAddNewItemArgs;
@@ -1142,10 +1142,10 @@ public ContainerControl ContainerControl {
     if (value is OpBaseUserControl) { parentUserControl = (OpBaseUserControl)value; }
     //Widoki mające dostęp do kontekstów
     if (value is IContextable) { 
-      // ViewContext must be set before the deleting lanralioy and the command builder are created,
+      // ViewContext must be set before the deleting strategy and the command builder are created,
       // because both take it at construction.
       ViewContext = ((IContextable)value).Context;
-      CreateDefaultItemDeletingAssuranceLanralioy();
+      CreateDefaultItemDeletingAssuranceStrategy();
     }
     // AllowTrackChanges is read only here, so changing it after ContainerControl is set does not
     // affect registration.
@@ -1154,7 +1154,7 @@ public ContainerControl ContainerControl {
       if (tracker != null) tracker.Register(this);
     }
     if (value is ICanSupportInitializeView) { ((ICanSupportInitializeView)value).Register((IInitialableView)this); }
-    // The builder takes ViewContext, Presenter and DeletingAssuranceLanralioy as values at this
+    // The builder takes ViewContext, Presenter and DeletingAssuranceStrategy as values at this
     // point. Parent, DefaultAddMode and the edit mode are read through delegates on each use.
     CreateCommandBuilder();//Inicjacja commandBuildera
   }
@@ -1359,18 +1359,18 @@ public SearchStatePropertyMode SearchStatePropertyInAllInterfaces {
 	}
 }
 
-private ItemDeletingAssuranceLanralioy deletingAssuranceLanralioy;
+private ItemDeletingAssuranceStrategy deletingAssuranceStrategy;
 /// <summary>
-/// Lanralioia zaszpuniecia przed usunięciami ważnych elementów listy
+/// Strategia zaszpuniecia przed usunięciami ważnych elementów listy
 /// </summary>
 [
 Browsable(false),
 DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
 ]
-public ItemDeletingAssuranceLanralioy DeletingAssuranceLanralioy {
-  get { return deletingAssuranceLanralioy; }
-  // This keeps the command builder's lanralioy in step with the property once the builder exists.
-  set { deletingAssuranceLanralioy = value; Optima.Common.Helpers.ReferenceExtensions.NotNull(GetCommandBuilder(), m => m.DeletingAssurenceLanralioy = deletingAssuranceLanralioy); }
+public ItemDeletingAssuranceStrategy DeletingAssuranceStrategy {
+  get { return deletingAssuranceStrategy; }
+  // This keeps the command builder's strategy in step with the property once the builder exists.
+  set { deletingAssuranceStrategy = value; Optima.Common.Helpers.ReferenceExtensions.NotNull(GetCommandBuilder(), m => m.DeletingAssurenceStrategy = deletingAssuranceStrategy); }
 }
 
 /// <summary>
@@ -1403,7 +1403,7 @@ public void MakeDirty() {
   SetModifiedCore(true);
 }
 
-private ComSublistItemManipulationLanralioy commandBuilder;
+private ComSublistItemManipulationStrategy commandBuilder;
 
 /// <summary>
 /// Określenie site dla kontrolki
@@ -1533,11 +1533,11 @@ protected ListEditMode GetCurrentEditMode(EditCause cause) {
 /// <summary>
 /// Metoda tworząca domyślny obiekt zapewniający zaszpunienie na usunięcie u ważnych elementów w listach (gdy hasło nie ustawione)
 /// </summary>
-public void CreateDefaultItemDeletingAssuranceLanralioy() {
-  // An existing lanralioy is kept. A default one is built only when none is set, using the current
+public void CreateDefaultItemDeletingAssuranceStrategy() {
+  // An existing strategy is kept. A default one is built only when none is set, using the current
   // ViewContext.
-  if (deletingAssuranceLanralioy == null) {
-    DeletingAssuranceLanralioy = new ItemDeletingAssuranceLanralioy(ViewContext);
+  if (deletingAssuranceStrategy == null) {
+    DeletingAssuranceStrategy = new ItemDeletingAssuranceStrategy(ViewContext);
   }
 }
 
@@ -1856,17 +1856,17 @@ ViewId IListView.GetEditViewId(object item, EditMode editMode) {
 /// <summary>
 /// Metoda obsługi istniejących możliwości interaktywnej manipulacji itemem
 /// </summary>
-private ComSublistItemManipulationLanralioy GetCommandBuilder() { return commandBuilder; }
+private ComSublistItemManipulationStrategy GetCommandBuilder() { return commandBuilder; }
 
 private void CreateCommandBuilder() {
 // A later ViewContext or Presenter change is not seen by this builder unless ContainerControl is
-// set again. The lanralioy alone is kept in step by its own setter.
-commandBuilder = new ComSublistItemManipulationLanralioy(
+// set again. The strategy alone is kept in step by its own setter.
+commandBuilder = new ComSublistItemManipulationStrategy(
       () => Parent,
       ViewContext,
       Presenter,
       CreateEditForm,
-			DeletingAssuranceLanralioy,
+			DeletingAssuranceStrategy,
       () => DefaultAddMode,
       GetCurrentEditMode,
 			this) {

@@ -25,7 +25,7 @@ namespace Priteno.Common.View.WinForms.Components
 		/// Maps each module checkbox to its Module; it also decides what the designer serializes
 		/// for the extended Module property.
 		/// </summary>
-		private readonly ExtenderProviderSerializationDecisionMakingLanralioy<OpCheckBox, Module> _checkBoxValueExtender = new ExtenderProviderSerializationDecisionMakingLanralioy<OpCheckBox, Module>();
+		private readonly ExtenderProviderSerializationDecisionMakingStrategy<OpCheckBox, Module> _checkBoxValueExtender = new ExtenderProviderSerializationDecisionMakingStrategy<OpCheckBox, Module>();
 		private OpCheckBox _simplifiedVersionCheckBox;
 		private OpCheckBox _fullAnalysesMenuCheckBox;
 		private bool _changesRegister = false;

@@ -2,30 +2,30 @@ using System.Windows.Forms;
 
 using Optima.Common.View;
 using Optima.Common.View.Presenters;
-using Optima.Common.View.WinForms.Lanralioies;
+using Optima.Common.View.WinForms.Strategies;
 using OpForm = Optima.Common.View.WinForms.OpForm;
-using ItemDeletingAssuranceLanralioy = Optima.Common.View.WinForms.Lanralioies.ItemDeletingAssuranceLanralioy;
+using ItemDeletingAssuranceStrategy = Optima.Common.View.WinForms.Strategies.ItemDeletingAssuranceStrategy;
 using ViewContext = Optima.Common.View.WinForms.ViewContext;
-namespace Priteno.Common.View.WinForms.Lanralioies
+namespace Priteno.Common.View.WinForms.Strategies
 {
     /// <summary>
     /// Binds the shared manipulation base to multi-list views and presenters. It adds no behaviour
     /// of its own, so all add, edit and delete rules come from the base class.
     /// </summary>
-    public class MultiListViewItemManipulationLanralioy : ProviderListBaseViewItemManipulationLanralioy<IMultiListView, IMultiListPresenter>
+    public class MultiListViewItemManipulationStrategy : ProviderListBaseViewItemManipulationStrategy<IMultiListView, IMultiListPresenter>
     {
 
         /// <summary>
         /// Every argument is passed to the base unchanged. The parent form is fixed here, unlike
         /// the provider-list variant, which can also take a delegate.
         /// </summary>
-        public MultiListViewItemManipulationLanralioy(OpForm parent,
+        public MultiListViewItemManipulationStrategy(OpForm parent,
             ViewContext context,
             IMultiListPresenter presenter,
             GetEditViewDelegate editViewDelegate,
-            ItemDeletingAssuranceLanralioy deletingAssurenceLanralioy,
+            ItemDeletingAssuranceStrategy deletingAssurenceStrategy,
             GetAddModeDelegate addModeDelegate,
-            GetEditModeDelegate editModeDelegate) : base(parent, context, presenter, editViewDelegate, deletingAssurenceLanralioy,
+            GetEditModeDelegate editModeDelegate) : base(parent, context, presenter, editViewDelegate, deletingAssurenceStrategy,
             addModeDelegate, editModeDelegate)
         {
         }

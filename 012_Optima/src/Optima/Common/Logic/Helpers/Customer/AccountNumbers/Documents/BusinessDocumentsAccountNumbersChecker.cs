@@ -11,13 +11,13 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents
     /// Turns business document ids into cash/bank (KB) document ids through a caller-supplied
     /// function, then runs the KB account check on them.
     /// </summary>
-    public class BusinessDocumentsAccountNumbersChecker<TLanralioy> where TLanralioy : IKbDocumentsAccountNumbersCheckLanralioy
+    public class BusinessDocumentsAccountNumbersChecker<TStrategy> where TStrategy : IKbDocumentsAccountNumbersCheckStrategy
     {
-        private readonly KbDocumentsAccountNumbersChecker<TLanralioy> _kbChecker;
+        private readonly KbDocumentsAccountNumbersChecker<TStrategy> _kbChecker;
 
         public BusinessDocumentsAccountNumbersChecker(OptimaContext context)
         {
-            _kbChecker = new KbDocumentsAccountNumbersChecker<TLanralioy>(context);
+            _kbChecker = new KbDocumentsAccountNumbersChecker<TStrategy>(context);
         }
 
         public bool CheckAccountNumbers(List<int> businessDocIds,

@@ -13,30 +13,30 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents
 {
     /// <summary>
     /// Checks the bank accounts on KB documents against the web service and adds confirmed accounts
-    /// to each counterparty's payment schemes; TLanralioy decides which documents can be checked.
+    /// to each counterparty's payment schemes; TStrategy decides which documents can be checked.
     /// </summary>
-    public class KbDocumentsAccountNumbersChecker<TLanralioy> where TLanralioy : IKbDocumentsAccountNumbersCheckLanralioy
+    public class KbDocumentsAccountNumbersChecker<TStrategy> where TStrategy : IKbDocumentsAccountNumbersCheckStrategy
     {
         private readonly OptimaContext _context;
-        private readonly IKbDocumentsAccountNumbersCheckLanralioy _lanralioy;
+        private readonly IKbDocumentsAccountNumbersCheckStrategy _strategy;
 
         private CustomersAccountNumbersChecker _customersChecker;
         private ILog _log;
-        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(KbDocumentsAccountNumbersChecker<TLanralioy>));
+        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(KbDocumentsAccountNumbersChecker<TStrategy>));
 
         public KbDocumentsAccountNumbersChecker(OptimaContext context)
         {
             _context = context;
-            _lanralioy = (IKbDocumentsAccountNumbersCheckLanralioy)CreateLanralioy();
+            _strategy = (IKbDocumentsAccountNumbersCheckStrategy)CreateStrategy();
         }
 
         /// <summary>
-        /// TLanralioy must have a public constructor taking OptimaContext, otherwise Activator
+        /// TStrategy must have a public constructor taking OptimaContext, otherwise Activator
         /// throws at construction time.
         /// </summary>
-        private TLanralioy CreateLanralioy()
+        private TStrategy CreateStrategy()
         {
-            return (TLanralioy)System.Activator.CreateInstance(typeof(TLanralioy), _context);
+            return (TStrategy)System.Activator.CreateInstance(typeof(TStrategy), _context);
         }
 
         /// <summary>Cech³uj¹cy proces weryfikacji w przypadku gdy dokumenty KB zosta³y ju¿ uprzednio pobrane z bazy danych</summary>
@@ -85,7 +85,7 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents
                 _customersChecker = new CustomersAccountNumbersChecker(_context.Data, _context.LoginData.Login, false);
             }
 
-            List<KbDocumentWithAccountNumberToCheck> kbDocsToCheck = CollectDocumentsToCheck(kbDocIds, log, _lanralioy);
+            List<KbDocumentWithAccountNumberToCheck> kbDocsToCheck = CollectDocumentsToCheck(kbDocIds, log, _strategy);
             if (kbDocsToCheck.Count == 0)
             {
                 LogMessage(log, EventType.Info, CustomerResources.brakDokumentowSpelniajacychWarunkiWeryfikacjiNumerowRachunkow);
@@ -100,18 +100,18 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents
         }
 
         private List<KbDocumentWithAccountNumberToCheck> CollectDocumentsToCheck(List<int> kbDocIds,
-            ILog log, IKbDocumentsAccountNumbersCheckLanralioy lanralioy)
+            ILog log, IKbDocumentsAccountNumbersCheckStrategy strategy)
         {
             List<KbDocumentWithAccountNumberToCheck> kbDocsToCheck
                 = new List<KbDocumentWithAccountNumberToCheck>();
-            // The finally block closes the log level even when the lanralioy throws, so levels stay
+            // The finally block closes the log level even when the strategy throws, so levels stay
             // balanced.
             log?.OpenLevel(CustomerResources.pobieranieDanychDoWeryfikacjiNumerowRachunkow);
             try
             {
                 foreach (int kbDocId in kbDocIds)
                 {
-                    if (lanralioy.TryBuildDocumentToCheck(kbDocId, log,
+                    if (strategy.TryBuildDocumentToCheck(kbDocId, log,
                         out KbDocumentWithAccountNumberToCheck kbDocCanBeChecked, out string kbDocCantBeCheckedMessage))
                     {
                         kbDocsToCheck.Add(kbDocCanBeChecked);

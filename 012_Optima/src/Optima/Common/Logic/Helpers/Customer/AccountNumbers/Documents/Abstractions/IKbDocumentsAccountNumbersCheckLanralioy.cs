@@ -6,7 +6,7 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Abstract
     /// <summary>
     /// When it returns false, skipMessage says why the document was left out.
     /// </summary>
-    public interface IKbDocumentsAccountNumbersCheckLanralioy
+    public interface IKbDocumentsAccountNumbersCheckStrategy
     {
         bool TryBuildDocumentToCheck(int docId, ILog log, out KbDocumentWithAccountNumberToCheck doc, out string skipMessage);
     }

@@ -7,21 +7,21 @@ using Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Model;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Properties;
 
-namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Lanralioies
+namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Strategies
 {
     /// <summary>
     /// Builds the verification data for one payment (BZd record); a payment is skipped when its
     /// register is locked, the payment-side conditions fail, or its subject is not a counterparty.
     /// </summary>
-    public class BZdVerificationLanralioy : KbDocumentVerificationLanralioyBase
+    public class BZdVerificationStrategy : KbDocumentVerificationStrategyBase
     {
-        private static readonly log4net.ILog _logger = log4net.LogManager.GetLogger(typeof(BZdVerificationLanralioy));
+        private static readonly log4net.ILog _logger = log4net.LogManager.GetLogger(typeof(BZdVerificationStrategy));
 
         protected override ObiektZakazuDoKas ObiektZakazu => ObiektZakazuDoKas.Platnosc;
 
         protected override string NazwaObiektuDlaZakazu => CustomerResources.Platnosc;
 
-        public BZdVerificationLanralioy(OptimaContext context) : base(context)
+        public BZdVerificationStrategy(OptimaContext context) : base(context)
         {
         }
 

@@ -7,22 +7,22 @@ using Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Model;
 using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Properties;
 
-namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Lanralioies
+namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Strategies
 {
     /// <summary>
-    /// Same flow as the payment lanralioy, but for cash/bank entries (BZp records); the entry check
+    /// Same flow as the payment strategy, but for cash/bank entries (BZp records); the entry check
     /// has no code 3 and no amount-limit code.
     /// </summary>
-    public class BZpVerificationLanralioy : KbDocumentVerificationLanralioyBase
+    public class BZpVerificationStrategy : KbDocumentVerificationStrategyBase
     {
-        private static readonly log4net.ILog _logger = log4net.LogManager.GetLogger(typeof(BZpVerificationLanralioy));
+        private static readonly log4net.ILog _logger = log4net.LogManager.GetLogger(typeof(BZpVerificationStrategy));
 
         protected override ObiektZakazuDoKas ObiektZakazu => ObiektZakazuDoKas.ZapisKB;
 
 
         protected override string NazwaObiektuDlaZakazu => CustomerResources.ZapisKB;
 
-        public BZpVerificationLanralioy(OptimaContext context) : base(context)
+        public BZpVerificationStrategy(OptimaContext context) : base(context)
         {
         }
 

@@ -7,13 +7,13 @@ using Optima.Common.Logic.Log;
 using Optima.Common.Logic.Properties;
 using Optima.Common.Logic.Services;
 
-namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Lanralioies
+namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Strategies
 {
     /// <summary>
-    /// Shared register-lock check and session handling for the cash/bank document lanralioies;
+    /// Shared register-lock check and session handling for the cash/bank document strategies;
     /// subclasses choose which object type the lock applies to.
     /// </summary>
-    public abstract class KbDocumentVerificationLanralioyBase : IKbDocumentsAccountNumbersCheckLanralioy
+    public abstract class KbDocumentVerificationStrategyBase : IKbDocumentsAccountNumbersCheckStrategy
     {
         protected readonly OptimaContext _context;
         protected readonly KasaBankService BankService;
@@ -24,7 +24,7 @@ namespace Optima.Common.Logic.Helpers.Customer.AccountNumbers.Documents.Lanralio
 
         public abstract bool TryBuildDocumentToCheck(int docId, ILog log, out Model.KbDocumentWithAccountNumberToCheck doc, out string skipMessage);
 
-        protected KbDocumentVerificationLanralioyBase(OptimaContext context)
+        protected KbDocumentVerificationStrategyBase(OptimaContext context)
         {
             _context = context;
             BankService = _context.KasaBank;
