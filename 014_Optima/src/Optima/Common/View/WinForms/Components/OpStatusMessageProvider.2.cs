@@ -1,3 +1,0 @@
-namespace Optima.Common.View.WinForms.Components
-{
-}
