@@ -13,7 +13,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
     /// Knows literals ('text', numbers), dynamic variables by name, + - * / &amp;, comparisons
     /// (= &lt;&gt; != &lt; &gt; &lt;= &gt;=), AND/OR/NOT, parentheses and the date functions
     /// Today(), Now(), Clock(), Date(y,m,d), DT(y,m,d[,h,mi,s]) and Cla2DateTime(n) (Clarion day
-    /// number to DateTime). Written from its callers (DynamicExpressionManager, Wydruk.10,
+    /// number to DateTime). Written from its callers (DynamicExpressionManager, Wydruk.DynamicParametersAndDevice,
     /// the Crystal engines, the parameter wizards).
     /// </summary>
     public class DynamicExpression

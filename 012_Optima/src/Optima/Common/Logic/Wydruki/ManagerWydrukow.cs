@@ -8,7 +8,7 @@ namespace Optima.Common.Logic.Wydruki
     /// Wydruki jednego miejsca wywołania (procedura, kontekst): zestawy podłączone do niego
     /// (przez cache wydruków), wydruk i zestaw domyślny oraz ustawienia, które okno listy
     /// przekazuje wydrukowi (zmienne dynamiczne, zaznaczenia, filtry, klucze, typ okna, GenRap).
-    /// Written from its callers (013 Wydruki presenters, 014 screens, Wydruk.4.cs, WydrMgr.cs, GenRap).
+    /// Written from its callers (013 Wydruki presenters, 014 screens, Wydruk.RunOverloads.cs, WydrMgr.cs, GenRap).
     /// </summary>
     public class ManagerWydrukow : IManager
     {

@@ -7,7 +7,7 @@ namespace Optima.Common.Logic
 {
     /// <summary>
     /// Screens, collections and tables of the program's object types. Declared nowhere else; written from its callers
-    /// (Wydruk.6, WydrFormat, Sms/SmsSendingService, DynamicExpressionHandler, 013's CreateObjectService and row-deleting
+    /// (Wydruk.ComAndDefinitionFiles, WydrFormat, Sms/SmsSendingService, DynamicExpressionHandler, 013's CreateObjectService and row-deleting
     /// lists). Only the object types whose collection, table or screen the code names elsewhere are mapped; any other type
     /// gives no collection (callers then return null), no prefix and ViewId.None.
     /// </summary>

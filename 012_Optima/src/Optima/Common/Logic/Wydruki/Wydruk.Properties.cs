@@ -836,7 +836,7 @@ public partial class Wydruk : INotifyPropertyChanged, ICloneable<Wydruk>, IClone
     /// <summary>True - normalny wydruk w trybie testu wykonania (bez wyswietlania okien błędów z silnika i wykonania programu drukującego).</summary>
     public bool TestWykonania
       {
-      // Each of these properties keeps its value in its own store (Wydruk.12.cs).
+      // Each of these properties keeps its value in its own store (Wydruk.State.cs).
       get
         {
         return IsRecordingAutoTest;
