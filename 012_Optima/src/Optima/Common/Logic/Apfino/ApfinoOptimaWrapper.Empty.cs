@@ -1,6 +1,0 @@
-namespace Optima.Common.Logic.Apfino
-{
-	public partial class ApfinoOptimaWrapper
-	{
-	}
-}
