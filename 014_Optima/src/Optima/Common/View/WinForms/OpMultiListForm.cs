@@ -1,4 +1,4 @@
-// OpMultiListForm: missing from the first commit (issue 9 names it); written from its users (RejestrOperacjiListaView,
+// OpMultiListForm: missing from the first commit; written from its users (RejestrOperacjiListaView,
 // Filters/WybierzKolumneDoFiltraView, SMS/SmsFromContext), IMultiListView and 013's MultiListPresenter: a list form
 // holding several list parts, one per tab page (OpTabPage.ListContextId). The part on the selected page is the form's
 // ListControl, so OpListForm's list handling works on the active part.
