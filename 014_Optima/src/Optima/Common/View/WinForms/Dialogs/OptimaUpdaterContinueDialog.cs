@@ -21,7 +21,7 @@ using SmartAssembly.Attributes;
 namespace Optima.Common.View.WinForms.Dialogs
 {
 	/// <summary>Okno dialogowe zapytania o to, czy wyłączyć program w celu jego zaktualizowania</summary>
-	[View((ViewId)1428)]
+	[View(ViewId.OptimaUpdaterContinueDialog)]
 	[DoNotPruneType, DoNotPrune]
 	[Procedure((ProcedureId)30763)]
 	public class OptimaUpdaterContinueDialog : OpForm

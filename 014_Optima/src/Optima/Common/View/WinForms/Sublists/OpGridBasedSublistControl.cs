@@ -321,7 +321,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// <summary>
         /// Id widoku edycji wg którego obsługiwana jest sublista
         /// </summary>
-        [Category("Sublist"), Description("Id widoku edycji elementu"), DefaultValue((ViewId)0)]
+        [Category("Sublist"), Description("Id widoku edycji elementu"), DefaultValue(ViewId.None)]
         public ViewId EditViewId
         {
             get { return uxSublistManager.EditViewId; }
@@ -331,7 +331,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// <summary>
         /// Określa sposób w jaki uruchamiany jest widok w przypadku edycji elementu - w oknie czy na zakładce
         /// </summary>
-        [Category("Sublist"), Description("Sposób edycji"), DefaultValue((ListEditMode)0)]
+        [Category("Sublist"), Description("Sposób edycji"), DefaultValue(ListEditMode.Form)]
         public ListEditMode DefaultEditMode
         {
             get { return uxSublistManager.DefaultEditMode; }
@@ -341,7 +341,7 @@ namespace Optima.Common.View.WinForms.Sublists
         /// <summary>
         /// Określa sposób w jaki uruchamiany jest widok w przypadku dodawania elementu - w oknie czy na zakładce
         /// </summary>
-        [Category("Sublist"), Description("Sposób dodawania"), DefaultValue((ListAddMode)0)]
+        [Category("Sublist"), Description("Sposób dodawania"), DefaultValue(ListAddMode.Form)]
         public ListAddMode DefaultAddMode
         {
             get { return uxSublistManager.DefaultAddMode; }

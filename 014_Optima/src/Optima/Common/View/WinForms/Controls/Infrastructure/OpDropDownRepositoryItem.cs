@@ -243,7 +243,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         /// <summary>
         /// Id widoku odpalaneg po wybraniu nowego elementu.
         /// </summary>
-        [DefaultValue((ViewId)0)]
+        [DefaultValue(ViewId.None)]
         [Category("Behavior")]
         [Description("Id widoku odpalaneg po wybraniu nowego elementu")]
         public ViewId NewItemView

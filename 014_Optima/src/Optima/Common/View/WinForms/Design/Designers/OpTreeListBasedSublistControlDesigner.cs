@@ -203,7 +203,7 @@ namespace Optima.Common.View.WinForms.Design.Designers {
 		}
 
 		[
-			DefaultValue((ViewId)0)
+			DefaultValue(ViewId.None)
 		]
 		public ViewId EditViewId {
 			get {
