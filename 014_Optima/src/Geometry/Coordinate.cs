@@ -33,8 +33,7 @@ namespace Geometry
         /// </summary>
         public Point ToPoint()
         {
-            Point a = new Point(x, y);
-            return a;
+            return new Point(x, y);
         }
     }
 }

@@ -152,9 +152,7 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         protected virtual int GetPageIndex(int value)
         {
-            int result = 0;
-
-            return result;
+            return 0;
         }
 
         /// <summary>
@@ -590,14 +588,12 @@ namespace Optima.Common.View.WinForms
 
         protected virtual bool AllowCancel()
         {
-            var allow = true;
-            return allow;
+            return true;
         }
 
         protected virtual bool AllowFinish()
         {
-            var allow = true;
-            return allow;
+            return true;
         }
         /// <summary>
         /// Back is off on the first active page and allowed everywhere else.
@@ -606,8 +602,7 @@ namespace Optima.Common.View.WinForms
         {
             if (IsFirstPage()) return false;
 
-            var allow = true;
-            return allow;
+            return true;
         }
 
 
@@ -642,17 +637,13 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         protected bool IsFirstPage()
         {
-            bool result = (pageIndex == 0);
-
-            return result;
+            return (pageIndex == 0);
         }
 
         protected bool IsLastPage()
         {
             // With no active pages this compares against -1.
-            bool result = ((activePages.Count - 1) == pageIndex);
-
-            return result;
+            return ((activePages.Count - 1) == pageIndex);
         }
 
         /// <summary>

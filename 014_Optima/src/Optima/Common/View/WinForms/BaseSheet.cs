@@ -67,8 +67,7 @@ namespace Optima.Common.View.WinForms
         /// <returns>nowy indeks strony</returns>
         protected virtual int GetPageIndex(int value)
         {
-            int result = 0;
-            return result;
+            return 0;
         }
 
         public int PageIndex
@@ -93,8 +92,7 @@ namespace Optima.Common.View.WinForms
             // Maps the name on top of PageStack back to its position in activePages. First throws
             // if no active page has that name, so every pushed name must belong to a page added
             // through AddPage.
-            var p = activePages.Select((item, i) => new { Item = item, Index = i }).First(x => x.Item.Name == previusPage).Index;
-            return p;
+            return activePages.Select((item, i) => new { Item = item, Index = i }).First(x => x.Item.Name == previusPage).Index;
         }
 
         public IOptimaAccess OptimaAccess
@@ -373,22 +371,19 @@ namespace Optima.Common.View.WinForms
 
         protected virtual bool AllowCancel()
         {
-            bool allow = true;
-            return allow;
+            return true;
         }
 
         protected virtual bool AllowFinish()
         {
-            bool allow = true;
-            return allow;
+            return true;
         }
 
         protected virtual bool AllowBack()
         {
             if (IsFirstPage())
                 return false;
-            bool allow = true;
-            return allow;
+            return true;
         }
 
         public void ClearPages()
@@ -397,16 +392,14 @@ namespace Optima.Common.View.WinForms
 
         protected bool IsFirstPage()
         {
-            bool result = pageIndex == 0;
-            return result;
+            return pageIndex == 0;
         }
 
         protected bool IsLastPage()
         {
             // Holds also with an empty list only if pageIndex is -1; with no pages and index 0 it
             // is false.
-            bool result = activePages.Count - 1 == pageIndex;
-            return result;
+            return activePages.Count - 1 == pageIndex;
         }
 
         public virtual void AddPage(WizardPagesEnum page)

@@ -20,8 +20,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 			int j = 0;
 			int i = 0;
 			sbo = ComputeTextWithDynamicExpressions(login, orginalText, ref i, ref j, dynVar, _ooti);
-			string o = sbo.ToString();
-			return o;
+			return sbo.ToString();
 		}
 
 		/// <summary>

@@ -32,8 +32,7 @@ namespace Optima.Common.View.WinForms.iKsg24
             int tmpClientId;
             // The value must parse as an Int32. Longer digit strings beyond its range, such as
             // 3000000000, fail.
-            var ok = int.TryParse(Convert.ToString(_clientId), out tmpClientId);
-            return ok;
+            return int.TryParse(_clientId, out tmpClientId);
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -899,10 +899,9 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
         GridColumn[] IGridViewFacade.GetReallyVisibleColumns()
         {
             // Only columns whose band is really visible count, ordered by visible index.
-            var a = Columns.FindAll<BandedGridColumn>(c => c.Visible && c.OwnerBand != null && c.OwnerBand.ReallyVisible)
+            return Columns.FindAll<BandedGridColumn>(c => c.Visible && c.OwnerBand != null && c.OwnerBand.ReallyVisible)
                 .OrderBy(o => o.VisibleIndex)
                 .ToArray();
-            return a;
         }
 
         ViewTypeVisibilityItem IGridViewFacade.ViewType

@@ -212,8 +212,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
         private static int GetScaled(int valueDip)
         {
             var num = FontFactory.CurrentScaleFactor.Height;
-            var num1 =(int)(valueDip*num);
-            return num1;
+            return (int)(valueDip*num);
         }
     }
 }
