@@ -222,7 +222,7 @@ namespace Optima.Common.View.WinForms
                 // zostanie wyswietlona tylko jedna ocena ryzyka
                 if (!string.IsNullOrEmpty(riskAssessmentURL))
                 {
-                    var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+                    var context = presenter.Context;
                     var urlr = new UrlRunner(context);
                     urlr.Run(riskAssessmentURL);
                 }
@@ -251,7 +251,7 @@ namespace Optima.Common.View.WinForms
 
                     // With no stored key, no service call is made. The account flag stays false,
                     // so the key-entry page is chosen below.
-                    if (!((ApfinoSimpleWizardBasePresenter)presenter).ExchangeKeyIsEmpty)
+                    if (!presenter.ExchangeKeyIsEmpty)
                     {
                         CheckAccountAndServiceDetails("", out _exceptionInCheckAccount, out linkAccountToOptima, out serviceAvailable, out subscriptionActive, out noAuth, out hasError);
                     }
@@ -280,7 +280,7 @@ namespace Optima.Common.View.WinForms
                     // this local and is copied back after the wait window closes.
                     bool initializeStartPageResult = false;
 
-                    ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context.LogManager.StartOpenWait(ApfinoResource.TrwaPobieranieOcenRyzykKontrahentow, () =>
+                    presenter.Context.LogManager.StartOpenWait(ApfinoResource.TrwaPobieranieOcenRyzykKontrahentow, () =>
                      {
                          CheckAccountAndServiceDetails(_exchangeKey, out initializeStartPageResult, out linkAccountToOptima, out serviceAvailable, out subscriptionActive, out noAuth, out hasError);
                      }
@@ -490,7 +490,7 @@ namespace Optima.Common.View.WinForms
 
                             try
                             {
-                                ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context.LogManager.StartOpenWait(ApfinoResource.TrwaPobieranieOcenRyzykKontrahentow, () =>
+                                presenter.Context.LogManager.StartOpenWait(ApfinoResource.TrwaPobieranieOcenRyzykKontrahentow, () =>
                                 {
                                     _pageComplente = GetRiskAssessments();
                                 }
@@ -590,7 +590,7 @@ namespace Optima.Common.View.WinForms
 
                             try
                             {
-                                ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context.LogManager.StartOpenWait(ApfinoResource.TrwaPobieranieOcenRyzykKontrahentow, () =>
+                                presenter.Context.LogManager.StartOpenWait(ApfinoResource.TrwaPobieranieOcenRyzykKontrahentow, () =>
                                 {
                                     _pageComplente = GetRiskAssessments();
                                 }
@@ -667,7 +667,7 @@ namespace Optima.Common.View.WinForms
             {
                 if (!string.IsNullOrEmpty(riskAssessmentURL))
                 {
-                    var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+                    var context = presenter.Context;
                     var urlr = new UrlRunner(context);
                     urlr.Run(riskAssessmentURL);
                 }
@@ -712,7 +712,7 @@ namespace Optima.Common.View.WinForms
                                 uxNextEvalDate_Unacceptable.Text = string.Format(ApfinoResources.NextEvalDate, p.NextRiskAssessmentDate.ToShortDateString());
                             break;
                         case ApfinoAmlGetCounterpartiesRiskAssessmentsStatus.NotEvalAtAll:
-                            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+                            var context = presenter.Context;
                             var urlr = new UrlRunner(context);
                             urlr.Run(string.Format("https://app.apfino.pl/cfc/aml/counterparties/risk-assessment?taxId={0}", p.CounterpartyBasicData.TaxId));
                             this.Close();
@@ -769,7 +769,7 @@ namespace Optima.Common.View.WinForms
                         // the display text column.
                         string link = Convert.ToString((uxGridView.GetRow(rowHandle) as DataRowView).Row["RiskEvalLink"]);
                         if (!string.IsNullOrEmpty(link))
-                            new UrlRunner(((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context).Run(link);
+                            new UrlRunner(presenter.Context).Run(link);
                     }
                 }
             }
@@ -791,28 +791,28 @@ namespace Optima.Common.View.WinForms
 
         private void uxApfinoLinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run("https://app.apfino.pl/ext/optima/");
         }
 
         private void uxKonaktLinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run("https://pomoc.dalnerix.pl/optima/pl/2022/index.php/dokumentacja/jak-potwierdzic-integracje-z-dalnerix-apfino/");
         }
 
         private void uxContactUsHyperlink_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run("https://apfino.pl/o-nas/kontakt/");
         }
 
         private void uxNoServiceGoToLink_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run("https://apfino.pl/c/optima/kontakt/(?)");
         }
@@ -833,7 +833,7 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         private void ShowRiskDetailsForUnavalabilityOfService()
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run(settingsURL);
         }
@@ -880,7 +880,7 @@ namespace Optima.Common.View.WinForms
 
         private void uxRiskAssessmentsListDescription2_HyperlinkClick(object sender, DevExpress.Utils.HyperlinkClickEventArgs e)
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run("https://app.apfino.pl/cfc/?utm_source=dalnerix_erp&utm_medium=optima&utm_campaign=komunikat_systemowy");
         }
@@ -890,7 +890,7 @@ namespace Optima.Common.View.WinForms
         /// </summary>
         private void ShowRiskDetailsForUnavalabilityOfService2()
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run(detailsURL);
         }
@@ -904,7 +904,7 @@ namespace Optima.Common.View.WinForms
             // Empty URLs are ignored, so a click before any result is loaded does nothing.
             if (!string.IsNullOrEmpty(currentURL))
             {
-                var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+                var context = presenter.Context;
                 var urlr = new UrlRunner(context);
                 urlr.Run(currentURL);
             }
@@ -986,7 +986,7 @@ namespace Optima.Common.View.WinForms
 
         private void uxWizard_HelpClick(object sender, WizardButtonClickEventArgs e)
         {
-            var context = ((Optima.Common.View.Presenters.Presenter<IView>)presenter).Context;
+            var context = presenter.Context;
             var urlr = new UrlRunner(context);
             urlr.Run("https://www.erp.dalnerix.pl/help/optima/pl/ogolne/16/1");
         }

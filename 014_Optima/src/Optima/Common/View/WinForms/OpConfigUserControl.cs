@@ -295,7 +295,7 @@ namespace Optima.Common.View.WinForms
         [Browsable(false)]
         public bool Modal
         {
-            get { return FindForm() is Form && ((Form)FindForm()).Modal; }
+            get { return FindForm() is Form && FindForm().Modal; }
         }
 
         [Browsable(false)]

@@ -162,7 +162,7 @@ namespace Optima.Common.View.WinForms
                 if (data != null)
                 {
 
-                    object obj = (object)data; // DATARECORD
+                    object obj = data; // DATARECORD
                     DirectoryItemClass itemType = ((obj) as DirectoryItemClass); // TYP OBIEKTU
 
                     string newPath = "";        // NAZWA PLIKU

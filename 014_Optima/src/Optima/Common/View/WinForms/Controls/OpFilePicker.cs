@@ -118,7 +118,7 @@ namespace Optima.Common.View.WinForms.Controls
       EventHandler<EventArgs> eventHandler = (EventHandler<EventArgs>) Events[OpFilePicker.opEvModeChanged];
       if (eventHandler == null)
         return;
-      eventHandler((object) this, a);
+      eventHandler(this, a);
     }
 
     [Category("Picker Behavior")]
@@ -134,7 +134,7 @@ namespace Optima.Common.View.WinForms.Controls
       EventHandler<SelectedPathChangedEventArgs> eventHandler = (EventHandler<SelectedPathChangedEventArgs>) Events[OpFilePicker.opEvSelectedPathChanged];
       if (eventHandler == null)
         return;
-      eventHandler((object) this, a);
+      eventHandler(this, a);
     }
 
     private void opRaiseOnSelectedPathChanged() => this.OpOnSelectedPathChanged(new SelectedPathChangedEventArgs(this.SelectedPath));
@@ -152,7 +152,7 @@ namespace Optima.Common.View.WinForms.Controls
       CancelEventHandler cancelEventHandler = (CancelEventHandler) Events[OpFilePicker.opEvDialogShowing];
       if (cancelEventHandler == null)
         return;
-      cancelEventHandler((object) this, a);
+      cancelEventHandler(this, a);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ namespace Optima.Common.View.WinForms.Controls
     {
       opRegKeyExpandEnvironmentVariables = false;
       opPrivFlagAllowDropDown = false;
-      opPropCommonDialog = (CommonDialog) null;
+      opPropCommonDialog = null;
       opPrivFlagEndInit = false;
       opPrivLoadedSelectedFromItems = false;
       opPrivCollFilePickerItems = new FilePickerItemCollection();
@@ -200,9 +200,9 @@ namespace Optima.Common.View.WinForms.Controls
       opPrivEnumValidatePathExists = PathValidation.True;
       opPrivEnumInvalidPathAction = InvalidPathAction.Default;
       opPrivEnumUseDataFromTerminalClient = UseDataFromTerminalClientEnum.None;
-      opPrivRdpFile = (RDPFileLib.RDPFile) null;
+      opPrivRdpFile = null;
       opRegKeyPersistModeValue = false;
-      opFilePicker_component = (IContainer) null;
+      opFilePicker_component = null;
       opCreateObjectsUI();
       //base class property that need re-write
       base.AutoValidate = AutoValidate.EnableAllowFocusChange;
@@ -347,11 +347,11 @@ namespace Optima.Common.View.WinForms.Controls
       switch (opPropMode)
       {
         case FilePickerMode.OpenFile:
-          return (CommonDialog) new OpenFileDialog();
+          return new OpenFileDialog();
         case FilePickerMode.SaveFile:
-          return (CommonDialog) new SaveFileDialog();
+          return new SaveFileDialog();
         default:
-          return (CommonDialog) new FolderBrowserDialog();
+          return new FolderBrowserDialog();
       }
     }
 
@@ -892,7 +892,7 @@ namespace Optima.Common.View.WinForms.Controls
         this.opSyncerPropWithCommonDialog();
         if (ModeUcRd)
         {
-          DialogResult rdpDialogResult = (DialogResult) DialogResult.Cancel;
+          DialogResult rdpDialogResult = DialogResult.Cancel;
           if (this.opPropCommonDialog is SaveFileDialog saveFileDialog)
           {
             string strFileName = saveFileDialog.FileName;
@@ -941,7 +941,7 @@ namespace Optima.Common.View.WinForms.Controls
         } //for default file exploler
         else
         {
-          if (this.opPropCommonDialog.ShowDialog((IWin32Window) this.FindForm()) == DialogResult.OK)
+          if (this.opPropCommonDialog.ShowDialog(this.FindForm()) == DialogResult.OK)
           {
             // The flag makes the SelectedPath setter skip syncing, which would copy the previous
             // path back into the dialog's FileName. It also makes opOnEditValueChanged raise
@@ -987,7 +987,7 @@ namespace Optima.Common.View.WinForms.Controls
           {
             this.opSyncerPropWithCommonDialog();
           }
-          this.opUxFilePath.EditValue = (object) value;
+          this.opUxFilePath.EditValue = value;
           // Sets Text as well when assigning EditValue left the editor text different from the new
           // value.
           if (this.opUxFilePath.Text != value)
@@ -1234,14 +1234,14 @@ namespace Optima.Common.View.WinForms.Controls
     [Description("Tryb tylko do odczytu został zmieniony.")]
     public event EventHandler ReadOnlyChanged
     {
-      add => this.Events.AddHandler(EvReadOnlyChanged, (Delegate) value);
-      remove => this.Events.RemoveHandler(EvReadOnlyChanged, (Delegate) value);
+      add => this.Events.AddHandler(EvReadOnlyChanged, value);
+      remove => this.Events.RemoveHandler(EvReadOnlyChanged, value);
     }
 
     protected void OnReadOnlyChanged(EventArgs e)
     {
       if (this.Events[EvReadOnlyChanged] is EventHandler eventHandler)
-        eventHandler((object) this, e);
+        eventHandler(this, e);
     }
 
     [DefaultValue(false)]
@@ -1392,7 +1392,7 @@ namespace Optima.Common.View.WinForms.Controls
       ((ISupportInitialize) this.opUxDefaultFilesGrid).EndInit();
       ((ISupportInitialize) this.opUxDefaultFilesGridView).EndInit();
       // Bound directly to DefaultItems, so the list shows the same items the designer serializes.
-      this.opUxDefaultFilesGrid.DataSource = (object) this.opPrivCollFilePickerItems;
+      this.opUxDefaultFilesGrid.DataSource = this.opPrivCollFilePickerItems;
       // A controller set before the grid existed is copied here. Later changes reach the grid
       // through the ToolTipController setter.
       if (this.ToolTipController != null)
@@ -1417,7 +1417,7 @@ namespace Optima.Common.View.WinForms.Controls
         return;
       FilePickerItem filePickerItem = (FilePickerItem) this.opUxDefaultFilesGridView.GetRow(e.RowHandle);
       this.opUxFilePath.ClosePopup();
-      this.opUxFilePath.EditValue = (object) filePickerItem.Path;
+      this.opUxFilePath.EditValue = filePickerItem.Path;
       this.opUxFilePath.ForceValidate();
       this.opUxFilePath.IsModified = true;
       // Raised with the picked item itself rather than only its path.
@@ -1476,7 +1476,7 @@ namespace Optima.Common.View.WinForms.Controls
       opSyncerAfterChangeOfPropValue();
       if (!(Events[EvEditValueChanged] is EventHandler eventEditValueChanged))
         return;
-      eventEditValueChanged((object) this, EventArgs.Empty);
+      eventEditValueChanged(this, EventArgs.Empty);
     }
 
     private void opSyncerAfterChangeOfPropValue()
@@ -1521,7 +1521,7 @@ namespace Optima.Common.View.WinForms.Controls
     {
       if (!(Events[EvAfterEditValueChanged] is EventHandler eventAfterEditValueChanged))
         return;
-      eventAfterEditValueChanged((object) this, EventArgs.Empty);
+      eventAfterEditValueChanged(this, EventArgs.Empty);
     }
 
     [Description("Tooltip")]

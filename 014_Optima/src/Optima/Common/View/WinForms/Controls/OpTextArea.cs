@@ -322,7 +322,7 @@ namespace Optima.Common.View.WinForms.Controls
         public void LoadDefaultSettings(IControlSettings settings)
         {
             // The current Text is passed as the second argument to GetString.
-            Text = (string) settings.GetString(String.Empty, Text);
+            Text = settings.GetString(String.Empty, Text);
         }
 
         #endregion

@@ -262,7 +262,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         {
             int KodAnalizy = analiza.ID;
             int StandardowaInt = analiza.Standardowa ? 1 : 0;
-            DataTable dt = (DataTable)analiza.Wynik;
+            DataTable dt = analiza.Wynik;
             if (dt == null)
                 return;
             // Layout key for the result table: "{ID},{1 if Standardowa else 0};T;{column names}".
@@ -348,7 +348,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             if (analiza.Wynik == null)
                 return;
             String gridSettingsKey = String.Format("{0},{1};T;{2}", KodAnalizy, StandardowaInt,
-                KolumnyToString((DataTable)analiza.Wynik));
+                KolumnyToString(analiza.Wynik));
 
             // A new entry is always stored under the hashed key. A plain key is only overwritten
             // when it already exists, and is never created.
@@ -534,7 +534,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                 // Chart layouts use ";W;" in place of ";T;" and are always looked up by the hashed
                 // key. The key without a column list ("{ID},{0|1};W") is only read, blanked or
                 // migrated, never created.
-                String gtkk = String.Format("{0},{1};W;{2}", ak, st, KolumnyToString((DataTable)m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik));
+                String gtkk = String.Format("{0},{1};W;{2}", ak, st, KolumnyToString(m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik));
                 if (GridItems.ContainsKey(HashToString(gtkk)))
                 {
                     String restore_value = GridItems[HashToString(gtkk)];
@@ -2186,7 +2186,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             int StandardowaInt = m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Standardowa ? 1 : 0;
             if (designerResult == DialogResult.OK || designerResult == DialogResult.Yes)
             {
-                String gtkk = String.Format("{0},{1};W;{2}", KodAnalizy, StandardowaInt,KolumnyToString((DataTable)m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik)            );
+                String gtkk = String.Format("{0},{1};W;{2}", KodAnalizy, StandardowaInt,KolumnyToString(m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik)            );
                 // After an edit the legacy key is blanked and the layout saved under the key with
                 // columns.
                 if (GridItems.ContainsKey(String.Format("{0},{1};W", KodAnalizy, StandardowaInt)))
@@ -2536,7 +2536,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             }
             if (dane == null)
                 return;
-            String gtkk = String.Format("{0},{1};W;{2}", KodAnalizy, StandardowaInt, KolumnyToString((DataTable)m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik));
+            String gtkk = String.Format("{0},{1};W;{2}", KodAnalizy, StandardowaInt, KolumnyToString(m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik));
             if (GridItems.ContainsKey(HashToString(gtkk)))
             {
                 GridItems[HashToString(gtkk)] = "";
@@ -2567,7 +2567,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             if (m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza != null && m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wykonana && m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik != null)
             {
 
-                String gridSettingsKey = String.Format("{0},{1};T;{2}", KodAnalizy, StandardowaInt, KolumnyToString((DataTable)m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik));
+                String gridSettingsKey = String.Format("{0},{1};T;{2}", KodAnalizy, StandardowaInt, KolumnyToString(m_PrezentacjaWynikowAnalizPresenter.AktualnaAnaliza.Wynik));
                 if (GridItems.ContainsKey(gridSettingsKey))
                 {
                     GridItems[gridSettingsKey] = "";

@@ -70,7 +70,7 @@ public class OpCompareAgainstControlValidationRule : CompareAgainstControlValida
 	/// </summary>
 	private bool ShouldSerializeTooltipErrorText()
 	{
-		return !object.Equals((object)TooltipErrorText, (object)OpValidationResources.DefaultErrorText);
+		return !object.Equals(TooltipErrorText, OpValidationResources.DefaultErrorText);
 	}
 
 	private void ResetTooltipErrorText()

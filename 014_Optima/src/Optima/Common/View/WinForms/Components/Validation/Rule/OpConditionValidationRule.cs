@@ -83,7 +83,7 @@ public class OpConditionValidationRule : ConditionValidationRule
 	/// </summary>
 	private bool ShouldSerializeTooltipErrorText()
 	{
-		return !object.Equals((object)TooltipErrorText, (object)OpValidationResources.DefaultErrorText);
+		return !object.Equals(TooltipErrorText, OpValidationResources.DefaultErrorText);
 	}
 
 	private void ResetTooltipErrorText()

@@ -56,7 +56,7 @@ public class OpKsefIdWewValidationRule : ValidationRule
 
 	private bool ShouldSerializeTooltipErrorText()
 	{
-		return !object.Equals((object)TooltipErrorText, (object)OpValidationResources.DefaultKsefIdWewErrorText);
+		return !object.Equals(TooltipErrorText, OpValidationResources.DefaultKsefIdWewErrorText);
 	}
 
 	/// <summary>

@@ -143,7 +143,7 @@ public class OpNipValidationRule : ValidationRule, IValidatingControlCollection
 	/// </summary>
 	private bool ShouldSerializeTooltipErrorText()
 	{
-		return !object.Equals((object)TooltipErrorText, (object)OpValidationResources.DefaultNipErrorText);
+		return !object.Equals(TooltipErrorText, OpValidationResources.DefaultNipErrorText);
 	}
 
 	private void ResetTooltipErrorText()
