@@ -5,14 +5,14 @@ internal static class TreeListNodesExtensions
 {
 	public static int CountCheckedNodes(TreeListNodes treeListNodes)
 	{
-		var temp = 0;
+		var count = 0;
 		// Only the nodes directly in this collection are counted, not their children, and
 		// Indeterminate is not counted.
 		foreach (TreeListNode node in treeListNodes)
 		{
-			if (node.CheckState == CheckState.Checked) temp++;
+			if (node.CheckState == CheckState.Checked) count++;
 		}
 
-		return temp;
+		return count;
 	}
 }

@@ -826,8 +826,8 @@ namespace Optima.Common.View.WinForms.Analizy
 
             if ((node.Tag is Optima.Common.Logic.Analizy.PodlaczenieAnalizy) == false) return false;
 
-            Optima.Common.Logic.Analizy.PodlaczenieAnalizy temp = (Optima.Common.Logic.Analizy.PodlaczenieAnalizy)node.Tag;
-            return temp.Analiza.PodlaczeniaPodAnalizBezSprawdzaniaWarunku.Count > 0;
+            Optima.Common.Logic.Analizy.PodlaczenieAnalizy podlaczenie = (Optima.Common.Logic.Analizy.PodlaczenieAnalizy)node.Tag;
+            return podlaczenie.Analiza.PodlaczeniaPodAnalizBezSprawdzaniaWarunku.Count > 0;
         }
         #endregion
 
@@ -1080,10 +1080,10 @@ namespace Optima.Common.View.WinForms.Analizy
             // runs.
             if (tree.FocusedNode == null || !(tree.FocusedNode.Tag is PodlaczenieAnalizy))
                 return;
-            Optima.Common.Logic.Analizy.Analiza temp = ((PodlaczenieAnalizy)tree.FocusedNode.Tag).Analiza;
+            Optima.Common.Logic.Analizy.Analiza wybranaAnaliza = ((PodlaczenieAnalizy)tree.FocusedNode.Tag).Analiza;
             // An analysis that has already been executed is not executed again here.
-            if (!temp.Wykonana)
-                temp.Wykonaj(_dynamicParameters, null);
+            if (!wybranaAnaliza.Wykonana)
+                wybranaAnaliza.Wykonaj(_dynamicParameters, null);
 
             // The same dictionary held in _dynamicParameters is used for execution, the results
             // view and the configuration view.

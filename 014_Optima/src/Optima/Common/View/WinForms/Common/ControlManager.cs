@@ -46,10 +46,10 @@ namespace Optima.Common.View.WinForms.Common
                 int height = 0;
                 foreach (Control c in control.Controls)
                 {
-                    int temp = c.Location.Y + c.Height;
-                    if (temp > height)
+                    int bottom = c.Location.Y + c.Height;
+                    if (bottom > height)
                     {
-                        height = temp;
+                        height = bottom;
                     }
                 }
                 return height;

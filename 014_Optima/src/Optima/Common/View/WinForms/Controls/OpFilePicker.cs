@@ -1657,14 +1657,14 @@ namespace Optima.Common.View.WinForms.Controls
       // Mode is loaded first, so the stored path is validated under the restored mode.
       if (this.PersistModeValue)
         this.Mode = settings.GetEnumValue<FilePickerMode>("mode", this.Mode);
-      string str1 = settings.GetString(string.Empty, this.SelectedPath ?? string.Empty);
+      string storedPath = settings.GetString(string.Empty, this.SelectedPath ?? string.Empty);
       // A null value becomes empty, and surrounding whitespace is trimmed.
-      string str2 = (object) str1 == null ? string.Empty : str1.Trim();
+      string path = (object) storedPath == null ? string.Empty : storedPath.Trim();
       // An invalid stored path is dropped and the current one kept. Validation takes no action
       // here.
-      if (!this.ValidatePath(str2))
+      if (!this.ValidatePath(path))
         return;
-      this.SelectedPath = str2;
+      this.SelectedPath = path;
     }
 
     [Browsable(false)]

@@ -685,20 +685,20 @@ namespace Optima.Common.View.WinForms.Wydruki
             if (!this.procedures && !((int)nodeAktywny.GetValue("templid") > 0))
                 return false;
 
-            string temp = name;
+            string comparedName = name;
             string search = this.search;
             if (!this.caseSensitive)
             {
-                temp = temp.ToLower();
+                comparedName = comparedName.ToLower();
                 search = search.ToLower();
             }
 
             // With exact matching the whole name must equal the text. Otherwise a substring is
             // enough, e.g. "fak" matches "Faktura VAT" when case is ignored.
             if (this.accurateCompatibility)
-                return temp == search;
+                return comparedName == search;
             else
-                return temp.Contains(search);
+                return comparedName.Contains(search);
         }
 
         #endregion Private Methods        

@@ -1773,8 +1773,8 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         void menTabela_Click(object sender, EventArgs e)
         {
-            DXMenuItem b1 = sender as DXMenuItem;
-            Optima.Common.Logic.Analizy.Analiza a = b1.Tag as Optima.Common.Logic.Analizy.Analiza;
+            DXMenuItem menuItem = sender as DXMenuItem;
+            Optima.Common.Logic.Analizy.Analiza a = menuItem.Tag as Optima.Common.Logic.Analizy.Analiza;
             // The drill-down acts on the focused row, not on the row under the cursor.
             m_PrezentacjaWynikowAnalizPresenter.WybranoWierszTabeli((DataRow)uxTabelaOpWynikow.CurrentItem);
             m_PrezentacjaWynikowAnalizPresenter.WykresPodanaliza(a);
@@ -2306,11 +2306,11 @@ namespace Priteno.Common.View.WinForms.Analizy
             if (this.m_PrezentacjaWynikowAnalizPresenter.Context.OptimaAccess.Application.UseDataFromTerminalClient != 0)
             {
                 RDPFileLib.RDPFile rdp = new RDPFileLib.RDPFile();
-                String aa = "";
-                rdp.ShowSaveFileDialog(ref aa, this.uxSaveExportDialog.Filter);
-                if (aa.Length > 0)
+                String sciezkaPliku = "";
+                rdp.ShowSaveFileDialog(ref sciezkaPliku, this.uxSaveExportDialog.Filter);
+                if (sciezkaPliku.Length > 0)
                 {
-                    zapiszNaSerwerze(rdp, aa);
+                    zapiszNaSerwerze(rdp, sciezkaPliku);
                 }
             }
             else
@@ -2323,7 +2323,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
         private void zapiszNaSerwerze(RDPFile rdp, String s)
         {
-            String temp = Optima.Common.Helpers.FileHelper.GetSafeTempFileName(null);
+            String plikTymczasowy = Optima.Common.Helpers.FileHelper.GetSafeTempFileName(null);
             String ext = Path.GetExtension(s);
             // ".png" becomes "png". An unlisted extension such as "jpg" falls through to JPEG.
             int i = ext.IndexOf(".");
@@ -2331,42 +2331,42 @@ namespace Priteno.Common.View.WinForms.Analizy
             switch(ext.ToLower())
             {
                 case "bmp":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Bmp);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Bmp);
                     break;
                 case "emf":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Emf);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Emf);
                     break;
                 case "gif":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Gif);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Gif);
                     break;
                 case "jpeg":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Jpeg);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Jpeg);
                     break;
                 case "png":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Png);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Png);
                     break;
                 case "tiff":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Tiff);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Tiff);
                     break;
                 case "wmf":
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Wmf);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Wmf);
                     break;
                 case "pdf":
-                    AktualnyWykres.ExportToPdf(temp,null);
+                    AktualnyWykres.ExportToPdf(plikTymczasowy,null);
                     break;
                 case "xls":
-                    AktualnyWykres.ExportToXls(temp, null);
+                    AktualnyWykres.ExportToXls(plikTymczasowy, null);
                     break;
                 case "mht":
-                    AktualnyWykres.ExportToMht(temp, null);
+                    AktualnyWykres.ExportToMht(plikTymczasowy, null);
                     break;
                 default:
-                    AktualnyWykres.ExportToImage(temp, DevExpress.Drawing.DXImageFormat.Jpeg);
+                    AktualnyWykres.ExportToImage(plikTymczasowy, DevExpress.Drawing.DXImageFormat.Jpeg);
                     break ;
             }
             // The temp file is deleted only after it has been sent to the client.
-            rdp.SaveFileToRemoteClient(s, temp);
-            FileInfo fi = new FileInfo(temp);
+            rdp.SaveFileToRemoteClient(s, plikTymczasowy);
+            FileInfo fi = new FileInfo(plikTymczasowy);
             fi.Delete();
         }
 

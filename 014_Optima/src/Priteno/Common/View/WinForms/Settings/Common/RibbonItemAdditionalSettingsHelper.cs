@@ -521,9 +521,9 @@ namespace Priteno.Common.View.WinForms.Settings.Common
                     // Otherwise the handler would treat the restore as an application change and
                     // disable the item again.
                     enabledSupportItem.EnabledChanged -= this.IEnableItem_EnabledChanged;
-                    bool temp = this.readOnlyBarItemsEnabledValues[barItemName];
+                    bool wasEnabled = this.readOnlyBarItemsEnabledValues[barItemName];
                     this.readOnlyBarItemsEnabledValues.Remove(barItemName);
-                    enabledSupportItem.Enabled = temp;
+                    enabledSupportItem.Enabled = wasEnabled;
                 }
                 else
                 {
@@ -535,9 +535,9 @@ namespace Priteno.Common.View.WinForms.Settings.Common
                         barItems.CollectionChanged -= this.BarItems_CollectionChanged;
                     }
 
-                    bool temp = this.readOnlyBarItemsEnabledValues[barItemName];
+                    bool wasEnabled = this.readOnlyBarItemsEnabledValues[barItemName];
                     this.readOnlyBarItemsEnabledValues.Remove(barItemName);
-                    barItem.Enabled = temp;
+                    barItem.Enabled = wasEnabled;
                 }
 
                 if (barItem is BarLinkContainerItem)
@@ -829,9 +829,9 @@ namespace Priteno.Common.View.WinForms.Settings.Common
             this.customizationHiddenItems.RemoveIfContains(visibleSupportItem.Name);
             // Detached before Visible is set, so the handler does not hide the item again.
             visibleSupportItem.VisibleChanged -= this.IVisibleSupport_VisibleChanged;
-            bool temp = this.hiddenVisibleSupportItemsValues[visibleSupportItem.Name];
+            bool wasVisible = this.hiddenVisibleSupportItemsValues[visibleSupportItem.Name];
             this.hiddenVisibleSupportItemsValues.Remove(visibleSupportItem.Name);
-            visibleSupportItem.Visible = temp;
+            visibleSupportItem.Visible = wasVisible;
         }
 
         private void SetPageGroupRibbonInvisibleItems(RibbonPageGroup ribbonPageGroup, BarItems barItems)
@@ -896,9 +896,9 @@ namespace Priteno.Common.View.WinForms.Settings.Common
                 {
                     barItems.CollectionChanged -= this.BarItems_VisibleCollectionChanged;
                 }
-                BarItemVisibility temp = this.hiddenBarItemVisibilityValues[barItem];
+                BarItemVisibility previousVisibility = this.hiddenBarItemVisibilityValues[barItem];
                 this.hiddenBarItemVisibilityValues.Remove(barItem);
-                barItem.Visibility = temp;
+                barItem.Visibility = previousVisibility;
 
                 if (barItem is BarLinkContainerItem)
                 {

@@ -371,9 +371,9 @@ namespace Optima.Common.View.WinForms.Settings.Customization.ListCustomization
                  {
                      // The rows are next to each other, so inserting at newRow after the removal
                      // swaps them. For A,B,C, moving B up gives A,C and then B,A,C.
-                     UserColumnStyle temp = columnStyles[rowHandle];
+                     UserColumnStyle movedStyle = columnStyles[rowHandle];
                      columnStyles.RemoveAt(rowHandle);
-                     columnStyles.Insert(newRow, temp);
+                     columnStyles.Insert(newRow, movedStyle);
                      // Focus follows the moved item, so repeated clicks keep moving the same rule.
                      uxSublist.GridView.FocusedRowHandle = newRow;
                  }
