@@ -42,14 +42,12 @@ namespace Dalnerix.BI.sPrint.Integration
 
         public async Task<OperationResult> OpenEditorNewReport(DatabaseConnectionInfo databaseConnectionInfo)
         {
-            var result = await PerformMainAction(target => target.OpenEditorNewReport(databaseConnectionInfo));
-            return result;
+            return await PerformMainAction(target => target.OpenEditorNewReport(databaseConnectionInfo));
         }
 
         public async Task<OperationResult> OpenEditorExistingReport(DatabaseConnectionInfo databaseConnectionInfo)
         {
-            var result = await PerformMainAction(target => target.OpenEditorExistingReport(databaseConnectionInfo));
-            return result;
+            return await PerformMainAction(target => target.OpenEditorExistingReport(databaseConnectionInfo));
         }
 
         protected override ISPrintDocumentEditor GetTargetCore()

@@ -43,8 +43,7 @@ namespace Dalnerix.BI.sPrint.Integration
 
         public async Task<OperationResult> OpenPreviewReport(PackageModification packageModification)
         {
-            var result = await PerformMainAction(target => target.OpenPreviewReport(packageModification));
-            return result;
+            return await PerformMainAction(target => target.OpenPreviewReport(packageModification));
         }
 
         protected override ISPrintDocumentPreview GetTargetCore()

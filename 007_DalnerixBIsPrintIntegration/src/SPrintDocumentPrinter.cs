@@ -49,14 +49,12 @@ namespace Dalnerix.BI.sPrint.Integration
         /// </summary>
         public async Task<OperationResult> PrintToDevice(PrintingSettings printingSettings, PackageModification packageModification)
         {
-            var result = await PerformMainActionWithRetry(target => target.PrintToDevice(printingSettings, packageModification));
-            return result;
+            return await PerformMainActionWithRetry(target => target.PrintToDevice(printingSettings, packageModification));
         }
 
         public async Task<OperationResult> PrintToFile(PackageModification packageModification, string outFilePath)
         {
-            var result = await PerformMainActionWithRetry(target => target.PrintToFile(packageModification, outFilePath));
-            return result;
+            return await PerformMainActionWithRetry(target => target.PrintToFile(packageModification, outFilePath));
         }
 
         /// <summary>Prints to a file of the given format; the backend gets the format in CustomData under "FileFormat".</summary>

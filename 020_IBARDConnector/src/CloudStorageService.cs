@@ -200,8 +200,7 @@ namespace IBARDConnector
             long? offset = null, long? limit = null)
         {
             var request = _requestFactory.CreateFileRequest(parentId, offset, limit);
-            var response = _restExecutor.Execute<RemoteFileListResponse>(request);
-            return response;
+            return _restExecutor.Execute<RemoteFileListResponse>(request);
         }
 
         public RemoteFoldersListResponse GetFolders(
@@ -209,8 +208,7 @@ namespace IBARDConnector
             long? offset = null, long? limit = null)
         {
             var request = _requestFactory.CreateFoldersRequest(parentId, offset,limit);
-            var response = _restExecutor.Execute<RemoteFoldersListResponse>(request);
-            return response;
+            return _restExecutor.Execute<RemoteFoldersListResponse>(request);
         }
 
         ///<Returns> FileId </Returns>

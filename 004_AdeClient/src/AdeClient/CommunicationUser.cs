@@ -310,8 +310,7 @@ namespace AdeClient
                 // messages" and returns an empty array instead of throwing.
                 if (ace.Type == "ParameterIncorrect")
                 {
-                    IMessageInformation[] emptyList = new MessageInformation[0];
-                    return emptyList;
+                    return new MessageInformation[0];
                 }
                 else
                 {

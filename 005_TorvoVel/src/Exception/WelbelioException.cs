@@ -89,8 +89,7 @@ namespace TorvoVel.Exception
         public static WelbelioException ThrowSystemException(System.Exception inner)
         {
             // Marked as a system error via the isSystemError argument.
-            var welbelioException = new WelbelioException("Błąd systemowy podczas zapisu zamówienia pobranego ze sklepu do ERP.", inner, true);
-            return welbelioException;
+            return new WelbelioException("Błąd systemowy podczas zapisu zamówienia pobranego ze sklepu do ERP.", inner, true);
         }
     }
 }

@@ -112,8 +112,7 @@ namespace IBARDConnector.RSync
 				IRSyncClient rSyncClient = CreateAuthenticatedStream();
 				try
 				{
-					T result = action(rSyncClient.ClientStream);
-					return result;
+					return action(rSyncClient.ClientStream);
 				}
 				finally
 				{

@@ -164,8 +164,7 @@ namespace DevExpress.XtraGrid
         public virtual BaseView CreateView(string name)
         {
             var info = availableViews[name];
-            BaseView view = info != null ? info.CreateView(this) : new GridView(this);
-            return view;
+            return info != null ? info.CreateView(this) : new GridView(this);
         }
 
         protected virtual void RegisterAvailableViewsCore(InfoCollection collection)

@@ -105,8 +105,7 @@ namespace TorvoVel.Configuration.Extensions
         {
             // All three keys must match. Module and account ids are compared exactly, with no
             // wildcard.
-            var config = configurationList.FirstOrDefault(a => a.Code == code && a.ModuleId == moduleId && a.AccountId == accoutnId);
-            return config;
+            return configurationList.FirstOrDefault(a => a.Code == code && a.ModuleId == moduleId && a.AccountId == accoutnId);
         }
 
         /// <summary>
@@ -114,8 +113,7 @@ namespace TorvoVel.Configuration.Extensions
         /// </summary>
         public static TorvoVel.Configuration.Implementation.Configuration ConfigurationList_Get(this List<TorvoVel.Configuration.Implementation.Configuration> configurationList, string code)
         {
-            var config = configurationList.FirstOrDefault(a => a.Code == code);
-            return config;
+            return configurationList.FirstOrDefault(a => a.Code == code);
         }
 
         /// <summary>
@@ -123,8 +121,7 @@ namespace TorvoVel.Configuration.Extensions
         /// </summary>
         public static List<TorvoVel.Configuration.Implementation.Configuration> ConfigurationList_GetList(this List<TorvoVel.Configuration.Implementation.Configuration> configurationList, string code)
         {
-            var strings = configurationList.FindAll(a => a.Code == code);
-            return strings;
+            return configurationList.FindAll(a => a.Code == code);
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace Dalnerix.SSO.Client.Diagnostics
 		protected override ILog CreateLogger(string name, LogLevel level, bool showLevel, bool showDateTime, bool showLogName, string dateTimeFormat)
 		{
 			// Every logger receives the same writer, so writes from all loggers go to one file.
-			var log = new SimpleFileLog(name, level, showLevel, showDateTime, showLogName, dateTimeFormat, _streamWriter);
-			return log;
+			return new SimpleFileLog(name, level, showLevel, showDateTime, showLogName, dateTimeFormat, _streamWriter);
 		}
 	}
 }
