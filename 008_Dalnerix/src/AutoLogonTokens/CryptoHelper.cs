@@ -43,15 +43,14 @@ namespace AutoLogonTokens
             char[] salt, 
             byte[] combinedRandoms)
         {
-            // Despite the names, sSalt holds the password bytes and pwdSalt the salt bytes.
-            byte[] sSalt = Encoding.UTF8.GetBytes(pwd);
-            byte[] pwdSalt = Encoding.UTF8.GetBytes(salt);
+            byte[] pwdBytes = Encoding.UTF8.GetBytes(pwd);
+            byte[] saltBytes = Encoding.UTF8.GetBytes(salt);
             HashAlgorithm hp = SHA512.Create();
             // Hash order is randoms, then salt, then password; changing it changes every stored
             // hash.
             hp.TransformBlock(combinedRandoms, 0, combinedRandoms.Length, combinedRandoms, 0);
-            hp.TransformBlock(pwdSalt, 0, pwdSalt.Length, pwdSalt, 0);
-            hp.TransformFinalBlock(sSalt, 0, sSalt.Length);
+            hp.TransformBlock(saltBytes, 0, saltBytes.Length, saltBytes, 0);
+            hp.TransformFinalBlock(pwdBytes, 0, pwdBytes.Length);
             // Hash is read only after TransformFinalBlock, which is required before it is
             // available.
             return hp.Hash;

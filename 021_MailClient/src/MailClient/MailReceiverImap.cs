@@ -1373,9 +1373,9 @@ namespace MailClient
                         NeedNextDataEventAlreadyWaited = true;
                     }
 
-                    KeyValuePair<string, bool> ddd = fld.Value;
-                    bool headerOnly = ddd.Value;
-                    imap.SelectFolder(ddd.Key);
+                    KeyValuePair<string, bool> folder = fld.Value;
+                    bool headerOnly = folder.Value;
+                    imap.SelectFolder(folder.Key);
                     List<long> uids = new List<long>();
                     queryCommand = "SELECT MID_IMAPUID FROM [CDN].[MailIdentyfikatory] WHERE MID_MWDID IS NULL AND MID_IMAPUID>0 AND MID_MFLID=" + fld.Key.ToString();
                     r = new Recordset();
@@ -1385,10 +1385,8 @@ namespace MailClient
                         if (requestStop)
                             return;
 
-                        // Despite the variable name, this value is the IMAP UID read from
-                        // MID_IMAPUID.
-                        long mflid = RSHelper.GetValOrDefaultLong(r.Fields[0].Value);
-                        uids.Add(mflid);
+                        long imapUid = RSHelper.GetValOrDefaultLong(r.Fields[0].Value);
+                        uids.Add(imapUid);
                         r.MoveNext();
                     }
                     foreach (long uidInDB in uids)
@@ -1535,10 +1533,7 @@ namespace MailClient
             items[3] = new IMAP_t_Fetch_i_BodyPeek();
             EventHandler<EventArgs<IMAP_r_u>> DelegateForFetch = this.FetchImapMessageCallback;
             imap.Fetch(true, seqSet, items, DelegateForFetch);
-            string dttt;
-            bool bbb, bbbb;
-            byte[] messageContent = DownloadNextMessage(out dttt, out bbb, out bbbb);
-            return messageContent;
+            return DownloadNextMessage(out _, out _, out _);
         }
         public string GetMessageImapRawString(int UID, string mailbox)
         {
