@@ -35,7 +35,7 @@ namespace FenleTro
             // container.
             Guid guid = new Guid(new byte[16] { 0xec, 0x7c, 0x5f, 0x87, 0xef, 0x5b, 0x04, 0x4c, 0xb6, 0x88, 0x8f, 0x39, 0x61, 0xa8, 0xdb, 0x41 });
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid, out connectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
+            m_ConnectionPoint = connectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 

@@ -71,7 +71,7 @@ namespace AdeClient
             
             if (ex.ContainsKey(m_Type))
             {
-                int msgid = (int)ex[m_Type];
+                int msgid = ex[m_Type];
                 this.HResult = unchecked((int)0x80050000) + msgid;
                 string s = BaseTools.GetErrorMessage(this.HResult, "");
                 if (msgid == 33658) s += BaseTools.GetErrorMessage(-2147122244, "");

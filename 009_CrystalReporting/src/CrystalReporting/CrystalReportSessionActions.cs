@@ -105,7 +105,7 @@ namespace CrystalReporting
         {
             for (int i = 1; i <= headDbTablesObj.Count; i++)
             {
-                DatabaseTable tbl = headDbTablesObj[i] as DatabaseTable;
+                DatabaseTable tbl = headDbTablesObj[i];
                 SetTableLocation(tbl, newConnection);
             }
         }

@@ -15,7 +15,7 @@ namespace MailClient
         protected MailBase()
         {
             mailLogger = new Logger();
-            ((Logger)mailLogger).WriteLog += WriteLog;
+            mailLogger.WriteLog += WriteLog;
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace CDNHeal
 
         public Notowanie PobierzNotowanie(DateTime Data, object TypKursu)
         {
-            return (Notowanie)Szukaj(Data, TypKursu, false);
+            return Szukaj(Data, TypKursu, false);
         }
 
         public INotowanie PobierzNotowanieEx(DateTime Data, TypKursuWaluty TypKursu, int Dokladnie)

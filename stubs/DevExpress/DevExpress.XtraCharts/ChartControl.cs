@@ -356,7 +356,7 @@ namespace DevExpress.XtraCharts
                     int h = (int)(area.Height * Math.Abs(p.Value) / max);
                     var r = new Rectangle((int)(area.Left + pi * slot + si * bar), area.Bottom - h, Math.Max(1, (int)bar - 1), h);
                     using (var b = new SolidBrush(shown[si].View.Color.IsEmpty ? palette[si % palette.Length] : shown[si].View.Color)) e.Graphics.FillRectangle(b, r);
-                    hitAreas.Add(Tuple.Create(r, (Series)(shown[si].Tag as Series ?? shown[si]), p));
+                    hitAreas.Add(Tuple.Create(r, shown[si].Tag as Series ?? shown[si], p));
                 }
         }
 

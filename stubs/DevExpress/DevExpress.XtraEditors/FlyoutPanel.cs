@@ -254,7 +254,7 @@ namespace DevExpress.Utils
             {
                 ButtonPanel.Height = OptionsButtonPanel.ButtonPanelHeight;
                 ButtonPanel.Dock = GetButtonPanelLocation() == FlyoutPanelButtonPanelLocation.Bottom ? DockStyle.Bottom : DockStyle.Top;
-                ((ButtonsPanelControl)ButtonPanel).RefreshButtons();
+                ButtonPanel.RefreshButtons();
                 form.Controls.Add(ButtonPanel);
             }
             Dock = DockStyle.Fill;

@@ -722,7 +722,7 @@ namespace DevExpress.XtraEditors.Popup
             }
             var text = newEntry ? string.Empty : display.Text;
             newEntry = false;
-            text += type == CalcButtonType.Decimal ? CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator : ((int)(type - CalcButtonType.Digit0)).ToString(CultureInfo.InvariantCulture);
+            text += type == CalcButtonType.Decimal ? CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator : (type - CalcButtonType.Digit0).ToString(CultureInfo.InvariantCulture);
             if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out var v)) { display.Text = text; SetDisplayText(v, false); display.Text = text; }
         }
 

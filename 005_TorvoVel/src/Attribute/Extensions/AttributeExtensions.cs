@@ -79,7 +79,7 @@ namespace TorvoVel.Attribute.Extensions
             // The current culture is tried first, then the invariant culture. Under a
             // comma-decimal culture "1,5" parses as 1.5, and "1.5" may be read as a grouped 15
             // before the invariant attempt is ever made.
-            return decimal.TryParse(attribute.GetValueString(), NumberStyles.Any, (IFormatProvider)CultureInfo.CurrentCulture, out result) ? new decimal?(result) : (!decimal.TryParse(attribute.GetValueString(), NumberStyles.Any, (IFormatProvider)CultureInfo.InvariantCulture, out result) ? new decimal?() : new decimal?(result));
+            return decimal.TryParse(attribute.GetValueString(), NumberStyles.Any, CultureInfo.CurrentCulture, out result) ? new decimal?(result) : (!decimal.TryParse(attribute.GetValueString(), NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? new decimal?() : new decimal?(result));
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace TorvoVel.Attribute.Extensions
             // here.
             if (string.IsNullOrWhiteSpace(value))
             {
-                attribute.SetValue((object)null);
+                attribute.SetValue(null);
                 return;
             }
             AttributeClassTypes? nullable1 = new AttributeClassTypes?(attributeType.HasValue ? (AttributeClassTypes)attributeType.GetValueOrDefault() : new AttributeClassTypes());
@@ -152,7 +152,7 @@ namespace TorvoVel.Attribute.Extensions
             AttributeClassTypes attributeClassTypes = AttributeClassTypes.Unset;
             if ((nullable2.GetValueOrDefault() == attributeClassTypes ? (nullable2.HasValue ? 1 : 0) : 0) != 0)
             {
-                throw new System.Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", (object)attributeType));
+                throw new System.Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", attributeType));
             }
             nullable2 = nullable1;
             attributeClassTypes = AttributeClassTypes.list;
@@ -163,7 +163,7 @@ namespace TorvoVel.Attribute.Extensions
                 throw new NullReferenceException(nameof(validValues));
             }
             // This exception is built up front and thrown by every branch whose parse fails.
-            System.Exception exception = new System.Exception(string.Format("Nieprawidłowa wartość ('{0}') dla atrybutu klasy ('{1}').", (object)value, (object)nullable1));
+            System.Exception exception = new System.Exception(string.Format("Nieprawidłowa wartość ('{0}') dla atrybutu klasy ('{1}').", value, nullable1));
             switch (nullable1.Value)
             {
                 case AttributeClassTypes.boolean:
@@ -171,40 +171,40 @@ namespace TorvoVel.Attribute.Extensions
                     string[] strArray1 = new string[4] { "0", "no", "false", "nie" };
                     // The word sets are the same as in GetValueBoolean, compared without regard to
                     // case.
-                    if (((IEnumerable<string>)source1).Contains<string>(value?.ToLower(), (IEqualityComparer<string>)StringComparer.Create(CultureInfo.CurrentCulture, true)))
+                    if (source1.Contains<string>(value?.ToLower(), StringComparer.Create(CultureInfo.CurrentCulture, true)))
                     {
-                        attribute.SetValue((object)true);
+                        attribute.SetValue(true);
                         return;
                     }
-                    if (((IEnumerable<string>)strArray1).Contains<string>(value?.ToLower(), (IEqualityComparer<string>)StringComparer.Create(CultureInfo.CurrentCulture, true)))
+                    if (strArray1.Contains<string>(value?.ToLower(), StringComparer.Create(CultureInfo.CurrentCulture, true)))
                     {
-                        attribute.SetValue((object)false);
+                        attribute.SetValue(false);
                         return;
                     }
                     throw exception;
                 case AttributeClassTypes.text:
                     // Text is stored unchanged, without trimming.
-                    attribute.SetValue((object)value);
+                    attribute.SetValue(value);
                     return;
                 case AttributeClassTypes.number:
                     decimal result1;
-                    if (decimal.TryParse(value, NumberStyles.Any, (IFormatProvider)CultureInfo.CurrentCulture, out result1))
+                    if (decimal.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result1))
                     {
-                        attribute.SetValue((object)result1);
+                        attribute.SetValue(result1);
                         return;
                     }
-                    if (decimal.TryParse(value, NumberStyles.Any, (IFormatProvider)CultureInfo.InvariantCulture, out result1))
+                    if (decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result1))
                     {
-                        attribute.SetValue((object)result1);
+                        attribute.SetValue(result1);
                         return;
                     }
                     throw exception;
                 case AttributeClassTypes.list:
                     // Membership is checked without regard to case. The input spelling is stored,
                     // not the listed one.
-                    if (((IEnumerable<string>)validValues).Contains<string>(value, (IEqualityComparer<string>)StringComparer.Create(CultureInfo.CurrentCulture, true)))
+                    if (validValues.Contains<string>(value, StringComparer.Create(CultureInfo.CurrentCulture, true)))
                     {
-                        attribute.SetValue((object)value);
+                        attribute.SetValue(value);
                         return;
                     }
                     throw exception;
@@ -212,14 +212,14 @@ namespace TorvoVel.Attribute.Extensions
                     int result2;
                     // NumberStyles.Any lets values like "1,000" or "(5)" parse. A fractional value
                     // such as "2.5" fails both attempts and throws.
-                    if (int.TryParse(value, NumberStyles.Any, (IFormatProvider)CultureInfo.CurrentCulture, out result2))
+                    if (int.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result2))
                     {
-                        attribute.SetValue((object)result2);
+                        attribute.SetValue(result2);
                         return;
                     }
-                    if (int.TryParse(value, NumberStyles.Any, (IFormatProvider)CultureInfo.InvariantCulture, out result2))
+                    if (int.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result2))
                     {
-                        attribute.SetValue((object)result2);
+                        attribute.SetValue(result2);
                         return;
                     }
                     throw exception;
@@ -231,10 +231,10 @@ namespace TorvoVel.Attribute.Extensions
                     {
                         throw exception;
                     }
-                    attribute.SetValue((object)result3);
+                    attribute.SetValue(result3);
                     return;
                 default:
-                    throw new System.Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", (object)attributeType));
+                    throw new System.Exception(string.Format("Nieobsługiwany typ atrybutu: '{0}'", attributeType));
             }
         }
 
@@ -252,7 +252,7 @@ namespace TorvoVel.Attribute.Extensions
 
         public static void ClearValue(this IAttribute attribute)
         {
-            attribute.SetValue((object)null);
+            attribute.SetValue(null);
         }
     }
 }

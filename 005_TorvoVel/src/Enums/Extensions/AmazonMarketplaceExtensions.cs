@@ -16,7 +16,7 @@ namespace TorvoVel.Enums.Extensions
             foreach (AmazonMarketplace _enum in EnumExtensions.GetValues<AmazonMarketplace>())
             {
                 if (enumId == (int)_enum)
-                    return ((Enum)_enum).GetStringValue3();
+                    return _enum.GetStringValue3();
             }
             return string.Empty;
         }
@@ -29,7 +29,7 @@ namespace TorvoVel.Enums.Extensions
             foreach (AmazonMarketplace _enum in EnumExtensions.GetValues<AmazonMarketplace>())
             {
                 if (enumId == (int)_enum)
-                    return ((Enum)_enum).GetStringValue();
+                    return _enum.GetStringValue();
             }
             return string.Empty;
         }
