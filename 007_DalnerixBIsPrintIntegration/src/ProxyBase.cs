@@ -52,8 +52,7 @@ namespace Dalnerix.BI.sPrint.Integration
         {
             get
             {
-                Assembly executingAssembly = Assembly.GetExecutingAssembly();
-                return executingAssembly.GetName().Version;
+                return Assembly.GetExecutingAssembly().GetName().Version;
             }
         }
 

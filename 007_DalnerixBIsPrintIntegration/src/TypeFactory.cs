@@ -39,8 +39,7 @@ namespace Dalnerix.BI.sPrint.Integration
             // The implementation constructors must take SPrintInstallation first, followed by args
             // in the order given. Activator throws if no constructor matches.
             args = args.Prepend(sPrintInstallation).ToArray();
-            var instance = Activator.CreateInstance(foundTypes[0], args);
-            return (T)instance;
+            return (T)Activator.CreateInstance(foundTypes[0], args);
         }
 
         /// <summary>

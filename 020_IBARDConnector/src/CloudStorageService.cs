@@ -84,8 +84,7 @@ namespace IBARDConnector
 
         private string InitAuthenticationInternal(IRestRequest ridRequest)
         {
-            var ridResponse = _restExecutor.ExecuteNoSession<RidResponse>(ridRequest);
-            return ridResponse.Rid;
+            return _restExecutor.ExecuteNoSession<RidResponse>(ridRequest).Rid;
         }
 
         public string InitAuthentication()

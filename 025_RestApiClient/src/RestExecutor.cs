@@ -103,8 +103,7 @@ namespace RestApiClient
         public bool TestConnection()
         {
             var request = this.RequestFactory.CreateTestConnectionRequest();
-            var connectionTestResponse = this.Execute<ConnectionTestResponse>(request);
-            return connectionTestResponse.IsAlive;
+            return this.Execute<ConnectionTestResponse>(request).IsAlive;
         }
     }
 }

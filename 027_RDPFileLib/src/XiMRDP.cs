@@ -42,8 +42,7 @@ namespace RDPFileLib {
        {
         	// DateMod is formatted with the current culture, so the same value can read
         	// differently on different machines.
-        	string ret ="Path: " + FilePath + ", Size: " + FileSize + ", DateMod: " + DateMod + ", IsReadonly: " + IsReadonly;
-        	return (ret);
+        	return "Path: " + FilePath + ", Size: " + FileSize + ", DateMod: " + DateMod + ", IsReadonly: " + IsReadonly;
        }
 	}
 }
