@@ -84,8 +84,7 @@ namespace IBARDConnector
 
         private string InitAuthenticationInternal(IRestRequest ridRequest)
         {
-            var ridResponse = _restExecutor.ExecuteNoSession<RidResponse>(ridRequest);
-            return ridResponse.Rid;
+            return _restExecutor.ExecuteNoSession<RidResponse>(ridRequest).Rid;
         }
 
         public string InitAuthentication()
@@ -200,8 +199,7 @@ namespace IBARDConnector
             long? offset = null, long? limit = null)
         {
             var request = _requestFactory.CreateFileRequest(parentId, offset, limit);
-            var response = _restExecutor.Execute<RemoteFileListResponse>(request);
-            return response;
+            return _restExecutor.Execute<RemoteFileListResponse>(request);
         }
 
         public RemoteFoldersListResponse GetFolders(
@@ -209,8 +207,7 @@ namespace IBARDConnector
             long? offset = null, long? limit = null)
         {
             var request = _requestFactory.CreateFoldersRequest(parentId, offset,limit);
-            var response = _restExecutor.Execute<RemoteFoldersListResponse>(request);
-            return response;
+            return _restExecutor.Execute<RemoteFoldersListResponse>(request);
         }
 
         ///<Returns> FileId </Returns>
