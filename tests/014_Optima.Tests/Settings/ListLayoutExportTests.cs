@@ -54,7 +54,7 @@ namespace Optima.Tests.WinFormsViews
         [Fact]
         public void ColumnsExportedFromTheCustomizationScreenAreImportedBack()
         {
-            string path = Path.Combine(Path.GetTempPath(), "h34-columns-" + Guid.NewGuid() + ".xml");
+            string path = Path.Combine(Path.GetTempPath(), "list-layout-columns-" + Guid.NewGuid() + ".xml");
             var messages = new List<string>();
             string exported = null, imported = null;
             Exception error = null;
