@@ -155,7 +155,7 @@ namespace Optima.Common.Helpers
 
       static string GetErrorMessage(this COMException a)
       {
-         // #91734 - Kiedy dostajemy wyjątek o HRESULT OutOfMemory
+         // Kiedy dostajemy wyjątek o HRESULT OutOfMemory
          if (a.ErrorCode == unchecked((int)0x80070008))
             return CustomExceptionsMessages.OutOfMemory;
 

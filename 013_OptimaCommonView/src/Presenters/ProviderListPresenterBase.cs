@@ -242,7 +242,7 @@ namespace Optima.Common.View.Presenters
 		/// </remarks>
 		public void Search()
 		{
-			// [DNXP-11577] Ponownie pobieraj wartości zmiennych dynamicznych wynikających z ustawień listy, żeby mieć zawsze najbardziej aktualne dane
+			// Ponownie pobieraj wartości zmiennych dynamicznych wynikających z ustawień listy, żeby mieć zawsze najbardziej aktualne dane
 			this.ApplyFilters();
 		}
 
@@ -379,7 +379,7 @@ namespace Optima.Common.View.Presenters
 		/// </summary>
 		protected void ApplyFilters(FilterApplyCause cause, bool forceRefreshData)
 		{
-			// [DNXP-11577] Ponownie pobieraj wartości zmiennych dynamicznych wynikających z ustawień listy, żeby mieć zawsze najbardziej aktualne dane
+			// Ponownie pobieraj wartości zmiennych dynamicznych wynikających z ustawień listy, żeby mieć zawsze najbardziej aktualne dane
 			bool customDynamicVariablesChanged = this.UpdateCustomizableListDynamicVariables();
 			// Dynamic variables are refreshed first so a changed value forces a data reload even
 			// when the caller passed false.
@@ -436,7 +436,7 @@ namespace Optima.Common.View.Presenters
 			object itemKey = GetAddedItemKey(e);
 			// An integer key of 0 means no real record, so selection and the not-visible warning
 			// are skipped for it; keys of any other type are used when not null.
-			if (itemKey != null && (!(itemKey is int) || (int)itemKey != 0))	//[#DNXP-23201]
+			if (itemKey != null && (!(itemKey is int) || (int)itemKey != 0))
 			{
 				bool foundItemKey = this.View.SetAddedItem(itemKey);
 				if (CheckAddedItemVisibility(e) && !foundItemKey)
@@ -475,7 +475,7 @@ namespace Optima.Common.View.Presenters
 			{
 				object itemKey = GetEditedItemKey(e);
 				// Same rule as for added items: a null key or integer 0 skips selecting the row.
-				if (itemKey != null && (!(itemKey is int) || (int)itemKey != 0))	//[#DNXP-23201]
+				if (itemKey != null && (!(itemKey is int) || (int)itemKey != 0))
 				{
 					bool foundItemKey = this.View.SetCurrentItem(itemKey);
 					if (CheckEditedItemVisibility(e) && !foundItemKey)
@@ -690,7 +690,7 @@ namespace Optima.Common.View.Presenters
 		#endregion Dynamic variables
 
 
-		#region Określanie czy anonimowe - DNXP-26047
+		#region Określanie czy anonimowe
 
 		/// <summary>
 		/// Określa czy obiekt (id) zatrudnienia znajduje się na dokumentach (przesunięć, świadectw) i w związku z tym
@@ -753,7 +753,7 @@ namespace Optima.Common.View.Presenters
 			return false;
 		}
 
-		#endregion Określanie czy anonimowe - DNXP-26047
+		#endregion Określanie czy anonimowe
 
 		#endregion Wewnętrzne
 

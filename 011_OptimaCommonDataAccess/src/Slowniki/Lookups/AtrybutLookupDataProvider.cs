@@ -6,7 +6,7 @@ using Optima.Common.DataAccess;
 namespace Optima.Common.DataAccess.Slowniki.Lookups
 {
     /// <summary>
-    /// Słownik atrybutów for BizDokDodatkowe (Atak 52926)
+    /// Słownik atrybutów for BizDokDodatkowe
     /// </summary>
     public class AtrybutLookupDataProvider : AllItemDataProvider
     {

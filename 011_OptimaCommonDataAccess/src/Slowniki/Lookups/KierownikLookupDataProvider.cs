@@ -6,7 +6,7 @@ using Optima.Common.DataAccess;
 namespace Optima.Common.DataAccess.Slowniki.Lookups
 {
     /// <summary>
-    /// Słownik kierowników dla BizDokDodatkowe (Atak 52926)
+    /// Słownik kierowników dla BizDokDodatkowe
     /// </summary>
     public class KierownikLookupDataProvider : AllItemDataProvider
     {

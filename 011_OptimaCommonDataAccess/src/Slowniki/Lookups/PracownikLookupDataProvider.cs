@@ -6,7 +6,7 @@ using Optima.Common.DataAccess;
 namespace Optima.Common.DataAccess.Slowniki.Lookups
 {
     /// <summary>
-    /// Słownik pracowników dla BizDokDodatkowe (Atak 52926)
+    /// Słownik pracowników dla BizDokDodatkowe
     /// </summary>
     public class PracownikLookupDataProvider : AllItemDataProvider
     {

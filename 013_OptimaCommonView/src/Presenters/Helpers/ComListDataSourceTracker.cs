@@ -133,7 +133,7 @@ namespace Optima.Common.View.Presenters.Helpers
             presenter.ReloadDataSource(true, initView);
         }
 
-        #region robocze zmiany #9840
+        #region numeracja
 
         /// <summary>
         /// Gives the items consecutive numbers from 1 in the order of their current numbers.
