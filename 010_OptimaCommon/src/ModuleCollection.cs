@@ -111,8 +111,7 @@ namespace Optima.Common
                 modulesList.AddRange(module.GetPerpetualLicenseModulesForSubscriptionModule());
             }
 
-            var moduleCollection = new ModuleCollection(modulesList.Distinct());
-            return moduleCollection;
+            return new ModuleCollection(modulesList.Distinct());
         }
 
         /// <summary>

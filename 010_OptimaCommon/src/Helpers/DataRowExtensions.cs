@@ -130,8 +130,7 @@ namespace Optima.Common.Helpers
             if (i == -1)
             {
                 Dictionary<DataRow, DataRowView> viewCache = ReflectionHelper.GetFieldInfo(typeof(DataView), "rowViewCache").GetValue(view) as Dictionary<DataRow, DataRowView>;
-                var rv = viewCache[row];
-                return rv;
+                return viewCache[row];
             }
             else                
                 return row.Table.DefaultView[i];

@@ -262,8 +262,7 @@ namespace Optima.Common.Helpers
         public static int ToClarionInt(this DateTime dateTime)
         {
             DateTime clarionDateStarts = new DateTime(1800, 12, 28, 0, 0, 0);
-            int result = (dateTime - clarionDateStarts).Days;
-            return result;
+            return (dateTime - clarionDateStarts).Days;
         }
 
         /// <summary>

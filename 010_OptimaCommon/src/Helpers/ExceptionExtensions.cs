@@ -241,8 +241,7 @@ namespace Optima.Common.Helpers
       {
          // The raw Message is used, so a SqlException whose coded text is only in Errors returns
          // 0.
-         int errorCode = GetErrorCodeIfOptimaSqlError(exception.Message);
-         return errorCode;
+         return GetErrorCodeIfOptimaSqlError(exception.Message);
       }
 
       public static void Throw(this Exception exception)

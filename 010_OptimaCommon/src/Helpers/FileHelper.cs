@@ -571,8 +571,7 @@ namespace Optima.Common.Helpers
             get
             {
                 string appdata = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                string virtualStore = System.IO.Path.Combine(appdata, @"VirtualStore");
-                return virtualStore;
+                return System.IO.Path.Combine(appdata, @"VirtualStore");
             }
         }
         /// <summary>

@@ -66,8 +66,7 @@ namespace Optima.Common.Helpers
 			iMinA = _czasA - iMinA;
 			iMinB = _czasB - iMinB;
 
-			int returnValue = iMinA + iMinB + iMin;
-			return returnValue;
+			return iMinA + iMinB + iMin;
         }
 
 

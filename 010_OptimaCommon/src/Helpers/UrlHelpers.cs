@@ -78,8 +78,7 @@ namespace Optima.Common.Helpers
                 // come back unchanged.
                 if (!string.IsNullOrEmpty(path) && !string.IsNullOrEmpty(System.IO.Path.GetPathRoot(path)))
                 {
-                    var fileUri = new UriBuilder(Uri.UriSchemeFile, "/", -1, FilePathToPathAndQuery(path)).Uri.ToString();
-                    return fileUri;
+                    return new UriBuilder(Uri.UriSchemeFile, "/", -1, FilePathToPathAndQuery(path)).Uri.ToString();
                 }
             }
             catch (ArgumentException)

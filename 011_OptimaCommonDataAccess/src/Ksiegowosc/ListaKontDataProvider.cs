@@ -141,8 +141,7 @@ namespace Optima.Common.DataAccess.Ksiegowosc
 		{
 			get
 			{
-				string result = "CDN.Konta A " + FromZestawieniaKonta();
-				return result;
+				return "CDN.Konta A " + FromZestawieniaKonta();
 			}
 		}
 

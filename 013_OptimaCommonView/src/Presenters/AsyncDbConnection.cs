@@ -27,8 +27,7 @@ namespace Optima.Common.View.Presenters
             s["Trusted_Connection"] = trustedConnection;
             s.UserID = userName;
             s.Password = password;
-            string ret = s.ConnectionString;
-            return ret;
+            return s.ConnectionString;
         }
 
         public async Task<int> TestConnection(string server, string userId, string password, bool trustedConnection, int timeout)

@@ -344,8 +344,7 @@ namespace Optima.Common.View.Presenters
         public ZestawWydrukow LadujZaznacoznyZestawWydrukow(bool std, int ID)
         {
             mRepository = new RepozytoriumWydrukow();
-            ZestawWydrukow z = new ZestawWydrukow(std, ID, mRepository);
-            return z;
+            return new ZestawWydrukow(std, ID, mRepository);
         }
 
         public void OdlaczWydruk(bool std, int ID, ZestawWydrukow zw)

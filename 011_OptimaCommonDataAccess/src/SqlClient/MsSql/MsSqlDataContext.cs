@@ -252,8 +252,7 @@ namespace Optima.Common.DataAccess.SqlClient.MsSql
                                      {DatabaseType.Config, Resources.ConfigTables},
                                  };
             var parser = new Internal.Configuration.DatabasesInfoSerializer(tablesSqls);
-            var databasesInfo = parser.Deserialize();
-            return databasesInfo;
+            return parser.Deserialize();
         }
     }
 }

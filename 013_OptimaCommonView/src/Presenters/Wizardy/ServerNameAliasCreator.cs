@@ -24,8 +24,7 @@ namespace Optima.Common.View.Presenters.Wizardy
 
             var portString = port != null ? "," + port : "";
 
-            var data = "DBMSSOCN," + ip + portString;
-            return data;
+            return "DBMSSOCN," + ip + portString;
         }
 
         public void RegisterSqlServerAliasInRegistry(string alias, string data)
