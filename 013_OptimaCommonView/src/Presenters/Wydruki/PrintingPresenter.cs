@@ -144,7 +144,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		private void BeforePrintoutsExport(object sender, PrintoutsContextEventArgs e)
 		{
 			var manager = getPrintoutManager();
-			this.RaiseBeforeInvokePrintout(new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak));
+			this.RaiseBeforeInvokePrintout(new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajeWydrukow_to_RodzajWydruku(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak));
 		}
 
 		#endregion
@@ -168,7 +168,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			e.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak);
+				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajeWydrukow_to_RodzajWydruku(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(printoutEventArgs);
 
 				// Copied after BeforeInvokePrintout because handlers may fill the manager's key
@@ -198,7 +198,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			eventArgs.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(eventArgs.PrintoutsKinds), PrintoutContext.GenRapConfig, WydrukAutoAkcja.Brak);
+				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajeWydrukow_to_RodzajWydruku(eventArgs.PrintoutsKinds), PrintoutContext.GenRapConfig, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(printoutEventArgs);
 
 				eventArgs.Cancel = printoutEventArgs.Cancel;
@@ -543,12 +543,11 @@ namespace Optima.Common.View.Presenters.Wydruki
 
 		#endregion
 
-		#region RodzajWydruku_to_RodzajeWydrukow
+		#region RodzajeWydrukow_to_RodzajWydruku
 
-		private RodzajWydruku RodzajWydruku_to_RodzajeWydrukow(RodzajeWydrukow rodzaj)
+		private RodzajWydruku RodzajeWydrukow_to_RodzajWydruku(RodzajeWydrukow rodzaj)
 		{
-			// The method maps RodzajeWydrukow to RodzajWydruku despite its name. Any value other
-			// than Narzedzia, including new ones, falls back to Druk.
+			// Any value other than Narzedzia, including new ones, falls back to Druk.
 			switch (rodzaj)
 			{
 				case RodzajeWydrukow.Druk:
