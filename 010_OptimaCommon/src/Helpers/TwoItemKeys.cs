@@ -296,7 +296,7 @@ namespace Optima.Common.Helpers
 		private String BuildPodSqlFilter(String typColumnName, String idColumnName, Boolean includeRelated = true)
 		{
 			StringBuilder builder = new StringBuilder();
-			if (includeRelated && Typ == 1)
+			if (includeRelated && Typ == (int)PodmiotType.Kontrahent)
 			{
 				builder.AppendFormat("{0} = {1}", typColumnName, BussinessPodmiotType);
 				builder.Append(" AND (");
@@ -318,10 +318,10 @@ namespace Optima.Common.Helpers
 		{
 			get
 			{
-				if(Typ == 4)
-					return 3;
-				else if(Typ == 9)
-					return 1;
+				if(Typ == (int)PodmiotType.Wspolnik)
+					return (int)PodmiotType.Pracownik;
+				else if(Typ == (int)PodmiotType.Odbiorca)
+					return (int)PodmiotType.Kontrahent;
 
 				return Typ;
 			}
@@ -329,7 +329,7 @@ namespace Optima.Common.Helpers
 
 		public bool IsPracownikLubWspolnik
 		{
-			get { return Typ == 4 || Typ == 3; }
+			get { return Typ == (int)PodmiotType.Wspolnik || Typ == (int)PodmiotType.Pracownik; }
 		}
 
 		public override string ToString()
@@ -343,7 +343,7 @@ namespace Optima.Common.Helpers
 		public String GetFromMainCustomerFilterQuery(string typColumnName, string idColumnName)
 		{
 			var sb = new StringBuilder();
-			if (Typ == 1)
+			if (Typ == (int)PodmiotType.Kontrahent)
 			{
 				sb.AppendFormat("{0} = {1}", typColumnName, BussinessPodmiotType);
 				sb.Append(" AND (");
@@ -371,7 +371,7 @@ namespace Optima.Common.Helpers
 			{
 				if (typ == PodmiotType.Pracownik)
 				{
-					if (typ != 0 && item.Typ != 3 && item.Typ != 4)
+					if (typ != 0 && item.Typ != (int)PodmiotType.Pracownik && item.Typ != (int)PodmiotType.Wspolnik)
 						continue;
 				}
 				else if (typ != 0 && item.Typ != (int)typ)

@@ -258,7 +258,7 @@ namespace Optima.Common.View.Common
                     // Only this one COM error code is swallowed and ends the run quietly. Every
                     // other COM error and every non-COM exception propagates after the finally
                     // block.
-                    if (e.ErrorCode != -2147467260)
+                    if (e.ErrorCode != CommonConst.ERR_ABORT)
                         throw;
                 }
                 finally
@@ -984,7 +984,7 @@ namespace Optima.Common.View.Common
 
                 catch (System.Runtime.InteropServices.COMException e)
                 {
-                    if (e.ErrorCode != -2147467260)
+                    if (e.ErrorCode != CommonConst.ERR_ABORT)
                         throw;
                 }
                 finally

@@ -302,7 +302,7 @@ namespace Optima.Common.View.Log
             {
                // -2147467260 is the HRESULT of an abort that comes back through COM; that code
                // counts as a cancel, and any other COM error is passed on.
-               if (ex.ErrorCode != -2147467260)
+               if (ex.ErrorCode != CommonConst.ERR_ABORT)
                {
                   throw;
                }
@@ -380,7 +380,7 @@ namespace Optima.Common.View.Log
          {
             // The same HRESULT that a COM abort carries, so COM callers can tell a cancel from
             // other failures.
-            HResult = -2147467260;
+            HResult = CommonConst.ERR_ABORT;
          }
       }
    }

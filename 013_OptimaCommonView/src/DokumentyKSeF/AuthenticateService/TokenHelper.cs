@@ -79,7 +79,7 @@ namespace Optima.Common.View.DokumentyKSeF.AuthenticateService
 
             // The older methods use two slots: mode 2 uses the production slot, and every other
             // mode, test included, shares the demo slot.
-            if (productionMode == 2)// 2-produkcyjny,
+            if (productionMode == (int)TrybDzialaniaKSeFEnum.Produkcja)
             {
                 token = DecryptToken(OptimaContext.Instance.ConfigAccess.GetValue("KSeFTokenProdukcja"));
             }
@@ -104,7 +104,7 @@ namespace Optima.Common.View.DokumentyKSeF.AuthenticateService
             // mode.
             int productionMode = OptimaContext.Instance.ConfigAccess.GetIntValue("KSeFTrybPracy");
 
-            if (productionMode == 2) // 2-produkcyjny,
+            if (productionMode == (int)TrybDzialaniaKSeFEnum.Produkcja)
             {
                 OptimaContext.Instance.ConfigAccess.SetValue("KSeFTokenProdukcja", EncryptToken(token));
                 OptimaContext.Instance.ConfigAccess.SetValue("KSeFTokenProdukcjaReferenceNumber", referenceNumber);
@@ -150,7 +150,7 @@ namespace Optima.Common.View.DokumentyKSeF.AuthenticateService
         public static bool IsTokenChanged(int productionMode, string newToken)
         {
             string encryptedOldProductionToken;
-            if (productionMode == 2)// 2-produkcyjny,
+            if (productionMode == (int)TrybDzialaniaKSeFEnum.Produkcja)
             {
                 encryptedOldProductionToken = OptimaContext.Instance.ConfigAccess.GetValue("KSeFTokenProdukcja");
             }
