@@ -258,7 +258,7 @@ namespace Optima.Common
             StateManager stateManager;
 
             if (itemStateManagers.ContainsKey(item))
-                stateManager = itemStateManagers[item] as StateManager;
+                stateManager = itemStateManagers[item];
             else
             {
                 // The first save for a row creates its manager; later saves reuse it, so a restore

@@ -359,7 +359,7 @@ namespace Optima.Common
                             dynamic waitManager = logManager;
                             this.conversionCompanyName = company;
                             if (waitManager == null)
-                                multiUserModeRestored = WaitForMultiUserModeCIV((IDatabase) Application[this.conversionCompanyName]);
+                                multiUserModeRestored = WaitForMultiUserModeCIV(Application[this.conversionCompanyName]);
                             else
                             {
                                 // The callback reads conversionCompanyName and writes
@@ -391,7 +391,7 @@ namespace Optima.Common
 
         private void WaitForConvertedCompanyDatabase()
         {
-            multiUserModeRestored = WaitForMultiUserModeCIV((IDatabase) Application[this.conversionCompanyName]);
+            multiUserModeRestored = WaitForMultiUserModeCIV(Application[this.conversionCompanyName]);
         }
 
         /// <summary>
@@ -430,7 +430,7 @@ namespace Optima.Common
                             dynamic waitManager = logManager;
                             this.conversionCompanyName = companyName;
                             if (waitManager == null)
-                                multiUserModeRestored = WaitForMultiUserModeCIV((IDatabase) Application[this.conversionCompanyName]);
+                                multiUserModeRestored = WaitForMultiUserModeCIV(Application[this.conversionCompanyName]);
                             else
                             {
                                 Action waitForConversion = WaitForConvertedCompanyDatabase;
@@ -454,9 +454,9 @@ namespace Optima.Common
             if (LoginInfo != null)
             {
                 if (LoginInfo.Firm == null)
-                    log.InfoFormat("LoginDomain {0}, no default company", ((IParametryOperatora) LoginInfo.OperatorParam).Akronim);
+                    log.InfoFormat("LoginDomain {0}, no default company", LoginInfo.OperatorParam.Akronim);
                 else
-                    log.InfoFormat("LoginDomain {0}, Company {1}", ((IParametryOperatora) LoginInfo.OperatorParam).Akronim, LoginInfo.Firm.Name);
+                    log.InfoFormat("LoginDomain {0}, Company {1}", LoginInfo.OperatorParam.Akronim, LoginInfo.Firm.Name);
 
                 return true;
             }
@@ -553,7 +553,7 @@ namespace Optima.Common
                             dynamic waitManager = logManager;
                             this.conversionCompanyName = company;
                             if (waitManager == null)
-                                multiUserModeRestored = WaitForMultiUserModeCIV((IDatabase) Application[this.conversionCompanyName]);
+                                multiUserModeRestored = WaitForMultiUserModeCIV(Application[this.conversionCompanyName]);
                             else
                             {
                                 Action waitForConversion = WaitForConvertedCompanyDatabase;

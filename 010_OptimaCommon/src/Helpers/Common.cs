@@ -127,7 +127,7 @@ namespace Optima.Common.Helpers
         public static TKey FindKeyByValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, Predicate<TValue> predicate)
         {
             if (dictionary is null) return default(TKey);
-            foreach (var pair in dictionary.Where((Func<KeyValuePair<TKey, TValue>, bool>)(pair => predicate(pair.Value))))
+            foreach (var pair in dictionary.Where(pair => predicate(pair.Value)))
             {
                 return pair.Key;
             }

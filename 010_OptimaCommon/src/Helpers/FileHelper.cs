@@ -185,7 +185,7 @@ namespace Optima.Common.Helpers
             {
                 // A failed delete here throws and stops the loop, leaving the remaining files in
                 // place.
-                long fileAge = (long)DateTime.Today.Subtract(File.GetLastWriteTime(file)).Days;
+                long fileAge = DateTime.Today.Subtract(File.GetLastWriteTime(file)).Days;
                 if (fileAge > numberOfDays)
                     DeleteFile(file);
             }
@@ -426,7 +426,7 @@ namespace Optima.Common.Helpers
                 {
                     try
                     {
-                        isFile = (Path.GetDirectoryName(fileName) == string.Empty) && ((IEnumerable<string>)str.Split(';')).Any(p => File.Exists(Path.Combine(p, fileName)));
+                        isFile = (Path.GetDirectoryName(fileName) == string.Empty) && str.Split(';').Any(p => File.Exists(Path.Combine(p, fileName)));
                     }
                     catch (ArgumentException)
                     {

@@ -12,7 +12,7 @@ namespace Optima.Common.Helpers
 		/// </summary>
 		public static int TimeToInt(double _rTime)
 		{
-			if (_rTime == (double)0) return 0;
+			if (_rTime == 0) return 0;
 
 			int min = Convert.ToInt32(Math.Round(_rTime * (60 * 24), 1));
 			
@@ -98,7 +98,7 @@ namespace Optima.Common.Helpers
         [Localizable(false)]
         public static string TimeToString(double _rTime)
         {
-            if (_rTime == (double)0) return "0:00";
+            if (_rTime == 0) return "0:00";
 			int min = Convert.ToInt32(Math.Round(_rTime * (60 * 24), 1));
 			
 			int hour = Convert.ToInt32(min / 60);

@@ -259,7 +259,7 @@ namespace Optima.Common.DataAccess.FenvoVex
                     {
                         // With the operator's pay-data lock and rate lock both on, only the unit
                         // is shown and the amount is hidden.
-                        if (((IParametryOperatora)Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaDanychPlacowych > 0  && ((IParametryOperatora)Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaDanychPlacowychStawka > 0)
+                        if (Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaDanychPlacowych > 0  && Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaDanychPlacowychStawka > 0)
                         {
                             args.Row["sRodzaj"] = "/" + (Convert.ToInt32(args.Row["PRE_ETAWymiar"]) == 1 ? ViewResources.CommonResources.MonthShortcut : ViewResources.CommonResources.HourShortcut);
                         }

@@ -92,26 +92,26 @@ namespace Optima.Common.DataAccess.Handel
             // Base fields are added first. AddIfNotContains then keeps the list free of duplicates
             // even when the caller or base already asked for these columns.
             base.UpdateRequiredFields(fields);
-            ((ICollection<string>)fields).AddIfNotContains("TrN_ZwrID");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_Rodzaj");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_Bufor");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_VaNId");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_DekId");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_TS_Export");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_RazemNetto");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_Anulowany");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_NumerNr");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_NumerString");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_StatusInt");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_ZwroconoCalaIlosc");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_DataWys");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_OFFExportMag");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_ISNID");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_Korekta");
-            ((ICollection<string>)fields).AddIfNotContains("TRN_Offprawodoanulowania");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_MagZrdId");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_PreDekId");
-            ((ICollection<string>)fields).AddIfNotContains("TrN_Sent");
+            fields.AddIfNotContains("TrN_ZwrID");
+            fields.AddIfNotContains("TrN_Rodzaj");
+            fields.AddIfNotContains("TrN_Bufor");
+            fields.AddIfNotContains("TrN_VaNId");
+            fields.AddIfNotContains("TrN_DekId");
+            fields.AddIfNotContains("TrN_TS_Export");
+            fields.AddIfNotContains("TrN_RazemNetto");
+            fields.AddIfNotContains("TrN_Anulowany");
+            fields.AddIfNotContains("TrN_NumerNr");
+            fields.AddIfNotContains("TrN_NumerString");
+            fields.AddIfNotContains("TrN_StatusInt");
+            fields.AddIfNotContains("TrN_ZwroconoCalaIlosc");
+            fields.AddIfNotContains("TrN_DataWys");
+            fields.AddIfNotContains("TrN_OFFExportMag");
+            fields.AddIfNotContains("TrN_ISNID");
+            fields.AddIfNotContains("TrN_Korekta");
+            fields.AddIfNotContains("TRN_Offprawodoanulowania");
+            fields.AddIfNotContains("TrN_MagZrdId");
+            fields.AddIfNotContains("TrN_PreDekId");
+            fields.AddIfNotContains("TrN_Sent");
         }
 
         private void AddCurrencyExpression()

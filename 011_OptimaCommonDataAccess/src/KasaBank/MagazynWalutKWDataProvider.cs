@@ -48,7 +48,7 @@ namespace Optima.Common.DataAccess.KasaBank
       {
         // The presenter query is wrapped as a derived table aliased A, so it must be a complete
         // SELECT that exposes every field added in the constructor.
-        return string.Format("({0}) as A", (object) this.fromQuery);
+        return string.Format("({0}) as A", this.fromQuery);
       }
     }
 
@@ -97,7 +97,7 @@ namespace Optima.Common.DataAccess.KasaBank
       // returns.
       int num1 = (int) args.Row["DokTyp"];
       int num2 = (int) args.Row["DokID"];
-      args.Row["TypAndId"] = (object) new TypAndId(num1, num2);
+      args.Row["TypAndId"] = new TypAndId(num1, num2);
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ namespace Optima.Common.DataAccess.KasaBank
     {
       // The value must be a TypAndId; any other type throws an InvalidCastException here.
       TypAndId typAndId = (TypAndId) value;
-      return (IFilterBuilder) this.DataContext.Where.Equals("DokID", (object) typAndId.Id).And.Equals("DokTyp", (object) typAndId.Typ);
+      return this.DataContext.Where.Equals("DokID", typAndId.Id).And.Equals("DokTyp", typAndId.Typ);
     }
   }
 }

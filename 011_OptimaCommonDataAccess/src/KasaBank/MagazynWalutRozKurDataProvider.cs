@@ -18,12 +18,12 @@ namespace Optima.Common.DataAccess.KasaBank
         "BRKMW_BRKMWID"
       };
       // Either payroll block on the operator hides the number of documents whose PodTyp is 3 or 4.
-      bool flag = ((IParametryOperatora) ListDataProviderBase.Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaPlac != 0;
+      bool flag = ListDataProviderBase.Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaPlac != 0;
       if (!flag)
-        flag = ((IParametryOperatora) ListDataProviderBase.Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaDanychPlacowych != 0;
+        flag = ListDataProviderBase.Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaDanychPlacowych != 0;
       int num1 = flag ? 1 : 0;
       // This flag hides only documents marked as remuneration, whatever their PodTyp.
-      int num2 = ((IParametryOperatora) ListDataProviderBase.Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaTylkoWynagrodzen != 0 ? 1 : 0;
+      int num2 = ListDataProviderBase.Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaTylkoWynagrodzen != 0 ? 1 : 0;
       this.KeyField = "BRKMW_BRKMWID";
       this.AddFields("BRKMW_BRaID", "BRKMW_NumerPelny", "BRKMW_NumerString", "BRKMW_NumerNr", "BRKMW_DataDok", "BRKMW_LNumer", "BRKMW_PNumer", "BRKMW_RoznicaKursowaSys", "BRKMW_LPodTyp", "BRKMW_PPodTyp", "BRKMW_LWynagrodzenie", "BRKMW_PWynagrodzenie", "BRKMW_DekID", "BRKMW_Dek2ID", "BRKMW_KPRID", "BRKMW_PreDekId", "BRKMW_RycID", "Zak_Symbol");
       // The flags are joined into the SQL as the literal 1 or 0, for example "1=1 AND

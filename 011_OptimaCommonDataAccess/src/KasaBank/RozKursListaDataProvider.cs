@@ -37,12 +37,12 @@ namespace Optima.Common.DataAccess.KasaBank
             // they are read once here; a change after construction is not picked up by this
             // provider.
             var zpi = Context.LicenseManager.HasLicense(License.CDNHeal) ? 1 : 0;
-            var bp = ((IParametryOperatora)Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaPlac;
+            var bp = Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaPlac;
             // A zero BlokadaPlac falls back to BlokadaDanychPlacowych, so either setting can lock
             // payroll data for the numbering function.
             if (bp==0)
-                bp = ((IParametryOperatora)Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaDanychPlacowych;
-            var tow = ((IParametryOperatora)Context.OptimaAccess.LoginInfo.OperatorParam).BlokadaTylkoWynagrodzen;
+                bp = Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaDanychPlacowych;
+            var tow = Context.OptimaAccess.LoginInfo.OperatorParam.BlokadaTylkoWynagrodzen;
             var oper = Context.LoginData.Login.OperatorID;
             // The last argument selects the side: 1 gives the settled document, 2 the settling
             // one.

@@ -39,7 +39,7 @@ namespace Optima.Common.DataAccess.Slowniki
 
 	        // Nonzero means the operator may see every displayed mailbox, not only those assigned
 	        // to them.
-	        int iDostepDoKontInnychOp = ((IParametryOperatora)Context.OptimaAccess.LoginInfo.OperatorParam).DostepDoKontInnychOperatorow;
+	        int iDostepDoKontInnychOp = Context.OptimaAccess.LoginInfo.OperatorParam.DostepDoKontInnychOperatorow;
 
 	        using (var adoSession = Context.OptimaAccess.CreateSession())
 	        {

@@ -124,7 +124,7 @@ namespace Optima.Common.View.BibliotekaDokumentow
             // the view being present.
             if (bibliotekaDokumentowAddToView != null)
             {
-                ((IComListView)bibliotekaDokumentowAddToView.BibliotekaDokumentowSublist).ReloadDataSource();
+                bibliotekaDokumentowAddToView.BibliotekaDokumentowSublist.ReloadDataSource();
             }
         }
         #endregion Public methods

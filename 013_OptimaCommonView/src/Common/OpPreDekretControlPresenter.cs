@@ -146,7 +146,7 @@ namespace Optima.Common.View.Common
                 // cannot be cleared through this setter.
                 int _value = (int)(value = value == null ? 0 : value).Value;
                 if (_value != 0)
-                    _prdek.DziID = (int)_value;
+                    _prdek.DziID = _value;
             }
         }
 

@@ -165,7 +165,7 @@ namespace Optima.Common.View.Common
             else // wersja Async
             {
                 _context.LogManager.StartOpenWait(Properties.Resources.WizardHelper_Aktualizowanie_bazy_danych_do_najnowszej_wersji,
-                    () => _context.OptimaAccess.DoConvertCiv((IDatabase)firm), LogAdviseThreading.NewThread);
+                    () => _context.OptimaAccess.DoConvertCiv(firm), LogAdviseThreading.NewThread);
             }
         }
 

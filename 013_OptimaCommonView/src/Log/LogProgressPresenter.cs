@@ -221,7 +221,7 @@ namespace Optima.Common.View.Log
 
         void SetProgressLogUserClose()
         {
-            View.AllowUserClose = ((ILog)_progressLog).AllowStop;
+            View.AllowUserClose = _progressLog.AllowStop;
         }
 
         void ProgressLog_ProgressStopped(object sender, EventArgs e)
@@ -242,7 +242,7 @@ namespace Optima.Common.View.Log
 
         void ProgressLog_LevelClosed(object sender, EventChangedEventArgs e)
         {
-            View.RefreshDataSource(((ILog)_progressLog).LatestChangedEvent, true);
+            View.RefreshDataSource(_progressLog.LatestChangedEvent, true);
 
             SetLabels();
         }

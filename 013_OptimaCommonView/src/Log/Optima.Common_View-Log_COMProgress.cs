@@ -88,7 +88,7 @@ namespace Optima.Common.View.Log
       {
          get
          {
-            return !aborted && !((ILogBase)this.Log).IsEnded && advising;
+            return !aborted && !this.Log.IsEnded && advising;
          }
       }
 
@@ -247,7 +247,7 @@ namespace Optima.Common.View.Log
       {
          lock (adviseLock)
          {
-            if (advising || ((ILogBase)this.Log).IsEnded)
+            if (advising || this.Log.IsEnded)
             {
                throw new ArgumentException("Log can't advise more than one action at once or log which is stopped.");
             }

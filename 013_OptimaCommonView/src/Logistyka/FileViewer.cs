@@ -234,11 +234,11 @@ namespace Optima.Common.View.Logistyka
 		{
 			add
 			{
-				this.Events.AddHandler(FileViewer.ProcessExitedEventKey, (Delegate)value);
+				this.Events.AddHandler(FileViewer.ProcessExitedEventKey, value);
 			}
 			remove
 			{
-				this.Events.RemoveHandler(FileViewer.ProcessExitedEventKey, (Delegate)value);
+				this.Events.RemoveHandler(FileViewer.ProcessExitedEventKey, value);
 			}
 		}
 

@@ -91,7 +91,7 @@ namespace Optima.Common.View.MRU
         /// </summary>
         private void Prepare()
         {
-            var login = ((IOptimaContext)m_Context).LoginData;
+            var login = m_Context.LoginData;
             if (login == null || login.Login == null || login.Login.Firm == null)
             {
                 PrepareEmpty();

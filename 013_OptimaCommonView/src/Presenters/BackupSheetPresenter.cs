@@ -214,7 +214,7 @@ namespace Optima.Common.View.Presenters
              var  rs = this.ExecuteSQL(CreateRemoteCMDSql(path),config,1);
              if (rs != null)
              {
-                 ADODB.Recordset r2 = (ADODB.Recordset)rs;
+                 ADODB.Recordset r2 = rs;
                  if (r2.RecordCount != 0)
                  {
                      r2.MoveFirst();

@@ -178,7 +178,7 @@ namespace Optima.Common.View.Presenters
 		public void CreateConfiguration()
 		{
 			if (Application != null)
-				Configuration = Application.Configuration as CDNBase.IConfiguration;
+				Configuration = Application.Configuration;
 			if (Configuration != null)
 			{
 				DataBaseServer = Configuration.Server;
@@ -200,7 +200,7 @@ namespace Optima.Common.View.Presenters
 		public void ReadConfigConnection()
 		{
 			if (Application != null)
-				Configuration = Application.Configuration as CDNBase.IConfiguration;
+				Configuration = Application.Configuration;
 			if (Configuration != null)
 			{
 				ConfigBaseServer = Configuration.Server;

@@ -666,7 +666,7 @@ namespace Optima.Common.View.Presenters
     {
       // The collection is copied to an array first, because OnRemoveCore deletes from the live
       // collection while it is being iterated.
-      foreach (var item in ((System.Collections.IEnumerable)Collection).OfType<object>().ToArray())
+      foreach (var item in Collection.OfType<object>().ToArray())
       {
         args.Item = item;
         // Cancel is reset for every item, so a cancel raised by the view for one item does not
@@ -676,7 +676,7 @@ namespace Optima.Common.View.Presenters
         // the loop.
         OnRemoveCore(args);
       }
-      ((IComListView)View).ReloadDataSource();
+      View.ReloadDataSource();
     }
     /// <summary>
     /// Przenosi obiekty arg.Action = Remove
@@ -703,7 +703,7 @@ namespace Optima.Common.View.Presenters
         Collection.AddNew(args.Item);
       if (!args.Cancel)
       {
-        ((IComListView)View).ReloadDataSource();
+        View.ReloadDataSource();
         // The added item is assumed to be the last element, at index Count - 1. For example, after
         // adding to a 3-item list, index 2 is selected.
         View.SetAddedItemByIndex(Collection.Count - 1);
@@ -721,7 +721,7 @@ namespace Optima.Common.View.Presenters
       // Remove reloads the view after each item. Clear relies on the single reload at the end of
       // Clear.
       if (a.Action != SublistMoverAction.Clear && !a.Cancel)
-        ((IComListView)View).ReloadDataSource(true, false);
+        View.ReloadDataSource(true, false);
     }
     /// <summary>
     /// Kolekcja, która ulegnie wymianie

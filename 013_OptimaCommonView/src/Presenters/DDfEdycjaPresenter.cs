@@ -1001,7 +1001,7 @@ namespace Optima.Common.View.Presenters {
 				// updated with direct SQL on the login connection. The IDs are integers formatted
 				// into the text.
 				case OptimaType.ZamowienieNadaniaPaczki:
-					((ADODB._Connection)Session.Login.GetConnection(0)).Execute(String.Format("update calrebex.CfgKurierzy set CKK_DomyslnaNumeracjaZleceniaNadaniaPaczek  = {0} where CKK_DomyslnaNumeracjaZleceniaNadaniaPaczek = {1}", _newValue, _oldValue), out rowsAffected, -1);
+					Session.Login.GetConnection(0).Execute(String.Format("update calrebex.CfgKurierzy set CKK_DomyslnaNumeracjaZleceniaNadaniaPaczek  = {0} where CKK_DomyslnaNumeracjaZleceniaNadaniaPaczek = {1}", _newValue, _oldValue), out rowsAffected, -1);
 					break;
 				case OptimaType.DEF_Template:
                 case OptimaType.DefinicjaKH:
@@ -1010,7 +1010,7 @@ namespace Optima.Common.View.Presenters {
 					break;
 			}
 
-			((ADODB._Connection)Session.Login.GetConnection(0)).Execute(String.Format("UPDATE calrebex.DokDefinicje SET DDf_PowDDfID = {0} WHERE DDf_PowDDfID = {1}", _newValue, _oldValue), out rowsAffected, -1);
+			Session.Login.GetConnection(0).Execute(String.Format("UPDATE calrebex.DokDefinicje SET DDf_PowDDfID = {0} WHERE DDf_PowDDfID = {1}", _newValue, _oldValue), out rowsAffected, -1);
 		}
 
 		/// <summary>

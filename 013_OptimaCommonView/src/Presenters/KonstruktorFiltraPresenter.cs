@@ -142,7 +142,7 @@ namespace Optima.Common.View.Presenters
                 {
                     if (filter.IsProtected)
                     {
-                        ((IComplexView)View).DisableEditing();
+                        View.DisableEditing();
                     }
                     else
                     {

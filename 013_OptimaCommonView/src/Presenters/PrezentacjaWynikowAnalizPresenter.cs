@@ -304,7 +304,7 @@ namespace Optima.Common.View.Presenters
 		{
 			if (args.Context == PrintoutContext.CascadeExportXls)
 			{
-				DataTable dtEksport = (DataTable)AktualnaAnaliza.Wynik;
+				DataTable dtEksport = AktualnaAnaliza.Wynik;
 				DataTable dt = new DataTable();
 
 				string pierwszyWiersz = "";
@@ -400,7 +400,7 @@ namespace Optima.Common.View.Presenters
 
 		private void UstawNrWiersz(DataTable dt)
 		{
-			dt = (DataTable)AktualnaAnaliza.Wynik;
+			dt = AktualnaAnaliza.Wynik;
 			if (dt == null)
 			{
 				return;
@@ -476,7 +476,7 @@ namespace Optima.Common.View.Presenters
 
 			this.View.WyczyscMenuTabela();
 
-			if (AktualnaAnaliza.Wynik != null && ((DataTable)AktualnaAnaliza.Wynik).Rows.Count > 0 )
+			if (AktualnaAnaliza.Wynik != null && AktualnaAnaliza.Wynik.Rows.Count > 0 )
 			{
 
 				foreach (PodlaczenieAnalizy podlaczenie in AktualnaAnaliza.PodlaczeniaPodAnaliz)
@@ -532,7 +532,7 @@ namespace Optima.Common.View.Presenters
 			}
 			else
 			{
-				this.TabelaIndexArgumentu = ((DataTable)AktualnaAnaliza.Wynik).Columns.Count - 1;
+				this.TabelaIndexArgumentu = AktualnaAnaliza.Wynik.Columns.Count - 1;
 				if (!string.IsNullOrEmpty(m_UstawieniaGraficzne.XProp))
 				{
 					this.TabelaIndexArgumentu = 0;
@@ -546,7 +546,7 @@ namespace Optima.Common.View.Presenters
 					this.TabelaIndexArgumentu = Convert.ToInt32(m_UstawieniaGraficzne.ArgCol) - 1;
 				}
 
-				DataTable rs = (DataTable)AktualnaAnaliza.Wynik;
+				DataTable rs = AktualnaAnaliza.Wynik;
 
 				for (int r = 0; r < rs.Rows.Count; r++)
 				{
@@ -947,7 +947,7 @@ namespace Optima.Common.View.Presenters
 		/// </summary>
 		public void UstawDane()
 		{
-			m_dtWynik = AktualnaAnaliza.Wynik as DataTable;
+			m_dtWynik = AktualnaAnaliza.Wynik;
 
             // Przypisanie unikalnych numerów wierszy
             UstawNrWiersz(m_dtWynik);

@@ -27,7 +27,7 @@ namespace Optima.Common.View.Presenters
 
         public void OpenLink(string url)
         {
-            UrlRunner ur = new UrlRunner((IOptimaContext)Context);
+            UrlRunner ur = new UrlRunner(Context);
             ur.Run(url, "");
         }
     }

@@ -41,9 +41,9 @@ namespace Optima.Common.View.Wydruki
         /// </summary>
         public object[] AsAnonymous => new object[3]
         {
-      (object) this.Name,
-      (object) this.PrintCondition,
-      (object) this.PrintoutId
+      this.Name,
+      this.PrintCondition,
+      this.PrintoutId
         };
 
         public static CombinedPrintoutRecord FromCascadeSubPrintoutDto(

@@ -74,7 +74,7 @@ namespace Optima.Common.View.Wydruki
         {
             List<CascadeSubPrintoutDto> list = this.Records
         .Select<CombinedPrintoutRecord, CascadeSubPrintoutDto>(
-          (Func<CombinedPrintoutRecord, CascadeSubPrintoutDto>)(record => record.ToCascadeSubPrintoutDto()))
+          record => record.ToCascadeSubPrintoutDto())
         .ToList<CascadeSubPrintoutDto>();
             // The record list is built fresh on each call, so later changes to Records do not
             // reach a DTO that has already been produced.
@@ -83,7 +83,7 @@ namespace Optima.Common.View.Wydruki
         this.DataQuery,
         this.IgnoreApplicationFilter,
         this.IgnoreApplicationSorting,
-        (ICollection<CascadeSubPrintoutDto>)list);
+        list);
         }
     }
 }

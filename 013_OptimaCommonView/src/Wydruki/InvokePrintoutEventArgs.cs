@@ -61,7 +61,7 @@ namespace Optima.Common.View.Wydruki
             this.Printout.GenRapSecurityObligatoryFilters = manager.GenRapSecurityObligatoryFilters;
             this.Printout.FiltrAplikacji = manager.FiltrAplikacji;
             this.Printout.FiltrWymuszany = manager.FiltrWymuszany;
-            this.Printout.SortowanieAplikacji = (object)manager.SortowanieAplikacji;
+            this.Printout.SortowanieAplikacji = manager.SortowanieAplikacji;
             // The procedure id is captured at construction and only handed to the printout here.
             this.Printout.CalledFromProcID = calledFromProcID;
         }

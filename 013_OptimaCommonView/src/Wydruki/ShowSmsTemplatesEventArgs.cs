@@ -15,7 +15,7 @@ namespace Optima.Common.View.Wydruki
 
         public ShowSmsTemplatesEventArgs()
         {
-            this.templatesList = (IList<EMailTemplateLink>)new List<EMailTemplateLink>();
+            this.templatesList = new List<EMailTemplateLink>();
         }
 
         public IList<EMailTemplateLink> TemplatesList => this.templatesList;

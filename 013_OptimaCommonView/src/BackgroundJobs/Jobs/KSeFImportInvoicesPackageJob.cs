@@ -37,7 +37,7 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
         {
             // Operator permissions come from the logged-in user's parameters, so they can differ
             // by operator.
-            return (IParametryOperatora)context.OptimaContext.OptimaAccess.LoginInfo.OperatorParam;
+            return context.OptimaContext.OptimaAccess.LoginInfo.OperatorParam;
         }
 
         private bool IsConfigurationEnabled(IAlertableBackgroundJobContext context)

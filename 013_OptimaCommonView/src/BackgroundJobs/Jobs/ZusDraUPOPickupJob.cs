@@ -151,7 +151,7 @@ namespace Optima.Common.View.BackgroundJobs.Jobs
 
         private void DownloadUPO(OptimaContext context, int documentId)
         {
-            var session = context.OptimaAccess.CreateSession() as CDNBase.IAdoSession;
+            var session = context.OptimaAccess.CreateSession();
             // The id is put straight into the filter text, which is only valid because it is an
             // int.
             var deklaracja = session.CreateObject("CDNDeklaracje.Deklaracje", $"DkN_DkNID={documentId}") as CDNDeklaracje.IDeklaracja2;

@@ -867,7 +867,7 @@ namespace Optima.Common.View.Presenters.Lookups
         // change.
         if (lastKey != this.View.CurrentValue)
         {
-          ((IBaseLookupView)this.View).OnSelectedValueChanged(true);
+          this.View.OnSelectedValueChanged(true);
         }
       }
     }

@@ -61,7 +61,7 @@ namespace Optima.Common.View.Presenters.Wizardy
                 object p;
                 // Returns the name the server reports for itself, which may differ from the name
                 // the user typed.
-                var result = (Recordset)connection.Execute($@"SELECT @@SERVERNAME", out p);
+                var result = connection.Execute($@"SELECT @@SERVERNAME", out p);
                 return result.Fields[0].Value.ToString();
             }
             finally
@@ -81,7 +81,7 @@ namespace Optima.Common.View.Presenters.Wizardy
                 object p;
                 // Takes the first IPv4 address with a TCP port among current connections; throws
                 // if the server has no such connection, e.g. shared memory only.
-                recordset = (Recordset)connection.Execute(@"
+                recordset = connection.Execute(@"
 SELECT DISTINCT local_net_address, local_tcp_port
 FROM sys.dm_exec_connections 
 WHERE local_tcp_port IS NOT NULL  and local_net_address like '%.%.%.%'", out p);

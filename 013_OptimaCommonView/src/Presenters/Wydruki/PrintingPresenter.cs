@@ -41,8 +41,8 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			// The view must also implement IProceduralView and IContextualView, or these casts
 			// throw.
-			var procID = ((IProceduralView)view).ProcedureId;
-			var kontID = ((IContextualView)view).ContextId;
+			var procID = view.ProcedureId;
+			var kontID = view.ContextId;
 			managerWydrukow = new ManagerWydrukow(procID, kontID, RodzajeWydrukow.Druk, Context.PrintoutsCache.Printouts);
 			// Two managers share one procedure and context, one for printouts and one for tools.
 			// Each is backed by its own part of the shared cache.
@@ -235,7 +235,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			// Templates linked to the current procedure are added first. A template ID that
 			// appears again, here or in the DNONet list, is skipped, so the procedure's own link
 			// wins.
-			foreach (var link in emailTemplateRepo.LoadProcedureNode(((IProceduralView)this.View).ProcedureId, true).TemplateLinks)
+			foreach (var link in emailTemplateRepo.LoadProcedureNode(this.View.ProcedureId, true).TemplateLinks)
 			{
 				if (!addedTemplateIds.Contains(link.Template.ID))
 				{
@@ -252,7 +252,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 				}
 			}
 			// The default comes from the current procedure only, not from DNONet.
-			e.DefaultTemplateId = emailTemplateRepo.GetDefaultTemplateID(((IProceduralView)this.View).ProcedureId);
+			e.DefaultTemplateId = emailTemplateRepo.GetDefaultTemplateID(this.View.ProcedureId);
 		}
 
 
@@ -263,7 +263,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			get
 			{
-				return emailTemplateRepo.GetDefaultTemplateID(((IProceduralView)this.View).ProcedureId);
+				return emailTemplateRepo.GetDefaultTemplateID(this.View.ProcedureId);
 			}
 		}
 
@@ -301,7 +301,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			// The context id is re-read from the view before each use, because it can change after
 			// construction.
-			managerWydrukow.KontID = ((IContextualView)View).ContextId;
+			managerWydrukow.KontID = View.ContextId;
 		}
 
 		#endregion

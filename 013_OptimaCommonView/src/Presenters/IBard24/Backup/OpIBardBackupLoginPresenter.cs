@@ -34,7 +34,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
         {
             iBard24Connector = new OpIBard24Connector();
             this.serverInfo = serverInfo;
-            this.tokenHelper = new OpIBard24TokenHelper((IOptimaDataContext)Context);
+            this.tokenHelper = new OpIBard24TokenHelper(Context);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
         public OpIBardBackupSqlConfigPresenter(IOpIBardBackupSqlConfigView view, OpIBardBackupSqlServerInfo sqlServer) : base(view)
         {
             this.iBard24Connector = new OpIBard24Connector();
-            this.firmHelper = new OpIBard24FirmHelper((IOptimaDataContext)Context);
+            this.firmHelper = new OpIBard24FirmHelper(Context);
             this.sqlServer = sqlServer;
         }
 
@@ -48,7 +48,7 @@ namespace Optima.Common.View.Presenters.IBard24.Backup
         public OpIBardBackupSqlConfigPresenter(IOpIBardBackupSqlConfigView view, OpIBard24BackupTaskInfo taskInfo) : base(view)
         {
             this.iBard24Connector = new OpIBard24Connector();
-            this.firmHelper = new OpIBard24FirmHelper((IOptimaDataContext)Context);
+            this.firmHelper = new OpIBard24FirmHelper(Context);
             this.taskInfo = taskInfo;
             // taskInfo may be null here, and the server name passed on is then null as well.
             this.sqlServer = OpIBardBackupSqlServerInfo.FromSqlServerName(taskInfo?.ServerName);
@@ -155,7 +155,7 @@ ELSE
 
             var connectionInfo = new OpDbSecureConnectionInfo(masterConnectionStringBuilder.ConnectionString, credential);
 
-            using (var connection = (OpDbConnection)DataContext.CreateConnection(connectionInfo))
+            using (var connection = DataContext.CreateConnection(connectionInfo))
             using (var dbCommand = connection.CreateCommand())
             {
                 // Runs before the password is stored, so if ALTER LOGIN fails the saved

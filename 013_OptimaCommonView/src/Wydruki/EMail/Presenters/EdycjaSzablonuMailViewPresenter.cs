@@ -43,18 +43,18 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
             // first and is then reset to a new one below.
             if (this.View.EditMode == EditMode.Add && !this.View.Clone)
             {
-                this._eMailTemplate = new EMailTemplate(0, (IEMailTemplatesRepository)this.EMailTemplatesRepos, this._templateType);
+                this._eMailTemplate = new EMailTemplate(0, this.EMailTemplatesRepos, this._templateType);
                 this.SetLogInfo(this._eMailTemplate);
             }
             else
             {
-                this._eMailTemplate = new EMailTemplate((int)this.View.ItemKey, (IEMailTemplatesRepository)this.EMailTemplatesRepos, this._templateType);
+                this._eMailTemplate = new EMailTemplate((int)this.View.ItemKey, this.EMailTemplatesRepos, this._templateType);
                 this._eMailTemplate.LoadFullData();
                 if (this.View.LinkProcId.HasValue)
                 {
                     // This checks the default row shared by all operators (OpeID 0) for this
                     // procedure and type. The checkbox is ticked when it points at this template.
-                    string cmdText = string.Format("SELECT ISNULL(MSzD_MSzID,0) FROM cdn.MailSzablonyDomyslne WHERE MSzD_ProcID = {0} AND MSzD_OpeID = 0 AND MSzD_Typ={1}", (object)this.View.LinkProcId, (object)((int)this._templateType));
+                    string cmdText = string.Format("SELECT ISNULL(MSzD_MSzID,0) FROM cdn.MailSzablonyDomyslne WHERE MSzD_ProcID = {0} AND MSzD_OpeID = 0 AND MSzD_Typ={1}", this.View.LinkProcId, (int)this._templateType);
                     this.View.Domyslny = this.Context.Data.SqlUtils.GetSqlInt(cmdText, true, new SqlParameter[0]) == this._eMailTemplate.ID;
                 }
             }
@@ -117,30 +117,30 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
                 this._eMailTemplate.Save();
             // The ID is read back after the save, so the default-template SQL below uses the id of
             // a newly inserted row.
-            this.View.ItemKey = (object)this._eMailTemplate.ID;
+            this.View.ItemKey = this._eMailTemplate.ID;
             if (this.View.LinkProcId.HasValue)
             {
                 // Setting the default deletes any existing default row for this procedure and
                 // type, then inserts this template. This keeps at most one shared default.
                 if (this.View.Domyslny)
                 {
-                    string cmdText1 = string.Format("DELETE FROM cdn.MailSzablonyDomyslne WHERE MSzD_ProcID = {0} AND MSzD_OpeID = 0 AND MSzD_Typ={1}", (object)this.View.LinkProcId, (object)((int)this._templateType));
+                    string cmdText1 = string.Format("DELETE FROM cdn.MailSzablonyDomyslne WHERE MSzD_ProcID = {0} AND MSzD_OpeID = 0 AND MSzD_Typ={1}", this.View.LinkProcId, (int)this._templateType);
                     this.Context.Data.SqlUtils.ExecuteSqlQuery(cmdText1, true);
-                    string cmdText2 = string.Format("INSERT INTO cdn.MailSzablonyDomyslne(MSzD_MSzID, MSzD_ProcID, MSzD_OpeID, MSzD_Typ) VALUES({0}, {1}, 0, {2})", (object)this._eMailTemplate.ID, (object)this.View.LinkProcId, (object)((int)this._templateType));
+                    string cmdText2 = string.Format("INSERT INTO cdn.MailSzablonyDomyslne(MSzD_MSzID, MSzD_ProcID, MSzD_OpeID, MSzD_Typ) VALUES({0}, {1}, 0, {2})", this._eMailTemplate.ID, this.View.LinkProcId, (int)this._templateType);
                     this.Context.Data.SqlUtils.ExecuteSqlQuery(cmdText2, true);
                 }
                 else
                 {
                     // Clearing the checkbox removes the default only if it is this template, so
                     // another template's default stays.
-                    string cmdText = string.Format("DELETE FROM cdn.MailSzablonyDomyslne WHERE MSzD_MSzID = {0} AND MSzD_ProcID = {1} AND MSzD_OpeID = 0 AND MSzD_Typ={2}", (object)this._eMailTemplate.ID, (object)this.View.LinkProcId, (object)((int)this._templateType));
+                    string cmdText = string.Format("DELETE FROM cdn.MailSzablonyDomyslne WHERE MSzD_MSzID = {0} AND MSzD_ProcID = {1} AND MSzD_OpeID = 0 AND MSzD_Typ={2}", this._eMailTemplate.ID, this.View.LinkProcId, (int)this._templateType);
                     this.Context.Data.SqlUtils.ExecuteSqlQuery(cmdText, true);
                 }
             }
             return base.TrySave(requestClose);
         }
 
-        protected override object GetSessionItemKey() => (object)this._eMailTemplate.ID;
+        protected override object GetSessionItemKey() => this._eMailTemplate.ID;
 
         /// <summary>
         /// Builds the "template contains N characters" text. Lengths of 1, 2 to 4, and 0 or 5 and
@@ -155,7 +155,7 @@ namespace Optima.Common.View.Wydruki.EMail.Presenters
                 str = Properties.Resources.EdycjaSzablonuMailViewPresenter_znak;
             else if (length > 1 && length < 5)
                 str = Properties.Resources.EdycjaSzablonuMailViewPresenter_znaki;
-            return string.Format(Properties.Resources.EdycjaSzablonuMailViewPresenter_Szablon_zawiera_0_1, (object)length, (object)str);
+            return string.Format(Properties.Resources.EdycjaSzablonuMailViewPresenter_Szablon_zawiera_0_1, length, str);
         }
     }
 }

@@ -130,7 +130,7 @@ namespace Optima.Common.DataAccess.SqlClient
 
         public static short GetSafeInt16(this IDataReader reader, int i)
         {
-            return (short)(reader.IsDBNull(i) ? default(short) : reader.GetInt16(i));
+            return reader.IsDBNull(i) ? default(short) : reader.GetInt16(i);
         }
 
         public static long GetSafeInt64(this IDataReader reader, string name)
