@@ -324,7 +324,7 @@ namespace Optima.Common.DataAccess.Common
 												.And.Equals("Pod_PodmiotTyp", podmiotId.Value.PodTyp);
 				// Only type 1 rows have representatives, so only they need the representative id
 				// to find a single row.
-				if (podmiotId.Value.PodTyp == 1)
+				if (podmiotId.Value.PodTyp == (int)PodmiotType.Kontrahent)
 				{
 					filter = filter.And.Equals("KnO_KnOId", podmiotId.Value.PrzedstawicielId);
 				}

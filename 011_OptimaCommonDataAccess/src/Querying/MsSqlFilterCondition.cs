@@ -986,7 +986,7 @@ namespace Optima.Common.DataAccess.Querying
                 int podmiotID = _podmiot.SrcID;
                 // Type 4 is filtered as type 3, so both share the same PodmiotTyp value in the
                 // WHERE clause. AppendNotEmployeeCondition excludes the same pair {3, 4}.
-                if (podmiotType == 4) podmiotType = 3;
+                if (podmiotType == (int)PodmiotType.Wspolnik) podmiotType = (int)PodmiotType.Pracownik;
                 // The type condition is appended before the ID condition, and both are joined by
                 // And, so a row must match both.
                 sqlFilterBuilder.And.Equals(_tablePrefix + "_PodmiotTyp", podmiotType);
@@ -994,7 +994,7 @@ namespace Optima.Common.DataAccess.Querying
                 // For type 1 the ID is matched against every Kontrahenci row whose Knt_GlID equals
                 // it, not against one ID. For example, prefix "Dok" and ID 7 give "Dok_PodmiotID
                 // IN (SELECT Knt_KntID FROM CDN.Kontrahenci WHERE Knt_GlID = 7)".
-                if (podmiotType == 1)
+                if (podmiotType == (int)PodmiotType.Kontrahent)
                 {
                     sqlFilterBuilder.And.Condition(string.Format(@"{0}_PodmiotID IN (SELECT Knt_KntID FROM CDN.Kontrahenci WHERE Knt_GlID = {1})", _tablePrefix, podmiotID));
                 }
