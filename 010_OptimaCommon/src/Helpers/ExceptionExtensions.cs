@@ -155,7 +155,7 @@ namespace Optima.Common.Helpers
 
       static string GetErrorMessage(this COMException a)
       {
-         // #91734 - Kiedy dostajemy wyjątek o HRESULT OutOfMemory
+         // Kiedy dostajemy wyjątek o HRESULT OutOfMemory
          if (a.ErrorCode == unchecked((int)0x80070008))
             return CustomExceptionsMessages.OutOfMemory;
 
@@ -241,8 +241,7 @@ namespace Optima.Common.Helpers
       {
          // The raw Message is used, so a SqlException whose coded text is only in Errors returns
          // 0.
-         int errorCode = GetErrorCodeIfOptimaSqlError(exception.Message);
-         return errorCode;
+         return GetErrorCodeIfOptimaSqlError(exception.Message);
       }
 
       public static void Throw(this Exception exception)

@@ -41,8 +41,8 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			// The view must also implement IProceduralView and IContextualView, or these casts
 			// throw.
-			var procID = ((IProceduralView)view).ProcedureId;
-			var kontID = ((IContextualView)view).ContextId;
+			var procID = view.ProcedureId;
+			var kontID = view.ContextId;
 			managerWydrukow = new ManagerWydrukow(procID, kontID, RodzajeWydrukow.Druk, Context.PrintoutsCache.Printouts);
 			// Two managers share one procedure and context, one for printouts and one for tools.
 			// Each is backed by its own part of the shared cache.
@@ -144,7 +144,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		private void BeforePrintoutsExport(object sender, PrintoutsContextEventArgs e)
 		{
 			var manager = getPrintoutManager();
-			this.RaiseBeforeInvokePrintout(new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak));
+			this.RaiseBeforeInvokePrintout(new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajeWydrukow_to_RodzajWydruku(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak));
 		}
 
 		#endregion
@@ -168,7 +168,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			e.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak);
+				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajeWydrukow_to_RodzajWydruku(e.PrintoutsKinds), PrintoutContext.Config, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(printoutEventArgs);
 
 				// Copied after BeforeInvokePrintout because handlers may fill the manager's key
@@ -198,7 +198,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			eventArgs.Cancel = args.Cancel;
 			if (!args.Cancel)
 			{
-				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajWydruku_to_RodzajeWydrukow(eventArgs.PrintoutsKinds), PrintoutContext.GenRapConfig, WydrukAutoAkcja.Brak);
+				printoutEventArgs = new PrintoutEventArgs(null, manager, new UrzadzenieWydruku(), RodzajeWydrukow_to_RodzajWydruku(eventArgs.PrintoutsKinds), PrintoutContext.GenRapConfig, WydrukAutoAkcja.Brak);
 				this.RaiseBeforeInvokePrintout(printoutEventArgs);
 
 				eventArgs.Cancel = printoutEventArgs.Cancel;
@@ -235,7 +235,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 			// Templates linked to the current procedure are added first. A template ID that
 			// appears again, here or in the DNONet list, is skipped, so the procedure's own link
 			// wins.
-			foreach (var link in emailTemplateRepo.LoadProcedureNode(((IProceduralView)this.View).ProcedureId, true).TemplateLinks)
+			foreach (var link in emailTemplateRepo.LoadProcedureNode(this.View.ProcedureId, true).TemplateLinks)
 			{
 				if (!addedTemplateIds.Contains(link.Template.ID))
 				{
@@ -252,7 +252,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 				}
 			}
 			// The default comes from the current procedure only, not from DNONet.
-			e.DefaultTemplateId = emailTemplateRepo.GetDefaultTemplateID(((IProceduralView)this.View).ProcedureId);
+			e.DefaultTemplateId = emailTemplateRepo.GetDefaultTemplateID(this.View.ProcedureId);
 		}
 
 
@@ -263,7 +263,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			get
 			{
-				return emailTemplateRepo.GetDefaultTemplateID(((IProceduralView)this.View).ProcedureId);
+				return emailTemplateRepo.GetDefaultTemplateID(this.View.ProcedureId);
 			}
 		}
 
@@ -301,7 +301,7 @@ namespace Optima.Common.View.Presenters.Wydruki
 		{
 			// The context id is re-read from the view before each use, because it can change after
 			// construction.
-			managerWydrukow.KontID = ((IContextualView)View).ContextId;
+			managerWydrukow.KontID = View.ContextId;
 		}
 
 		#endregion
@@ -543,12 +543,11 @@ namespace Optima.Common.View.Presenters.Wydruki
 
 		#endregion
 
-		#region RodzajWydruku_to_RodzajeWydrukow
+		#region RodzajeWydrukow_to_RodzajWydruku
 
-		private RodzajWydruku RodzajWydruku_to_RodzajeWydrukow(RodzajeWydrukow rodzaj)
+		private RodzajWydruku RodzajeWydrukow_to_RodzajWydruku(RodzajeWydrukow rodzaj)
 		{
-			// The method maps RodzajeWydrukow to RodzajWydruku despite its name. Any value other
-			// than Narzedzia, including new ones, falls back to Druk.
+			// Any value other than Narzedzia, including new ones, falls back to Druk.
 			switch (rodzaj)
 			{
 				case RodzajeWydrukow.Druk:
