@@ -133,7 +133,7 @@ namespace Optima.Common.Logic.Wydruki
             // A cached default is used only when both IDs differ from -1 and a specific operator
             // is set. With operator 0 the lookup always goes to the database, so
             // PobierzIDDomyslnegoWydrukuOpe0 never reads a per-operator cache entry.
-            if (uidWydruku.zestawID != -1 && uidWydruku.wydrukID != -1 && currentOperatorId != 0) //currentOperatorId != 0 patch EP-27081
+            if (uidWydruku.zestawID != -1 && uidWydruku.wydrukID != -1 && currentOperatorId != 0)
             {
                 domyslnyStandardowy = uidWydruku.standard;
                 domyslnyZestawID = uidWydruku.zestawID;
@@ -267,14 +267,14 @@ namespace Optima.Common.Logic.Wydruki
 
                 // nie ma żadnego wydruku dostępnego dla operatora ani domyślnego dla procedury
                 // wstawiamy standardowy wydruk do cachowania
-                if (placeholder && procID != (ProcedureId)0 && kontID > 0 && currentOperatorId != 0)//currentOperatorId != 0 patch EP-27081
+                if (placeholder && procID != (ProcedureId)0 && kontID > 0 && currentOperatorId != 0)
                 {
                     uidWydruku = new UIDWydruku();
                     uidWydruku.standard = domyslnyStandardowy;
                     uidWydruku.zestawID = 0;
                     uidWydruku.wydrukID = 0;
                     printCache.AddDomyslny(procID, kontID, uidWydruku);
-                    /* fix for EP-27081 */
+                    // ten sam standardowy wydruk zapamiętujemy też dla procedury bez kontekstu i bez procedury
                     uidWydruku = new UIDWydruku();
                     uidWydruku.standard = domyslnyStandardowy;
                     uidWydruku.zestawID = 0;
@@ -286,7 +286,6 @@ namespace Optima.Common.Logic.Wydruki
                     uidWydruku.zestawID = 0;
                     uidWydruku.wydrukID = 0;
                     printCache.AddDomyslny((ProcedureId)0, 0, uidWydruku);
-                    /* patch concludes */
                 }
             }
 
@@ -297,7 +296,7 @@ namespace Optima.Common.Logic.Wydruki
                 uidWydruku.standard = domyslnyStandardowy;
                 uidWydruku.zestawID = domyslnyZestawID;
                 uidWydruku.wydrukID = domyslnyWydrukID;
-                if (currentOperatorId != 0)//currentOperatorId != 0 patch EP-27081
+                if (currentOperatorId != 0)
                 {
                     printCache.AddDomyslny(procID, kontID, uidWydruku);
                 }

@@ -614,7 +614,7 @@ namespace Optima.Common.Logic.Wydruki
             OptimaType type = (OptimaType)ooti.Type;
             ViewId vid = ViewId.None;
 
-            // FK-9349: aktualizacja widoku z uwzględnieniem podtypu w typie Ha____Mag
+            // aktualizacja widoku z uwzględnieniem podtypu w typie Ha____Mag
             if (ViewIdForOptimaType.IsHaMag(type))
             {
                 var dokHaMag = ooti as CDNHlmn.IDokumentHaMag;
