@@ -22,7 +22,7 @@ namespace FenvoVexReaders {
 namespace KadryPreReaders {
 	
 	internal class KadryPreDataReader : Optima.Common.Logic.DataReaders.AdaptingDataReaderBase {
-		public KadryPreDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)24000) {
+		public KadryPreDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PRELista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PREListaDataProvider(Context.Data) { ActualDate = DateTime.Now };
@@ -33,7 +33,7 @@ namespace KadryPreReaders {
 namespace Optima.Common.Logic.DataReaders.Handel {
 	
 	public class BOListaDataReader : AdaptingDataReaderBase {
-		public BOListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25025) {
+		public BOListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.BOLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new BOListaDataProvider(Context.Data);
@@ -41,7 +41,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class FaListaDataReader : AdaptingDataReaderBase {
-		public FaListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25001) {
+		public FaListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.FaLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new FaListaDataProvider(Context.Data);
@@ -49,7 +49,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class FRRListaDataReader : AdaptingDataReaderBase {
-		public FRRListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25074) {
+		public FRRListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.FRRLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new FRRListaDataProvider(Context.Data);
@@ -57,7 +57,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class FWSListaDataReader : AdaptingDataReaderBase {
-		public FWSListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)29118) {
+		public FWSListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.FWSLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new FWSListaDataProvider(Context.Data);
@@ -65,7 +65,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class FWZListaDataReader : AdaptingDataReaderBase {
-		public FWZListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)29119) {
+		public FWZListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.FWZLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new FWZListaDataProvider(Context.Data);
@@ -73,7 +73,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class FZListaDataReader : AdaptingDataReaderBase {
-		public FZListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)29046) {
+		public FZListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.FZLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new FZListaDataProvider(Context.Data);
@@ -81,7 +81,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class KntListaDataReader : AdaptingDataReaderBase {
-		public KntListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)20200) {
+		public KntListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.KntLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new KntListaDataProviderWiNi(Context.Data, false, new PlatnosciNierozliczoneFilterValues(Context.Data.ServerType), Context.Slowniki.StatusyKontrahenta);
@@ -97,7 +97,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class MMListaDataReader : AdaptingDataReaderBase {
-		public MMListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25033) {
+		public MMListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.MMLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new MMListaDataProvider(Context.Data);
@@ -105,7 +105,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PAListaDataReader : AdaptingDataReaderBase {
-		public PAListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)29045) {
+		public PAListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PALista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PAListaDataProvider(Context.Data);
@@ -113,7 +113,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PFListaDataReader : AdaptingDataReaderBase {
-		public PFListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)29109) {
+		public PFListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PFLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PFListaDataProvider(Context.Data);
@@ -121,7 +121,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PIListaDataReader : AdaptingDataReaderBase {
-		public PIListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25027) {
+		public PIListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PILista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PIListaDataProvider(Context.Data);
@@ -129,7 +129,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PKAListaDataReader : AdaptingDataReaderBase {
-		public PKAListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25077) {
+		public PKAListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PKALista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PKAListaDataProvider(Context.Data);
@@ -137,7 +137,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PWListaDataReader : AdaptingDataReaderBase {
-		public PWListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25031) {
+		public PWListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PWLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PWListaDataProvider(Context.Data);
@@ -145,7 +145,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PWPListaDataReader : AdaptingDataReaderBase {
-		public PWPListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25043) {
+		public PWPListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PWPLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PWPListaDataProvider(Context.Data);
@@ -153,7 +153,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class PZListaDataReader : AdaptingDataReaderBase {
-		public PZListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25023) {
+		public PZListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.PZLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new PZListaDataProvider(Context.Data);
@@ -161,7 +161,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class ROListaDataReader : AdaptingDataReaderBase {
-		public ROListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25040) {
+		public ROListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.ROLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new ROListaDataProvider(Context.Data);
@@ -169,7 +169,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class RWListaDataReader : AdaptingDataReaderBase {
-		public RWListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25029) {
+		public RWListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.RWLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new RWListaDataProvider(Context.Data);
@@ -177,7 +177,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class RWSListaDataReader : AdaptingDataReaderBase {
-		public RWSListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25044) {
+		public RWSListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.RWSLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new RWSListaDataProvider(Context.Data);
@@ -185,7 +185,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class TFListaDataReader : AdaptingDataReaderBase {
-		public TFListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)29160) {
+		public TFListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.TFLista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new TFListaDataProvider(Context.Data);
@@ -201,7 +201,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class WKAListaDataReader : AdaptingDataReaderBase {
-		public WKAListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25076) {
+		public WKAListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.WKALista) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new WKAListaDataProvider(Context.Data);
@@ -217,7 +217,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class ZasListaDataReader : AdaptingDataReaderBase {
-		public ZasListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25010) {
+		public ZasListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.ZasListaGridview) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new ZasListaDataProvider(Context.Data, Context.GetDateTime(), false);
@@ -225,7 +225,7 @@ namespace Optima.Common.Logic.DataReaders.Handel {
 	}
 	
 	public class ZDListaDataReader : AdaptingDataReaderBase {
-		public ZDListaDataReader(OptimaContext context) : base(context, (Optima.Common.ProcedureId)25041) {
+		public ZDListaDataReader(OptimaContext context) : base(context, Optima.Common.ProcedureId.ZDListaGridview) {
         }
 		protected override Optima.Common.DataAccess.IAdaptableDataProvider CreateDataProviderCore() {
             return new ZDListaDataProvider(Context.Data, false);

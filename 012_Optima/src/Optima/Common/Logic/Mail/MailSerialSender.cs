@@ -97,12 +97,12 @@ namespace Optima.Common.Logic.Mail
             this.ProcID = (ProcedureId)23002;
             break;
           case PodmiotType.Kontrahent:
-            this.CallProcID = (ProcedureId)20200;
+            this.CallProcID = ProcedureId.KntLista;
             this.ProcID = (ProcedureId)20201;
             break;
           case PodmiotType.Pracownik:
           case PodmiotType.Wspolpracownik:
-            this.CallProcID = (ProcedureId)24000;
+            this.CallProcID = ProcedureId.PRELista;
             this.ProcID = (ProcedureId)24001;
             break;
           case PodmiotType.Urzad:

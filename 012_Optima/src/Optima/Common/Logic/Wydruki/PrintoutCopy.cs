@@ -22,8 +22,8 @@ namespace Optima.Common.Logic.Wydruki
         private void Initialize()
         {
             Id = 0;
-            CallProcId = (ProcedureId)0;
-            ProcId = (ProcedureId)0;
+            CallProcId = ProcedureId.None;
+            ProcId = ProcedureId.None;
             ObjType = 0;
             ObjSubType = 0;
             ObjId = 0;
@@ -31,7 +31,7 @@ namespace Optima.Common.Logic.Wydruki
             ObjDescription = string.Empty;
             ObjDate = DateTimeExtensions.NullDateTime;
             ObjDateLimit = DateTimeExtensions.NullDateTime;
-            ObjSubjectType = (PodmiotType)0;
+            ObjSubjectType = PodmiotType.None;
             ObjSubjectId = 0;
             ObjValue = 0m;
             ObjCurrency = string.Empty;
@@ -489,7 +489,7 @@ namespace Optima.Common.Logic.Wydruki
             ObjDescription = string.Empty;
             ObjDate = DateTime.Now;
             ObjDateLimit = DateTime.Now;
-            ObjSubjectType = (PodmiotType)0;
+            ObjSubjectType = PodmiotType.None;
             ObjSubjectId = 0;
             ObjValue = 0m;
             ObjCurrency = string.Empty;

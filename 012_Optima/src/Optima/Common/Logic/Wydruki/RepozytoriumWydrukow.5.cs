@@ -164,10 +164,10 @@ namespace Optima.Common.Logic.Wydruki
                 string procCurUzyt = BuildWhereCondition(bazaWhere, procID, 0, true, currentOperatorId);
                 string procAllUzyt = BuildWhereCondition(bazaWhere, procID, 0, true, 0);
 
-                string notProcCurZand = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, false, currentOperatorId);
-                string notProcAllZand = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, false, 0);
-                string notProcCurUzyt = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, true, currentOperatorId);
-                string notProcAllUzyt = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, true, 0);
+                string notProcCurZand = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, false, currentOperatorId);
+                string notProcAllZand = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, false, 0);
+                string notProcCurUzyt = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, true, currentOperatorId);
+                string notProcAllUzyt = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, true, 0);
 
                 string where1 = bazaZap.Replace("[whereCurOp]", procKontCurZand).Replace("[whereAllOp]", procKontAllZand);
                 string where2 = bazaZap.Replace("[whereCurOp]", procKontCurUzyt).Replace("[whereAllOp]", procKontAllUzyt);
@@ -267,7 +267,7 @@ namespace Optima.Common.Logic.Wydruki
 
                 // nie ma żadnego wydruku dostępnego dla operatora ani domyślnego dla procedury
                 // wstawiamy standardowy wydruk do cachowania
-                if (placeholder && procID != (ProcedureId)0 && kontID > 0 && currentOperatorId != 0)
+                if (placeholder && procID != ProcedureId.None && kontID > 0 && currentOperatorId != 0)
                 {
                     uidWydruku = new UIDWydruku();
                     uidWydruku.standard = domyslnyStandardowy;
@@ -285,7 +285,7 @@ namespace Optima.Common.Logic.Wydruki
                     uidWydruku.standard = domyslnyStandardowy;
                     uidWydruku.zestawID = 0;
                     uidWydruku.wydrukID = 0;
-                    printCache.AddDomyslny((ProcedureId)0, 0, uidWydruku);
+                    printCache.AddDomyslny(ProcedureId.None, 0, uidWydruku);
                 }
             }
 

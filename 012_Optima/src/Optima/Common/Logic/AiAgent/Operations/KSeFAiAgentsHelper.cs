@@ -13,8 +13,8 @@ namespace Optima.Common.Logic.AiAgent.Operations;
 public static class KSeFAiAgentsHelper
 {
     /// <summary>
-    /// Status value meaning a job is queued or running; the SQL in this class writes the literal 4,
-    /// so both must change together.
+    /// Status value meaning a job is queued or running; the SQL in this class passes it as a
+    /// parameter.
     /// </summary>
     public const int InProgressStatus = 4;
 
@@ -165,7 +165,7 @@ public static class KSeFAiAgentsHelper
             // Column names are joined straight into the SQL, so only the fixed names in this class
             // must be passed in.
             string cmdText = "UPDATE CDN.DokumentyKSeF SET " + text + " WHERE " + statusColumn + " = @inProgress";
-            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@inProgress", 4));
+            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@inProgress", InProgressStatus));
         }
         catch (Exception ex)
         {
@@ -181,7 +181,7 @@ public static class KSeFAiAgentsHelper
             // Only changes the row while it is still InProgress, so a status a finished job has
             // already written is left as it is.
             string cmdText = "UPDATE CDN.DokumentyKSeF SET " + text + " WHERE " + statusColumn + " = @inProgress AND DKF_DKFID = @id";
-            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@inProgress", 4), new SqlParameter("@id", ksefDocumentId));
+            context.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@inProgress", InProgressStatus), new SqlParameter("@id", ksefDocumentId));
         }
         catch (Exception ex)
         {
@@ -290,7 +290,7 @@ public static class KSeFAiAgentsHelper
             // Sets the status without checking its current value, so a second launch re-marks the
             // row and queues a job again.
             string cmdText = "UPDATE CDN.DokumentyKSeF SET " + statusColumn + " = @status WHERE DKF_DKFID = @id";
-            OptimaContext.Instance.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@status", 4), new SqlParameter("@id", ksefDocumentId));
+            OptimaContext.Instance.Data.SqlUtils.ExecuteSqlQuery(cmdText, false, new SqlParameter("@status", InProgressStatus), new SqlParameter("@id", ksefDocumentId));
             return true;
         }
         catch (Exception ex)
