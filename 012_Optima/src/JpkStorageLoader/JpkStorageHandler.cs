@@ -69,7 +69,7 @@ namespace JpkStorageLoader
       catch (Exception ex)
       {
         OptimaContext.Instance.MessageShower.ShowMessage(OptimaMessageId.JpkNieZaktualizowanoDefinicjiEksportowIeKsie);
-        log4net.LogManager.GetLogger(typeof (Exception)).Error((object) "Błąd aktualizacji definicji eksportu plików JPK", ex);
+        log4net.LogManager.GetLogger(typeof (Exception)).Error("Błąd aktualizacji definicji eksportu plików JPK", ex);
       }
       // If a binary row of type 12 named JPK already exists, the base update is skipped and the
       // stored library is kept.

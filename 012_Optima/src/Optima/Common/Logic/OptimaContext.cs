@@ -246,7 +246,7 @@ namespace Optima.Common.Logic
             {
                 dataContext = value;
                 if (dataContext != null && configAccess != null)
-                    dataContext.CommandTimeout = (int)configAccess.GetIntValue("CommandTimeout");
+                    dataContext.CommandTimeout = configAccess.GetIntValue("CommandTimeout");
             }
         }
         /// <summary>
@@ -314,7 +314,7 @@ namespace Optima.Common.Logic
                     // Apply the configured command timeout to a data context set before
                     // configuration existed. The cast assumes the stored value fits in int.
                     if (dataContext != null)
-                    dataContext.CommandTimeout = (int)configAccess.GetIntValue("CommandTimeout");
+                    dataContext.CommandTimeout = configAccess.GetIntValue("CommandTimeout");
                 }
                 return configAccess;
             }
@@ -892,7 +892,7 @@ namespace Optima.Common.Logic
             // data context.
             if (dataContext != null && configAccess != null)
             {
-                dataContext.CommandTimeout = (int)configAccess.GetIntValue("CommandTimeout");
+                dataContext.CommandTimeout = configAccess.GetIntValue("CommandTimeout");
             }
 
             if (biAnalyses != null)

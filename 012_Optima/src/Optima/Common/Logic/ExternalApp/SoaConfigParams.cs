@@ -109,7 +109,7 @@ namespace Optima.Common.Logic.ExternalApp
         private static int GetShortValue(System.Data.IDataReader dataReader, string columnNameName)
         {
             int ordinal = dataReader.GetOrdinal(columnNameName);
-            return dataReader.IsDBNull(ordinal) ? 0 : (int)dataReader.GetInt16(ordinal);
+            return dataReader.IsDBNull(ordinal) ? 0 : dataReader.GetInt16(ordinal);
         }
     }
 }

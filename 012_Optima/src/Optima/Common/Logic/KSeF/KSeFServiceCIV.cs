@@ -323,7 +323,7 @@ namespace Optima.Common.Logic.KSeF
                     var methodInvoker = _cert.GetType().GetMethod("SelectCertificate");
                     if (methodInvoker != null)
                     {
-                        object result = (object)methodInvoker.Invoke(null, null);
+                        object result = methodInvoker.Invoke(null, null);
                         if (result != null)
                         {
                             sCertCollection = signCertStore.Certificates.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindByThumbprint, Convert.ToString(result), false);
@@ -357,7 +357,7 @@ namespace Optima.Common.Logic.KSeF
             var methodInvoker = _cert.GetType().GetMethod("SelectCertificate");
             if (methodInvoker != null)
             {
-                object result = (object)methodInvoker.Invoke(null, null);
+                object result = methodInvoker.Invoke(null, null);
                 if (result != null)
                 {
                     return Convert.ToString(result);

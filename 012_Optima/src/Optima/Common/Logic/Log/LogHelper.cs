@@ -63,7 +63,7 @@ namespace Optima.Common.Logic.Log
             {
                 return;
             }
-            RollingFileAppender rollingFileAppender = (RollingFileAppender)((IEnumerable<IAppender>)hierarchy.GetAppenders()).FirstOrDefault((IAppender appender) => string.Equals(appender.Name, "DalnerixOptimaRunnerAppender", StringComparison.InvariantCultureIgnoreCase));
+            RollingFileAppender rollingFileAppender = (RollingFileAppender)hierarchy.GetAppenders().FirstOrDefault((IAppender appender) => string.Equals(appender.Name, "DalnerixOptimaRunnerAppender", StringComparison.InvariantCultureIgnoreCase));
             if (rollingFileAppender == null)
             {
                 return;
@@ -71,7 +71,7 @@ namespace Optima.Common.Logic.Log
             // Setting File alone has no effect until ActivateOptions reopens the appender with the
             // new path.
             rollingFileAppender.File = newLogPath;
-            ((AppenderSkeleton)rollingFileAppender).ActivateOptions();
+            rollingFileAppender.ActivateOptions();
         }
 
         /// <summary>
@@ -87,17 +87,17 @@ namespace Optima.Common.Logic.Log
                 {
                     if (log4Net != null)
                     {
-                        log4Net.Error((object)errorMessage, ex);
+                        log4Net.Error(errorMessage, ex);
                     }
                 }
                 else if (log4Net != null)
                 {
-                    log4Net.Error((object)ex);
+                    log4Net.Error(ex);
                 }
             }
             else if (!string.IsNullOrEmpty(errorMessage) && log4Net != null)
             {
-                log4Net.Error((object)errorMessage);
+                log4Net.Error(errorMessage);
             }
             if (!string.IsNullOrEmpty(errorMessage) && log != null)
             {

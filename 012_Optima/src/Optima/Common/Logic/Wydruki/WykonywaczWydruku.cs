@@ -979,7 +979,7 @@ namespace Optima.Common.Logic.Wydruki
 			System.Drawing.Printing.PrinterSettings pSettings = m_UrzadzenieWydruku.ParametryUrzadzenia.ParametryDrukarki.PrinterSettings;
 			pSettings.PrinterName = m_Wydruk.Drukarka;
 			// Copies is a short, so the copy count is narrowed by the cast.
-			pSettings.Copies = ((short)(m_Wydruk.IloscKopii));
+			pSettings.Copies = m_Wydruk.IloscKopii;
 			pSettings.Collate = m_Wydruk.SortujKopie;
 			// -1 means "keep the printer's margin".
 			if (m_Wydruk.MarginesL != -1)

@@ -255,7 +255,7 @@ namespace Optima.Common.Logic.Wydruki
                 {
                     throw new InvalidOperationException(Properties.Wydruki_Resources.W_rejestrze_nie_istnieje_klucz_ODBC_dla_sterowników);
                 }
-                string[] driverEntries = (string[]) driverListKey.GetValueNames();
+                string[] driverEntries = driverListKey.GetValueNames();
                 List<string> result = new List<string>();
                 foreach (string driverEntry in driverEntries)
                 {

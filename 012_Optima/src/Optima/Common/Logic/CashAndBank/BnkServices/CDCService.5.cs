@@ -412,7 +412,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                                 if (bil == BalanceType10Code1.CLAV) //-tak
                                 {
                                     //zapisuje saldo dostepne
-                                    jakieSaldoDost = (decimal)isMinus * amt;
+                                    jakieSaldoDost = isMinus * amt;
                                     balanceInterimAvailable = true;
                                 }
                                 else
@@ -421,7 +421,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                                     if (bil == BalanceType10Code1.OPBD) //-tak
                                     {
                                         // zapisuje saldo zaksiegowane
-                                        jakieSaldoZaks = (decimal)isMinus * amt;
+                                        jakieSaldoZaks = isMinus * amt;
                                         balanceOpeningBooked = true;
                                     }
                                 }

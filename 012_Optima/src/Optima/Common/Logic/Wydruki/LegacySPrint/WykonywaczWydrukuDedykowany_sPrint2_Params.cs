@@ -79,7 +79,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                         string sVal = string.Empty;
                         if (val != null)
                         {
-                            sVal = (string)val;
+                            sVal = val;
                         }
                         tmp = tmp + "'" + sVal + "'";
                         break;
@@ -88,7 +88,7 @@ namespace Optima.Common.Logic.Wydruki.LegacySPrint
                         var lVal = "0";
                         if (val != null)
                         {
-                            lVal = (string)val;
+                            lVal = val;
                         }
                         tmp = tmp + lVal;
 
