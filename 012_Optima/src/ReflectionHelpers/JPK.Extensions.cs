@@ -182,8 +182,7 @@ namespace ReflectionHelpers
             }
             // The attribute's position is used as the index into the Items values. This assumes
             // the values follow the attribute declaration order.
-            int xmlEementIndex = xmlPropertyAttributes.FindIndex(attr => attr.ElementName == propertyXmlName);
-            return xmlEementIndex;
+            return xmlPropertyAttributes.FindIndex(attr => attr.ElementName == propertyXmlName);
         }
 
         /// <summary>
@@ -206,8 +205,7 @@ namespace ReflectionHelpers
             // Jezeli indeks jest poza asortymentem to dopowiadamy null-a.
             if (itemList.Count > elementIndex)
             {
-                object elementToGet = itemList[elementIndex];
-                return elementToGet;
+                return itemList[elementIndex];
             }
 
             return null;
@@ -231,8 +229,7 @@ namespace ReflectionHelpers
             int itemValueFromItemsIndex = FindXmlElementIndex(item, "Items", propertyName);
             if (itemValueFromItemsIndex != -1)
             {
-                object returnObject = GetItemAt(item, "Items", itemValueFromItemsIndex);
-                return returnObject;
+                return GetItemAt(item, "Items", itemValueFromItemsIndex);
             }
             
             return null;

@@ -47,8 +47,7 @@ namespace Optima.Common.Logic.Analizy
         /// <summary>Kopia do cache'a: zmiany kopii nie dotykają oryginału.</summary>
         public UlubienieAnalizy Clone()
         {
-            var k = (UlubienieAnalizy)MemberwiseClone();
-            return k;
+            return (UlubienieAnalizy)MemberwiseClone();
         }
 
         object System.ICloneable.Clone()

@@ -111,8 +111,7 @@ namespace Optima.Common.Logic.Analizy
         /// <summary>Kopia do cache'a: zmiany kopii nie dotykają oryginału.</summary>
         public WstawkaAnalizy Clone()
         {
-            var k = (WstawkaAnalizy)MemberwiseClone();
-            return k;
+            return (WstawkaAnalizy)MemberwiseClone();
         }
 
         object System.ICloneable.Clone()

@@ -76,8 +76,7 @@ namespace Optima.Common.Logic.Analizy
         /// <summary>Kopia do cache'a: zmiany kopii nie dotykają oryginału.</summary>
         public ZakazDoAnalizy Clone()
         {
-            var k = (ZakazDoAnalizy)MemberwiseClone();
-            return k;
+            return (ZakazDoAnalizy)MemberwiseClone();
         }
 
         object System.ICloneable.Clone()

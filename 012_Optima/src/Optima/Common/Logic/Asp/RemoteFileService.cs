@@ -120,8 +120,7 @@ namespace Optima.Common.Logic.Asp
             if (rdpFile == null)
                 rdpFile = new RDPFile();
 
-            string temp = System.IO.Path.Combine(rdpFile.GetTempPath(), fileName);
-            return temp;
+            return System.IO.Path.Combine(rdpFile.GetTempPath(), fileName);
         }
 
         public void OpenRemoteDirectory(string directoryPath)

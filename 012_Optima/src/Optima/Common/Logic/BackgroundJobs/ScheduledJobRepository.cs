@@ -319,8 +319,7 @@ ELSE
         {
             const string sqlQuery = "SELECT ZWT_RetryCount FROM CDN.ZadaniaWTle WHERE ZWT_ZwtId = @id;";
             var param = new SqlParameter("@id", System.Data.SqlDbType.Int) { Value = jobId };
-            var result = _optimaContext.Data.SqlUtils.GetSqlInt(sqlQuery, true, param);
-            return result;
+            return _optimaContext.Data.SqlUtils.GetSqlInt(sqlQuery, true, param);
         }
 
         public DateTime GetStartTime(int jobId)
@@ -328,8 +327,7 @@ ELSE
             const string sql = "SELECT ZWT_DataRekomendowanyStart FROM CDN.ZadaniaWTle WHERE ZWT_ZwtId = @id;";
             var param = new SqlParameter("@id", System.Data.SqlDbType.Int) { Value = jobId };
             // Throws if the job row no longer exists, since Rows[0] is read without a check.
-            var result = (DateTime)_optimaContext.Data.SqlUtils.GetSqlDataTable(sql, true, param).Rows[0][0];
-            return result;
+            return (DateTime)_optimaContext.Data.SqlUtils.GetSqlDataTable(sql, true, param).Rows[0][0];
         }
     }
 }

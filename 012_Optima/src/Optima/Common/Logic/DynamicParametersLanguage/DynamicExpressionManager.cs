@@ -2447,8 +2447,7 @@ namespace Optima.Common.Logic.DynamicParametersLanguage
 
 						DynamicExpression _exp = new DynamicExpression(_login, _src, this._dynamicVariables);
 
-						bool result = _exp.EvaluateCondition(_src);
-						return result;
+						return _exp.EvaluateCondition(_src);
 				}
 
 				private Int32 FindStartOfParametersParts(String findIn, Int32 startFrom)

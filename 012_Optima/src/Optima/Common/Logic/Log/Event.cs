@@ -29,8 +29,7 @@ namespace Optima.Common.Logic.Log
 
         string ReplaceNewLineBySpace(string someText)
         {
-            var result = someText.ReplaceNewLineBySpace();
-            return result;
+            return someText.ReplaceNewLineBySpace();
         }
 
         /// <summary>

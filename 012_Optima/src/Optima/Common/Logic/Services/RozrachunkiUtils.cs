@@ -814,8 +814,7 @@ namespace Optima.Common.Logic.Services
         {
             string sql = string.Format("select * from CDN.KRo_RozliczenieRoznicyKursowej ({0}, {1}, {2})", KRoId, DekTyp, DekId);
             object RRORezult = GetSqlScalar(sql, false);
-            bool Result = ObjectExtensions2.ToInt(RRORezult) != 0;
-            return Result;
+            return ObjectExtensions2.ToInt(RRORezult) != 0;
         }
 
         /// <summary>
@@ -829,8 +828,7 @@ namespace Optima.Common.Logic.Services
                 "and KRo_DeEid = {2} and (IsNull(KRo_Waluta, '') <> '' and KRo_KwotaDok <> 0 and KRo_KwotaDokWal = 0 )) " +
                 "select 1; else select 0;", KRoId, KRoId, DeEId);
             object RRORezult = GetSqlScalar(sql, false);
-            bool Result = ObjectExtensions2.ToInt(RRORezult) != 0;
-            return Result;
+            return ObjectExtensions2.ToInt(RRORezult) != 0;
         }
 
         public bool JestToRoznicaKursowa(int DeEId)
@@ -844,8 +842,7 @@ namespace Optima.Common.Logic.Services
                 "and (IsNull(DeE_Waluta, '') <> '' and DeE_Kwota <> 0 and DeE_KwotaWal = 0 )) " +
                 "select 1; else select 0;", DeEId);
             object RRORezult = GetSqlScalar(sql, false);
-            bool Result = ObjectExtensions2.ToInt(RRORezult) != 0;
-            return Result;
+            return ObjectExtensions2.ToInt(RRORezult) != 0;
         }
 
 
