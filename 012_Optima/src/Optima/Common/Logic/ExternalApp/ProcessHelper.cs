@@ -126,7 +126,7 @@ namespace Optima.Common.Logic.ExternalApp
         {
             List<string> parameters = new List<string>();
             bool inQuote = false;
-            string test = "";
+            string currentArgument = "";
 
             for (int index = 0; index < commandLine.Length; index++)
             {
@@ -136,8 +136,8 @@ namespace Optima.Common.Logic.ExternalApp
                     {
                         // A closing quote adds the collected text even when empty, so "" yields an
                         // empty argument.
-                        parameters.Add(test);
-                        test = "";
+                        parameters.Add(currentArgument);
+                        currentArgument = "";
                         inQuote = false;
                     }
                     else
@@ -153,26 +153,26 @@ namespace Optima.Common.Logic.ExternalApp
                 {
                     if (inQuote)
                     {
-                        test += commandLine.Substring(index, 1);
+                        currentArgument += commandLine.Substring(index, 1);
                     }
-                    else if (test.Length > 0)
+                    else if (currentArgument.Length > 0)
                     {
-                        parameters.Add(test);
-                        test = "";
+                        parameters.Add(currentArgument);
+                        currentArgument = "";
                     }
 
                     continue;
                 }
                 else
                 {
-                    test += commandLine.Substring(index, 1);
+                    currentArgument += commandLine.Substring(index, 1);
                 }
             }
 
             // An unclosed quote keeps its text as the last argument.
-            if (test.Length > 0)
+            if (currentArgument.Length > 0)
             {
-                parameters.Add(test);
+                parameters.Add(currentArgument);
             }
 
             return parameters.ToArray();

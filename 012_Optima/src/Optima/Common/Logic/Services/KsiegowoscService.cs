@@ -170,11 +170,11 @@ namespace Optima.Common.Logic.Services
                 UsunRozrachunek(dekId, log);
 
                 //usuwanie podrzednych dokumentów pulpitu ( pozycje do faktur ) jezeli istnieja
-                string qq = string.Format("select distinct DeN_DeNId from cdn.DekretyNag where DeN_OrgID = {0}", dekId);
+                string childDocumentsQuery = string.Format("select distinct DeN_DeNId from cdn.DekretyNag where DeN_OrgID = {0}", dekId);
                 using (var session = context.OptimaAccess.CreateSession() as AdoSessionClass)
                 {
                     object recordsAffected;
-                    var recordset = session.Connection.Execute(qq, out recordsAffected, 0);
+                    var recordset = session.Connection.Execute(childDocumentsQuery, out recordsAffected, 0);
                     if (recordset != null && recordset.RecordCount > 0)
                     {
                         while (!recordset.EOF)

@@ -18,13 +18,13 @@ namespace Optima.Common.Logic.Validation
             string sql = "SELECT COUNT(*) FROM " + from + " WHERE " + fieldName + " = @value";
             if (!string.IsNullOrEmpty(filter))
                 sql += " AND (" + filter + ")";
-            int bar = fieldName.IndexOf('_');
-            if (id.HasValue && bar > 0)
+            int underscore = fieldName.IndexOf('_');
+            if (id.HasValue && underscore > 0)
             {
-                string prefix = fieldName.Substring(0, bar);
+                string prefix = fieldName.Substring(0, underscore);
                 sql += " AND " + prefix + "_" + prefix + "ID <> @id";
             }
-            var parameters = id.HasValue && bar > 0
+            var parameters = id.HasValue && underscore > 0
                 ? new[] { new SqlParameter("@value", value), new SqlParameter("@id", id.Value) }
                 : new[] { new SqlParameter("@value", value) };
             return OptimaContext.Instance.Data.SqlUtils.GetSqlInt(sql, !companyDatabase, parameters) == 0;

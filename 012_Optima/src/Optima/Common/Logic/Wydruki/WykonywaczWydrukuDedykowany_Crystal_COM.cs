@@ -931,13 +931,13 @@ namespace Optima.Common.Logic.Wydruki
 
                if (OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(db) != null)
                {
-                  string darabaseName = ((DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(db)).Name;
-                  if (false == string.IsNullOrEmpty(darabaseName))
+                  string databaseName = ((DatabaseElementInfo)OptimaContext.Instance.Data.DatabasesInfo[DatabaseType.Company].GetEntityByPrefix(db)).Name;
+                  if (false == string.IsNullOrEmpty(databaseName))
                   {
-                     f = f.Substring(0, idxDB2Start) + "\"" + darabaseName + "\"" + "." + "\"" + f.Substring(idxDB2Start, idxDB2End - idxDB2Start + 1) + "\"" + f.Substring(idxDB2End + 1);
+                     f = f.Substring(0, idxDB2Start) + "\"" + databaseName + "\"" + "." + "\"" + f.Substring(idxDB2Start, idxDB2End - idxDB2Start + 1) + "\"" + f.Substring(idxDB2End + 1);
 
                      // przesuwamy indeks o długość dopisanego tekstu
-                     i = idxDB2End + ("\"" + darabaseName + "\"" + "." + "\"").Length;
+                     i = idxDB2End + ("\"" + databaseName + "\"" + "." + "\"").Length;
                   }
                   else
                   {

@@ -662,14 +662,14 @@ WHERE   PcPN_PcPNID = {1}", batchIdentifier, batchIdentifier), false).Rows[0];
                 {
                     if (hasSentRequest)
                     {
-                        TimeSpan zz = (DateTime.Now - this.lastRequestTime);
-                        if (zz.TotalSeconds < this.requestDelaySeconds)
+                        TimeSpan sinceLastRequest = (DateTime.Now - this.lastRequestTime);
+                        if (sinceLastRequest.TotalSeconds < this.requestDelaySeconds)
                         {
                             // The wait tops the gap up to the configured delay. For example, with
                             // a delay of 10 s and 3.4 s elapsed, Convert.ToInt32 rounds to 3 and
                             // the thread sleeps 7 s. A result of zero causes no wait.
-                            int zzzU = (this.requestDelaySeconds - Convert.ToInt32(zz.TotalSeconds));
-                            System.Threading.Thread.Sleep(1000 * (zzzU));
+                            int waitSeconds = (this.requestDelaySeconds - Convert.ToInt32(sinceLastRequest.TotalSeconds));
+                            System.Threading.Thread.Sleep(1000 * (waitSeconds));
                         }
                     }
                     hasSentRequest = true;
