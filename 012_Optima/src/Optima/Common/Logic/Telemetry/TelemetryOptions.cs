@@ -185,9 +185,9 @@ namespace Optima.Common.Logic.Telemetry
             {
                 Enabled = ReadBool("TelemetryEnabled", true),
                 GalileoEndpoint = ReadString("TelemetryGalileoEndpoint", DefaultGalileoEndpoint),
-                GalileoEnabled = ReadBool("TelemetryGalileoEnabled", true),
+                GalileoEnabled = ReadBool(GalileoEnabledAppSettingKey, true),
                 LogSinkEnabled = ReadBool("TelemetryLogSinkEnabled", false),
-                Environment = ReadString("TelemetryEnvironment", "prod")
+                Environment = ReadString(EnvironmentAppSettingKey, DefaultEnvironment)
             };
         }
 
