@@ -125,7 +125,7 @@ private void SetContractorData(IKontrahent kontrahent)
         customerInfo = gusInfo.Wojewodztwo.Replace(" ", string.Empty);
         // The registry voivodeship has its spaces removed before a case-insensitive match against
         // the configured list; with no match the address gets an empty string.
-        var Wojewodztwo = Context.ConfigService.Wojewodztwa.Find<string>(w => w.Equals(customerInfo, StringComparison.CurrentCultureIgnoreCase)) as string ?? string.Empty;
+        var Wojewodztwo = Context.ConfigService.Wojewodztwa.Find<string>(w => w.Equals(customerInfo, StringComparison.CurrentCultureIgnoreCase)) ?? string.Empty;
 
         customerInfo = gusInfo.NrNieruchomosci;
         string nrDomu = gusInfo.NrLokalu;

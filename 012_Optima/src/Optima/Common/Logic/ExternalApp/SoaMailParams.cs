@@ -143,11 +143,11 @@ namespace Optima.Common.Logic.ExternalApp
         public void CheckKontoId(string konfiguracjaPath)
         {
             if (this.KontoId <= 0)
-                throw new Optima.Common.Exceptions.OptimaMessageException(Optima.Common.OptimaMessageId.MsgAutomatSoaMailKontoRequired, new Optima.Common.MessageParameter(Optima.Common.MessageParameters.Path, (object)konfiguracjaPath));
+                throw new Optima.Common.Exceptions.OptimaMessageException(Optima.Common.OptimaMessageId.MsgAutomatSoaMailKontoRequired, new Optima.Common.MessageParameter(Optima.Common.MessageParameters.Path, konfiguracjaPath));
             if (!this.IsIdMailAccountInactive(this.KontoId))
                 return;
             string mailAddress = this.GetMailAddress(this.KontoId);
-            throw new Optima.Common.Exceptions.OptimaMessageException(Optima.Common.OptimaMessageId.MsgAutomatSoaMailKontoInactive, new Optima.Common.MessageParameter("%email", (object)mailAddress), new Optima.Common.MessageParameter("%configPath", (object)konfiguracjaPath));
+            throw new Optima.Common.Exceptions.OptimaMessageException(Optima.Common.OptimaMessageId.MsgAutomatSoaMailKontoInactive, new Optima.Common.MessageParameter("%email", mailAddress), new Optima.Common.MessageParameter("%configPath", konfiguracjaPath));
         }
 
         private bool IsIdMailAccountInactive(int kontoId)
@@ -156,7 +156,7 @@ namespace Optima.Common.Logic.ExternalApp
             // Only a stored value of 1 counts as inactive.
             return this.optimaContext.Data.SqlUtils.GetSqlInt(sql, true, new System.Data.SqlClient.SqlParameter("@id", System.Data.SqlDbType.Int)
             {
-                Value = (object)kontoId
+                Value = kontoId
             }) == 1;
         }
 
@@ -165,7 +165,7 @@ namespace Optima.Common.Logic.ExternalApp
             string sql = "SELECT TOP 1 MkE_Nazwa FROM cdn.MailKontaEMail WHERE MKE_MKEID = @id";
             return this.optimaContext.Data.SqlUtils.GetSqlString(sql, true, new System.Data.SqlClient.SqlParameter("@id", System.Data.SqlDbType.Int)
             {
-                Value = (object)kontoId
+                Value = kontoId
             });
         }
 

@@ -1446,7 +1446,7 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             #endregion
 
             List<int> lstID = new List<int>();
-            DataRowCollection drc = dtbl.Rows as DataRowCollection;
+            DataRowCollection drc = dtbl.Rows;
 
             foreach (DataRow dr in drc)
             {
@@ -1888,14 +1888,14 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
             matcher.SenderAccount = DigitsOnly(sender);
             var senderElement = CollectionExtensions.Find<SenderElement>(
                 CollectionExtensions.ToArray<SenderElement>(sendersSection.Senders),
-                new Predicate<SenderElement>(matcher.MatchesSender)) as SenderElement;
+                new Predicate<SenderElement>(matcher.MatchesSender));
 
             if (senderElement == null) return true;
 
             matcher.RecipientAccount = DigitsOnly(recipient);
             var rcpt = CollectionExtensions.Find<RecipientElement>(
                 CollectionExtensions.ToArray<RecipientElement>(senderElement.Recipients),
-                new Predicate<RecipientElement>(matcher.MatchesRecipient)) as RecipientElement;
+                new Predicate<RecipientElement>(matcher.MatchesRecipient));
 
             if (rcpt == null) return false;
 

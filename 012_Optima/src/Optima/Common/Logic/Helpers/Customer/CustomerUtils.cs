@@ -25,7 +25,7 @@ namespace Optima.Common.Logic.Helpers.Customer
                 string _wojewodztwo = customerData.Wojewodztwo.Replace(" ", string.Empty);
                 // Spaces are removed and the match ignores case under the current culture; if no
                 // configured voivodeship matches, the field is set to an empty string.
-                string wojewodztwo = _context.ConfigService.Wojewodztwa.Find((string w) => { return w.Equals(_wojewodztwo, System.StringComparison.CurrentCultureIgnoreCase); }) as string ?? string.Empty;
+                string wojewodztwo = _context.ConfigService.Wojewodztwa.Find((string w) => { return w.Equals(_wojewodztwo, System.StringComparison.CurrentCultureIgnoreCase); }) ?? string.Empty;
                 string houseNumber = customerData.NrNieruchomosci;
                 string flatNumber = customerData.NrLokalu;
                 // Runs before the address is assigned, because it may rewrite both the house

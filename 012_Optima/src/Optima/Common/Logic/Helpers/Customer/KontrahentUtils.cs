@@ -38,7 +38,7 @@ namespace Optima.Common.Logic.Helpers.Customer
         // Spaces are removed from the registry value before matching, and the match ignores case;
         // with no match the voivodeship is set to an empty string.
         var wojewodztwo = _context.ConfigService.Wojewodztwa.Find<string>(w => w.Equals(wojewodztwoDanych,
-          StringComparison.CurrentCultureIgnoreCase)) as string ?? String.Empty;
+          StringComparison.CurrentCultureIgnoreCase)) ?? String.Empty;
         var nrDomu = (string) customerData.NrNieruchomosci;
         var nrLokalu = (string) customerData.NrLokalu;
 
