@@ -104,9 +104,9 @@ namespace ExcelExport
             {
                 return false;
             }
-            var d1 = s.Split(new[] { '.' })[0].TrimStart(new[] { '-' });
+            var integerPart = s.Split(new[] { '.' })[0].TrimStart(new[] { '-' });
             // Leading zeros mark code-like values, which must stay text so the zeros are kept.
-            if (d1.Length > 1 && d1[0] == '0')
+            if (integerPart.Length > 1 && integerPart[0] == '0')
             {
                 return false;
             }

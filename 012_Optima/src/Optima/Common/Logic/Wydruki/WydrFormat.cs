@@ -418,13 +418,13 @@ namespace Optima.Common.Logic.Wydruki
                         if (strValue.Contains("-"))
                         {
                             var parser = new Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager();
-                            DateTime d1 = DateTime.MinValue;
-                            parser.Str2DateTime(strValue, ref d1);
-                            // The parser leaves d1 untouched when it cannot read the string, so
+                            DateTime parsedDate = DateTime.MinValue;
+                            parser.Str2DateTime(strValue, ref parsedDate);
+                            // The parser leaves parsedDate untouched when it cannot read the string, so
                             // MinValue here means no date was found.
-                            if (d1 != DateTime.MinValue)
+                            if (parsedDate != DateTime.MinValue)
                             {
-                                dv.DateTimeValue = d1;
+                                dv.DateTimeValue = parsedDate;
                             }
                         }
                         else
