@@ -590,7 +590,7 @@ namespace Optima.Common.Logic.DalnerixShippingConnector
             {
                 // Both null and zero count as missing insurance, so the declared value is copied
                 // in for either.
-                if (order.valueOfShipmentInsurance == null || order.valueOfShipmentInsurance == (decimal)0)
+                if (order.valueOfShipmentInsurance == null || order.valueOfShipmentInsurance == 0)
                 {
                     if (order.Details != null && order.Details.shipmentDeclaredValue != null)
                     {

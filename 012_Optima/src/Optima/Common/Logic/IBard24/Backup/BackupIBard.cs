@@ -71,7 +71,7 @@ public class BackupIBard : IBackupIBard
         {
             // Without an open data context no config value can be read, so the feature counts as
             // off.
-            if ((object)OptimaContext.Instance.Data == null)
+            if (OptimaContext.Instance.Data == null)
                 return false;
 
             // The config value must parse as a positive integer; a non-numeric value means off.
