@@ -133,7 +133,7 @@ namespace Optima.Common.Logic.Wydruki
             // A cached default is used only when both IDs differ from -1 and a specific operator
             // is set. With operator 0 the lookup always goes to the database, so
             // PobierzIDDomyslnegoWydrukuOpe0 never reads a per-operator cache entry.
-            if (uidWydruku.zestawID != -1 && uidWydruku.wydrukID != -1 && currentOperatorId != 0) //currentOperatorId != 0 patch EP-27081
+            if (uidWydruku.zestawID != -1 && uidWydruku.wydrukID != -1 && currentOperatorId != 0)
             {
                 domyslnyStandardowy = uidWydruku.standard;
                 domyslnyZestawID = uidWydruku.zestawID;
@@ -164,10 +164,10 @@ namespace Optima.Common.Logic.Wydruki
                 string procCurUzyt = BuildWhereCondition(bazaWhere, procID, 0, true, currentOperatorId);
                 string procAllUzyt = BuildWhereCondition(bazaWhere, procID, 0, true, 0);
 
-                string notProcCurZand = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, false, currentOperatorId);
-                string notProcAllZand = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, false, 0);
-                string notProcCurUzyt = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, true, currentOperatorId);
-                string notProcAllUzyt = BuildWhereCondition(bazaWhere, (ProcedureId)0, 0, true, 0);
+                string notProcCurZand = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, false, currentOperatorId);
+                string notProcAllZand = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, false, 0);
+                string notProcCurUzyt = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, true, currentOperatorId);
+                string notProcAllUzyt = BuildWhereCondition(bazaWhere, ProcedureId.None, 0, true, 0);
 
                 string where1 = bazaZap.Replace("[whereCurOp]", procKontCurZand).Replace("[whereAllOp]", procKontAllZand);
                 string where2 = bazaZap.Replace("[whereCurOp]", procKontCurUzyt).Replace("[whereAllOp]", procKontAllUzyt);
@@ -267,14 +267,14 @@ namespace Optima.Common.Logic.Wydruki
 
                 // nie ma żadnego wydruku dostępnego dla operatora ani domyślnego dla procedury
                 // wstawiamy standardowy wydruk do cachowania
-                if (placeholder && procID != (ProcedureId)0 && kontID > 0 && currentOperatorId != 0)//currentOperatorId != 0 patch EP-27081
+                if (placeholder && procID != ProcedureId.None && kontID > 0 && currentOperatorId != 0)
                 {
                     uidWydruku = new UIDWydruku();
                     uidWydruku.standard = domyslnyStandardowy;
                     uidWydruku.zestawID = 0;
                     uidWydruku.wydrukID = 0;
                     printCache.AddDomyslny(procID, kontID, uidWydruku);
-                    /* fix for EP-27081 */
+                    // ten sam standardowy wydruk zapamiętujemy też dla procedury bez kontekstu i bez procedury
                     uidWydruku = new UIDWydruku();
                     uidWydruku.standard = domyslnyStandardowy;
                     uidWydruku.zestawID = 0;
@@ -285,8 +285,7 @@ namespace Optima.Common.Logic.Wydruki
                     uidWydruku.standard = domyslnyStandardowy;
                     uidWydruku.zestawID = 0;
                     uidWydruku.wydrukID = 0;
-                    printCache.AddDomyslny((ProcedureId)0, 0, uidWydruku);
-                    /* patch concludes */
+                    printCache.AddDomyslny(ProcedureId.None, 0, uidWydruku);
                 }
             }
 
@@ -297,7 +296,7 @@ namespace Optima.Common.Logic.Wydruki
                 uidWydruku.standard = domyslnyStandardowy;
                 uidWydruku.zestawID = domyslnyZestawID;
                 uidWydruku.wydrukID = domyslnyWydrukID;
-                if (currentOperatorId != 0)//currentOperatorId != 0 patch EP-27081
+                if (currentOperatorId != 0)
                 {
                     printCache.AddDomyslny(procID, kontID, uidWydruku);
                 }

@@ -418,13 +418,13 @@ namespace Optima.Common.Logic.Wydruki
                         if (strValue.Contains("-"))
                         {
                             var parser = new Optima.Common.Logic.DynamicParametersLanguage.DynamicExpressionManager();
-                            DateTime d1 = DateTime.MinValue;
-                            parser.Str2DateTime(strValue, ref d1);
-                            // The parser leaves d1 untouched when it cannot read the string, so
+                            DateTime parsedDate = DateTime.MinValue;
+                            parser.Str2DateTime(strValue, ref parsedDate);
+                            // The parser leaves parsedDate untouched when it cannot read the string, so
                             // MinValue here means no date was found.
-                            if (d1 != DateTime.MinValue)
+                            if (parsedDate != DateTime.MinValue)
                             {
-                                dv.DateTimeValue = d1;
+                                dv.DateTimeValue = parsedDate;
                             }
                         }
                         else
@@ -614,7 +614,7 @@ namespace Optima.Common.Logic.Wydruki
             OptimaType type = (OptimaType)ooti.Type;
             ViewId vid = ViewId.None;
 
-            // FK-9349: aktualizacja widoku z uwzględnieniem podtypu w typie Ha____Mag
+            // aktualizacja widoku z uwzględnieniem podtypu w typie Ha____Mag
             if (ViewIdForOptimaType.IsHaMag(type))
             {
                 var dokHaMag = ooti as CDNHlmn.IDokumentHaMag;
