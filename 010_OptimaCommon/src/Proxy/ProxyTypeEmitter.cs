@@ -63,14 +63,14 @@ namespace Optima.Common.Proxy
 			// The runtime wrapper over a COM enumerator is replaced by IEnumerator, so the proxy
 			// is built against the public interface.
 			type = NormalizeType(type);
-			im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy = new im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP(type);
+			DynamicProxies.ProxyTypeGeneratorAdapter proxy = new DynamicProxies.ProxyTypeGeneratorAdapter(type);
 			DefineProxyType(proxy);
 			DefineProxyConstructor(proxy);
-			proxy.PxF0NDoxml().ForEach(property => DefineProxyProperty(property, proxy));
-			proxy.kBW0u1IZfq().ForEach(method => DefineProxyMethod(method, proxy));
+			proxy.ProxiedProperties().ForEach(property => DefineProxyProperty(property, proxy));
+			proxy.ProxiedMethods().ForEach(method => DefineProxyMethod(method, proxy));
 			// CreateType must come last; once it has run, no more members can be added to this
 			// builder.
-			return proxy.vG90kT6Ql6().CreateType();
+			return proxy.ProxyTypeBuilder().CreateType();
 		}
 
 		private Type NormalizeType(Type type)
@@ -82,31 +82,31 @@ namespace Optima.Common.Proxy
 			return type;
 		}
 
-		private void DefineProxyType(im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private void DefineProxyType(DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
 			// The proxy type name is the wrapped type's name plus "__proxy", so two calls for the
 			// same type in one module would define a duplicate name.
-			proxy.m3j0Vqck5w(_moduleBuilder.DefineType(proxy.Type.Name + "__proxy", TypeAttributes.Public, proxy.AyG0x0UhKP()));
-			Type[] array = proxy.JZX0LchD1G();
+			proxy.AssignTypeBuilder(_moduleBuilder.DefineType(proxy.Type.Name + "__proxy", TypeAttributes.Public, proxy.ProxyBaseType()));
+			Type[] array = proxy.InterfaceTypes();
 			foreach(var type in array)
 			{
-				proxy.vG90kT6Ql6().AddInterfaceImplementation(type);
+				proxy.ProxyTypeBuilder().AddInterfaceImplementation(type);
 			}
 			
 			// For an interface the proxy implements the interface itself, so callers can bind to
 			// the proxy wherever the interface is expected.
 			if (proxy.Type.IsInterface)
 			{
-				proxy.vG90kT6Ql6().AddInterfaceImplementation(proxy.Type);
+				proxy.ProxyTypeBuilder().AddInterfaceImplementation(proxy.Type);
 			}
 		}
 
-		private void DefineProxyConstructor(im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private void DefineProxyConstructor(DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
-			ConstructorBuilder constructorBuilder = proxy.vG90kT6Ql6().DefineConstructor(
+			ConstructorBuilder constructorBuilder = proxy.ProxyTypeBuilder().DefineConstructor(
 				 MethodAttributes.Public,
 				 CallingConventions.Standard,
-				 proxy.T6R0J1MFCV().GetParameterTypes());
+				 proxy.ProxyConstructor().GetParameterTypes());
 			var il = constructorBuilder.GetILGenerator();
 
 			// Passes this and the first two constructor arguments straight to the base
@@ -114,11 +114,11 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Ldarg_1);
 			il.Emit(OpCodes.Ldarg_2);
-			il.Emit(OpCodes.Call, proxy.T6R0J1MFCV());
+			il.Emit(OpCodes.Call, proxy.ProxyConstructor());
 			il.Emit(OpCodes.Ret);
 		}
 
-		private void DefineProxyProperty(PropertyInfo property, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private void DefineProxyProperty(PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
 			MethodInfo getMethod = proxy.Type.GetProperty(property.Name).GetGetMethod();
 			bool getMethodExists = getMethod != null;
@@ -133,11 +133,11 @@ namespace Optima.Common.Proxy
 				getParams = getMethod.GetParameterTypes();
 				// The Abstract flag is cleared because the emitted accessor has a body; keeping it
 				// would make the type fail to load.
-				getMethodAdvanced = proxy.vG90kT6Ql6().DefineMethod(getMethod.Name, getMethod.Attributes & (~MethodAttributes.Abstract), getMethod.ReturnType, getParams);
+				getMethodAdvanced = proxy.ProxyTypeBuilder().DefineMethod(getMethod.Name, getMethod.Attributes & (~MethodAttributes.Abstract), getMethod.ReturnType, getParams);
 				DefineOverrides(getMethodAdvanced, getParams, proxy);
 				ilGetter = getMethodAdvanced.GetILGenerator();
 
-				prop = proxy.vG90kT6Ql6().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, getMethod.ReturnType, getParams);
+				prop = proxy.ProxyTypeBuilder().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, getMethod.ReturnType, getParams);
 			}
 			Type[] setParams = null;
 			MethodBuilder setMethodAdvanced = null;
@@ -145,14 +145,14 @@ namespace Optima.Common.Proxy
 			if (setMethodExists)
 			{
 				setParams = setMethod.GetParameterTypes();
-				setMethodAdvanced = proxy.vG90kT6Ql6().DefineMethod(setMethod.Name, setMethod.Attributes & ~MethodAttributes.Abstract, setMethod.ReturnType, setParams.ToArray());
+				setMethodAdvanced = proxy.ProxyTypeBuilder().DefineMethod(setMethod.Name, setMethod.Attributes & ~MethodAttributes.Abstract, setMethod.ReturnType, setParams.ToArray());
 				DefineOverrides(setMethodAdvanced, setParams, proxy);
 				ilSetter = setMethodAdvanced.GetILGenerator();
 				// A write-only property gets its property type from the setter, since there is no
 				// getter to take it from.
 				if (prop == null)
 				{
-					prop = proxy.vG90kT6Ql6().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, setMethod.ReturnType, setParams);
+					prop = proxy.ProxyTypeBuilder().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, setMethod.ReturnType, setParams);
 				}
 			}
 			// Properties whose type is a proxiable interface return cached child proxies, and
@@ -190,13 +190,13 @@ namespace Optima.Common.Proxy
 			}
 		}
 
-		private static void EmitProxiedSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, FieldInfo field, PropertyInfo property, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private static void EmitProxiedSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, FieldInfo field, PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
 			// With no getter no field has been defined yet, so the setter defines the cache field
 			// itself under the same lowercased name.
 			if (field == null)
 			{
-				field = proxy.vG90kT6Ql6().DefineField(GetFieldName(setMethod), property.PropertyType, FieldAttributes.Private);
+				field = proxy.ProxyTypeBuilder().DefineField(GetFieldName(setMethod), property.PropertyType, FieldAttributes.Private);
 			}
 			MethodInfo method = getMethod ?? setMethod;
 			MethodInfo itemGetMethod = proxy.Item.GetGetMethod();
@@ -230,7 +230,7 @@ namespace Optima.Common.Proxy
 				il.Emit(OpCodes.Leave_S, label);
 				il.MarkLabel(notEqualLabel);
 				il.Emit(OpCodes.Leave_S, endLabel);
-				il.BeginCatchBlock(proxy.GKL08wEqTw());
+				il.BeginCatchBlock(proxy.ComExceptionType());
 				il.Emit(OpCodes.Pop);
 			
 				il.Emit(OpCodes.Leave_S, endLabel);
@@ -261,7 +261,7 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ret);
 		}
 
-		private static void EmitSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, PropertyInfo property, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private static void EmitSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
 			Label label = il.DefineLabel();
 			Label label2 = il.DefineLabel();
@@ -292,7 +292,7 @@ namespace Optima.Common.Proxy
 				il.Emit(OpCodes.Leave_S, label2);
 				il.MarkLabel(label3);
 				il.Emit(OpCodes.Leave_S, label);
-				il.BeginCatchBlock(proxy.GKL08wEqTw());
+				il.BeginCatchBlock(proxy.ComExceptionType());
 				il.Emit(OpCodes.Pop);
 				il.Emit(OpCodes.Leave_S, label);
 				il.EndExceptionBlock();
@@ -309,7 +309,7 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ret);
 		}
 
-		private static void EmitGetter(ILGenerator il, MethodInfo getMethod, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private static void EmitGetter(ILGenerator il, MethodInfo getMethod, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
 			il.Emit(OpCodes.Ldarg_0);
 			il.EmitCall(OpCodes.Call, proxy.Item.GetGetMethod(), null);
@@ -322,9 +322,9 @@ namespace Optima.Common.Proxy
 		/// Lazily wraps the item's property value; the cached proxy is rebuilt only when the
 		/// unwrapped cached value and the item's current value are different references.
 		/// </summary>
-		private static FieldBuilder EmitProxiedGetter(ILGenerator il, MethodInfo getMethod, PropertyInfo property, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private static FieldBuilder EmitProxiedGetter(ILGenerator il, MethodInfo getMethod, PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
-			FieldBuilder fieldBuilder = proxy.vG90kT6Ql6().DefineField(GetFieldName(getMethod), getMethod.ReturnType, FieldAttributes.Private);
+			FieldBuilder fieldBuilder = proxy.ProxyTypeBuilder().DefineField(GetFieldName(getMethod), getMethod.ReturnType, FieldAttributes.Private);
 			Label label = il.DefineLabel();
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Ldarg_0);
@@ -360,14 +360,14 @@ namespace Optima.Common.Proxy
 			return method.Name.Replace("get_", string.Empty).Replace("set_", string.Empty).ToLower();
 		}
 
-		private void DefineProxyMethod(MethodInfo method, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private void DefineProxyMethod(MethodInfo method, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
 			bool flag = IsProxiable(method.ReturnType);
 			Type[] parameterTypes = method.GetParameterTypes();
 			// The call goes to the wrapped type's own method looked up by name only, so an
 			// overloaded name picks one overload for all of them.
 			MethodInfo targetMethod = proxy.Type.GetMethod(method.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.FlattenHierarchy);
-			MethodBuilder methodBuilder = proxy.vG90kT6Ql6().DefineMethod(
+			MethodBuilder methodBuilder = proxy.ProxyTypeBuilder().DefineMethod(
 				 method.Name,
 				 method.Attributes & ~MethodAttributes.Abstract,
 				 method.ReturnType,
@@ -392,7 +392,7 @@ namespace Optima.Common.Proxy
 			iLGenerator.Emit(OpCodes.Ret);
 		}
 
-		private static void EmitArguments(MethodInfo method, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy, ILGenerator il)
+		private static void EmitArguments(MethodInfo method, DynamicProxies.ProxyTypeGeneratorAdapter proxy, ILGenerator il)
 		{
 			Type[] parameterTypes = method.GetParameterTypes();
 			int num = method.GetParameters().Length;
@@ -415,9 +415,9 @@ namespace Optima.Common.Proxy
 			}
 		}
 
-		private void DefineOverrides(MethodBuilder methodBuilder, Type[] parameterTypes, im91EY0p8fZq39ODdbD.xkH9PB00floKjl0FVKP proxy)
+		private void DefineOverrides(MethodBuilder methodBuilder, Type[] parameterTypes, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
 		{
-			Type[] array = proxy.JZX0LchD1G();
+			Type[] array = proxy.InterfaceTypes();
 			for (int i = 0; i < array.Length; i++)
 			{
 				Type type = array[i];
@@ -426,7 +426,7 @@ namespace Optima.Common.Proxy
 				MethodInfo method = type.GetMethod(methodBuilder.Name, BindingFlags.Instance | BindingFlags.Public, null, parameterTypes, null);
 				if (method != null)
 				{
-					proxy.vG90kT6Ql6().DefineMethodOverride(methodBuilder, method);
+					proxy.ProxyTypeBuilder().DefineMethodOverride(methodBuilder, method);
 				}
 			}
 		}
