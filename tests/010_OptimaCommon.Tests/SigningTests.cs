@@ -4,9 +4,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Xml;
 using ObjectSigning;
-using oG6r3IXeCMvl6kIMvlP;
 using Sign.Xades.Common;
-using SQlrTwJd6NdIcMYHiT;
 using Xunit;
 
 namespace OptimaCommon.Tests

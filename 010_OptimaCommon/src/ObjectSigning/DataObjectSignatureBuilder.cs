@@ -2,8 +2,6 @@ using System.Security.Cryptography.Xml;
 using Sign.Xades.Common;
 using ObjectSigning;
 using System.Xml;
-using mL1aeLXqOCqVqrPXtFy;
-using SQlrTwJd6NdIcMYHiT;
 
 namespace ObjectSigning
 {
@@ -34,7 +32,7 @@ namespace ObjectSigning
             }            
            
             Reference  reference = new Reference("#" + parameters.DocumentReferenceName);
-            signedXml.h1KnRIqrX(reference);
+            signedXml.ApplyDigestMethod(reference);
             signedXml.AddReference(reference);
 
             DataObject dataObj1 = new DataObject();
@@ -50,7 +48,7 @@ namespace ObjectSigning
             signedXml.AddObject(dataObj1);
         }
 
-        protected override void oUdYYclom1(SignedXml signedXml)
+        protected override void AdjustSignedInfo(SignedXml signedXml)
         {
             // SignedInfo is canonicalized with comments kept, unlike the SignedXml default, which
             // drops them.

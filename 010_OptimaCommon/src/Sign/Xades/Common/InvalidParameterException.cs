@@ -1,6 +1,6 @@
 using System;
 
-namespace SQlrTwJd6NdIcMYHiT
+namespace Sign.Xades.Common
 {
 	/// <summary>
 	/// A signing parameter or input that cannot be used.

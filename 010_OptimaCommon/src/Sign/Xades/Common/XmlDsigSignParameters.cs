@@ -1,8 +1,7 @@
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
-using Sign.Xades.Common;
 
-namespace SQlrTwJd6NdIcMYHiT
+namespace Sign.Xades.Common
 {
 	/// <summary>
 	/// What an XML-DSig signature is made with: the certificate (with its private key), the form of the signature,

@@ -2,9 +2,9 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Xml;
-using SQlrTwJd6NdIcMYHiT;
+using Sign.Xades.Common;
 
-namespace mL1aeLXqOCqVqrPXtFy
+namespace ObjectSigning
 {
 	/// <summary>
 	/// Builds an XML-DSig signature (RSA with SHA-256) of a document with the certificate of the parameters, its
@@ -38,7 +38,7 @@ namespace mL1aeLXqOCqVqrPXtFy
 
 			AddEnvelopedReference(signedXml, document, parameters);
 			AddDataReference(signedXml, document, parameters);
-			oUdYYclom1(signedXml);
+			AdjustSignedInfo(signedXml);
 
 			signedXml.ComputeSignature();
 			return BuildSignedDocument(document, signedXml.GetXml());
@@ -55,7 +55,7 @@ namespace mL1aeLXqOCqVqrPXtFy
 		/// <summary>
 		/// Last change to SignedInfo before the signature is computed.
 		/// </summary>
-		protected virtual void oUdYYclom1(SignedXml signedXml)
+		protected virtual void AdjustSignedInfo(SignedXml signedXml)
 		{
 		}
 

@@ -1,8 +1,8 @@
 using System.Security.Cryptography.Xml;
 using System.Xml;
-using SQlrTwJd6NdIcMYHiT;
+using Sign.Xades.Common;
 
-namespace mL1aeLXqOCqVqrPXtFy
+namespace ObjectSigning
 {
 	/// <summary>
 	/// SignedXml over the document being signed, carrying the parameters its references take.
@@ -19,7 +19,7 @@ namespace mL1aeLXqOCqVqrPXtFy
 		/// <summary>
 		/// Prepares a reference before it is added: its digest method is the parameters' one.
 		/// </summary>
-		public void h1KnRIqrX(Reference reference)
+		public void ApplyDigestMethod(Reference reference)
 		{
 			reference.DigestMethod = _parameters.DigestMethod;
 		}

@@ -1,12 +1,10 @@
 using System;
 using System.Security.Cryptography.Xml;
 using Sign.Xades.Common;
-using oG6r3IXeCMvl6kIMvlP;
+using ObjectSigning;
 using System.Xml;
-using mL1aeLXqOCqVqrPXtFy;
-using SQlrTwJd6NdIcMYHiT;
 
-namespace oG6r3IXeCMvl6kIMvlP
+namespace ObjectSigning
 {
     [System.ComponentModel.Localizable(false)]
     internal class EnvelopedSignatureBuilder : SignatureBuilderBase
@@ -27,7 +25,7 @@ namespace oG6r3IXeCMvl6kIMvlP
                 parameters.XPathNodeToSign = "";
             }
             Reference reference = new Reference { Uri = parameters.XPathNodeToSign };
-            signedXml.h1KnRIqrX(reference);
+            signedXml.ApplyDigestMethod(reference);
             reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
             signedXml.AddReference(reference);
         }
