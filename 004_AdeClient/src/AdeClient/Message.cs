@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using Accounting;
-using UPW6Qn8PO8W2grkNYc;
+using Serialization;
 
 namespace AdeClient
 {

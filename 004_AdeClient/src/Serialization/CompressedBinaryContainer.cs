@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Schema;
 using ZIPMODLib;
-using UPW6Qn8PO8W2grkNYc;
 
 namespace Serialization
 {

@@ -1,7 +1,7 @@
 // The compression kinds of the newer serialization classes (CompressedBinaryContainer, Message), missing from the
 // first commit; the namespace keeps the name the files use. Zip is the zlib packing Message writes: the same value as
 // Compressed, so a container written with it reads back ("zlib") and unpacks.
-namespace UPW6Qn8PO8W2grkNYc
+namespace Serialization
 {
     enum CompressionType
     {
