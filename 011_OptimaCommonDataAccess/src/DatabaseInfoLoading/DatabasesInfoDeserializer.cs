@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using Optima.Common.DataAccess.DataBase;
 
-namespace oNAnBY0yMm9ZjCiyGXr {
+namespace DatabaseInfoLoading {
 	/// <summary>
 	/// Turns a map of XML database definitions, keyed by database type, into a DatabasesInfo.
 	/// </summary>

@@ -4,7 +4,7 @@ using System.Data.OleDb;
 #pragma warning disable CS0649
 #pragma warning disable CS0169
 #pragma warning disable CS1591
-namespace s5uhTPJJe7LqgiLa3J5
+namespace Optima.Common.DataAccess.SqlClient
 {
     /// <summary>
     /// Adapts the shared connection-settings contract onto an OleDbConnectionStringBuilder, mapping
