@@ -6,7 +6,7 @@ using Optima.Common.Licensing;
 using Optima.Common.Logic.AiAssistant;
 using AiAssistant.Attributes;
 
-namespace gFp3PVJWiFkVeiChwH7W
+namespace Commands.AcceptDocuments
 {
 	[AiCommand(AiAssistantCommandType.AcceptDocuments)]
 	internal class AcceptDocumentsCommand : kbKEghhMmdAtnTFA4bq.AiCommandBase<kLFSSbJWgrm6RWHO5qJ6.DocumentsCommandResult>
