@@ -1,7 +1,7 @@
 namespace CrmContactSchedule
 {
     using CDNBase;
-    using MmCPk8bMMl5i3JRNAnk;
+    using Services.ServiceOrderQueries;
     using Optima.Common.DataAccess.Logistyka;
     using Optima.Common.Helpers;
     using Optima.Common.Logic;

@@ -4,7 +4,7 @@ using System.Data;
 using Optima.Common.Helpers;
 using Optima.Common.Logic.DynamicParametersLanguage;
 using log4net;
-using lGNx8FXusS5eTnDGnp6;
+using SqlDataAccess;
 using PrintoutRecords;
 
 namespace ParameterBuilding;

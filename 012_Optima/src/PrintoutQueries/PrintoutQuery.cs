@@ -7,7 +7,7 @@ using Optima.Common.Logic.Wydruki.AccountingOfficeClientsPrintouts;
 using log4net;
 using System.Collections.Generic;
 using System.Linq;
-using lGNx8FXusS5eTnDGnp6;
+using SqlDataAccess;
 using PrintoutRecords;
 
 namespace PrintoutQueries;

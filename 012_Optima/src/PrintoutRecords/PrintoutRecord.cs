@@ -1,5 +1,5 @@
 using System.Data;
-using lGNx8FXusS5eTnDGnp6;
+using SqlDataAccess;
 
 namespace PrintoutRecords
 {

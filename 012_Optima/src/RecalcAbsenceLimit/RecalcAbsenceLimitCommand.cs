@@ -5,7 +5,7 @@ using AiAssistantCommands;
 using AiAssistantParameters;
 using CDNBase;
 using CommandAttributes;
-using IH3WavXVRhwc47IsfyGy;
+using AbsenceLimitResults;
 using Optima.Common;
 using Optima.Common.Licensing;
 using Optima.Common.Logic.AiAssistant;
@@ -55,7 +55,7 @@ namespace RecalcAbsenceLimit
     }
 }
 
-namespace IH3WavXVRhwc47IsfyGy
+namespace AbsenceLimitResults
 {
     internal class RecalcAbsenceLimitCommandParams : FormattedCommandResult
     {

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Text;
 using CDNBase;
-using MmCPk8bMMl5i3JRNAnk;
+using Services.ServiceOrderQueries;
 using Optima.Common.Helpers;
 
 namespace Documents.BankAccountQueries

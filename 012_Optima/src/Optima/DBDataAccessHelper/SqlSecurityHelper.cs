@@ -1,5 +1,5 @@
 using SqlDataAccess;
-using lGNx8FXusS5eTnDGnp6;
+using SqlDataAccess;
 using System.Data.SqlClient;
 using System.Security;
 

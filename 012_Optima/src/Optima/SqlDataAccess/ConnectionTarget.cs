@@ -1,4 +1,4 @@
-namespace lGNx8FXusS5eTnDGnp6
+namespace SqlDataAccess
 {
     /// <summary>
     /// The SQL login a credential connection is built for (SqlDataAccessor.BuildCredentialConnection): the program's

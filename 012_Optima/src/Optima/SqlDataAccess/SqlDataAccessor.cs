@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Security;
-using lGNx8FXusS5eTnDGnp6;
 
 namespace SqlDataAccess
 {

@@ -1,7 +1,7 @@
 using System;
 using CDNBase;
 
-namespace MmCPk8bMMl5i3JRNAnk
+namespace Services.ServiceOrderQueries
 {
     /// <summary>
     /// Base of the single-value queries on one stored object (ServiceOrderQuery,

@@ -1,5 +1,4 @@
 using CDNBase;
-using MmCPk8bMMl5i3JRNAnk;
 
 namespace Services.ServiceOrderQueries
 {
