@@ -1,7 +1,7 @@
 using System.IO;
 using System.IO.Compression;
 
-namespace t0cjd9oLIsjY8DmkLNI
+namespace Optima.Common.View.Helpers
 {
     using System.Text;
     using System;

@@ -26,7 +26,7 @@ using HrmSyncFramework.Manager.Events;
 using HrmSyncFramework.Manager.Enums;
 using nMSh3eOlooapU3avwEl;
 
-namespace UjcnST2sql2OZ4xW6AD {
+namespace Optima.Common.View.FenvoVex.ePracownik {
     class EPracownikSynchronizer
     {
         private readonly log4net.ILog log;

@@ -4,9 +4,8 @@ using Optima.Common.Logic;
 using Optima.Common.View;
 using Optima.Common.View.Presenters.Lanralioies;
 
-using App.RowDeleting;
 
-namespace n6LT35nHUTSwVhtrLjD
+namespace App.RowDeleting
 {
     internal class SublistRowDeleter : ListRowDeleter
     {

@@ -7,7 +7,7 @@ using Optima.Common.Logic.Messages;
 using System.IO;
 using System.IO.Compression;
 
-namespace j6QP1Ps0Vh4VJGa40YA {
+namespace Optima.Common.View.Helpers {
     class GZipStringCompressor {
         public static string Compress(string input) {
             var inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
