@@ -12,7 +12,6 @@ using Optima.Common.View.WinForms.Controls;
 using App.Collections;
 using App.Aggregates;
 using DataViewerCore;
-using Xv5m0Sat1E8mVGSpinLV;
 
 namespace GridServerMode
 {

@@ -330,7 +330,7 @@ namespace Optima.Common.View.WinForms.Controls
 
 					// Tree list columns are passed without a type check, so the helper has to
 					// ignore components that are not tree list columns.
-					MYA2TknfKAiIDUH8h4FH.TreeListColumnHelper.SetTreeListColumnVisible(de.Key, visible);
+					TreeListColumnHelper.SetTreeListColumnVisible(de.Key, visible);
 
 					if (barItem != null)
 					{

@@ -5,7 +5,7 @@ namespace Optima.Common.View.WinForms.Controls
     /// Hidden from the toolbox; OpTableLayoutPanel hands it out as its CustomizationInstance.
     /// </summary>
     [ToolboxItem(false)]
-    [Designer(typeof (DPSub6niJ6n6rUvRJuae.OpTableLayoutPanelInDesignDesigner))]
+    [Designer(typeof (Optima.Common.View.WinForms.Design.Designers.OpTableLayoutPanelInDesignDesigner))]
     public class OpTableLayoutPanelInDesign : OpTableLayoutPanel
     {
     }

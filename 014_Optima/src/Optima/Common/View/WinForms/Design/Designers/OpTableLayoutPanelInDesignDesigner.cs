@@ -1,6 +1,6 @@
 using System.Windows.Forms.Design;
 
-namespace DPSub6niJ6n6rUvRJuae
+namespace Optima.Common.View.WinForms.Design.Designers
 {
 	/// <summary>
 	/// The designer OpTableLayoutPanelInDesign names (declared nowhere in the sources; written from that attribute,

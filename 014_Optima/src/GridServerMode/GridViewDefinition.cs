@@ -1,4 +1,4 @@
-namespace Xv5m0Sat1E8mVGSpinLV {
+namespace GridServerMode {
     /// <summary>
     /// Holds the grid layout settings: filter, grouping, sorting, column visibility, aggregates and
     /// summary totals.

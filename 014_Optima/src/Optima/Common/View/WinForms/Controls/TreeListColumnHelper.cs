@@ -1,4 +1,4 @@
-namespace MYA2TknfKAiIDUH8h4FH
+namespace Optima.Common.View.WinForms.Controls
 {
     /// <summary>
     /// Components other than a TreeListColumn are ignored silently, so any component can be passed

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 using Optima.Common.DataAccess;
 
-namespace p3Fw0pWPxLAwTu4nsmC8
+namespace GridServerMode
 {
 	/// <summary>
 	/// Holds one grid layout as plain arrays and lists. Every member starts empty rather than null,

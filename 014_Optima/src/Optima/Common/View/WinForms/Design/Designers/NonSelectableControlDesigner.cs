@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Windows.Forms.Design.Behavior;
 using Optima.Common.View.WinForms.Controls;
-namespace DPSub6niJ6n6rUvRJuae {
+namespace Optima.Common.View.WinForms.Design.Designers {
 	internal class NonSelectableControlDesigner : ControlDesigner {
 		/// <summary>
 		/// Returning false means the designer, not the control, always handles mouse input.

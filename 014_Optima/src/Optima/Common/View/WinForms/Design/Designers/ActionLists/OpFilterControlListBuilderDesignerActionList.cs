@@ -3,7 +3,7 @@ using System.ComponentModel.Design;
 using Optima.Common.View.WinForms.Design.Designers.ActionLists;
 
 using OpLookupBaseDesignerActionList = Priteno.Common.View.WinForms.Design.Designers.ActionLists.OpLookupBaseDesignerActionList;
-namespace zYQddwngnY86luOrPf8U
+namespace Optima.Common.View.WinForms.Design.Designers.ActionLists
 {
     /// <summary>
     /// Klasa służąca do kalsyfikacji działań designer'a dla kontrolki służącej do filtrowania
