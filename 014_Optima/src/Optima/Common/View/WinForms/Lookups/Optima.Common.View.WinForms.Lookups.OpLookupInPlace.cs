@@ -420,7 +420,7 @@ namespace Optima.Common.View.WinForms.Lookups
                 if (!(defaultLookupType == value))
                 {
                     defaultLookupType = value;
-                    GHDPMlaxqsZG5PxcekD7.LookupInPlacePropertyTransporter.ApplyLookupType(this, defaultLookupType);
+                    Priteno.Common.View.WinForms.Lookups.LookupInPlacePropertyTransporter.ApplyLookupType(this, defaultLookupType);
                     prepareComLoader();
                 }
             }

@@ -301,10 +301,8 @@ namespace Priteno.Common.View.WinForms.Lookups
     }
 }
 
-namespace GHDPMlaxqsZG5PxcekD7
+namespace Priteno.Common.View.WinForms.Lookups
 {
-    using Priteno.Common.View.WinForms.Lookups;
-
     /// <summary>
     /// Copies a lookup type's per-column settings onto same-named properties of an OpLookupInPlace
     /// through the component model.

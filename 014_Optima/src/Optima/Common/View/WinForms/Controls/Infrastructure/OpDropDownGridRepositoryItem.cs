@@ -27,7 +27,7 @@ using GridViewContracts;
 using ErrorTextHelper = Priteno.Common.View.WinForms.Controls.ErrorTextHelper;
 using IGridSelectionBridge = GridSelection.IGridSelectionBridge;
 using OpDropDownGridViewInfo = Priteno.Common.View.WinForms.Controls.Infrastructure.OpDropDownGridViewInfo;
-using OpGridLookupControl2 = BZKEYhFifgiTh4mvEsZp.OpGridLookupControl2;
+using OpGridLookupControl2 = Optima.Common.View.WinForms.Controls.Infrastructure.OpGridLookupControl2;
 using ControlReadOnlyExtensions = Priteno.Common.View.WinForms.Controls.ControlReadOnlyExtensions;
 namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraGrid;
-using BZKEYhFifgiTh4mvEsZp;
 
 using Optima.Common.View.WinForms.Controls.GridViews;
 using Optima.Common.View.WinForms.Controls.GridViews.Infrastructure;
@@ -154,7 +153,7 @@ namespace Optima.Common.View.WinForms.Controls.Infrastructure
 	}
 }
 
-namespace BZKEYhFifgiTh4mvEsZp
+namespace Optima.Common.View.WinForms.Controls.Infrastructure
 {
 	internal class OpGridLookupControl2 : Optima.Common.View.WinForms.Controls.Infrastructure.OpGridBase
 	{
