@@ -11,7 +11,7 @@ namespace TwainInterop
     [StructLayout(LayoutKind.Sequential, Pack = 2)]
     internal class TwainMessage
     {
-        public TwainMessage(crCL7aly5iyQrMSnPt9.TwainCommand command)
+        public TwainMessage(Optima.Common.View.WinForms.TWAIN.TwainCommand command)
         {
             this.Command = (short)command;
             // -1 marks a message carrying no value. Handle stays zero, so the finalizer frees
@@ -19,17 +19,17 @@ namespace TwainInterop
             this.ItemType = (short)-1;
         }
 
-        public TwainMessage(crCL7aly5iyQrMSnPt9.TwainCommand command, short value)
+        public TwainMessage(Optima.Common.View.WinForms.TWAIN.TwainCommand command, short value)
         {
             this.Command = (short)command;
             this.ItemType = (short)5;
-            this.Handle = Twain.uKrnjmLT0o(66, new IntPtr(6));
-            IntPtr pointer = Twain.u7dn5NvCs8(this.Handle);
+            this.Handle = Twain.GlobalAlloc(66, new IntPtr(6));
+            IntPtr pointer = Twain.GlobalLock(this.Handle);
             // Bytes 0–1 hold 1, and bytes 2–5 hold the value widened to 32 bits. Negative values
             // are sign-extended.
             System.Runtime.InteropServices.Marshal.WriteInt16(pointer, 0, (short)1);
             System.Runtime.InteropServices.Marshal.WriteInt32(pointer, 2, (int)value);
-            Twain.r6JnATGZ2V(this.Handle);
+            Twain.GlobalUnlock(this.Handle);
         }
 
         public short  Command;
@@ -41,7 +41,7 @@ namespace TwainInterop
             // Only the value constructor sets Handle.
             if (this.Handle != IntPtr.Zero)
             {
-                Twain.wkCnCdDdUr(this.Handle);
+                Twain.GlobalFree(this.Handle);
             }
         }
     }

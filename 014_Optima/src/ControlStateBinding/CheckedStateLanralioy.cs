@@ -7,7 +7,7 @@ using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Controls;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 
-namespace Jc48GkDhrKb6fLSgkIu0
+namespace ControlStateBinding
 {
 	internal class CheckedStateLanralioy : ExtenderProviderSerializationDecisionMakingLanralioy<Control, StateOnChecked>
 	{
@@ -109,7 +109,7 @@ namespace Jc48GkDhrKb6fLSgkIu0
 					}
 					case StateOnChecked.Visible:
 					case StateOnChecked.Hidden:
-						keyValuePair.Key.iSGDVpM3pjp(flag);
+						keyValuePair.Key.SetPageOrControlVisible(flag);
 						break;
 					}
 				}

@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-namespace eDWOuFn9LbsMlH15GGaK
+namespace ControlStateBinding
 {
     /// <summary>
     /// Changes the registered controls whenever the checkbox value changes: it enables, locks or
@@ -90,7 +90,7 @@ namespace eDWOuFn9LbsMlH15GGaK
                             continue;
                         case StateOnChecked.Visible:
                         case StateOnChecked.Hidden:
-                            Optima.Common.View.WinForms.Common.ControlExtensions.Vh4n4tbZIOY(keyValuePair.Key, flag);
+                            Optima.Common.View.WinForms.Common.ControlExtensions.SetPageOrControlVisible(keyValuePair.Key, flag);
                             continue;
                         default:
                             continue;
