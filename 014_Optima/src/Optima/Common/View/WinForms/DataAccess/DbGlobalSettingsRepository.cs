@@ -20,7 +20,7 @@ namespace Optima.Common.View.WinForms.DataAccess
 
         public DbGlobalSettingsRepository(IOptimaDataContext optimaContext)
         {
-            k44yWQOYeGm = optimaContext;
+            dataContext = optimaContext;
         }
 
         #endregion
@@ -39,7 +39,7 @@ namespace Optima.Common.View.WinForms.DataAccess
 
         private static readonly ILog Log = LogManager.GetLogger(typeof(DbGlobalSettingsRepository));
 
-        private readonly IOptimaDataContext k44yWQOYeGm;
+        private readonly IOptimaDataContext dataContext;
 
         #endregion
 
@@ -51,10 +51,10 @@ namespace Optima.Common.View.WinForms.DataAccess
         /// </summary>
         public void Save(GlobalSettings globalSettings, int? operatorId)
         {
-            if (k44yWQOYeGm.Data != null)
+            if (dataContext.Data != null)
             {
                 Log.Info("Saving global settings, Operator: " + (operatorId.HasValue ? operatorId.Value.ToString() : "NULL"));
-                using (IDbConnection connection = k44yWQOYeGm.Data.CreateConfigConnection())
+                using (IDbConnection connection = dataContext.Data.CreateConfigConnection())
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     // Existing shared rows are deleted first, so keys removed from Shared also
@@ -121,7 +121,7 @@ namespace Optima.Common.View.WinForms.DataAccess
             GlobalSettings globalSettings = new GlobalSettings();
             ViewSettingsCollection @operator = globalSettings.Operator;
             ViewSettingsCollection shared = globalSettings.Shared;
-            using (IDbConnection connection = k44yWQOYeGm.Data.CreateConfigConnection())
+            using (IDbConnection connection = dataContext.Data.CreateConfigConnection())
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.CommandText = $@"SELECT {KeyColumn}, {ValueColumn} FROM {
@@ -166,7 +166,7 @@ namespace Optima.Common.View.WinForms.DataAccess
             // in-memory collection changes.
             if (operatorId.HasValue)
             {
-                using (IDbConnection connection = k44yWQOYeGm.Data.CreateConfigConnection())
+                using (IDbConnection connection = dataContext.Data.CreateConfigConnection())
                     using (
                         IDbCommand command =
                             connection.CreateCommand())
@@ -191,7 +191,7 @@ namespace Optima.Common.View.WinForms.DataAccess
             Log.Info("Clearing message settings, Operator: " + (operatorId.HasValue ? operatorId.Value.ToString() : "NULL"));
             ((IResettable)globalSettings.Operator).ResetState();
             if (operatorId.HasValue)
-                using (IDbConnection connection = k44yWQOYeGm.Data.CreateConfigConnection())
+                using (IDbConnection connection = dataContext.Data.CreateConfigConnection())
                     using (
                         IDbCommand command =
                             connection.CreateCommand())
