@@ -29,12 +29,12 @@ namespace Commands.AcceptDocuments
         {
             if (!HasValue(parameters, "okres_od"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "okres_do"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             result.OkresOd = parameters["okres_od"].ToString();
@@ -45,7 +45,7 @@ namespace Commands.AcceptDocuments
             DateTime dateTime2 = DateTime.ParseExact((string)parameters["okres_do"], "yyyy-MM-dd", CultureInfo.InvariantCulture);
             bool flag = false;
             Nl7RGcJZWJ2GmrNrdEDt.BusinessDataService businessDataService = new Nl7RGcJZWJ2GmrNrdEDt.BusinessDataService(Context);
-            foreach (int num in businessDataService.m9oJZ09LiVJ(dateTime, dateTime2))
+            foreach (int num in businessDataService.GetPostedDocumentIdsInPeriod(dateTime, dateTime2))
             {
                 try
                 {
@@ -72,7 +72,7 @@ namespace Commands.AcceptDocuments
                 {
                 }
             }
-            result.TTlJVA9xNq1(flag);
+            result.IsEnabled(flag);
         }
 	}
 }

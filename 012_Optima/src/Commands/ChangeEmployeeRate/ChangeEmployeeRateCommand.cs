@@ -37,17 +37,17 @@ namespace Commands.ChangeEmployeeRate
         {
             if (!HasValue(parameters, "pracownik_akronim"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "data"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "stawka"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             string text = parameters["pracownik_akronim"].ToString();
@@ -58,7 +58,7 @@ namespace Commands.ChangeEmployeeRate
             VjOT8jJxaKIVaHEJb6pQ.ExaminationService examinationService = new VjOT8jJxaKIVaHEJb6pQ.ExaminationService(Context);
             using (CDNBase.AdoSessionClass session = Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
-                result.TTlJVA9xNq1(examinationService.mBUJx3UNqJA(session, text, date, num));
+                result.IsEnabled(examinationService.SetEmploymentRate(session, text, date, num));
                 result.SetEmployeeAcronym(text);
                 // Stored as a culture-formatted short date string rather than as a DateTime.
                 result.DataOd = date.ToShortDateString();

@@ -27,24 +27,24 @@ namespace Commands.ContractorEInvoiceAgreement
         {
             if (!HasValue(parameters, "kontrahent_nazwa"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             string kontrahent_nazwa = parameters["kontrahent_nazwa"].ToString();
             // The requested name is stored first so the result names the contractor even if the
             // lookup or save throws.
-            result.HROJbNCRols(kontrahent_nazwa);
+            result.SetResultText(kontrahent_nazwa);
             Nl7RGcJZWJ2GmrNrdEDt.BusinessDataService businessDataService = new Nl7RGcJZWJ2GmrNrdEDt.BusinessDataService(Context);
             using (CDNBase.AdoSessionClass session = Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
-                CDNHeal.IKontrahent kontrahent = businessDataService.I5lJZbT2LfN(kontrahent_nazwa, session);
+                CDNHeal.IKontrahent kontrahent = businessDataService.GetCustomerByName(kontrahent_nazwa, session);
                 kontrahent.AwfZgoda = 1;
                 ((CDNBase.IStempel)kontrahent.Stempel).UpdateInfo();
                 session.Save();
                 // Replaces the requested name with the contractor's stored name as found by the
                 // lookup.
-                result.HROJbNCRols(kontrahent.Nazwa1);
-                result.TTlJVA9xNq1(true);
+                result.SetResultText(kontrahent.Nazwa1);
+                result.IsEnabled(true);
             }
         }
 	}

@@ -30,12 +30,12 @@ namespace Commands.PeriodicExaminationsFromDate
         {
             if (!HasValue(parameters, "pracownik_akronim"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "okres_od"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             string text = parameters["pracownik_akronim"].ToString();
@@ -45,7 +45,7 @@ namespace Commands.PeriodicExaminationsFromDate
             {
                 // The fixed 1 is passed through unchanged to the service; nothing in this command
                 // varies it.
-                result.TTlJVA9xNq1(examinationService.e6fJx72BInK(session, text, date, 1));
+                result.IsEnabled(examinationService.e6fJx72BInK(session, text, date, 1));
                 // The acronym is stored even though the result only reports success or failure of
                 // the service call.
                 result.Ldkzb1Wkbb(text);

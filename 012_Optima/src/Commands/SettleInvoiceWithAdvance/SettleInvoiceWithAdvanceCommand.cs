@@ -23,7 +23,7 @@ namespace Commands.SettleInvoiceWithAdvance
         /// </summary>
         protected override void ExecuteCore(IDictionary<string, object> parameters, xmBDldJWBgQGG8d88aZj.SettlementCommandResult result)
         {
-            result.TTlJVA9xNq1(false);
+            result.IsEnabled(false);
             if (!HasValue(parameters, "numer_faktury"))
             {
                 return;
@@ -79,7 +79,7 @@ namespace Commands.SettleInvoiceWithAdvance
                         session.Save();
                         result.numer_faktury = invoiceNumber;
                         result.akronim_pracownika = employeeAcronym;
-                        result.TTlJVA9xNq1(true);
+                        result.IsEnabled(true);
                     }
                 }
             }

@@ -37,17 +37,17 @@ namespace Commands.ValidityExaminations
         {
             if (!HasValue(parameters, "pracownik_akronim"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "data"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "badania_okresowe"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             string text = parameters["pracownik_akronim"].ToString();
@@ -60,8 +60,8 @@ namespace Commands.ValidityExaminations
             // fields are set while it is still open.
             using (CDNBase.AdoSessionClass session = Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
-                result.TTlJVA9xNq1(examinationService.ntFJxrrQJ6H(session, text, date, periodicExaminationsdateTo));
-                result.xALSeI92PA(text);
+                result.IsEnabled(examinationService.SetHealthCheckValidity(session, text, date, periodicExaminationsdateTo));
+                result.SetEmployeeAcronym(text);
                 // The date is echoed back in the current culture's short format, not in the format
                 // it arrived in.
                 result.Data = date.ToShortDateString();

@@ -30,12 +30,12 @@ namespace Commands.YearlyExaminations
         {
             if (!HasValue(parameters, "rok"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "pracownik_akronim"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             // Convert.ToInt32 accepts a boxed number or a numeric string; a value that is neither
@@ -45,7 +45,7 @@ namespace Commands.YearlyExaminations
             VjOT8jJxaKIVaHEJb6pQ.ExaminationService examinationService = new VjOT8jJxaKIVaHEJb6pQ.ExaminationService(Context);
             using (CDNBase.AdoSessionClass session = Context.OptimaAccess.CreateSession() as CDNBase.AdoSessionClass)
             {
-                result.TTlJVA9xNq1(examinationService.VKmJx6LlqEI(session, text, num));
+                result.IsEnabled(examinationService.VKmJx6LlqEI(session, text, num));
                 result.zxCzQYcRHU(text);
                 result.Rok = num;
             }
