@@ -77,7 +77,7 @@ namespace AdeClient
             if ( DN1l.Count != DN2l.Count ) return false;
             for ( int i = 0; i < DN1l.Count; i++)
             {
-                Diagnostics2.Log.NssKevkSls(DN1l[i] + DN2l[i]);
+                Diagnostics2.Log.TraceComparison(DN1l[i] + DN2l[i]);
                 if (DN1l[i].Trim() != DN2l[i].Trim() ) return false;
             }
 

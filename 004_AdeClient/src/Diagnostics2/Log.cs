@@ -31,9 +31,9 @@ namespace Diagnostics2
     }
 
     /// <summary>
-    /// Certificate's comparison trace, under the name the obfuscated build gives it; not written anywhere.
+    /// Certificate's comparison trace; not written anywhere.
     /// </summary>
-    public static void NssKevkSls(string sMessage)
+    public static void TraceComparison(string sMessage)
     {
       Trace(sMessage);
     }
