@@ -204,7 +204,7 @@ namespace Optima.Common.View.Presenters
                 if (!_optimaDataContext.SupervisorMode && keyInternal.Standardowa > 0)
                 {
 
-                    throw new Exception(Analizy_Resources.AnlDeletingLanralioy_Nie_mozna_usuwac_standardowych_analiz);
+                    throw new Exception(Analizy_Resources.AnlDeletingStrategy_Nie_mozna_usuwac_standardowych_analiz);
                 }
 
                 SqlUtils sqlUtils = OptimaDataContext.Data.SqlUtils;
@@ -213,7 +213,7 @@ namespace Optima.Common.View.Presenters
                                                                           " WHERE AnP_Standardowa = {0} AND AnP_NadAnlID = {1}", 
                                                                           keyInternal.Standardowa, keyInternal.ID ), true)))
                 {
-                    throw new Exception(Analizy_Resources.AnlDeletingLanralioy_Analiza_posiada_podlaczone_podanalizy);
+                    throw new Exception(Analizy_Resources.AnlDeletingStrategy_Analiza_posiada_podlaczone_podanalizy);
                 }
 
                 sqlUtils.ExecuteSqlQuery(string.Format("DELETE FROM cdn.Analizy WHERE Anl_Standardowa = {0} AND Anl_ID = {1}",

@@ -240,7 +240,7 @@ namespace Optima.Common.View.Presenters
                     // Outside supervisor mode, any Standardowa above zero stops deletion with an
                     // exception. In supervisor mode standard snippets can be deleted too.
                     if (!OptimaDataContext.SupervisorMode && wsk.Standardowa > 0)
-                        throw new Exception(Analizy_Resources.AnWDeletingLanralioy_Nie_mozna_usuwac_standardowych_wstawek_analiz);
+                        throw new Exception(Analizy_Resources.AnWDeletingStrategy_Nie_mozna_usuwac_standardowych_wstawek_analiz);
                     // Both key parts are in the WHERE, so a user snippet and a standard snippet
                     // with the same ID are kept apart.
                     sqlUtils.ExecuteSqlQuery($"DELETE FROM cdn.AnlWstawki WHERE AnW_Standardowa = {wsk.Standardowa} AND AnW_ID = {wsk.ID}", true);

@@ -50,27 +50,27 @@ namespace Optima.Common.View.Properties {
         /// <summary>
         ///   Wyszukuje zlokalizowany ciąg znaków podobny do Analiza posiada podłączone podanalizy.
         /// </summary>
-        internal static string AnlDeletingLanralioy_Analiza_posiada_podlaczone_podanalizy {
+        internal static string AnlDeletingStrategy_Analiza_posiada_podlaczone_podanalizy {
             get {
-                return ResourceManager.GetString("AnlDeletingLanralioy_Analiza_posiada_podlaczone_podanalizy", resourceCulture);
+                return ResourceManager.GetString("AnlDeletingStrategy_Analiza_posiada_podlaczone_podanalizy", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Wyszukuje zlokalizowany ciąg znaków podobny do Nie można usuwać standardowych analiz..
         /// </summary>
-        internal static string AnlDeletingLanralioy_Nie_mozna_usuwac_standardowych_analiz {
+        internal static string AnlDeletingStrategy_Nie_mozna_usuwac_standardowych_analiz {
             get {
-                return ResourceManager.GetString("AnlDeletingLanralioy_Nie_mozna_usuwac_standardowych_analiz", resourceCulture);
+                return ResourceManager.GetString("AnlDeletingStrategy_Nie_mozna_usuwac_standardowych_analiz", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Wyszukuje zlokalizowany ciąg znaków podobny do Nie można usuwać standardowych wstawek analiz..
         /// </summary>
-        internal static string AnWDeletingLanralioy_Nie_mozna_usuwac_standardowych_wstawek_analiz {
+        internal static string AnWDeletingStrategy_Nie_mozna_usuwac_standardowych_wstawek_analiz {
             get {
-                return ResourceManager.GetString("AnWDeletingLanralioy_Nie_mozna_usuwac_standardowych_wstawek_analiz", resourceCulture);
+                return ResourceManager.GetString("AnWDeletingStrategy_Nie_mozna_usuwac_standardowych_wstawek_analiz", resourceCulture);
             }
         }
         

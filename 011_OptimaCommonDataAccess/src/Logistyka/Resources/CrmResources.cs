@@ -54,21 +54,21 @@ namespace Optima.Common.DataAccess.Logistyka.Resources {
             }
         }
 
-        public static string AnkAnkiety_DeletingLanralioy__Ankieta_jest_zatwierdzona_ {
+        public static string AnkAnkiety_DeletingStrategy__Ankieta_jest_zatwierdzona_ {
             get {
-                return ResourceManager.GetString("AnkAnkiety_DeletingLanralioy__Ankieta_jest_zatwierdzona_", resourceCulture);
+                return ResourceManager.GetString("AnkAnkiety_DeletingStrategy__Ankieta_jest_zatwierdzona_", resourceCulture);
             }
         }
 
-        public static string AnkAnkiety_DeletingLanralioy_Ankieta_jest_wyeksportowana_do_Dalnerix_Mobile {
+        public static string AnkAnkiety_DeletingStrategy_Ankieta_jest_wyeksportowana_do_Dalnerix_Mobile {
             get {
-                return ResourceManager.GetString("AnkAnkiety_DeletingLanralioy_Ankieta_jest_wyeksportowana_do_Dalnerix_Mobile", resourceCulture);
+                return ResourceManager.GetString("AnkAnkiety_DeletingStrategy_Ankieta_jest_wyeksportowana_do_Dalnerix_Mobile", resourceCulture);
             }
         }
 
-        public static string AnkAnkiety_DeletingLanralioy_Ankieta_jest_wypełniona {
+        public static string AnkAnkiety_DeletingStrategy_Ankieta_jest_wypełniona {
             get {
-                return ResourceManager.GetString("AnkAnkiety_DeletingLanralioy_Ankieta_jest_wypełniona", resourceCulture);
+                return ResourceManager.GetString("AnkAnkiety_DeletingStrategy_Ankieta_jest_wypełniona", resourceCulture);
             }
         }
 

@@ -6,7 +6,7 @@ using Optima.Common.Licensing;
 using Optima.Common.Logic.AiAssistant;
 using AiAssistant.Attributes;
 
-namespace gFp3PVJWiFkVeiChwH7W
+namespace Commands.AcceptDocuments
 {
 	[AiCommand(AiAssistantCommandType.AcceptDocuments)]
 	internal class AcceptDocumentsCommand : kbKEghhMmdAtnTFA4bq.AiCommandBase<kLFSSbJWgrm6RWHO5qJ6.DocumentsCommandResult>
@@ -29,12 +29,12 @@ namespace gFp3PVJWiFkVeiChwH7W
         {
             if (!HasValue(parameters, "okres_od"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             if (!HasValue(parameters, "okres_do"))
             {
-                result.TTlJVA9xNq1(false);
+                result.IsEnabled(false);
                 return;
             }
             result.OkresOd = parameters["okres_od"].ToString();
@@ -45,7 +45,7 @@ namespace gFp3PVJWiFkVeiChwH7W
             DateTime dateTime2 = DateTime.ParseExact((string)parameters["okres_do"], "yyyy-MM-dd", CultureInfo.InvariantCulture);
             bool flag = false;
             Nl7RGcJZWJ2GmrNrdEDt.BusinessDataService businessDataService = new Nl7RGcJZWJ2GmrNrdEDt.BusinessDataService(Context);
-            foreach (int num in businessDataService.m9oJZ09LiVJ(dateTime, dateTime2))
+            foreach (int num in businessDataService.GetPostedDocumentIdsInPeriod(dateTime, dateTime2))
             {
                 try
                 {
@@ -72,7 +72,7 @@ namespace gFp3PVJWiFkVeiChwH7W
                 {
                 }
             }
-            result.TTlJVA9xNq1(flag);
+            result.IsEnabled(flag);
         }
 	}
 }
