@@ -79,7 +79,7 @@ namespace Optima.Common.View.WinForms {
 				// cached; a form without one maps to procedure 0, as in ViewTypeRegistry.
 				if (this.procedureId == null) {
 					var attribute = (ProcedureAttribute)System.Attribute.GetCustomAttribute(this.GetType(), typeof(ProcedureAttribute), true);
-					this.procedureId = attribute != null ? attribute.ProcedureId : Optima.Common.ProcedureId.None;
+					this.procedureId = attribute != null ? attribute.ProcedureId : (Optima.Common.ProcedureId)0;
 				}
 				return this.procedureId.Value;
 			}

@@ -78,8 +78,8 @@ namespace Optima.Common.View.WinForms
       // ponieważ przy próbie pobrania Widoku za pomocą tego identyfikatora
       // nigdy nie będzie znalezionego widoku. Nie ma bowiem zarejestrownaego
       // widoku pod tym symbolicznym identyfkatorem, nie było potrzeby.
-      pairs[ProcedureId.None] = ViewId.None;
-      pairsReverse[ViewId.None] = ProcedureId.None;
+      pairs[(ProcedureId)0] = (ViewId)0;
+      pairsReverse[(ViewId)0] = (ProcedureId)0;
     }
 
     /// <summary>
@@ -156,7 +156,7 @@ namespace Optima.Common.View.WinForms
     {
       // A type without ProcedureAttribute maps to procedure 0. The attribute is read with inherit
       // false, so one declared only on a base class is not seen.
-      var procedureId = ProcedureId.None;
+      var procedureId = (ProcedureId)0;
       var attribute = viewType
           .GetCustomAttributes(typeof(ProcedureAttribute), false)
           .OfType<ProcedureAttribute>()
@@ -179,7 +179,7 @@ namespace Optima.Common.View.WinForms
     /// <exception cref="ArgumentException">Rzucany w przypadku gdy nie ma zarejestrowanego widoku dla parametru <paramref name="viewId"/>.</exception>
     public ProcedureId GetProcedureId(ViewId viewId)
     {
-      ProcedureId procedureId = ProcedureId.None;
+      ProcedureId procedureId = (ProcedureId)0;
 
       // An unregistered or non-IView view throws from RegisterView. So 0 is returned only for a
       // registered view whose type carries no ProcedureAttribute.
@@ -205,7 +205,7 @@ namespace Optima.Common.View.WinForms
     /// <returns>Identyfikator widoku zwiazanego z procedurą lub 0 w przypadku, gdy nie ma zarejestrowanego widoku powiązanego z procedurą.</returns>
     public ViewId GetViewId(ProcedureId procedureId)
     {
-      ViewId viewId = ViewId.None;
+      ViewId viewId = (ViewId)0;
 
       // Unlike the lookups by ViewId, an unknown procedure does not throw here: when both the name
       // match and the scan fail, 0 is returned. Factories invoked on the way can still throw.
@@ -280,7 +280,7 @@ namespace Optima.Common.View.WinForms
       // in pairsReverse, so the link EndInit set for procedure 0 is kept.
       viewTypes[viewId] = viewType;
       pairsReverse[viewId] = procedureId;
-      if (procedureId != ProcedureId.None)
+      if (procedureId != (ProcedureId)0)
       {
         pairs[procedureId] = viewId;
       }
