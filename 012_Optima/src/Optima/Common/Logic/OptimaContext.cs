@@ -312,7 +312,7 @@ namespace Optima.Common.Logic
                 {
                     configAccess = new Optima.Common.ConfigAccess(loginData.Login);
                     // Apply the configured command timeout to a data context set before
-                    // configuration existed. The cast assumes the stored value fits in int.
+                    // configuration existed.
                     if (dataContext != null)
                     dataContext.CommandTimeout = configAccess.GetIntValue("CommandTimeout");
                 }

@@ -978,7 +978,7 @@ namespace Optima.Common.Logic.Wydruki
 		{
 			System.Drawing.Printing.PrinterSettings pSettings = m_UrzadzenieWydruku.ParametryUrzadzenia.ParametryDrukarki.PrinterSettings;
 			pSettings.PrinterName = m_Wydruk.Drukarka;
-			// Copies is a short, so the copy count is narrowed by the cast.
+			// Copies and Wydruk.IloscKopii are both short, so the count is assigned as is.
 			pSettings.Copies = m_Wydruk.IloscKopii;
 			pSettings.Collate = m_Wydruk.SortujKopie;
 			// -1 means "keep the printer's margin".
