@@ -111,7 +111,8 @@ namespace Optima.Common
                 modulesList.AddRange(module.GetPerpetualLicenseModulesForSubscriptionModule());
             }
 
-            return new ModuleCollection(modulesList.Distinct());
+            var moduleCollection = new ModuleCollection(modulesList.Distinct());
+            return moduleCollection;
         }
 
         /// <summary>

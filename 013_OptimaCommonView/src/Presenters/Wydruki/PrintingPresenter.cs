@@ -39,8 +39,6 @@ namespace Optima.Common.View.Presenters.Wydruki
 		public PrintingPresenter(IPrintingView view)
 			: base(view)
 		{
-			// The view must also implement IProceduralView and IContextualView, or these casts
-			// throw.
 			var procID = view.ProcedureId;
 			var kontID = view.ContextId;
 			managerWydrukow = new ManagerWydrukow(procID, kontID, RodzajeWydrukow.Druk, Context.PrintoutsCache.Printouts);
