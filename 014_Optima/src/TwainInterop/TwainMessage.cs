@@ -11,7 +11,7 @@ namespace TwainInterop
     [StructLayout(LayoutKind.Sequential, Pack = 2)]
     internal class TwainMessage
     {
-        public TwainMessage(Optima.Common.View.WinForms.TWAIN.TwainCommand command)
+        public TwainMessage(Scanning.Twain.CapabilityCode command)
         {
             this.Command = (short)command;
             // -1 marks a message carrying no value. Handle stays zero, so the finalizer frees
@@ -19,7 +19,7 @@ namespace TwainInterop
             this.ItemType = (short)-1;
         }
 
-        public TwainMessage(Optima.Common.View.WinForms.TWAIN.TwainCommand command, short value)
+        public TwainMessage(Scanning.Twain.CapabilityCode command, short value)
         {
             this.Command = (short)command;
             this.ItemType = (short)5;

@@ -1,5 +1,4 @@
 using SqlDataAccess;
-using SqlDataAccess;
 using System.Data.SqlClient;
 using System.Security;
 
