@@ -363,19 +363,19 @@ namespace Optima.Common.Logic.Wydruki
                         // The files are appended in collection order, so page order follows the
                         // order in which the subprintouts added their files. One non-PDF file
                         // aborts the whole merge partway through.
-                        foreach (string pliegoz in m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki)
+                        foreach (string plikSource in m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki)
                         {
-                            logInfo(string.Format("Dołączanie pliku {0}",pliegoz), LogInfoLevel.Debug);
-                            if (System.IO.Path.GetExtension(pliegoz).ToUpper() != ".PDF")
+                            logInfo(string.Format("Dołączanie pliku {0}",plikSource), LogInfoLevel.Debug);
+                            if (System.IO.Path.GetExtension(plikSource).ToUpper() != ".PDF")
                                 ThrowNonPdfException();
                             logInfo(string.Format("Przed dołączeniem"), LogInfoLevel.Debug);
-                            AnalizyWydrukiService.DolaczPlikPDF(plik_do_wyslania, pliegoz);
+                            AnalizyWydrukiService.DolaczPlikPDF(plik_do_wyslania, plikSource);
                             logInfo(string.Format("Dołączono"), LogInfoLevel.Debug);
                         }
-                        foreach (string pliegoz in m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki)
+                        foreach (string plikSource in m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki)
                         {
                             // poniższy kod kasuje pliki z wydruków
-                            WydrukiNarzedziaLogic.DodajPlikDoUsuniecia(pliegoz);
+                            WydrukiNarzedziaLogic.DodajPlikDoUsuniecia(plikSource);
                         }
                     }
                     // zapisujemy hurtem do bazy w celu uniknięcia locków

@@ -586,20 +586,20 @@ namespace Optima.Common.View.WinForms
                 // the number of writes the loop below makes. Example: four consents, the first and
                 // third checked and the fourth shown as an info label give a counter of 3, filled
                 // with the ids at indices 0, 2 and 3.
-                var syfies = new string[counter];
+                var acceptedConsentIds = new string[counter];
                 // j advances only when an id is written, so the ids are packed in consent order
                 // with no gaps.
                 for (int i = 0, j = 0; i < _consentsData.Length; i++)
                 {
                     var consentData = _consentsData[i];
                     if (i == 0 && uxConsent1.Checked)
-                        syfies[j++] = consentData.Id;
+                        acceptedConsentIds[j++] = consentData.Id;
                     else if (i == 1 && uxConsent2.Checked)
-                        syfies[j++] = consentData.Id;
+                        acceptedConsentIds[j++] = consentData.Id;
                     else if (i == 2 && uxConsent3.Checked)
-                        syfies[j++] = consentData.Id;
+                        acceptedConsentIds[j++] = consentData.Id;
                     else if (i == 3 && (uxConsent4.Visible && uxConsent4.Checked || uxConsent4_Label.Visible))
-                        syfies[j++] = consentData.Id;
+                        acceptedConsentIds[j++] = consentData.Id;
                 }
 
                 // Maps the displayed name back to its code. If names repeat, the last match wins.
@@ -616,7 +616,7 @@ namespace Optima.Common.View.WinForms
                         Surname = uxUserSurnameTextBox.Text,
                         Email = uxUserEMailTextBox.Text,
                         Phone = uxUserPhoneTextBox.Text
-                    }, syfies, ref apfinoError, ref timeout);
+                    }, acceptedConsentIds, ref apfinoError, ref timeout);
                 if (apfinoError)
                     return false;
                 if (timeout)
@@ -693,26 +693,26 @@ namespace Optima.Common.View.WinForms
                 if (uxConsent1_2.Visible && uxConsent1_2.Checked) counter++;
                 if (uxConsent2_2.Visible && uxConsent2_2.Checked) counter++;
 
-                var syfies = new string[counter];
+                var acceptedConsentIds = new string[counter];
                 for (int i = 0, j = 0; i < _debtcollectionConsentsData.Length; i++)
                 {
                     var consent = _debtcollectionConsentsData[i];
                     if (i == 0 && uxConsent1_2.Checked)
-                        syfies[j++] = consent.Id;
+                        acceptedConsentIds[j++] = consent.Id;
                     else if (i == 1 && uxConsent2_2.Checked)
-                        syfies[j++] = consent.Id;
+                        acceptedConsentIds[j++] = consent.Id;
                 }
 
                 // Picks the overload by invoice source: none, a single document, or a table of
                 // ids. A single document wins when both are set.
                 if (WithoutInvoices)
-                    _presenter.SendRegistrationDebtcollectionData(_applicationId, uxUserPhone2Textbox.Text, syfies, ref timeout);
+                    _presenter.SendRegistrationDebtcollectionData(_applicationId, uxUserPhone2Textbox.Text, acceptedConsentIds, ref timeout);
                 else
                 {
                     if (DokumentHaMag != null)
-                        _presenter.SendRegistrationDebtcollectionData(_applicationId, uxUserPhone2Textbox.Text, syfies, DokumentHaMag, ref timeout);
+                        _presenter.SendRegistrationDebtcollectionData(_applicationId, uxUserPhone2Textbox.Text, acceptedConsentIds, DokumentHaMag, ref timeout);
                     else
-                        _presenter.SendRegistrationDebtcollectionData(_applicationId, uxUserPhone2Textbox.Text, syfies, DokumentyHaMagIDs, ref timeout);
+                        _presenter.SendRegistrationDebtcollectionData(_applicationId, uxUserPhone2Textbox.Text, acceptedConsentIds, DokumentyHaMagIDs, ref timeout);
                 }
 
                 if (timeout)

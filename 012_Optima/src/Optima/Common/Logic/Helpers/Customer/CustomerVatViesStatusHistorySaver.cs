@@ -95,21 +95,21 @@ namespace Optima.Common.Logic.Helpers.Customer
             // writing a history row or touching the partner's card.
             if (_stat != ActiveVATPayerCheckResult.None && _stat != ActiveVATPayerCheckResult.Yes && _stat != ActiveVATPayerCheckResult.No && _stat != ActiveVATPayerCheckResult.Free)
                 return;
-            IKontrahent dokonreddok = null;
+            IKontrahent kontrahent = null;
             IAdoSession session = null;
             if (_kontrahent != null)
             {
-                dokonreddok = _kontrahent;
+                kontrahent = _kontrahent;
             }
             else
             {
                 session = _login.CreateSession();
-                dokonreddok = session.CreateObject("CDN.Kontrahenci",
+                kontrahent = session.CreateObject("CDN.Kontrahenci",
                     String.Format("Knt_KntID = " + _kntID)) as IKontrahent;
             }
 
             // Sprawdzamy czy numer NIP sprawdzany jest dla polskiego kontrahenta. I tylko dla takiego aktulizujey VAT
-            if (dokonreddok != null && !string.IsNullOrEmpty(dokonreddok.NumerNIP.NIPKraj) && dokonreddok.NumerNIP.NIPKraj != "PL")
+            if (kontrahent != null && !string.IsNullOrEmpty(kontrahent.NumerNIP.NIPKraj) && kontrahent.NumerNIP.NIPKraj != "PL")
                 return;
 
             IKntWeryfStat historyRow = null;
@@ -118,7 +118,7 @@ namespace Optima.Common.Logic.Helpers.Customer
             DateTime data = _Date;
             // If a row for today already exists, it is reused, and a repeated check overwrites
             // that day's status instead of adding a second row.
-            foreach (IKntWeryfStat r in dokonreddok.KntWeryfStatHist)
+            foreach (IKntWeryfStat r in kontrahent.KntWeryfStatHist)
             {
                 if (r.TypWeryfikacji == 0 &&
                     r.Data == data &&
@@ -130,7 +130,7 @@ namespace Optima.Common.Logic.Helpers.Customer
             }
             if (historyRow == null)
             {
-                historyRow = dokonreddok.KntWeryfStatHist.AddNew(null) as IKntWeryfStat;
+                historyRow = kontrahent.KntWeryfStatHist.AddNew(null) as IKntWeryfStat;
                 historyRow.Data = data;
             }
 
@@ -144,16 +144,16 @@ namespace Optima.Common.Logic.Helpers.Customer
                 {
                     case ActiveVATPayerCheckResult.Yes:
                         {
-                            if (dokonreddok.PodatekVAT != 1)
+                            if (kontrahent.PodatekVAT != 1)
                             {
                                 // Marking the partner as a VAT payer also clears Finalny, so the
                                 // card is never left as both a final consumer and a VAT payer.
-                                if (dokonreddok.Finalny != 0)
+                                if (kontrahent.Finalny != 0)
                                 {
-                                    dokonreddok.Finalny = 0;
+                                    kontrahent.Finalny = 0;
                                 }
 
-                                dokonreddok.PodatekVAT = 1;
+                                kontrahent.PodatekVAT = 1;
                             }
 
                             break;
@@ -161,19 +161,19 @@ namespace Optima.Common.Logic.Helpers.Customer
                     case ActiveVATPayerCheckResult.No:
                     case ActiveVATPayerCheckResult.Free:
                         {
-                            if (dokonreddok.PodatekVAT != 0)
+                            if (kontrahent.PodatekVAT != 0)
                             {
-                                dokonreddok.PodatekVAT = 0;
+                                kontrahent.PodatekVAT = 0;
                             }
 
                             break;
                         }
 
                     case ActiveVATPayerCheckResult.NIPError:
-                        throw new Exception(string.Format(CustomerResources.Kontrahent_błędny_numer_NIP, dokonreddok.Akronim));
+                        throw new Exception(string.Format(CustomerResources.Kontrahent_błędny_numer_NIP, kontrahent.Akronim));
 
                     case ActiveVATPayerCheckResult.None:
-                        throw new Exception(string.Format(CustomerResources.Kontrahent_VatVies_Błąd_zgłaszany_przez_serwis_sprawdzający, dokonreddok.Akronim));
+                        throw new Exception(string.Format(CustomerResources.Kontrahent_VatVies_Błąd_zgłaszany_przez_serwis_sprawdzający, kontrahent.Akronim));
                 }
             }
 
@@ -219,16 +219,16 @@ namespace Optima.Common.Logic.Helpers.Customer
         /// </summary>
         private void SaveHistoryItemVies(string _nip, IKontrahent _kontrahent, int _kntID, ActiveVIESPayer _stat)
         {
-            IKontrahent dokonreddok = null;
+            IKontrahent kontrahent = null;
             IAdoSession session = null;
             if (_kontrahent != null)
             {
-                dokonreddok = _kontrahent;
+                kontrahent = _kontrahent;
             }
             else
             {
                 session = _login.CreateSession();
-                dokonreddok = session.CreateObject("CDN.Kontrahenci",
+                kontrahent = session.CreateObject("CDN.Kontrahenci",
                     String.Format("Knt_KntID = " + _kntID)) as IKontrahent;
             }
 
@@ -238,7 +238,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 
             IKntWeryfStat historyRow = null;
             DateTime data = _Date;
-            foreach (IKntWeryfStat r in dokonreddok.KntWeryfStatHist)
+            foreach (IKntWeryfStat r in kontrahent.KntWeryfStatHist)
             {
                 if (r.TypWeryfikacji == 1 &&
                     r.Data == data &&
@@ -250,7 +250,7 @@ namespace Optima.Common.Logic.Helpers.Customer
             }
             if (historyRow == null)
             {
-                historyRow = dokonreddok.KntWeryfStatHist.AddNew(null) as IKntWeryfStat;
+                historyRow = kontrahent.KntWeryfStatHist.AddNew(null) as IKntWeryfStat;
                 historyRow.Data = data;
             }
 
@@ -264,16 +264,16 @@ namespace Optima.Common.Logic.Helpers.Customer
 
         private void SaveHistoryItemVies(string _nip, IKontrahent _kontrahent, int _kntID, ActiveVIESPayer _stat, bool _aktualizujKarteKnt)
         {
-            IKontrahent dokonreddok = null;
+            IKontrahent kontrahent = null;
             IAdoSession session = null;
             if (_kontrahent != null)
             {
-                dokonreddok = _kontrahent;
+                kontrahent = _kontrahent;
             }
             else
             {
                 session = _login.CreateSession();
-                dokonreddok = session.CreateObject("CDN.Kontrahenci",
+                kontrahent = session.CreateObject("CDN.Kontrahenci",
                     String.Format("Knt_KntID = " + _kntID)) as IKontrahent;
             }
 
@@ -281,7 +281,7 @@ namespace Optima.Common.Logic.Helpers.Customer
 
             IKntWeryfStat historyRow = null;
             DateTime data = _Date;
-            foreach (IKntWeryfStat r in dokonreddok.KntWeryfStatHist)
+            foreach (IKntWeryfStat r in kontrahent.KntWeryfStatHist)
             {
                 if (r.TypWeryfikacji == 1 &&
                     r.Data == data &&
@@ -293,7 +293,7 @@ namespace Optima.Common.Logic.Helpers.Customer
             }
             if (historyRow == null)
             {
-                historyRow = dokonreddok.KntWeryfStatHist.AddNew(null) as IKntWeryfStat;
+                historyRow = kontrahent.KntWeryfStatHist.AddNew(null) as IKntWeryfStat;
                 historyRow.Data = data;
             }
 
@@ -301,25 +301,25 @@ namespace Optima.Common.Logic.Helpers.Customer
             historyRow.TypWeryfikacji = 1;
             historyRow.Status = (int)_stat;
 
-            if (_aktualizujKarteKnt && dokonreddok != null &&
-                dokonreddok.Export.In(3, 4, 8)) // Aktualizujemy VAT na karcie tylko dla dostawcy, odbiorcy i instytucji
+            if (_aktualizujKarteKnt && kontrahent != null &&
+                kontrahent.Export.In(3, 4, 8)) // Aktualizujemy VAT na karcie tylko dla dostawcy, odbiorcy i instytucji
             {
                 switch (_stat)
                 {
                     case ActiveVIESPayer.Yes:
                         {
-                            if (dokonreddok.PodatekVAT != 1)
+                            if (kontrahent.PodatekVAT != 1)
                             {
-                                dokonreddok.PodatekVAT = 1;
+                                kontrahent.PodatekVAT = 1;
                             }
 
                             break;
                         }
                     case ActiveVIESPayer.No:
                         {
-                            if (dokonreddok.PodatekVAT != 0)
+                            if (kontrahent.PodatekVAT != 0)
                             {
-                                dokonreddok.PodatekVAT = 0;
+                                kontrahent.PodatekVAT = 0;
                             }
 
                             break;

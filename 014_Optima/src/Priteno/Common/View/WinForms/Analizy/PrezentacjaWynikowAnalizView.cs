@@ -501,7 +501,7 @@ namespace Priteno.Common.View.WinForms.Analizy
         /// <summary>
         /// The label step state is dropped, so the next draw of the current chart rebuilds labelsSkip.
         /// </summary>
-        private void roscapic()
+        private void ResetLabelsSkip()
         {
             labelsSkip = null;
             skiplabel = 0;
@@ -1070,7 +1070,7 @@ namespace Priteno.Common.View.WinForms.Analizy
 
 
 
-            roscapic();
+            ResetLabelsSkip();
 
             // From here on, zestrojczcionki passes a font through ResizeFont only when an explicit
             // height is given.
@@ -2110,7 +2110,7 @@ namespace Priteno.Common.View.WinForms.Analizy
             // The tooltip and point state are cleared, since the hovered point no longer matches
             // the new view.
             Tooltip.Hide(this.Parent);
-            roscapic();
+            ResetLabelsSkip();
             insideArg = false;
         }
 
@@ -2197,7 +2197,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                     GridItems.Add(HashToString(gtkk), _layout.SaveLayout(AktualnyWykres.SaveToStream));
                 
             }
-            roscapic();
+            ResetLabelsSkip();
         }
 
         private void EditParameterProperty(String v, object val, IDictionary<string, ParametrPrezentacji> prop)
