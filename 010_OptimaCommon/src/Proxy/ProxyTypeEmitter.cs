@@ -63,14 +63,14 @@ namespace Optima.Common.Proxy
 			// The runtime wrapper over a COM enumerator is replaced by IEnumerator, so the proxy
 			// is built against the public interface.
 			type = NormalizeType(type);
-			DynamicProxies.ProxyTypeGeneratorAdapter proxy = new DynamicProxies.ProxyTypeGeneratorAdapter(type);
+			DynamicProxies.ProxyTypeGenerator proxy = new DynamicProxies.ProxyTypeGenerator(type);
 			DefineProxyType(proxy);
 			DefineProxyConstructor(proxy);
-			proxy.ProxiedProperties().ForEach(property => DefineProxyProperty(property, proxy));
-			proxy.ProxiedMethods().ForEach(method => DefineProxyMethod(method, proxy));
+			proxy.GetProxiedProperties().ForEach(property => DefineProxyProperty(property, proxy));
+			proxy.GetProxiedMethods().ForEach(method => DefineProxyMethod(method, proxy));
 			// CreateType must come last; once it has run, no more members can be added to this
 			// builder.
-			return proxy.ProxyTypeBuilder().CreateType();
+			return proxy.GetTypeBuilder().CreateType();
 		}
 
 		private Type NormalizeType(Type type)
@@ -82,31 +82,31 @@ namespace Optima.Common.Proxy
 			return type;
 		}
 
-		private void DefineProxyType(DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private void DefineProxyType(DynamicProxies.ProxyTypeGenerator proxy)
 		{
 			// The proxy type name is the wrapped type's name plus "__proxy", so two calls for the
 			// same type in one module would define a duplicate name.
-			proxy.AssignTypeBuilder(_moduleBuilder.DefineType(proxy.Type.Name + "__proxy", TypeAttributes.Public, proxy.ProxyBaseType()));
-			Type[] array = proxy.InterfaceTypes();
+			proxy.SetTypeBuilder(_moduleBuilder.DefineType(proxy.Type.Name + "__proxy", TypeAttributes.Public, proxy.GetProxyBaseType()));
+			Type[] array = proxy.GetInterfaces().ToArray();
 			foreach(var type in array)
 			{
-				proxy.ProxyTypeBuilder().AddInterfaceImplementation(type);
+				proxy.GetTypeBuilder().AddInterfaceImplementation(type);
 			}
 			
 			// For an interface the proxy implements the interface itself, so callers can bind to
 			// the proxy wherever the interface is expected.
 			if (proxy.Type.IsInterface)
 			{
-				proxy.ProxyTypeBuilder().AddInterfaceImplementation(proxy.Type);
+				proxy.GetTypeBuilder().AddInterfaceImplementation(proxy.Type);
 			}
 		}
 
-		private void DefineProxyConstructor(DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private void DefineProxyConstructor(DynamicProxies.ProxyTypeGenerator proxy)
 		{
-			ConstructorBuilder constructorBuilder = proxy.ProxyTypeBuilder().DefineConstructor(
+			ConstructorBuilder constructorBuilder = proxy.GetTypeBuilder().DefineConstructor(
 				 MethodAttributes.Public,
 				 CallingConventions.Standard,
-				 proxy.ProxyConstructor().GetParameterTypes());
+				 proxy.GetProxyConstructor().GetParameterTypes());
 			var il = constructorBuilder.GetILGenerator();
 
 			// Passes this and the first two constructor arguments straight to the base
@@ -114,11 +114,11 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Ldarg_1);
 			il.Emit(OpCodes.Ldarg_2);
-			il.Emit(OpCodes.Call, proxy.ProxyConstructor());
+			il.Emit(OpCodes.Call, proxy.GetProxyConstructor());
 			il.Emit(OpCodes.Ret);
 		}
 
-		private void DefineProxyProperty(PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private void DefineProxyProperty(PropertyInfo property, DynamicProxies.ProxyTypeGenerator proxy)
 		{
 			MethodInfo getMethod = proxy.Type.GetProperty(property.Name).GetGetMethod();
 			bool getMethodExists = getMethod != null;
@@ -133,11 +133,11 @@ namespace Optima.Common.Proxy
 				getParams = getMethod.GetParameterTypes();
 				// The Abstract flag is cleared because the emitted accessor has a body; keeping it
 				// would make the type fail to load.
-				getMethodAdvanced = proxy.ProxyTypeBuilder().DefineMethod(getMethod.Name, getMethod.Attributes & (~MethodAttributes.Abstract), getMethod.ReturnType, getParams);
+				getMethodAdvanced = proxy.GetTypeBuilder().DefineMethod(getMethod.Name, getMethod.Attributes & (~MethodAttributes.Abstract), getMethod.ReturnType, getParams);
 				DefineOverrides(getMethodAdvanced, getParams, proxy);
 				ilGetter = getMethodAdvanced.GetILGenerator();
 
-				prop = proxy.ProxyTypeBuilder().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, getMethod.ReturnType, getParams);
+				prop = proxy.GetTypeBuilder().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, getMethod.ReturnType, getParams);
 			}
 			Type[] setParams = null;
 			MethodBuilder setMethodAdvanced = null;
@@ -145,14 +145,14 @@ namespace Optima.Common.Proxy
 			if (setMethodExists)
 			{
 				setParams = setMethod.GetParameterTypes();
-				setMethodAdvanced = proxy.ProxyTypeBuilder().DefineMethod(setMethod.Name, setMethod.Attributes & ~MethodAttributes.Abstract, setMethod.ReturnType, setParams.ToArray());
+				setMethodAdvanced = proxy.GetTypeBuilder().DefineMethod(setMethod.Name, setMethod.Attributes & ~MethodAttributes.Abstract, setMethod.ReturnType, setParams.ToArray());
 				DefineOverrides(setMethodAdvanced, setParams, proxy);
 				ilSetter = setMethodAdvanced.GetILGenerator();
 				// A write-only property gets its property type from the setter, since there is no
 				// getter to take it from.
 				if (prop == null)
 				{
-					prop = proxy.ProxyTypeBuilder().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, setMethod.ReturnType, setParams);
+					prop = proxy.GetTypeBuilder().DefineProperty(property.Name, System.Reflection.PropertyAttributes.None, setMethod.ReturnType, setParams);
 				}
 			}
 			// Properties whose type is a proxiable interface return cached child proxies, and
@@ -190,13 +190,13 @@ namespace Optima.Common.Proxy
 			}
 		}
 
-		private static void EmitProxiedSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, FieldInfo field, PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private static void EmitProxiedSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, FieldInfo field, PropertyInfo property, DynamicProxies.ProxyTypeGenerator proxy)
 		{
 			// With no getter no field has been defined yet, so the setter defines the cache field
 			// itself under the same lowercased name.
 			if (field == null)
 			{
-				field = proxy.ProxyTypeBuilder().DefineField(GetFieldName(setMethod), property.PropertyType, FieldAttributes.Private);
+				field = proxy.GetTypeBuilder().DefineField(GetFieldName(setMethod), property.PropertyType, FieldAttributes.Private);
 			}
 			MethodInfo method = getMethod ?? setMethod;
 			MethodInfo itemGetMethod = proxy.Item.GetGetMethod();
@@ -230,7 +230,7 @@ namespace Optima.Common.Proxy
 				il.Emit(OpCodes.Leave_S, label);
 				il.MarkLabel(notEqualLabel);
 				il.Emit(OpCodes.Leave_S, endLabel);
-				il.BeginCatchBlock(proxy.ComExceptionType());
+				il.BeginCatchBlock(proxy.GetComExceptionType());
 				il.Emit(OpCodes.Pop);
 			
 				il.Emit(OpCodes.Leave_S, endLabel);
@@ -261,7 +261,7 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ret);
 		}
 
-		private static void EmitSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private static void EmitSetter(ILGenerator il, MethodInfo setMethod, MethodInfo getMethod, PropertyInfo property, DynamicProxies.ProxyTypeGenerator proxy)
 		{
 			Label label = il.DefineLabel();
 			Label label2 = il.DefineLabel();
@@ -292,7 +292,7 @@ namespace Optima.Common.Proxy
 				il.Emit(OpCodes.Leave_S, label2);
 				il.MarkLabel(label3);
 				il.Emit(OpCodes.Leave_S, label);
-				il.BeginCatchBlock(proxy.ComExceptionType());
+				il.BeginCatchBlock(proxy.GetComExceptionType());
 				il.Emit(OpCodes.Pop);
 				il.Emit(OpCodes.Leave_S, label);
 				il.EndExceptionBlock();
@@ -309,7 +309,7 @@ namespace Optima.Common.Proxy
 			il.Emit(OpCodes.Ret);
 		}
 
-		private static void EmitGetter(ILGenerator il, MethodInfo getMethod, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private static void EmitGetter(ILGenerator il, MethodInfo getMethod, DynamicProxies.ProxyTypeGenerator proxy)
 		{
 			il.Emit(OpCodes.Ldarg_0);
 			il.EmitCall(OpCodes.Call, proxy.Item.GetGetMethod(), null);
@@ -322,9 +322,9 @@ namespace Optima.Common.Proxy
 		/// Lazily wraps the item's property value; the cached proxy is rebuilt only when the
 		/// unwrapped cached value and the item's current value are different references.
 		/// </summary>
-		private static FieldBuilder EmitProxiedGetter(ILGenerator il, MethodInfo getMethod, PropertyInfo property, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private static FieldBuilder EmitProxiedGetter(ILGenerator il, MethodInfo getMethod, PropertyInfo property, DynamicProxies.ProxyTypeGenerator proxy)
 		{
-			FieldBuilder fieldBuilder = proxy.ProxyTypeBuilder().DefineField(GetFieldName(getMethod), getMethod.ReturnType, FieldAttributes.Private);
+			FieldBuilder fieldBuilder = proxy.GetTypeBuilder().DefineField(GetFieldName(getMethod), getMethod.ReturnType, FieldAttributes.Private);
 			Label label = il.DefineLabel();
 			il.Emit(OpCodes.Ldarg_0);
 			il.Emit(OpCodes.Ldarg_0);
@@ -360,14 +360,14 @@ namespace Optima.Common.Proxy
 			return method.Name.Replace("get_", string.Empty).Replace("set_", string.Empty).ToLower();
 		}
 
-		private void DefineProxyMethod(MethodInfo method, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private void DefineProxyMethod(MethodInfo method, DynamicProxies.ProxyTypeGenerator proxy)
 		{
 			bool flag = IsProxiable(method.ReturnType);
 			Type[] parameterTypes = method.GetParameterTypes();
 			// The call goes to the wrapped type's own method looked up by name only, so an
 			// overloaded name picks one overload for all of them.
 			MethodInfo targetMethod = proxy.Type.GetMethod(method.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.FlattenHierarchy);
-			MethodBuilder methodBuilder = proxy.ProxyTypeBuilder().DefineMethod(
+			MethodBuilder methodBuilder = proxy.GetTypeBuilder().DefineMethod(
 				 method.Name,
 				 method.Attributes & ~MethodAttributes.Abstract,
 				 method.ReturnType,
@@ -392,7 +392,7 @@ namespace Optima.Common.Proxy
 			iLGenerator.Emit(OpCodes.Ret);
 		}
 
-		private static void EmitArguments(MethodInfo method, DynamicProxies.ProxyTypeGeneratorAdapter proxy, ILGenerator il)
+		private static void EmitArguments(MethodInfo method, DynamicProxies.ProxyTypeGenerator proxy, ILGenerator il)
 		{
 			Type[] parameterTypes = method.GetParameterTypes();
 			int num = method.GetParameters().Length;
@@ -415,9 +415,9 @@ namespace Optima.Common.Proxy
 			}
 		}
 
-		private void DefineOverrides(MethodBuilder methodBuilder, Type[] parameterTypes, DynamicProxies.ProxyTypeGeneratorAdapter proxy)
+		private void DefineOverrides(MethodBuilder methodBuilder, Type[] parameterTypes, DynamicProxies.ProxyTypeGenerator proxy)
 		{
-			Type[] array = proxy.InterfaceTypes();
+			Type[] array = proxy.GetInterfaces().ToArray();
 			for (int i = 0; i < array.Length; i++)
 			{
 				Type type = array[i];
@@ -426,7 +426,7 @@ namespace Optima.Common.Proxy
 				MethodInfo method = type.GetMethod(methodBuilder.Name, BindingFlags.Instance | BindingFlags.Public, null, parameterTypes, null);
 				if (method != null)
 				{
-					proxy.ProxyTypeBuilder().DefineMethodOverride(methodBuilder, method);
+					proxy.GetTypeBuilder().DefineMethodOverride(methodBuilder, method);
 				}
 			}
 		}
