@@ -14,9 +14,6 @@ namespace Optima.Common.Enums
                 case OptimaType.FakturaZakupu:
                 case OptimaType.FakturaZakupuVat:
                 case OptimaType.RachunekZakupu:
-                // RachunekSprzedazy is classed as an outflow here, together with the purchase
-                // documents.
-                case OptimaType.RachunekSprzedazy:
                 case OptimaType.Wyplata:
                 case OptimaType.PonaglenieZaplatyKB:
                 case OptimaType.WezwanieDoZaplatyKB:
@@ -28,6 +25,7 @@ namespace Optima.Common.Enums
 
                 case OptimaType.NotaKredytowa:
                 case OptimaType.NotaKredytowaKorygujaca:
+                case OptimaType.RachunekSprzedazy:
                 case OptimaType.Wplata:
                 case OptimaType.Wplywy:
                 case OptimaType.PotwierdzenieSaldaKB:
