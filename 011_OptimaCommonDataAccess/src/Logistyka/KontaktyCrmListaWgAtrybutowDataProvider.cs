@@ -111,8 +111,9 @@ namespace Optima.Common.DataAccess.Logistyka
         protected override IFilterBuilder CreateKeyFilter(object value)
         {
             var key = (TypAndId)value;
-            // Splits the composite key back into the contact id and attribute id.
-            return DataContext.Where.Equals(KeyFields[0], key.Typ).And.Equals(KeyFields[1], key.Id);
+            // Splits the composite key back into the contact id and attribute id; an attribute id
+            // of 0 (a contact without attributes) matches the NULL attribute row id.
+            return DataContext.Where.Equals(KeyFields[0], key.Typ).And.Equals(KeyFields[1], key.Id > 0 ? (object)key.Id : null);
         }
 
         public override SummaryExpression GetCustomMinExpression(string fieldName)

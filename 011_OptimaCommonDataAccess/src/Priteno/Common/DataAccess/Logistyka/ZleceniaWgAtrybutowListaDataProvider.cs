@@ -84,11 +84,12 @@ namespace Optima.Common.DataAccess.Logistyka
 		protected override IFilterBuilder CreateKeyFilter(object value)
 		{
 			// The value must be a TypAndId, or the cast throws. Its two parts are matched to the
-			// two key fields in order.
+			// two key fields in order; an attribute part of 0 (an order without attributes) matches
+			// the NULL attribute row id.
 			var val = (TypAndId)value;
 			return DataContext.Where
 				.Equals(KeyFields[0], val.Typ)
-				.And.Equals(KeyFields[1], val.Id);
+				.And.Equals(KeyFields[1], val.Id > 0 ? (object)val.Id : null);
 		}
 
 		#endregion
