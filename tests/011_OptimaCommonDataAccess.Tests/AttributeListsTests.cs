@@ -90,5 +90,21 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Equal(DBNull.Value, withoutAttributes["DaT_DaTId"]);
             Assert.Equal(new TypAndId(501, 0), list.GetRowKey(withoutAttributes));
         }
+
+        [Fact]
+        public void DocumentList_ReadsTheExportTimeOfTheDocumentHeader()
+        {
+            Execute(@"INSERT INTO CDN.DokNagView (DnV_DoNID, DnV_Typ, DnV_NumerString, DnV_NumerNr, DnV_NumerPelny) VALUES (601, 1, 'DOK', 1, 'DOK/1'), (602, 2, 'DOK', 2, 'DOK/2');
+                INSERT INTO CDN.DokNag (DoN_DoNID, DoN_TS_Export) VALUES (601, '2026-03-02 10:00'), (602, NULL)");
+            var list = new DokListaWgAtrybutowDataProvider(CreateContext());
+
+            var rows = new DataTable();
+            list.LoadRows(rows, new[] { "DnV_DoNID", "DoN_TS_Export", "StatusE" }, new object[] { new TypAndIdAndAtrID(1, 601, 0), new TypAndIdAndAtrID(2, 602, 0) });
+
+            Assert.Equal(2, rows.Rows.Count);
+            Assert.Equal(new DateTime(2026, 3, 2, 10, 0, 0), rows.Select("DnV_DoNID = 601")[0]["DoN_TS_Export"]);
+            Assert.Equal("E", rows.Select("DnV_DoNID = 601")[0]["StatusE"]);
+            Assert.Equal("", rows.Select("DnV_DoNID = 602")[0]["StatusE"]);
+        }
     }
 }

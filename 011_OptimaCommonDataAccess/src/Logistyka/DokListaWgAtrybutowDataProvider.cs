@@ -40,6 +40,8 @@ namespace Optima.Common.DataAccess.Logistyka
       get
       {
           StringBuilder sb = new StringBuilder(" CDN.DokNagView A");
+        // The header table gives DoN_TS_Export, which the base fields and the StatusE expression read.
+        sb.Append(" JOIN cdn.DokNag D ON D.DoN_DoNID = A." + Prefix + "_DoNID");
         // Attributes are joined only for type 1 documents. Other types always show NULL attribute
         // columns.
         sb.Append(" LEFT OUTER JOIN CDN.DokAtrybuty B ON B.DaT_DoNId = A."+Prefix+"_DoNId AND "+Prefix+"_Typ = 1");
