@@ -74,10 +74,13 @@ namespace Optima.Common.DataAccess.Querying
             compareFields = compareFields.Remove(compareFields.Length - 1, 1);
             tempTableFields = tempTableFields.Remove(tempTableFields.Length - 1, 1);
             StringBuilder script = new StringBuilder();
-            script.AppendLine("IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL DROP TABLE tempTable");
+            // Each query gets a table name of its own, so paging queries on other connections do not
+            // create or drop the same table.
+            string tempTable = "tempTable" + Guid.NewGuid().ToString("N");
+            script.AppendLine("IF OBJECT_ID (N'" + tempTable + "', N'U') IS NOT NULL DROP TABLE " + tempTable);
             // An empty copy of the sort columns lets information_schema supply their types for the
             // DECLARE statements built below.
-            script.AppendLine("SELECT TOP 0 " + tempTableFields.ToString() + " INTO tempTable FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter));
+            script.AppendLine("SELECT TOP 0 " + tempTableFields.ToString() + " INTO " + tempTable + " FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter));
             script.Append(@"
 DECLARE @declareSorting varchar(max) SET @declareSorting=''
 
@@ -109,8 +112,8 @@ SELECT @declareSorting=@declareSorting+'DECLARE @'+COLUMN_NAME+' '+
         END + ' '
 FROM information_schema.columns
 WHERE TABLE_NAME =");
-            script.AppendLine("'tempTable'");
-            script.AppendLine("IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL DROP TABLE tempTable");
+            script.AppendLine("'" + tempTable + "'");
+            script.AppendLine("IF OBJECT_ID (N'" + tempTable + "', N'U') IS NOT NULL DROP TABLE " + tempTable);
             script.AppendLine("EXECUTE('");
             script.AppendLine("'+@declareSorting+'");
             // ROWCOUNT 0 would mean unlimited, so a start index of 0 is mapped to 1; the last row

@@ -36,6 +36,9 @@ namespace Optima.Common.DataAccess.Querying
             string select = string.Empty;
             string joinCondition = string.Empty;
             string myColumn = string.Empty;
+            // Each query gets a table name of its own, so paging queries on other connections do not
+            // create or drop the same table.
+            string tempTable = "tempTable" + Guid.NewGuid().ToString("N");
             string selectFunctionExpression = SqlEncode(functionExpression);
             string selectFields = SqlEncode(fields);
             string selectSorting = SqlEncode(sorting);
@@ -50,9 +53,9 @@ namespace Optima.Common.DataAccess.Querying
                 createMapTableScript = "DECLARE @joinCondition NVARCHAR(4000) SET @joinCondition = ''";
                 select = @",
     @joinCondition=@joinCondition+'( temp." + myColumn + @"'+column_name+' = '+column_name+') AND'";
-                dropTempTableScript = "IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL DROP TABLE tempTable";
-                createTempTableScript = "SELECT TOP 0 " + string.Join(",", keyFields) + " INTO tempTable FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter);
-                columnWherePart=GetKeyWhere(keyFields) + " AND (table_name='tempTable') ";
+                dropTempTableScript = "IF OBJECT_ID (N'" + tempTable + "', N'U') IS NOT NULL DROP TABLE " + tempTable;
+                createTempTableScript = "SELECT TOP 0 " + string.Join(",", keyFields) + " INTO " + tempTable + " FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter);
+                columnWherePart=GetKeyWhere(keyFields) + " AND (table_name='" + tempTable + "') ";
                 // Drops the trailing "AND" that each key column added to the join condition.
                 joinCondition = "SET @joinCondition = SUBSTRING ( @joinCondition,1,LEN(@joinCondition)-3)";
                 string wherePart = (!string.IsNullOrEmpty(selectFilter)) ? " WHERE " + selectFilter : string.Empty;
@@ -60,9 +63,9 @@ namespace Optima.Common.DataAccess.Querying
             }
             else
             {
-                dropTempTableScript = "IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL DROP TABLE tempTable";
-                createTempTableScript = "SELECT TOP 0 " + fields + _nullSqlStringParameterValueProvider.GetComma(functionExpression) + " INTO tempTable FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter);
-                columnWherePart = " (table_name='tempTable') ";
+                dropTempTableScript = "IF OBJECT_ID (N'" + tempTable + "', N'U') IS NOT NULL DROP TABLE " + tempTable;
+                createTempTableScript = "SELECT TOP 0 " + fields + _nullSqlStringParameterValueProvider.GetComma(functionExpression) + " INTO " + tempTable + " FROM " + fromClause + _nullSqlStringParameterValueProvider.GetWhere(" WHERE ", filter);
+                columnWherePart = " (table_name='" + tempTable + "') ";
                 // Without keys the cursor rows already hold every field, so the buffer is returned
                 // as is.
                 resultSelect = "SELECT " + selectSupplementEncoded + "* FROM @tb";
@@ -235,6 +238,9 @@ DEALLOCATE PagingCursor
             string selectFilter = SqlEncode(filter);
             string selectKeyFilter = SqlEncode(keyFilter);
             string selectSupplementEncoded = SqlEncode(selectSupplement ?? string.Empty);
+            // Table names of this query's own, as in PageQuery.
+            string tempTable = "tempTable" + Guid.NewGuid().ToString("N");
+            string tempTable2 = tempTable + "2";
             script.AppendLine("DECLARE @sorting NVARCHAR(4000) SET @sorting = N'" + selectSorting + "'");
             script.AppendLine("DECLARE @fromClause NVARCHAR(4000) SET @fromClause = N'" + selectFromClause + "'");
             script.AppendLine("DECLARE @filter NVARCHAR(4000) SET @filter = N'" + selectFilter + "'");
@@ -254,13 +260,13 @@ DECLARE @type VARCHAR(4000) SET @type=''
 DECLARE @names VARCHAR(4000) SET @names=''
 DECLARE @casts VARCHAR(4000) SET @casts=''
 
-IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL 
-	DROP TABLE tempTable
+IF OBJECT_ID (N'" + tempTable + @"', N'U') IS NOT NULL 
+	DROP TABLE " + tempTable + @"
 
 ");
             // An empty copy of the whole source gives column types for every column; only those
             // whose name occurs in keyFilter are then cast and kept.
-            script.Append("SELECT TOP 0 * INTO tempTable ");
+            script.Append("SELECT TOP 0 * INTO " + tempTable + " ");
             script.AppendLine("FROM " + fromClause);
             script.Append(_nullSqlStringParameterValueProvider.GetWhere("WHERE ", filter));
 script.AppendLine(@"
@@ -330,13 +336,13 @@ SELECT
 		else ''
 	end
 FROM information_schema.columns
-WHERE table_name='tempTable'
+WHERE table_name='" + tempTable + @"'
 
-IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL 
-	DROP TABLE tempTable
+IF OBJECT_ID (N'" + tempTable + @"', N'U') IS NOT NULL 
+	DROP TABLE " + tempTable + @"
 
-IF OBJECT_ID (N'tempTable2', N'U') IS NOT NULL 
-	DROP TABLE tempTable2
+IF OBJECT_ID (N'" + tempTable2 + @"', N'U') IS NOT NULL 
+	DROP TABLE " + tempTable2 + @"
 
 SET @names = SUBSTRING ( @names, 1, LEN(@names) - 1)
 SET @casts = SUBSTRING ( @casts, 1, LEN(@casts) - 1 )
@@ -344,24 +350,24 @@ SET @casts = SUBSTRING ( @casts, 1, LEN(@casts) - 1 )
 execute
 (
 'SELECT '+@casts+'
-INTO tempTable 
+INTO " + tempTable + @" 
 FROM '+@fromClause+'
 '+@whereFilter+'
 ORDER BY '+@sorting+'
 
 SELECT "+selectSupplementEncoded+@"IDENTITY (BIGINT,1,1) AS RowNumber, 
 '+@names+'
-INTO tempTable2 FROM tempTable 
+INTO " + tempTable2 + @" FROM " + tempTable + @" 
 
-SELECT RowNumber FROM tempTable2 
+SELECT RowNumber FROM " + tempTable2 + @" 
 WHERE '+@keyFilter
 )
 
-IF OBJECT_ID (N'tempTable', N'U') IS NOT NULL 
-	DROP TABLE tempTable
+IF OBJECT_ID (N'" + tempTable + @"', N'U') IS NOT NULL 
+	DROP TABLE " + tempTable + @"
 
-IF OBJECT_ID (N'tempTable2', N'U') IS NOT NULL 
-	DROP TABLE tempTable2
+IF OBJECT_ID (N'" + tempTable2 + @"', N'U') IS NOT NULL 
+	DROP TABLE " + tempTable2 + @"
 ");
 
             return script.ToString();
