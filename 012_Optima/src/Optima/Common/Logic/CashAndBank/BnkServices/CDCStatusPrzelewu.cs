@@ -147,14 +147,14 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 case TransactionIndividualStatus3Code.i_999: //Anulowane/zmodyfikowane
                     return StanZdarzenia.Oczekujace;
 
-                // i_119 moves the event to CzekaNaZeskanowanie instead of Wykonane.
+                // Only i_119 (executed) marks the event as Wykonane.
                 case TransactionIndividualStatus3Code.i_119:
-                    return StanZdarzenia.CzekaNaZeskanowanie;
-
-                // Every other code, including unrecognised ones, maps to Wykonane, so a new
-                // non-final status code would mark the event as done.
-                default:
                     return StanZdarzenia.Wykonane;
+
+                // Every other code (entered, pending, accepted, in the bank system), including
+                // unrecognised ones, leaves the event CzekaNaZeskanowanie.
+                default:
+                    return StanZdarzenia.CzekaNaZeskanowanie;
             }
         }
     }
