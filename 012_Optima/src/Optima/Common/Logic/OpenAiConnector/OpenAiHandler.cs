@@ -53,8 +53,8 @@ namespace Optima.Common.Logic.OpenAiConnector
             {
 				token = ErpTokenProvider.GetAccessToken(context);
 			}
-            // The client holds the token it was built with, so a token fetched after this line
-            // does not reach the retry below.
+            // The client holds the token it was built with, so the retry below builds a new one
+            // with the fresh token.
             OpenAiAccess access = new OpenAiAccess(OpenAiUrl, token);
 			var result = await access.GenerateItemDescription(itemName);
 			// Only one retry, and only on 401; any other status is returned to the caller
@@ -62,6 +62,7 @@ namespace Optima.Common.Logic.OpenAiConnector
 			if (result.Status == HttpStatusCode.Unauthorized)
 			{
 				token = ErpTokenProvider.GetAccessToken(context);
+				access = new OpenAiAccess(OpenAiUrl, token);
 				result = await access.GenerateItemDescription(itemName);
 			}
 			return result;
@@ -78,6 +79,7 @@ namespace Optima.Common.Logic.OpenAiConnector
 			if (result.Status == HttpStatusCode.Unauthorized)
 			{
 				token = ErpTokenProvider.GetAccessToken(context);
+				access = new OpenAiAccess(OpenAiUrl, token);
 				result = await access.TranslateItemDescription(description);
 			}
 			return result;
