@@ -114,10 +114,6 @@ namespace Optima.Common.Logic.Helpers.Customer
 										accoutsNumbersOnToday.Add(accountNumbers[i]);
 									}
 								}
-
-								// This overrides the code just parsed from the remote reply, so
-								// any successful read of the result file reports Yes.
-								_result = CustomerAccountNumberCheckResult.Yes;
 							}
 							catch (Exception ex)
 							{
