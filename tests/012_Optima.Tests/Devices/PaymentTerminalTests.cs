@@ -1,5 +1,10 @@
 using System;
+using System.CodeDom.Compiler;
+using System.IO;
+using System.Threading;
+using Dalnerix.B2.Devices.Interfaces.Terminal;
 using Dalnerix.Optima.Devices.Interfaces;
+using Microsoft.CSharp;
 using Optima.Common.Logic.PaymentTerminalNs;
 using Xunit;
 
@@ -26,6 +31,49 @@ namespace Optima.Tests012.Devices
             }
             Assert.False(string.IsNullOrEmpty(shown));
             Assert.NotNull(cause);
+        }
+
+        /// <summary>A serial terminal driver whose login fails because the port is taken.</summary>
+        private const string PortTakenDriver = @"
+using System;
+using Dalnerix.B2.Devices.Interfaces.Terminal;
+public class PortTakenTerminal : ITerminalService
+{
+    public ProviderTypes ProviderType { get { return ProviderTypes.eService; } }
+    public event TerminalMessageEventHandler OnTerminalMessageEvent;
+    public event Dalnerix.B2.Devices.Interfaces.Printer.LoggingHandler OnLoggingEvent;
+    public void Configure(ITerminalConfiguration configuration) { }
+    public void Login() { throw new B2TerminalPortUnavaibleException(); }
+    public void Logout() { }
+    public void TestConnection() { }
+    public void Send(ITerminalParameters parameters) { }
+    public void Dispose() { }
+}";
+
+        /// <summary>
+        /// A card payment on a serial terminal whose port is taken fails at login; its result stays the port error after
+        /// the 6 s connection watchdog would have run out, while the next payment has already loaded the driver again.
+        /// </summary>
+        [Fact]
+        public void FailedSerialLoginKeepsItsResultAfterWatchdogPeriod()
+        {
+            Directory.CreateDirectory(PaymentTerminalManager.GetDriversPath());
+            var parameters = new CompilerParameters(new[] { "System.dll", typeof(ITerminalService).Assembly.Location },
+                Path.Combine(PaymentTerminalManager.GetDriversPath(), "PortTakenTerminal.dll"));
+            Assert.False(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, PortTakenDriver).Errors.HasErrors);
+
+            using (var manager = new PaymentTerminalManager("PortTakenTerminal.dll", "RS232", "COM1", "", "", false, 5))
+            {
+                bool done = manager.MakeTerminalTransaction(new PaymentOperation { PaymentKind = PaymentKindEnum.Payment, Value = 12.30m });
+
+                Assert.False(done);
+                Assert.IsType<B2TerminalPortUnavaibleException>(manager.ExceptionDuringTerminalTransaction);
+
+                manager.ReloadTerminal();
+                Thread.Sleep(7000);
+
+                Assert.IsType<B2TerminalPortUnavaibleException>(manager.ExceptionDuringTerminalTransaction);
+            }
         }
     }
 }

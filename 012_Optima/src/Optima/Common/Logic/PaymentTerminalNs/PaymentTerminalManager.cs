@@ -471,6 +471,11 @@ namespace Optima.Common.Logic.PaymentTerminalNs
             }
             catch (Exception ex)
             {
+                // The attempt is over, so the serial watchdog is stopped before Logout drops the driver.
+                if (_transactionTimeoutTimer != null)
+                {
+                    _transactionTimeoutTimer.Change(-1, -1);
+                }
                 TerminalTransactionLog(string.Format(Logic.Properties.Resources.Wystapil_blad_0, ex.ToString()));
                 _exceptionDuringTransaction = ex;
             }
