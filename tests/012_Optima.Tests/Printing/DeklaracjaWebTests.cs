@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http;
 using Optima.Common.Logic.Services.DeklaracjeWeb;
+using Optima.Common.Logic.Services.DeklaracjeWeb.Common;
 using Xunit;
 
 namespace Optima.Tests012.Printing
@@ -60,6 +61,17 @@ namespace Optima.Tests012.Printing
             Assert.Equal(new[] { "Firma.Nip", "Pesel" }, error.MissingFields);
             Assert.Equal("Brakujące pola: Firma.Nip, Pesel", error.Message);
             Assert.Same(response, error.ResponseMessage);
+        }
+
+        [Fact]
+        public void QueryResultSentToTheFormCarriesItsValue()
+        {
+            var result = new ErpQueryResult { Value = "5260250274", Success = true };
+
+            var received = (ErpQueryResult)new ErpQueryResult().Deserialize(result.Serialize());
+
+            Assert.Equal("5260250274", received.Value);
+            Assert.True(received.Success);
         }
     }
 }

@@ -3,12 +3,12 @@ using System.Runtime.Serialization;
 namespace Optima.Common.Logic.Services.DeklaracjeWeb.Common
 {
     /// <summary>
-    /// Only Success and ErrorMessage carry DataMember, so Value is left out by the data contract
-    /// serializer.
+    /// The query's value with its success flag and error text.
     /// </summary>
     [DataContract]
     public class ErpQueryResult : DataSerializer
     {
+        [DataMember]
         public string Value { get; set; }
         [DataMember]
         public bool Success { get; set; }
