@@ -60,6 +60,7 @@ namespace Optima.Common.Logic.Wydruki
 				m_Wydruk = new ZestawWydrukow(m_zrodloID == 0, m_ID);
 
 			m_Wydruk.LadujDaneKompletne(false);
+			m_nazwa = m_Wydruk.Nazwa;
 		}
 		#endregion
 
