@@ -304,14 +304,13 @@ namespace Optima.Common.View.Log
         #region StartParallel
 
         /// <summary>
-        /// Opens the progress window before the work is queued. Max equals the item count, so a
+        /// Opens the progress window after the work is queued. Max equals the item count, so a
         /// progress value of one per finished item reaches 100%. MoveProgress is off, so the bar
         /// moves only when the progress value is advanced.
         /// </summary>
         public ILog StartParallel<T>(ParallelLogParameters<T> parameters)
         {
             ILog log = Start(parameters.LogTitle);
-            OpenProgress(log, parameters.ParentView, OpenProgressOptions.LogProgressOpenModal);
             log.LargeProgress.Min = 0;
             log.LargeProgress.Max = parameters.Items.Count;
             log.LargeProgress.MoveProgress = false;
@@ -337,6 +336,7 @@ namespace Optima.Common.View.Log
             },
                 LogAdviseThreading.Pool
             );
+            OpenProgress(log, parameters.ParentView, OpenProgressOptions.LogProgressOpenModal);
 
             return log;
         }
