@@ -474,8 +474,8 @@ namespace Optima.Common.View.WinForms.Analizy
 		{
 			ZabezpieczenieEdycjiAnalizyView view = new ZabezpieczenieEdycjiAnalizyView(Context, (Optima.Common.ProcedureId)23558);
 			view.Init(passwordProtected, analysis.Haslo);
-			Context.ViewManager.ShowModal(this, view);
 			view.Saved += SavedFilter.OnSavedAndClosed(OnPasswordFormSaved);
+			Context.ViewManager.ShowModal(this, view);
 		}
 
 		private void OnPasswordFormSaved(object sender, EventArgs e)
