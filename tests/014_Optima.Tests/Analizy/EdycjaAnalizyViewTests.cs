@@ -24,7 +24,7 @@ namespace Optima.Tests.WinForms
     /// <summary>
     /// The analysis editor over the program's context on the configuration database of 013's tests: its "protect
     /// editing" button opens the password dialog modally, and the password the user enters there and saves becomes
-    /// the analysis's password.
+    /// the analysis's password. The editor of an analysis insert uses the same dialog.
     /// </summary>
     [Collection("OptimaAccess sign-in")]
     public class EdycjaAnalizyViewTests
@@ -38,12 +38,15 @@ namespace Optima.Tests.WinForms
             public void Initialize() { }
         }
 
-        [Fact]
-        public void PasswordSavedInTheProtectionDialogIsStored()
+        private const BindingFlags Field = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>
+        /// On an STA thread: the editor that open makes, its protect button's click (the handler named protect), and the
+        /// user, once the edit-protection dialog is up: the password, then Save (which closes it).
+        /// </summary>
+        internal static void SavePasswordInProtectionDialog(Func<ViewContext, Form> open, string protect, string password)
         {
             var messages = new List<string>();
-            var analysis = new Analiza(false, 0, null);
-            string stored = null;
             bool dialogSeen = false;
             Exception error = null;
             var thread = new Thread(() =>
@@ -60,15 +63,8 @@ namespace Optima.Tests.WinForms
                     {
                         viewContext.ViewManager = new ViewManager(viewContext, root, new ViewTypeRegistry(), new ViewSettingsRepositoryFake(), new AdditionalSettingsRepositoryFake(), context);
                         context.MessageShower = new MessageShower(viewContext.ViewManager);
-                        using (var view = new EdycjaAnalizyView(viewContext))
+                        using (Form view = open(viewContext))
                         {
-                            // A new analysis, not protected yet, handed to the view and its presenter as Init hands it (Init
-                            // itself goes on to the query and definition editors, which this view's designer does not create).
-                            const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
-                            typeof(EdycjaAnalizyView).GetField("analysis", field).SetValue(view, analysis);
-                            var presenter = (EdycjaAnalizyPresenter)typeof(EdycjaAnalizyView).GetField("presenter", field).GetValue(view);
-                            presenter.Init(analysis, new Dictionary<string, DynamicVariable>(), new List<object>(), null);
-                            // The user, once the dialog is up: a password, then Save (which closes it).
                             user.Tick += (s, e) =>
                             {
                                 var dialog = Application.OpenForms.OfType<ZabezpieczenieEdycjiAnalizyView>().FirstOrDefault(f => f.Visible);
@@ -76,20 +72,17 @@ namespace Optima.Tests.WinForms
                                     return;
                                 user.Stop();
                                 dialogSeen = true;
-                                dialog.Haslo = "tajne";
+                                dialog.Haslo = password;
                                 // Mono closes a modal form the moment its DialogResult is set, inside OpEditForm.OnSaved
                                 // before that allows the close (on .NET the close waits until the click is handled), so
                                 // the close is allowed here as OnSaved allows it.
-                                typeof(OpEditForm).GetField("allowClose", field).SetValue(dialog, true);
+                                typeof(OpEditForm).GetField("allowClose", Field).SetValue(dialog, true);
                                 ((IButtonControl)dialog.Controls.Find("uxSaveButton", true).Single()).PerformClick();
                                 if (dialog.Visible)
                                     dialog.Close();
                             };
                             user.Start();
-                            // The protect button's click.
-                            typeof(EdycjaAnalizyView).GetMethod("OnProtectEditClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                                .Invoke(view, new object[] { view, EventArgs.Empty });
-                            stored = analysis.Haslo;
+                            view.GetType().GetMethod(protect, Field).Invoke(view, new object[] { view, EventArgs.Empty });
                         }
                     }
                 }
@@ -104,7 +97,40 @@ namespace Optima.Tests.WinForms
             Assert.Null(error);
             Assert.True(messages.Count == 0, string.Join(Environment.NewLine, messages));
             Assert.True(dialogSeen);
-            Assert.False(string.IsNullOrEmpty(stored), "the password was not stored");
+        }
+
+        [Fact]
+        public void PasswordSavedInTheProtectionDialogIsStored()
+        {
+            // A new analysis, not protected yet.
+            var analysis = new Analiza(false, 0, null);
+            SavePasswordInProtectionDialog(viewContext =>
+            {
+                var view = new EdycjaAnalizyView(viewContext);
+                // Handed to the view and its presenter as Init hands it (Init itself goes on to the query and
+                // definition editors, which this view's designer does not create).
+                typeof(EdycjaAnalizyView).GetField("analysis", Field).SetValue(view, analysis);
+                var presenter = (EdycjaAnalizyPresenter)typeof(EdycjaAnalizyView).GetField("presenter", Field).GetValue(view);
+                presenter.Init(analysis, new Dictionary<string, DynamicVariable>(), new List<object>(), null);
+                return view;
+            }, "OnProtectEditClick", "tajne");
+
+            Assert.False(string.IsNullOrEmpty(analysis.Haslo), "the password was not stored");
+        }
+
+        [Fact]
+        public void InsertPasswordSavedInTheProtectionDialogIsStored()
+        {
+            // A new analysis insert, not protected yet.
+            var insert = new WstawkaAnalizy(false, 0, null);
+            SavePasswordInProtectionDialog(viewContext =>
+            {
+                var view = new EdycjaWstawkiAnalizyView(viewContext);
+                view.Init(insert, new Dictionary<string, DynamicVariable>(), new List<object>());
+                return view;
+            }, "uxZabezpieczenie_Click", "tajne");
+
+            Assert.Equal("tajne", insert.Haslo);
         }
     }
 }

@@ -285,8 +285,8 @@ namespace Optima.Common.View.WinForms.Analizy
             // The dialog receives the lock state and the stored password. Zabezpiecz_Saved reads
             // its result according to the same state.
             zabezpieczenie.Init(_zabezpieczenie, _wstawka.Haslo);
-            Context.ViewManager.ShowModal(this, zabezpieczenie);
             zabezpieczenie.Saved += SavedFilter.OnSavedAndClosed(Zabezpiecz_Saved);
+            Context.ViewManager.ShowModal(this, zabezpieczenie);
         }
 
         /// <summary>
