@@ -180,8 +180,8 @@ namespace Optima.Common.View.WinForms.Wydruki
     {
       var frm = new ZabezpieczenieEdycjiAnalizyView(Context, ProcedureId.ZabezpieczenieEdycjiWydruku);
       frm.Init(isLocked, printout.Haslo);
-      Context.ViewManager.ShowModal(this, frm);
       frm.Saved += SavedFilter.OnSavedAndClosed(OnPasswordDialogClosed);
+      Context.ViewManager.ShowModal(this, frm);
     }
 
     private void OnPasswordDialogClosed(object sender, EventArgs e)
