@@ -188,14 +188,14 @@ namespace Optima.Common.Logic.Services
                     
                 if (IsSystem(sourceCurrency))
                 {
-                    // Quote KursL units of foreign currency cost KursM system units, so system to
-                    // foreign multiplies by KursL/KursM. Example: L=1, M=4.5 turns 90 system into
+                    // Quote KursM units of foreign currency cost KursL system units, so system to
+                    // foreign multiplies by KursM/KursL. Example: L=4.5, M=1 turns 90 system into
                     // 20 foreign.
                     valueCurrency = Math.Round(valueCurrency*(decimal) notowanie.KursM/(decimal) notowanie.KursL, round);
                 }
                 else
                 {
-                    // Foreign to system multiplies by KursM/KursL; rounding happens after each
+                    // Foreign to system multiplies by KursL/KursM; rounding happens after each
                     // leg, so a cross conversion rounds twice.
                     valueCurrency = Math.Round(valueCurrency*(decimal) notowanie.KursL/(decimal) notowanie.KursM, round);
 
