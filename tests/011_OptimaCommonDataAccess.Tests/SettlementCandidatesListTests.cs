@@ -4,6 +4,7 @@ using Optima.Common.DataAccess;
 using Optima.Common.DataAccess.KasaBank;
 using Optima.Common.DataAccess.SqlClient;
 using Optima.Common.DataAccess.SqlClient.MsSql;
+using Optima.Common.Enums;
 using Xunit;
 
 namespace OptimaCommonDataAccess.Tests
@@ -29,7 +30,7 @@ namespace OptimaCommonDataAccess.Tests
                 var context = new MsSqlDataContext(access.Object, new OpDbSecureConnectionInfo("Data Source=.;Initial Catalog=Firma"));
                 IListDataProvider list = new KandydaciDoRozliczeniaDataProvider(context);
 
-                Assert.Equal("DKB_Rozliczono = " + (int)BZdWBnkRozliczenie.CzesciowoRozliczony, list.MandatoryFilter);
+                Assert.Equal("DKB_Rozliczono = " + (int)StatusRozliczenia.NieRozliczono, list.MandatoryFilter);
             }
             finally
             {

@@ -62,7 +62,7 @@ namespace Optima.Common.DataAccess.KasaBank
       get
       {
         var baseMandatoryFilter = base.MandatoryFilter;
-        var filter = "DKB_Rozliczono = " + (int)BZdWBnkRozliczenie.CzesciowoRozliczony;
+        var filter = "DKB_Rozliczono = " + (int)StatusRozliczenia.NieRozliczono;
         if (baseMandatoryFilter.IsNullOrDBNullOrStringEmpty())
           baseMandatoryFilter = filter;
         else
