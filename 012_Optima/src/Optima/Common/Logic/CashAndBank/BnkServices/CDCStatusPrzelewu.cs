@@ -147,7 +147,8 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
                 case TransactionIndividualStatus3Code.i_999: //Anulowane/zmodyfikowane
                     return StanZdarzenia.Oczekujace;
 
-                // Only i_119 (executed) marks the event as Wykonane.
+                // Only an executed transfer (i_119, or ACSC: settlement completed) marks the event as Wykonane.
+                case TransactionIndividualStatus3Code.ACSC:
                 case TransactionIndividualStatus3Code.i_119:
                     return StanZdarzenia.Wykonane;
 
