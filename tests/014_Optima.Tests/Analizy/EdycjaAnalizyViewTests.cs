@@ -119,6 +119,41 @@ namespace Optima.Tests.WinForms
         }
 
         [Fact]
+        public void InitOpensTheEditorAndTheQueryTypedGoesToTheAnalysis()
+        {
+            // As the configuration's presenter opens the editor on a new analysis.
+            var analysis = new Analiza(false, 0, null);
+            var repository = new Moq.Mock<IRepozytoriumAnaliz>().Object;
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    OptimaContext context = LoginPresenterTests.Context(null);
+                    using (var viewContext = new ViewContext())
+                    using (var root = new RootForm())
+                    {
+                        viewContext.ViewManager = new ViewManager(viewContext, root, new ViewTypeRegistry(), new ViewSettingsRepositoryFake(), new AdditionalSettingsRepositoryFake(), context);
+                        using (var view = new EdycjaAnalizyView(viewContext))
+                        {
+                            view.Init(analysis, new Dictionary<string, DynamicVariable>(), new List<object>(), -1, -1, -1, repository);
+                            view.Controls.Find("uxZapytanie", true).Single().Text = "SELECT 1";
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)));
+            Assert.Null(error);
+            Assert.Equal("SELECT 1", analysis.Zapytanie);
+        }
+
+        [Fact]
         public void InsertPasswordSavedInTheProtectionDialogIsStored()
         {
             // A new analysis insert, not protected yet.

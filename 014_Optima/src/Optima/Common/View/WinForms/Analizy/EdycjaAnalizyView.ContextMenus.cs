@@ -296,6 +296,20 @@ namespace Optima.Common.View.WinForms.Analizy
 			// Find-next starts disabled while no search term has been entered. This method never
 			// turns it back on.
 			if (queryText == "") menuItemZnajdz_RE.Enabled = false;
+			this.menuItem04 = menuItem28Wstaw_Parametr_RE;
+			menuItem05 = menuItem29OdwolanieDoParametruDynamicznego_RE;
+			menuItem06 = menuItem30OdwolanieDoZmiennejDynamicznej_RE;
+			menuItem07 = btnWstawSzablonWyboruPlikuKatalogu_RE;
+			menuItem08 = menuItem27Wstaw_Pusta_Linie_RE;
+			menuItem09 = menuItem16Szablon_Tekstu_Do_Wyswietlenia_RE;
+			menuItem10 = menuItem19EdytujWyrazenie_RE;
+			menuItem11 = menuItem17EdytujFunkcjeSystemowa_RE;
+			menuItem12 = menuItem166EdytujDeklaracjeZmiennejTekstowej_RE;
+			menuItem13 = menuItem16EdytujOdwolanieDoZmiennejTekstowej_RE;
+			menuItem14 = menuItem1611SzablonSQL_RE;
+			menuItem15 = menuItem161SzablonOffline_RE;
+			menuItem16 = menuItem17EdytujWstawkeTekstowa_RE;
+			menuItem17 = menuItemZnajdz_RE;
 		}
 		#endregion
 
@@ -404,6 +418,18 @@ namespace Optima.Common.View.WinForms.Analizy
 			opTextArea.ContextMenu.MenuItems.Add(menuItemZnajdz_ST);
 			// This reads the RE search term too, so both menus follow one shared term.
 			if (queryText == "") menuItemZnajdz_ST.Enabled = false;
+			menuItem18 = menuItem16EdytujParametrGraficzny_St;
+			menuItem19 = menuItem30Wstaw_Parametr_ST;
+			menuItem20 = menuItem29OdwolanieDoParametruDynamicznego_ST;
+			menuItem21 = menuItem30OdwolanieDoZmiennejDynamicznej_ST;
+			menuItem22 = btnWstawSzablonWyboruPlikuKatalogu_ST;
+			menuItem23 = menuItem27Wstaw_Pusta_Linie_ST;
+			menuItem24 = menuItem16Szablon_Tekstu_Do_Wyswietlenia_ST;
+			menuItem25 = menuItem19EdytujWyrazenie_ST;
+			menuItem26 = menuItem166EdytujDeklaracjeZmiennejTekstowej_ST;
+			menuItem27 = menuItem16EdytujOdwolanieDoZmiennejTekstowej_ST;
+			menuItem28 = menuItem17EdytujWstawkeTekstowa_ST;
+			menuItem29 = menuItemZnajdz_ST;
 
 		}
         #endregion
@@ -435,6 +461,9 @@ namespace Optima.Common.View.WinForms.Analizy
             menuItem17WstawFunkcje_RE.Click += OnCallFunctionOrProcedureClick;
             menuItem17WstawFunkcje_RE.Tag = footerTextArea;
             footerTextArea.ContextMenu.MenuItems.Add(menuItem17WstawFunkcje_RE);
+            menuItem01 = menuItem16_Wstaw_zmienna_warunku;
+            menuItem02 = menuItem17WstawWyrazenie_RE;
+            menuItem03 = menuItem17WstawFunkcje_RE;
         }
 
         #region EkranInicjalizujaceZmienneMenuEvent

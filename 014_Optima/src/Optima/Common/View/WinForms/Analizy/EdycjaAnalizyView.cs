@@ -164,14 +164,68 @@ namespace Optima.Common.View.WinForms.Analizy
             catch (NullReferenceException) { }
         }
         #endregion
+        /// <summary>
+        /// The control fields the editor's code uses are the designer's ux* controls.
+        /// </summary>
+        private void JoinDesignerControls()
+        {
+            confirmButton = uxZapisz;
+            mainTabControl = uxTabControl;
+            displayTabPage = uxTabPage3;
+            removeButton = uxZabezpiecz;
+            clearButton = uxWizardWykresu;
+            nameTextBox = uxNazwa;
+            visibleCheckBox = uxStandardowa;
+            typeRadioButton1 = uxTypProcedura;
+            typeRadioButton2 = uxTypSql;
+            scopeRadioGroup = uxPrezentacja_Grupa;
+            scopeRadioButton1 = uxPrezentacjaWykres;
+            scopeRadioButton2 = uxPrezentacjaTabela;
+            queryTextArea = uxZapytanie;
+            previewLabel = uxZapytanie_Label;
+            definitionTextArea = uxDefinicjaPrezentacji;
+            chartDefinitionTextArea = uxDefinicjaPrezentacjiWizard;
+            rangeRadioGroup = uxZaznaczeniaGroup;
+            aliasTextBox = uxAutor;
+            periodTextBox = uxWersja;
+            noteTextArea = uxOpis;
+            startLabel = uxUtworzono;
+            noteLabel = uxModyfikacja;
+            optionsGroup = uxBlokady_Grupa;
+            itemsListGrid = uxBlokady;
+            itemsComboBox = uxBlokady_ComboBox;
+            alignRadioGroup = uxOczekiwanie_Grupa;
+            alignRadioButton1 = uxTimeOut_Okreslony;
+            alignRadioButton2 = uxTimeOut_Nieokreslony;
+            alignRadioButton3 = uxTimeOut_Konfiguracja;
+            countSpin = uxTimeOut;
+            formulaButtonEdit = uxNazwaPliku;
+            sourceRadioButton = uxFormatComa;
+            formatRadioButton1 = uxFormatXML;
+            formatRadioButton2 = uxFormatWMF;
+            ownerButtonEdit = uxFormat_Szablon;
+            limitCheckBox = uxPodglad;
+            groupCheckBox1 = uxEmail_CheckBox;
+            titleTextBox = uxEmail;
+            groupCheckBox2 = uxProgram_CheckBox;
+            firstButtonEdit = uxProgram;
+            groupCheckBox3 = uxKatalog_CheckBox;
+            secondButtonEdit = uxKatalog;
+            footerTextArea = uxWarunek;
+            headerTextArea = uxWarunekAuto;
+            widthTextBox = uxIdZrodla;
+            heightTextBox = uxIdWykresu;
+        }
         public EdycjaAnalizyView()
         {
             InitializeComponent();
+            JoinDesignerControls();
         }
         public EdycjaAnalizyView(ViewContext context)
             : base(context)
         {
             InitializeComponent();
+            JoinDesignerControls();
             callHandler = new CallManager(this.ViewManager, this);
             presenter = new EdycjaAnalizyPresenter(this);
             // The presenter is attached after InitializeComponent, so every control exists before
