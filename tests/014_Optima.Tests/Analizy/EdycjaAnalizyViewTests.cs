@@ -121,7 +121,7 @@ namespace Optima.Tests.WinForms
         [Fact]
         public void InitOpensTheEditorAndTheQueryTypedGoesToTheAnalysis()
         {
-            // As the configuration's presenter opens the editor on a new analysis.
+            // As the configuration's presenter opens the editor on a new analysis; showing it loads its data (ladujDane).
             var analysis = new Analiza(false, 0, null);
             var repository = new Moq.Mock<IRepozytoriumAnaliz>().Object;
             Exception error = null;
@@ -137,6 +137,8 @@ namespace Optima.Tests.WinForms
                         using (var view = new EdycjaAnalizyView(viewContext))
                         {
                             view.Init(analysis, new Dictionary<string, DynamicVariable>(), new List<object>(), -1, -1, -1, repository);
+                            view.Show();
+                            Application.DoEvents();
                             view.Controls.Find("uxZapytanie", true).Single().Text = "SELECT 1";
                         }
                     }

@@ -144,6 +144,19 @@ namespace Optima.Common.Logic.Analizy
         public string OpeModNazwisko { get { Kompletne(); return m_OpeModNazwisko; } set { m_OpeModNazwisko = value; } }
         public DateTime TS_Mod { get { Kompletne(); return m_TSMod; } set { m_TSMod = value; } }
 
+        // The results export options that the editor's export page binds (the page is hidden; nothing stores them).
+        public string ExpNazwaPliku { get; set; }
+        public bool ExpDolaczDoPliku { get; set; }
+        public string ExpSzablon { get; set; }
+        public FormatEksportuWynikowAnalizy ExpFormat { get; set; }
+        public bool WyswietlOknoPrezentacjiWynikow { get; set; }
+        public bool ExpPrzekazDoProgramu { get; set; }
+        public string ExpProgram { get; set; }
+        public bool ExpWyslijEMail { get; set; }
+        public string ExpEMailAdres { get; set; }
+        public bool ExpZapiszDoPliku { get; set; }
+        public string ExpKatalog { get; set; }
+
         /// <summary>Operatorzy, którym analiza jest zablokowana; ustawienie listy oznacza ją do zapisu.</summary>
         public IList<ZakazDoAnalizy> ZablokowaniOperatorzy
         {
