@@ -107,11 +107,7 @@ namespace Optima.Tests.WinForms
             SavePasswordInProtectionDialog(viewContext =>
             {
                 var view = new EdycjaAnalizyView(viewContext);
-                // Handed to the view and its presenter as Init hands it (Init itself goes on to the query and
-                // definition editors, which this view's designer does not create).
-                typeof(EdycjaAnalizyView).GetField("analysis", Field).SetValue(view, analysis);
-                var presenter = (EdycjaAnalizyPresenter)typeof(EdycjaAnalizyView).GetField("presenter", Field).GetValue(view);
-                presenter.Init(analysis, new Dictionary<string, DynamicVariable>(), new List<object>(), null);
+                view.Init(analysis, new Dictionary<string, DynamicVariable>(), new List<object>(), -1, -1, -1, null);
                 return view;
             }, "OnProtectEditClick", "tajne");
 
