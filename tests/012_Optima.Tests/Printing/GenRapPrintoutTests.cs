@@ -1,3 +1,4 @@
+using Optima.Common;
 using Optima.Common.Logic.Wydruki;
 using Xunit;
 
@@ -11,6 +12,10 @@ namespace Optima.Tests012.Printing
         [Fact]
         public void TheGivenFilterIsTheEnginesFilter()
         {
+            // After a sign-in, as the printout's repository needs its operator.
+            var service = LoginServiceTests.Start(out _);
+            service.GetOperatorProperties("ADMIN", true);
+            service.Login("ADMIN", string.Empty, "Firma Demo", Module.Faktury);
             var wydruk = new Wydruk(false, RodzajWydruku.RegularnyWydruk, null) { Typ = TypWydruku.GenRap };
             var executor = new WykonywaczWydrukuDedykowany_GenRap(wydruk, null);
 
