@@ -707,9 +707,9 @@ namespace Optima.Common.View.WinForms.Analizy
 
             frmSearchView.Init(_tekst_wyszukanie, uwzgledniajAnalizy, uwzgledniajKonteksty, uwzgledniajProcedury, uwzgledniajWielkoscLiteris, porownujCalaWartosc);
 
-            Context.ViewManager.ShowModal(this, frmSearchView);
-
             frmSearchView.Saved += SearchParamsDialogResult;
+
+            Context.ViewManager.ShowModal(this, frmSearchView);
 
         }
 
