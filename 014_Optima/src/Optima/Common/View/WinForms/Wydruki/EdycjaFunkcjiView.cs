@@ -952,8 +952,8 @@ namespace Optima.Common.View.WinForms.Wydruki
             // The password dialog from the analysis module is reused for printouts.
             Optima.Common.View.WinForms.Analizy.ZabezpieczenieEdycjiAnalizyView zl = new Optima.Common.View.WinForms.Analizy.ZabezpieczenieEdycjiAnalizyView(Context, ProcedureId.AnalizaWielowymiarowaNowa);
             zl.Init(zabezpieczony, wydruk.Haslo);
-            Context.ViewManager.ShowModal(this, zl);
             zl.Saved += SavedFilter.OnSavedAndClosed(new EventHandler(zl_Saved));
+            Context.ViewManager.ShowModal(this, zl);
         }
         /// <summary>
         /// Zapamiętuje hasło lub oddaje i składa wydruk
