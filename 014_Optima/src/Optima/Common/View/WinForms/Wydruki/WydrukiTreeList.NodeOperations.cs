@@ -207,8 +207,8 @@ namespace Optima.Common.View.WinForms.Wydruki
             // settings.
             f.Init(SearchText, IncludePrintouts, IncludeContexts, IncludeProcedures, MatchCase, ExactMatch);
             
-            viewContext.ViewManager.ShowModal(ParentForm, f);
             f.Saved +=new EventHandler(ApplySearchParameters);
+            viewContext.ViewManager.ShowModal(ParentForm, f);
             
             treeList.Focus();
 
