@@ -485,11 +485,11 @@ namespace Optima.Common.View.WinForms.Wydruki
                 EdycjaZestawuWydrukowView edycjaZestawu = new EdycjaZestawuWydrukowView(viewContext, printoutKind);
                 edycjaZestawu.EditMode = EditMode.Change;
 
-                // If the user's rights for editing sets of any context give a mode other than
-                // View, the set editor opens in Preview mode instead of Change.
-                ActionMode trybPracy = ActionMode.View;
+                // If the user's rights for editing sets of any context lower the Edit mode asked for
+                // to View, the set editor opens in Preview mode instead of Change.
+                ActionMode trybPracy = ActionMode.Edit;
                 var v = presenter.Context.LoginData.HasPermission(ProcedureId.EdycjaZestawuDowolnegoKontekstu, ref trybPracy);
-                if (trybPracy != ActionMode.View)
+                if (trybPracy == ActionMode.View)
                     edycjaZestawu.EditMode = EditMode.Preview;
 				presenter.PrzygotowanieDoEdycjiZestawuWydrukow(zestawWydrukowDlaEdycji, edycjaZestawu, PobierzProcIdWezla(treeList.FocusedNode), PobierzKontIdWezla(treeList.FocusedNode));
                 edycjaZestawu.Saved += SavedFilter.OnSavedAndClosed(OnEditSaved);
