@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Optima.Common.View.WinForms.Common;
 using Optima.Common.View.WinForms.Common.Converters;
@@ -20,6 +21,11 @@ namespace Optima.Tests.WinForms
         public class DateBox : Control
         {
             public DateTime Value { get; set; }
+        }
+
+        public class NumberBox : Control
+        {
+            public int Value { get; set; }
         }
 
         [Fact]
@@ -60,6 +66,31 @@ namespace Optima.Tests.WinForms
                 binding.WriteValue();
 
                 Assert.Equal(new DateTime(2021, 5, 6, 10, 30, 15), item.When);
+            }
+        }
+
+        [Fact]
+        public void DictionaryConverterMapsEachDirectionThroughItsOwnTable()
+        {
+            var item = new Item { Name = "dwa" };
+            using (var form = new Form())
+            using (var shown = new NumberBox())
+            using (var edited = new NumberBox())
+            {
+                form.Controls.Add(shown);
+                form.Controls.Add(edited);
+                form.Show();
+                Binding toControl = shown.DataBindings.Add("Value", item, "Name", true, DataSourceUpdateMode.Never);
+                new Optima.Common.View.WinForms.Common.Converters.DictionaryBindingConverter<int, string>(toControl, null, new Dictionary<string, int> { { "dwa", 2 } });
+                Binding toObject = edited.DataBindings.Add("Value", item, "Name", true, DataSourceUpdateMode.Never);
+                new Optima.Common.View.WinForms.Common.Converters.DictionaryBindingConverter<int, string>(toObject, new Dictionary<int, string> { { 3, "trzy" } }, null);
+
+                toControl.ReadValue();
+                Assert.Equal(2, shown.Value);
+
+                edited.Value = 3;
+                toObject.WriteValue();
+                Assert.Equal("trzy", item.Name);
             }
         }
     }

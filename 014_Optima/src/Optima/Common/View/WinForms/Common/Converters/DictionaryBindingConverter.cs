@@ -30,18 +30,18 @@ namespace Optima.Common.View.WinForms.Common.Converters
 
 		private void ParseValue(object sender, ConvertEventArgs e)
 		{
-			var value = (TObjectProperty) e.Value;
+			var value = (TControlProperty) e.Value;
 			// A key that is not in the table leaves e.Value unchanged, so unmapped values pass
 			// through as they are.
-			if (_objectToControlDictonary.ContainsKey(value))
-				e.Value = _objectToControlDictonary[value];
+			if (_controlToObjectDictionary.ContainsKey(value))
+				e.Value = _controlToObjectDictionary[value];
 		}
 
 		private void FormatValue(object sender, ConvertEventArgs e)
 		{
-			var value = (TControlProperty) e.Value;
-			if (_controlToObjectDictionary.ContainsKey(value))
-				e.Value = _controlToObjectDictionary[value];
+			var value = (TObjectProperty) e.Value;
+			if (_objectToControlDictonary.ContainsKey(value))
+				e.Value = _objectToControlDictonary[value];
 		}
 
 		public void Dispose()
