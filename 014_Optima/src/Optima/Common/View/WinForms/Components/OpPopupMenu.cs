@@ -9,6 +9,7 @@ using DevExpress.XtraBars.Controls;
 using DevExpress.XtraBars.Ribbon;
 using Keyboard;
 using MouseHooks;
+using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Controls.Infrastructure;
 using Optima.Common.View.WinForms.Controls.Ribbon;
 namespace Optima.Common.View.WinForms.Components;
@@ -153,6 +154,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 		}
 	}
 
+	/// <summary>Raised with a ValueEventArgs&lt;object&gt; that holds the clicked item's Parameter.</summary>
 	[Description("Klikniecie w domyślny element w menu.")]
 	[Category("Behavior")]
 	public event EventHandler ParameterActionRequested
@@ -425,7 +427,7 @@ public class OpPopupMenu : PopupMenu, IExtenderProvider
 	{
 		if (base.Events[ParameterActionRequestedEventKey] is EventHandler eventHandler)
 		{
-			eventHandler(this, EventArgs.Empty);
+			eventHandler(this, new ValueEventArgs<object>(parameter));
 		}
 	}
 
