@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
+using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using Optima.Common.Helpers;
 using Optima.Common.View.WinForms.Components;
+using Optima.Common.View.WinForms.Controls.GridViews;
 using Xunit;
 
 namespace Optima.Tests.WinForms.Controls
@@ -11,6 +14,11 @@ namespace Optima.Tests.WinForms.Controls
     /// </summary>
     public class MenuClickEventArgsTests
     {
+        private class BandedView : OpBandedGridView
+        {
+            public DXMenuItem MailItem => GetMailSerialSendingMenuItem();
+        }
+
         [Fact]
         public void PopupMenuItemWithAParameterPassesItToTheRequest()
         {
@@ -24,6 +32,23 @@ namespace Optima.Tests.WinForms.Controls
                 item.PerformClick();
 
                 Assert.Equal("faktury", requested);
+            }
+        }
+
+        [Fact]
+        public void BandedViewMailMenuEntryNotifiesTheMailSerialSendingSubscriber()
+        {
+            using (var view = new BandedView())
+            {
+                MailSerialSendTypeEventArgs sent = null;
+                EventHandler<MailSerialSendTypeEventArgs> handler = (sender, e) => sent = e;
+                view.GetType().GetInterfaces().Single(i => i.Name == "IGridViewFacade")
+                    .GetEvent("MailSerialSendingClick").AddEventHandler(view, handler);
+
+                view.MailItem.GenerateClickEvent();
+
+                Assert.NotNull(sent);
+                Assert.True(sent.PersonalizedEmail);
             }
         }
     }

@@ -3445,12 +3445,12 @@ namespace Optima.Common.View.WinForms.Controls.GridViews
 
         protected void SendSerialMail()
         {
-            RaiseMailSerialSendingClick(EventArgs.Empty);
+            RaiseMailSerialSendingClick(new MailSerialSendTypeEventArgs());
         }
 
-        private void RaiseMailSerialSendingClick(EventArgs e)
+        private void RaiseMailSerialSendingClick(MailSerialSendTypeEventArgs e)
         {
-            EventHandler<EventArgs> eventHandler = Events[MailSerialSendingAreaLoadedEvent] as EventHandler<EventArgs>;
+            EventHandler<MailSerialSendTypeEventArgs> eventHandler = Events[MailSerialSendingAreaLoadedEvent] as EventHandler<MailSerialSendTypeEventArgs>;
             if (eventHandler != null)
             {
                 eventHandler(this, e);
