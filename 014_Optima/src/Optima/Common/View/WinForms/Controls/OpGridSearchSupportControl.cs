@@ -179,8 +179,8 @@ namespace Optima.Common.View.WinForms.Controls
 				{
 					FallbackGridBounds();
 				}
-				Visible = false;
 				m_IsVisible = false;
+				Visible = false;
 				SetLockedTabStops(false);
 			}
 		}
