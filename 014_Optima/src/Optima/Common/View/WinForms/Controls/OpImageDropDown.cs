@@ -385,13 +385,13 @@ namespace Optima.Common.View.WinForms.Controls
             get => Properties.ReadOnly;
             set
             {
-                // The event fires only on an actual change and before Properties.ReadOnly is
-                // updated, so handlers still read the old value. Setting Properties.ReadOnly
+                // The event fires only on an actual change and after Properties.ReadOnly is
+                // updated, so handlers read the new value. Setting Properties.ReadOnly
                 // directly raises nothing.
                 if (!ReadOnly.Equals(value))
                 {
-                    OnReadOnlyChanged(EventArgs.Empty);
                     Properties.ReadOnly = value;
+                    OnReadOnlyChanged(EventArgs.Empty);
                 }
             }
         }
