@@ -9,8 +9,8 @@ namespace Optima.Common.View.WinForms.WinApi
     [StructLayout(LayoutKind.Sequential)]
     public struct WindowPos
     {
-        public int hwnd;
-        public int hWndInsertAfter;
+        public IntPtr hwnd;
+        public IntPtr hWndInsertAfter;
         public int x;
         public int y;
         public int cx;
