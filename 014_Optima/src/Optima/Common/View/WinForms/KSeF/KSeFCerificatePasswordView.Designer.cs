@@ -97,7 +97,7 @@ namespace Optima.Common.View.WinForms.KSeF
 			this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject("KSeFCerificatePasswordView.IconOptions.Icon")));
 			this.MaximizeBox = false;
 			this.Name = "KSeFCerificatePasswordView";
-			this.Load += UntaintPassword;
+			this.Load += InitControl;
 			this.Controls.SetChildIndex(this.uxRibbon, 0);
 			this.Controls.SetChildIndex(this.opLabel1, 0);
 			this.Controls.SetChildIndex(this.opLabel2, 0);
