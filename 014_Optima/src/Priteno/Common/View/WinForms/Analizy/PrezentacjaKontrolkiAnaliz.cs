@@ -1418,10 +1418,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                             localDynamicParameter.ComplexValueCode = localDynamicParameter.Lookup.Code;
                             localDynamicParameter.ComplexValueID = localDynamicParameter.Lookup.ID;
 
-                            // PreviousValue is written only while it is still null. Later accepted
-                            // codes leave it unchanged.
-                            if (itemData["PreviousValue"] == null)
-                                itemData["PreviousValue"] = textBox.Text;
+                            itemData["PreviousValue"] = textBox.Text;
                         }
                         else
                             textBox.Text = (string)((BaseEdit)sender).OldEditValue;
@@ -1439,6 +1436,7 @@ namespace Priteno.Common.View.WinForms.Analizy
                         localDynamicParameter.ComplexValueCode =CommonResources.Brak;
                         localDynamicParameter.ComplexValueID = 0;
                     }
+                    itemData["PreviousValue"] = textBox.Text;
 
                 }
             }
