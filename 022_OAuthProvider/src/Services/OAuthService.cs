@@ -72,52 +72,59 @@ namespace OAuthProvider.Services
         }
 
         /// <summary>
-        /// Makes a single request. RequestInterval, RetryCount and HttpClientTimeout are not read
-        /// here, so no polling or retry happens in this method.
+        /// Asks up to RetryCount times, RequestInterval milliseconds apart, while the user has not
+        /// yet signed in; the last failure is reported. HttpClientTimeout is not read here.
         /// </summary>
         public async Task<TokensResponse> FetchTokens(Guid id, CancellationToken cts)
         {
             var endpoint = $"{_settings.BaseUrl}/oauth/fetchTokens/";
-            try
+            for (int attempt = 1; ; attempt++)
             {
-                var tokens = await endpoint.SetQueryParams(new {transactionId = id})
-                    .WithHeader("Authorization", _settings.ErpWebServicesAccessToken)
-                    .WithHeader("Accept-Language", _settings.Language)
-                    .GetJsonAsync<TokenViewModel>(cts);
-
-                var response = new TokensResponse()
+                try
                 {
-                    Status = ERequestStatus.Success,
-                    Tokens = tokens
-                };
+                    var tokens = await endpoint.SetQueryParams(new {transactionId = id})
+                        .WithHeader("Authorization", _settings.ErpWebServicesAccessToken)
+                        .WithHeader("Accept-Language", _settings.Language)
+                        .GetJsonAsync<TokenViewModel>(cts);
 
-                return response;
-            }
-            catch (FlurlHttpException httpException)
-            {
-                // Error mapping matches GetLoginUrl: status from the HTTP code, or 0 with no
-                // response.
-                var response =  new TokensResponse()
-                {
-                    Status = (ERequestStatus)(httpException.Call.HttpStatus ?? 0)
-                };
+                    var response = new TokensResponse()
+                    {
+                        Status = ERequestStatus.Success,
+                        Tokens = tokens
+                    };
 
-                switch (response.Status)
-                {
-                    case ERequestStatus.NoResponseFromServer:
-                        response.Message = "No response from server";
-                        break;
-
-                    case ERequestStatus.UnknownError:
-                        response.Message = "Unknown error";
-                        break;
-
-                    default:
-                        response.Message = await httpException.GetResponseStringAsync();
-                        break;
+                    return response;
                 }
+                catch (FlurlHttpException) when (attempt < _settings.RetryCount)
+                {
+                    await Task.Delay(_settings.RequestInterval, cts);
+                }
+                catch (FlurlHttpException httpException)
+                {
+                    // Error mapping matches GetLoginUrl: status from the HTTP code, or 0 with no
+                    // response.
+                    var response =  new TokensResponse()
+                    {
+                        Status = (ERequestStatus)(httpException.Call.HttpStatus ?? 0)
+                    };
 
-                return response;
+                    switch (response.Status)
+                    {
+                        case ERequestStatus.NoResponseFromServer:
+                            response.Message = "No response from server";
+                            break;
+
+                        case ERequestStatus.UnknownError:
+                            response.Message = "Unknown error";
+                            break;
+
+                        default:
+                            response.Message = await httpException.GetResponseStringAsync();
+                            break;
+                    }
+
+                    return response;
+                }
             }
         }
 
