@@ -81,23 +81,23 @@ namespace Optima.Common.Logic.Filters
                     filter.OriginalType = (Convert.ToInt32(reader["FIL_StaTyp"]) == 0) ? FilterType.Global : ((Convert.ToInt32(reader["FIL_Lp"]) == 0) ? FilterType.Obligatory : FilterType.Operator);
                     filter.Operators = this.FilterContext.Operators;
                     filter.OriginalOwnerId = Convert.ToInt32(reader["FIL_StaNumer"]);
-                    // If parsing fails, the error is only logged, and the SQL text is still
-                    // regenerated from whatever Expression holds.
+                    // If parsing fails, the error is only logged, and the stored SQL text is kept
+                    // unmodified.
                     if (parser.CanConvertSymbolicFilter(filter.SymbolicExpression))
                     {
                         try
                         {
                             filter.Expression = parser.ParseSymbolicFilter(this.FilterContext.DatabaseEntityInfoCollection, filter.SymbolicExpression);
+                            filter.SQLExpression = parser.ConvertToSqlExpression(this.FilterContext.DatabaseEntityInfoCollection, filter.Expression);
+
+                            // Setting the modified flag makes a later Insert write the regenerated SQL
+                            // back to the database.
+                            filter.IsModified = true;
                         }
                         catch (Exception)
                         {
                             log.Error(string.Format("Filter {0} : error while parsing the following expression - {1}", filter.Name, filter.SymbolicExpression));
                         }
-                        filter.SQLExpression = parser.ConvertToSqlExpression(this.FilterContext.DatabaseEntityInfoCollection, filter.Expression);
-
-                        // Setting the modified flag makes a later Insert write the regenerated SQL
-                        // back to the database.
-                        filter.IsModified = true;
                     }
                     else if (filter.SymbolicExpression.StartsWith("A ") || filter.SymbolicExpression.StartsWith("N "))
                     {

@@ -102,13 +102,13 @@ namespace Optima.Common.Logic.Filters
                             try
                             {
                                 filter.Expression = parser.ParseSymbolicFilter(this.FilterContext.DatabaseEntityInfoCollection ,filter.SymbolicExpression);
+                                filter.SQLExpression = parser.ConvertToSqlExpression(this.FilterContext.DatabaseEntityInfoCollection ,filter.Expression);
+                                filter.IsModified = true;
                             }
                             catch (Exception)
                             {
                                 log.Error(string.Format("Filter {0} : error while parsing the following expression - {1}", filter.Name, filter.SymbolicExpression));
                             }
-                            filter.SQLExpression = parser.ConvertToSqlExpression(this.FilterContext.DatabaseEntityInfoCollection ,filter.Expression);
-                            filter.IsModified = true;
                         }
                         else if (filter.SymbolicExpression.StartsWith("A ") || filter.SymbolicExpression.StartsWith("N "))
                         {
