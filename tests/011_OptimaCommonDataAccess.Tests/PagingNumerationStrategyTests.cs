@@ -35,6 +35,21 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Equal(2, Regex.Matches(first, "DROP TABLE " + table + @"\b").Count);
         }
 
+        /// <summary>
+        /// The ROWCOUNT script seeks the sort values of the page's first row (zero-based start index) and then reads from
+        /// that row on: the seek reads start index + 1 rows, so pages 0 and 1 start on different rows.
+        /// </summary>
+        [Fact]
+        public void RowCountPaging_SeeksThePagesFirstRow()
+        {
+            var strategy = new RowCountPagingNumerationStrategy();
+            string Seek(int startRowIndex) => Regex.Match(strategy.PageQuery("", "Knt_Kod", "Knt_Kod", "CDN.Kontrahenci", "", startRowIndex, 10, new string[0], ""), @"SET ROWCOUNT (\d+)").Groups[1].Value;
+
+            Assert.Equal("1", Seek(0));
+            Assert.Equal("2", Seek(1));
+            Assert.Equal("21", Seek(20));
+        }
+
         [Fact]
         public void Sql2000Paging_EachQueryUsesTablesOfItsOwn()
         {

@@ -116,9 +116,9 @@ WHERE TABLE_NAME =");
             script.AppendLine("IF OBJECT_ID (N'" + tempTable + "', N'U') IS NOT NULL DROP TABLE " + tempTable);
             script.AppendLine("EXECUTE('");
             script.AppendLine("'+@declareSorting+'");
-            // ROWCOUNT 0 would mean unlimited, so a start index of 0 is mapped to 1; the last row
-            // read leaves its values in the @ variables.
-            script.AppendLine("SET ROWCOUNT " + (startRowIndex == 0 ? 1 : startRowIndex).ToString());
+            // The zero-based start index is read as row startRowIndex + 1; the last row read leaves
+            // its values in the @ variables.
+            script.AppendLine("SET ROWCOUNT " + (startRowIndex + 1).ToString());
             script.AppendLine("SELECT " + compareFields.ToString() + " FROM " + encodedFromClause + (string.IsNullOrEmpty(encodedFilter) ? string.Empty : " WHERE " + encodedFilter) + " ORDER BY " + sorting);
             script.AppendLine("SET ROWCOUNT " + rowCount.ToString());
             script.AppendLine();
