@@ -118,6 +118,28 @@ public class PrintProxyTests
         File.Delete(target);
     }
 
+    // The stand-in engine notes the engine format it was given: plain text is the engine's crEFTText, 8.
+    [Fact]
+    public void CrystalTextExportAsksTheEngineForText()
+    {
+        string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+        using (PrintProxySession session = PrintProxyHost.BeginSession())
+        {
+            Assert.True(session.Init(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, new CrystalCredentials { Server = "localhost", Database = "CDN_Firma", IntegratedSecurity = true }).Success);
+            CrystalExecuteResponse export = session.Execute(new CrystalExecuteRequest
+            {
+                Action = CrystalActionKind.Export,
+                Export = new CrystalExportSettings { Format = CrystalExportFormat.Txt, DiskFileName = target },
+                ParameterValues = new Dictionary<string, ParameterValue>(),
+                FormulaValues = new Dictionary<string, FormulaValue>()
+            });
+            Assert.True(export.Success, export.Error);
+        }
+        string note = File.ReadAllText(target);
+        File.Delete(target);
+        Assert.Contains(" exported as 8 ", note);
+    }
+
     [Fact]
     public void ProxyStopsWhenItsOwnerEnds()
     {

@@ -434,7 +434,7 @@ namespace CrystalReporting
                 case CrystalExportFormat.Html:
                     return (CRExportFormatType)14;
                 case CrystalExportFormat.Txt:
-                    return (CRExportFormatType)1;
+                    return (CRExportFormatType)8;
                 case CrystalExportFormat.Xml:
                     return (CRExportFormatType)4;
                 case CrystalExportFormat.PdfArchive:
