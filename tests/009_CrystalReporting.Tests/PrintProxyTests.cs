@@ -118,26 +118,35 @@ public class PrintProxyTests
         File.Delete(target);
     }
 
-    // The stand-in engine notes the engine format it was given: plain text is the engine's crEFTText, 8.
+    // The stand-in engine notes the engine format it was given: each format is the engine's own (crEFTText 8,
+    // crEFTRichText 4, crEFTEditableRichText 39, crEFTWordForWindows 14, crEFTCrystalReport 1, crEFTHTML40 32, crEFTXML 37).
     [Fact]
-    public void CrystalTextExportAsksTheEngineForText()
+    public void CrystalExportAsksTheEngineForTheRequestedFormat()
     {
-        string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+        var formats = new Dictionary<CrystalExportFormat, int>
+        {
+            [CrystalExportFormat.Txt] = 8, [CrystalExportFormat.RichText] = 4, [CrystalExportFormat.EditableRichText] = 39,
+            [CrystalExportFormat.WordForWindows] = 14, [CrystalExportFormat.CrystalReport] = 1, [CrystalExportFormat.Html] = 32,
+            [CrystalExportFormat.Xml] = 37
+        };
+        string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         using (PrintProxySession session = PrintProxyHost.BeginSession())
         {
             Assert.True(session.Init(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, new CrystalCredentials { Server = "localhost", Database = "CDN_Firma", IntegratedSecurity = true }).Success);
-            CrystalExecuteResponse export = session.Execute(new CrystalExecuteRequest
+            foreach (var format in formats)
             {
-                Action = CrystalActionKind.Export,
-                Export = new CrystalExportSettings { Format = CrystalExportFormat.Txt, DiskFileName = target },
-                ParameterValues = new Dictionary<string, ParameterValue>(),
-                FormulaValues = new Dictionary<string, FormulaValue>()
-            });
-            Assert.True(export.Success, export.Error);
+                CrystalExecuteResponse export = session.Execute(new CrystalExecuteRequest
+                {
+                    Action = CrystalActionKind.Export,
+                    Export = new CrystalExportSettings { Format = format.Key, DiskFileName = target },
+                    ParameterValues = new Dictionary<string, ParameterValue>(),
+                    FormulaValues = new Dictionary<string, FormulaValue>()
+                });
+                Assert.True(export.Success, export.Error);
+                Assert.Contains(" exported as " + format.Value + " ", File.ReadAllText(target));
+            }
         }
-        string note = File.ReadAllText(target);
         File.Delete(target);
-        Assert.Contains(" exported as 8 ", note);
     }
 
     [Fact]

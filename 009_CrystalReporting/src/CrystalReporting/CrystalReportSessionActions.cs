@@ -426,17 +426,23 @@ namespace CrystalReporting
                 case CrystalExportFormat.PdfDefaultValues:
                     return CRExportFormatType.crEFTPortableDocFormat;
                 case CrystalExportFormat.RichText:
-                    return (CRExportFormatType)32;
+                    return (CRExportFormatType)4;
+                case CrystalExportFormat.EditableRichText:
+                    return (CRExportFormatType)39;
+                case CrystalExportFormat.WordForWindows:
+                    return (CRExportFormatType)14;
+                case CrystalExportFormat.CrystalReport:
+                    return (CRExportFormatType)1;
                 case CrystalExportFormat.Excel:
                     return CRExportFormatType.crEFTExcel97;
                 case CrystalExportFormat.ExcelDataOnly:
                     return (CRExportFormatType)38;
                 case CrystalExportFormat.Html:
-                    return (CRExportFormatType)14;
+                    return (CRExportFormatType)32;
                 case CrystalExportFormat.Txt:
                     return (CRExportFormatType)8;
                 case CrystalExportFormat.Xml:
-                    return (CRExportFormatType)4;
+                    return (CRExportFormatType)37;
                 case CrystalExportFormat.PdfArchive:
                     return (CRExportFormatType)39;
                 default:
