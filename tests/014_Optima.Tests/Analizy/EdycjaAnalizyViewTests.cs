@@ -46,6 +46,23 @@ namespace Optima.Tests.WinForms
         /// </summary>
         internal static void SavePasswordInProtectionDialog(Func<ViewContext, Form> open, string protect, string password)
         {
+            SaveInModalDialog<ZabezpieczenieEdycjiAnalizyView>(open, view => view.GetType().GetMethod(protect, Field).Invoke(view, new object[] { view, EventArgs.Empty }), dialog =>
+            {
+                dialog.Haslo = password;
+                // Mono closes a modal form the moment its DialogResult is set, inside OpEditForm.OnSaved before that
+                // allows the close (on .NET the close waits until the click is handled), so the close is allowed here as
+                // OnSaved allows it.
+                typeof(OpEditForm).GetField("allowClose", Field).SetValue(dialog, true);
+            });
+        }
+
+        /// <summary>
+        /// On an STA thread, over the program's context as the start's LoginService prepares it: what open makes, the
+        /// user's action on it (act), and the user, once the modal dialog TDialog is up: what fill enters, then Save
+        /// (which closes it).
+        /// </summary>
+        internal static void SaveInModalDialog<TDialog>(Func<ViewContext, IDisposable> open, Action<IDisposable> act, Action<TDialog> fill) where TDialog : Form
+        {
             var messages = new List<string>();
             bool dialogSeen = false;
             Exception error = null;
@@ -54,8 +71,10 @@ namespace Optima.Tests.WinForms
                 try
                 {
                     OptimaContext context = LoginPresenterTests.Context(null);
-                    // As the start's LoginService prepares the access: its password manager encodes the password.
+                    // As the start's LoginService prepares the access (its password manager encodes the password) and
+                    // sets the version.
                     context.OptimaAccess.InitApplicationWithoutLocking(context.OptimaAccess.OptimaCoreLoginManager);
+                    context.Version = VersionFactory.GetAssemblyFileVersion();
                     using (var viewContext = new ViewContext())
                     using (var root = new RootForm())
                     using (var closer = new TestMessageCloser(messages.Add))
@@ -63,26 +82,22 @@ namespace Optima.Tests.WinForms
                     {
                         viewContext.ViewManager = new ViewManager(viewContext, root, new ViewTypeRegistry(), new ViewSettingsRepositoryFake(), new AdditionalSettingsRepositoryFake(), context);
                         context.MessageShower = new MessageShower(viewContext.ViewManager);
-                        using (Form view = open(viewContext))
+                        using (IDisposable view = open(viewContext))
                         {
                             user.Tick += (s, e) =>
                             {
-                                var dialog = Application.OpenForms.OfType<ZabezpieczenieEdycjiAnalizyView>().FirstOrDefault(f => f.Visible);
+                                var dialog = Application.OpenForms.OfType<TDialog>().FirstOrDefault(f => f.Visible);
                                 if (dialog == null)
                                     return;
                                 user.Stop();
                                 dialogSeen = true;
-                                dialog.Haslo = password;
-                                // Mono closes a modal form the moment its DialogResult is set, inside OpEditForm.OnSaved
-                                // before that allows the close (on .NET the close waits until the click is handled), so
-                                // the close is allowed here as OnSaved allows it.
-                                typeof(OpEditForm).GetField("allowClose", Field).SetValue(dialog, true);
+                                fill(dialog);
                                 ((IButtonControl)dialog.Controls.Find("uxSaveButton", true).Single()).PerformClick();
                                 if (dialog.Visible)
                                     dialog.Close();
                             };
                             user.Start();
-                            view.GetType().GetMethod(protect, Field).Invoke(view, new object[] { view, EventArgs.Empty });
+                            act(view);
                         }
                     }
                 }
