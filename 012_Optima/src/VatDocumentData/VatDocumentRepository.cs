@@ -93,9 +93,9 @@ internal class VatDocumentRepository
 			Value = numer
 		};
 
-		var sqlEwiDodList = new ListaKontKsiegowychDataReader(OptimaContext.Instance);
+		var sqlEwiDodList = new EDNListaDataReader(OptimaContext.Instance);
 		return sqlEwiDodList
-		  .Select(Id(DocumentObjectKind.KontoKsiegowe))
+		  .Select(Id(DocumentObjectKind.EwidencjaDodatkowa))
 		  .FromDefaultSource()
 		  .Where("EDN_NumerPelny = @numer")
 		  .GetSqlInt(sqlNumer);
