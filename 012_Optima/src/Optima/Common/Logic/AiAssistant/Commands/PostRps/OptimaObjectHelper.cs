@@ -59,14 +59,13 @@ namespace Optima.Common.Logic.AiAssistant.Commands.PostRps {
         }
 
         /// <summary>
-        /// Queries the chart-of-accounts reader and selects the account id column while filtering
-        /// on an additional-register column.
+        /// Requires an exact match on the full number of the additional-register entry.
         /// </summary>
         public static int GetEwidencjaDodIdByEdnNumerPelny(string numer) {
-            var ewList = new ListaKontKsiegowychDataReader(OptimaContext.Instance);
+            var ewList = new EDNListaDataReader(OptimaContext.Instance);
             System.Data.SqlClient.SqlParameter numerPar = new System.Data.SqlClient.SqlParameter("@numer", System.Data.SqlDbType.NVarChar) { Value = numer };
 
-            int tablicaId = ((Optima.Common.Logic.DataReaders.IDataReaderQueryResult)ewList.Select(OptimaTables.KontoKsiegowe.Id()).FromDefaultSource().Where("EDN_NumerPelny = @numer")).GetSqlInt(numerPar);
+            int tablicaId = ((Optima.Common.Logic.DataReaders.IDataReaderQueryResult)ewList.Select(OptimaTables.EwidencjaDodatkowa.Id()).FromDefaultSource().Where("EDN_NumerPelny = @numer")).GetSqlInt(numerPar);
             return tablicaId;
         }
 
