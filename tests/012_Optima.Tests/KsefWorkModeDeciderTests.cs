@@ -36,5 +36,14 @@ namespace Optima.Tests012
 
             Assert.False(KSeFWorkModeDecider.Decide(back.EffectiveMode, back.Previous, new KSeFAvailabilityInfo(KSeFSystemWorkMode.Normal)).ChangesAnything);
         }
+
+        [Fact]
+        public void OfflineSuggestionChangesNoMode()
+        {
+            var offline = new KSeFAvailabilityInfo(KSeFSystemWorkMode.Offline);
+            Assert.False(KSeFWorkModeDecider.Decide(KSeFWorkModeDecider.Failure, "2", offline).ChangesAnything);
+            Assert.False(KSeFWorkModeDecider.Decide(KSeFWorkModeDecider.Offline24, "", offline).ChangesAnything);
+            Assert.False(KSeFWorkModeDecider.Decide(KSeFWorkModeDecider.Online, "", offline).ChangesAnything);
+        }
     }
 }

@@ -31,9 +31,10 @@ namespace Optima.Common.Logic.KSeF
             KSeFAvailabilityInfo availability)
         {
             // Unknown, or any server mode with no column value, maps to null, so nothing changes
-            // and no outage window is written.
+            // and no outage window is written; a suggested Offline24 is the client's own mode and
+            // changes nothing either.
             int? suggested = ToConfigWorkMode(availability.SuggestedWorkMode);
-            if (suggested == null)
+            if (suggested == null || suggested.Value == Offline24)
             {
                 // Unknown/nieznane — nie wiemy, co proponować; nie ruszamy trybu (i nie zapisujemy okna).
                 return KSeFWorkModeDecision.NoChange();
@@ -189,8 +190,7 @@ namespace Optima.Common.Logic.KSeF
         /// </summary>
         public static int? ToConfigWorkMode(KSeFSystemWorkMode mode)
         {
-            // Offline maps to 2, so Decide can receive a suggested Offline24 and handles it like
-            // an emergency suggestion, since only 1 is treated as online.
+            // Offline maps to 2, which Decide leaves as no change.
             switch (mode)
             {
                 case KSeFSystemWorkMode.Normal:
