@@ -296,10 +296,8 @@ namespace Optima.Common.Logic.Wydruki
             }
             // tutaj ma nastąpić właściwy zapis KE
             logInfo(string.Format("Zapis plików kopii elektronicznej wydruków do bazy; kolekcja zawiera {0} plików",
-                this.m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki.Count), LogInfoLevel.Debug);
+                this.m_Urzadzenie.ParametryUrzadzenia?.ParametryZapisuKopiiDoBazy?.Pliki?.Count ?? 0), LogInfoLevel.Debug);
 
-            // This check comes after the log line above has already read Pliki.Count, so it does
-            // not guard that read.
             if (m_Urzadzenie.ParametryUrzadzenia == null || m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy == null || m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki == null || m_Urzadzenie.ParametryUrzadzenia.ParametryZapisuKopiiDoBazy.Pliki.Count==0)
             {
                 return;
