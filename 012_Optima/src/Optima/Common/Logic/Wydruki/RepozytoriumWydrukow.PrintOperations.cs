@@ -698,11 +698,9 @@ namespace Optima.Common.Logic.Wydruki
 					myCommand.ExecuteScalar();
 					myTransaction.Commit();
 					// The cache is touched only after the commit succeeds, so a rolled-back change
-					// leaves it as it was.
-					printCache.AddDomyslny((ProcedureId)procID, kontID, new UIDWydruku {
-						standard = pPodlaczenieWydruku.Standardowy,
-						wydrukID = wydrukID,
-						zestawID = zestawID });
+					// leaves it as it was. The entry is dropped, as the toggle may have deleted the
+					// row, so the next lookup reads the default from the database.
+					printCache.DelDomyslny((ProcedureId)procID, kontID);
 				}
 				catch (Exception)
 				{
