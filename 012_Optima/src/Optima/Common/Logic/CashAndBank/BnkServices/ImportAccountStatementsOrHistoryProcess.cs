@@ -276,10 +276,12 @@ namespace Optima.Common.Logic.CashAndBank.BnkServices
 			{
 				processParms.ClearSourceEvent();
 			}
-			// The report flag and Saved = true are set even when Start threw, so Saved means an
-			// import was attempted on a non-empty recordset.
-			SetRaportKB_CDCWBFlagToNonZero(processParms.ReportId);
-			result.Saved = true;
+			// The report flag and Saved are set only when Start succeeded.
+			if (started)
+			{
+				SetRaportKB_CDCWBFlagToNonZero(processParms.ReportId);
+			}
+			result.Saved = started;
 			return result;
 		}
 
