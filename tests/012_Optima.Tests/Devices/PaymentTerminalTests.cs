@@ -75,5 +75,32 @@ public class PortTakenTerminal : ITerminalService
                 Assert.IsType<B2TerminalPortUnavaibleException>(manager.ExceptionDuringTerminalTransaction);
             }
         }
+
+        /// <summary>
+        /// A card payment on a serial terminal whose login takes longer than the 6 s watchdog: the attempt ends as a
+        /// timeout, without sending the payment, instead of waiting for ever.
+        /// </summary>
+        [Fact]
+        public void SerialLoginSlowerThanWatchdogEndsAsTimeoutWithoutSending()
+        {
+            Directory.CreateDirectory(PaymentTerminalManager.GetDriversPath());
+            var parameters = new CompilerParameters(new[] { "System.dll", typeof(ITerminalService).Assembly.Location },
+                Path.Combine(PaymentTerminalManager.GetDriversPath(), "SlowLoginTerminal.dll"));
+            string driver = PortTakenDriver.Replace("PortTaken", "SlowLogin")
+                .Replace("Login() { throw new B2TerminalPortUnavaibleException(); }", "Login() { System.Threading.Thread.Sleep(3500); }")
+                .Replace("Send(ITerminalParameters parameters) { }", "Send(ITerminalParameters parameters) { AppDomain.CurrentDomain.SetData(\"SlowLoginTerminal.Send\", 1); }");
+            Assert.False(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, driver).Errors.HasErrors);
+
+            using (var manager = new PaymentTerminalManager("SlowLoginTerminal.dll", "RS232", "COM1", "", "", false, 5))
+            {
+                var payment = System.Threading.Tasks.Task.Run(() =>
+                    manager.MakeTerminalTransaction(new PaymentOperation { PaymentKind = PaymentKindEnum.Payment, Value = 12.30m }));
+
+                Assert.True(payment.Wait(20000));
+                Assert.False(payment.Result);
+                Assert.IsType<B2TerminalConnectionTimeoutException>(manager.ExceptionDuringTerminalTransaction);
+                Assert.Null(AppDomain.CurrentDomain.GetData("SlowLoginTerminal.Send"));
+            }
+        }
     }
 }

@@ -437,6 +437,8 @@ namespace Optima.Common.Logic.PaymentTerminalNs
         {
             try
             {
+                // Created before the login so a watchdog firing during the login has a handle to set.
+                wh = new AutoResetEvent(false);
                 //if przed operacj¹ nie minê³o 5s, to uœpij proces co najm 5s
                 if (dLastOperationDate != null)
                 {
@@ -459,9 +461,9 @@ namespace Optima.Common.Logic.PaymentTerminalNs
 
                 RetryLogin();
 
-                //sendData
-                wh = new AutoResetEvent(false);
-                terminal.Send(SendParams(operation.Value, operation.PaymentKind));
+                //sendData; not sent when the watchdog already ended the attempt during the login
+                if (_exceptionDuringTransaction == null)
+                    terminal.Send(SendParams(operation.Value, operation.PaymentKind));
                 // There is no timeout here. For non-serial connections, the release depends on the
                 // terminal sending a final message.
                 wh.WaitOne();
