@@ -335,7 +335,9 @@ namespace Optima.Common.Logic.PaymentTerminalNs
                     {
                         // Serial watchdog: it starts at 6 s and is re-armed by terminal messages.
                         // When it fires, the transaction is marked as a timeout and the send wait
-                        // is released.
+                        // is released. The previous attempt's watchdog is released first.
+                        if (_transactionTimeoutTimer != null)
+                            _transactionTimeoutTimer.Dispose();
                         _transactionTimeoutTimer = new Timer(new TimerCallback(testconnectioninMakeTransOP_timeout), null, 6000, 6000);
                     }
 
@@ -937,7 +939,7 @@ namespace Optima.Common.Logic.PaymentTerminalNs
 
             if (_transactionTimeoutTimer != null)
             {
-                _transactionTimeoutTimer.Change(-1, -1);
+                _transactionTimeoutTimer.Dispose();
             }
 
             if (wh != null)
