@@ -127,13 +127,14 @@ namespace IBARDConnector
         }
 
         /// <summary>
-        /// The envelope code is not checked here, so a non-zero code does not throw.
+        /// For calls with no payload: the envelope code is checked as in Execute&lt;T&gt;.
         /// </summary>
         public void Execute(IRestRequest request)
         {
             RestClient restClient = CreateRestClient();
             IRestResponse<RestResultResponse> response = ExecuteWithSessionMaintaining<RestResultResponse>(restClient, request);
             ValidateResponse(response);
+            ValidateRestResult(response.Data);
         }
 
         /// <summary>

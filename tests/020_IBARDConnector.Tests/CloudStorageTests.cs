@@ -35,6 +35,8 @@ namespace IBARDConnector.Tests
                         return Envelope("{\"parentName\":\"Docs\",\"parentId\":5,\"totalCount\":1," +
                                         "\"files\":[{\"fileId\":9,\"name\":\"report.pdf\",\"folder\":false,\"size\":3}]}");
                     case "/ws/files/6/children": return Envelope("null", 301);
+                    case "/ws/shared/by-me/9": return Envelope("{\"fileShares\":{\"fileId\":9,\"link\":{\"sharedId\":4}}}");
+                    case "/ws/shared/by-me/by-link/4": return Envelope("null", 301);
                     case "/dl/files/9":
                         var file = new HttpStandIn.Answer(null) { Bytes = new byte[] { 1, 2, 3 } };
                         file.Headers["Content-Disposition"] = "attachment; filename=\"report.pdf\"";
@@ -97,6 +99,19 @@ namespace IBARDConnector.Tests
 
                 var ex = Assert.Throws<ServiceSuspendedException>(() => service.GetFiles(6));
                 Assert.Equal("m301", ex.Message);
+            }
+        }
+
+        [Fact]
+        public void Service_code_in_the_answer_to_an_unshare_becomes_its_exception()
+        {
+            using (var web = StorageWebServices())
+            {
+                var service = Service(web);
+                service.Connect(new SessionSource("none", "S-1"));
+
+                Assert.Throws<ServiceSuspendedException>(() => service.UnshareFileOutside(9));
+                Assert.Equal("DELETE", web.Calls.Last().Method);
             }
         }
 
