@@ -335,7 +335,9 @@ namespace Optima.Common.Logic.PaymentTerminalNs
                     {
                         // Serial watchdog: it starts at 6 s and is re-armed by terminal messages.
                         // When it fires, the transaction is marked as a timeout and the send wait
-                        // is released.
+                        // is released. The previous attempt's watchdog is released first.
+                        if (_transactionTimeoutTimer != null)
+                            _transactionTimeoutTimer.Dispose();
                         _transactionTimeoutTimer = new Timer(new TimerCallback(testconnectioninMakeTransOP_timeout), null, 6000, 6000);
                     }
 
@@ -437,6 +439,8 @@ namespace Optima.Common.Logic.PaymentTerminalNs
         {
             try
             {
+                // Created before the login so a watchdog firing during the login has a handle to set.
+                wh = new AutoResetEvent(false);
                 //if przed operacj¹ nie minê³o 5s, to uœpij proces co najm 5s
                 if (dLastOperationDate != null)
                 {
@@ -459,9 +463,9 @@ namespace Optima.Common.Logic.PaymentTerminalNs
 
                 RetryLogin();
 
-                //sendData
-                wh = new AutoResetEvent(false);
-                terminal.Send(SendParams(operation.Value, operation.PaymentKind));
+                //sendData; not sent when the watchdog already ended the attempt during the login
+                if (_exceptionDuringTransaction == null)
+                    terminal.Send(SendParams(operation.Value, operation.PaymentKind));
                 // There is no timeout here. For non-serial connections, the release depends on the
                 // terminal sending a final message.
                 wh.WaitOne();
@@ -935,7 +939,7 @@ namespace Optima.Common.Logic.PaymentTerminalNs
 
             if (_transactionTimeoutTimer != null)
             {
-                _transactionTimeoutTimer.Change(-1, -1);
+                _transactionTimeoutTimer.Dispose();
             }
 
             if (wh != null)
