@@ -50,6 +50,16 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Equal("21", Seek(20));
         }
 
+        /// <summary>A sort column named with its table's alias is read into the variable its column name declares.</summary>
+        [Fact]
+        public void RowCountPaging_AliasedSortColumnUsesTheColumnsVariable()
+        {
+            string script = Norm(new RowCountPagingNumerationStrategy().PageQuery("", "k.Knt_Kod", "k.Knt_Kod DESC", "CDN.Kontrahenci k", "", 0, 10, new string[0], ""));
+
+            Assert.Contains("SELECT @Knt_Kod = k.Knt_Kod FROM", script);
+            Assert.Contains("WHERE (@Knt_Kod>=k.Knt_Kod)", script);
+        }
+
         [Fact]
         public void Sql2000Paging_EachQueryUsesTablesOfItsOwn()
         {

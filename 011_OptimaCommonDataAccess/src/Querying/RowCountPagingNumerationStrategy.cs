@@ -57,18 +57,20 @@ namespace Optima.Common.DataAccess.Querying
                 // value, hence the reversed comparison.
                 orderCompare = sortPart.EndsWith(" DESC") ? ">" : "<";
                 fieldName = GetFieldName(sortPart);
-                compareFields.Append("@" + fieldName + " = " + fieldName + ",");
+                // Named after the column alone, as the DECLARE from the work table names it: k.Knt_Kod into @Knt_Kod.
+                string variableName = "@" + fieldName.Substring(fieldName.LastIndexOf('.') + 1);
+                compareFields.Append(variableName + " = " + fieldName + ",");
                 tempTableFields.Append(fieldName + ",");
                 if (field == numberOfFields)
                 {
                     // Sorting "A, B DESC" gives "(@A<A OR (@A = A AND (@B>=B))", closing the
                     // 2*field parentheses opened by the earlier columns.
-                    filterFields.Append("(@" + fieldName + orderCompare + "=" + fieldName + ")" + new string(')', 2 * field));
+                    filterFields.Append("(" + variableName + orderCompare + "=" + fieldName + ")" + new string(')', 2 * field));
                     break;
                 }
                 else
                 {
-                    filterFields.Append("(@" + fieldName + orderCompare + fieldName + " OR (@" + fieldName + " = " + fieldName + " AND ");
+                    filterFields.Append("(" + variableName + orderCompare + fieldName + " OR (" + variableName + " = " + fieldName + " AND ");
                 }
             }
             compareFields = compareFields.Remove(compareFields.Length - 1, 1);
