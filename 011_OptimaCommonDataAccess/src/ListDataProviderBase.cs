@@ -1953,7 +1953,7 @@ namespace Optima.Common.DataAccess
             bool innerQueryUsed;
             string fullFrom = GetFullFrom(CreateFromFields(requiredFields), true, convertedFilterExpression, out innerQueryUsed);
             string fieldsExpression = CreateFieldsExpression(requiredFields, !innerQueryUsed);
-            string commandText = dataContext.Query.Top(1).Select(fieldsExpression).From(fullFrom).Where(filterExpression).ToString();
+            string commandText = dataContext.Query.Top(1).Select(fieldsExpression).From(fullFrom).Where(convertedFilterExpression).ToString();
             string[] lines = commandText.Split(new String[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             StringBuilder formatCommandText = new StringBuilder();
             foreach (string line in lines)

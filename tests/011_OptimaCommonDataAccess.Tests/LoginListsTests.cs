@@ -55,6 +55,13 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Equal(12, System.Convert.ToInt32(all.GetFirstMatchingRow(new[] { "Baz_Nazwa", "Rozmiar" }, "Baz_Nazwa = 'Listy otwarta'", new string[0])["Rozmiar"]));
         }
 
+        /// <summary>The filter builder's syntax check runs a filter on the list's own field Rozmiar, an expression and no column.</summary>
+        [Fact]
+        public void CompanyList_FilterCheckTakesTheListsOwnFields()
+        {
+            new BazListaDataProvider(CreateConfigurationContext()).TestQueryWithIncludedFilter("Rozmiar = 12");
+        }
+
         [Fact]
         public void OperatorListWithAllItem_PagesRunAcrossTheAllItemAndTheOperators()
         {
