@@ -580,11 +580,11 @@ namespace Priteno.Common.View.WinForms.Controls {
 
                         source = source.Replace('/', '\\');
 
-                        // Any image whose path lies in the temp directory counts as a placeholder,
-                        // and its path must exist as a key in embeddedObject.
-                        if (source != null && source.ToLower().Contains(imagesTempDirectory))
+                        // Only a placeholder, whose lowercased path is a key in embeddedObject, is
+                        // put back as its markup; any other image is written as it is.
+                        if (source != null && embeddedObject.ContainsKey(source.ToLower()))
                         {
-                            sb.Append(embeddedObject[source]);
+                            sb.Append(embeddedObject[source.ToLower()]);
                             continue;
                         }
                     }
