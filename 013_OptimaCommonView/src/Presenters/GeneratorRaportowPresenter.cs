@@ -213,16 +213,15 @@ namespace Optima.Common.View.Presenters
 
         #region EksportPlik()
 
-        public void EksportPlik()
+        public void EksportPlik(UrzadzenieWydrukuFormatEksportu fmt = UrzadzenieWydrukuFormatEksportu.ExcelDataOnly)
         {
             Optima.Common.Logic.Wydruki.Wydruk wydruk = PobierzBiezacyWydruk();
             if (wydruk == null)
                 return;
 
             UrzadzenieWydruku urzadzenie = new UrzadzenieWydruku();
-            // Export starts with data-only XLS as the proposed format; the dialog may change it,
-            // and cancelling stops the export.
-            UrzadzenieWydrukuFormatEksportu fmt = UrzadzenieWydrukuFormatEksportu.ExcelDataOnly;
+            // Export uses the format chosen in the export menu, data-only XLS when none is given;
+            // cancelling the file dialog stops the export.
             urzadzenie.TypUrzadzenia = UrzadzenieWydrukuTyp.PlikEksp;
             urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp = new UrzadzenieWydrukuParametryPlikuEksp();
             urzadzenie.ParametryUrzadzenia.ParametryPlikuEksp.Format = fmt;

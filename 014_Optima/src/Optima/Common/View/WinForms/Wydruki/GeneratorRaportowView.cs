@@ -262,7 +262,7 @@ namespace Optima.Common.View.WinForms.Wydruki
 
         private void uxGRListCustomMenu_EksportPlik_Click(Object sender, ItemClickEventArgs e)
         {
-            presenter.EksportPlik();
+            presenter.EksportPlik((UrzadzenieWydrukuFormatEksportu)e.Item.Tag);
         }
 
         #region Dodawanie usuwanie gridzie z definicjami wydruków
@@ -375,9 +375,9 @@ namespace Optima.Common.View.WinForms.Wydruki
             var uxEksportPlikGRListSubMenu = uxDrukujGRListMenu.AddSubItem(Properties.Wydruki_Resources.Eksport_do_pliku);
             foreach (UrzadzenieWydrukuFormatEksportu format in w.ObslugiwaneFormatyEksportu)
             {
-                // Every format item goes to the same handler, and that handler passes no format to
-                // the presenter.
-                uxEksportPlikGRListSubMenu.AddItem(UrzadzenieWydruku.NazwaFormatuEksportu(format), new DevExpress.XtraBars.ItemClickEventHandler(uxGRListCustomMenu_EksportPlik_Click));
+                // Every format item goes to the same handler, which passes the item's format, kept
+                // in its Tag, to the presenter.
+                uxEksportPlikGRListSubMenu.AddItem(UrzadzenieWydruku.NazwaFormatuEksportu(format), new DevExpress.XtraBars.ItemClickEventHandler(uxGRListCustomMenu_EksportPlik_Click)).Tag = format;
             }
         }
 
