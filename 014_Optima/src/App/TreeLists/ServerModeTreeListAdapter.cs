@@ -19,6 +19,7 @@ namespace App.TreeLists
 		private static readonly int MaxCachedSearches; 
 
 		private Dictionary<string, object[]> searchKeysCache = new Dictionary<string, object[]>();
+		private string searchKeysFieldName = null; 
 
 		private ITreeDataProvider dataProvider = null; 
 
@@ -332,7 +333,7 @@ namespace App.TreeLists
 								}
 								else
 								{
-									return summaryProvider.GetSummary(expression, filterExpression, selectedKeys, treeList.InvertedSelectionMode); 
+									return summaryProvider.GetSummary(expression, filterExpression, selectedKeys, !treeList.InvertedSelectionMode); 
 								} 
 							}
 
@@ -460,6 +461,13 @@ namespace App.TreeLists
 		public object[] GetKeysForRange(string fieldName, string searchText)
 		{
 			object[] keys = new object[0]; 
+
+			// The cached keys are those of one field; a search in another field starts a new cache.
+			if (fieldName != searchKeysFieldName)
+			{
+				ClearSearchCache(); 
+				searchKeysFieldName = fieldName; 
+			} 
 
 			if (TryGetCachedKeys(searchText, ref keys))
 			{
@@ -802,8 +810,8 @@ namespace App.TreeLists
 		} 
 
 		/// <summary>
-		/// The cache is keyed by search text alone, so it must be cleared whenever the filter or
-		/// the sort order changes; ClearSearchCache is called on both paths.
+		/// The cache is keyed by search text alone, so it must be cleared whenever the filter, the
+		/// sort order or the searched field changes; ClearSearchCache is called on each path.
 		/// </summary>
 		private bool TryGetCachedKeys(string searchText, ref object[] keys)
 		{

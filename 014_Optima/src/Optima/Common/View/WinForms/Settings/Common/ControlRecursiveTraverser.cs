@@ -263,10 +263,9 @@ namespace Optima.Common.View.WinForms.Settings.Common
 			Control[] shadowFillingEditors = FindAll(c => IsShadowFillingEditor(c, visManager), true).Distinct().ToArray();
 			if (shadowFillingEditors.Count() > 1)
 			{
-				// Two candidates with identical TabIndex paths make ToDictionary throw
-				// ArgumentException.
-				Dictionary<ControlIndexPath, Control> d = shadowFillingEditors.ToDictionary( c => ControlIndexPath.FromControlUpTo( c, parent ), 
-					c => c );
+				// Of candidates with identical TabIndex paths, the first found stands for the path.
+				Dictionary<ControlIndexPath, Control> d = shadowFillingEditors.GroupBy( c => ControlIndexPath.FromControlUpTo( c, parent ) )
+					.ToDictionary( g => g.Key, g => g.First() );
 				List<ControlIndexPath> l = d.Keys.ToList();
 				// The smallest path is the first in tab order, for example 0.2.1 before 0.3.
 				l.Sort();
