@@ -60,6 +60,17 @@ namespace OptimaCommonDataAccess.Tests
             Assert.Contains("WHERE (@Knt_Kod>=k.Knt_Kod)", script);
         }
 
+        /// <summary>information_schema gives a varchar(max) or nvarchar(max) column the length -1, which a DECLARE takes as max.</summary>
+        [Fact]
+        public void Paging_MaxLengthColumnIsDeclaredWithMax()
+        {
+            string rowCount = Norm(new RowCountPagingNumerationStrategy().PageQuery("", "Knt_Opis", "Knt_Opis", "CDN.Kontrahenci", "", 0, 10, new string[0], ""));
+            Assert.Equal(2, Regex.Matches(rowCount, @"'\(' \+ CASE character_maximum_length WHEN -1 THEN 'max' ELSE").Count);
+
+            string sql2000 = Norm(new Sql2000PagingNumerationStrategy().PageQuery("", "Knt_Opis", "Knt_Opis", "CDN.Kontrahenci", "", 0, 10, new string[0], ""));
+            Assert.Equal(2, Regex.Matches(sql2000, @"WHEN character_maximum_length = -1 THEN '\(max\)'").Count);
+        }
+
         [Fact]
         public void Sql2000Paging_EachQueryUsesTablesOfItsOwn()
         {

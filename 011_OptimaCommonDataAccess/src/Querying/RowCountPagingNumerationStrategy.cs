@@ -89,10 +89,10 @@ DECLARE @declareSorting varchar(max) SET @declareSorting=''
 SELECT @declareSorting=@declareSorting+'DECLARE @'+COLUMN_NAME+' '+
 		CASE 
             WHEN data_type = 'varchar' OR data_type = 'text' OR data_type = 'ntext'
-            THEN 'nvarchar' + '(' + CONVERT(NVARCHAR(16), character_maximum_length) + ')'
+            THEN 'nvarchar' + '(' + CASE character_maximum_length WHEN -1 THEN 'max' ELSE CONVERT(NVARCHAR(16), character_maximum_length) END + ')'
 
             WHEN data_type = 'char' OR data_type = 'nvarchar' OR data_type = 'binary'
-            THEN data_type + '(' + CONVERT(NVARCHAR(16), character_maximum_length) + ')'
+            THEN data_type + '(' + CASE character_maximum_length WHEN -1 THEN 'max' ELSE CONVERT(NVARCHAR(16), character_maximum_length) END + ')'
 
             WHEN data_type = 'decimal' OR DATA_TYPE = 'numeric'
             THEN 

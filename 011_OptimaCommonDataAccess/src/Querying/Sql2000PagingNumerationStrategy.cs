@@ -107,6 +107,7 @@ SELECT
                 'nvarchar' +
                 CASE
 	                WHEN character_maximum_length = 1 THEN ''
+	                WHEN character_maximum_length = -1 THEN '(max)'
 	                WHEN character_maximum_length > @maxLen THEN '(' + @maxLenStr + ')'
 	                ELSE '(' + CONVERT(NVARCHAR(16), character_maximum_length) + ')'
                 END
@@ -117,6 +118,7 @@ SELECT
                 data_type +
                 CASE
 	                WHEN character_maximum_length = 1 THEN ''
+	                WHEN character_maximum_length = -1 THEN '(max)'
 	                WHEN character_maximum_length > @maxLen THEN '(' + @maxLenStr + ')'
 	                ELSE '(' + CONVERT(NVARCHAR(16), character_maximum_length) + ')'				
                 END
@@ -287,6 +289,7 @@ SELECT
 					'nvarchar' +
 					CASE
 						WHEN character_maximum_length = 1 THEN ''
+						WHEN character_maximum_length = -1 THEN '(max)'
 						WHEN character_maximum_length > @maxLen THEN '(' + @maxLenStr + ')'
 						ELSE '(' + CONVERT(NVARCHAR(16), character_maximum_length) + ')'
 					END
@@ -297,6 +300,7 @@ SELECT
 					data_type +
 					CASE
 						WHEN character_maximum_length = 1 THEN ''
+						WHEN character_maximum_length = -1 THEN '(max)'
 						WHEN character_maximum_length > @maxLen THEN '(' + @maxLenStr + ')'
 						ELSE '(' + CONVERT(NVARCHAR(16), character_maximum_length) + ')'				
 					END
