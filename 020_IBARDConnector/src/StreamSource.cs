@@ -1,14 +1,16 @@
+using System;
 using System.IO;
 
 namespace IBARDConnector
 {
     /// <summary>
-    /// Wraps a stream, byte array or file as an upload source; the wrapped stream is never disposed
-    /// here.
+    /// Wraps a stream, byte array or file as an upload source; a stream the caller passes is never
+    /// disposed here, and Dispose closes only a file opened here.
     /// </summary>
-    public class StreamSource : IFileSource
+    public class StreamSource : IFileSource, IDisposable
     {
         private readonly Stream _stream;
+        private readonly bool _ownsStream;
 
         public StreamSource(Stream stream)
         {
@@ -23,6 +25,7 @@ namespace IBARDConnector
         public StreamSource(string filePath)
         {
             _stream = File.OpenRead(filePath);
+            _ownsStream = true;
         }
         public long Length => _stream.Length;
 
@@ -32,6 +35,12 @@ namespace IBARDConnector
         public int Read(byte[] buffer, int offset, int lentgh)
         {
             return _stream.Read(buffer, offset, lentgh);
+        }
+
+        public void Dispose()
+        {
+            if (_ownsStream)
+                _stream.Dispose();
         }
     }
 }

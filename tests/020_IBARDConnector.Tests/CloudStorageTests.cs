@@ -198,5 +198,20 @@ namespace IBARDConnector.Tests
                 Assert.Equal("quota exceeded", ex.Message);
             }
         }
+
+        [Fact]
+        public void File_source_releases_its_file_when_disposed()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+            var source = new StreamSource(path);
+            Assert.Equal(3, source.Read(new byte[8], 0, 8));
+
+            (source as System.IDisposable)?.Dispose();
+
+            // Opening without sharing fails while the source still holds the file.
+            using (File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            File.Delete(path);
+        }
     }
 }
