@@ -188,6 +188,7 @@ namespace Priteno.Common.View.WinForms.Controls {
                 {
                     prevText = htmlTextArea.Text;
                     LoadStateFromHTML(htmlTextArea.Text);
+                    OnEditValueChanged();
                 }
                 prevTextAssigmentWasSuccesfull = true;
                 OnTextChanged(EventArgs.Empty);
@@ -196,7 +197,7 @@ namespace Priteno.Common.View.WinForms.Controls {
             {
                 //po nieudanej próbie wczytania html
                 prevTextAssigmentWasSuccesfull = false;
-                // e is null when the method is called directly from UseHmlEditor.
+                // e is null when the method is called directly from UseHmlEditor or EditValue.
                 if (e != null)
                     e.Cancel = true;
                 opTabControl1.SelectedTabPage = uxHtmlTabPage;
@@ -223,6 +224,7 @@ namespace Priteno.Common.View.WinForms.Controls {
                 prevText = innerBodyHtml;
                 htmlTextArea.Text = innerBodyHtml;
                 OnTextChanged(System.EventArgs.Empty);
+                OnEditValueChanged();
             }
         }
 
@@ -753,9 +755,13 @@ namespace Priteno.Common.View.WinForms.Controls {
         [Browsable(true)]
         [Bindable(true)]
         public object EditValue {
-            // EditValue reads and writes the source view directly, without loading the designer.
+            // EditValue reads and writes the source view; a new value is loaded into the designer
+            // as the source view's Validating does it.
             get { return htmlTextArea.Document.Text; }
-            set { htmlTextArea.Document.Text = Convert.ToString(value); }
+            set {
+                htmlTextArea.Document.Text = Convert.ToString(value);
+                htmlTextArea_Validating(null, null);
+            }
         }
 
         public event EventHandler EditValueChanged {
@@ -766,6 +772,13 @@ namespace Priteno.Common.View.WinForms.Controls {
         public event EventHandler AfterEditValueChanged {
             add { Events.AddHandler(AfterEditValueChangedEvent, value); }
             remove { Events.RemoveHandler(AfterEditValueChangedEvent, value); }
+        }
+
+        private void OnEditValueChanged() {
+            EventHandler handler = (EventHandler)Events[EditValueChangedEvent];
+            if (handler != null) handler(this, EventArgs.Empty);
+            handler = (EventHandler)Events[AfterEditValueChangedEvent];
+            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         public bool ReadOnly {
