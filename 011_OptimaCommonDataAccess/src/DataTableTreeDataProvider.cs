@@ -319,8 +319,8 @@ namespace Optima.Common.DataAccess
                         {
                             object key = row[KeyField];
                             // This path filters the whole table and then keeps only rows whose key
-                            // is in keys.
-                            if (keys.Contains(key))
+                            // is not in keys.
+                            if (!keys.Contains(key))
                             {
                                 AddResultAggregateSummary(row[summaryField], summaryExpression.OriginalAggregateFunction);
                             }

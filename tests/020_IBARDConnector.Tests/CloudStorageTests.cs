@@ -207,7 +207,7 @@ namespace IBARDConnector.Tests
             var source = new StreamSource(path);
             Assert.Equal(3, source.Read(new byte[8], 0, 8));
 
-            (source as System.IDisposable)?.Dispose();
+            source.Dispose();
 
             // Opening without sharing fails while the source still holds the file.
             using (File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }

@@ -355,7 +355,7 @@ namespace TreeListAdapters
                                             expr,
                                             activeListFilterExpression,
                                             masterRowKeys,
-                                            treeList.InvertedSelectionMode);
+                                            !treeList.InvertedSelectionMode);
                             }
 
                             List<object> descendantsKeys = null;
